@@ -1,0 +1,8 @@
+using System;
+
+internal class AssemblyInfoAttribute : Attribute
+{
+    public AssemblyInfoAttribute(string str)
+    {
+    }
+}

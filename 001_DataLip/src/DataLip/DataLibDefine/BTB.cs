@@ -1,0 +1,13 @@
+namespace A
+{
+    [System.Serializable]
+    public class BTB : USB
+    {
+        public ESB B;
+        public string l;
+        public BTB()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,14 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public class BVB : OSB
+    {
+        public AVB[] B;
+        public BVB()
+        {
+        }
+
+    }
+}

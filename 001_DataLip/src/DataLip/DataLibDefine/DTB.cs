@@ -1,0 +1,12 @@
+namespace A
+{
+    [System.Serializable]
+    public class DTB : SSB
+    {
+        public string B;
+        public DTB()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,14 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public class DVB : USB
+    {
+        public string B;
+        public DVB()
+        {
+        }
+
+    }
+}

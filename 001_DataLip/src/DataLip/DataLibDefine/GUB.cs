@@ -1,0 +1,13 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public class GUB : OSB
+    {
+        public GUB()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,13 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public class IUB : OSB
+    {
+        public IUB()
+        {
+        }
+
+    }
+}

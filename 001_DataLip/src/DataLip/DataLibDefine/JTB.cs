@@ -1,0 +1,12 @@
+namespace A
+{
+    [System.Serializable]
+    public class JTB : SSB
+    {
+        public string B;
+        public JTB()
+        {
+        }
+
+    }
+}

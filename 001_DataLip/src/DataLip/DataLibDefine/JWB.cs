@@ -1,0 +1,15 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public class JWB : USB
+    {
+        public ESB B;
+        public string cw;
+        public JWB()
+        {
+        }
+
+    }
+}

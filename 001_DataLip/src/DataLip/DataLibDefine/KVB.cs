@@ -1,0 +1,15 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public sealed class KVB : USB
+    {
+        public ESB B;
+        public string bu;
+        public KVB()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,11 @@
+namespace A
+{
+    [System.Serializable]
+    public class LTB : SSB
+    {
+        public LTB()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,12 @@
+namespace A
+{
+    [System.Serializable]
+    public class NTB : object
+    {
+        public bool B = true;
+        public NTB()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,14 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public class OVB : SSB
+    {
+        public string B;
+        public OVB()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,16 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public class OXB : SSB
+    {
+        public string fm;
+        public XTB B;
+        public OXB()
+        {
+            this.B = XTB.C;
+        }
+
+    }
+}

@@ -1,0 +1,12 @@
+namespace A
+{
+    [System.Serializable]
+    public class PSB : OSB
+    {
+        public int B;
+        public PSB() : base()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,14 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public class PUB : USB
+    {
+        public ESB B;
+        public PUB()
+        {
+        }
+
+    }
+}

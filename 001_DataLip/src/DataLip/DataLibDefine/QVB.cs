@@ -1,0 +1,14 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public class QVB : OSB
+    {
+        public string B;
+        public QVB()
+        {
+        }
+
+    }
+}

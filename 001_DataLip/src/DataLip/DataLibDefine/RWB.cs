@@ -1,0 +1,16 @@
+namespace A
+{
+    using System;
+
+    [Serializable]
+    public class RWB : object
+    {
+        public string B;
+        public ZXB dm;
+        public WXB dn;
+        public RWB()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,16 @@
+namespace A
+{
+    public sealed class TWB : QSB, LSB<SWB>, HSB<SWB>, GSB
+    {
+        public SWB dq;
+        public TWB() : base()
+        {
+        }
+
+        public SWB B()
+        {
+            return this.dq;
+        }
+
+    }
+}

@@ -1,0 +1,12 @@
+namespace A
+{
+    [System.Serializable]
+    public class USB : TSB
+    {
+        public string B;
+        public USB()
+        {
+        }
+
+    }
+}

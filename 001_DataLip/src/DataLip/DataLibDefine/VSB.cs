@@ -1,0 +1,12 @@
+namespace A
+{
+    [System.Serializable]
+    public class VSB : USB
+    {
+        public UTB B;
+        public VSB()
+        {
+        }
+
+    }
+}

@@ -1,0 +1,5 @@
+namespace A {
+    public interface GSB {
+        GSB[] C();
+    }
+}

@@ -1,0 +1,5 @@
+namespace A {
+    public interface HSB<T0> : GSB {
+        T0 B();
+    }
+}

@@ -1,0 +1,5 @@
+namespace A {
+    public interface ISB<T> : HSB<T>, GSB {
+        UnityEngine.GameObject D();
+    }
+}

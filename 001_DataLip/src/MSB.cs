@@ -1,0 +1,17 @@
+namespace A {
+    public interface MSB {
+        bool D();
+
+        WTB B();
+
+        GSB C();
+
+        bool E();
+
+        bool G();
+
+        bool H();
+
+        bool I();
+    }
+}

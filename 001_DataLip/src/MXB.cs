@@ -1,0 +1,6 @@
+namespace A {
+    public enum MXB {
+        B = 0,
+        C = 1,
+    }
+}

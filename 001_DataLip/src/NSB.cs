@@ -1,0 +1,14 @@
+namespace A {
+    using UnityEngine;
+    public interface NSB {
+        int C();
+
+        string D();
+
+        string E();
+
+        GameObject G();
+
+        MSB[] B();
+    }
+}

@@ -1,0 +1,12 @@
+using A;
+using UnityEngine;
+
+public class BGPreset : MonoBehaviour
+{
+    public UnityEngine.AudioClip bgm;
+    public UUB[] configs;
+
+    public BGPreset()
+    {
+    }
+}

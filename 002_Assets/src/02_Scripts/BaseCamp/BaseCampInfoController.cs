@@ -1,0 +1,324 @@
+using UnityEngine;
+using System;
+public class BaseCampInfoController : MonoBehaviour {
+
+	public UISprite baseCampThumbSprite;
+	public UILabel baseCampLevelLabel;
+	public UILabel baseTitleLabel;
+	public UILabel lockedBaseTitleLabel;
+	public GameObject levelLayer;
+	public GameObject markLayer;
+
+	public UILabel lockedLabel;
+	public GameObject NormalLayer;
+	public GameObject LockedLayer;
+	public GameObject PlusButton;
+	public UILabel PlusCostLabel;
+	public GameObject LevelUPEffect;
+	private USER_BASE_CAMP_OUT userBaseCamp = null;
+	private USER_BASE_CAMP_OUT beforeUserBaseCamp = null;
+	private BaseDGBCampInfo	campInfo;
+
+	private long base_camp_level = 1;
+
+	void OnEnable()
+	{
+	}
+
+	void Start()
+	{
+		MainDataManager.getBaseCampData().addItemListener( 
+		                                                  BaseCampDataManager.ListenerType.BASE_CAMP_LIST, 
+		                                                  base.gameObject, 
+		                                                  new BaseCampDataManager.BaseCampDataListener( loadBaseCampInfo ) );
+
+	}
+
+	private void loadBaseCampInfo()
+	{
+		USER_BASE_CAMP_OUT ucb = MainDataManager.getBaseCampData().getSelectBasecamp();
+
+		if( userBaseCamp.USER_BASE_CAMP_SEQ == ucb.USER_BASE_CAMP_SEQ )
+		{
+			this.updateBaseCampInfo( ucb );
+		}
+
+		this.setLevelupBtn ();
+	}
+
+	void Update ()
+	{
+		
+	}
+	
+	public void setBaseCampInfo( USER_BASE_CAMP_OUT userBaseCamp )
+	{
+		if( userBaseCamp == null )
+		{
+			return;
+		}
+
+		this.userBaseCamp	=	userBaseCamp;
+
+		if (userBaseCamp.USER_SEQ == 0) {
+			this.checkThemeClear();
+		}
+
+		this.campInfo		=   MainDataManager.getDgbData().getBaseCamp( userBaseCamp.BASE_CAMP_IDX );
+		
+		if( this.campInfo != null )
+		{
+			setThumbnail( this.campInfo );
+
+			setTitle( this.campInfo );
+		}
+		
+		this.setLevel();
+
+		this.setMark ();
+
+		this.setAlpha ();
+	}
+	
+	public void levelUpCost(BaseCampDGBLevelUpCostMasterData cost)
+	{
+	}
+
+	public void updateBaseCampInfo(USER_BASE_CAMP_OUT updateUserBaseCamp)
+	{
+		this.beforeUserBaseCamp = this.userBaseCamp;
+		this.userBaseCamp   = updateUserBaseCamp;
+
+		if (userBaseCamp.USER_SEQ == 0) {
+			this.checkThemeClear();
+		}
+
+		this.updateLevel();
+
+		this.setMark ();
+
+		this.setAlpha ();
+		if(this.beforeUserBaseCamp.USER_BASE_CAMP_SEQ != this.userBaseCamp.USER_BASE_CAMP_SEQ
+		   || this.base_camp_level != userBaseCamp.LEVEL)
+		{
+			this.showBaseCampInfo2();
+		}
+		this.base_camp_level = userBaseCamp.LEVEL;
+	}
+
+	private void checkThemeClear()
+	{
+		USER_THEME_OUT userTheme = MainDataManager.getUserData().getTheme(userBaseCamp.BASE_CAMP_IDX);
+		if(userTheme != null)
+		{
+			if(userTheme.IS_CLEAR)
+			{
+				userBaseCamp.USER_SEQ = MainDataManager.getUserData().getUserBaseInfo().USER_SEQ;
+				userBaseCamp.STATUS   = "ENABLE";
+			}
+		}
+	}
+
+	public USER_BASE_CAMP_OUT getBeforeUserBaseCamp()
+	{
+		return this.beforeUserBaseCamp;
+	}
+
+	public USER_BASE_CAMP_OUT getUserBaseCamp()
+	{
+		return this.userBaseCamp;
+	}
+
+	private void setAlpha()
+	{
+		if( this.userBaseCamp.USER_SEQ <= 0 )
+		{
+			this.baseTitleLabel.alpha = 1.0f / 3.0f;
+		} else {
+			this.baseTitleLabel.alpha = 1;
+		}
+	}
+
+	private void setThumbnail( BaseDGBCampInfo campInfo )
+	{
+		if( this.baseCampThumbSprite != null )
+		{
+			this.baseCampThumbSprite.spriteName = campInfo.THUMB_SPRITE_NAME + ( this.userBaseCamp.USER_SEQ > 0 ? "" : "_Disable");
+		}
+	}
+	
+	private void setLevel()
+	{
+		if (this.userBaseCamp.USER_SEQ == 0) {
+			this.levelLayer.SetActive (false);
+			return;
+		} else {
+			this.levelLayer.SetActive(true);
+		}
+		
+		if( this.baseCampLevelLabel != null )
+		{
+			this.baseCampLevelLabel.text = "LV" + this.userBaseCamp.LEVEL + " [FFFFFF]" + this.campInfo.NAME + "[-]";
+		}
+	}
+	/**
+	 * setLevel과 중복 처리 
+	 */
+	private void updateLevel()
+	{
+		if (this.userBaseCamp.USER_SEQ == 0) {
+			this.levelLayer.SetActive (false);
+			return;
+		} else {
+			this.levelLayer.SetActive(true);
+		}
+		
+		if( this.baseCampLevelLabel != null )
+		{
+			this.baseCampLevelLabel.text = "LV" + this.userBaseCamp.LEVEL + " [FFFFFF]" + this.campInfo.NAME + "[-]";
+		}
+		this.checkLvUpBtn ();
+	}
+
+	private void checkLvUpBtn()
+	{
+		if (this.campInfo != null) {
+			if(this.userBaseCamp.LEVEL == this.campInfo.MAX_LEVEL)
+				this.setLevelupBtn();
+		}
+		
+	}
+
+	private void setTitle( BaseDGBCampInfo campInfo )
+	{
+		if( this.baseTitleLabel != null )
+		{
+			this.baseTitleLabel.text = campInfo.NAME;
+			this.lockedBaseTitleLabel.text = campInfo.NAME;
+		}
+	}
+
+	private void setMark()
+	{
+		this.LockedLayer.SetActive (false);
+		this.NormalLayer.SetActive (true);
+
+		if (this.userBaseCamp == null) {
+			return;
+		}
+		
+		if( this.markLayer != null )
+		{
+			this.setSafeActive( this.markLayer, this.userBaseCamp.IS_NEW );
+			
+			this.setLevelupBtn();
+
+			if( this.userBaseCamp.USER_SEQ == 0 )
+			{
+
+				if(this.lockedLabel != null)
+				{
+
+					THEME_OUT themeInfo = MainDataManager.getThemeData().getBasicTheme(userBaseCamp.BASE_CAMP_IDX);
+
+					this.lockedLabel.text = LanguageManager.getText( this.lockedLabel.text ).Replace( "_THEME_", themeInfo.TITLE );
+					this.LockedLayer.SetActive(true);
+					this.NormalLayer.SetActive (false);
+				}
+			}
+		}
+	}
+
+	private void setLevelupBtn()
+	{
+
+		if (this.PlusCostLabel != null) {
+				this.PlusCostLabel.text = this.userBaseCamp.ADD_POINT_COST.ToString( "n0" );
+		}
+
+		SELECT_INFO_OUT userData = MainDataManager.getUserData().getUserInfo();
+		
+		if( this.userBaseCamp.USER_SEQ == 0 ||  ( campInfo != null && userBaseCamp.LEVEL >= campInfo.MAX_LEVEL ) || (campInfo != null && userBaseCamp.LEVEL >= userData.MAX_CAMP_POINT ) )
+		{
+			this.setSafeActive( this.PlusButton, false );
+		}
+		else
+		{
+			this.setSafeActive( this.PlusButton, true );
+		}
+	
+	}
+
+	private void setSafeActive( GameObject target, bool flag )
+	{
+		if( target == null )
+		{
+			return;
+		}
+		target.SetActive( flag );
+	}
+
+	public string fillZero( string icon )
+	{
+		string iconTmp = "0000" + icon;
+		return iconTmp.Substring( iconTmp.Length - 3 );
+	}
+
+	public void showBaseCampInfo()
+	{		
+		EnergyFlow.DelayedAction(this, () => {
+
+			GameObject.Find("13_BaseCamp/Main").GetComponent<BasecampDetailController>().setBasecamp(this.userBaseCamp);
+			
+		}, 0.1f);
+	}
+
+	public void showBaseCampInfo2()
+	{
+		
+		EnergyFlow.DelayedAction(this, () => {
+			
+			GameObject.Find("13_BaseCamp/Main").GetComponent<BasecampDetailController>().setBasecamp2(this.userBaseCamp);
+			
+		}, 0.1f);
+	}
+
+	public void changeBaseCamp()
+	{
+
+		MainDataManager.getBaseCampData().setSelectBasecamp( this.userBaseCamp );
+	}
+	
+	private void closePop()
+	{
+		this.gameObject.SetActive ( false );
+	}
+
+	public void addCampPoint()
+	{
+		SELECT_INFO_OUT userData = MainDataManager.getUserData().getUserInfo();
+		
+		if( userData.MAX_CAMP_POINT > userBaseCamp.LEVEL )
+		{
+			if (!GoodsManager.hasGoods ("GOLD", userBaseCamp.ADD_POINT_COST)) {
+				MainViewController.ToastAlert ( GoodsManager.getGoodsTxt("GOLD") );
+				return;
+			}
+			
+			this.setSafeActive( this.PlusButton, false );
+			
+			MainDataManager.getBaseCampData().levelupBaseCamp( this.userBaseCamp, ( _ucb ) => 
+			                                                  {
+				
+				GameObject effObj = ( GameObject )Instantiate( LevelUPEffect );
+				effObj.transform.parent = baseCampLevelLabel.gameObject.transform;
+				effObj.transform.localPosition = new Vector3( 1, 1, -100 );
+				effObj.transform.localScale    = new Vector3( 1, 1, 1 );
+				
+				this.updateBaseCampInfo( _ucb );
+			});
+		}
+		
+
+	}
+}

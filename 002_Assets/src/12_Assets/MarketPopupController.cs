@@ -1,0 +1,96 @@
+using UnityEngine;
+using System.Collections.Generic;
+using JsonObject = JsonFx.Json.JsonObject;
+using MsgPack.Serialization;
+using System;
+
+public class MarketPopupController : MonoBehaviour
+{
+  public GameObject EquipInfoLayer;
+  public GameObject EssenceInfoLayer;
+  public GameObject HeroInfoLayer;
+  public GameObject AccessoryInfoLayer;
+
+  MarketObjectBin.MarketProduct product;
+
+  private Action<MarketObjectBin.PurchaseResultBin> purchase_cb;
+
+
+  public void openPopup (MarketObjectBin.MarketProduct mp, Action<MarketObjectBin.PurchaseResultBin> cb)
+  {
+    product = mp;
+
+    purchase_cb = cb;
+
+    if (mp != null) {
+      gameObject.SetActive (true);
+
+      EquipInfoLayer.SetActive (mp.SELL_TYPE == "ITEM");
+      EssenceInfoLayer.SetActive (mp.SELL_TYPE == "ESSENCE");
+      HeroInfoLayer.SetActive (mp.SELL_TYPE == "HERO");
+      AccessoryInfoLayer.SetActive (mp.SELL_TYPE == "ACCESSORY");
+
+
+      switch (mp.SELL_TYPE) {
+       case "ITEM":
+        EquipInfoLayer.GetComponent<MarketPopupProductController> ().SetProduct (mp);
+        break;
+      case "ACCESSORY":
+        AccessoryInfoLayer.GetComponent<MarketPopupProductController> ().SetProduct (mp);
+        break;
+      case "ESSENCE":
+        EssenceInfoLayer.GetComponent<MarketPopupProductController> ().SetProduct (mp);
+        break;
+      case "HERO":
+        HeroInfoLayer.GetComponent<MarketPopupProductController> ().SetProduct(mp);
+        break;
+      }
+    }
+  }
+
+
+  public void buyProduct() {
+    if (product.SELL_TYPE == "HERO") {
+        UserProperty up = MainDataManager.instance.userProperty();
+        List<UnitInfo> units= MainDataManager.instance.unitsInfo();
+
+        if (up.UNIT_COUNT - units.Count < product.CNT) {
+          gameObject.SetActive(false);   
+          GameObject.Find ("00_Common").GetComponent<MainViewController> ().showCheckHeroInvenPopup (null, null, product.CNT);
+
+          return;
+        }
+    }
+
+    if (product.SELL_TYPE == "ITEM" || product.SELL_TYPE == "ACCESSORY") {
+      UserProperty up = MainDataManager.instance.userProperty();
+      int items= MainDataManager.instance.countOfUserItem();
+      if (up.ITEM_COUNT - items < product.CNT) {
+        gameObject.SetActive(false);   
+        GameObject.Find ("00_Common").GetComponent<MainViewController> ().showCheckItemInvenPopup (null, null, product.CNT);
+
+        return;
+      }
+    }
+
+  GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm(Lang.get ("이 상품을 _COST_TYPE_ _COST_개로 구매하시겠습니까?").Replace ("_COST_TYPE_", Util.getCostTypeName(product.COST_TYPE)).Replace ("_COST_", string.Format ("{0:n0}", product.get_B ()))  , buyConfirm);
+  }
+
+  public void close() {
+    product = null;
+    purchase_cb = null;
+    gameObject.SetActive(false);
+  }
+
+
+  private void buyConfirm() {
+    if(!Util.isCostEnough(product.COST_TYPE, product.get_B())) {
+      Util.delayCall (this, () => { 
+        MainViewController.ToastAlert(Util.getCostNotEnoughMessage(product.COST_TYPE));
+      }, 0.2f);
+      return;
+    }
+
+    MainDataManager.instance.purchaseMarketProduct(product.MARKET_TYPE, product.PRODUCT_IDX, purchase_cb); 
+  }
+}

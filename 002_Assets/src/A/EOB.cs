@@ -1,0 +1,11 @@
+namespace A
+{
+    public sealed class EssenceResult : BLB
+    {
+        public bool RESULT;
+
+        public UnitInfo UNIT;
+
+        public SPB USER_ESSENCE;
+    }
+}

@@ -1,0 +1,9 @@
+namespace A
+{
+    public sealed class TipInfo : BLB
+    {
+        public int TIP_IDX;
+
+        public string TIP = string.Empty;
+    }
+}

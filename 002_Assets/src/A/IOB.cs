@@ -1,0 +1,7 @@
+namespace A
+{
+    public sealed class RankInfo : BLB
+    {
+        public int RANK;
+    }
+}

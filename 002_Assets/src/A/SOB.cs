@@ -1,0 +1,32 @@
+using System;
+
+namespace A
+{
+    public sealed class ResetTimeInfo : BLB
+    {
+        private DateTime createdAt = DateTime.Now;
+
+        public string RESET_TYPE = string.Empty;
+
+        public string RESET_AT = string.Empty;
+
+        public long RESET_TIME;
+
+        public long NOW_TIME;
+
+        public DateTime LocalResetTime
+        {
+            get
+            {
+                DateTime dateTime = EFB.B(this.RESET_TIME).ToLocalTime();
+                TimeSpan timeSpan = this.createdAt - EFB.B(this.NOW_TIME).ToLocalTime();
+                return dateTime + timeSpan;
+            }
+        }
+
+        public TimeSpan GetRemainingTime()
+        {
+            return this.LocalResetTime - DateTime.Now;
+        }
+    }
+}

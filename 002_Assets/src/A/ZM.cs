@@ -1,0 +1,12 @@
+namespace A
+{
+	/// <summary>
+	/// 플레이 초기 데이터와 각 플레이어들의 액션 목록을 가집니다.
+	/// </summary>
+	[LQ]
+	public sealed class ZM
+	{
+		public RK playInitData;
+		public YM[] actions;
+	}
+}

@@ -1,0 +1,98 @@
+using UnityEngine;
+
+public class ThemeInfoController : MonoBehaviour {
+	public GameObject lockedTheme;
+	public UISprite themeSprite;
+	public GDE_THEME_DATA thisTheme;
+	
+	public UILabel themeNameLabel;
+
+	public UILabel LockedDescLabel;
+
+	public GameObject NewIconLayer;
+
+	private USER_THEME userTheme;
+
+	// Use this for initialization
+	void Start () {
+		MainDataManager.user.addListener(UserDataManager.eLIST_TYPE.USER_THEME, gameObject, setUserTheme);
+		MainDataManager.user.addListener(UserDataManager.eLIST_TYPE.USER_LEVEL, gameObject, setUserTheme);
+	}
+
+	public void setTheme(GDE_THEME_DATA theme){
+		thisTheme = theme;
+		name = "ThemeInfo_"+theme.THEME;
+		themeSprite.spriteName = theme.SPRITE_NAME;
+		themeNameLabel.text = theme.TITLE;
+
+		setUserTheme();
+	}
+
+	public void setUserTheme(){
+		if(thisTheme == null){return;}
+
+		userTheme = MainDataManager.user.getUserTheme(thisTheme.THEME);
+
+		// 계정 레벨에 따른 잠금여부
+		bool isThemeLocked = MainDataManager.master.isLockedByAccountLevel("THEME", thisTheme.THEME_SEQ);
+
+		themeSprite.alpha = 1.0f;
+		themeSprite.spriteName = thisTheme.SPRITE_NAME;
+
+		if(!isThemeLocked){
+			GDE_USER_GRADE userLevel = MainDataManager.master.getLevelByAccountLevel("THEME", thisTheme.THEME_SEQ);
+			lockedTheme.SetActive(true);
+			LockedDescLabel.text = L.Get("계정LV _LEVEL_").Replace("_LEVEL_", userLevel.LEVEL.ToString());
+		}
+		else{
+			lockedTheme.SetActive(false);
+			
+			if(userTheme != null){
+				NewIconLayer.SetActive(thisTheme.FIRST_STAGE == userTheme.STAGE);
+			}
+
+			// theme sprite setting
+			if(userTheme == null){
+				themeSprite.spriteName = thisTheme.SPRITE_NAME + "_Disable";
+			}
+		}
+	}
+
+	public void enterTheme(){
+		// 계정 레벨에 따른 잠금여부
+		bool isThemeLocked = MainDataManager.master.isLockedByAccountLevel("THEME", thisTheme.THEME_SEQ);
+
+		if(!isThemeLocked){
+
+			GDE_USER_GRADE userLevel = MainDataManager.master.getLevelByAccountLevel("THEME", thisTheme.THEME_SEQ);
+
+			if(userLevel.CHECK_TYPE == "STAGE"){
+				GDE_STAGE_DATA sdata = MainDataManager.stage.getStageByNo(userLevel.LEVEL - 1);
+				if(sdata != null){
+					MainViewController.ToastAlert(L.Get("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", sdata.STAGE_NAME));
+				}
+			}
+			else{
+				MainViewController.ToastAlert(L.Get("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", userLevel.LEVEL.ToString()));
+			}
+
+			return;
+		}
+		
+		// select theme
+		TempData.setString("THEME", thisTheme.THEME, false);
+		MainDataManager.stage.setSelectTheme(thisTheme);
+		MainDataManager.stage.setEntranceAdventure(true);
+
+		// goto adventure
+		ObjectFinder.Find("Camera/02_01_Adventure").SendMessage("showStageList");
+	}
+
+	public void _enterTheme(PKTNS_NCL_STAGE_CHECK ret){
+		MainDataManager.stage.setSelectTheme(thisTheme);
+		MainDataManager.stage.setEntranceAdventure(true);
+		
+		// goto adventure
+		ObjectFinder.Find("Camera/02_01_Adventure").SendMessage("showStageList");
+	}
+}

@@ -1,0 +1,9 @@
+namespace GameCore
+{
+	using System;
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public sealed class GameDataAttribute : Attribute
+	{
+	}
+}

@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class OpponentCampInfoController : MonoBehaviour
+{
+	public UISprite CampThumbnailSprite;
+
+	public UILabel CampLevelLabel;
+
+	public UILabel DescriptionLabel;
+
+	private void Start()
+	{
+	}
+
+	public void SetUserBaseCamp(BaseCampService.UserBaseCamp userBaseCamp)
+	{
+		BaseCampDB.BaseCampDetailDB baseCampDetailDB = MainDataManager.instance.getBaseCampDetailDB(userBaseCamp.BASE_CAMP_IDX);
+		this.CampLevelLabel.text = userBaseCamp.LEVEL.ToString();
+		this.DescriptionLabel.text = ((!userBaseCamp.IS_BUILD) ? TextLocalizer.Get("[ff0000]캠프를 설치하세요.[-]") : baseCampDetailDB.getCampDesc(userBaseCamp.LEVEL));
+		this.CampThumbnailSprite.spriteName = "Basecamp_" + baseCampDetailDB.THUMB_SPRITE_NAME;
+		if (!userBaseCamp.IS_BUILD)
+		{
+			this.CampThumbnailSprite.color = new Color32(128, 0, 0, byte.MaxValue);
+		}
+		else
+		{
+			this.CampThumbnailSprite.color = new Color32(byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
+		}
+	}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class PopupJobChangeMaterialController : MonoBehaviour
+{
+	public UILabel NameLabel;
+
+	public UISprite EssenceSprite;
+
+	public UILabel DescLabel;
+
+	public UILabel TypeLabel;
+
+	public DropLocationController DropLocCtrl;
+
+	public void setMaterial(RewardService.Reward reward)
+	{
+		FormationDB.JobEssenceDB jobEssenceDB = MainDataManager.instance.getJobEssenceDB(reward.REWARD_VALUE);
+		this.NameLabel.text = jobEssenceDB.NAME;
+		this.EssenceSprite.spriteName = jobEssenceDB.SPRITE_NAME;
+		this.DescLabel.text = jobEssenceDB.DESCRIPTION;
+		this.TypeLabel.text = ((jobEssenceDB.TYPE != 1) ? TextLocalizer.Get("전직재료") : TextLocalizer.Get("장비제작재료"));
+		this.DropLocCtrl.setData("ESSENCE", reward.REWARD_VALUE);
+	}
+}

@@ -1,0 +1,60 @@
+using UnityEngine;
+
+public class Summon10ResultScreenController : MonoBehaviour {
+
+
+	public RaidRewardController[] RaidRewardList;
+	
+	public GameObject CloseBtnLayer;
+	
+	int idx;
+	
+	SOLIST[] summon_list;
+	
+	void OnEnable()
+	{
+		CloseBtnLayer.SetActive(false);
+		
+		foreach(RaidRewardController reward in RaidRewardList)
+		{
+			reward.gameObject.SetActive(false);
+		}
+	}
+	
+	public void setSummon10List(SOLIST[] summon_list)
+	{
+		this.summon_list = summon_list;
+		
+		startSet();
+	}
+	
+	void startSet()
+	{
+		if(summon_list.Length <= idx)
+		{
+			CloseBtnLayer.SetActive(true);
+			
+			return;
+		}
+		
+		SOLIST reward = summon_list[idx];
+		
+		RaidRewardList[idx].setReward(reward);
+		
+		RaidRewardList[idx].gameObject.SetActive(true);
+		
+		idx++;
+		
+		
+		
+		this.DelayCall(startSet, 0.3f);
+	}
+	
+	
+	void close()
+	{
+		
+		Destroy(gameObject);
+	}
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WorldmapDestroyController : MonoBehaviour {
+
+	void Awake()
+	{
+		Object.Destroy(GameObject.Find("World"));
+	}
+}

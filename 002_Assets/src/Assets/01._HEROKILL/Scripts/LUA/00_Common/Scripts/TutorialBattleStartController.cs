@@ -1,0 +1,62 @@
+using A;
+using datalib;
+using System;
+using UnityEngine;
+
+public class TutorialBattleStartController : MonoBehaviour
+{
+    public GameObject nextTutoLayer;
+
+    private static int TUTORIAL_STAGE_IDX = 20001;
+
+    private bool start;
+
+    private XOB stageInfo;
+
+    private void Start()
+    {
+        GameObject.Find("TutorialManager").SendMessage("setNextTutorial", this.nextTutoLayer);
+        this.stageInfo = MainDataManager.gfh().git(TutorialBattleStartController.TUTORIAL_STAGE_IDX);
+    }
+
+    private void Update()
+    {
+        if (!this.start)
+        {
+            this.start = true;
+            this.startBattle();
+        }
+    }
+
+    private void startBattle()
+    {
+        CR.gbq("BATTLE_STAGE", this.stageInfo.STAGE, false);
+        CR.gbq("BATTLE_THEME", this.stageInfo.THEME, false);
+        MainDataManager.gfj().B(EU.BattleType.tutorial);
+        MainDataManager.gfj().B(null, true);
+        MainDataManager.gfj().B(null);
+        MainDataManager.gfj().C(this.stageInfo.THEME, this.stageInfo.STAGE, new Action(this.__startBattle));
+    }
+
+    private void __startBattle()
+    {
+        MainDataManager.gfh().D(this.stageInfo.THEME, this.stageInfo.STAGE, new QY.TX(this._startBattle));
+    }
+
+    private void _startBattle(VLB result)
+    {
+        if (result.RESULT)
+        {
+            MainDataManager.gfj().G(result.RESULT_CODE);
+            GameObject.Find("SceneManager").SendMessage("ChangeScene");
+            EFB.B(this, delegate
+			{
+				GameObject.Find("TutorialManager").SendMessage("NextTutorial");
+			}, 0f);
+        }
+        else
+        {
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("스테이지 진입시 오류가 발생했습니다. 티켓이 모자를 수 있습니다."));
+        }
+    }
+}

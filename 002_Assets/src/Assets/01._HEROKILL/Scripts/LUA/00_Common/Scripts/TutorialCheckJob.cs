@@ -1,0 +1,46 @@
+using A;
+using datalib;
+using UnityEngine;
+
+public class TutorialCheckJob : MonoBehaviour
+{
+    public int hero_idx;
+
+    public int job_idx;
+
+    public GameObject noJobNextTutoLayer;
+
+    public GameObject hasJobNextTutoLayer;
+
+    private bool flag = true;
+
+    private void Start()
+    {
+    }
+
+    private void Update()
+    {
+        if (this.flag)
+        {
+            this.flag = false;
+            EFB.B(this, delegate
+			{
+				this.checkJob();
+			}, 0.2f);
+        }
+    }
+
+    private void checkJob()
+    {
+        UnitInfo unitInfo = MainDataManager.gfg().gla(this.hero_idx);
+        if (unitInfo.JOB_IDX == this.job_idx)
+        {
+            GameObject.Find("TutorialManager").SendMessage("setNextTutorial", this.hasJobNextTutoLayer);
+        }
+        else
+        {
+            GameObject.Find("TutorialManager").SendMessage("setNextTutorial", this.noJobNextTutoLayer);
+        }
+        GameObject.Find("TutorialManager").SendMessage("NextTutorial");
+    }
+}

@@ -1,0 +1,23 @@
+using A;
+using UnityEngine;
+
+public class TutorialDelayController : MonoBehaviour
+{
+    public float delay;
+
+    public GameObject nextTutoLayer;
+
+    private void Start()
+    {
+        GameObject.Find("TutorialManager").SendMessage("setNextTutorial", this.nextTutoLayer);
+        this.StartDelay();
+    }
+
+    private void StartDelay()
+    {
+        EFB.B(this, delegate
+		{
+			GameObject.Find("TutorialManager").SendMessage("NextTutorial");
+		}, this.delay);
+    }
+}

@@ -1,0 +1,39 @@
+namespace A
+{
+	public sealed class UserBaseCamp : BLB
+	{
+		public UserBaseCamp()
+		{
+		}
+
+		public bool IS_DEFAULT_INSTALLED
+		{
+			get {
+				if ( this.USER_SEQ > 0L ) {
+					return this.DEFAULT_YN == "Y" && this.STATUS == "INSTALLED";
+				}
+				return false;
+			}
+		}
+
+		public bool IS_NON_DEFAULT
+		{
+			get {
+				if ( this.USER_SEQ > 0L ) {
+					return this.DEFAULT_YN != "Y";
+				}
+				return false;
+			}
+		}
+
+		public long USER_BASE_CAMP_SEQ;
+		public long USER_SEQ;
+		public int BASE_CAMP_IDX;
+		public int LEVEL;
+		public int INSTALL_COST;
+		public int ACTIVATE_COST;
+		public int ADD_POINT_COST;
+		public string STATUS = string.Empty;
+		public string DEFAULT_YN = "N";
+	}
+}

@@ -1,0 +1,248 @@
+using UnityEngine;
+
+using KBN;
+
+public class TutorialDoExtraController : MonoBehaviour {
+	
+    public string extraKey = string.Empty;
+    public string extraValue = string.Empty;
+    public string extraValue2 = string.Empty;
+
+    public GameObject nextTutorial;
+
+    private bool doing;
+
+    private int retry_cnt = 0;
+
+    void Start() {
+        GameObject.Find("TutorialManager").SendMessage("setNextTutorial", nextTutorial);
+    }
+
+    void OnEnable() {
+        doing = false;
+
+        GameObject.Find("TutorialManager").SendMessage("setNextTutorial", nextTutorial);
+    }
+
+    void Update() {
+        if (!doing) {
+            doing = true;
+
+            doExtra();
+        }
+    }
+
+    private void doExtra() {
+        switch (extraKey) {
+            case "SetNameFormat":
+                setNameFormat();
+                break;
+
+            case "ResetAllNameFormat":
+                resetAllNameFormat();
+                break;
+
+            case "CallCheckStage":
+                callCheckStage();
+                break;
+
+            case "SetDragPanelScroll":
+                setDragPanelScroll();
+                break;
+            
+            case "SetGridLock":
+                setGridLock();
+                break;
+
+            case "ResetObject":
+                resetObject();
+                break;
+
+            case "GetSummonPath":
+                getSummonPath();
+                break;
+
+            case "SetGridOrder":
+                setGridOrder();
+                break;
+
+            case "SetTeam":
+                setTeam();
+                break;
+
+            default:
+                goNext();
+                break;
+        }
+    }
+
+    private void goNext() {
+        GameObject.Find("TutorialManager").SendMessage("NextTutorial");
+    }
+
+    private void setNameFormat() {
+        ConfigUtil.SetConfig("GuideNameFormat_" + extraValue, extraValue2, false, false);
+
+        goNext();
+    }
+
+    private void resetAllNameFormat() {
+        ConfigUtil.DeleteConfig("GuideNameFormat_UNIT", false);
+        ConfigUtil.DeleteConfig("GuideNameFormat_GROW", false);
+        ConfigUtil.DeleteConfig("GuideNameFormat_JOB", false);
+        ConfigUtil.DeleteConfig("GuideNameFormat_ITEM", false);
+        ConfigUtil.DeleteConfig("GuideNameFormat_INFINITE", false);
+
+        ConfigUtil.DeleteConfig("GuideGridOrder_RANKUP", false);
+        ConfigUtil.DeleteConfig("GuideGridOrder_BUILDUP", false);
+
+        goNext();
+    }
+
+    private void callCheckStage() {
+        this.schedule_once(() => {
+            StageData.Stage s = MainDataManager.getStageManager().get_stage(int.Parse(extraValue));
+            MainDataManager.getStageManager().set_current_stage(s);
+
+            StageData.ThemeData t = MainDataManager.getStageManager().get_theme(int.Parse(extraValue2));
+            MainDataManager.getStageManager().set_current_theme(t);
+
+            GameObject theme_list = GameObject.Find("World/Scene/UI Root (2D)/Camera/02_01_Adventure/01_ThemeList");
+            theme_list.SendMessage("checkStage");
+
+            goNext();
+        }, 0.3f);
+    }
+
+    private void setGridLock() {
+        if (extraValue.StartsWith("UNLOCK")) {
+            GameObject targetObj = GameObject.Find(extraValue2);
+
+            if (targetObj != null) {
+                UIGrid _grid = targetObj.GetComponent<UIGrid>();
+
+                if (_grid != null) {
+                    ConfigUtil.SetConfig("NGUIUnlockDrag", "Y", false, false);
+
+                    // 지금 그리드가 비어있으면 약간 쉰다.
+
+                    if (retry_cnt < 3) {
+                        if (_grid.transform.childCount == 0) {
+                            retry_cnt++;
+                            this.schedule_once(setGridLock, 0.7f);
+                            return;
+                        }
+                    }
+
+                    foreach (Transform child in _grid.transform) {
+                        if (extraValue == "UNLOCK_NEXT") {
+                            UIButtonMessage _nextCall = child.gameObject.AddComponent<UIButtonMessage>();
+                            _nextCall.target = GameObject.Find("TutorialManager");
+                            _nextCall.functionName = "NextTutorial";
+                        }
+                    }
+                }
+            }
+        } else {
+            ConfigUtil.DeleteConfig("NGUIUnlockDrag", false);
+        }
+
+        goNext();
+    }
+
+    private void resetObject() {
+        GameObject targetObj = CommonResourceHolder.find(extraValue);
+
+        if (targetObj != null) {
+            TutorialBasicController _ctrl = targetObj.GetComponent<TutorialBasicController>();
+
+            if (_ctrl != null) {
+                _ctrl.resetObj();
+            }
+        }
+
+        goNext();
+    }
+
+    private void setDragPanelScroll() {
+        GameObject _target = GameObject.Find(extraValue);
+        if (_target != null) {
+            UIDraggablePanel _panel = _target.GetComponent<UIDraggablePanel>();
+
+            if (_panel != null) {
+                string[] _tokens = extraValue2.Split(',');
+
+                int x = 0, y = 0;
+
+                if (_tokens.Length >= 2) {
+                    x = int.Parse(_tokens[0]);
+                    y = int.Parse(_tokens[1]);
+                }
+
+                _panel.SetDragAmount(x, y, false);
+            }
+        }
+
+        goNext();
+    }
+
+    private void getSummonPath() {
+        GachaScriptData.GachaGroup group = MainDataManager.getGachaManager().get_data(extraValue);
+
+        if (group == null) {
+            goNext();
+            return;
+        }
+
+        string path = "World/Scene/UI Root (2D)/Camera/08_Gacha/Main/Gacha/DraggablePanel/Grid/"
+            + string.Format("GACHA_{0:D2}", group.DP_ORDER) + "/Cost"
+        ;
+
+        TutorialBasicController _ctrl = nextTutorial.GetComponent<TutorialBasicController>();
+
+        if (_ctrl != null) {
+            _ctrl.btn_path = path;
+
+            TutorialPointer _ptr = nextTutorial.transform.Find("Guide").GetComponent<TutorialPointer>();
+
+            if (_ptr != null) {
+                _ptr.targetPath = path;
+            }
+        }
+
+        goNext();
+    }
+
+    private void setGridOrder() {
+        ConfigUtil.SetConfig("GuideGridOrder_" + extraValue, extraValue2, false, false);
+        
+        goNext();
+    }
+
+    private void setTeam() {
+        int hero_idx = int.Parse(extraValue);
+        int positon = int.Parse(extraValue2);
+
+        UnitInfo info = new UnitInfo();
+        info.POSITION = positon;
+
+        long hunt_unit_seq = -1;
+
+        foreach (UnitInfo _unit in MainDataManager.getUnitManager().get_unit_list()) {
+            if (_unit.HERO_IDX == hero_idx) {
+                if (_unit.ATTACK_TEAM == 0) {
+                    hunt_unit_seq = _unit.UNIT_SEQ;
+                    break;
+                }
+            }
+        }
+
+        UnitInfo data = MainDataManager.getUnitManager().get_data(hunt_unit_seq);
+
+        if (data != null) {
+            MainDataManager.getUnitManager().update_team(data, info);
+        }
+
+        goNext();
+    }
+}

@@ -1,0 +1,169 @@
+using UnityEngine;
+
+public class RaidRewardController : MonoBehaviour {
+    public GameObject ResourceLayer;
+    public GameObject NotResourceLayer;
+    public GameObject[] rankStarts;
+    public UISprite RankSprite;
+    public UISprite heroSprite;
+    public UISprite itemSprite;
+    public UILabel RewardCntLabel;
+    public UISprite ResourceSprite;
+    public UILabel ResourceLabel;
+
+    public void setReward(string type, int value, int cnt)
+    {
+        if (string.IsNullOrEmpty(type))
+        {
+            gameObject.SetActive(false);
+            return;
+        }
+
+        RewardInfo info = new RewardInfo();
+        info.REWARD_TYPE = type;
+        info.REWARD_VALUE = value;
+        info.REWARD_CNT = cnt;
+        setReward(info);
+    }
+
+    public void setReward(DropRewardData reward)
+    {
+        RewardInfo info = new RewardInfo();
+        info.REWARD_TYPE = reward.REWARD_TYPE;
+        info.REWARD_VALUE = reward.REWARD_VALUE;
+        info.REWARD_CNT = reward.REWARD_CNT;
+
+        if (reward.REWARD_RANK > 0)
+        {
+            info.REWARD_CNT = reward.REWARD_RANK;
+        }
+
+        setReward(info);
+    }
+
+    public void setReward(RewardInfo reward)
+    {
+        ResourceLayer.SetActive(false);
+        NotResourceLayer.SetActive(false);
+
+        if (reward.REWARD_TYPE.Equals("HERO"))
+        {
+            NotResourceLayer.SetActive(true);
+            heroSprite.gameObject.SetActive(true);
+            itemSprite.gameObject.SetActive(false);
+
+            UnitInfo unit = MainDataManager.getInstance().getUnitInfo(reward.REWARD_VALUE);
+            heroSprite.spriteName = unit.SPRITE_NAME;
+
+            int rank = (reward.REWARD_CNT > 0) ? reward.REWARD_CNT : unit.RANK;
+            setRank(rank);
+
+            if (RewardCntLabel != null)
+            {
+                RewardCntLabel.gameObject.SetActive(false);
+            }
+            else
+            {
+                ResourceLabel.gameObject.SetActive(false);
+            }
+        }
+        else if (reward.REWARD_TYPE.Equals("ITEM"))
+        {
+            NotResourceLayer.SetActive(true);
+            heroSprite.gameObject.SetActive(false);
+            itemSprite.gameObject.SetActive(true);
+
+            Item item = MainDataManager.getInstance().getItem(reward.REWARD_VALUE);
+            itemSprite.spriteName = item.getIconImageName();
+            setRank(item.RANK);
+
+            if (RewardCntLabel != null)
+            {
+                RewardCntLabel.gameObject.SetActive(false);
+            }
+            else
+            {
+                ResourceLabel.gameObject.SetActive(false);
+            }
+        }
+        else if (reward.REWARD_TYPE.Equals("ESSENCE"))
+        {
+            NotResourceLayer.SetActive(true);
+            heroSprite.gameObject.SetActive(false);
+            itemSprite.gameObject.SetActive(true);
+
+            Essence essence = MainDataManager.getInstance().getEssence(reward.REWARD_VALUE);
+            itemSprite.spriteName = essence.getIconImageName();
+            setRank(essence.RANK);
+
+            if (RewardCntLabel != null)
+            {
+                RewardCntLabel.text = reward.REWARD_CNT.ToString();
+            }
+            else
+            {
+                ResourceLabel.text = reward.REWARD_CNT.ToString();
+            }
+        }
+        else if (reward.REWARD_TYPE.Equals("ACCESSORY"))
+        {
+            NotResourceLayer.SetActive(true);
+            heroSprite.gameObject.SetActive(false);
+            itemSprite.gameObject.SetActive(true);
+
+            Accessory accessory = MainDataManager.getInstance().getAccessory(reward.REWARD_VALUE);
+            itemSprite.spriteName = accessory.getIconImageName();
+            setRank(accessory.GRADE);
+
+            if (RewardCntLabel != null)
+            {
+                RewardCntLabel.gameObject.SetActive(false);
+            }
+            else
+            {
+                ResourceLabel.gameObject.SetActive(false);
+            }
+        }
+        else if (reward.REWARD_TYPE.Equals("SUMMON"))
+        {
+            ResourceLayer.SetActive(true);
+
+            SummonInfo summon = MainDataManager.getInstance().getSummon(reward.REWARD_VALUE);
+            ResourceSprite.spriteName = summon.getIconImageName();
+            ResourceLabel.text = "";
+
+            if (RewardCntLabel != null)
+            {
+                RewardCntLabel.text = reward.REWARD_CNT + "";
+            }
+            else
+            {
+                ResourceLabel.text = reward.REWARD_CNT + "";
+            }
+        }
+        else
+        {
+            ResourceLayer.SetActive(true);
+            Utility.setResourceIcon(ResourceSprite, reward.REWARD_TYPE);
+            ResourceLabel.text = reward.REWARD_VALUE + "";
+
+            if (RewardCntLabel != null)
+            {
+                RewardCntLabel.gameObject.SetActive(false);
+            }
+        }
+    }
+
+    private void setRank(int rank)
+    {
+        for (int i = 0; i < rankStarts.Length; i++)
+        {
+            rankStarts[i].SetActive(i < rank);
+        }
+
+        if (RankSprite != null)
+        {
+            RankSprite.spriteName = "Icon_Stage_0" + rank;
+        }
+    }
+}

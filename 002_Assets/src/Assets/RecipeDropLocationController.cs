@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class RecipeDropLocationController : MonoBehaviour {
+    public UILabel NameLabel;
+    public UISprite MaterialSprite;
+    public UILabel DescLabel;
+    public UILabel TypeLabel;
+    public DropLocationController DropLocCtrl;
+
+    private void closePopup()
+    {
+        gameObject.transform.parent.GetComponent<EquipUpgradeController>().setUpgradeItem();
+        gameObject.SetActive(false);
+    }
+
+    public void setRecipeSrc(RecipeSource recipe_src)
+    {
+        if (recipe_src.SRC_TYPE == "ITEM")
+        {
+            Item item = MainDataManager.getInstance().getItem(recipe_src.SRC_IDX);
+            NameLabel.text = item.NAME;
+            MaterialSprite.spriteName = item.getIconImageName();
+            DescLabel.text = "";
+            TypeLabel.text = "";
+            DropLocCtrl.setData("ITEM", recipe_src.SRC_IDX);
+        }
+
+        if (recipe_src.SRC_TYPE == "ACCESSORY")
+        {
+            Accessory accessory = MainDataManager.getInstance().getAccessory(recipe_src.SRC_IDX);
+            NameLabel.text = accessory.NAME;
+            MaterialSprite.spriteName = accessory.getIconImageName();
+            DescLabel.text = "";
+            TypeLabel.text = "";
+            DropLocCtrl.setData("ACCESSORY", recipe_src.SRC_IDX);
+        }
+
+        if (recipe_src.SRC_TYPE == "ESSENCE")
+        {
+            Essence essence = MainDataManager.getInstance().getEssence(recipe_src.SRC_IDX);
+            NameLabel.text = essence.NAME;
+            MaterialSprite.spriteName = essence.getIconImageName();
+            DescLabel.text = essence.DESCRIPTION;
+            TypeLabel.text = (essence.TYPE == 1) ? Localization.Get("장비제작재료") : Localization.Get("전직재료");
+            DropLocCtrl.setData("ESSENCE", recipe_src.SRC_IDX);
+        }
+    }
+}

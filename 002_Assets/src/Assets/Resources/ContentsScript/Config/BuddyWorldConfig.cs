@@ -1,0 +1,10 @@
+using UnityEngine;
+using A;
+
+public class BuddyWorldBgmConfig : BgmConfig
+{
+	public BuddyWorldBgmConfig()
+	{
+		
+	}
+}

@@ -1,0 +1,254 @@
+using UnityEngine;
+
+
+public class ResultVictoryLeagueController : MonoBehaviour
+{
+
+    public GameObject RewardLeagueLayer;
+    public GameObject RewardBuddyLayer;
+    public GameObject RewardVictoryLayer;
+
+    public float firstBtnDelay = 2;
+    public float secondBtnDelay = 2;
+
+    public UILabel Gold;
+    public UILabel Badge;
+
+    public UILabel BonusGold;
+
+    public UILabel ContinueVictoryLabel;
+
+    public UILabel BuddyAPT;
+
+    public UILabel[] gradeObject;
+    public GameObject[] gradeSpr;
+
+    public GameObject btnLayer;
+
+    public GameObject continueVictoryLayer;
+
+    private BattleDataManager battleDataMgr;
+    private BattleResult battleResult;
+
+    private int alive_helper_cnt;
+    private int alive_myunit_cnt;
+
+    private int grade = -1;
+
+    void OnEnable()
+    {
+        InitDataManager();
+    }
+
+    void Start()
+    {
+        Util.WaitForFunc(this, battleEnd, 0.2f);
+    }
+
+    private void InitDataManager()
+    {
+        battleDataMgr = MainDataManager.GetBattleDataMgr();
+    }
+
+    void battleEnd()
+    {
+        alive_myunit_cnt = battleDataMgr.GetAliveMyUnitCnt();
+        int my_unit_cnt = battleDataMgr.GetMyUnitCnt();
+        alive_helper_cnt = battleDataMgr.GetAliveHelperUnitCnt();
+
+        grade = 4 - (my_unit_cnt - alive_myunit_cnt);
+        if (alive_myunit_cnt==0)
+        {
+            if (alive_helper_cnt > 0) grade = 1;
+        }
+        
+        Log.R((object)("BATTLE END!! :" + battleDataMgr.battle_scene_id + "  " + grade));
+        showResultGrade();
+
+        leagueBattleEnd();
+    }
+
+    #region 전투 등급 
+
+    public void showResultGrade()
+    {
+        UserInfo userData = MainDataManager.GetBattleDataMgr().GetLoginUser();
+
+        for ( int i = 0; i < gradeObject.Length; i++ )
+        {
+            gradeObject[i].gameObject.SetActive(false);
+
+            string t = gradeObject[i].text.dataT();
+
+            t = t.Replace("_NAME_", userData.USER_NAME);
+            gradeObject[i].text = t;
+            Log.R("text : "+gradeObject[i].text);
+        }
+
+        UILabel grade = gradeObject[this.grade - 1];
+
+        grade.gameObject.SetActive(true);
+
+        GameObject sprGrade = gradeSpr[this.grade - 1];
+
+        sprGrade.gameObject.SetActive(true);
+
+    }
+
+    #endregion
+
+
+
+    void leagueBattleEnd()
+    {
+        long reg_seq = battleDataMgr.getLeagueRegSeq();
+        int opp_league_seq = battleDataMgr.getOppLeagueUid();
+        string roundResult = BattleScript.instance.getOppBattleResult();
+
+        UserInfo me = MainDataManager.GetBattleDataMgr().GetLoginUser();
+
+        if (me.isBuddyWorld())
+        {
+            battleDataMgr.LeagueEndStep2(reg_seq, grade, opp_league_seq, roundResult, displayResultBuddyWin);    // 서버 호출
+        }
+        else
+        {
+
+            battleDataMgr.LeagueEndResult(reg_seq, grade, opp_league_seq, roundResult, displayResultStageWin);
+        }
+    }
+
+    private void displayResultBuddyWin(BattleResult br)
+    {
+
+        MainDataManager.Instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
+
+
+        setLayer(false);
+        setResultNumber(this.BuddyAPT, br.A_PT);
+
+        Util.WaitForFunc(this, showOKButton, 0.3f);
+    }
+
+    private void displayResultStageWin(BattleResult br)
+    {
+
+
+        battleDataMgr.setLeagueHistorySeq(br.HISTORY_LEAGUE_SEQ, br.TARGET_HISTORY_LEAGUE_SEQ);
+
+        
+        MainDataManager.GetLeagueDataMgr().RequestEntry(LeagueDataManager.RequestType.COLOSSEUM_INFO);
+
+        MainDataManager.Instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
+
+
+        setLayer(true);
+
+        this.battleResult = br;
+
+        setResultNumber(Gold,  br.GOLD);
+        setResultNumber(Badge, br.BADGE);
+
+        Util.WaitForFunc(this , firstStep , 0.3f);
+    }
+
+    private void setContinueResult()
+    {
+        setResultNumber(this.ContinueVictoryLabel, battleResult.VICTORY_CNT);
+        setContinueResult2();
+    }
+
+
+
+    private void setContinueResult2()
+    {
+        setAddResultNumber(this.BonusGold, battleResult.GOLD_BONUS + battleResult.GOLD_CONTINUE);
+    }
+
+
+
+    private void setResultNumber(UILabel label, int value)
+    {
+        NumberSpinner spinner = label.GetComponent<NumberSpinner>();
+
+        if (spinner != null)
+        {
+            spinner.setStartValue(0);
+            spinner.setValue(value);
+        } else
+        {
+            label.text = "+" + value;
+        }
+    }
+    
+    private void setAddResultNumber(UILabel label, int value)
+    {
+        NumberSpinner spinner = label.GetComponent<NumberSpinner>();
+
+        if (spinner != null)
+        {
+            spinner.setValue(value);
+        } else
+        {
+            label.text = "+" + value;
+        }
+    }
+
+    public void firstStep()
+    {
+        this.continueVictoryLayer.SetActive(true);
+        setContinueResult();
+        showOKButton();
+    }
+
+    private void showOKButton()
+    {
+        Util.WaitForFunc(this, delegate
+        {
+            this.btnLayer.SetActive(true);
+        }, 0.3f);
+    }
+
+    public void ok()
+    {
+        WorldMap();
+    }
+
+    private void WorldMap()
+    {
+        string sceneName = "BATTLE";
+        string ssid = MainDataManager.GetBattleDataMgr().getSceneSelectId();
+
+        if (ssid != null)
+        {
+            switch (ssid)
+            {
+                case "BATTLE_WORLDMAP_BUDDY":
+                    sceneName = "WORLDMAP_BUDDY";
+                    break;
+            }
+        }
+
+        MainDataManager.GetBattleDataMgr().SetNextSceneName(sceneName);
+        MainDataManager.ChangeScene("LoadingScene");
+    }
+
+    private void setLayer(bool is_league)
+    {
+        Log.D("is_league : " + is_league);
+        if (RewardLeagueLayer != null)
+        {
+            RewardLeagueLayer.SetActive(is_league);
+        }
+
+        if (RewardBuddyLayer != null)
+        {
+            RewardBuddyLayer.SetActive(!is_league);
+        }
+
+        if (RewardVictoryLayer != null)
+        {
+            RewardVictoryLayer.SetActive(is_league);
+        }
+    }
+}

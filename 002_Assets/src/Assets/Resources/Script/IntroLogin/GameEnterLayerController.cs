@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class GameEnterLayerController : MonoBehaviour
+{
+	private bool flag = false;
+	
+	public void BTN_enterGame()
+	{
+		if (flag == false)
+		{
+			flag = true;
+			
+			MainDataManager.RequestSequentialUserData();
+			
+		}
+	}
+}

@@ -1,0 +1,89 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+using A;
+
+public class TrainingMainController : MonoBehaviour 
+{
+	public UIGrid Grid;
+	public GameObject Prefab;
+	public GameObject HeroListLayer;
+	
+	Dictionary<string, int> expMap;
+	Dictionary<int, GameObject> trainingSlotDic;
+	void Start () 
+	{
+		MainDataManager.gfg().B(cbUnitLevelupExp);
+	}
+
+	void cbUnitLevelupExp(Dictionary<string, int> expMap)
+	{
+		this.expMap = expMap;
+		drawCard();
+	}
+
+	void OnEnable()
+	{
+		if(trainingSlotDic != null)
+		{
+			List<HPB> trainingSlotList = MainDataManager.gfn().ggm();
+			foreach(var ts in trainingSlotList)
+			{
+				trainingSlotDic[ts.IDX].SendMessage("setTrainingSlot", ts);
+			}
+			Grid.Reposition();
+			EFB.C(Grid);
+		}
+	}
+
+	void drawCard()
+    {
+		EFB.B (Grid);
+		trainingSlotDic = new Dictionary<int, GameObject>();
+		List<HPB> trainingSlotList = MainDataManager.gfn().ggm();
+		foreach(var ts in trainingSlotList)
+		{
+			GameObject slot = GameObject.Instantiate(Prefab) as GameObject;
+			slot.transform.parent = Grid.transform;
+			slot.transform.localScale = new Vector3(1,1,1);
+			slot.transform.localPosition = new Vector3(1,1,-100);
+
+			slot.SendMessage("setTrainingSlot", ts);
+			slot.SendMessage("setExpMap", expMap);
+			trainingSlotDic[ts.IDX] = slot;
+		}
+		Grid.Reposition();
+		EFB.C (Grid);
+	}
+
+	int training_slot;
+	public void showHeroList(int training_slot)
+	{
+		this.training_slot = training_slot;
+		HeroListLayer.SetActive(true);
+	}
+	
+	public void endTraining(int training_slot)
+	{
+		this.training_slot = training_slot;
+		MainDataManager.gfg().B(training_slot, delegate(MPB ut) {
+			trainingSlotDic[ut.TRAINING_SLOT].SendMessage("reloadInfo");
+		});
+	}
+
+	public void setTrainingSlot(UnitInfo unit)
+	{
+		MainDataManager.gfg().B(training_slot, unit.UNIT_SEQ, delegate(MPB ut) {
+			trainingSlotDic[ut.TRAINING_SLOT].SendMessage("reloadInfo");
+			HeroListLayer.SetActive(false);
+		});
+	}
+
+	public void openTrainingSlot(int training_slot_idx)
+	{
+		MainDataManager.gfg().C(training_slot_idx, delegate(MPB ut) {
+			trainingSlotDic[ut.TRAINING_SLOT].SendMessage("reloadInfo");
+			MainDataManager.gff().B( MEB.VBB.C );
+		});
+	}
+}

@@ -1,0 +1,13 @@
+using A;
+using GameBase;
+using UnityEngine;
+
+public class MenuStoreInitializer : MonoBehaviour
+{
+	public GameObject blackMarketLayer;
+	public GameObject ShopTabLayer;
+
+	void OnEnable()
+	{
+	}
+}

@@ -1,0 +1,21 @@
+using A;
+using UnityEngine;
+
+public class AccBookBtnNewController : MonoBehaviour
+{
+	public GameObject NewIconLayer;
+
+	void OnEnable()
+	{
+		this._checkNew();
+	}
+
+	private void _checkNew()
+	{
+		this.NewIconLayer.SetActive(MainDataManager.Instance.accountBookManager.getNewUnitBooks().Count > 0);
+	}
+
+	private void clearNew()
+	{
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class SelectedSrcEquipController : MonoBehaviour {
+
+
+	public UISprite EquipIconSprite;
+	long user_item_seq = 0;
+	long user_acc_seq = 0;
+
+	public void selectMat(long user_item_seq){
+		this.user_item_seq = user_item_seq;
+		this.user_acc_seq = 0;
+		
+		UserItem ui = MainDataManager.getInstance().getUserItem(user_item_seq);
+		EquipIconSprite.spriteName = ui.SPRITE_NAME;
+	}
+	
+	void clickIcon(){
+		if(this.user_item_seq>0){
+			GameObject.Find("06_01_Inventory/Right/Popup_SrcEquip").SendMessage("selectSrcItem",this.user_item_seq);
+		}
+		if(this.user_acc_seq>0){
+			GameObject.Find("06_01_Inventory/Right/Popup_SrcAcc").SendMessage("selectSrcAcc",this.user_acc_seq);
+		}
+	}
+
+
+	public void selectAccMat(long user_acc_seq){
+		this.user_item_seq=0;
+		this.user_acc_seq=user_acc_seq;
+		
+		UserAcc ua = MainDataManager.getInstance().getUserAcc(user_acc_seq);
+		EquipIconSprite.spriteName = ua.SPRITE_NAME;
+	}
+}

@@ -1,0 +1,101 @@
+using UnityEngine;
+using System.Collections.Generic;
+public class SrcAccListController : MonoBehaviour {
+	public UIGrid EquipGrid;
+	public GameObject EquipPrefab;
+	
+	public UIGrid SelectedEquipGrid;
+	public GameObject SelEquipPrefab;
+	
+	public InvenEquipInfoController invenEquipInfo;
+	
+	List<long> SelectedList;
+	long sel_acc_seq;
+	Dictionary<long,bool> selDic;
+	UserAcc upgraded_user_acc;
+	// Use this for initialization
+	void Start () {
+		MainDataManager.getInstance().addListener(MainDataManager.SIGNAL.USER_ACC_CHANGED, gameObject, drawItemList2);
+	}
+	
+	
+	//잡으면 캔슬 시키기. 뒤로가기에서
+	void OnDisable(){
+		if(gameObject.activeSelf == false) return;
+		
+		closePopup();
+		
+		//밑에 있는 넘 까지 껴줌.
+		invenEquipInfo.closeAccSrcLayer();
+	}
+	
+	void drawItemList(){
+		_drawItemList();
+	}
+	
+	void drawItemList2(){
+		_drawItemList();
+	}
+
+	
+	void _drawItemList(){
+		sel_acc_seq = MainDataManager.getInstance().selected_src_acc_seq;
+		UserAcc sel_acc = MainDataManager.getInstance().getUserAcc(sel_acc_seq);
+
+		SelectedList = new List<long>();
+		
+		List<UserAcc> list = MainDataManager.getInstance().getSrcAccList(sel_acc);
+		
+		clearUnits(EquipGrid);
+		clearUnits(SelectedEquipGrid);
+		
+		foreach(UserAcc ua in list){
+			GameObject em = (GameObject)Instantiate(EquipPrefab);
+			em.transform.parent = EquipGrid.transform;
+			em.transform.localScale = new Vector3(1f, 1f, 1f);
+			em.transform.localPosition = new Vector3(0, 0, -10);
+			
+			em.SendMessage("setUserAccessory", ua);
+		}
+		
+		EquipGrid.transform.parent.GetComponent<UIDraggablePanel>().ResetPosition();
+		EquipGrid.Reposition();
+		
+	}
+	
+	void clearUnits(UIGrid grid){
+		Bundle.clear(grid);
+	}
+
+	void closePopup(){
+		gameObject.SetActive(false);
+	}
+
+	void getUpgradeCost(){
+		long user_acc_seq = MainDataManager.getInstance().selected_src_acc_seq;
+		if(SelectedList.Count == 0){
+			UserAcc ua = MainDataManager.getInstance().getUserAcc(user_acc_seq);
+			cbUpgradeCost(ua);
+		}else{
+			MainDataManager.getInstance().getUpgradeCostAccessory(user_acc_seq, SelectedList, cbUpgradeCost);
+		}
+	}
+
+	void cbUpgradeCost(UserAcc ua){
+		upgraded_user_acc = ua;
+		GameObject.Find("06_01_Inventory/Left/Info_Equipment").SendMessage("setUpgradeUserAcc",ua);
+	}
+	
+	void updateItem(){
+		if(SelectedList.Count == 0){
+			MainViewController.ToastAlert(_Global.ment("성장 재료 아이템을 선택해주세요."));
+			return;
+		}
+		if(upgraded_user_acc.UPGRADE_COST > MainDataManager.getInstance().player_info.GOLD){
+			MainViewController.ToastAlert(_Global.ment("골드가 부족합니다."));
+			return;
+		}
+		long user_acc_seq = MainDataManager.getInstance().selected_src_acc_seq;
+		MainDataManager.getInstance().updateUserAccessory(user_acc_seq, SelectedList);
+	}
+}

@@ -1,0 +1,100 @@
+using UnityEngine;
+using System.Collections.Generic;
+public class SrcEquipListController : MonoBehaviour {
+	public UIGrid EquipGrid;
+	public GameObject EquipPrefab;
+
+	public UIGrid SelectedEquipGrid;
+	public GameObject SelEquipPrefab;
+
+	public InvenEquipInfoController invenEquipInfo;
+
+	List<long> SelectedList;
+	long sel_item_seq;
+	Dictionary<long,bool> selDic;
+	UserItem upgraded_user_item;
+	// Use this for initialization
+	void Start () {
+		MainDataManager.getInstance().addListener(MainDataManager.SIGNAL.USER_ITEM_CHANGED, gameObject, drawItemList2);
+	}
+
+	//잡으면 캔슬 시키기. 뒤로가기에서
+	void OnDisable(){
+		if(gameObject.activeSelf == false) return;
+
+		closePopup();
+
+		//밑에 있는 넘 까지 껴줌.
+		invenEquipInfo.closeItemSrcLayer();
+	}
+
+	void drawItemList(){
+		_drawItemList();
+	}
+	
+	void drawItemList2(){
+		if(gameObject.activeSelf==true){
+			_drawItemList();
+		}
+	}
+	
+	void _drawItemList(){
+		sel_item_seq = MainDataManager.getInstance().selected_src_item_seq;
+		UserItem sel_equip = MainDataManager.getInstance().getUserItem(sel_item_seq);
+
+		SelectedList = new List<long>();
+
+		List<UserItem> list = MainDataManager.getInstance().getSrcEquipList(sel_equip);
+
+		clearUnits(EquipGrid);
+		clearUnits(SelectedEquipGrid);
+
+		foreach(UserItem ui in list){
+			GameObject em = (GameObject)Instantiate(EquipPrefab);
+			em.transform.parent = EquipGrid.transform;
+			em.transform.localScale = new Vector3(1f, 1f, 1f);
+			em.transform.localPosition = new Vector3(0, 0, -10);
+
+			em.GetComponent<UserEquipMiniInfoController>().setUserItem(ui, true);
+		}
+
+		EquipGrid.transform.parent.GetComponent<UIDraggablePanel>().ResetPosition();
+		EquipGrid.Reposition();
+	}
+
+	void clearUnits(UIGrid grid){
+		Bundle.clear(grid);
+	}
+	
+	void closePopup(){
+		gameObject.SetActive(false);
+	}
+
+	void getUpgradeCost(){
+		long user_item_seq = MainDataManager.getInstance().selected_src_item_seq;
+		if(SelectedList.Count == 0){
+			UserItem ui = MainDataManager.getInstance().getUserItem(user_item_seq);
+			cbUpgradeCost(ui);
+		}else{
+			MainDataManager.getInstance().getUpgradeCostItem(user_item_seq, SelectedList, cbUpgradeCost);
+		}
+	}
+
+	void cbUpgradeCost(UserItem ui){
+		upgraded_user_item = ui;
+		GameObject.Find("06_01_Inventory/Left/Info_Equipment").SendMessage("setUpgradeUserItem",ui);
+	}
+
+	void updateItem(){
+		if(SelectedList.Count == 0){
+			MainViewController.ToastAlert(_Global.ment("성장 재료 아이템을 선택해주세요."));
+			return;
+		}
+		if(upgraded_user_item.UPGRADE_COST > MainDataManager.getInstance().player_info.GOLD){
+			MainViewController.ToastAlert(_Global.ment("골드가 부족합니다."));
+			return;
+		}
+		long user_item_seq = MainDataManager.getInstance().selected_src_item_seq;
+		MainDataManager.getInstance().updateUserItem(user_item_seq, SelectedList);
+	}
+}

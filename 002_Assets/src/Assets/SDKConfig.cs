@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class SDKConfig : MonoBehaviour
+{
+	public GameObject btnPushOn;
+	public GameObject btnPushOff;
+	public GameObject btnMessageOn;
+	public GameObject btnMessageOff;
+	public GameObject btnLineLogin;
+
+	private void Start ()
+	{
+	}
+
+	private void OnEnable ()
+	{
+		this.updateButtonStatus();
+	}
+
+	private void updateButtonStatus ()
+	{
+		A.TPB tPB = MainDataManager.gff().gmq();
+		if (tPB != null)
+		{
+			A.EFB.B(this.btnMessageOn, tPB.B);
+			A.EFB.B(this.btnMessageOff, tPB.B != true);
+		}
+
+		A.EFB.B(this.btnLineLogin, A.FX.chm && MainDataManager.gfp().mLoginType == 1);
+	}
+
+	public void setMessageOnOff (string on_off)
+	{
+		bool is_on = on_off.ToUpper() == "ON";
+		A.TPB ui = MainDataManager.gff().gmq();
+
+		if (is_on && ui.LINE_MESSAGE_YN == "Y")
+			return;
+		if (!is_on && ui.LINE_MESSAGE_YN != "Y")
+			return;
+
+		MainDataManager.gff().B(is_on, (A.VLB r) =>
+		{
+			if (r.RESULT == false)
+				return;
+			ui.LINE_MESSAGE_YN = is_on ? "Y" : "N";
+			this.updateButtonStatus();
+		});
+	}
+
+	public void LoginWithLine ()
+	{
+		MainDataManager.gfp().B(handler : null, isSilentMode : false);
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AchievEffController : MonoBehaviour {
+
+	public AchievEffController() {
+	}
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class BackController : MonoBehaviour {
+	public GameObject backLayer;
+	public BackController() {
+	}
+	
+	void Start(){
+	}
+
+	
+	void Update() {
+		if (Input.GetKeyDown(KeyCode.Escape) == true)
+		{
+			this.setBack();
+		}
+	}
+
+	public void setBack(){
+		MenuController comCamera = GameObject.Find("00_Common").GetComponent<MenuController>();
+		bool ret = comCamera.setBack();
+		if (ret == false) {
+			DebugLog.debug((object)"종료");
+			MainDataManager.quitApplication();
+		}
+		
+	}
+}

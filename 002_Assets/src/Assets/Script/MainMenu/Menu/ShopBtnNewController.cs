@@ -1,0 +1,57 @@
+using UnityEngine;
+using A;
+using System.Collections.Generic;
+
+public class ShopBtnNewController : MonoBehaviour
+{
+    //New 아이콘 레이어
+    public GameObject NewIconLayer;
+    private bool is_reload;
+	void Start ()
+    {
+	}
+
+    void OnEnable()
+    {
+        checkNew();
+    }
+
+    private void checkNew()
+    {
+        if (NewIconLayer == null)
+            return;
+        
+        if (checkMarket(GOB.BLACK_MARKET))
+            NewIconLayer.SetActive(true);
+        else
+            NewIconLayer.SetActive(false);
+    }
+
+    private bool checkMarket(string market_type)
+    {
+        string market_sn = (market_type == GOB.BADGE_MARKET) ? "L_MARKET" : (market_type == GOB.POINT_MARKET) ? "POINTMARKET" : "MARKET";
+        bool enter = MainDataManager.gfn().gie(market_sn, 1);
+        GOB market = MainDataManager.gff().gnq(market_type);
+
+        if (enter)
+        {
+            if (market.IS_NEW)
+                return true;
+            else
+            {
+                if (System.DateTime.Now > market.B.B)
+                {
+                    if (!is_reload)
+                    {
+                        is_reload = true;
+                        MainDataManager.gff().B(market_type, (List<HOB> list) => { });
+                    }
+                    else
+                        is_reload = true;
+                    return false;
+                }
+            }
+        }
+        return false;
+    }
+}

@@ -1,0 +1,90 @@
+using System;
+using UnityEngine;
+
+public class ResourceExchangeController : MonoBehaviour
+{
+	public UISprite ResourceSprite;
+	public UILabel ResourceCountLabel;
+	public UILabel CostLabel;
+	public UILabel TitleLabel;
+	private ResourceExchangeInfo ResourceExInfo;
+	private string resource_type = string.Empty;
+
+	public void setType(string type)
+	{
+		this.resource_type = type;
+		MainDataManager.instance.getResourceExchangeInfo(type, new Action<ResourceExchangeInfo>(this._getResourceExchangeInfo));
+	}
+
+	private void _getResourceExchangeInfo(ResourceExchangeInfo resultInfo)
+	{
+		this.ResourceExInfo = resultInfo;
+		this.setResourceInfo();
+	}
+
+	private void setResourceInfo()
+	{
+		string text = string.Empty;
+		switch (this.resource_type)
+		{
+		case "TICKET":
+			text = "Shop_ticket_01";
+			break;
+		case "GOLD":
+			text = "Shop_Gold_01";
+			break;
+		case "GEM":
+			text = "Shop_crystal_01";
+			break;
+		case "L_TICKET":
+			text = "Shop_LeagueTicket_01";
+			break;
+		}
+		if (text != string.Empty)
+		{
+			this.ResourceSprite.spriteName = text;
+			this.ResourceCountLabel.text = string.Format("x{0:n0}", this.ResourceExInfo.RESOURCE_VALUE);
+			if (this.resource_type == this.ResourceExInfo.RESOURCE_TYPE && this.ResourceExInfo.COUNT <= this.ResourceExInfo.MAX_COUNT)
+			{
+				this.CostLabel.text = string.Format("{0:n0}", this.ResourceExInfo.PAYMENT_VALUE);
+				this.TitleLabel.text = string.Format(MLocalize.GetText("{0}을(를) 구입하시겠습니까?\n(오늘 구입가능: {1})"), Util.getResourceStr(this.ResourceExInfo.RESOURCE_TYPE), this.ResourceExInfo.MAX_COUNT - (this.ResourceExInfo.COUNT - 1));
+			}
+			else
+			{
+				this.CostLabel.text = "-";
+				this.TitleLabel.text = MLocalize.GetText("오늘 구입할 수 있는 횟수를 모두 사용하셨습니다.");
+			}
+		}
+	}
+
+	public void doExchangeResource()
+	{
+		if (this.CostLabel.text == "-")
+		{
+			MainViewController.ToastAlert(MLocalize.GetText("오늘은 더 이상 구입할 수 없습니다."));
+			return;
+		}
+		if (!Util.compareCurrency(this.ResourceExInfo.PAYMENT_TYPE, this.ResourceExInfo.PAYMENT_VALUE))
+		{
+			MainViewController.ToastAlert(MLocalize.GetText("구입비용이 부족합니다."));
+			return;
+		}
+		MainDataManager.instance.exchangeResource(this.ResourceExInfo, new Action<ResultInfo>(this.cbExchangeResource));
+	}
+
+	private void cbExchangeResource(ResultInfo r)
+	{
+		if (!r.RESULT)
+		{
+			MainViewController.ToastAlert(MLocalize.GetText("구매 중 오류가 발생하였습니다."));
+		}
+		else
+		{
+			MainViewController.ToastAlert(MLocalize.GetText("구매에 성공하였습니다."));
+			Utility.InvokeDelayed(this, delegate
+			{
+				this.gameObject.SetActive(false);
+			}, 0.2f);
+		}
+	}
+}

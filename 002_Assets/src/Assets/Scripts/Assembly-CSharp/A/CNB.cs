@@ -1,0 +1,37 @@
+namespace A
+{
+	public sealed class CNB : BLB
+	{
+		public bool RECEIVED = true;
+
+		public int GEM;
+
+		public int GOLD;
+
+		public int TICKET;
+
+		public int L_TICKET;
+
+		public int BADGE;
+
+		public int A_BADGE;
+
+		public int HERO;
+
+		public int ITEM;
+
+		public int ACCESSORY;
+
+		public int ESSENCE;
+
+		public int ESSENCE_IDX;
+
+		public bool RESULT;
+
+		public string RESULT_CODE = string.Empty;
+
+		public int F_PT;
+
+		public int A_PT;
+	}
+}

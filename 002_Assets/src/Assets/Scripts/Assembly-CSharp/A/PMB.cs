@@ -1,0 +1,13 @@
+namespace A
+{
+	public sealed class PMB : BLB
+	{
+		public int EVENT_IDX;
+
+		public string START_AT = string.Empty;
+
+		public string END_AT = string.Empty;
+
+		public string OPEN_YN = string.Empty;
+	}
+}

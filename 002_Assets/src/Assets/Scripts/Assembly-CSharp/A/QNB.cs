@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+namespace A
+{
+	public sealed class QNB : BLB
+	{
+		public int page;
+
+		public List<PNB> LIST;
+	}
+}

@@ -1,0 +1,409 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using FormulaBase;
+using DataLoader;
+using ProtocolEnum;
+
+public class LeagueDefenceTeamController : MonoBehaviour
+{
+
+    public GameObject slotGrid;
+    public GameObject memberSlot;
+    public MemberSlotController[] defenceMembers;
+    public UILabel userName;
+    public UILabel honor;
+    public UITexture userImage;
+    public UILabel rewardHonor;
+    public UILabel rewardGold;
+    public UILabel rewardTicket;
+    public UILabel leagueGoldCostLabel;
+    public UILabel battleStartTimer;
+    public UISprite groundSprite;
+    public UILabel targetBaseCampName;//대본영 이름 표시
+    public UILabel targetBaseCampLV;//대본영 레벨 표시
+    public GameObject closeObj;
+    public GameObject nextBtnLayer;
+    public GameObject SceneManager;
+    public GameObject teamBtnLayer;
+    public GameObject noticeTeamBtnLayer;
+
+    private BattleDataManager battleDataMgr;
+    private MainUserDataManager userInfoDataMgr;
+
+    private bool loadDefenceInfo;
+    private bool selectedTarget;
+    private bool isSendCloseObj;
+    private bool countdown = true;
+
+    private int battleCost = 100;//전투비용
+
+    private List<MemberSlotController> mcList;
+
+    private bool isRandomAttack;
+
+    private void OnEnable()
+    {
+        battleDataMgr = MainDataManager.BattleDataMgr();
+        userInfoDataMgr = MainDataManager.UserInfoDataMgr();
+    }
+
+    void Update()
+    {
+        if (loadDefenceInfo)
+        {
+            loadDefenceInfo = false;
+            findOpponent();
+        }
+        if (selectedTarget)
+        {
+            selectedTarget = false;
+            loadTarget();
+        }
+    }
+
+    //리그 상대 방어팀 로드
+    private void loadDefenceTeam()
+    {
+        long battleKey = battleDataMgr.getBattleKey();
+        battleDataMgr.reqLoadDefenseTeam(battleKey, showDefenceTeam);
+        if (battleDataMgr.getBattleType() != BattleDataManager.BattleType.arena_league)
+        {
+            battleDataMgr.reqLoadLeagueReward(battleKey, setReward);
+        }
+        else
+        {
+            battleDataMgr.reqLoadWorldLeagueReward(battleKey, setReward);
+        }
+        MainDataManager.UserBaseCampDataMgr().reqOpenerBaseCampInfo(battleKey, setBaseCamp);
+    }
+
+    //찾기 버튼
+    public void setFindOpponent()
+    {
+        MainDataManager.BattleDataMgr().setBattleType(BattleDataManager.BattleType.world_league);
+        loadDefenceInfo = true;
+        isRandomAttack = true;
+        setNextButton();
+    }
+
+
+    public bool getRandomAttack()
+    {
+        return isRandomAttack;
+    }
+
+    //다음 버튼
+    private void setNextButton()
+    {
+        nextBtnLayer.SetActive(isRandomAttack);
+    }
+
+    private void findOpponent()
+    {
+        countdown = false;
+        battleDataMgr.reqFindLeagueOpponent(false, setLeagueTarget);
+    }
+
+    //선택 버튼
+    private void loadTarget()
+    {
+        battleDataMgr.reqFindLeagueOpponents(battleDataMgr.getBattleKey(), _loadTarget);
+    }
+
+    //선택 버튼
+    private void _loadTarget(ResultObject result)
+    {
+        if (result.RESULT)
+        {
+            LeagueUserInfo target = battleDataMgr.getLeagueUser();
+            setLeagueTarget(target);
+        }
+        else
+        {
+            if (result.RESULT_CODE == "E_BATTLE_LOGIN_USER")
+            {
+                isSendCloseObj = true;
+                GameObject.Find("00_Common").GetComponent<MainViewController>().alert(ConvertString.Convert("접속 중인 유저입니다."), closePopup);
+            }
+            else if (result.RESULT_CODE == "E_BATTLE_LOCKED_USER")
+            {
+                isSendCloseObj = true;
+                GameObject.Find("00_Common").GetComponent<MainViewController>().alert(ConvertString.Convert("이미 전투 중인 유저입니다."), closePopup);
+            }
+            else
+            {
+                GameObject.Find("00_Common").GetComponent<MainViewController>().alert(ConvertString.Convert("전투 비용 지불 중 문제가 발생했습니다."), closePopup);
+            }
+        }
+    }
+
+    public void setNoticeLeagueTarget(LeagueUserInfo target)
+    {
+        Debug.Log("SET NOTICE LEAGUE TARGET ");
+        MainDataManager.BattleDataMgr().setBattleType(BattleDataManager.BattleType.revenge_league);
+        noticeTeamBtnLayer.SetActive(true);
+        teamBtnLayer.SetActive(false);
+        nextBtnLayer.SetActive(false);
+        setTarget(target);
+    }
+
+    //리그 상대 리스트 로드 후 리그 상대 출현
+    public void setLeagueTarget(LeagueUserInfo target)
+    {
+        Debug.Log("SET LEAGUE TARGET ");
+        countdown = true;
+        noticeTeamBtnLayer.SetActive(false);
+        teamBtnLayer.SetActive(true);
+
+        if (MainDataManager.BattleDataMgr().getBattleType() == BattleDataManager.BattleType.world_league)
+        {
+            nextBtnLayer.SetActive(true);
+        }
+        else
+        {
+            nextBtnLayer.SetActive(false);
+        }
+        MainDataManager.UserInfoDataMgr().setOpenType(MainUserDataManager.OpenUserType.Enemy_League);
+        setTarget(target);
+    }
+
+    private void setTarget(LeagueUserInfo target)
+    {
+        battleDataMgr.setBattleKey(target.USER_SEQ);//상대 키 세팅
+        battleDataMgr.setImgUrl(target.IMG_URL);
+        battleDataMgr.setLeagueUser(target); //유저정보 세팅
+        loadDefenceTeam();
+        userInfoDataMgr.setOpenType(MainUserDataManager.OpenUserType.Enemy);
+        setTargetUser(target);
+        initTimer("10");
+    }
+
+    //타이머
+    private void initTimer(string startTime)
+    {
+        CancelInvoke("countDownBattleStart");
+        InvokeRepeating("countDownBattleStart", 1, 1);
+        battleStartTimer.text = startTime;
+    }
+
+    //타이머
+    void countDownBattleStart()
+    {
+        if (Convert.ToInt32(battleStartTimer.text) == 0)
+        {
+            return;
+        }
+
+        if (countdown)
+        {
+            battleStartTimer.text = (Convert.ToInt32(battleStartTimer.text) - 1).ToString();
+        }
+    }
+
+    //공격 버튼
+    public void setSelectedOpponent()
+    {
+        MainDataManager.BattleDataMgr().setBattleType(BattleDataManager.BattleType.my_league);
+        isRandomAttack = false;
+        setNextButton();
+        selectedTarget = true;
+    }
+
+    //슬롯 초기화
+    private void initSlot()
+    {
+        CommonUtils.removeGridObject(slotGrid);
+        mcList = new List<MemberSlotController>();
+        for (int i = 1; i <= 4; i++)
+        {
+            GameObject mObj = (GameObject)Instantiate(memberSlot);
+            mObj.transform.parent = slotGrid.transform;
+            mObj.transform.localScale = new Vector3(1, 1, 1);
+            mObj.transform.localPosition = new Vector3(-295 + ((i - 1) * 190), 0, 0);
+            mObj.gameObject.name = "Unit_Slot_" + i;
+
+            MemberSlotController mCtl = mObj.GetComponent<MemberSlotController>();
+            Destroy(mObj.GetComponent<UICheckbox>());
+            mCtl.setPositionLabel(i + "");
+            mcList.Add(mCtl);
+        }
+    }
+
+    private void gridReposition()
+    {
+        slotGrid.GetComponent<UIGrid>().Reposition();
+    }
+
+    private void closePopup()
+    {
+        closeObj.SendMessage("Send", null, SendMessageOptions.DontRequireReceiver);
+    }
+
+    //배치된 유닛 로드하여 슬롯에 세팅
+    public void showDefenceTeam(List<UnitInfo> defenceList)
+    {
+        initSlot();
+
+        if (defenceList.Count == 0)
+        {
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(ConvertString.Convert("상대 팀이 배치되지 않았습니다."), closePopup);
+            return;
+        }
+
+        //유닛을 배치 위치에 맞게 정렬
+        Dictionary<string, UnitInfo> map = new Dictionary<string, UnitInfo>();
+        foreach (UnitInfo info in defenceList)
+        {
+            map[info.POSITION + ""] = info;
+        }
+
+        for (int position = 1; position <= 4; position++)
+        {
+            int positionKey = position;
+            if (!map.ContainsKey(positionKey + ""))
+            {
+                makeBlankMemberSlot(position);
+            }
+            else
+            {
+                UnitInfo unit = map[positionKey + ""];
+                makeMemberSlot(unit, position);
+            }
+        }
+    }
+
+    //유닛이 있으면 슬롯에 타입, 이름
+    private void makeMemberSlot(UnitInfo unit, int idx)
+    {
+        MemberSlotController myCtl = mcList[idx - 1];
+        myCtl.setUnit(unit);
+        myCtl.setButtonInfo(gameObject.transform, false);
+        myCtl.setUnitInfo();
+        myCtl.setDefenceUnit();
+    }
+
+    //유닛이 없으면 슬롯은 아무 표시없이
+    private void makeBlankMemberSlot(int slotIndex)
+    {
+        MemberSlotController myCtl = mcList[slotIndex - 1];
+        myCtl.setUnit(null);
+        myCtl.setEnableSlot(false);
+        myCtl.setButtonInfo(gameObject.transform, false);
+    }
+
+    //상대 유저 정보
+    public void setTargetUser(LeagueUserInfo user)
+    {
+        userName.text = user.USER_NAME;
+        honor.text = user.HONOR + "";
+        ResourceUtil.SetLevelPortrait(userImage, user.IMG_URL, true);
+    }
+
+    //보상
+    public void setReward(LeagueReward br)
+    {
+        rewardGold.text = br.GOLD + "";
+        rewardTicket.text = br.BADGE + "";
+        rewardHonor.text = br.HONOR + "";
+        leagueGoldCostLabel.text = br.LEAGUE_COST + "";
+    }
+
+    //상대 대본영 정보
+    public void setBaseCamp(UserBaseCampInfo userBaseCamp)
+    {
+        BaseCampListInfo baseCampInfo = MainDataManager.MasterBaseCampDataMgr().getBaseCamp(userBaseCamp.BASE_CAMP_IDX);
+        groundSprite.spriteName = baseCampInfo != null ? baseCampInfo.SPRITE_NAME : "";
+        targetBaseCampName.text = baseCampInfo != null ? baseCampInfo.NAME : "";
+        targetBaseCampLV.text = userBaseCamp.LEVEL + "";
+    }
+
+    //리그 찾기 전 코스트가 있는지 체크
+    public void checkCost()
+    {
+        int myGold = MainDataManager.UserInfoDataMgr().getGold();
+        if (myGold < battleCost)
+        {
+            MainViewController.ToastAlert(ConvertString.Convert("검색 비용이 부족합니다."));
+            return;
+        }
+        findOpponent();
+    }
+
+    private void BattleStart()
+    {
+        CancelInvoke("countDownBattleStart");
+
+        UserResourceInfo ur = MainDataManager.UserInfoDataMgr().getUserResourceInfo();
+
+        if (!string.IsNullOrEmpty(ur.SHIELD_END_AT))
+        {
+
+            DateTime endShieldTime = DateTime.Parse(ur.SHIELD_END_AT);
+            DateTime serverCurTime = DateTime.Parse(ur.CURRENT_AT);
+            System.DateTime localCurTime = System.DateTime.Now;
+            double timeDiff = (endShieldTime - serverCurTime - (localCurTime - ur.CLIENT_CURRENT_AT)).TotalSeconds;
+
+            if (timeDiff < 0)
+            {
+                _startBattle();
+            }
+            else
+            {
+                GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(ConvertString.Convert("현재 보호 중인 상태입니다.\n공격을 시작하면 보호가 풀려 다른 유저 역시 나를 공격할 수 있게 됩니다. 계속 하시겠습니까?"), _startBattle, closePopup);
+            }
+
+        }
+        else
+        {
+            _startBattle();
+        }
+    }
+
+    private void _startBattle()
+    {
+        UserResourceInfo ur = userInfoDataMgr.getUserResourceInfo();
+
+        if (ur.L_TICKET == 0)
+        {
+            MainViewController.ToastAlert(ConvertString.Convert("리그 입장 티켓이 부족합니다."));
+            return;
+        }
+
+        LeagueUserInfo leagueUser = MainDataManager.BattleDataMgr().getLeagueUser();
+        MainDataManager.BattleDataMgr().reqStartBattle(leagueUser.USER_SEQ, "LEAGUE", __startBattle);
+    }
+
+    public void __startBattle(ResultObject result)
+    {
+        BattleDataManager.BattleType bt = MainDataManager.BattleDataMgr().getBattleType();
+        Debug.Log(bt);
+        switch (bt)
+        {
+            case BattleDataManager.BattleType.revenge_league:
+                MainDataManager.BattleDataMgr().setRevengeLeague();
+                break;
+        }
+
+        MainDataManager.BattleDataMgr().setUnit(null);
+
+        isSendCloseObj = true;
+        closePopup();
+        SceneManager.SendMessage("ChangeScene");
+    }
+
+    public void cancelLeague()
+    {
+        CancelInvoke("countDownBattleStart");
+        if (isSendCloseObj)
+        {
+            isSendCloseObj = false;
+            return;
+        }
+        LeagueUserInfo user = MainDataManager.BattleDataMgr().getLeagueUser();
+        if (user != null)
+        {
+            MainDataManager.BattleDataMgr().reqCancelLeagueOpponent(user.USER_SEQ, isRandomAttack);
+        }
+    }
+}

@@ -1,0 +1,90 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class BaseCampListController : MonoBehaviour 
+{
+    public GameObject gridSlot;
+    public GameObject baseCampObject;
+    private Dictionary<int , BaseCampInfoController> baseCampDic;
+    // Use this for initialization
+    void Start ()
+    {
+        MainDataManager.getInstance().addNetWorkCompleteCallBackStack(Protocol.BEFORE_REQUEST, this.gameObject,  new RedrawCalllBack(redrawUserCampList));
+    }
+
+    void OnEnable()
+    {
+        this.setBaseCampList(MainDataManager.getInstance().getAllBaseCampList());
+    }
+    private void redrawUserCampList()
+    {
+        MainDataManager.getInstance().requestALLBaseCampInfo(updateBaseCampList);
+    }
+
+    private void setBaseCampList(List<BaseCampInfo> list)
+    {
+        // Remove All
+        GameUtil.GameUtilLogic.removeGridSlot(gridSlot);
+
+        baseCampDic = new Dictionary<int, BaseCampInfoController>();
+
+        // set baseCampInfo
+        int i = 0;
+        int gap = 100;
+
+        foreach (BaseCampInfo bci in list)
+        {
+            GameObject obj = (GameObject)Instantiate(baseCampObject);
+            obj.transform.parent = gridSlot.transform;
+            obj.transform.localScale = new Vector3(1f, 1f, 1f);
+            obj.transform.localPosition = new Vector3(0, i * gap * -1, -10);
+            obj.name = "BASE_CAMP_"+bci.BASE_CAMP_IDX;
+
+            #region : common
+
+            BaseCampInfoController bcic = obj.GetComponent<BaseCampInfoController>();
+            bcic.setBaseCampInfo(bci);
+
+            baseCampDic[bci.BASE_CAMP_IDX] = bcic;
+
+            if (bci.DEFAULT_YN == "Y")
+			{
+				bcic.showBaseCampInfo();
+                obj.GetComponent<UICheckbox>().isChecked = true;
+            }
+
+			obj.GetComponent<UICheckbox>().radioButtonRoot = gridSlot.transform;
+
+            #endregion
+
+            i++;
+        }
+
+
+        gridSlot.GetComponent<UIGrid>().Reposition();
+        GameUtil.GameUtilLogic.enableGridSlot(gridSlot.GetComponent<UIGrid>());
+    }
+    private void updateBaseCampList(List<BaseCampInfo> list)
+    {
+        foreach (BaseCampInfo bci in list)
+        {
+            baseCampDic[bci.BASE_CAMP_IDX].updateBaseCampInfo(bci);
+
+            if (bci.BASE_CAMP_IDX == GameObject.Find("13_BaseCamp/Main").GetComponent<BasecampDetailController>().getUserBaseCamp().BASE_CAMP_IDX)
+            {
+				baseCampDic[bci.BASE_CAMP_IDX].showBaseCampInfo();
+            }
+        }
+    }
+
+    public BaseCampInfo getBeforeBaseCamp(int BASE_CAMP_IDX)
+    {
+        return baseCampDic[BASE_CAMP_IDX].getBeforeUserBaseCamp();
+    }
+    // 베이스 캠프가 바뀔경우에 베이스 캠프를 얻어 오기 위한것.
+    public BaseCampInfo getUserBaseCamp(int base_camp_idx)
+    {
+        return baseCampDic[base_camp_idx].getUserBaseCamp();
+    }
+
+}

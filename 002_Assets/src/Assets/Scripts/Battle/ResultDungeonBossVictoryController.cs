@@ -1,0 +1,231 @@
+using UnityEngine;
+using System;
+
+public class ResultDungeonBossVictoryController : MonoBehaviour {
+	public GameObject Step1Layer;
+	public GameObject Step2Layer;
+	public GameObject Step2BtnLayer;
+	public GameObject BtnLayer;
+	public StageRewardCardController reward1Controller;
+	public StageRewardCardController reward2Controller;
+	public StageRewardCardController reward3Controller;
+	public GameObject User1DiceLayer;
+	public GameObject User2DiceLayer;
+	public GameObject MyDiceLayer;
+	public GameObject User1Dice1Obj;
+	public GameObject User1Dice2Obj;
+	public GameObject User2Dice1Obj;
+	public GameObject User2Dice2Obj;
+	public GameObject MyDice1Obj;
+	public GameObject MyDice2Obj;
+	public GameObject user1Layer;
+	public GameObject user2Layer;
+	public UILabel User1DiceLabel;
+	public UILabel User2DiceLabel;
+	public UILabel User1NameLabel;
+	public UILabel User2NameLabel;
+	public UILabel MyDiceLabel;
+	public UITexture User1Texture;
+	public UITexture User2Texture;
+	public UILabel RemainTimeLabel;
+
+	BossResultInfo battleResult;
+	BossUserInfo user1;
+	BossUserInfo user2;
+	BossUserInfo myInfo;
+	bool diced = false;
+	int my_rank;
+	string boss_battle_id = string.Empty;
+	
+	void OnEnable () {
+		getBossResult();
+	}
+	
+	void Start () {
+	}
+	
+	private void getBossResult() {
+		boss_battle_id = MainDataManager.BattleManager().GetBossBattleID();
+		MainDataManager.BattleManager().GetBossBattleResult(boss_battle_id, MainDataManager.BattleManager().GetStageSO(),
+                                                 new BattleDataManager.BossResultListener(setBossResult));
+	}
+
+	private void setBossResult(BossResultInfo br) {
+		MainDataManager.UserManager().InitBgMusicPlay(CrossReferManager.GetConstValue("BATTLE_THEME"));
+		UserDataInfo userInfo = MainDataManager.UserManager().GetUserData();
+
+		this.battleResult = br;
+		foreach(BossUserInfo info in br.user_info) {
+			if(info.user_seq != userInfo.USER_SEQ) {
+				if(user1 == null) {
+					user1 = info;
+				}
+				else {
+					user2 = info;
+				}
+			}
+			else {
+				myInfo = info;
+			}
+		}
+		user1Layer.SetActive(user1 != null);
+		user2Layer.SetActive(user2 != null);
+		if(user1 != null) {
+			MainDataManager.UserManager().getOpponentInfo(user1.user_seq, _setUser1Info);
+		}
+		if(user2 != null) {
+			MainDataManager.UserManager().getOpponentInfo(user2.user_seq, _setUser2Info);
+		}
+		EUTIL.DelayMethod(this, new Action(showStep2), 2f);
+	}
+
+	private void _setUser1Info(UserDataInfo user1Info) {
+		UrlTexture.SetUrlTexture(User1Texture, user1Info.IMG_URL, true);
+		User1NameLabel.text = user1Info.USER_NAME;
+		EUTIL.DelayMethod(this, new Action(throwUser1Dice), 3f);
+	}
+	private void _setUser2Info(UserDataInfo user2Info) {
+		UrlTexture.SetUrlTexture(User2Texture, user2Info.IMG_URL, true);
+		User2NameLabel.text = user2Info.USER_NAME;
+		EUTIL.DelayMethod(this, new Action(throwUser2Dice), 3f);
+	}
+
+	private void showStep2() {
+		Step1Layer.SetActive(false);
+		reward1Controller.setBossReward(battleResult.rewards[0]);
+		reward2Controller.setBossReward(battleResult.rewards[1]);
+		reward3Controller.setBossReward(battleResult.rewards[2]);
+		Step2Layer.SetActive(true);
+
+		EUTIL.DelayMethod(this, new Action(setRemainTime), 1f);
+	}
+
+	private void setRemainTime() {
+		string cnt = RemainTimeLabel.text;
+		int timeCnt = System.Convert.ToInt32(cnt);
+		
+		if(timeCnt > 0) {
+			RemainTimeLabel.text = (timeCnt-1)+"";
+			EUTIL.DelayMethod(this, new Action(setRemainTime), 1f);	
+		}
+		else {
+			doDice();
+		}
+	}
+	
+	private void throwUser1Dice() {
+		bool isSucceed = User1DiceLayer.GetComponent<Animation>().Play();
+		EUTIL.DelayMethod(this, new Action(stopUser1), 0.7f);
+	}
+
+	private void throwUser2Dice() {
+		bool isSucceed = User2DiceLayer.GetComponent<Animation>().Play();
+		EUTIL.DelayMethod(this, new Action(stopUser2), 0.7f);
+	}
+
+	private void stopUser1() {
+		User1DiceLayer.GetComponent<Animation>().Stop();
+		setDice(User1Dice1Obj, user1.dice1);
+		setDice(User1Dice2Obj, user1.dice2);
+		User1DiceLabel.text = (user1.dice1 + user1.dice2) + "";
+	}
+	
+	private void stopUser2() {
+		User2DiceLayer.GetComponent<Animation>().Stop();
+		setDice(User2Dice1Obj, user2.dice1);
+		setDice(User2Dice2Obj, user2.dice2);
+		User2DiceLabel.text = (user2.dice1 + user2.dice2) + "";
+	}
+
+	private void doDice() {
+		if(diced) {
+			return;
+		}
+		diced = true;
+
+		MainDataManager.BattleManager().GetBossReward(boss_battle_id, 
+            new BattleDataManager.BossRewardResultListener(setRewardResult));
+
+		bool isSucceed = MyDiceLayer.GetComponent<Animation>().Play();
+		Step2BtnLayer.SetActive(false);
+		EUTIL.DelayMethod(this, new Action(stopMyDice), 0.7f);
+	}
+
+	private void setRewardResult(BossRewardResultInfo result) {
+		if(result.RESULT_CODE.Equals("HERO")) {
+			MainDataManager.UnitManager().SendMessageInfo(UnitDataManager.MsgType.MSG_TYPE_BOSS_HERO);
+		}
+		else if(result.RESULT_CODE.Equals("ITEM")) {
+			GameObject.Find("ChattingManager").SendMessage("SendBossItemMessage", battleResult.rewards[my_rank].REWARD_VALUE);
+			MainDataManager.UnitManager().SendMessageInfo(UnitDataManager.MsgType.MSG_TYPE_BOSS_ITEM);
+		}
+	}
+
+	private void stopMyDice() {
+		MyDiceLayer.GetComponent<Animation>().Stop();
+		setDice(MyDice1Obj, myInfo.dice1);
+		setDice(MyDice2Obj, myInfo.dice2);
+		MyDiceLabel.text = (myInfo.dice1 + myInfo.dice2) + "";
+
+		int rank = 2;
+		if(user1 == null || (myInfo.dice1+myInfo.dice2 > user1.dice1+user1.dice2)) {
+			rank--;
+		}
+		
+		if(user2 == null || (myInfo.dice1+myInfo.dice2 > user2.dice1+user2.dice2)) {
+			rank--;
+		}
+
+		if(rank == 0) {
+			reward1Controller.select(null);
+		}
+		else if(rank == 1) {
+			reward2Controller.select(null);
+		}
+		else if(rank == 2) {
+			reward3Controller.select(null);
+		}
+
+		my_rank = rank;
+		BtnLayer.SetActive(true);
+	}
+	
+	private void setDice(GameObject diceObj, int num) {
+		Vector3 rot = new Vector3(0f,0f,0f);
+		if(num == 1) {
+			rot = new Vector3(270f,0f,0f);
+		}
+		else if(num == 2) {
+			rot = new Vector3(270f,90f,0f);
+		}
+		else if(num == 3) {
+			rot = new Vector3(0f,0f,0f);
+		}
+		else if(num == 4) {
+			rot = new Vector3(180f,0f,0f);
+		}
+		else if(num == 5) {
+			rot = new Vector3(270f,270f,0f);
+		}
+		else if(num == 6) {
+			rot = new Vector3(90f,0f,0f);
+		}
+		
+		diceObj.transform.eulerAngles = rot;
+	}
+
+	private void getReward() {
+	}
+
+	void returnToStage() {
+		WorldMap();
+	}
+	void retryStage() {
+		WorldMap();
+	}
+
+	void WorldMap() {
+		MainDataManager.BattleManager().InitSSList("BATTLE");
+		MainDataManager.LoadScene("LoadingScene");
+	}
+}

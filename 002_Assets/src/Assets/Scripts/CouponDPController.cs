@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class CouponDPController : MonoBehaviour
+{
+	void Start ()
+	{
+	    string adsOpenState = MainDataManager.gfq().gik("AOS_COUPON_DP");
+        gameObject.SetActive(adsOpenState == "Y");
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class EssenceInfoController : MonoBehaviour {
+	public UILabel EssenceNameLabel;
+	public UISlider RankSlider;
+	public UISprite EssenceIconSprite;
+	public UILabel DescriptionLabel;
+
+	void setEssenceInfo(Essence essence){
+		EssenceNameLabel.text = essence.NAME;
+		RankSlider.sliderValue = essence.RANK/7f;
+		EssenceIconSprite.spriteName = "Essence_"+ essence.ICON;
+		DescriptionLabel.text = essence.DESCRIPTION;
+
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+public class LeagueCostController : MonoBehaviour {
+    public UILabel costLabel;
+
+    void OnEnable()
+    {
+        setCost();
+    }
+
+    private void setCost()
+    {
+        UserInfo userInfo = MainDataManager.getDataInstance().getUserInfo();
+
+        costLabel.text = userInfo.GOLD_COST + "";
+    }
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+
+public class BossDungeonInfoController : MonoBehaviour 
+{
+	public UILabel nameLabel;
+	public GameObject lockedLayer;
+	public UILabel LockedDescLabel;
+	public UILabel preThemeLabel;
+	public UISprite thumbnailSprite;
+	public GameObject NewIconLayer;
+
+	private BossTheme bossTheme;
+	private bool enterable;
+	
+	void Start()
+	{
+        MainDataManager.instance.AddView(MainDataManager.msg_StageUpdated, gameObject, setLock);
+	}
+
+	void loadDungeonInfo()
+	{
+
+	}
+
+    public void setDungeonInfo(BossTheme bossTheme)
+	{
+        this.bossTheme = bossTheme;
+		nameLabel.text = bossTheme.TITLE;
+		thumbnailSprite.spriteName = bossTheme.SPRITE_NAME;
+		setLock();
+	}
+
+	private void setLock()
+	{
+	    bool shows = MainDataManager.instance.checkRestOpenLevelType("STAGE", bossTheme.FIRST_STAGE);
+        if (!shows)
+		{
+		    LockedDescLabel.text = LocalizeManager.instance.getText("대기");
+			lockedLayer.SetActive(true);
+		    enterable = false;
+		}
+		else
+		{
+		    enterable = true;
+            lockedLayer.SetActive(false);
+		}
+	}
+
+	public void enterDungeon()
+	{
+		if(enterable)
+		{
+            DatalibUtil.instance.SetGameState("THEME", bossTheme.THEME, false);
+            MainDataManager.instance.curBoss = bossTheme;
+            ControllerUtil.getObject("Camera/02_10_Boss").SendMessage("showBossInfo");
+		}
+		else
+		{
+            RestrictOpenLevel res = MainDataManager.instance.getRestrictOpenLevel("STAGE", bossTheme.FIRST_STAGE);
+            if (res.CHECK_TYPE == "STAGE")
+            {
+                StageData s = MainDataManager.instance.getBossTheme(res.LEVEL-1);
+                if (s != null)
+                {
+                    MainViewController.ToastAlert(LocalizeManager.instance.getText("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", s.STAGE_NAME));
+                }
+            }
+            else
+            {
+                MainViewController.ToastAlert(LocalizeManager.instance.getText("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", res.LEVEL.ToString()));
+            }
+		}
+	}
+}

@@ -1,0 +1,19 @@
+using UnityEngine;
+using Datas;
+
+public class AccountPtDisplayController : MonoBehaviour {
+    public UILabel AccountPtLabel;
+    
+    void Start () {
+        MainDataManager.instance.AddEvent(MainData.USER_INFO_COMPLETE, gameObject, drawUserInfo);
+    }
+    void OnEnable() {
+        drawUserInfo();
+    }
+
+
+    void drawUserInfo() {
+        TblUserData myInfo = MainDataManager.instance.getUserData();
+        AccountPtLabel.text = string.Format("{0:#,0}", myInfo.A_PT);
+    }
+}

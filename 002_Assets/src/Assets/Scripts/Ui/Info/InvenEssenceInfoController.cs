@@ -1,0 +1,79 @@
+using UnityEngine;
+
+public class InvenEssenceInfoController : MonoBehaviour {
+
+	public UILabel NameLabel;
+	public UISprite EssenceSprite;
+	public UILabel CountLabel;
+	public UILabel TypeLabel;
+	
+	public DropLocationController DropLocController;
+	public DropLocationController DropLocController2;
+
+	public GameObject EmptyLayer;
+	public GameObject ItemLayer;
+	public GameObject UseBtnLayer;
+	public GameObject LevelUpHeroLayer;
+	
+	public UISlider RankSlider;
+
+	public GameObject EssenceSellPopupLayer;
+
+	public InvenEssenceListController ListController;
+	public NewInvenEssenceListController NewListController;
+
+	Essence ess_info;
+
+	public void setUserEssence(Essence ess) {
+		ess_info = ess;
+
+		if (ess.USER_SEQ == 0) {
+			EmptyLayer.SetActive (true);
+			ItemLayer.SetActive (false);
+		} else {
+			MainDataManager.Instance.getExpRankEssenceByUserExp(ess.ESSENCE_IDX);
+
+			EmptyLayer.SetActive (false);
+			ItemLayer.SetActive (true);
+			
+			NameLabel.text = ess.EssenceInfo.NAME;
+			EssenceSprite.spriteName = ess.EssenceInfo.SPRITE_NAME;
+			CountLabel.text = MR.getString ("보유") + " : " + ess.CNT;
+			TypeLabel.text = ess.EssenceInfo.TypeName;
+
+			if (RankSlider != null) {
+				RankSlider.sliderValue = ((float)ess.EssenceInfo.RANK)/7.0f;
+			}
+
+			if (ess.EssenceInfo.TYPE == 3) {
+				DropLocController2.gameObject.SetActive(true);
+				DropLocController.gameObject.SetActive(false);
+				DropLocController2.setData ("ESSENCE", ess.ESSENCE_IDX);
+			} else {
+				DropLocController.gameObject.SetActive(true);
+				DropLocController2.gameObject.SetActive(false);
+				DropLocController.setData ("ESSENCE", ess.ESSENCE_IDX);
+			}
+		}
+	}
+
+	void sellEssence() {
+		EssenceSellPopupLayer.SetActive (true);
+		EssenceSellPopupLayer.SendMessage ("setUserEssence", ess_info);
+	}
+
+	public Essence getUserEssence() {
+		return ess_info;
+	}
+
+	public void showLevelUpHeroes() {
+		LevelUpHeroLayer.SetActive (true);
+	}
+
+	public void checkGrowMaterialSize() {
+		if(ess_info.CNT==0) {
+			if(ListController != null) ListController.setFirst();
+			if(NewListController != null) NewListController.setFirst();
+		}
+	}
+}

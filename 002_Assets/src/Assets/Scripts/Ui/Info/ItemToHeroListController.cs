@@ -1,0 +1,87 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class ItemToHeroListController : MonoBehaviour {
+
+	public UIGrid HeroGrid;
+	public GameObject UnitSlotPrefab;
+	long sel_item_seq = 0;
+	long sel_acc_seq = 0;
+	int slot = 0;
+	
+	void OnEnable() {
+	}
+
+	void drawHeroList() {
+		sel_item_seq = MainDataManager.Instance.selected_user_equip_item_seq;
+		sel_acc_seq = 0;
+
+		UserItem item = MainDataManager.Instance.getUserItem (sel_item_seq);
+
+		slot = item.SLOT;
+
+		List<UnitInfo> unit_list = null;
+		unit_list = MainDataManager.Instance.getUnitList (item.JOB_TYPE, item.RANK, 1);
+
+		clearUnits();
+		foreach (UnitInfo unit in unit_list) {
+
+			GameObject obj = (GameObject)Instantiate(UnitSlotPrefab);
+			obj.transform.parent = HeroGrid.transform;
+			obj.transform.localPosition = new Vector3(0, 0, -10);
+			obj.transform.localScale = new Vector3(1, 1, 1);
+			obj.SendMessage("setUnit", unit);
+			obj.SendMessage ("setTargetSlot", slot);
+		}
+		GFunc.setScrollViewTop(HeroGrid);
+		GFunc.setTimer(this, HeroGrid.Reposition, 0.2f);
+	}
+	
+	void drawHeroListAcc() {
+		sel_acc_seq = MainDataManager.Instance.selected_acc_seq;
+		sel_item_seq = 0;
+		UserAccessory item = MainDataManager.Instance.getUserAccessory (sel_acc_seq);
+		
+		List<UnitInfo> unit_list = null;
+		unit_list = MainDataManager.Instance.getUnitListByAcc (item.ACCESSORY_IDX);
+		
+		slot = 5;
+		
+		clearUnits();
+		foreach (UnitInfo unit in unit_list) {
+			
+			GameObject obj = (GameObject)Instantiate(UnitSlotPrefab);
+			obj.transform.parent = HeroGrid.transform;
+			obj.transform.localPosition = new Vector3(0, 0, -10);
+			obj.transform.localScale = new Vector3(1, 1, 1);
+			obj.SendMessage("setUnit", unit);
+			obj.SendMessage ("setTargetSlot", slot);
+		}
+		GFunc.setScrollViewTop(HeroGrid);
+		GFunc.setTimer(this, HeroGrid.Reposition, 0.2f);
+	}
+
+	void clearUnits() {
+		GFunc.clearChildren (HeroGrid);
+	}
+
+	void closePopup() {
+		gameObject.SetActive (false);
+	}
+
+	void selectUnit(long unit_seq) {
+		if (sel_item_seq != 0) {
+			MainDataManager.Instance.requestEquipItem(sel_item_seq, unit_seq, slot, cbSelectUnit);
+		}
+		if (sel_acc_seq != 0) {
+			MainDataManager.Instance.requestEquipAcc (sel_acc_seq, unit_seq, slot, cbSelectUnit);
+		}
+	}
+
+	void cbSelectUnit(PktMsgType pkt) {
+		RR.FindGameObject ("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
+		MainDataManager.Instance.refreshWaitingCount(MainDataManager.WAITING_LIST.UNIT_EQUIP);
+
+		closePopup ();
+	}
+}

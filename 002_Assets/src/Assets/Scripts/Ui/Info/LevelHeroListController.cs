@@ -1,0 +1,60 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public partial class LevelHeroListController : MonoBehaviour {
+	
+	public UIGrid HeroGrid;
+	public GameObject LevelUpHeroPrefab;
+
+	public UIPopupList SortPopup1List;
+	public UIPopupList SortPopup2List;
+
+	Dictionary<string, int> expMap;
+
+	void OnEnable() {
+		SortPopup1List.selection = MR.getString("전체");
+		SortPopup2List.selection = MR.getString("레벨 낮은 순");
+		MainDataManager.Instance.requestGetUnitLevelupExp (cbUnitLevelupExp);
+	}
+	
+	void cbUnitLevelupExp(Dictionary<string, int> expMap) {
+		this.expMap = expMap;
+		drawHeroList ();
+	}
+	
+	Dictionary<long, UnitForLevelupController> unitCardMap;
+	void drawHeroList() {
+		GFunc.clearChildren (HeroGrid);
+
+		unitCardMap = new Dictionary<long, UnitForLevelupController>();
+
+		List<UnitInfo> list = MainDataManager.Instance.getUnitListByIndex ();
+		int total_count = 0;
+		
+		foreach (UnitInfo unit in list) {
+			// 레벨 상한선 체크
+			if (unit.LEVEL > 30) continue;
+			
+			GameObject obj = (GameObject)Instantiate(LevelUpHeroPrefab);
+			obj.transform.parent = HeroGrid.transform;
+			obj.transform.localScale = new Vector3(1, 1, 1);
+			obj.transform.localPosition = new Vector3(0, 0, -10);
+			obj.SendMessage("setExpMap", expMap);
+			obj.SendMessage("setUnit", unit);
+			
+			total_count++;
+			
+			unitCardMap[unit.UNIT_SEQ] = obj.GetComponent<UnitForLevelupController>();
+		}
+
+		OnOrderChange (MR.getString ("레벨 낮은 순"));
+
+		HeroGrid.Reposition ();
+		GFunc.setScrollViewTop (HeroGrid);
+	}
+
+	void closePopup() {
+		RR.FindGameObject ("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController>().checkGrowMaterialSize();
+		gameObject.SetActive (false);
+	}
+}

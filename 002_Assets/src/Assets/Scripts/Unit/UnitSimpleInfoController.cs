@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class UnitSimpleInfoController : MonoBehaviour {
+	public UILabel HeroName;
+	public UILabel HeroJob;
+	public UISprite JobIcon;
+	public UILabel Level;
+
+	public GameObject unitLayer;
+	public GameObject infoLayer;
+
+	UnitDataManager unitDataMgr;
+
+	bool loadInfo = false;
+	UnitInfo selectedUnit;
+	long selectedUnitSeq = 0;
+
+	void OnEnable () {
+		loadInfo = true;
+	}
+
+	void Start () {
+		unitDataMgr = MainDataManager.singleton;
+	}
+
+	void Update () {
+		if (loadInfo) {
+			loadInfo = false;
+			setHero();
+		}
+	}
+
+	void setHero () {
+		selectedUnitSeq = unitDataMgr.getSelectUnitSeq ();
+		if (selectedUnitSeq > 0) {
+			infoLayer.SetActive (true);
+			selectedUnit = unitDataMgr.getUnitInfo (selectedUnitSeq);
+			unitDataMgr.MODIFY_UNIT_INFO(selectedUnitSeq);
+			HeroName.text = selectedUnit.HERO_NAME;
+			HeroJob.text = selectedUnit.JOB_NAME;
+			setJobIcon (selectedUnit.JOB_TYPE);
+			Level.text = selectedUnit.LEVEL + "";
+			setUnit ();
+		}else{
+			infoLayer.SetActive (false);
+		}
+	}
+
+	void setUnit () {
+		UnitInfo currentUnit = unitDataMgr.getUnitInfo(selectedUnitSeq);
+		UnitFactory.getInstance().MergeController (unitLayer);
+
+		HeroController selectToShow = UnitFactory.getInstance().initUnit (
+			currentUnit, unitLayer, true
+		);
+
+	}
+
+	void setJobIcon (int jobType){
+		JobIconManager.setSprite (JobIcon, jobType);
+	}
+
+}

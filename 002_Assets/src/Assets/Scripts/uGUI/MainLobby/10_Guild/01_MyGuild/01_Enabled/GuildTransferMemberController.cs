@@ -1,0 +1,65 @@
+using UnityEngine;
+using System.Collections.Generic;
+using extra;
+
+public class GuildTransferMemberController : MonoBehaviour {
+
+	public UITexture	UserImgTexture;
+	public UILabel		UserNameLabel;
+	public UILabel		RankingLabel;
+	public UILabel		DonationLabel;
+	public UILabel		PointLabel;
+	public GameObject 	TransferBtnLayer;
+	
+	private DataMemberGuild memberInfo;
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void setMemberInfo(DataMemberGuild memberInfo) {
+		this.memberInfo = memberInfo;
+
+		ImageDownLoader.Load( UserImgTexture, memberInfo.IMG_URL, true );
+
+
+		this.UserNameLabel.text = memberInfo.USER_NAME;
+		this.RankingLabel.text = I2.Loc.ScriptLocalization.Get("_USER_RANKING_위").Replace("_USER_RANKING_", memberInfo.USER_RANKING.ToString());
+		this.DonationLabel.text = memberInfo.DONATION_WEEKLY + "/700";
+		this.PointLabel.text = memberInfo.POINT_WEEKLY + "/700";
+	}
+	
+	private void transferMaster() {
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("[_USER_NAME_]님에게 길드 마스터 권한을 이양하시겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
+			MainDataManager.Instance.transferGuildMaster (memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, this._transferMaster);
+		});
+	}
+	
+	private void _transferMaster(RetMsg ret) {
+		if (ret.RESULT) {
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(I2.Loc.ScriptLocalization.Get("[_USER_NAME_]님이 길드 마스터가 되었습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), () => {
+				NGUIPath.FindObject("10_Guild/01_MyGuild/01_Enabled").SendMessage("loadGuildInfo");
+				NGUIPath.FindObject("10_Guild/01_MyGuild/01_Enabled").SendMessage("loadGuildPoint");
+				NGUIPath.FindObject("10_Guild/Popup_TransferMember").SetActive(false);
+			});
+		} else {
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(I2.Loc.ScriptLocalization.Get("서버 작업 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
+		}
+	}
+
+	private void visitMemberLobby() {
+		MainDataManager.Instance.setTargetUserSeq(memberInfo.USER_SEQ);
+		MainDataManager.Instance.setLobby("GUILD");
+		MainDataManager.Instance.getDefenceTeam(memberInfo.USER_SEQ, this.showDefenceTeam);
+	}
+	
+	public void showDefenceTeam(List<UnitInfo> defenceList){
+		MainDataManager.Instance.setBeforeScene("WORLDMAP_BUDDY");
+		MainDataManager.DoNextSceneProcess ("LoadingScene");
+	}
+}

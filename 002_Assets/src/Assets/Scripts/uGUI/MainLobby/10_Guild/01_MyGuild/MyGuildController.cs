@@ -1,0 +1,44 @@
+using UnityEngine;
+using extra;
+public class MyGuildController : MonoBehaviour {
+
+	public GameObject	EnableLayer;
+	public GameObject	DisableLayer;
+	
+	// Use this for initialization
+	void Start () {
+		LoadGuildInfo ();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	private void LoadGuildInfo() {
+		MainDataManager.Instance.getMyGuild (this.cbLoadGuildInfo);
+	}
+	
+	private void cbLoadGuildInfo(DataGuild guildInfo) {
+		if (guildInfo.GUILD_SEQ == 0) {
+			// 길드 없음
+			MainDataManager.Instance.setMyGuild(null);
+			showNoGuild();
+		}
+		else {
+			// 길드 있음
+			MainDataManager.Instance.setMyGuild(guildInfo);
+			showGuildInfo();
+		}
+	}
+	
+	private void showNoGuild() {
+		EnableLayer.SetActive (false);
+		DisableLayer.SetActive (true);
+	}
+	
+	private void showGuildInfo() {
+		EnableLayer.SetActive (true);
+		DisableLayer.SetActive (false);
+	}
+}

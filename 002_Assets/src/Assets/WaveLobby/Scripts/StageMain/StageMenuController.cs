@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class StageMenuController : MonoBehaviour {
+
+	public MenuController menuController;
+
+	void OnEnable() {
+	}
+
+}

@@ -1,0 +1,322 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class DungeonStartController : MonoBehaviour
+{
+	public UILabel ticketCostLabel;
+
+	public GameObject SceneManager;
+
+	public UILabel killCountLabel;
+
+	public GameObject rewardLayer;
+
+	public GameObject worldRankLayer;
+
+	public GameObject frRankLayer;
+
+	public UILabel infiniteTodayResetCountLabel;
+
+	public UILabel ResetRemainLabel;
+
+	public InfiniteHeroListController heroListController;
+
+	public InfiniteRewardListController rewardListController;
+
+	private StageInfo stageInfo;
+
+	private bool is_free;
+
+	private InfiniteKillCntInfo kill;
+
+	private InfiniteTryCntInfo infiniteTryCntInfo = new InfiniteTryCntInfo();
+
+	private void Start()
+	{
+		initInfiniteDungeon();
+		MainDataManager.gff().B(Protocol_NAME.INFINITE_RESET, base.gameObject, checkInfiniteResetCount);
+	}
+
+	private void OnEnable()
+	{
+		is_free = false;
+		setMyKillCnt();
+		checkInfiniteResetCount();
+	}
+
+	private void _isFree(APIResultCode ret)
+	{
+		if (ret.RESULT)
+		{
+			is_free = true;
+			ticketCostLabel.text = "0";
+		}
+		else
+		{
+			ticketCostLabel.text = string.Concat(stageInfo.TICKET_COST);
+		}
+	}
+
+	private void Update()
+	{
+		if (kill == null)
+		{
+			return;
+		}
+		if (kill.RESET_AT == string.Empty || kill.CURRENT_AT == null)
+		{
+			return;
+		}
+		DateTime dateTime = DateTime.ParseExact(kill.RESET_AT, "yyyyMMddHHmmss", null);
+		DateTime dateTime2 = DateTime.Parse(kill.CURRENT_AT);
+		TimeSpan timeSpan = dateTime - dateTime2 - (DateTime.Now - kill.CLIENT_CURRENT_AT);
+		string text = string.Empty;
+		if (timeSpan.Days > 0)
+		{
+			text = Localization.Get("_DAY_일 _HOURS_시간 남음").Replace("_DAY_", string.Concat(timeSpan.Days)).Replace("_HOURS_", timeSpan.Hours.ToString());
+		}
+		else if (timeSpan.TotalSeconds > 0.0)
+		{
+			text = timeSpan.Hours.ToString("00") + ":" + timeSpan.Minutes.ToString("00") + ":" + timeSpan.Seconds.ToString("00");
+		}
+		else
+		{
+			text = Localization.Get("무한던전 리셋완료");
+			kill = null;
+			setMyKillCnt();
+		}
+		ResetRemainLabel.text = text;
+	}
+
+	private void initInfiniteDungeon()
+	{
+		List<ThemeInfo> themeInfoList = MainDataManager.gfh().E();
+		ThemeInfo cur_theme_info = themeInfoList[0];
+		CDebug.PlayerPrefsSetInt("THEME", 20000);
+		MainDataManager.gfh().giu(20000);
+		MainDataManager.gfh().B(cur_theme_info);
+		stageInfo = MainDataManager.gfh().B(20000, 20000);
+		if (is_free)
+		{
+			ticketCostLabel.text = "0";
+		}
+		else
+		{
+			ticketCostLabel.text = string.Concat(stageInfo.TICKET_COST);
+		}
+		CDebug.PlayerPrefsSetInt("BATTLE_STAGE", stageInfo.STAGE);
+		CDebug.PlayerPrefsSetInt("BATTLE_THEME", stageInfo.THEME);
+	}
+
+	public void setStageInfo(StageInfo stageInfo, UserStageInfo userStageInfo)
+	{
+		this.stageInfo = stageInfo;
+		ticketCostLabel.text = string.Concat(stageInfo.TICKET_COST);
+		CDebug.PlayerPrefsSetInt("BATTLE_STAGE", stageInfo.STAGE);
+		CDebug.PlayerPrefsSetInt("BATTLE_THEME", stageInfo.THEME);
+	}
+
+	public StageInfo getStage()
+	{
+		return stageInfo;
+	}
+
+	public void StartBattle()
+	{
+		List<long> infiniteUnitList = heroListController.getInfiniteUnitList();
+		if (infiniteUnitList.Count == 0)
+		{
+			MainViewController.ToastAlert(Localization.Get("무한던전에서 사용할 영웅을 선택하세요"));
+			return;
+		}
+		UserResourceInfo userResourceInfo = MainDataManager.gff().gmp();
+		if (userResourceInfo.TICKET < stageInfo.TICKET_COST)
+		{
+			MainViewController.ToastAlert(Localization.Get("티켓이 부족합니다."));
+			return;
+		}
+		CDebug.PlayerPrefsSetInt("BATTLE_STAGE", 20000);
+		CDebug.PlayerPrefsSetInt("BATTLE_THEME", 20000);
+		_startBattle();
+	}
+
+	public void _startBattle()
+	{
+		MainDataManager.gfj().B(BattleType.dungeon_infinite);
+		MainDataManager.gfj().C(null);
+		MainDataManager.gfj().C(20000, 20000, _cbStartBattle);
+	}
+
+	private void _cbStartBattle()
+	{
+		MainDataManager.gfh().B(20000, 20000, _startBattle);
+	}
+
+	private void _startBattle(InfiniteKillCntInfo result)
+	{
+		if (result.RESULT)
+		{
+			List<long> infiniteUnitList = heroListController.getInfiniteUnitList();
+			MainDataManager.gfg().B(infiniteUnitList, delegate
+			{
+				MainDataManager.gfj().G(result.RESULT_CODE);
+				MainDataManager.gfj().B(result.MAX_KILL);
+				MainDataManager.gff().B(Protocol_NAME.USER_RESOURCE_LOAD);
+				SceneManager.SendMessage("ChangeScene");
+			});
+		}
+		else if (result.ALERT)
+		{
+			string msg = string.Empty;
+			switch (result.RESULT_CODE)
+			{
+			case "E_STAGE_CHECK_TIME":
+				msg = "점검 시간 동안 무한 던전 입장이 제한됩니다.\n불편을 드려 죄송합니다.";
+				break;
+			case "E_STAGE_RANKING_INFO":
+				msg = "랭킹 정보 조회 중 오류가 발생했습니다.";
+				break;
+			case "E_STAGE_RANKING_INIT":
+				msg = "랭킹 초기화 작업 중으로 무한 던전 진입이 불가능합니다.";
+				break;
+			case "E_STAGE_TICKET":
+				msg = "스테이지 입장 티켓이 부족합니다.";
+				break;
+			case "E_STAGE_UPDATE_TIME_TICKET":
+				msg = "티켓 업데이트 시간 변경 중 오류가 발생했습니다.";
+				break;
+			case "E_STAGE_USE_TICKET":
+				msg = "스테이지 입장 티켓 차감 중 오류가 발생했습니다.";
+				break;
+			}
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localization.Get(msg));
+		}
+		else
+		{
+			MainViewController.ToastAlert(Localization.Get("스테이지 진입시 오류가 발생했습니다. 티켓이 부족할 수 있습니다."));
+		}
+	}
+
+	private void setMyKillCnt()
+	{
+		MainDataManager.gff().B(_setMyKillCnt);
+		heroListController.initSelectedList();
+	}
+
+	private void _setMyKillCnt(InfiniteKillCntInfo kill)
+	{
+		this.kill = kill;
+		if (kill.IS_RELOAD_UNIT)
+		{
+			MainDataManager.gfg().B(Protocol_NAME.USER_UNIT_LOAD);
+		}
+		killCountLabel.text = kill.MAX_KILL.ToString();
+		rewardListController.setRewardPassed(kill.MAX_KILL);
+	}
+
+	public void BTN_setReward()
+	{
+		rewardLayer.SetActive(true);
+		worldRankLayer.SetActive(false);
+		frRankLayer.SetActive(false);
+	}
+
+	public void BTN_showFrRanking()
+	{
+		rewardLayer.SetActive(false);
+		worldRankLayer.SetActive(false);
+		frRankLayer.SetActive(true);
+	}
+
+	public void BTN_setWorldRanking()
+	{
+		rewardLayer.SetActive(false);
+		worldRankLayer.SetActive(true);
+		frRankLayer.SetActive(false);
+	}
+
+	private void checkInfiniteResetCount()
+	{
+		infiniteTryCntInfo = MainDataManager.gff().gnr("INFINITERESET");
+		if (infiniteTryCntInfo == null)
+		{
+			return;
+		}
+		if (infiniteTodayResetCountLabel != null)
+		{
+			infiniteTodayResetCountLabel.text = string.Concat(infiniteTryCntInfo.MAX_TRY_CNT - infiniteTryCntInfo.TRY_CNT, "/", infiniteTryCntInfo.MAX_TRY_CNT);
+		}
+	}
+
+	public void resetInfinite()
+	{
+		if (infiniteTryCntInfo.TRY_CNT >= infiniteTryCntInfo.MAX_TRY_CNT)
+		{
+			MainViewController.ToastAlert(Localization.Get("오늘 부활 횟수를 모두 사용하였습니다."));
+			return;
+		}
+		int unitCount = MainDataManager.gfg().gmk();
+		int cost = MainDataManager.gfn().cjf.infiniteResetCost * unitCount;
+		if (unitCount == 0)
+		{
+			MainViewController.ToastAlert(Localization.Get("부활 가능한 영웅이 없습니다."));
+			return;
+		}
+		string costTypeName = null;
+		switch (MainDataManager.gfn().cjf.infiniteResetCostType)
+		{
+		case "GEM":
+			costTypeName = "보석";
+			break;
+		case "GOLD":
+			costTypeName = "골드";
+			break;
+		}
+		string maxCnt = infiniteTryCntInfo.MAX_TRY_CNT.ToString();
+		int remain = infiniteTryCntInfo.MAX_TRY_CNT - infiniteTryCntInfo.TRY_CNT;
+		string remainCnt = remain.ToString();
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localization.Get("_COST_TYPE_ _COST_개를 사용하여 영웅들을 모두 부활시키시겠습니까?\n오늘 가능(_CNT_/_MAX_)").Replace("_COST_TYPE_", Localization.Get(costTypeName)).Replace("_COST_", cost.ToString()).Replace("_CNT_", remainCnt)
+			.Replace("_MAX_", maxCnt), delegate
+		{
+			if (!Protocol.sendCheckEnoughAssets(MainDataManager.gfn().cjf.infiniteResetCostType, cost))
+			{
+				switch (MainDataManager.gfn().cjf.infiniteResetCostType)
+				{
+				case "GEM":
+					MainViewController.ToastAlert(Localization.Get("보석이 부족합니다"));
+					break;
+				case "GOLD":
+					MainViewController.ToastAlert(Localization.Get("골드가 부족합니다"));
+					break;
+				}
+			}
+			else
+			{
+				MainDataManager.gff().H(cbResetInfinite);
+			}
+		});
+	}
+
+	private void cbResetInfinite(APIResultCode result)
+	{
+		if (result.RESULT)
+		{
+			checkInfiniteResetCount();
+			MainDataManager.gff().B(Protocol_NAME.USER_RESOURCE_LOAD);
+			MainDataManager.gff().B(Protocol_NAME.INFINITE_TRY_CNT_INFO_LOAD);
+			MainDataManager.gfg().B(delegate
+			{
+				MainViewController.ToastAlert(Localization.Get("모든 영웅이 부활하였습니다."));
+			});
+		}
+		else if (result.RESULT_CODE == "E_USER_RESOURCE_EXCESS_RESET_COUNT")
+		{
+			MainViewController.ToastAlert(Localization.Get("오늘 부활 횟수를 모두 사용하였습니다."));
+		}
+		else
+		{
+			MainViewController.ToastAlert(Localization.Get("영웅 부활 중 오류가 발생했습니다."));
+		}
+	}
+}

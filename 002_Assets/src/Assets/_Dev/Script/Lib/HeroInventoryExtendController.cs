@@ -1,0 +1,78 @@
+using A;
+using UnityEngine;
+
+public class HeroInventoryExtendController : MonoBehaviour
+{
+
+	// Use this for initialization
+	private void Start()
+	{
+		descLabel.text = Message.getMsg("영웅 가방 __CNT__칸을 확장하시겠습니까?").Replace("__CNT__", MainDataManager.getInstance().INGAME_CONTENTS.heroBagExtendCount.ToString());
+		extendLabel.text = string.Format("x{0}", MainDataManager.getInstance().INGAME_CONTENTS.heroBagExtendCount);
+	}
+
+	private void OnEnable()
+	{
+		UserProfile us = MainDataManager.PL.UserProfile;
+
+		int gem = us.HERO_BAG_EXTEND_COST;
+		extendGemLabel.text = string.Format("{0:n0}", gem);
+		bagCountLabel.text = Message.getMsg("(현재 _COUNT_/최대 _COUNTMAX_)")
+		  .Replace("_COUNT_", us.UNIT_COUNT.ToString())
+		  .Replace("_COUNTMAX_", MainDataManager.getInstance().INGAME_CONTENTS.heroBagMaxCount.ToString());
+	}
+
+	public UILabel extendGemLabel;
+	public UILabel descLabel;
+	public GameObject[] checkLayers;
+
+	public UILabel extendLabel;
+	public UILabel bagCountLabel;
+
+	public void extendHeroInventory()
+	{
+		UserProfile us = MainDataManager.PL.UserProfile;
+		int gem = us.HERO_BAG_EXTEND_COST;
+
+		if (!AssetChecker.isEnough("GEM", gem))
+		{
+			MainViewController.ToastAlert(Message.getMsg(AssetChecker.isEnough("GEM")));
+		}
+		else {
+
+			MainDataManager.PL.extendHeroInventory(_extendHeroInventory);
+		}
+	}
+
+	private void _extendHeroInventory(RestResult rest)
+	{
+		MainDataManager.PL.UserProfile.HERO_BAG_EXTEND_COST = safeInt(rest.RESULT_CODE);
+
+		MainViewController.ToastAlert(Message.getMsg("영웅 가방을 _EXTEND_CNT_칸 확장하였습니다.").Replace("_EXTEND_CNT_", MainDataManager.getInstance().INGAME_CONTENTS.heroBagExtendCount.ToString()));
+
+		_closePop();
+
+	}
+
+	private int safeInt(string value)
+	{
+		int rtn = 0;
+		bool result = int.TryParse(value, out rtn);
+		return rtn;
+
+	}
+
+	private void _closePop()
+	{
+		foreach (GameObject o in checkLayers)
+		{
+			o.SetActive(false);
+		}
+		this.gameObject.SetActive(false);
+	}
+
+	private void _closeThisPop()
+	{
+		this.gameObject.SetActive(false);
+	}
+}

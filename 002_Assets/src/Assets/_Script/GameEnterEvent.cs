@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class GameEnterEvent : MonoBehaviour {
+
+	public GameObject userIdInput;
+
+}

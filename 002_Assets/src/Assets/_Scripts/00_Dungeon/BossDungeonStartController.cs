@@ -1,0 +1,605 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class BossDungeonStartController : MonoBehaviour
+{
+    public UILabel stageLabel;
+    public UILabel goldLabel;
+    public UILabel fastEnterCostLabel;
+    public UISprite costTypeSprite;
+    public UISprite costType2Sprite;
+
+    public UILabel bossNameLabel;
+    public UILabel bossCoolTimeLabel;
+    public UILabel bossDescriptionLabel;
+
+    public UILabel todayCountLabel;
+
+
+    public GameObject unitLayer;
+    public GameObject HeroNewIconLayer;
+    public GameObject SkillUpLayer;
+    public GameObject leftBaseCampRoot;
+
+    public UIGrid RewardGrid;
+    public GameObject RewardPrefab;
+
+
+    public GameObject buttonLayer;
+    public GameObject lockedLayer;
+
+    private bool is_pass_cooltime;
+
+
+    public GameObject prevBossBtnLayer;
+    public GameObject nextBossBtnLayer;
+
+    public GameObject SceneManager;
+    public GameObject fastPopup;
+    public GameObject invitePopup;
+    public GameObject invitedPopup;
+
+    public delegate void voidCallBack();
+
+    private UIDraggablePanel dragPanel;
+
+    private StageInfo stageInfo;
+
+    private PSPBossTryCntInfo bossTryCntInfo = new PSPBossTryCntInfo();
+
+
+    private int selectedIndex;
+    private List<StageInfo> bossList;
+    private BossThemeInfo bossTheme;
+
+    private bool is_free;
+
+    private GameObject tempLeader;
+
+    private bool closeByBtnClick = true;
+
+
+    void OnEnable()
+    {
+        initBossDungeon();
+
+        closeByBtnClick = false;
+
+        SetHeroIcon();
+
+    }
+
+    public void closeByBtn()
+    {
+        closeByBtnClick = true;
+    }
+
+    void Start()
+    {
+        dragPanel = RewardGrid.transform.parent.GetComponent<UIDraggablePanel>();
+
+        MainDataManager.sharedInstance().Subscribe(CommonCode.BOSS_TRY_CNT_RESPONSE, gameObject, bossTryCnt);
+        MainDataManager.sharedInstance().Subscribe(CommonCode.HERO_ALL_LIST, gameObject, SetHeroIcon);
+    }
+
+    void Update()
+    {
+        if (bossCoolTimeLabel != null)
+        {
+            setCooltime();
+        }
+    }
+
+
+
+    private void initBossDungeon()
+    {
+        BattleUtil.EndBattle(unitLayer);
+
+        if (closeByBtnClick)
+        {
+            prevBossBtnLayer.GetComponent<UICheckbox>().isChecked = true;
+
+            bossTheme = MainDataManager.sharedInstance().getCurrentBossTheme();
+            bossList = MainDataManager.sharedInstance().getStageListByTheme(bossTheme.THEME);
+            selectedIndex = 0;
+            setNextButton();
+        }
+
+        StageInfo clearedStageInfo = MainDataManager.sharedInstance().getBossClearedStageInfo();
+        if (clearedStageInfo != null)
+        {
+            if (clearedStageInfo.STAGE != bossList[selectedIndex].STAGE)
+            {
+                if (selectedIndex == 0)
+                {
+                    selectedIndex = 1;
+                }
+                else
+                {
+                    selectedIndex = 0;
+                }
+            }
+
+            MainDataManager.sharedInstance().setBossClearedStageInfo(null);
+        }
+
+        MainDataManager.sharedInstance().isStageFreeTry(bossTheme.THEME, delegate(PSPDefaultInfo ret)
+        {
+            setStageInfo();
+
+            is_free = false;
+        });
+    }
+
+    void _isFree(PSPDefaultInfo ret)
+    {
+        if (ret.RESULT)
+        {
+            is_free = true;
+
+            setCost("TICKET", 0);
+        }
+        else
+        {
+            setCost("TICKET", stageInfo.TICKET_COST);
+        }
+
+    }
+
+    void setCost(string type, int cost)
+    {
+        if (bossTryCntInfo != null)
+        {
+            int remainTryCnt = bossTryCntInfo.MAX_TRY_CNT - bossTryCntInfo.TRY_CNT;
+            if (remainTryCnt < 0) remainTryCnt = 0;
+            if (remainTryCnt == 0)
+            {
+                type = "GEM";
+
+                cost = stageInfo.GEM_COST;
+            }
+        }
+
+        switch (type)
+        {
+            case "TICKET":
+                costTypeSprite.spriteName = "Icon_Money_Ticket_Fixed";
+                costType2Sprite.spriteName = "Icon_Money_Ticket_Fixed";
+                break;
+            case "GEM":
+                costTypeSprite.spriteName = "Icon_Money_Crystal";
+                costType2Sprite.spriteName = "Icon_Money_Crystal";
+                break;
+        }
+
+
+        goldLabel.text = string.Format("{0:#,0}", cost);
+        fastEnterCostLabel.text = string.Format("{0:#,0}", cost);
+    }
+
+    void setNextButton()
+    {
+    }
+
+
+    private void setStageInfo()
+    {
+        prevBossBtnLayer.SetActive(true);
+        nextBossBtnLayer.SetActive(true);
+
+        if (selectedIndex == 1)
+        {
+            nextBossBtnLayer.GetComponent<UICheckbox>().isChecked = true;
+        }
+
+        stageInfo = bossList[selectedIndex];
+        MainDataManager.sharedInstance().setCurrentSelectedStageInformation(stageInfo);
+        bossTryCnt();
+
+        PSBStageClearInfo clearInfo = MainDataManager.sharedInstance().getStageClearInformation(stageInfo.THEME, stageInfo.STAGE - 1);
+        setCost("TICKET", stageInfo.TICKET_COST);
+
+
+        bool ret = MainDataManager.sharedInstance().isAbleOpenContent("STAGE", stageInfo.STAGE);
+        if (ret == false)
+        {
+            PSAOpenCondition openhCondition = MainDataManager.sharedInstance().getContentOpenCondition("STAGE", stageInfo.STAGE);
+            string warngning_msg = string.Empty;
+            if (openhCondition.CHECK_TYPE == "STAGE")
+            {
+                StageInfo condtionStageInfo = MainDataManager.sharedInstance().getBossStageInfoByStageCode(openhCondition.LEVEL - 1);
+                if (condtionStageInfo != null)
+                    warngning_msg = StringUtil.GetLocalizedString("스테이지 [_STAGE_NAME_] 클리어 필요").Replace("_STAGE_NAME_", condtionStageInfo.STAGE_NAME);
+            }
+            else
+            {
+                warngning_msg = StringUtil.GetLocalizedString("계정LV _LEVEL_이상").Replace("_LEVEL_", openhCondition.LEVEL.ToString());
+            }
+
+            dpStartBtns(false, warngning_msg);
+        }
+        else if (selectedIndex == 0 || clearInfo != null)
+        {
+            dpStartBtns(true, string.Empty);
+        }
+        else
+        {
+            dpStartBtns(false, StringUtil.GetLocalizedString("이전 단계를 클리어하세요."));
+        }
+
+        loadStageReward();
+
+        MainDataManager.sharedInstance().setStageInformation(stageInfo.STAGE, _setStageInfo);
+    }
+
+    private void _setStageInfo(List<List<UnitInfo>> unitWaveList)
+    {
+        UnitInfo boss = null;
+        foreach (List<UnitInfo> unitInfoList in unitWaveList)
+        {
+            foreach (UnitInfo unitInfo in unitInfoList)
+            {
+                if (unitInfo.BOSS_YN.Equals("Y"))
+                {
+                    boss = unitInfo;
+                }
+            }
+        }
+
+        stageLabel.text = stageInfo.STAGE_NAME;
+
+        if (is_free)
+            setCost("TICKET", 0);
+        else
+            setCost("TICKET", stageInfo.TICKET_COST);
+
+        bossNameLabel.text = boss.HERO_NAME;
+
+        bossDescriptionLabel.text = bossTheme.DESCRIPTION;
+
+        if (tempLeader != null)
+        {
+            Destroy(tempLeader);
+        }
+        tempLeader = new GameObject();
+        BattleUtil.createMonsterFromInfo(boss, unitLayer, true, tempLeader, true);
+
+    }
+
+    public void loadStageReward()
+    {
+        List<MPStageReward> stageRewardList = MainDataManager.sharedInstance().getStageRewardInfo(stageInfo.STAGE);
+
+        List<PSAStageReward> rewardList = new List<PSAStageReward>();
+        foreach (MPStageReward mpReward in stageRewardList)
+        {
+            PSAStageReward reward = new PSAStageReward();
+            reward.REWARD_TYPE = mpReward.REWARD_TYPE;
+            reward.REWARD_VALUE = mpReward.REWARD_VALUE;
+            reward.REWARD_CNT = mpReward.REWARD_CNT;
+            rewardList.Add(reward);
+        }
+
+        Dictionary<string, bool> dic = new Dictionary<string, bool>();
+        List<PSAStageReward> results = new List<PSAStageReward>();
+        foreach (PSAStageReward reward in rewardList)
+        {
+            if (dic.ContainsKey(reward.REWARD_TYPE + "  " + reward.REWARD_VALUE) == false)
+            {
+                dic[reward.REWARD_TYPE + "  " + reward.REWARD_VALUE] = true;
+                results.Add(reward);
+            }
+        }
+
+        CommonGameObj.destroyImmediateChildren(RewardGrid);
+
+        int i = 0;
+        foreach (PSAStageReward reward in results)
+        {
+            if (reward.REWARD_TYPE == "ITEM" || reward.REWARD_TYPE == "ESSENCE" || reward.REWARD_TYPE == "HERO" || reward.REWARD_TYPE == "SUMMON")
+            {
+                GameObject o = (GameObject)GameObject.Instantiate(RewardPrefab);
+                o.transform.parent = RewardGrid.transform;
+                o.transform.localPosition = new Vector3((float)(i * RewardGrid.cellWidth), 0, -10);
+                o.transform.localScale = new Vector3(1, 1, 1);
+
+                o.SendMessage("setReward", reward);
+                i++;
+            }
+        }
+
+        if (dragPanel != null && i > 0)
+            dragPanel.ResetPosition();
+    }
+
+    public void nextBoss()
+    {
+        if (selectedIndex < bossList.Count - 1)
+        {
+            selectedIndex++;
+            setStageInfo();
+        }
+    }
+
+    public void beforeBoss()
+    {
+        if (selectedIndex > 0)
+        {
+            selectedIndex--;
+            setStageInfo();
+        }
+    }
+
+    public void setInvitedPopup(StageInfo stage)
+    {
+        int index = 0;
+        foreach (StageInfo info in bossList)
+        {
+            if (stage.STAGE == info.STAGE)
+            {
+                selectedIndex = index;
+                setStageInfo();
+                break;
+            }
+
+            index++;
+        }
+
+
+        vcb = popupInvited;
+
+        checkItemInventoryCondition();
+    }
+
+    public voidCallBack vcb;
+
+    void popupInvited()
+    {
+        invitedPopup.SetActive(true);
+        invitedPopup.SendMessage("setStageInfo", stageInfo);
+    }
+
+    private void FastStartBattle()
+    {
+        if (is_pass_cooltime == false)
+        {
+            MainViewController.ToastAlert(StringUtil.GetLocalizedString("입장 대기 시간이 남아 있습니다."));
+            return;
+        }
+
+        vcb = popupFast;
+
+        checkItemInventoryCondition();
+    }
+
+    void popupFast()
+    {
+        fastPopup.SetActive(true);
+        fastPopup.SendMessage("setStageInfo", stageInfo);
+    }
+
+    private void InviteStartBattle()
+    {
+        if (is_pass_cooltime == false)
+        {
+            MainViewController.ToastAlert(StringUtil.GetLocalizedString("입장 대기 시간이 남아 있습니다."));
+            return;
+        }
+
+        _InviteStartBattle();
+    }
+
+    private void _InviteStartBattle()
+    {
+        vcb = popupInvite;
+
+        checkItemInventoryCondition();
+    }
+
+    void popupInvite()
+    {
+        invitePopup.SetActive(true);
+        invitePopup.SendMessage("setStageInfo", stageInfo);
+    }
+
+
+    private void checkItemInventoryCondition()
+    {
+        checkTryCount(true);
+    }
+
+    private void showItemInvenAlert()
+    {
+        GameObject.Find("00_Common").GetComponent<MainViewController>().showCheckItemInvenPopup(doItemYes, doItemNo);
+    }
+
+    public void doItemYes()
+    {
+        checkTryCount(true);
+    }
+
+    public void doItemNo()
+    {
+    }
+
+    public void dpStartBtns(bool show, string desc)
+    {
+        buttonLayer.SetActive(show);
+        lockedLayer.SetActive(!show);
+        UILabel label = lockedLayer.transform.FindChild("Label").GetComponent<UILabel>();
+        label.text = desc;
+    }
+
+    private void checkTryCount(bool is_wait)
+    {
+        if (is_wait == true)
+        {
+            CommonGameObj.DelayCall(this, () =>
+            {
+                checkTryCount(false);
+            }, 0.2f);
+
+
+
+            return;
+        }
+
+
+        if (bossTryCntInfo.TRY_CNT >= bossTryCntInfo.MAX_TRY_CNT)
+        {
+            string msg = StringUtil.GetLocalizedString("보석 __COUNT__개를 사용하여 입장하시겠습니까?");
+            msg = msg.Replace("__COUNT__", stageInfo.GEM_COST.ToString());
+
+            GameObject uiLayer = GameObject.Find("00_Common");
+            uiLayer.GetComponent<MainViewController>().confirm(msg, _startBattle);
+        }
+        else
+        {
+            _startBattle();
+        }
+    }
+
+    public void _startBattle()
+    {
+        PSPUserInfo userInfo = MainDataManager.sharedInstance().getUserInfo();
+
+        if (bossTryCntInfo.TRY_CNT >= bossTryCntInfo.MAX_TRY_CNT)
+        {
+            if (userInfo.GEM < stageInfo.GEM_COST)
+            {
+                MainViewController.ToastAlert(StringUtil.GetLocalizedString("보석이 부족합니다."));
+                return;
+            }
+        }
+        else
+        {
+            if (userInfo.TICKET < stageInfo.TICKET_COST)
+            {
+                MainViewController.ToastAlert(StringUtil.GetLocalizedString("티켓이 부족합니다."));
+                return;
+            }
+        }
+
+        UE.GoodsCheck.SetKeyValue("BATTLE_STAGE", stageInfo.STAGE, false);
+        UE.GoodsCheck.SetKeyValue("BATTLE_THEME", stageInfo.THEME, false);
+
+        MainDataManager.sharedInstance().setBattleType(BattleType.dungeon_boss);
+        MainDataManager.sharedInstance().setSelectedUnitInfo(null);
+        MainDataManager.sharedInstance().setCurrentSpawnPosInfo(stageInfo.THEME, stageInfo.STAGE, _cbStartBattle);
+    }
+
+    private void _cbStartBattle()
+    {
+        vcb();
+    }
+
+    public void StartBattle()
+    {
+        __startBattle();
+    }
+
+    public void __startBattle()
+    {
+        MainDataManager.sharedInstance().changeSelectStage(stageInfo.THEME, stageInfo.STAGE, _startBattle);
+    }
+
+    public void StartBattle1()
+    {
+        __startBattle1();
+    }
+
+    public void __startBattle1()
+    {
+        MainDataManager.sharedInstance().isStageFreeTry(stageInfo.THEME, stageInfo.STAGE, _startBattle);
+    }
+
+    private void _startBattle(PSPDefaultInfo result)
+    {
+        if (result.RESULT == false)
+        {
+            MainViewController.ToastAlert(StringUtil.GetLocalizedString("스테이지 진입시 오류가 발생했습니다. 티켓이 부족할 수 있습니다."));
+            return;
+        }
+
+        MainDataManager.sharedInstance().setBattleRoomId(result.RESULT_CODE);
+
+        MainDataManager.sharedInstance().clearCachedData(CachedDataType.BATTLE);
+
+        fastPopup.SetActive(false);
+        invitePopup.SetActive(false);
+        invitedPopup.SetActive(false);
+        SceneManager.SendMessage("ChangeScene");
+
+
+
+    }
+
+    private void bossTryCnt()
+    {
+        if (stageInfo == null)
+        {
+            return;
+        }
+
+        bossTryCntInfo = MainDataManager.sharedInstance().getBossTryCount("BOSSCOUNT", stageInfo.STAGE);
+        if (bossTryCntInfo == null)
+        {
+            return;
+        }
+
+        int remainTryCnt = bossTryCntInfo.MAX_TRY_CNT - bossTryCntInfo.TRY_CNT;
+        if (remainTryCnt < 0) remainTryCnt = 0;
+
+        if (todayCountLabel != null)
+        {
+            todayCountLabel.text = (StringUtil.GetLocalizedString("오늘입장")) + " (" + remainTryCnt + "/" + bossTryCntInfo.MAX_TRY_CNT + ")";
+        }
+
+
+        setCooltime();
+    }
+
+    private void setCooltime()
+    {
+        if (bossCoolTimeLabel != null)
+        {
+
+            if (bossTryCntInfo.MAX_TRY_CNT > 0)
+            {
+                System.TimeSpan tempTime = CommonUtil.getTimeSpanTime(bossTryCntInfo.COOLTIME_RESET_AT);
+
+                if (bossTryCntInfo.COOLTIME_RESET_DIFF > 0)
+                {
+                    if (tempTime.TotalSeconds > 0)
+                    {
+                        is_pass_cooltime = false;
+
+                        string et = string.Format("{0:D2}:{1:D2}:{2:D2}",
+                                                     tempTime.Hours,
+                                                     tempTime.Minutes,
+                                                     tempTime.Seconds);
+                        bossCoolTimeLabel.text = (StringUtil.GetLocalizedString("입장대기")) + " " + et;
+                    }
+                    else
+                    {
+                        is_pass_cooltime = true;
+                        bossCoolTimeLabel.text = (StringUtil.GetLocalizedString("입장가능"));
+                    }
+                }
+                else
+                {
+                    is_pass_cooltime = true;
+                    bossCoolTimeLabel.text = (StringUtil.GetLocalizedString("입장가능"));
+                }
+            }
+        }
+    }
+
+    private void SetHeroIcon()
+    {
+        HeroNewIconLayer.SetActive(MainDataManager.sharedInstance().isNew());
+        SkillUpLayer.SetActive(MainDataManager.sharedInstance().isNew());
+    }
+
+}

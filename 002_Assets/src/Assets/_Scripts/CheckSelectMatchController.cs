@@ -1,0 +1,53 @@
+using UnityEngine;
+using System;
+
+public class CheckSelectMatchController : MonoBehaviour {
+
+	public GameObject leagueNewIconObject;
+	public GameObject arenaNewIconObject;
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+		
+	}
+	
+	void OnEnable() {
+		checkLeagueNew();
+		checkArenaNew();
+	}
+	
+	private void checkLeagueNew() {
+		bool isNew = false;
+		var league = MainDataManager.GetInstance().getLeague("LEAGUE");
+		if (league != null) {
+			isNew = MainDataManager.GetInstance().isJoin(league);
+		}
+		
+		leagueNewIconObject.SetActive(isNew);
+	}
+	
+	private void checkArenaNew() {
+		if (!MainDataManager.GetInstance().isArenaEnable() || MainDataManager.GetInstance().getArenaOpenRule().STRING_VALUE == "NEVER") {
+			arenaNewIconObject.SetActive(false);
+			return;
+		}
+		
+		if (MainDataManager.GetInstance().getArenaOpenTerm() < 0) {
+			arenaNewIconObject.SetActive(true);
+			return;
+		}
+		
+		TimeSpan remainSpan = new TimeSpan(0, 0, 0, MainDataManager.GetInstance().getArenaOpenTerm(), 0) - (DateTime.Now - MainDataManager.GetInstance().getArenaStartTime());
+		
+		if (remainSpan.Days < 0 || remainSpan.Hours < 0 || remainSpan.Minutes < 0 || remainSpan.Seconds < 0) {
+			arenaNewIconObject.SetActive(true);
+			return;
+		}
+		
+		arenaNewIconObject.SetActive(false);
+	}
+
+}

@@ -1,0 +1,83 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using DataLib;
+
+public class GuildMemberController : MonoBehaviour
+{
+
+    public UITexture UserImgTexture;
+    public UILabel UserNameLabel;
+    public UILabel RankingLabel;
+    public UILabel MemberTypeLabel;
+    public UILabel DonationLabel;
+    public UILabel PointLabel;
+    public GameObject VisitBtnLayer;
+    public GameObject DeleteBtnLayer;
+    public GameObject TransferBtnLayer;
+
+    private DataLib.GuildMemberInfo memberInfo;
+
+    void Start()
+    {
+
+    }
+
+	void Update () {
+	
+	}
+
+    public void setMemberInfo(DataLib.GuildMemberInfo memberInfo) {
+
+	    this.memberInfo = memberInfo;
+	    CommonUtils.setTextureFromWeb(UserImgTexture, memberInfo.IMG_URL, true);
+	    UserNameLabel.text = memberInfo.USER_NAME;
+	    RankingLabel.text = Language.Get ("_RANKING_위").Replace ("_RANKING_", memberInfo.USER_RANKING.ToString ());
+	    MemberTypeLabel.text = memberInfo.GRADE == "MASTER" ? Language.Get("마스터") : Language.Get("멤버");
+	    DonationLabel.text = memberInfo.DONATION_WEEKLY + "/700";
+	    PointLabel.text = memberInfo.POINT_WEEKLY + "/700";
+
+	    GuildInfo gInfo = DataManager.getInstance().getMyGuildInfo();
+	    UserInfo uInfo = UserInfoManager.getInstance().getUserInfo();
+
+	    if(DeleteBtnLayer != null) {
+	        DeleteBtnLayer.SetActive(gInfo != null && gInfo.MASTER_USER_SEQ == uInfo.USER_SEQ && gInfo.MASTER_USER_SEQ != memberInfo.USER_SEQ && memberInfo.GUILD_SEQ == gInfo.GUILD_SEQ);
+	    }
+
+        if (VisitBtnLayer != null) {
+            VisitBtnLayer.SetActive(memberInfo.USER_SEQ != UserInfoManager.getInstance().getUserInfo().USER_SEQ);
+        }
+	}
+
+    void banMember() {
+        GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (Language.Get ("[_USER_NAME_]님을 길드에서 탈퇴 시키겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), ()=>{
+	        DataManager.getInstance().deleteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _banMember);
+		});
+    }
+
+    void _banMember(DataLib.VResult ret) {
+        if (ret.RESULT) {
+			GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("[_USER_NAME_]님을 길드에서 탈퇴 시켰습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), ()=>{
+	            GameObject.Find ("10_Guild/Popup_MyMember").SendMessage("loadGuildMemberList");
+			},0f);
+        } else {
+			GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("서버 작업 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
+        }
+    }
+
+    void visitMemberLobby() {
+
+		UserInfoManager.getInstance ().setVisitSeq (memberInfo.USER_SEQ);
+		UserInfoManager.getInstance().setVisitFrom("GUILD");
+
+	    DataManager.getInstance().getUserUnitsDefence(memberInfo.USER_SEQ, showDefenceTeam);
+    }
+
+    public void showDefenceTeam(List<UnitInfo> defenceList) {
+
+        DataManager.getInstance().setVisitUnitInfo("WORLDMAP_BUDDY");
+
+        Application.LoadLevel("LoadingScene");
+    }
+
+}

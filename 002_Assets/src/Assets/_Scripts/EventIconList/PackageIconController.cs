@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class PackageIconController : MonoBehaviour {
+
+	public GameObject PackageIconLayer;
+
+	bool loaded = false;
+	bool is_first = true;
+	void Start () {
+	}
+
+	void OnEnable () {
+		CommonSystemPopUpManager.instance.MonoBehaviour_Invoke(this, startLoad, 1.0f);
+	}
+
+	void Update(){
+	}
+
+	void startLoad(){
+		if(loaded)
+			return;
+
+        GameObject ddd = ResourcesManager.instance.GetRes("Camera/90_Tutorial/00_Dialogue_Panel");
+        GameObject tutorial_manager = GameObject.Find("TutorialManager");
+		if(MainDataManager.instance.is_attend == false &&
+            ddd != null &&
+			ddd.activeSelf == false && tutorial_manager == null)
+		{
+			loadPackage();
+		}
+		else
+		{
+			CommonSystemPopUpManager.instance.MonoBehaviour_Invoke(this, startLoad, 1.0f);
+		}
+	}
+
+	public void loadPackage(){
+		MainDataManager.instance.doWhenUserSpecialProduct(_loadPackage);
+	}
+
+	void _loadPackage(List<ProductInfo> list){
+		loaded = true;
+		PackageIconLayer.SetActive(true);
+		PackageIconLayer.SendMessage("drawList");
+
+		if (is_first)
+		{
+			GameObject ss = GameObject.Find("00_Common");
+			ss.GetComponent<MainViewController>().showPackageProductInfo().SendMessage("showAll");
+		}
+		is_first = false;
+	}
+}

@@ -1,0 +1,203 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public class PackageProductController : MonoBehaviour {
+
+	public UITexture imageTexture;
+	public UILabel PurchaseCntLabel;
+
+	public GameObject Layer;
+
+	List <ProductInfo> list;
+	int now_idx;
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+	void OnEnable(){
+	}
+
+	public void showAll(){
+		list = MainDataManager.instance.getSpecialProductList();
+
+		if(list.Count > 0)
+			startShowPackage(0);
+		else
+		{
+			gameObject.SetActive(false);
+
+            GameObject submit_notice = ResourcesManager.instance.GetRes("03_Center_PopUp/Popup_Package_Purchase2");
+			submit_notice.SetActive(true);
+			submit_notice.GetComponent<NotiController>().loadLoadingNotice();
+		}
+	}
+
+	public void startShowPackage(int idx){
+		now_idx = idx;
+		ProductInfo pp = list[idx];
+		showPackageProduct2(pp);
+	}
+
+	ProductInfo selected_product ;
+	public void setSummaryInfo(ProductInfo pp){
+		selected_product = pp;
+
+		String image_url = string.Empty;
+		String language = TranslationManager.GetLanguage();
+		if(language == "ja")
+		{
+			image_url = pp.IMG_URL_JA_BANNER;
+		}
+		else if(language == "en")
+		{
+			image_url = pp.IMG_URL_EN_BANNER;
+		}
+		else if(language == "ko")
+		{
+			image_url = pp.IMG_URL_KO_BANNER;
+		}
+		else if(language == "zh-TW")
+		{
+			image_url = pp.IMG_URL_ZH_TW_BANNER;
+		}
+		else if(language == "th")
+		{
+			image_url = pp.IMG_URL_TH_BANNER;
+		}
+
+		WebImageManager.instance.SetWebTexture(imageTexture, image_url);
+	}
+
+	public void showProductInfo(){
+		GameObject ss = GameObject.Find("00_Common");
+		ss.GetComponent<MainViewController>().showPackageProductInfo().SendMessage("showPackageProduct", selected_product);
+	}
+
+	bool no_next;
+	public void showPackageProduct(ProductInfo pp){
+		no_next = true;
+		list = null;
+		showPackageProduct2(pp);
+	}
+	public void showPackageProduct2(ProductInfo pp){
+		selected_product = pp;
+
+		String image_url = string.Empty;
+		String language = TranslationManager.GetLanguage();
+		if(language == "ja")
+		{
+			image_url = pp.IMG_URL_JA;
+		}
+		else if(language == "en")
+		{
+			image_url = pp.IMG_URL_EN;
+		}
+		else if(language == "ko")
+		{
+			image_url = pp.IMG_URL_KO;
+		}
+		else if(language == "zh-TW")
+		{
+			image_url = pp.IMG_URL_ZH_TW;
+		}
+		else if(language == "th")
+		{
+			image_url = pp.IMG_URL_TH;
+		}
+		
+		PurchaseCntLabel.text = ConstValue.Get<String>("구매횟수")+" : " + pp.PURCHASE_CNT + " / " + pp.MAX_PURCHASE_CNT;
+		PurchaseCntLabel.gameObject.SetActive(pp.MAX_PURCHASE_CNT > 0);
+
+		if(pp.PURCHASE_CNT >= pp.MAX_PURCHASE_CNT)
+		{
+			nextSpecialProduct();
+			return;
+		}
+
+		WebImageManager.instance.SetWebTexture(imageTexture, image_url);
+
+		Layer.SetActive(true);
+		this.gameObject.SetActive(true);
+	}
+
+	public void closePopup(){
+		nextSpecialProduct();
+	}
+
+	public void nextSpecialProduct(){
+		this.gameObject.SetActive(false);
+
+		if(no_next)
+			return;
+
+		if(list != null && list.Count > now_idx+1)
+		{
+			startShowPackage(now_idx+1);
+		}
+		else
+		{
+            GameObject submit_notice = ResourcesManager.instance.GetRes("03_Center_PopUp/Popup_Package_Purchase2");
+            submit_notice.SetActive(true);
+            submit_notice.GetComponent<NotiController>().loadLoadingNotice();
+		}
+	}
+
+	public void buyProduct()
+	{
+		GameObject ss = GameObject.Find("00_Common");
+		ss.GetComponent<MainViewController>().confirm(ConstValue.Get<String>("해당 상품을 구매하시겠습니까?"), _buyProduct);
+	}
+
+	public void _buyProduct()
+	{
+		bool is_steam = false;
+		#if UNITY_STANDALONE
+        is_steam = true;
+		#elif UNITY_METRO
+        is_steam = true;
+		#endif
+
+		if(GameMenuPopUpController.pay_off)
+		{
+			is_steam = true;
+		}
+
+		if(!is_steam)
+		{
+			MainDataManager.instance.buyCashProduct(selected_product.CASH_PRODUCT_SEQ, cbBuyCashProduct);
+		}
+		else
+		{
+			MainDataManager.instance.buyPaymentProductWithSteam(selected_product, nextSpecialProduct);
+		}
+	}
+
+	void cbBuyCashProduct(CashPurchaseResult result){
+		nextSpecialProduct();
+		if(result.RESULT == true)
+		{
+			GameObject mailButton = ResourcesManager.instance.GetRes("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
+			if(mailButton != null)
+			{
+				mailButton.GetComponent<MessageCheckController>().checkMessageCount();
+			}
+
+			MainViewController.ToastAlert(ConstValue.Get<String>("구매를 완료했습니다.\n편지함을 확인해 주세요."));
+		}
+		else
+		{
+			string str = result.RESULT_CODE;
+
+			switch(str)
+			{
+			case "HAS_VALID_FLAT_RATE_PRODUCT" :	MainViewController.ToastAlert(ConstValue.Get<String>("마지막 보상 이전에 재구매 하실 수 없습니다."));		break;
+			case "PACKAGE_PRODUCT_TERM" :			MainViewController.ToastAlert(ConstValue.Get<String>("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));	break;
+			default :
+				MainViewController.ToastAlert(result.RESULT_CODE);
+				break;
+			}
+		}
+	}
+}

@@ -1,0 +1,58 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class PackageProductListController : MonoBehaviour {
+
+	public UIGrid Grid;
+	public GameObject ProductInfoPrefab;
+
+	// Use this for initialization
+	void Start () {
+
+	}
+
+	void OnEnable(){
+		drawList();
+	}
+
+	void drawList(){
+		CommonSystemPopUpManager.instance.MonoBehaviour_Invoke(Grid);
+		MainDataManager.instance.doWhenUserSpecialProduct(drawList);
+	}
+
+	void drawList(List<ProductInfo> list){
+		int cnt = 0;
+
+		ProductInfo pp = null;
+		foreach(ProductInfo product_info in list)
+		{
+			if(product_info.MAX_PURCHASE_CNT > product_info.PURCHASE_CNT)
+			{
+				GameObject clone = (GameObject)GameObject.Instantiate(ProductInfoPrefab);
+				clone.transform.parent = Grid.transform;
+				clone.transform.localPosition = new Vector3(0,0,-10);
+				clone.transform.localScale = new Vector3(1,1,1);
+
+				clone.SendMessage("setSummaryInfo", product_info);
+
+				cnt++;
+				pp = product_info;
+			}
+		}
+
+		if(cnt == 0)
+		{
+			this.gameObject.SetActive(false);
+		}
+
+		if(cnt == 1)
+		{
+			this.gameObject.SetActive(false);
+			GameObject ss = GameObject.Find("00_Common");
+			ss.GetComponent<MainViewController>().showPackageProductInfo().SendMessage("showPackageProduct", pp);
+		}
+
+		Grid.Reposition();
+		CommonSystemPopUpManager.instance.MonoBehaviour_Invoke(Grid);
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+using System.Collections.Generic;
+using MATWP8;
+using datalib;
+
+/**
+ * 미션 공지 UI 클래
+ **/
+public class MissionTitleController : MonoBehaviour {
+
+	public UILabel	missionTitleLabel;
+	private List<Achievement> readyList;
+	private int dpIdx = 0;
+
+	void Start () {
+		checkMission();
+		dpStart();
+	}
+
+	public void checkMission() {
+		Debug.LogWarning("여기 왜와???");
+	}
+
+	public void _loadAchievement(List<Achievement> list)
+	{
+		readyList = new List<Achievement>();
+	}
+	
+	private void dpStart() {
+		if (readyList == null) {
+			missionTitleLabel.text = string.Empty;
+		} else if (readyList.Count == 0) {
+			missionTitleLabel.text = "모든 일일 미션 완료".Localize();
+		} else {
+			Achievement ac = readyList[dpIdx];
+			missionTitleLabel.text = ac.TITLE + " : " + ac.SUB_TITLE;
+			dpIdx ++;
+			if (dpIdx >= readyList.Count) {
+				dpIdx = 0;
+			}
+		}
+		Utils.DelayCallUnityThread(this, dpStart, 3);
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class PopupCloseController : MonoBehaviour {
+
+	void changeBaseCamp(){
+		this.gameObject.SetActive (false);
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class SendFirstGiftController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		MainDataManager.gfo ().C (_next);
+	}
+
+	void _next(VLB result ){
+		gameObject.SendMessage ("BTN_next"); 
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class UserNameDisplayController : MonoBehaviour {
+
+	public UILabel userNameLabel;
+	// Use this for initialization
+	void OnEnable () {
+		if(userNameLabel != null){
+			string text = MR.B ("[208000]_NAME_[-]님 이군요.");
+			TPB user = MainDataManager.gff ().gmq();
+			userNameLabel.text = text.Replace("_NAME_", user.USER_NAME);
+		}
+	}
+}

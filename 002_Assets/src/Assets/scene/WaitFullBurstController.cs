@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public partial class WaitFullBurstController : MonoBehaviour {
+	BattleScript battleScript;
+
+	// Use this for initialization
+	void Start () {
+		BattleScript.instance.ftm (false);
+		battleScript = BattleScript.instance;
+		battleScript.RB ();
+		team = battleScript.ftc ();
+		team.C += burstCheck;
+		
+		EFB.B (MainDataManager.instance, fullBurst, 1f);
+	}
+
+	void burstCheck(int amount){
+		bool check = amount >= team.ajg.ahy.B;
+		// Check condition
+		if(check){
+			EFB.B (this, ()=> {
+				gameObject.SendMessage ("BTN_next");
+				pauseScene();
+			}, 1f);
+			team.C -= burstCheck;
+		}
+	}
+
+	void fullBurst(){
+		TO.B ("FULL");
+		battleScript.ftc ().gak ();
+	}
+
+	// 게임 진행을 멈춤
+	void pauseScene(){
+		battleScript.QB ();
+	}
+}

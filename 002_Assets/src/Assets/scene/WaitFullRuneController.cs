@@ -1,0 +1,39 @@
+using UnityEngine;
+
+public partial class WaitFullRuneController : MonoBehaviour {
+	BattleScript battleScript;
+
+	// Use this for initialization
+	void Start () {
+		BattleScript.instance.ftm (false);
+		battleScript = BattleScript.instance;
+		battleScript.RB ();
+		team = battleScript.ftc ();
+		team.ajt.B += runeCheck;
+		
+		EFB.B (MainDataManager.instance, fullBurst, 1f);
+	}
+
+	void runeCheck(){
+		bool check = team.ajt.C ();
+		// Check condition
+		
+		if(check){
+			EFB.B (this, ()=> {
+				gameObject.SendMessage ("BTN_next");
+				pauseScene();
+			}, 1f);
+			team.ajt.B -= runeCheck;
+		}
+	}
+	
+	void fullBurst(){
+		TO.B ("============= fullBurst");
+		battleScript.ftc ().gak ();
+	}
+	
+	// 게임 진행을 멈춤
+	void pauseScene(){
+		battleScript.QB ();
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BattlePauseController : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		BattleScript.instance.battleStart = false;
+		BattleScript.instance.readyBattle();
+		gameObject.SendMessage("BTN_next");
+	}
+}

@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public partial class BurstButtonClickController : MonoBehaviour {
+	public GameObject guideLayer;
+	public GameObject[] slotLayers;
+	public UIGrid grid;
+
+	private BattleScript battleScript;
+
+	// Use this for initialization
+	void Start () {
+		BattleScript.instance.battleStart = false;
+		
+		var li = MainDataManager.unit.getSelectUnitList();
+
+		for (int i = 0; i < li.Count; ++i) {
+			slotLayers[i].SetActive(true);				
+		}
+
+		grid.Reposition();
+		
+		battleScript = BattleScript.instance;
+		team = battleScript.g_Team_0;
+		team.burstStackLvChanged += burstCheck;
+
+		battleScript.readyBattle();
+	}
+
+	void burstCheck(int amount) {
+		bool f = amount < team.teamBurstStackMax;
+
+		if (f) {
+			guideLayer.SetActive(false);			
+			team.burstStackLvChanged -= burstCheck;
+			UIUtil.ExecuteLater(this, delegate() {
+				gameObject.SendMessage("BTN_next");
+			}, 4.0f);
+		}		
+	}
+
+	void buh() {
+		gameObject.SendMessage("BTN_next");		
+	}	
+}

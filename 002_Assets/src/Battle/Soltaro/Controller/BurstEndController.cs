@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class BurstEndController : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+		BattleScript.instance.startBattle2();		
+	}
+}

@@ -1,0 +1,431 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+namespace A
+{
+	public sealed partial class KO : IEnumerable
+	{
+		public event YN OnTeamHpChanged;
+
+		public event ZN OnAllCharactersDead;
+
+		public event AO OnMapReinforceStart;
+
+		public event BO OnCharacterChanged;
+
+		public event ORB OnJobSkillActivateChanged;
+
+		public event ORB OnBurstSkillActivateChanged;
+
+		public bool autoActivateJobSkill { get; private set; }
+
+		public bool autoActivateBurstSkill { get; private set; }
+
+		public int GetCounterTotal()
+		{
+			return KYB.C(this.ajl) + KYB.C(this.ajk);
+		}
+
+		public void StartWaitCoroutine()
+		{
+			Coroutine coroutine = (this.ait as global::BattleScript).StartCoroutine(this.gaj());
+		}
+
+		public GameObject GetHealthSliderResource()
+		{
+			return this.aju;
+		}
+
+		public void SetHealthSliderResource(GameObject g)
+		{
+			this.aju = g;
+		}
+
+		public int ComputeStateHash()
+		{
+			SN statusData = this.ajg.ahy;
+			int num;
+			if (this.ajt != null)
+			{
+				num = this.ajt.ahk.C();
+			}
+			else
+			{
+				num = 234322;
+			}
+			int num2 = num;
+			int num3 = (statusData.C ^ statusData.B) - (this.ajo ^ num2) + (KYB.C(this.ajk) << 16) ^ KYB.C(this.aje);
+			return num3;
+		}
+
+		public void SetAutoActivateJobSkill(bool activate)
+		{
+			this.autoActivateJobSkill = activate;
+			if (this.OnJobSkillActivateChanged != null)
+			{
+				this.OnJobSkillActivateChanged();
+			}
+		}
+
+		public void SetAutoActivateBurstSkill(bool activate)
+		{
+			this.autoActivateBurstSkill = activate;
+			if (this.OnBurstSkillActivateChanged != null)
+			{
+				this.OnBurstSkillActivateChanged();
+			}
+		}
+
+		public bool HasAliveCharacter()
+		{
+			foreach (SM sm in this.aiv)
+			{
+				if (!sm.C())
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		public float GetHpRate()
+		{
+			int num = 0;
+			int num2 = 0;
+			foreach (SM sm in this.aiv)
+			{
+				num += sm.N;
+				num2 += Mathf.Max(KYB.C(sm.aek), 0);
+			}
+			return (float)num2 / (float)num;
+		}
+
+		public void SpawnMembers(bool visibleExp)
+		{
+			int num = II.E(this.ait, this.ajg.D());
+			int num2 = II.E(this.ait, this.ajg.gad());
+			int num3 = II.E(this.ait, this.ajg.gaf());
+			IEnumerable<UK> members = this.aix;
+			if (this.ajf != null)
+			{
+				members = this.PickRandomMembers(members, this.ajf.B());
+			}
+			this.C(members, false, true, num3, visibleExp);
+			this.D(num, num2);
+		}
+
+		public bool HasReinforcements()
+		{
+			return this.ajz.Count > 0;
+		}
+
+		public SM SpawnReinforcement()
+		{
+			TO.B("############ ENTER REIN : ");
+			if (this.ajz.Count == 0)
+			{
+				return null;
+			}
+			this.ajy = true;
+			UK uk = this.ajz.Dequeue();
+			int num = int.MaxValue;
+			foreach (SM sm in this.aiv)
+			{
+				if (!sm.C())
+				{
+					num = Mathf.Min(sm.I, num);
+				}
+			}
+			if (num == int.MaxValue)
+			{
+				return null;
+			}
+			int num2 = num - II.E(this.ait, global::TeamCommon.gbr().S());
+			SM sm2 = this.SpawnCharacter(uk, false, num2, true, null);
+			sm2.fuw();
+			sm2.fvd();
+			sm2.aex = II.B(this.ait, global::TeamCommon.gbr().R());
+			return sm2;
+		}
+
+		public SM CreatePresetCharacter(JSB job, string tagA, string tagB, int num)
+		{
+			SM sm = new SM(this, tagA, job, tagB, num);
+			this.ait.K(sm);
+			return sm;
+		}
+
+		public SM SpawnCharacter(UK character, bool isPlayer, int num, bool flag, SM summoner = null)
+		{
+			this.ajj = KYB.B(KYB.C(this.ajj) + 1);
+			HL hl = new HL(this.ajg.ahx + this.ajj.ToString(), character, flag, this.ajd, false);
+			SM sm = new SM(this, this.aiv.Count + 1, num, 0, this.aiv.Count * 10, character, hl, summoner, false);
+			if (this.aju != null)
+			{
+				GameObject gameObject = UnityEngine.Object.Instantiate(this.aju) as GameObject;
+				global::SliderFade slider = gameObject.GetComponent<global::SliderFade>();
+				if (slider != null)
+				{
+					slider.C(1f);
+					sm.I += new SM.VL(delegate(SM battleCharacterData)
+					{
+						slider.B((float)KYB.C(sm.aek) / (float)sm.N);
+					});
+				}
+				hl.C(gameObject, this.ajg.aik);
+				hl.aae = gameObject;
+				gameObject.SetActive(false);
+			}
+			sm.I += new SM.VL(this.OnCharacterHpChanged);
+			sm.I += new SM.WL(this.OnCharacterDead);
+			if (isPlayer)
+			{
+				sm.aem = true;
+			}
+			this.aiv.Add(sm);
+			this.ait.K(sm);
+			hl.aah = !this.ajg.aid;
+			hl.aag = !this.ajg.aie;
+			hl.aaf = !this.ajg.aif;
+			if (this.ajf != null)
+			{
+				sm.fvd();
+				SM sm2 = this.SpawnPresetCharacter(false);
+			}
+			if (this.OnCharacterChanged != null)
+			{
+				this.OnCharacterChanged(sm);
+			}
+			return sm;
+		}
+
+		private IEnumerable<UK> PickRandomMembers(IEnumerable<UK> original, int count)
+		{
+			UK[] array = new List<UK>(original).ToArray();
+			int num = array.Length;
+			while (count > 0)
+			{
+				if (num == 0)
+				{
+					num = array.Length;
+				}
+				int num2 = this.ait.H(0, num - 1);
+				UK uk = array[num2];
+				array[num2] = array[array.Length - 1];
+				array[array.Length - 1] = uk;
+				yield return uk;
+				count--;
+			}
+		}
+
+		private void OnCharacterHpChanged(SM character)
+		{
+			if (this.OnTeamHpChanged != null)
+			{
+				this.OnTeamHpChanged();
+			}
+		}
+
+		private void OnCharacterDead(SM sm)
+		{
+			this.ajk = KYB.B(KYB.C(this.ajk) + 1);
+			if (this.OnCharacterChanged != null)
+			{
+				this.OnCharacterChanged(sm);
+			}
+			foreach (SM sm2 in this.aiv)
+			{
+				if (!sm2.C())
+				{
+					return;
+				}
+			}
+			if (this.ajf != null)
+			{
+				if (this.ajf.H() < KYB.C(this.ajj))
+				{
+					return;
+				}
+			}
+			else if (this.ajf == null && this.OnAllCharactersDead != null)
+			{
+				this.OnAllCharactersDead();
+			}
+		}
+
+		public VH TakeNextReinforcement()
+		{
+			VH found = null;
+			this.aiw.RemoveAll(delegate(VH item)
+			{
+				if (found != null)
+				{
+					return false;
+				}
+				if (item.td == 0)
+				{
+					return true;
+				}
+				found = item;
+				return true;
+			});
+			return found;
+		}
+
+		public SM SpawnPresetCharacter(bool usePreset)
+		{
+			if (KYB.C(this.ajm) == 0)
+			{
+				return null;
+			}
+			SM sm = this.aiv[0];
+			UM um = global::SecureJobPreset.fzw(this.ajs > 0L, KYB.C(this.ajm));
+			if (um == null)
+			{
+				return null;
+			}
+			if (um.G() != null)
+			{
+				UH uh = MK.B(um.G(), sm, new LK(new URB(this.GetLevelGetter), string.Empty));
+				NL nl = new NL();
+				nl.B(new ZG());
+				(uh as QG).R(null, sm, nl);
+			}
+			if (!usePreset)
+			{
+				return null;
+			}
+			GSB gsb = um.E();
+			if (gsb == null)
+			{
+				return null;
+			}
+			if (!(gsb is JSB))
+			{
+				return null;
+			}
+			return this.CreatePresetCharacter(gsb as JSB, "baseCamp", "camplevel", KYB.C(this.H));
+		}
+
+		public void JoinReinforcement(VH vh, int base_exp, int base_elp)
+		{
+			this.C(vh.tc, true, false, base_exp, false);
+			this.D(base_elp + II.E(this.ait, this.ajg.D()), II.E(this.ait, this.ajg.gad()));
+			if (this.OnTeamHpChanged != null)
+			{
+				this.OnTeamHpChanged();
+			}
+			if (vh.te != null)
+			{
+				UnityEngine.Object @object = UnityEngine.Object.Instantiate(vh.te);
+			}
+		}
+
+		public void ApplyHpRate(float rate)
+		{
+			if (this.ajx == null)
+			{
+				return;
+			}
+			foreach (KeyValuePair<SM, int> keyValuePair in this.ajx)
+			{
+				keyValuePair.Key.N(keyValuePair.Value - keyValuePair.Key.I + II.E(this.ait, rate), 0);
+				keyValuePair.Key.fyz();
+			}
+		}
+
+		public bool UpdateHpRecovery(float num)
+		{
+			if (this.ajx == null)
+			{
+				return true;
+			}
+			bool result = true;
+			int num2 = II.E(this.ait, num * Time.deltaTime);
+			foreach (KeyValuePair<SM, int> keyValuePair in this.ajx)
+			{
+				if (keyValuePair.Key.I(num2, keyValuePair.Value, 0, null) != 0)
+				{
+					keyValuePair.Key.fyz();
+					result = false;
+				}
+				else
+				{
+					keyValuePair.Key.I(default(FUB));
+				}
+			}
+			if (result)
+			{
+				this.ajx = null;
+			}
+			return result;
+		}
+
+		public IEnumerable<SM> GetNearCharacters(SM sm, int near_value, int count)
+		{
+			List<SM> list = new List<SM>();
+			foreach (SM sm2 in this.aiv)
+			{
+				if (sm2 != sm && !sm2.C() && Mathf.Abs(sm.I - sm2.I) <= near_value)
+				{
+					list.Add(sm2);
+				}
+			}
+			list.Sort(delegate(SM left, SM right)
+			{
+				int num = Mathf.Abs(left.I - sm.I);
+				return num.CompareTo(Mathf.Abs(right.I - sm.I));
+			});
+			if (list.Count > count)
+			{
+				list.RemoveRange(count, list.Count - count);
+			}
+			return list;
+		}
+
+		public IEnumerator<SM> GetEnumerator()
+		{
+			return this.aiv.GetEnumerator();
+		}
+
+		IEnumerator IEnumerable.GetEnumerator()
+		{
+			return this.aiv.GetEnumerator();
+		}
+
+		private TRB GetLevelGetter(string tag)
+		{
+			string a = tag.ToLower();
+			if (a == "camplevel")
+			{
+				return new TRB(this.GetCampLevel);
+			}
+			if (a == "skilllevel")
+			{
+				return new TRB(this.GetSkillLevel);
+			}
+			if (a == "equiplevel")
+			{
+				return new TRB(this.GetEquipLevel);
+			}
+			return null;
+		}
+
+		private float GetCampLevel()
+		{
+			return KYB.C(this.H);
+		}
+
+		private float GetSkillLevel()
+		{
+			return KYB.C(this.H);
+		}
+
+		private float GetEquipLevel()
+		{
+			return KYB.C(this.H);
+		}
+	}
+}

@@ -1,0 +1,7 @@
+using A;
+using UnityEngine;
+public sealed class RoomWaitComponent : MonoBehaviour
+{
+	public RoomWaitTeamComponent[] teams;
+	public GameObject start;
+}

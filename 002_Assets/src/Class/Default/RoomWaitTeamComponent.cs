@@ -1,0 +1,6 @@
+using UnityEngine;
+public class RoomWaitTeamComponent : MonoBehaviour
+{
+	public GameObject joined;
+	public GameObject waiting;
+}

@@ -1,0 +1,7 @@
+namespace A
+{
+	public sealed class KeepedKey
+	{
+		public string key;
+	}
+}

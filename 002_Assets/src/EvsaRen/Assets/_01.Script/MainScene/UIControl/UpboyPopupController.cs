@@ -1,0 +1,63 @@
+using UnityEngine;
+using MAT.Shared.Struct;
+using MAT.Script.MainScene.SocketContainer;
+using MAT.Script.Manager;
+
+public class UpboyPopupController : MonoBehaviour
+{
+    public UILabel HeroNameLabel;
+    public UISlider RankSlider;
+    public GameObject UnitLayer;
+    public UILabel DescLabel;
+
+    public bool isPop = false;
+
+    private UnitInfo unit;
+
+    void OnEnable()
+    {
+        isPop = true;
+    }
+
+    void OnDisable()
+    {
+        isPop = false;
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+    }
+
+    public void setUnit(UnitInfo unit)
+    {
+        this.unit = unit;
+
+        HeroNameLabel.text = unit.HERO_NAME;
+        RankSlider.sliderValue = unit.RANK / 7f;
+
+        UIManager.removeHeroUnit(UnitLayer);
+        HLM cardBase = UIManager.getHeroUnit(unit, UnitLayer);
+        DescLabel.text = unit.HERO.HB.DESCRIPTION;
+    }
+
+    public void sellHero()
+    {
+        MainDataManager.instance.getSellPriceForPopup(unit.UNIT_SEQ, _sellHero);
+    }
+
+    public void _sellHero(BR br)
+    {
+        GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(UIManager.getTranslatedString("<_HERO_NAME_>\n[FFFF00]_GOLD_ 골드[-]에 판매하시겠습니까?").Replace("_HERO_NAME_", unit.HERO_NAME).Replace("_GOLD_", br.GOLD.ToString()), doSellHero);
+    }
+
+    public void doSellHero()
+    {
+        MainDataManager.instance.getSellHero(unit.UNIT_SEQ, selledHero);
+    }
+
+    public void selledHero(DC ret)
+    {
+        gameObject.SetActive(false);
+    }
+}

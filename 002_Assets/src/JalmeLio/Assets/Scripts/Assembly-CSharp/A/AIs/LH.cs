@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace A
+{
+    public sealed class LH : UH, QG
+    {
+    	public LH(SM owner, HSB<PSB> definition, LK origin) : base(owner, (GSB) definition, origin)
+    	{
+    		B = definition.B().B;
+    	}
+    }
+}

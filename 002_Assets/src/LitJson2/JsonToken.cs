@@ -1,0 +1,19 @@
+namespace LitJson2
+{
+    public enum JsonToken
+    {
+        None,
+
+        ObjectStart,
+        PropertyName,
+        ObjectEnd,
+        ArrayStart,
+        ArrayEnd,
+        Int,
+        Long,
+        Double,
+        String,
+        Boolean,
+        Null
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Reflection;
+
+namespace LitJson2
+{
+    internal struct PropertyMetadata
+    {
+        public MemberInfo Info;
+        public bool       IsField;
+        public Type       Type;
+    }
+}

@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class DailyThemeInfoController : MonoBehaviour {
+	public GameObject lockedTheme;
+	public UISprite themeSprite;
+	public GDE_THEME_DATA thisTheme;
+	
+	public UILabel themeNameLabel;
+	
+	bool is_open = false;
+	
+	// Use this for initialization
+	void Start () {
+	}
+	
+	public void setTheme(GDE_THEME_DATA theme){
+		thisTheme = theme;
+		name = "ThemeInfo_"+theme.THEME;
+		themeSprite.spriteName = theme.SPRITE_NAME;
+		themeNameLabel.text = theme.TITLE;
+		lockedTheme.SetActive(true);
+		themeSprite.MakePixelPerfect();
+	}
+	
+	public void setOpen(bool is_open){
+		this.is_open = is_open;
+		lockedTheme.SetActive(!is_open);
+	}
+		
+	public void enterTheme(){
+		if(!is_open){
+			MainViewController.ToastAlert(L.Get("요일 던전이 열리지 않았습니다."));
+			return;
+		}
+		
+		// select theme
+		TempData.setString("THEME", thisTheme.THEME, false);
+		MainDataManager.stage.setSelectTheme(thisTheme);
+		
+		// goto adventure
+		ObjectFinder.Find("Camera/02_30_Daily").SendMessage("showStageList");
+	}
+}

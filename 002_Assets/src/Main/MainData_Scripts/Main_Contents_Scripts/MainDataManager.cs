@@ -1,0 +1,1153 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System;
+using LitJson2;
+using System.Threading;
+using System.Net;
+using System.IO;
+using System.Text;
+using Squall;
+
+public class MainDataManager : MonoBehaviour
+{
+	public LGUnityBehavior LGBehavior;
+	public GameObject WorldObject;
+
+	private QuestManager questManager;
+	private SpecialCharManager specialCharManager;
+	private CharManager charManager;
+	private EquipCharManager equipCharManager;
+	private BattleManager battleManager;
+	private FriendManager friendManager;
+	private UserManager userManager;
+	private LeagueManager leagueManager;
+	private StageManager stageManager;
+	private ToolManager toolManager;
+	private FirebaseManager firebaseManager;
+	private DefineManager defineManager;
+	private DropManager dropManager;
+	private UnionSkillManager unionSkillManager;
+	private HandbookDataManager handbookManager;
+	private NetworkManager.ConnectRequest _connectRequest;
+
+	private Dictionary<string, string> settings = new Dictionary<string, string>();
+	private bool _isGameStarted;
+	public bool startTutorial2;
+	public bool openNewTheme = true;
+	private string _contentObject = string.Empty;
+	private Dictionary<string, string> progressSceneCount;
+	private MainLoadingScene mainLoadingScene;
+	private int _progressCount;
+
+	// MainDataManager singleton.
+	public static MainDataManager instance = null;
+
+	public static bool EquipLVDisplay = false;
+
+	public static bool is_started = false;
+
+	public static LobbyType lobby_type = LobbyType.Hell;
+	public static CheckType open_check_type = CheckType.Btn;
+
+	// Lobby type.
+	public enum LobbyType
+	{
+		Lesson,
+		Hell,
+	}
+
+	public enum CheckType
+	{
+		Tutorial,
+		Endless,
+		Btn,
+	}
+
+	// Initialize MainDataManager.
+	void Awake()
+	{
+		if (instance != null) {
+			return;
+		}
+
+		instance = this;
+
+		if (WorldObject != null) {
+			WorldObject.SetActive(false);
+		}
+		
+		if(_reconnect == null)
+		{
+			_reconnect = new ReconnectInfo();
+		}
+		
+		FirebaseManager.adMobManager.InitialAd();
+		FirebaseManager.facebookShareManager.InitialAd();
+	}
+
+	public static string GetSetting(string key) {
+		return GetSetting (key, string.Empty);
+	}
+
+	public static bool IsDevelopmentServer() {
+		return !Application.CanStreamedLevelBeLoaded("MainLoadingScene_dev");
+	}
+
+	public static string GetSetting(string key, string defaultValue) {
+		if ( instance.settings.ContainsKey(key) ) {
+			return instance.settings[key];
+		}
+
+		return defaultValue; 
+	}
+
+	public static void SetSettingWithSave(string key, string value) {
+		if( instance != null ) {
+			instance.settings[key] = string.IsNullOrEmpty(value) ? string.Empty : value;
+		}
+	}
+
+	void OnApplicationQuit()
+	{
+		NetworkManager.DisconnectSocket(true);
+	}
+
+	private void InitializeLanguageCode() {
+
+	}
+
+	private void InitializeLogSender() {
+		string device_id, platform;
+		LoggingData logii = new LoggingData();
+
+		device_id = LocalSave.GetString("DeviceUUID", null, false, false);
+
+		if( string.IsNullOrEmpty(device_id) ) {
+			device_id = System.Guid.NewGuid().ToString();
+			LocalSave.SetString("DeviceUUID", device_id, false, false);
+		}
+		platform = Application.platform.ToString();
+		
+		logii.backgroundThread = null;
+		logii.logQueue = new Queue<logByItem>();
+
+		logii.sendData = new SendData();
+		logii.sendData.PLATFORM = platform;
+		logii.sendData.DEVICE_UUID = device_id;
+
+		Application.RegisterLogCallbackThreaded(logii.HandleLog);
+	}
+
+
+	void Start()
+	{
+		// Set slepp time.
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+
+		InitializeDataManagers();
+
+		if (WorldObject != null) {
+			InitialLoad ();
+		}
+
+		Application.runInBackground = false;
+	}
+
+	void OnApplicationPause(bool isPause)
+	{
+		if (!isPause) {
+			FirebaseManager.adMobManager.RefreshAppOpenAd ();
+			FirebaseManager.facebookShareManager.RefreshAppOpenAd ();
+
+			bool isConnectError = _reconnect.code != NetworkManager.ResultCode.NONE;
+			TimeSpan sleepTime = DateTime.Now - _socketResumeTime;
+
+			if (isConnectError) {
+				if(Math.Abs(sleepTime.TotalSeconds) > NetworkManager.RESUME_THRESHOLD_SECOND) {
+					Reconnect();
+					return;
+				}
+			}
+
+			if (isConnectError && FirebaseManager.isLoginFirebase)
+			{
+				if (!string.IsNullOrEmpty(GetFirebaseManager().mVerifyToken))
+				{
+					FirebaseManager.lineManager.ResetFocus();
+					GetFirebaseManager().SendRequestLineLoginCheck(OnReceiveLineLoginResult);
+				}
+				else
+				{
+					CheckSocketConnection();
+				}
+			}
+			else
+			{
+				CheckSocketConnection();
+			}
+
+		} else {
+			FirebaseManager.facebookShareManager.OnPause ();
+			FirebaseManager.lineManager.CheckFocus ();
+		}
+	}
+
+	private void CheckSocketConnection() {
+		bool isConnectError = _reconnect.code != NetworkManager.ResultCode.NONE;
+		// check alive.
+		if( _reconnect.code == NetworkManager.ResultCode.OK) {
+			AlivePacket(true);
+			return;
+		}
+
+		AlivePacket(false);
+		if(isConnectError) {
+			Reconnect();
+		}
+	}
+
+	public static void ShowLineGuideMessageBox() {
+		GameObject obj = GameObject.Find("00_Common");
+
+		if (obj == null) {
+			obj = GameObject.Find("Center");
+		}
+
+		if (obj != null) {
+			MainViewController vc = obj.GetComponent<MainViewController>();
+			vc.alert(Language.Get("LINE 로그인이 필요합니다."), delegate() {
+				MoveWorldScene();
+			});
+		}
+	}
+
+	// Reconnect.
+	private void Reconnect()
+	{
+		_reconnect.count = _reconnectCount + 1;
+		NetworkReconnect();
+	}
+
+	public static void QuitApplication() {
+		Squall.SquallLogger.Trace("ApplicationQuit");
+		Application.Quit();
+	}
+
+	// Perform queued actions.
+	public static void RequestAction(Action action) {
+		lock (_actions) {
+			_actions.Enqueue(action);
+		}
+	}
+
+	static Queue<Action> _actions = new Queue<Action>();
+	
+	private static void HandleActions()
+	{
+		for (;;)
+		{
+			Action func;
+
+			lock (_actions)
+			{
+				if (_actions.Count == 0)
+				{
+					break;
+				}
+
+				func = _actions.Dequeue();
+			}
+
+			if (func != null)
+			{
+				func();
+			}
+		}
+	}
+
+	private sealed class ReconnectInfo : LGSocketListener
+	{
+		public int count;
+		public bool processing;
+		public NetworkManager.ResultCode code = NetworkManager.ResultCode.NONE;
+	}
+
+	private ReconnectInfo _reconnect;
+
+	public void ResetReconnectInfo()
+	{
+		_reconnect.count = 0;
+		_reconnect.code = NetworkManager.ResultCode.NONE;
+	}
+
+	// Check a connection with socket.
+	private void NetworkReconnect()
+	{
+		// If count greater than limit count, throw error message.
+		if (_reconnect.count >= _reconnectCount)
+		{
+			GameObject obj = GameObject.Find("TutorialManager");
+			if( obj != null ) {
+				NGUILockButton.setLock(false);
+			}
+
+			MainViewController.AlertError(Language.Get("서버와의 연결이 끊겼습니다."), MoveStartSceneAfterDisconnect);
+			
+			return;
+		}
+
+		// reconnect time term.
+		if(_reconnect.processing == false) {
+			_reconnect.processing = true;
+			_reconnect.count++;
+
+			if (_reconnect.count == 1)
+			{
+				reconnect();
+			}
+			else
+			{
+				Invoke("reconnect", _reconnectTerm);
+			}
+		}
+	}
+
+	void reconnect()
+	{
+		NetworkManager.DisconnectSocket(false);
+		
+		SquallLogger.Trace("retry_count : " + _reconnect.count);
+		
+		if (_connectRequest != null)
+		{
+			_connectRequest.accessToken = GetSetting("ACCESS_TOKEN");
+			_connectRequest.status = GetSetting("STATUS");
+		}
+		
+		NetworkManager.ConnectSocket(_connectRequest, delegate(NetworkManager.ResultCode result, string reason) {
+			OnReceivedConnectResult(result, reason);
+		});	
+	}
+
+	void OnReceivedConnectResult(NetworkManager.ResultCode result, string reason)
+	{
+		_reconnect.processing = false;
+		_reconnect.code = result;
+		
+		SquallLogger.Trace("errorCode : " + result.ToString());
+		SquallLogger.Trace("errorMessage : " + reason);
+		
+		AlivePacket (false);
+		
+		if (result == NetworkManager.ResultCode.OK) {
+			
+			SquallLogger.Trace("UUID : "+NetworkManager.GetUUID());
+			
+			_connectRequest.uuid = NetworkManager.GetUUID();
+			_connectRequest.checksum = NetworkManager.GetChecksum();
+			
+			string userSeq = NetworkManager.GetUserSeq().ToString();
+			if( userSeq != LocalSave.GetString("USERSEQ", _connectRequest.userSeq+"", false, true)) {
+				LocalSave.SetString("USERSEQ", NetworkManager.GetUserSeq().ToString(), false, true);
+				LocalSave.SetInt("VIPLV", -1, false);
+			}
+			
+			if( GameObject.Find("Center") != null && GameObject.Find("Center").GetComponent<MainLoadingScene>() != null ) {
+				if (!NetworkManager.IsFirstConnect() )
+				{
+					NetworkReceivedFirstMsg();				
+				}
+			} else {
+				_reconnect.count = 0;
+			}
+			
+			ReceivedAlive(null);
+			return;
+		}
+		
+		if (result == NetworkManager.ResultCode.DISCONNECTED_BY_SERVER
+		    || result == NetworkManager.ResultCode.DISCONNECTED_IN_INITIALIZE
+		    || result == NetworkManager.ResultCode.CONNECT_FAILED
+		    || result == NetworkManager.ResultCode.AUTH_REQUIRED)
+		{
+			NetworkReconnect();
+		} else if (result == NetworkManager.ResultCode.DISCONNECTED_BY_TIMEOUT) {
+			Reconnect();
+		} else {
+			SquallLogger.Trace("[Socket Closed] errorMessage : " + reason);
+			if( GameObject.Find("Center") != null ) {
+				bool isCanRetry = true;
+				String message = string.Empty;
+				if (reason == "E_USER_RESOURCE_ALREADY_MATCH_MEMBER_NO") {
+					message = Language.Get("이미 가입된 계정입니다.");
+				} else if (reason == "E_USER_RESOURCE_NO_REGISTER_USER") {
+					isCanRetry = false;
+				} else if (reason == "E_HSP_USER_VALID_D" || reason == "E_USER_WITHDRAW") {
+					message = Language.Get("탈퇴한 계정입니다.");
+				} else if (reason == "E_HSP_USER_VALID_T") {
+					message = Language.Get("탈퇴 대기 중인 계정입니다.");
+				} else if (reason == "E_USER_PUNISH") {
+					message = Language.Get("제재된 계정입니다. 고객센터에 문의하세요.");
+					GameObject.Find("Center").GetComponent<MainViewController>().alert(message, delegate() {
+						QuitApplication ();
+					});
+					isCanRetry = false;
+				} else if (reason == "E_USER_RESOURCE_035") {
+					message = Language.Get("LINE 로그인이 필요합니다.");
+					MainViewController vc = GameObject.Find("Center").GetComponent<MainViewController>();
+					vc.alert(message, ShowChangeLineSuccessMessageBox);
+					isCanRetry = false;
+				} else if( reason == "E_USER_RESOURCE_035_1" ) {
+					message = Language.Get("LINE 로그인이 필요합니다.");
+					MainViewController vc = GameObject.Find("Center").GetComponent<MainViewController>();
+					vc.alert(message, ShowErrorRetryLine);
+					isCanRetry = false;
+				} else {
+					message = reason;
+				}
+				
+				if (isCanRetry)
+				{
+					GameObject.Find("Center").GetComponent<MainViewController>().alert(message);
+					GameObject.Find("Center").GetComponent<LoginController>().setLoginButtonVisible(true);	
+				}
+			}
+		}
+	}
+
+	public void AlivePacket(bool isSendPacket)
+	{
+		CancelInvoke("SendAlive");
+
+		if(isSendPacket) {
+			SendAlive ();
+		}
+	}
+
+
+	private void SendAlive()
+	{
+		SquallLogger.Trace("SEND ALIVE PACKET");
+
+		NetworkManager.Alive msg = new NetworkManager.Alive();
+		msg.id = 1;
+		NetworkManager.GetSocket().Send<NetworkManager.Alive>(msg);
+		TimeoutHelper.ExecWithTimeout (this, AliveTimeoutProc, 5f);
+		_isReceivedAlive = false;
+	}
+
+	private bool _isReceivedAlive = false;
+	private DateTime _socketResumeTime = DateTime.MinValue;
+
+	public void ReceivedAlive(NetworkManager.Alive msg)
+	{
+		SquallLogger.Trace("RECEIVED ALIVE PACKET");
+		_isReceivedAlive = true;
+
+		if (msg != null) {
+			if ( msg.id == 0 ) {
+				Reconnect();
+				return;
+			}
+		}
+		
+		_socketResumeTime = DateTime.Now;
+		
+		Invoke("SendAlive", NetworkManager.ALIVE_TERM);
+	}
+
+	private void AliveTimeoutProc()
+	{
+		if (!_isReceivedAlive)
+		{
+			_reconnect.processing = false;
+			NetworkReconnect();
+		}
+	}
+
+	public void SaveServerChannel()
+	{
+		ClusterInfo _curCluster = GetEquipCharManager().GetCurrentCluster();
+		if (_curCluster == null)
+		{
+			return;
+		}
+		string currentChannel = LocalSave.GetString("CHANNEL_NM", _curCluster.Name, false, false);
+		
+		NetworkManager.GetSocket().ChannelLeave(_curCluster.LOCATION+"__"+currentChannel);
+		
+		NetworkManager.GetSocket().ChannelEnter(_curCluster.LOCATION+"__"+currentChannel);
+
+		if (_connectRequest != null)
+		{
+			_connectRequest.channel = currentChannel;
+		}
+	}
+
+	public void SaveServerChannel(string Channel)
+	{
+		ClusterInfo _curCluster = GetEquipCharManager().GetCurrentCluster();
+		string currentChannel = LocalSave.GetString("CHANNEL_NM", _curCluster.Name, false, false);
+		
+		NetworkManager.GetSocket().ChannelLeave(_curCluster.LOCATION+"__"+currentChannel);
+		
+		LocalSave.SetString("CHANNEL_NM", Channel, false, false);
+		
+		GameObject.Find("ChattingManager").GetComponent<ChattingController>().enterChannelMsg();
+
+		NetworkManager.GetSocket().ChannelEnter(_curCluster.LOCATION+"__"+Channel);
+		
+		if (_connectRequest != null)
+		{
+			_connectRequest.channel = Channel;
+		}
+	}
+
+	public void SaveContent(string content) {
+		if( !string.IsNullOrEmpty(_contentObject) ) {
+			NetworkManager.GetSocket().ChannelLeave(_contentObject);
+		}
+
+		_contentObject = content;
+		NetworkManager.GetSocket().ChannelEnter(content);
+	}
+
+	public string GetContentChannel() {
+		return _contentObject;
+	}
+
+	// Connect request a socket.
+	public void NetworkConnect(string userId)
+	{
+		_connectRequest = new NetworkManager.ConnectRequest();
+		if (!string.IsNullOrEmpty(GetSetting("ACCESS_TOKEN")))
+		{
+			_connectRequest.accessToken = GetSetting("ACCESS_TOKEN");
+			_connectRequest.profile = GetSetting("PROFILE");
+			_connectRequest.status = GetSetting("STATUS");
+			int loginType = -1;
+			int.TryParse(GetSetting("LOGIN_TYPE"), out loginType);
+			_connectRequest.login_type = loginType == 0 ? "LINE" : "GUEST";
+		}
+		_connectRequest.lang_type = Language.GetLanguageCode();
+		_connectRequest.deviceOs = "AOS";
+		_connectRequest.store = "GG";
+		_connectRequest.deviceOsDetail = SystemInfo.operatingSystem;
+
+		SquallLogger.Trace("System Info - " + SystemInfo.deviceModel + " / " + SystemInfo.operatingSystem);
+
+		if (!string.IsNullOrEmpty (userId)) {
+			_connectRequest.userId = userId;
+			LocalSave.SetString("USER_ID", userId, true, false);
+		}
+
+		_connectRequest.serverid = LocalSave.GetInt ("SERVERID");
+
+		NetworkManager.ConnectSocket(_connectRequest, delegate(NetworkManager.ResultCode a, string b) { OnReceivedConnectResult(a, b); });
+	}
+
+	private sealed class LoggingData
+	{
+		internal Queue<logByItem> logQueue;
+		internal Thread backgroundThread;
+		internal SendData sendData;
+
+		internal void HandleLog( string message, string stackTrace, LogType type )
+		{
+			if(type == LogType.Log)
+			{
+				return;
+			}
+			
+			logByItem data = new logByItem();
+			data.message = message;
+			data.stackTrace = stackTrace;
+			
+			lock(logQueue)
+			{
+				logQueue.Enqueue(data);
+				
+				if(backgroundThread != null)
+				{
+					return;
+				}
+				
+				sendData.log = logQueue.ToArray();
+				logQueue.Clear();
+
+				backgroundThread = new Thread(BackgroundWork);
+				backgroundThread.Start();
+			}
+		}
+
+		internal void BackgroundWork()
+		{
+			HttpWebResponse response = null;
+			
+			lock(logQueue)
+			{
+				backgroundThread = null;
+			}
+			
+			string Link = JsonMapper.ToJson (sendData);
+			byte[] ByteArray = Encoding.UTF8.GetBytes (Link);
+			
+			try
+			{
+				HttpWebRequest w = WebRequest.Create("http://logs.example:10000/") as HttpWebRequest;
+				w.Method = "POST";
+				w.ContentLength = ByteArray.Length;
+				w.ContentType = "application/json";
+				
+				Stream writeStream = w.GetRequestStream ();
+				writeStream.Write (ByteArray, 0, ByteArray.Length);
+				writeStream.Close();
+				
+				try
+				{
+					response = (w.GetResponse () as HttpWebResponse);
+				}
+				catch (WebException we)
+				{
+					response = (we.Response as HttpWebResponse);
+				}
+				
+				if(response != null && response.StatusCode == HttpStatusCode.OK)
+				{
+					using(Stream readstream = response.GetResponseStream())
+					{
+						using(StreamReader readStreamReader = new StreamReader (readstream, Encoding.UTF8))
+						{
+							string resultString = readStreamReader.ReadToEnd ();
+						}
+					}   
+				}
+			}
+			catch(WebException)
+			{
+			}
+			
+			if(response != null)
+			{
+				response.Close ();
+			}
+		}
+	}
+
+	private sealed class logByItem
+	{
+		public string message;
+		public string stackTrace;
+	}
+	
+	private sealed class SendData
+	{
+		public string DEVICE_UUID;
+		public string PLATFORM;
+		public logByItem[] log;
+	}
+
+	private void GetDataCompleted()
+	{
+		if (WorldObject != null) {
+			SquallLogger.Trace("Start World!!");
+			WorldObject.SetActive(true);
+		}
+
+		if (instance.mainLoadingScene != null) {
+			EndNetworkDataManager();
+		}
+
+		completed = true;
+	}
+
+	private void EndNetworkDataManager()
+	{
+		GameObject.Find ("GameEnterLayer").SendMessage ("BTN_enterGame");
+	}
+
+	public void StartSelectButtonDown()
+	{
+		instance.mainLoadingScene.ReadyToWork();
+	}
+
+	public static void StartSelect()
+	{
+		instance.mainLoadingScene.ReadyToWork();
+	}
+
+	public static void LoadLevel(string levelName) {
+		if (levelName.ToLower() == "worldmap") {
+			levelName = "Worldmap";
+		}
+		Application.LoadLevel(levelName);
+	}
+
+	public void NetworkReceivedFirstMsg()
+	{
+		RequestAllData();
+	}
+
+	public void InitialLoad()
+	{
+		Squall.SquallLogger.Trace("initLoad");
+		Squall.SquallLogger.Trace("UUID :" + NetworkManager.GetUUID());
+		if (string.IsNullOrEmpty(NetworkManager.GetUUID())) {
+			LoadLevel("Start");
+		} else {
+			RequestAllData();
+		}
+	}
+
+	public void InitializeDataManagers() {
+		// quest dataManager.
+		InitQuestManager();
+		// special char dataManager.
+		InitSpecialCharManager();
+		// char dataManager.
+		InitCharManager();
+		// equip char dataManager.
+		InitEquipCharManager();
+		// battle dataManager.
+		InitBattleManager();
+		// friend dataManager.
+		InitFriendManager();
+		// user dataManager.
+		InitUserManager();
+		// league dataManager.
+		InitLeagueManager();
+		// stage dataManager.
+		InitStageManager();
+		// tool dataManager.
+		InitToolManager();
+		// firebase manager
+		InitFirebaseManager();
+		// define dataManager.
+		InitDefineManager();
+		// drop dataManager.
+		InitDropManager();
+		// union skill dataManager.
+		InitUnionSkillManager();
+		// handbook manager
+		InitHandbookManager();
+	}
+
+	private void RequestAllData() {
+		ActionQueue progress = new ActionQueue(SendMessageSetProgressBar);
+
+		progress.Request(Language.Get("세계를 구성하고 있습니다."));
+		progress.Request(instance.stageManager.RequestLobbyData);
+
+		progress.Request(Language.Get("몬스터와 서번트들이 나타나는 중입니다."));
+		progress.Request(instance.questManager.RequestGetData);
+
+		progress.Request(Language.Get("영웅들이 깨어납니다."));
+		progress.Request(instance.specialCharManager.RequestGetData);
+
+		progress.Request(Language.Get("전설의 영웅들이 소환됩니다."));
+		progress.Request(instance.charManager.RequestGetData);
+
+		progress.Request(Language.Get("영웅들이 나에게 응답하고 있습니다."));
+		progress.Request(instance.equipCharManager.RequestGetData);
+		
+		progress.Request(Language.Get("나의 영웅들이 소환됩니다."));
+		progress.Request(instance.battleManager.RequestGetData);
+
+		progress.Request(Language.Get("친구 정보를 받아옵니다."));
+		progress.Request(instance.friendManager.RequestGetData);
+
+		progress.Request(Language.Get("리그 정보를 받아옵니다."));
+		progress.Request(instance.userManager.RequestGetData);
+
+		progress.Request(Language.Get("세팅 정보를 받아옵니다."));
+		progress.Request(instance.defineManager.RequestGetData);
+
+		progress.Request(Language.Get("전투 정보를 받아옵니다."));
+		progress.Request(instance.leagueManager.RequestGetData);
+
+		progress.Request(string.Empty);
+		progress.Request(instance.toolManager.RequestToolData);
+
+		progress.Request(string.Empty);
+		progress.Request(instance.dropManager.RequestGetData);
+
+		progress.Request(string.Empty);
+		progress.Request(instance.unionSkillManager.RequestSkillList);
+		
+		progress.Run(GetDataCompleted);
+	}
+
+	public int GetProgressCount() {
+		return _progressCount++;
+	}
+
+	//세팅 장면이 바뀔때 progress bar을 바꾸는 방식으로 이용하는 함수이다
+	public void SendMessageSetProgressBar(string comment){
+		if (instance.mainLoadingScene != null) {
+			instance.mainLoadingScene.setProBarText(comment);
+		}
+	}
+
+	public static void SetProgressBarRatio(float value) {
+		if (instance.mainLoadingScene != null) {
+			instance.mainLoadingScene.SetProgressBar(value);
+		} 
+	}
+
+	public bool IsStarted() {
+		return _isGameStarted;
+	}
+
+	public void cbSdkQuit(string which)
+	{
+		switch(which)
+		{
+		case "0":
+		case "1":
+			break;
+		case "2":
+			Application.Quit();
+			break;
+		}
+	}
+	
+	public static void cbSdkCloseApp()
+	{
+		
+	}
+
+	public void OnReceivedMemoryWarning(string changed) {
+		SquallLogger.Trace("iOS memory warning received. GC will begin");
+		System.GC.Collect();
+		AsyncOperation progress = Resources.UnloadUnusedAssets();
+	}	
+	
+	private float _reconnectTerm = 1.0F;
+	private int _reconnectCount = 3;
+
+	public bool is_attend;
+
+	void Update() {
+		HandleActions ();
+
+		if (Input.GetKeyDown (KeyCode.Escape)) {
+			if( GameObject.Find("LoadingSceneChecker") == null && GameObject.Find("PixelPerfectCamera") == null) {
+				if(GameObject.Find("Center").GetComponent<MainViewController>() != null) {
+					bool isTutorial = GameObject.Find("TutorialManager") != null;
+					if( isTutorial ) {
+						NGUILockButton.setLock(false);
+					}
+					GameObject.Find("Center").GetComponent<MainViewController>().confirm(Language.Get("정말 종료하시겠습니까?"), 
+						delegate() {
+							GetFirebaseManager().QuitApplication();
+					}, delegate() {
+						if( isTutorial ) {
+							NGUILockButton.setLock(true);
+						}
+					});
+				} else {
+					this.RequestEscKeyPress(true);
+					OnBackPressed();
+				}
+			}
+		}
+	}
+	
+	public void OnBackPressed() 
+	{
+		if(!GetEscKeyPress())
+			return;
+		
+		if( GameObject.Find("00_Common").GetComponent<MainViewController>()) {
+			bool isTutorial = GameObject.Find("TutorialManager") != null;
+			
+			RequestEscKeyPress(false);
+			if( isTutorial ) {
+				NGUILockButton.setLock(false);
+			}
+			GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Language.Get("정말 종료하시겠습니까?"), delegate() {
+				GetFirebaseManager().QuitApplication();
+			}, delegate() {
+				if( isTutorial ) {
+					NGUILockButton.setLock(true);
+				}
+			});
+		}
+	}
+
+	bool _isEscKey = false;
+	public void RequestEscKeyPress(bool isEsc){
+		_isEscKey = isEsc;
+	}
+	public bool GetEscKeyPress(){
+		return _isEscKey;
+	}
+
+	public void ToWorld()
+	{
+		RequestEscKeyPress (false);
+		
+		QuitApplication();
+	}
+
+	public static EquipCharManager GetEquipCharManager() {
+		return instance.equipCharManager;
+	}
+
+	public static BattleManager GetBattleManager() {
+		return instance.battleManager;
+	}
+
+	public static QuestManager GetQuestManager() {
+		return instance.questManager;
+	}
+
+	public static FriendManager GetFriendManager() {
+		return instance.friendManager;
+	}
+
+	public static LeagueManager GetLeagueManager() {
+		return instance.leagueManager;
+	}
+
+	public static UserManager GetUserManager() {
+		return instance.userManager;
+	}
+
+	public static SpecialCharManager GetSpecialCharManager() {
+		return instance.specialCharManager;
+	}
+
+	public static CharManager GetCharManager() {
+		return instance.charManager;
+	}
+
+	public static StageManager GetStageManager() {
+		return instance.stageManager;
+	}
+
+	public static ToolManager GetToolManager() {
+		return instance.toolManager;
+	}
+	
+	public static FirebaseManager GetFirebaseManager() {
+		return instance.firebaseManager;
+	}
+	
+	public static DefineManager GetDefineManager() {
+		return instance.defineManager;
+	}
+
+	public static DropManager GetDropManager() {
+		return instance.dropManager;
+	}
+	
+	public static UnionSkillManager GetUnionSkillManager() {
+		return instance.unionSkillManager;
+	}
+
+	public static HandbookDataManager GetHandbookManager() {
+		return instance.handbookManager;
+	}
+
+	private void InitQuestManager() {
+		QuestManager _instance = new QuestManager ();
+		instance.questManager = _instance;
+	}
+
+	private void InitSpecialCharManager() {
+		SpecialCharManager _instance = new SpecialCharManager ();
+		instance.specialCharManager = _instance;
+	}
+
+	private void InitCharManager() {
+		CharManager _instance = new CharManager ();
+		instance.charManager = _instance;
+	}
+	
+	private void InitEquipCharManager() {
+		EquipCharManager _instance = new EquipCharManager ();
+		instance.equipCharManager = _instance;
+	}
+
+	private void InitBattleManager() {
+		BattleManager _instance = new BattleManager ();
+		instance.battleManager = _instance;
+	}
+
+	private void InitFriendManager() {
+		FriendManager _instance = new FriendManager ();
+		instance.friendManager = _instance;
+	}
+
+	private void InitUserManager() {
+		UserManager _instance = new UserManager ();
+		instance.userManager = _instance;
+	}
+
+	private void InitLeagueManager() {
+		LeagueManager _instance = new LeagueManager ();
+		instance.leagueManager = _instance;
+	}
+
+	private void InitStageManager() {
+		StageManager _instance = new StageManager ();
+		instance.stageManager = _instance;
+	}
+
+	private void InitToolManager() {
+		ToolManager _instance = new ToolManager ();
+		instance.toolManager = _instance;
+	}
+
+	private void InitFirebaseManager() {
+		FirebaseManager _instance = new FirebaseManager ();
+		instance.firebaseManager = _instance;
+	}
+
+	private void InitDefineManager() {
+		DefineManager _instance = new DefineManager ();
+		instance.defineManager = _instance;
+	}
+
+	private void InitDropManager() {
+		DropManager _instance = new DropManager ();
+		instance.dropManager = _instance;
+	}
+
+	private void InitUnionSkillManager() {
+		UnionSkillManager _instance = new UnionSkillManager ();
+		instance.unionSkillManager = _instance;
+	}
+
+	private void InitHandbookManager() {
+		HandbookDataManager _instance = new HandbookDataManager ();
+		instance.handbookManager = _instance;
+	}
+
+	// alert show.
+	private MainViewController _mainViewController;
+
+	public void AddProcessUI(string which) {
+		if (instance.progressSceneCount == null)
+		{
+			progressSceneCount = new Dictionary<string, string>();
+		}
+		progressSceneCount[which] = which;
+	}
+	
+	public void DelProcessUI(string which) {
+		bool result = progressSceneCount.Remove(which);
+	}
+	
+	private void SearchMainViewController() {
+		if( _mainViewController == null ) {
+			if( GameObject.Find("00_Common") != null ) {
+				_mainViewController = GameObject.Find("00_Common").GetComponent<MainViewController>();
+			}
+		}
+	}
+
+	public void InitMainLoadingScene(){
+		mainLoadingScene = null;
+	}
+	
+	public void SetMainLoadingScene(MainLoadingScene firstLoadingScene){
+		instance.mainLoadingScene = firstLoadingScene;
+		firstLoadingScene.SetLoadingStep (12);
+	}
+
+
+	public bool completed;
+
+	private void MoveStartSceneAfterDisconnect() {
+		if( GameObject.Find("World") != null ) {
+			WorldmapDisplayController.DestroyWorld();
+		}
+		if( GameObject.Find("TutorialManager") != null ) {
+			GameObject.Find("TutorialManager").SendMessage("DestoryThis");
+		}
+		ResetReconnectInfo();
+		LoadLevel("Start");
+	}
+
+	private static void ShowChangeLineSuccessMessageBox() {
+		GameObject.Find ("Center").GetComponent<LoginController>().retryLogin(false);
+	}
+
+	private static void ShowErrorRetryLine() {
+		GameObject.Find ("Center").GetComponent<LoginController>().retryLogin(true);
+	}
+
+	// Login Callback
+
+	void OnReceiveLineLoginResult(LineLoginResult result)
+	{
+		if (result.RESULT)
+		{
+			CheckSocketConnection();
+		}
+		else if (result.RESULT_CODE == "E_LINE_VERIFY_003")
+		{
+			GetFirebaseManager().SendRequestLineLoginSwitchOpenApp(delegate() {
+				ShowLineGuideMessageBox();
+			});
+		}
+		else if (result.RESULT_CODE == "E_LINE_VERIFY_003_1")
+		{
+			LocalSave.DeleteKey("USERSEQ", true);
+			ShowLineGuideMessageBox();
+		}
+	}
+
+	private static void MoveWorldScene() {
+		if( GameObject.Find("World") != null ) {
+			WorldmapDisplayController.DestroyWorld();
+		}
+		LoadLevel("Start");
+	}
+
+	private sealed class ActionQueue
+	{
+		private Action<string> _log;
+		private Queue<Action> _queue = new Queue<Action>();
+
+		public ActionQueue(Action<string> log)
+		{
+			_log = log;
+		}
+
+		public void Request(string message)
+		{
+			_queue.Enqueue(delegate() {
+				_log(message);
+				Next();
+			});
+		}
+
+		public void Request(Action<Action> action)
+		{
+			_queue.Enqueue(delegate() {
+				action(Next);
+			});
+		}
+
+		private void Next()
+		{
+			if (_queue.Count > 0)
+			{
+				_queue.Dequeue()();
+			}
+		}
+
+		public void Run(Action last)
+		{
+			_queue.Enqueue(last);
+			Next();
+		}
+
+		public delegate void Callback();
+		public delegate void Step(Callback next);
+	}
+}

@@ -1,0 +1,140 @@
+using UnityEngine;
+using System;
+
+public class LoginController : MonoBehaviour {
+
+	public GameObject loginSdkObject;
+	
+	void Start() {
+
+		MainDataManager.Set("STATUS", "");
+		UnityExtensions.SetActiveSafe(loginSdkObject, false);
+        MainDataManager.GetSdkPlugin().Init( afterInit );
+    }
+
+	void Update()
+	{
+	
+	}
+
+	void afterInit ()
+	{
+		if ( BuildConfig.UseSdkLogin )
+		{
+			string userSeq = PrefsUtil.GetString("USERSEQ", null, false, true);
+            int loginType = PrefsUtil.GetInt("LINE_LOGIN_TYPE", -1, true);
+
+            if (!string.IsNullOrEmpty(userSeq) && loginType != -1)
+            {
+				if (PrefsUtil.GetInt ("LEAD_LINE_LOGIN", 0, true) == 1) {
+					PrefsUtil.SetString ("USERSEQ", null, false, true);
+				}
+				
+				loginSdkObject.SetActive (false);	//로그인 버튼은 임시로 없앤다
+				LoginSDK (true);	//system off	
+
+			}
+			else{
+				LoginSDK ();	
+				//SDK login call back -> LoginGame() -> Login -> main loading
+			}	
+		}
+	}
+
+	public void LoginSDK () {
+		LoginSDK(false);
+	}
+
+	public void LoginSDK (bool withoutView) {
+
+		setLoadingBarVisible (withoutView);
+
+		MainDataManager.GetSdkPlugin().Login(loginSdkObject, LoginGame, ()=>
+        {
+            LoginSDK(false);
+        },
+		withoutView);
+	}
+
+	private void LoginGame() {
+		setLoadingBarVisible (true);
+
+		NetConfig.hostURL = MainDataManager.GetSdkPlugin().ServerUrl + "/s/";
+
+		if( !string.IsNullOrEmpty(MainDataManager.GetSdkPlugin().mVerifyToken) ) {
+            MainDataManager.Set("ACCESS_TOKEN", MainDataManager.GetSdkPlugin().mVerifyToken);
+        }
+		
+		if ( !string.IsNullOrEmpty(MainDataManager.GetSdkPlugin().mProfile) )
+		{
+            MainDataManager.Set("PROFILE", MathLib.Base64Decode( MainDataManager.GetSdkPlugin().mProfile , "□") );
+		}
+        MainDataManager.Set("LOGIN_TYPE", MainDataManager.GetSdkPlugin().mLoginType.ToString());
+
+        if (gameObject.GetComponent<IDChecker>() == null)
+        {
+            IDChecker checker = UnityEngine.Object.FindObjectOfType<IDChecker>();
+            if(checker != null)
+                checker._EnterGame();
+        }
+        else
+        {
+            gameObject.GetComponent<IDChecker>()._EnterGame();
+        }
+	}
+
+	public void setLoginButton(GameObject loginSdkObject) {
+		this.loginSdkObject = loginSdkObject;
+	}
+
+	public void setLoginButtonVisible(bool show){
+		if (!BuildConfig.UseSdkLogin)
+		{
+			return;
+		}
+		
+		if (loginSdkObject != null)
+		{
+			loginSdkObject.SetActive(show);
+		}
+	}
+
+	public void retryLogin(bool withoutDeleteAuth = false){
+        MainDataManager.instance.PrepareRetryLogin();
+
+        if (!BuildConfig.UseSdkLogin)
+        {
+            return;
+        }
+
+        if (loginSdkObject != null)
+        {
+			//로그인 창을 다시 불러와야함
+			if(withoutDeleteAuth){
+				LoginSDK();
+			}else{
+				MainDataManager.GetSdkPlugin().deleteAuthCredit( LoginSDK );
+			}
+        }
+
+    }
+	
+	private void setLoadingBarVisible(bool flag) {
+		if (gameObject == null) {
+			return;
+		}
+		MainLoadingScene loadScene = gameObject.GetComponent<MainLoadingScene>();
+
+		if (loadScene != null) 
+		{
+			if (loadScene.LoadingBar != null) 
+			{
+				if (loadScene.LoadingBar.gameObject != null) 
+				{
+					UnityExtensions.SetActiveSafe(loadScene.LoadingBar.gameObject, flag);
+				}
+			}
+		}
+	}
+
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class TutorialSoundController : MonoBehaviour {
+
+	public UILabel soundStatusLabel;
+
+	// Use this for initialization
+	void Start () {
+	
+	}
+
+
+	void OnEnable(){
+		setLabel ();
+	}
+
+	private void setLabel() {
+		if( soundStatusLabel != null) {
+			soundStatusLabel.text = SoundMgr.isSoundBGM ()?"♬ ON":"♬ OFF";
+		}
+	}
+
+	public void ToggleSound() {
+		SoundMgr.PlayBtnSound();
+		SoundMgr.ToggleSoundMode();
+		setLabel ();
+		
+		GameConfig gameConfig = GameObject.Find("World").GetComponent<GameConfig>();
+		
+		if(gameConfig != null){
+			gameConfig.setBgm ();
+		}
+	}
+}

@@ -1,0 +1,78 @@
+using UnityEngine;
+using System.Collections;
+
+public class TutorialWaitObjectController : MonoBehaviour {
+
+	public GameObject nextTutoLayer;
+
+	public string toWaitObjectPath;
+
+	public string[] Add_btn_path;
+
+	public bool end_totrial;
+	public int tutorial_idx;
+    public bool checkActiveStatus = true;
+
+    public float checkPeriod = 1;
+    public float delayToNext = 2;
+
+	// Use this for initialization
+	void Start () {
+		GameObject.Find ("TutorialManager").SendMessage("setNextTutorial",nextTutoLayer);
+
+		if(end_totrial){
+			GameObject.Find ("TutorialManager").SendMessage("setEndTutorial",tutorial_idx);
+		}
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		foreach( string btn_path in Add_btn_path ){
+			
+			GameObject btn = ObjectFinder.Find(btn_path);
+			
+			if(btn!= null){	
+				if(btn.GetComponent<NGUILockButton>() == null){
+					NGUILockButton lb = btn.AddComponent<NGUILockButton>();
+				}
+			}	
+			
+		}
+
+        if (!string.IsNullOrEmpty(toWaitObjectPath))
+        {
+            Coroutine check = StartCoroutine("checkObject");
+        }
+        else 
+            goNext();
+
+		
+	}
+    IEnumerator checkObject()
+    {
+        string wait_path = toWaitObjectPath;
+
+        if (MainDataManager.lobby_type == MainDataManager.LobbyType.NEW)
+        {
+            wait_path = LayerPathUtil.getNewPath(wait_path);
+		}
+
+        var target = GameObject.Find(wait_path);
+
+        while (target == null || target.activeInHierarchy != checkActiveStatus)
+        {
+            yield return new WaitForSeconds(checkPeriod);
+        }
+
+        yield return new WaitForSeconds(delayToNext);
+        
+        goNext();
+    }
+
+    void goNext()
+    {
+        GameObject.Find("TutorialManager").SendMessage("NextTutorial");
+    }
+}

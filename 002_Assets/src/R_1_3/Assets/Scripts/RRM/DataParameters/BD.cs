@@ -1,0 +1,11 @@
+namespace A
+{
+	public sealed class BD
+	{
+		
+		public string language { get; set; }
+		
+		public string country { get; set; }
+		
+	}
+}

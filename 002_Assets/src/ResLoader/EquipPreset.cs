@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class EquipPreset : MonoBehaviour, A.PK
+{
+	public A.RWB model;
+
+	public A.RWB B()
+	{
+		return model;
+	}
+}

@@ -1,0 +1,24 @@
+using A;
+using UnityEngine;
+
+public class ReturntoWorld : MonoBehaviour
+{
+    TBB campaignChapterIndexData;
+    
+    void Start()
+    {
+        campaignChapterIndexData = MainDataManager.gfg();
+    }
+
+    /// <summary>
+    /// 마지막으로 클리어했던 스테이지 판단, 완료시 다음 씬으로 이동.
+    /// </summary>
+    private void B()
+    {
+        int chapterIndex = CR.gbn("BATTLE_STAGE");
+        int chapterTheme = CR.gbn("BATTLE_THEME");
+
+        campaignChapterIndexData.N(chapterIndex, chapterTheme);
+        MainDataManager.H("WorldMap");
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class RewardExplosion : MonoBehaviour
+{
+	public GameObject prefab;
+}

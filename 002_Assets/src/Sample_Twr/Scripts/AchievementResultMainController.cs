@@ -1,0 +1,228 @@
+using A;
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class AchievementResultMainController : MonoBehaviour
+{
+    public GameObject Type1Layer;
+    public GameObject Type2Layer;
+    public GameObject Type3Layer;
+    private bool show;
+    private PPB user_achiev;
+    private CMB achievement;
+    private List<PPB> done_list;
+    private PPB param_ua;
+    private int cnt;
+    private bool didGetReward;
+
+    private void Start()
+    {
+    }
+
+    private void OnEnable()
+    {
+    }
+
+    private void OnDisable()
+    {
+        this.show = false;
+    }
+
+    public void setAchievement(PPB user_achiev)
+    {
+        this.param_ua = user_achiev;
+        MainDataManager.gff().B(user_achiev);
+        this.show = true;
+        if (this.done_list == null)
+        {
+            this.done_list = new List<PPB>();
+        }
+        bool flag = true;
+        if (this.user_achiev != null && this.user_achiev.ACHIEVEMENT_IDX == user_achiev.ACHIEVEMENT_IDX)
+        {
+            flag = false;
+        }
+        using (List<PPB>.Enumerator enumerator = this.done_list.GetEnumerator())
+        {
+            while (enumerator.MoveNext())
+            {
+                PPB current = enumerator.Current;
+                if (current.ACHIEVEMENT_IDX == user_achiev.ACHIEVEMENT_IDX)
+                    flag = false;
+            }
+        }
+        if (flag)
+            this.done_list.Add(user_achiev);
+        EFB.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
+    }
+
+    public void drawDone()
+    {
+        PPB pending = MainDataManager.gff().gmz();
+        if (pending != null)
+        {
+            if ((object)this.param_ua != (object)pending)
+                return;
+        }
+        if (!this.checkGameObjects())
+        {
+            EFB.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
+        }
+        else
+        {
+            if (!this.show || this.done_list.Count <= 0)
+                return;
+            this.show = false;
+            this.didGetReward = false;
+            int num = 0;
+            if ((UnityEngine.Object)GameObject.Find("New_Result_Victory(Clone)") != (UnityEngine.Object)null)
+            {
+                using (List<PPB>.Enumerator enumerator = this.done_list.GetEnumerator())
+                {
+                    while (enumerator.MoveNext())
+                    {
+                        PPB current = enumerator.Current;
+                        if (current.get_B().SUMMARY_KEY == "ACTIVE_STAGE" || current.get_B().SUMMARY_KEY == "ELITE_ACTIVE_STAGE")
+                            break;
+                        ++num;
+                    }
+                }
+                if (num >= this.done_list.Count)
+                {
+                    EFB.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
+                    return;
+                }
+            }
+            this.user_achiev = this.done_list[num];
+            this.achievement = MainDataManager.gfn().B(this.user_achiev.ACHIEVEMENT_IDX);
+            this.done_list.RemoveAt(num);
+            this.Type1Layer.SetActive(false);
+            this.Type2Layer.SetActive(false);
+            this.Type3Layer.SetActive(false);
+            this.gameObject.SetActive(true);
+            if (this.achievement.RESULT_DP_TYPE == "0")
+            {
+                ++this.cnt;
+                GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Popup/Mission_type_0", typeof(GameObject)));
+                gameObject.transform.parent = this.gameObject.transform.parent;
+                gameObject.transform.localPosition = new Vector3(0.0f, 0.0f, (float)(-100000 - this.cnt * 100));
+                gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+                gameObject.SendMessage("setAchievement", (object)this.user_achiev);
+                EFB.B((MonoBehaviour)this, (Action)(() => this.getReward()), 2f);
+            }
+            else if (this.achievement.RESULT_DP_TYPE == "1")
+            {
+                this.Type1Layer.SetActive(true);
+                this.Type1Layer.SendMessage("setAchievement", (object)this.user_achiev);
+            }
+            else if (this.achievement.RESULT_DP_TYPE == "2")
+            {
+                this.Type2Layer.SetActive(true);
+                this.Type2Layer.SendMessage("setAchievement", (object)this.user_achiev);
+            }
+            else if (this.achievement.RESULT_DP_TYPE == "20")
+            {
+                this.Type2Layer.SetActive(true);
+                this.Type2Layer.SendMessage("setAchievement", (object)this.user_achiev);
+            }
+            else
+            {
+                if (!(this.achievement.RESULT_DP_TYPE == "3"))
+                    return;
+                this.Type3Layer.SetActive(true);
+                this.Type3Layer.SendMessage("setAchievement", (object)this.user_achiev);
+            }
+        }
+    }
+
+    private bool checkGameObjects()
+    {
+        if ((UnityEngine.Object)GameObject.Find("SummonResult(Clone)") != (UnityEngine.Object)null)
+        {
+            return false;
+        }
+        if ((UnityEngine.Object)GameObject.Find("Screen_CompoundRankUp(Clone)") != (UnityEngine.Object)null)
+            return false;
+        if ((UnityEngine.Object)GameObject.Find("Screen_Jobchange(Clone)") != (UnityEngine.Object)null)
+            return false;
+        if ((UnityEngine.Object)GameObject.Find("RESULT_GACHA") != (UnityEngine.Object)null || (UnityEngine.Object)GameObject.Find("RESULT_GACHA") != (UnityEngine.Object)null)
+            return false;
+        if ((UnityEngine.Object)GameObject.Find("03_Center_PopUp/Popup_Account_LVUP") != (UnityEngine.Object)null && GameObject.Find("03_Center_PopUp/Popup_Account_LVUP").activeInHierarchy)
+            return false;
+        if ((UnityEngine.Object)GameObject.Find("New_Result_Victory(Clone)") == (UnityEngine.Object)null && (UnityEngine.Object)GameObject.Find("TutorialManager") != (UnityEngine.Object)null)
+            return false;
+        return true;
+    }
+
+    public void getReward()
+    {
+        this._getReward(true);
+    }
+
+    private void _getReward(bool show_toast)
+    {
+        if (this.didGetReward)
+            return;
+        this.didGetReward = true;
+        MainDataManager.gff().B(this.user_achiev.USER_ACHIEV_SEQ, new Action<VLB>(ret =>
+        {
+            List<CMB> achievements = MainDataManager.gfn().ggv(this.user_achiev.ACHIEVEMENT_IDX);
+            if (show_toast && achievements != null)
+            {
+                string empty = string.Empty;
+                using (List<CMB>.Enumerator enumerator = achievements.GetEnumerator())
+                {
+                    while (enumerator.MoveNext())
+                    {
+                        CMB current = enumerator.Current;
+                        if (current.RESULT_DP_TYPE == "1")
+                        {
+                            if (!string.IsNullOrEmpty(empty))
+                                empty = empty + "," + current.SUB_TITLE;
+                            else
+                                empty += current.SUB_TITLE;
+                        }
+                    }
+                }
+            }
+            MainDataManager.gff().X(this.user_achiev.TYPE);
+            this.closePop();
+        }));
+    }
+
+    public void closePop()
+    {
+        this.Type1Layer.SetActive(false);
+        this.Type2Layer.SetActive(false);
+        if (this.done_list.Count > 0)
+        {
+            this.show = true;
+            this.drawDone();
+        }
+        else
+        {
+            GameObject gameObject1 = RR.B("01_Lobby/01_TopRight/Buttons/01_Button_Mail");
+            if ((UnityEngine.Object)gameObject1 != (UnityEngine.Object)null)
+                gameObject1.GetComponent<MessageCheckController>().setNewIcon(1);
+            GameObject gameObject2 = RR.B("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
+            if ((UnityEngine.Object)gameObject2 != (UnityEngine.Object)null)
+                gameObject2.GetComponent<MessageCheckController>().setNewIcon(1);
+            this.gameObject.SetActive(false);
+        }
+    }
+
+    public void checkElitePlayed()
+    {
+        WPB wpb = MainDataManager.gff().B(1000, 1000);
+        if (wpb != null && wpb.STATUS != "ACTIVE")
+        {
+            TO.B((object)"Elite played!");
+        }
+        else
+        {
+            GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NewTutorial/Quest/ELITE_DUNGEON", typeof(GameObject)));
+            ((UnityEngine.Object)gameObject).name = "TutorialManager";
+        }
+    }
+}

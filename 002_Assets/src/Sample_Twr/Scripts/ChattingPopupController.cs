@@ -1,0 +1,37 @@
+using A;
+using System;
+using UnityEngine;
+
+public class ChattingPopupController : MonoBehaviour
+{
+    public UITable grid;
+    public UIGrid TabGrid;
+    public GameObject PartyTabLayer;
+    private string b_battle_id = string.Empty;
+
+    private void OnEnable()
+    {
+        this.grid.Reposition();
+        EFB.B((MonoBehaviour)MainDataManager.instance, (Action)(() => this.gameObject.transform.parent.GetComponent<WorldmapChattingController>().setScrollLast()), 0.4f);
+        this.setTab();
+        this.gameObject.transform.parent.SendMessage("initTab");
+    }
+
+    private void OnDisable()
+    {
+    }
+
+    private void setTab()
+    {
+        this.PartyTabLayer.SetActive(MainDataManager.gfj().cdd != string.Empty);
+        if (MainDataManager.gfj().cdd != string.Empty)
+        {
+            if (this.b_battle_id != MainDataManager.gfj().cdd)
+            {
+                this.b_battle_id = MainDataManager.gfj().cdd;
+                this.gameObject.transform.parent.SendMessage("setPartyChatting");
+            }
+        }
+        this.TabGrid.Reposition();
+    }
+}

@@ -1,0 +1,230 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public class LeagueBattleInfoController : MonoBehaviour
+{
+	public GameObject BottomLayer;
+	public GameObject TopLayer;
+
+	public UILabel rewardHonor;
+	public UILabel rewardGold;
+	public UILabel rewardBadge;
+	public UILabel leagueGemCostLabel;
+
+	public UILabel attackUserNameLabel;
+	public UITexture attackUserImgTexture;
+	public UISprite attackUserLeagueImgSprite;
+
+	public UILabel defenceUserNameLabel;
+	public UITexture defenceUserImgTexture;
+	public UISprite defenceUserLeagueImgSprite;
+
+	public UILabel baseCampLevelLabel;
+	public UILabel baseCampNameLabel;
+
+	public GameObject opponentInfoLayer;
+	public GameObject searchingLayer;
+	public UILabel waitTimeLabel;
+	public int waitTime = 20;
+	private bool timer = true;
+
+	public GameObject worldmapBtnLayer;
+	public GameObject findNextBtnLayer;
+	public GameObject startBtnLayer;
+
+	public BattleScript battleScript;
+
+	private LeagueTarget leagueTarget;
+
+	// Use this for initialization
+	void Start () {
+
+	}
+
+	private float rerollTimer;
+	private BattleResult battleResult;
+
+	// Update is called once per frame
+	void Update () {
+		BottomLayer.SetActive(false);
+		TopLayer.SetActive(false);
+
+		timerUpdate();
+	}
+
+	public void setLeagueInfo(){
+		leagueTarget = MainDataManager.BattleMgr().LeagueTarget;
+
+		setBaseCampInfo();
+		setAttackUserInfo();
+		setDefenceUserInfo();
+
+		if(leagueTarget.isRevenged) {
+			BTN_battleStart();
+			return;
+		}
+
+		if(MainDataManager.BattleMgr().CurrentBattleType == BattleCore.Data.BattleType.arena_league) {
+			MainDataManager.BattleMgr().GetRewardPreview(leagueTarget.USER_SEQ, setReward);
+		}else {
+			MainDataManager.BattleMgr().GetLeagueRewardPreview(leagueTarget.USER_SEQ, setReward);
+		}
+
+		BTN_battleStart();
+	}
+
+
+	private void setBtnLayer() {
+		if(MainDataManager.BattleMgr().CurrentBattleType == BattleCore.Data.BattleType.world_league) {
+			worldmapBtnLayer.SetActive(true);
+			findNextBtnLayer.SetActive(true);
+			startBtnLayer.SetActive(true);
+			worldmapBtnLayer.transform.localPosition = new Vector3(-270, 0, 0);
+			findNextBtnLayer.transform.localPosition = new Vector3(0, 0, 0);
+			startBtnLayer.transform.localPosition = new Vector3(270, 0, 0);
+		} else {
+			worldmapBtnLayer.SetActive(true);
+			findNextBtnLayer.SetActive(false);
+			startBtnLayer.SetActive(true);
+			worldmapBtnLayer.transform.localPosition = new Vector3(-140, 0, 0);
+			startBtnLayer.transform.localPosition = new Vector3(140, 0, 0);
+		}
+	}
+
+	private void startTimer() {
+		timer = true;
+		rerollTimer = 0;
+	}
+
+	private void timerUpdate() {
+		if(timer) {
+			rerollTimer += Time.deltaTime;
+			int cnt = Convert.ToInt32(waitTimeLabel.text);
+
+			if(cnt == 0) {
+				BTN_battleStart();
+			} else if(rerollTimer > 1) {
+				rerollTimer -= 1;
+				waitTimeLabel.text = (cnt - 1).ToString();
+			}
+		}
+	}
+
+	private void setReward(BattleResult br) {
+		battleResult = br;
+		rewardGold.text = br.GOLD + "";
+		rewardBadge.text = br.BADGE + "";
+
+		leagueGemCostLabel.text = br.LEAGUE_COST + "";
+	}
+
+	private void setBaseCampInfo() {
+		UserBaseCampInfo ubci = MainDataManager.BaseCamp().getUserBaseCamp();
+
+		BaseCampMenuItemInfo info = MainDataManager.ItemData().getBaseCampItemInfo(ubci.BASE_CAMP_IDX);
+		baseCampLevelLabel.text = ubci.LEVEL.ToString();
+		baseCampNameLabel.text = info != null ? info.NAME : string.Empty;
+	}
+
+	private void setAttackUserInfo() {
+		AccountInfo ai = MainDataManager.UserInfoMgr().getUserInfo();
+		LeagueInfoView liv = MainDataManager.UserInfoMgr().getUserLeagueInfo();
+		NetworkManager.GetTexture(attackUserImgTexture, ai.IMG_URL, true);
+		attackUserNameLabel.text = ai.USER_NAME;
+		attackUserLeagueImgSprite.spriteName = liv.LEAGUE_IMG;
+	}
+
+	private void setDefenceUserInfo() {
+		LeagueTarget lt = MainDataManager.BattleMgr().LeagueTarget;
+
+		NetworkManager.GetTexture(defenceUserImgTexture, lt.IMG_URL, true);
+		defenceUserNameLabel.text = lt.USER_NAME;
+
+		LeagueBaseInfo lbi = MainDataManager.ItemData().getLeagueBaseInfo(lt.LEAGUE_IDX);
+		defenceUserLeagueImgSprite.spriteName = lbi.LEAGUE_IMG;
+	}
+
+	private void BTN_battleStart() {
+		timer = false;
+
+		LeagueTarget targetInfo = MainDataManager.BattleMgr().LeagueTarget;
+		MainDataManager.BattleMgr().GetTargetUserDefenceUnits(targetInfo.USER_SEQ, "LEAGUE", _battleStart);
+	}
+
+	private void _battleStart(SendLeagueBattleReady ret) {
+		if(ret.RESULT) {
+			MainDataManager.BattleMgr().DISTRIBUTION_ID = ret.RESULT_CODE;
+			gameObject.SetActive(false);
+			BottomLayer.SetActive(true);
+			TopLayer.SetActive(true);
+			battleScript.InvokeBattleReady();
+		} else {
+			MainViewController.ToastAlert(ret.RESULT_MSG);
+		}
+	}
+
+	public void BTN_findNext() {
+		LeagueInfoView uui = MainDataManager.UserInfoMgr().getUserLeagueInfo();
+		timer = false;
+
+		if(uui.GEM < battleResult.LEAGUE_COST) {
+			MainViewController.ToastAlert(LocalizeManager.Get("리그 검색 비용이 부족합니다."));
+			trueTimer();
+			return;
+		}
+
+        battleScript.ReleaseImageAll();
+		opponentInfoLayer.SetActive(false);
+		searchingLayer.SetActive(true);
+		MainDataManager.BattleMgr().GetLeagueTarget(false, _findOpponent);
+	}
+
+	private void trueTimer() {
+		timer = true;
+		startTimer();
+	}
+	
+	private void _findOpponent(LeagueTarget target) {
+		if(!string.IsNullOrEmpty(target.MSG)) {
+			MainViewController.ToastAlert(target.MSG);
+			return;
+		}
+
+        leagueTarget = target;
+
+		if(leagueTarget.USER_SEQ == 0) {
+			waitTimeLabel.text = waitTime.ToString();
+			leagueTarget = new LeagueTarget();
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(LocalizeManager.Get("적당한 상대를 찾지 못했습니다.\n잠시 후 다시 시도해주세요."), BTN_worldmap, 0f);
+		} else {
+			MainDataManager.UserInfoMgr().UpdateUserInfo(UserInfoManager.WhereCall.BATTLE_LEAGUE);
+			MainDataManager.BattleMgr().DefineTargetUserSeq(leagueTarget.USER_SEQ);
+			MainDataManager.BattleMgr().DefineTargetUserImageUrl(leagueTarget.IMG_URL);
+			MainDataManager.BattleMgr().LeagueTarget = leagueTarget;
+			MainDataManager.BaseCamp().GetFieldCamp(leagueTarget.USER_SEQ, setBaseCamp);
+		}
+	}
+
+	private void setBaseCamp(UserBaseCampInfo ubc) {
+		MainDataManager.BattleMgr().GetTargetUserDefenceUnits(leagueTarget.USER_SEQ, NextBattleReady);		
+	}
+	
+	private void NextBattleReady(List<UnitInfo> defenceList) {
+		battleScript.ReloadImageAll();
+
+		setLeagueInfo();
+		MainDataManager.UserInfoMgr().UpdateUserInfo(UserInfoManager.WhereCall.BATTLE);
+		
+		opponentInfoLayer.SetActive(true);
+		searchingLayer.SetActive(false);
+	}
+
+	public void BTN_worldmap() {
+		if(leagueTarget.USER_SEQ != 0) {
+            MainDataManager.BattleMgr().RevengeTarget(leagueTarget.USER_SEQ, MainDataManager.BattleMgr().CurrentBattleType == BattleCore.Data.BattleType.world_league);
+		}
+		MainDataManager.BattleMgr().SetRootSceneName("BATTLE");
+		MainDataManager.LoadLevel("LoadingScene");
+	}
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class LeagueTargetController : MonoBehaviour {
+
+	public UILabel userName;
+	public UITexture userImage;
+
+	// Use this for initialization
+	void Start ()
+	{
+		BattleManager battleMgr = MainDataManager.BattleMgr();
+
+		if(battleMgr.CurrentBattleType == BattleCore.Data.BattleType.my_league || battleMgr.CurrentBattleType == BattleCore.Data.BattleType.revenge_league || battleMgr.CurrentBattleType == BattleCore.Data.BattleType.world_league) {
+			LeagueTarget lt = MainDataManager.BattleMgr().LeagueTarget;
+			userName.text = LocalizeManager.Get("[ffc800]_USER_NAME_[-]님과 대전합니다!").Replace("_USER_NAME_", lt.USER_NAME);
+			NetworkManager.GetTexture(userImage, lt.IMG_URL, true);
+		}
+
+		Transform tr = userName.transform.parent;
+		for (int i = 0; i <  5; i++) {
+			Table table = tr.GetComponent<Table>();
+			if (table != null) {
+				table.repositionNow = true;
+				break;
+			} else {
+				tr = tr.parent;
+				if (tr == null) {
+					break;
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,141 @@
+using UnityEngine;
+
+public class NewResultDefeatController : MonoBehaviour
+{
+
+	public GameObject Step1Layer;
+	public GameObject Step2Layer;
+	public GameObject Gold;
+	
+	public GameObject buttonLayer;
+	public GameObject NormalBtnLayer;
+	public GameObject DropBtnLayer;
+	public UILabel StageNameLabel;
+	
+	
+	private StageDataManager stageDataMgr;
+	private UserInfoManager userInfoDataMgr;
+	private UnitDataManager unitDataMgr;
+	private BattleManager battleDataMgr;
+	
+	private BattleResult br;
+	private int wave = -1;
+	// Use this for initialization
+	void Start ()
+	{
+		InitDataManager();
+
+		DropBtnLayer.SetActive(MainDataManager.StageData().isDrop());
+		NormalBtnLayer.SetActive(!MainDataManager.StageData().isDrop());
+
+
+		CryptoPlayerPrefs.SetString("RESULT_CHK", "DEFEAT", false, false);
+	}
+	
+	private void InitDataManager()
+	{
+		stageDataMgr = MainDataManager.StageData();
+		userInfoDataMgr = MainDataManager.UserInfoMgr();
+		unitDataMgr = MainDataManager.UnitDataMgr();
+		battleDataMgr = MainDataManager.BattleMgr();
+
+        ExecuteTimer.Run(this, battleEnd, 0.2f);
+	}
+	
+	private void battleEnd()
+	{
+		wave = battleDataMgr.waveCnt;
+		wave = 1; // 항상 1 wave여야 됨
+		
+		showResultGrade();
+		stageBattleEnd();
+	}
+	
+	public void showResultGrade()
+	{
+		Step1Layer.SetActive(true);
+	}
+
+	private void stageBattleEnd()
+	{
+		battleDataMgr.ChangeSkillNo(null);	
+		
+		int stage = CryptoPlayerPrefs.GetInt("BATTLE_STAGE");
+		int theme = CryptoPlayerPrefs.GetInt("BATTLE_THEME");
+		int damage = battleDataMgr.myTotalDamage;
+		string myUsedHeroSkillNoList = BattleScript.instance.getUsedHeroNoAndSkillNoString();
+		stageDataMgr.AfterBattleResultStage(theme, stage, wave, damage, myUsedHeroSkillNoList, displayResultStage);
+
+
+		StageInfo info = MainDataManager.StageData().GetTargetStageInfo(stage);
+		StageNameLabel.text = info.STAGE_NAME;
+	}
+
+	private void displayResultStage(BattleResult br)
+	{
+		unitDataMgr.UpdateUnitInfo(UnitDataManager.WhereCall.ETC);
+		userInfoDataMgr.UpdateUserInfo(UserInfoManager.WhereCall.BATTLE);
+		userInfoDataMgr.UpdateItemInfo(CryptoPlayerPrefs.GetInt("BATTLE_THEME"));
+		this.br = br;
+
+        ExecuteTimer.Run(this, showStep2, 2.5f);
+	}
+	
+	private void showStep2()
+	{
+		Step1Layer.SetActive(false);
+		Step2Layer.SetActive(true);
+		setValue(Gold, br.GOLD);
+
+        ExecuteTimer.Run(this, showBtns, 1f);
+	}
+	
+	private void showBtns()
+	{
+		buttonLayer.SetActive(true);
+	}
+	
+	private void setValue(GameObject go, int val)
+	{
+		go.SetActive(true);
+		NumberSpinner ns = go.GetComponentInChildren<UILabel>().GetComponent<NumberSpinner>();
+		if (ns != null) {
+			ns.StartProcess( val); 
+		} else {
+			UILabel returnLabel = go.GetComponentInChildren<UILabel>();
+			string returnString = val > 0 ? "+" + val : val + "";
+			returnLabel.text = returnString;
+		}
+	}
+	
+	public void returnToStage()
+	{
+		MainDataManager.UserInfoMgr().SetPreSceneName("STAGE_LIST");
+		MainDataManager.UserInfoMgr().preSelectedStage = CryptoPlayerPrefs.GetInt("BATTLE_STAGE");
+		WorldMap();
+	}
+
+	public void retryStage() {
+		MainDataManager.UserInfoMgr().SetPreSceneName("STAGE");
+		MainDataManager.UserInfoMgr().preSelectedStage = CryptoPlayerPrefs.GetInt("BATTLE_STAGE");
+		WorldMap();
+	}
+	
+	public void goLobby()
+	{
+		MainDataManager.UserInfoMgr().SetPreSceneName("LOBBY");
+		WorldMap();
+	}
+	
+	private void confirmStage()
+	{
+		WorldMap();
+	}
+	
+	private void WorldMap()
+	{
+		MainDataManager.BattleMgr().DropStageInit();
+		MainDataManager.BattleMgr().SetRootSceneName("BATTLE");
+		MainDataManager.LoadLevel("LoadingScene");
+	}
+}

@@ -1,0 +1,111 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class NewResultInfiniteDungeonController : MonoBehaviour {
+
+	public GameObject Step1Layer;
+	public GameObject RewardLayer;
+	public GameObject NoRewardLayer;
+	public GameObject NextRewardLayer;
+
+	public UILabel killCntLabel;
+
+	public UIGrid rewardGrid;
+	public GameObject rewardPrefeb;
+
+	public float step2Delay = 1.0f;
+
+	public InfiniteRewardController nextRewardCtrl;
+	public UILabel nextKillDescLabel;
+
+	private InfiniteDungeonBattleResult battleResult = null;
+
+	void OnEnable()
+	{
+		battleEnd();
+	}
+
+	private void battleEnd()
+	{
+		BattleManager battleMgr = MainDataManager.BattleMgr();
+		int killCnt = battleMgr.KillCnt;
+		int prevKillCnt = MainDataManager.BattleMgr().ReceivedKill;
+		killCntLabel.text = prevKillCnt + killCnt + "";
+
+		int damage = battleMgr.myTotalDamage;
+		Step1Layer.SetActive(true);
+
+		MainDataManager.BattleMgr().ChangeSkillNo(null);	
+		
+		int stage = CryptoPlayerPrefs.GetInt("BATTLE_STAGE");
+		int theme = CryptoPlayerPrefs.GetInt("BATTLE_THEME");
+		MainDataManager.StageData().AfterBattleResultInfiniteDungeon(theme, stage, killCnt, damage, prevKillCnt, nextStep);
+
+	}
+
+	private void nextStep(InfiniteDungeonBattleResult result)
+	{
+		battleResult = result;
+
+		if(result.REWARD_KEYS.Count > 0) {
+			ExecuteTimer.Run(this, showRewardLayer, step2Delay);
+			drawRewards();
+		} else {
+			setNoReward();
+		}
+	}
+
+	void showRewardLayer()
+	{
+		RewardLayer.SetActive(true);
+	}
+
+	void showNoRewardLayer()
+	{
+		NoRewardLayer.SetActive(true);
+	}
+
+	void setNoReward()
+	{
+		ExecuteTimer.Run(this, showNoRewardLayer, step2Delay);
+
+		InfiniteDungeonInfo idi = MainDataManager.ItemData().GetInfiniteDungeonInfo(battleResult.RECEIVED_KILL + 20);
+
+		if(idi != null) {
+			nextRewardCtrl.setReward(idi);
+			string nextKill = (battleResult.RECEIVED_KILL + 20).ToString();
+			nextKillDescLabel.text = LocalizeManager.Get(nextKillDescLabel.text).Replace("_COUNT_", nextKill);
+		} else {
+			NextRewardLayer.SetActive(false);
+		}
+	}
+
+	void BTN_returnToStage()
+	{
+		WorldMap();
+	}
+
+	
+	private void WorldMap()
+	{
+		MainDataManager.BattleMgr().SetRootSceneName("BATTLE");
+		MainDataManager.LoadLevel("LoadingScene");
+	}
+
+	void drawRewards()
+	{
+		List<int> list = battleResult.REWARD_KEYS;
+		foreach(int idi_idx in list) {
+			InfiniteDungeonInfo idi = MainDataManager.ItemData().GetInfiniteDungeonInfo(idi_idx);
+
+			GameObject go = (GameObject)GameObject.Instantiate(rewardPrefeb);
+			go.transform.parent = rewardGrid.transform;
+			go.transform.localPosition = new Vector3(0,0,0);
+			go.transform.localScale = new Vector3(1, 1, 1);
+			InfiniteRewardController ctrl = go.GetComponent<InfiniteRewardController>();
+			ctrl.setReward(idi);
+		}
+
+		rewardGrid.Reposition();
+	}
+}

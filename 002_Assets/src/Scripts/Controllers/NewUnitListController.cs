@@ -1,0 +1,87 @@
+using UnityEngine;
+using System.Collections.Generic;
+using A;
+
+public partial class NewUnitListController : MonoBehaviour {
+	public UIGrid UnitGrid;
+	public GameObject UnitPrefab;
+    public UILabel HeroCountLabel;
+	
+	Dictionary<int, UnitCardController> unitCardMap;
+
+	bool is_first = true;
+
+	void Start() {
+		drawUnitList();
+
+		MainDataManager.gfg().B(TBB.HZ.C, gameObject, UpdateList);
+		MainDataManager.gfg().B(TBB.HZ.J, gameObject, UpdateList);
+	}
+
+	void OnEnable() {
+		if (!is_first) {
+			UpdateList();
+		}
+	}
+
+	void UpdateList() {
+        TO.C("Update!!! UpdateList!!!");
+        List<UnitInfo> unitList = MainDataManager.gfg().gkp();
+		foreach (UnitInfo unitInfo in unitList) {
+			UnitCardController unitCardController = unitCardMap[unitInfo.HERO_IDX];
+			unitCardController.updateUnit(unitInfo);
+		}
+
+		EFB.B(this, UnitGrid.Reposition, 0.2f);
+	}
+
+	void setUnitEquipUpdate(UnitInfo unitInfo) {
+		UnitCardController unitCardController = unitCardMap[unitInfo.HERO_IDX];
+		unitCardController.setUnitEquipUpdate(unitInfo);
+	}
+	
+
+	void drawUnitList() {
+		clearUnits();
+
+		List<KNB> heroList = MainDataManager.gfn().ggb();
+		unitCardMap = new Dictionary<int, UnitCardController>();
+
+		foreach (KNB hero in heroList) {
+			makeUnitCard(hero);
+		}
+
+		List<UnitInfo> unitList = MainDataManager.gfg().gkp();
+		foreach (UnitInfo unitInfo in unitList) {
+			UnitCardController unitCardController = unitCardMap[unitInfo.HERO_IDX];
+			unitCardController.setUnit(unitInfo);
+		}
+
+        EFB.B(this, bln, 0.3f);
+
+        setCountLabel();
+	}
+
+    void setCountLabel()
+    {
+        List<UnitInfo> unitList = MainDataManager.gfg().gkp();
+        List<KNB> heroList = MainDataManager.gfn().ggb();
+        HeroCountLabel.text = unitList.Count + "/" + heroList.Count;
+    }
+
+	void clearUnits() {
+		EFB.B(UnitGrid);
+	}
+
+	void makeUnitCard(KNB hero) {
+		GameObject obj = (GameObject)Instantiate(UnitPrefab);
+		obj.transform.parent = UnitGrid.transform;
+		obj.transform.localPosition = new Vector3(0, 0, -10);
+		obj.transform.localScale = new Vector3(1f, 1f, 1f);
+
+		obj.SendMessage("setHero", hero);
+		obj.SetActive(false);
+
+		unitCardMap[hero.HERO_IDX] = obj.GetComponent<UnitCardController>();
+	}
+}

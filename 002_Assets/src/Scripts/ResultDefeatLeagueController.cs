@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class ResultDefeatLeagueController : MonoBehaviour
+{
+	public GameObject RewardLeagueLayer;
+
+	public GameObject RewardBuddyLayer;
+
+	public GameObject RewardVictoryLayer;
+
+	public GameObject Badge;
+
+	public UILabel BuddyAPT;
+
+	public GameObject buttonLayer;
+
+	public GameObject visitButtonLayer;
+
+	public UILabel defenctUserLabel;
+
+	private BattleDataManager battleDataMgr;
+
+	private int grade = -1;
+
+	private int wave = -1;
+
+	private void Start()
+	{
+		CommonReactiveProperty.SetData("RESULT_CHK", "DEFEAT", false, false);
+		this.InitDataManager();
+	}
+
+	private void Update()
+	{
+		if (this.grade >= 0)
+		{
+			return;
+		}
+		this.battleEnd();
+	}
+
+	private void InitDataManager()
+	{
+		this.battleDataMgr = MainDataManager.BattleMgr();
+	}
+
+	private void battleEnd()
+	{
+		this.wave = this.battleDataMgr.GetMyWave();
+		DebugUtil.Log("WAVE : " + this.wave);
+		this.grade = 0;
+		this.leagueBattleEnd();
+		string text = TextLocalizer.Get(this.defenctUserLabel.text);
+		ACCOUNTINFO_ARENA_SEARCH aNENA_SEARCH_RESULT = MainDataManager.BattleMgr().getANENA_SEARCH_RESULT();
+		text = text.Replace("_NAME_", aNENA_SEARCH_RESULT.USER_NAME);
+		this.defenctUserLabel.text = text;
+	}
+
+	private void leagueBattleEnd()
+	{
+		long opponentUserSeq = this.battleDataMgr.GetOpponentUserSeq();
+		int battleTime = this.battleDataMgr.GetBattleTime();
+		string unitIdxData = BattleScript.instance.GetUnitIdxData();
+		ACCOUNTINFO_ARENA_SEARCH aNENA_SEARCH_RESULT = MainDataManager.BattleMgr().getANENA_SEARCH_RESULT();
+		if (aNENA_SEARCH_RESULT.IsBuddy())
+		{
+			this.battleDataMgr.Get_BuddyArenaBattleEnd(opponentUserSeq, battleTime, unitIdxData, this.displayResultBuddy);
+		}
+		else
+		{
+			this.battleDataMgr.Get_ArenaBattleEnd(opponentUserSeq, battleTime, unitIdxData, this.displayResultStage);
+		}
+	}
+
+	private void displayResultBuddy(LeagueBattleEndResult br)
+	{
+		MainDataManager.DataMgr().Send(DataManager.SendEvent.UpdateMyAccounLevel);
+		this.setLayer(false);
+		this.setResultNumber(this.BuddyAPT, br.A_PT);
+		this.showButtons();
+	}
+
+	private void showButtons()
+	{
+		this.buttonLayer.SetActive(true);
+		this.buttonLayer.SendMessage("delayDisplay", 2f);
+		this.visitButtonLayer.SetActive(true);
+		this.visitButtonLayer.SendMessage("delayDisplay", 2f);
+	}
+
+	private void setResultNumber(UILabel label, int value)
+	{
+		NumberSpinner component = label.GetComponent<NumberSpinner>();
+		if (component != null)
+		{
+			component.SetNumberInit(0);
+			component.Play(value);
+		}
+		else
+		{
+			label.text = "+" + value;
+		}
+	}
+
+	private void displayResultStage(LeagueBattleEndResult br)
+	{
+		MainDataManager.GetDB().Send(DownloadManager.Command.PreLoadUnitViewBill);
+		MainDataManager.DataMgr().Send(DataManager.SendEvent.UpdateMyAccounLevel);
+		this.setLayer(true);
+		this.battleDataMgr.setLeagueHistorySeqData(br.HISTORY_LEAGUE_SEQ, br.TARGET_HISTORY_LEAGUE_SEQ);
+		this.Badge.SetActive(br.BADGE != 0);
+		if (br.BADGE != 0)
+		{
+			this.setResultNumber(this.Badge.GetComponentInChildren<UILabel>(), br.BADGE);
+			NumberSpinner component = this.Badge.GetComponentInChildren<UILabel>().GetComponent<NumberSpinner>();
+			if (br.BADGE < 0 && component != null)
+			{
+				component.preFix = string.Empty;
+			}
+			if (component != null)
+			{
+				component.Play(br.BADGE);
+			}
+			else
+			{
+				this.Badge.GetComponentInChildren<UILabel>().text = "+" + br.BADGE;
+			}
+		}
+		this.showButtons();
+	}
+
+	public void ok()
+	{
+		this.WorldMap();
+	}
+
+	private void WorldMap()
+	{
+		string text = "BATTLE";
+		string battleOnechancetacticsTypeBuddy = MainDataManager.BattleMgr().getBattleOnechancetacticsTypeBuddy();
+		if (battleOnechancetacticsTypeBuddy != null)
+		{
+			switch (battleOnechancetacticsTypeBuddy)
+			{
+			case "BATTLE_WORLDMAP_BUDDY":
+				text = "WORLDMAP_BUDDY";
+				break;
+			}
+		}
+		MainDataManager.BattleMgr().setSceneChange(text);
+		MainDataManager.LoadSceneLater("LoadingScene");
+	}
+
+	public void visitOp()
+	{
+		long userSeq = MainDataManager.BattleMgr().getBattleTargetUserSeq();
+		MainDataManager.LeagueMgr().SetSelectLeagueUserSeq(userSeq);
+		MainDataManager.LeagueMgr().SetLoadState("LEAGUE_MAIN");
+		MainDataManager.BattleMgr().Get_ArenaRivalBuddy(userSeq, this.showDefenceTeam);
+	}
+
+	public void showDefenceTeam(List<UnitInfo> defenceList)
+	{
+		MainDataManager.BattleMgr().setSceneChange("WORLDMAP_BUDDY");
+		MainDataManager.LoadSceneLater("LoadingScene");
+	}
+
+	private void setLayer(bool is_league)
+	{
+		if (this.RewardBuddyLayer != null)
+		{
+			this.RewardBuddyLayer.SetActive(!is_league);
+		}
+		if (this.RewardVictoryLayer != null)
+		{
+			this.RewardVictoryLayer.SetActive(is_league);
+		}
+	}
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+namespace TaoInitialPhoenix
+{
+	public sealed class LogEntry
+	{
+		public string text;
+	}
+
+}

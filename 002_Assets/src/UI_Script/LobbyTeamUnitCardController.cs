@@ -1,0 +1,149 @@
+using UnityEngine;
+
+public class LobbyTeamUnitCardController : MonoBehaviour
+{
+		public UILabel jobLabel;
+		public UILabel levelLabel;
+		public UILabel nameLabel;
+
+		public GameObject unitLayer;
+
+		public UISlider rankSlider;
+		public UISprite jobIconSprite;
+
+		public UILabel BuildupPtLabel;
+		public GameObject BuildupPtLayer;
+
+		public UISprite AltarSprite;
+
+		public UILabel LvNameLabel;
+
+		public UnitInfo myUnit;
+
+		public GameObject HeroLayer;
+
+		private int position;
+		private DunUnit unitObject;
+
+		void Start ()
+		{
+		}
+
+		public void clear ()
+		{
+				setUnit (null, position);
+		}
+
+		public void clear (int position)
+		{
+				setUnit (null, position);
+		}
+
+		public void setHeroLayer (bool dp)
+		{
+				if( HeroLayer != null)
+				{			
+						HeroLayer.SetActive (dp);
+						if( !dp)
+						{
+								AltarSprite.spriteName = "Altar_0";
+						}
+				}
+		}
+
+		public void setUnit (UnitInfo unit, int pos)
+		{
+				myUnit = unit;
+				position = pos;
+				
+				MainViewController.clearUnitObject (unitLayer);
+				
+				if (myUnit != null) {
+						setUnitInfo ();
+				}
+		} 
+
+		void setUnitInfo ()
+		{
+				jobLabel.text = myUnit.JOB_NAME;
+				nameLabel.text = myUnit.HERO_NAME;
+				levelLabel.text = "LV" + myUnit.LEVEL.ToString ();
+
+				if( LvNameLabel != null )
+				{
+						LvNameLabel.text = "[FBF467]LV" + myUnit.LEVEL + "[-] " + myUnit.HERO_NAME;
+
+						nameLabel.gameObject.SetActive( false );
+						levelLabel.gameObject.SetActive( false );
+				}
+
+				MainViewController.setUnitGradeSlider (rankSlider, myUnit);
+				rankSlider.sliderValue = myUnit.RANK/6f;
+				MainViewController.setJobIconSprite (jobIconSprite, myUnit.JOB_TYPE);
+				if (jobLabel.gameObject.activeInHierarchy) {
+						jobLabel.transform.parent.SendMessage("arrange");
+				}
+
+				unitObject = MainViewController.createUnitObject (myUnit, unitLayer,true, new Vector3 (100, 100, 100), new Vector3 (0, 0, 0));
+				
+				setBuildUpInfo ();
+
+				if( AltarSprite != null )
+				{
+						MainViewController.setTeamAltarIcon( AltarSprite, myUnit );
+				}
+		}
+
+
+		public void playAnimation ()
+		{
+				if (unitObject == null) {
+						return;
+				}
+				unitObject.ChangeState (unitObject.getAttackState (), 1.0f);
+				
+				Util.delayCall (this, unitIdle, 1f);
+		}
+		
+		void unitIdle ()
+		{
+				if (unitObject == null) {
+						return;
+				}
+				
+				unitObject.ChangeState (UnitState.Idle, 1.0f);
+		}
+
+		public void setBuildUpInfo ()
+		{
+				if (BuildupPtLayer == null) {
+						return;
+				}
+
+				if (myUnit.BUILDUP_PT > 0) {
+						BuildupPtLabel.text = "+" + myUnit.BUILDUP_PT;
+						BuildupPtLayer.SetActive (true);
+						BuildupPtLayer.transform.localPosition= new Vector3(6 + myUnit.RANK * 8,BuildupPtLayer.transform.localPosition.y,BuildupPtLayer.transform.localPosition.z);
+				} else {
+						BuildupPtLayer.SetActive (false);
+				}
+		}
+
+		private void showHeroInfo ()
+		{
+
+				if( HeroLayer != null )
+				{
+						if( HeroLayer.activeSelf )
+						{
+								GameObject.Find("04_Team").SendMessage("showOwnHeroInfo", myUnit);			
+						}
+				}
+				else
+				{
+						GameObject.Find("04_Team").SendMessage("showOwnHeroInfo", myUnit);
+				}
+		}
+
+
+}

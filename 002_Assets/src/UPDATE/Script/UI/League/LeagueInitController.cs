@@ -1,0 +1,285 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+using ClientCommon;
+
+public class LeagueInitController : MonoBehaviour
+{
+	public GameObject[] leagueLayerList;
+	public MenuController menuController;
+	public GameObject opponentInfoLayer;
+	public UICheckbox[] btnCheckboxList;
+	public UILabel leagueRewardRemainText;
+	public UISlider leagueRewardRemainProgressBar;
+	public UILabel arenaBattleRecordLabel;
+	public UILabel arenaContinueWinCountLabel;
+	public UILabel arenaMatchCostLabel;
+	public UILabel continueVictoryLabel;
+	public UILabel continueGoldLabel;
+	public UILabel continueTicketLabel;
+	public UISprite leagueIconSprite;
+	public UILabel leagueNameLabel;
+	public UILabel leaguePointRangeLabel;
+	public UILabel victoryCntLabel;
+	public UILabel defeatCntLabel;
+	public UISprite costTypeSprite;
+	public UILabel searchCostLabel;
+	public UILabel rankLabel;
+	public UILabel honorLabel;
+	
+	private bool isResetTimeLoaded = true;
+	private bool isLoadResetInfo = false;
+	private ResetTimeInfo rti;
+	
+	void Start ()
+	{
+		MainDataManager.GetUserDataManager().RegisterTimeLoadedDelegator( UserDataManager.WeeklyIndex.LEAGUE, this.gameObject, new UserDataManager.TimeLoadedDelegator( resetTimeLoaded ) );
+		rti = MainDataManager.GetUserDataManager().GetResetTimeInfo( "LEAGUE" );
+	}
+	
+	private void Update()
+	{
+		if( isResetTimeLoaded )
+		{
+			setLeagueRankingRemain();
+		}
+	}
+	
+	private void OnEnable()
+	{
+		if( menuController.fromTeam )
+		{
+			opponentInfoLayer.SetActive(true);
+			if( opponentInfoLayer.GetComponent<LeagueDefenceTeamController>().getRandomAttack() )
+			{
+				menuController.setTitle( TextTable._TS("경기장") );
+			}
+			else
+			{
+				menuController.setTitle( TextTable._TS("경기장") );
+			}
+		}
+		else
+		{
+			string from_dp = MainDataManager.GetBattleDataManager().getFromLayer();
+			if( MainDataManager.GetBattleDataManager().GetBattleType() == BattleDataManager.BattleType.world_league )
+			{
+				CommonUtil.DelayCallbackAction( this, () => setMyRanking(), 0.1f );
+			}
+			else if( MainDataManager.GetBattleDataManager().GetBattleType() == BattleDataManager.BattleType.my_league )
+			{
+				CommonUtil.DelayCallbackAction( this, () => setFriendRanking(), 0.1f );
+			}
+			else if( MainDataManager.GetBattleDataManager().GetBattleType() == BattleDataManager.BattleType.revenge_league )
+			{
+				CommonUtil.DelayCallbackAction( this, () => setDefenceLog(), 0.1f );
+			}
+			else if( from_dp.Equals("REPLAY_DONE") )
+			{
+				if( MainDataManager.GetBattleDataManager().isDefenceReplayResult() )
+				{
+					CommonUtil.DelayCallbackAction( this, () => setDefenceLog(), 0.1f );
+				}
+				else
+				{
+					CommonUtil.DelayCallbackAction( this, () => setAttackLog(), 0.1f );
+				}
+			}
+			else if( from_dp.Equals("FROM_WORLDMAP_BUDDY") )
+			{
+				string visit_from_layer = MainDataManager.GetBuddyDataManager().getVisitFromLayer();
+				DebugUtil.Log("visit_from_layer : " + visit_from_layer);
+				if( visit_from_layer.Equals("LEAGUE_MyRank") )
+				{
+					CommonUtil.DelayCallbackAction( this, () => setMyRanking(), 0.1f );
+				}
+				else if( visit_from_layer.Equals("LEAGUE_HighRank") )
+				{
+					CommonUtil.DelayCallbackAction( this, () => setWorldRanking(), 0.1f );
+				}
+				else if( visit_from_layer.Equals("LEAGUE_Friend") )
+				{
+					CommonUtil.DelayCallbackAction( this, () => setFriendRanking(), 0.1f );
+				}
+				else if( visit_from_layer.Equals("LEAGUE_Attack") )
+				{
+					CommonUtil.DelayCallbackAction( this, () => setAttackLog(), 0.1f );
+				}
+				else if( visit_from_layer.Equals("LEAGUE_Defence") )
+				{
+					CommonUtil.DelayCallbackAction( this, () => setDefenceLog(), 0.1f );
+				}
+			}
+			else
+			{
+				setMenu1();
+			}
+		
+			MainDataManager.GetBattleDataManager().SetBattleType(BattleDataManager.BattleType.league);
+			MainDataManager.GetLeagueDataManager().GetAsyncUserLeagueInfo( cbGetUserLeagueInfo );
+		}
+	}
+	
+	private void cbGetUserLeagueInfo( Dictionary<string, UserLeagueInfo> result )
+	{
+		UserLeagueInfo bh;
+		if( result.TryGetValue("LEAGUE", out bh) )
+		{
+			setContinueLabel(bh);
+		}
+		if( result.TryGetValue( "ARENA", out bh) )
+		{
+			setArenaRecord(bh);
+		}
+	}
+	
+	private void setMyRanking()
+	{
+		setMenu1();
+		leagueLayerList[0].GetComponent<LeagueContinueVictoryController>().setMyRanking();
+		btnCheckboxList[0].isChecked = true;
+	}
+	
+	private void setWorldRanking()
+	{
+		setMenu1();
+		leagueLayerList[0].GetComponent<LeagueContinueVictoryController>().setWorldRanking();
+		btnCheckboxList[1].isChecked = true;
+	}
+	
+	private void setFriendRanking()
+	{
+		setMenu1();
+		leagueLayerList[0].GetComponent<LeagueContinueVictoryController>().setBuddyRanking();
+		btnCheckboxList[2].isChecked = true;
+	}
+	
+	private void setAttackLog()
+	{
+		setMenu1();
+		leagueLayerList[2].SetActive(true);
+	}
+	
+	private void setDefenceLog()
+	{
+		setMenu1();
+		leagueLayerList[3].SetActive(true);
+	}
+	
+	public void setLeagueMenu(int idx)
+	{		
+		for(int i=0; i<leagueLayerList.Length; i++)
+		{
+			if(i==idx)
+			{
+				leagueLayerList[i].SetActive(true);
+			}
+			else
+			{
+				leagueLayerList[i].SetActive(false);
+			}
+		}
+	}
+	
+	public void setMenu1()
+	{
+		setLeagueMenu(0);
+	}
+
+	public void setMenu2()
+	{
+		setLeagueMenu(1);
+	}
+
+	public void setMenu3()
+	{
+		setLeagueMenu(2);
+	}
+
+	public void setMenu4()
+	{
+		setLeagueMenu(3);
+	}
+	
+	private void resetTimeLoaded()
+	{
+		isResetTimeLoaded = true;
+		rti = MainDataManager.GetUserDataManager().GetResetTimeInfo( "LEAGUE" );
+	}
+
+	private void setLeagueRankingRemain()
+	{
+		if( rti == null )
+		{
+			return;
+		}
+
+		if( rti.GetRemainTimeSpan().TotalSeconds > 0 )
+		{
+			isLoadResetInfo = false;
+			
+			string remainTime = string.Empty;
+			TimeSpan span = rti.GetRemainTimeSpan();
+			if (span.Days == 0)
+			{
+				if (span.Hours == 0)
+				{
+					remainTime = TextTable._TS("_MINS_분 남음").Replace("_MINS_", span.Minutes.ToString());
+				}
+				else
+				{
+					remainTime = TextTable._TS("_HOURS_시간 _MINS_분 남음").Replace("_HOURS_", span.Hours.ToString()).Replace("_MINS_", span.Minutes.ToString());
+				}
+			}
+			else
+			{
+				remainTime = TextTable._TS("_HOURS_시간 _MINS_분 남음").Replace("_HOURS_", span.Hours.ToString()).Replace("_MINS_", span.Minutes.ToString());
+			}
+			leagueRewardRemainText.text = remainTime;
+			leagueRewardRemainProgressBar.sliderValue = 1 - ((span.Hours * 60 + span.Minutes) / (1440f));
+		}
+		else if( !isLoadResetInfo )
+		{
+			isLoadResetInfo = true;
+			isResetTimeLoaded = false;
+			
+			MainDataManager.GetUserDataManager().LoadResetInfoList();	
+			MainDataManager.GetLeagueDataManager().GetAsyncArenaUserInfo( LeagueDataManager.ArenaType.C );
+		}
+	}
+	
+	private void setArenaRecord( UserLeagueInfo result)
+	{
+		arenaBattleRecordLabel.text = result.V_CNT + TextTable._TS("승") + " " + result.D_CNT + TextTable._TS("패");
+		arenaContinueWinCountLabel.text = result.VICTORY_CNT.ToString();
+		arenaMatchCostLabel.text = result.SEARCH_COST.ToString();
+	}
+	
+	public void setContinueLabel( UserLeagueInfo bh )
+	{
+		continueVictoryLabel.text = bh.VICTORY_CNT + string.Empty;
+		continueTicketLabel.text = "+" + bh.CONTINUE_TICKET + string.Empty;
+		continueGoldLabel.text = "+" + bh.CONTINUE_GOLD + string.Empty;
+		
+		UserResourceInfo lf = MainDataManager.GetUserDataManager().GetUserResourceInfo();
+		leagueIconSprite.spriteName = lf.IMG_NAME;
+		leagueNameLabel.text = lf.LEAGUE_NAME;
+		LeagueRankingRewardInfo lrri = MainDataManager.GetRewardDataManager().GetLeagueRankingReward( lf.LEAGUE_IDX );
+		leaguePointRangeLabel.text = lrri.SCORE_BOTTOM + " - " + lrri.SCORE_TOP;
+		
+		rankLabel.text = TextTable._TS("_RANKING_ 위 (_RANKING_PERCENT_%)").Replace("_RANKING_PERCENT_", bh.RANKING_PERCENT.ToString()).Replace("_RANKING_", bh.RANKING.ToString());
+		honorLabel.text = lf.HONOR + string.Empty;
+		victoryCntLabel.text = bh.V_CNT + string.Empty;
+		defeatCntLabel.text = bh.D_CNT + string.Empty;
+		switch( bh.SEARCH_TYPE )
+		{
+		case "L_TICKET":
+			costTypeSprite.spriteName = "Icon_Money_LeagueTicket";
+			break;
+		case "GEM":
+			costTypeSprite.spriteName = "Icon_Money_Crystal";
+			break;
+		}
+		searchCostLabel.text = bh.SEARCH_COST.ToString();
+	}
+}

@@ -1,0 +1,74 @@
+using UnityEngine;
+using System.Collections.Generic;
+using ClientCommon;
+
+public class LeagueMainController : MonoBehaviour
+{
+	public UILabel rankLabel;
+	public UISprite leagueIconSprite;
+	public UILabel leagueNameLabel;
+	public UILabel continueGoldLabel;
+	public UILabel victoryCntLabel;
+	public UILabel defeatCntLabel;
+	public UILabel totalVictoryCntLabel;
+	public UILabel totalDefeatCntLabel;
+    public UISprite costTypeSprite;
+    public UILabel searchCostLabel;
+
+	void Start()
+	{
+
+	}
+
+	void Update()
+	{
+
+	}
+
+	private void OnEnable()
+	{
+		MainDataManager.GetBattleDataManager().SetBattleType(BattleDataManager.BattleType.league);
+        MainDataManager.GetLeagueDataManager().GetAsyncUserLeagueInfo(cbGetUserLeagueInfo);
+		MainDataManager.LoadResetInfo();
+	}
+
+	private void cbGetUserLeagueInfo(Dictionary<string, UserLeagueInfo> result)
+	{
+		UserLeagueInfo bh;
+		if (result.TryGetValue("LEAGUE", out bh))
+		{
+			setContinueLabel(bh);
+		}
+        if (result.TryGetValue("ARENA", out bh))
+        {
+            setArenaRecord(bh);
+        }
+	}
+
+	public void setContinueLabel(UserLeagueInfo bh)
+	{
+		continueGoldLabel.text = "+" + bh.CONTINUE_GOLD + string.Empty;
+		UserResourceInfo lf = MainDataManager.GetUserDataManager().GetUserResourceInfo();
+		leagueIconSprite.spriteName = lf.IMG_NAME;
+		leagueNameLabel.text = lf.LEAGUE_NAME;
+		victoryCntLabel.text = bh.V_CNT + string.Empty;
+		defeatCntLabel.text = bh.D_CNT + string.Empty;
+		totalVictoryCntLabel.text = bh.TOT_V_CNT + string.Empty;
+		totalDefeatCntLabel.text = bh.TOT_D_CNT + string.Empty;
+        switch (bh.SEARCH_TYPE)
+        {
+            case "L_TICKET":
+                costTypeSprite.spriteName = "Icon_Money_LeagueTicket";
+                break;
+            case "GEM":
+                costTypeSprite.spriteName = "Icon_Money_Crystal";
+                break;
+        }
+        searchCostLabel.text = bh.SEARCH_COST.ToString();
+	}
+
+    private void setArenaRecord(UserLeagueInfo bh)
+    {
+        rankLabel.text = TextTable._TS("_RANKING_ 위 (_RANKING_PERCENT_%)").Replace("_RANKING_PERCENT_", bh.RANKING_PERCENT.ToString()).Replace("_RANKING_", bh.RANKING.ToString());
+    }
+}

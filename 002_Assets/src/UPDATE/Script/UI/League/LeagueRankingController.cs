@@ -1,0 +1,240 @@
+using UnityEngine;
+using System.Collections.Generic;
+using ClientCommon;
+
+public partial class LeagueRankingController : MonoBehaviour
+{
+	public GameObject slotGrid;
+	public GameObject userSlot;
+	public GameObject emptyRankingObject;
+
+		
+	private LeagueDataManager leagueDataMgr = null;
+	private BattleDataManager battleDataMgr = null;
+	private UserDataManager userDataMgr = null;
+	
+	private UIPanel panel;
+	private UIDraggablePanel dragPanel;
+	private float cellHeight = 0;
+	private float myPosition = 0;
+	
+	private bool isReload = true;
+	
+	void Start()
+	{
+		MainDataManager.GetLeagueDataManager().RegisterCompleteLeagueLoadDelegator( LeagueDataManager.ListType.C, this.gameObject, new LeagueDataManager.CompleteLeagueLoadDelegator( setReload ) );
+		panel = slotGrid.transform.parent.gameObject.GetComponent<UIPanel>();
+		dragPanel = slotGrid.transform.parent.gameObject.GetComponent<UIDraggablePanel>();
+		dragPanel.onDragFinished = new UIDraggablePanel.OnDragFinished( OnDragFinished );
+	}
+	
+	private void OnDragFinished()
+	{
+	}
+	
+	private void setReload()
+	{
+		isReload = true;
+	}
+	
+	private void getList()
+	{
+		LoadingState._luCallback = MainViewController.SetLoading();
+		CommonUtil.DelayCallbackAction( this, () => loadLeagueUserList(), 1f );
+	}
+	
+	private void OnEnable()
+	{
+		if( leagueDataMgr == null )
+		{
+			leagueDataMgr = MainDataManager.GetLeagueDataManager();
+		}
+				
+		if( battleDataMgr == null )
+		{
+			battleDataMgr = MainDataManager.GetBattleDataManager();
+		}
+		
+		if( userDataMgr == null )
+		{
+			userDataMgr = MainDataManager.GetUserDataManager();
+		}
+		
+		if( isReload || isEmptyList )
+		{
+			isReload = false;
+			loadLeagueUserList();
+			setMyPosition();
+		}
+	}
+	
+	public void updateUserResource()
+	{
+		UserResourceInfo ui = userDataMgr.GetUserResourceInfo();
+		if( ui.HONOR != ur.HONOR )
+		{
+			loadLeagueUserList();
+		}
+	}
+	
+	UserResourceInfo ur;
+	public void loadLeagueUserList()
+	{
+		ur = userDataMgr.GetUserResourceInfo();
+		leagueDataMgr.GetTopThousand( new LeagueDataManager.LeagueRankingCB( showList ) );
+	}
+	
+	int count_per_page = 50;
+	bool isEmptyList = true;
+	
+	List<UserInfo> leagueList;
+
+	public void showList( BattleListInfo listInfo )
+	{
+		count_per_page = listInfo.count_per_page;
+		leagueList = listInfo.LIST;
+		
+		isEmptyList = leagueList == null? true :  leagueList.Count == 0;
+		
+		bool isEmpty = isEmptyList && listInfo.page == -1;
+		
+		emptyRankingObject.SetActive( isEmpty );
+		
+		CommonUtil.ScheduleDelete( slotGrid );
+		
+		if( isEmpty )
+		{
+			pageAdd = 0;
+			leagueList = new List<UserInfo>();
+			return;
+		}
+		
+		if( isEmptyList )
+		{
+			checkPosition();
+			return;
+		}
+		
+		if( cellHeight == 0 )
+		{
+			cellHeight = slotGrid.GetComponent<UIGrid>().cellHeight;
+		}
+		
+		myPosition = 0;
+		
+		int i = 0;
+		ServerUserInfo ui = MainDataManager.GetUserDataManager().GetServerUser();
+		foreach( UserInfo bh in leagueList )
+		{
+			if( bh == null )
+			{
+				continue;
+			}
+			
+			if( i >= count_per_page )
+			{
+				break;
+			}
+			
+			GameObject item = (GameObject)Instantiate( userSlot );
+			item.transform.parent = slotGrid.transform;
+			item.transform.localPosition = new Vector3( 0, 0-(i*cellHeight), -1 );
+			item.transform.localScale = new Vector3( 1, 1, 1 );
+			
+			if( bh.USER_SEQ == ui.USER_SEQ )
+			{
+				myPosition = cellHeight * i;
+			}
+			
+			i += 1;
+			LeagueUserController luc = item.GetComponent< LeagueUserController >();
+			luc.setUserInfo( bh, "MyRank" );
+			luc.gameObject.name = "Slot_League_User_" + fillZero( bh.RANK );
+			luc.setCheckBox( false );
+		}
+		
+		if( pageAdd == 0 )
+		{
+			myPosition = myPosition - 150;
+			setMyPosition();
+		}
+		else
+		{
+			checkPosition();
+		}
+	}
+	
+	int pageAdd = 0;
+
+	private void checkPosition()
+	{
+		if( !isEmptyList )
+		{
+			if( Mathf.Abs( panel.gameObject.transform.localPosition.y ) > 10 )
+			{
+				dragPanel.ResetPosition();
+			}
+		}
+
+		slotGrid.GetComponent<UIGrid>().Reposition();
+		if(LoadingState._luCallback != null)
+		{
+			LoadingState._luCallback();			
+			LoadingState._luCallback = null;
+		}
+		pageAdd = 0;
+	}
+	
+	public void setMyPosition()
+	{
+		if( myPosition < 0 )
+		{
+			myPosition = 0;
+		}
+	}
+	
+	public string fillZero( int rank )
+	{
+		string target = "00000000000000000000"+rank;
+		return target.Substring( target.Length - 20, 20 );
+	}
+	
+	public void setLeagueTarget()
+	{
+		UserInfo ui = getSelectedUser();
+		battleDataMgr.SetBattleType( BattleDataManager.BattleType.my_league );
+		battleDataMgr.setBattleTargetUser( ui.USER_SEQ );
+		battleDataMgr.setBattleTargetUserProfileImage( ui.IMG_URL );
+		
+		battleDataMgr.setBattleTargetUser( ui );
+	}
+	
+	public void checkTarget( Dictionary<string,bool> chk )
+	{
+		UserInfo ui = getSelectedUser();
+		if( ui != null )
+		{
+			battleDataMgr.setBattleTargetUser( ui );
+			checkCost( chk );
+		}
+		else
+		{
+			chk[ "RESULT" ] = false;
+			MainViewController.ToastAlert( TextTable._TS("공격할 대상을 선택하세요.") );
+		}
+	}
+	
+	public void checkCost( Dictionary<string,bool> chk )
+	{
+		UserResourceInfo user = MainDataManager.GetUserDataManager().GetUserResourceInfo();
+		if( user.GOLD < user.GOLD_COST )
+		{
+			chk[ "RESULT" ] = false;
+			MainViewController.ToastAlert( TextTable._TS("골드가 부족합니다.") );
+		}
+		else
+		{
+			chk[ "RESULT" ] = true;
+		}
+	}
+}

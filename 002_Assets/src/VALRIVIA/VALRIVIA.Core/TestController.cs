@@ -1,0 +1,5 @@
+using UnityEngine;
+using A;
+public class TestController : MonoBehaviour {
+
+}

@@ -1,0 +1,78 @@
+using System;
+using UnityEngine;
+
+public class KakaoFriendSlotController : MonoBehaviour {
+	
+    public UILabel nameLabel;		// friend's nickname label
+    public UITexture friendPic;     // friend's profile image
+    public GameObject btnInvite;    // invite btn (invite when game is installed and user need to join in the game)
+    private FriendDetailInfo friendInfo;
+       
+    /// <summary>
+	/// set friend information
+    /// </summary>
+    public void setFriend(FriendDetailInfo fi) 
+    {
+        friendInfo = fi;
+
+        if (nameLabel != null)
+				nameLabel.text = fi.LINE_NICKNAME;
+						
+        drawProfileImage();
+
+        EZValueControl.B(btnInvite, !MainDataManager.gfi().geo(fi.LINE_ID));
+    }
+		   
+    /// <summary>
+    /// 이미지 로딩
+    /// </summary>
+    public void drawProfileImage()
+    {	
+        if (friendInfo != null) 
+		{
+            if (friendPic != null) 
+			{
+                if (friendPic != null && gameObject != null) {
+					EZValueControl.C(friendPic, friendInfo.IMG_URL);			                					
+                }
+            }
+        }
+    }
+			
+    private void sendInviteMessage()
+    {			
+		if(MainDataManager.gfi().geo(friendInfo.LINE_ID))
+		{
+			return;
+		}			
+		
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
+			TextContainer.B("LINE으로 초대 메시지가 발송됩니다. 초대하시겠습니까?"), 
+			delegate() {
+				
+				EZValueControl.B(btnInvite, false);										
+				MainDataManager.gfi().B(friendInfo, cbSendInviteMessage);
+		} );
+    }	
+	
+	void cbSendInviteMessage(SFReturnBox r) 
+	{						
+		MainViewController.forceLoadingEnd();					
+		if(r.RESULT)
+		{			
+			string msg = TextContainer.B("_USER_NAME_님에게 초대 메시지를 전달했습니다.").Replace("_USER_NAME_", friendInfo.LINE_NICKNAME);
+			
+			if(r.INT_VALUE == 1)
+			{
+				msg += TextContainer.B("\n초대 보상이 우편으로 전송되었습니다.");
+			}
+			
+			MainViewController.ToastAlert(msg);
+		}
+		else
+		{
+			EZValueControl.B(btnInvite, true);
+			MainViewController.ToastAlert(r.RESULT_MSG);
+		}						
+	}
+}

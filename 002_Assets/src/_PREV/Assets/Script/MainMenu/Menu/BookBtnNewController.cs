@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class BookBtnNewController : MonoBehaviour
+{
+    //New 아이콘 레이어
+    public GameObject NewIconLayer;
+    private bool started;
+
+    void OnEnable()
+    {
+        if (started)
+            _checkNew();
+    }
+
+	void Start () 
+    {
+        _checkNew();
+    }
+
+    private void _checkNew()
+    {
+        started = true;
+        NewIconLayer.SetActive((MainDataManager.gfg().gko().Count > 0) ||(MainDataManager.gfg().glr().Count >0));
+    }
+
+    void clearNew()
+    {
+    }
+}

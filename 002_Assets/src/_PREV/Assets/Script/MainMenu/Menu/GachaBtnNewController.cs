@@ -1,0 +1,49 @@
+using UnityEngine;
+using A;
+using System.Collections.Generic;
+
+public class GachaBtnNewController : MonoBehaviour
+{
+    //New 아이콘 레이어
+    public GameObject NewIconLayer;
+
+	void Start () 
+    {
+	}
+
+    void OnEnable()
+    {
+        checkNew();
+    }
+
+    private void checkNew()
+    {
+        if (NewIconLayer == null)
+            return;
+
+        List<BPB> gachas = MainDataManager.gff().gmr();
+
+        foreach (BPB gp in gachas)
+        {
+            if (gp.TARGET_KEY == "STORE_POINT")
+                continue;
+
+            int cnt;
+            if (gp.B == null)
+                cnt = 0;
+            else
+                cnt = gp.B.CNT - gp.USER_TRY_CNT;
+
+            if (cnt > 0)
+            {
+                if (EFB.B(gp.RESET_FREE_AT).ToLocalTime() < System.DateTime.Now)
+                {
+                    NewIconLayer.SetActive(true);
+                    return;
+                }
+            }
+        }
+        
+        NewIconLayer.SetActive(false);
+    }
+}

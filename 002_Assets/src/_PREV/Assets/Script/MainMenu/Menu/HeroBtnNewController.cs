@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class HeroBtnNewController : MonoBehaviour
+{
+    public UILabel CountLabel;
+
+    void Start()
+    {
+        MainDataManager.gfg().B(A.TBB.HZ.C, gameObject, new A.TBB.IZ(checkNew));
+    }
+
+    void OnEnable()
+    {
+        checkNew();
+    }
+
+    private void checkNew()
+    {
+        CountLabel.text = MainDataManager.gfg().glq().ToString();
+    }
+}

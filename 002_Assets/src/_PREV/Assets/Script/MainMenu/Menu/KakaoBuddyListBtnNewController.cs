@@ -1,0 +1,24 @@
+using UnityEngine;
+using A;
+
+public class KakaoBuddyListBtnNewController : MonoBehaviour
+{
+    //New 아이콘 레이어
+    public GameObject NewIconLayer;
+
+	void OnEnable () 
+    {
+        checkNew();
+	}
+
+    public void checkNew()
+    {
+        TO.B("NEW IEMS : " + MainDataManager.gfi().gel("KAKAO"));
+        NewIconLayer.SetActive(MainDataManager.gfi().gel("KAKAO"));
+    }
+
+    void clearNew()
+    {
+        checkNew();
+    }
+}

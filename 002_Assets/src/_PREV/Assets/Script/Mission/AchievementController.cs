@@ -1,0 +1,56 @@
+using UnityEngine;
+using System.Collections.Generic;
+using A;
+
+public class AchievementController : MonoBehaviour
+{
+    public AchievementResultController achievController;
+    public NewBaseCampInfoController newCampLayer;
+    public NewBossController newBossLayer;
+
+    private bool bossCheck = false;
+
+	// Use this for initialization
+	void Start ()
+    {
+        checkAchievement();
+	}
+
+    private void checkAchievement()
+    {
+        if(!bossCheck)
+        {
+            if(MainDataManager.gfh().gjc()>0)
+            {
+                if(!newBossLayer.gameObject.activeSelf)
+                {
+                    bossCheck = true;
+                    newBossLayer.setBossInfo(MainDataManager.gfh().gjc()-1);
+                }
+            }
+        }
+
+        if (MainDataManager.instance.openNewTheme)
+        {
+            if(!newCampLayer.gameObject.activeSelf)
+            {
+                MainDataManager.instance.openNewTheme = false;
+                List<RPB> camps = MainDataManager.gfs().gcc();
+                foreach (RPB camp in camps)
+                {
+                    if (MainDataManager.gfh().gjc() > 2)
+                    {
+                        if (camp.BASE_CAMP_IDX == MainDataManager.gfh().gjc() - 1)
+                        {
+                            newCampLayer.gameObject.SetActive(true);
+                            newCampLayer.setBaseCampInfo(camp);
+                        }
+                    }
+                }
+                MainDataManager.gfh().gix(0);
+            }
+        }
+        
+        EFB.B(this, new System.Action(checkAchievement), 1.0f);
+    }
+}

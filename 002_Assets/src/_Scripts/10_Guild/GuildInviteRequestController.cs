@@ -1,0 +1,98 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+
+public class GuildInviteRequestController : MonoBehaviour {
+
+	public UITexture UserImgTexture;
+	public UILabel UserNameLabel;
+	public UILabel HonorLabel;
+	public UILabel LastLoginLabel;
+	public UILabel InviteUserNameLabel;
+	public GameObject RejectLayer;
+	public GameObject AcceptLayer;
+	public GameObject VisitBtnLayer;
+
+	private GuildRequestMember memberInfo;
+
+	// Use this for initialization
+	void Start () {
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	public void setMemberInfo(GuildRequestMember memberInfo) {
+		this.memberInfo = memberInfo;
+
+		MR.instance.setImageTexture(UserImgTexture, memberInfo.IMG_URL, true);
+		UserNameLabel.text = memberInfo.USER_NAME;
+		HonorLabel.text = memberInfo.HONOR.ToString();
+		int diffDay = MainDataManager.Instance().getDiffDays(memberInfo.CURRENT_AT, memberInfo.LAST_LOGIN_AT);
+		LastLoginLabel.text = diffDay > 0 ? MR.t ("최종 접속 _DAYS_일 전").Replace("_DAYS_", diffDay.ToString()) : MR.t ("최종 접속 오늘");
+		InviteUserNameLabel.text = "초대 : " + memberInfo.INVITE_USER_NAME;
+
+		Guild guildInfo = MainDataManager.Instance().getMyGuildWithNotifyData();
+		User userData = MainDataManager.Instance ().getUserData ();
+		
+		RejectLayer.SetActive(guildInfo.MASTER_USER_SEQ == userData.USER_SEQ);
+		AcceptLayer.SetActive(guildInfo.MASTER_USER_SEQ == userData.USER_SEQ);	
+		
+		if(VisitBtnLayer != null) {
+			VisitBtnLayer.SetActive(memberInfo.USER_SEQ == MainDataManager.Instance().getUserData().USER_SEQ ? false : true);
+		}
+	}
+	
+	private void rejectApply() {
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MR.t("[_USER_NAME_]님의 길드 초대 요청을 거절 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
+			MainDataManager.Instance().rejectInviteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _rejectApply);
+		});
+	}
+	
+	private void _rejectApply(Result ret) {
+		if(ret.RESULT) {
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("[_USER_NAME_]님의 길드 초대 요청을 거절했습니다.").Replace("_USER_NAME_",memberInfo.USER_NAME), delegate() {
+				reloadRequestList();
+			} ,0);
+		} else {
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("길드 초대 요청을 거절 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
+		}
+	}
+	
+	private void acceptApply() {
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MR.t("[_USER_NAME_]님의 길드 초대를 허용 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
+			MainDataManager.Instance().acceptInviteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _acceptApply);
+		});
+	}
+	
+	private void _acceptApply(Result ret) {
+		if(ret.RESULT) {
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("[_USER_NAME_]님의 길드 초대를 허용했습니다.").Replace("_USER_NAME_",memberInfo.USER_NAME), delegate() {		
+				GameObject.Find("10_Guild/Popup_InviteRequest").SendMessage("loadGuildReqMemberCnt");
+				GameObject.Find("10_Guild/Popup_InviteRequest").SendMessage("loadGuildReqMemberList2");
+			},0);
+		} else {
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("길드 가입 처리 중 오류가 발생했습니다. 잠시 후 다시 이용해주세요."));
+		}
+	}
+
+	private void visitMemberLobby() {
+		MainDataManager.Instance().loadTeam(memberInfo.USER_SEQ);
+		MainDataManager.Instance().setFromScene("GUILD");
+		long memberUserSeq = memberInfo.USER_SEQ;
+		MainDataManager.Instance().getFriendDefenceTeam(memberUserSeq, showDefenceTeam);
+	}
+	
+	public void showDefenceTeam(List<UnitInfo> defenceList) {
+		MainDataManager.Instance().setToSceneName("WORLDMAP_BUDDY");
+		MainDataManager.ChangeScene("LoadingScene");
+	}
+
+	private void reloadRequestList() {
+		GameObject.Find("10_Guild/Popup_InviteRequest").SendMessage("loadGuildReqMemberCnt");
+		MR.instance.lateCall(this, () => GameObject.Find("10_Guild/Popup_InviteRequest").SendMessage("loadGuildReqMemberList2"), 0.5f);
+	}
+}

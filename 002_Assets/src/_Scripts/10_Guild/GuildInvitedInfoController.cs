@@ -1,0 +1,70 @@
+using System;
+using UnityEngine;
+
+public class GuildInvitedInfoController : MonoBehaviour
+{
+	public UISprite EmblemSprite;
+	public UILabel GuildNameLabel;
+	public UILabel RankingLabel;
+	public UILabel MasterNameLabel;
+	public UILabel InviterNameLabel;
+	public UILabel LeftDayLabel;
+
+	private InviteGuild guildInfo;
+
+	public void setGuildInfo(InviteGuild guildInfo) {
+		this.guildInfo = guildInfo;
+
+		EmblemSprite.spriteName = "GuildEmblem_" + guildInfo.EMBLEM;
+		GuildNameLabel.text = guildInfo.GUILD_NAME;
+		RankingLabel.text = MR.t("_RANKING_위 / _POINT_점")
+				.Replace("_RANKING_", guildInfo.RANKING.ToString())
+				.Replace("_POINT_", guildInfo.POINT.ToString());
+		MasterNameLabel.text = MR.t("마스터 : _MASTER_NAME_").Replace("_MASTER_NAME_", guildInfo.MASTER_NAME);
+		InviterNameLabel.text = MR.t("초대 : _INVITER_NAME_").Replace("_INVITER_NAME_", guildInfo.INVITER_NAME);
+
+		int diffDay = MainDataManager.Instance().getDiffDays(guildInfo.CURRENT_AT, guildInfo.INVITE_AT);
+		diffDay = 7 - diffDay;
+		LeftDayLabel.text = diffDay > 0 ? MR.t ("만료 : _DAYS_일 전").Replace("_DAYS_", diffDay.ToString()) : MR.t ("만료 : 오늘");
+	}
+
+	private void rejectInvite() {
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm("[" + guildInfo.GUILD_NAME + "] " + MR.t("길드 가입 요청을 거절하시겠습니까?"), delegate() {
+			MainDataManager.Instance().rejectInvitedGuild(guildInfo.GUILD_SEQ, _rejectInvite);
+		});
+	}
+
+	private void _rejectInvite(Result ret) {
+		if(ret.RESULT) {
+			Destroy(this.gameObject);
+			GameObject.Find("10_Guild/Popup_InvitedGuild").SendMessage("RepositionGrid");
+		} else {
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("서버 작업 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
+		}
+
+		MainDataManager.Instance().getInvitedGuild();
+	}
+
+	private void acceptInvite() {
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm("[" + guildInfo.GUILD_NAME + "] " +  MR.t("길드 가입 요청을 수락하시겠습니까?"), delegate() {
+			MainDataManager.Instance().acceptInvitedGuild(guildInfo.GUILD_SEQ, _acceptInvite);
+		});
+	}
+
+	private void _acceptInvite(Result ret) {
+		MainDataManager.Instance().getInvitedGuild();
+	
+		if(ret.RESULT) {
+			GameObject.Find("10_Guild/Popup_InvitedGuild").SetActive(false);
+			GameObject.Find("10_Guild").SendMessage("showMyGuild");
+			GameObject.Find("10_Guild/01_MyGuild").SendMessage("showGuildInfo");
+			GameObject.Find("10_Guild/01_MyGuild/01_Enabled").SendMessage("loadGuildInfo");
+			GameObject.Find("10_Guild/01_MyGuild/01_Enabled").SendMessage("loadGuildPoint");
+			GameObject.Find("10_Guild/Tab/01_Button_MyGuild").GetComponent<UICheckbox>().isChecked = true;
+		} else if(ret.RESULT_CODE == "OVER_MEMBER") {
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("길드 멤버가 50명을 넘어 더이상 길드 가입을 허용할 수 없습니다."));
+		} else {
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("서버 작업 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class WorldInitController : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		MainDataManager.instance.requestFriendPointUpdate ();
+	}
+}

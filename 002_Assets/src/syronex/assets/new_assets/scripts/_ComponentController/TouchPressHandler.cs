@@ -1,0 +1,17 @@
+using System;
+using UnityEngine;
+
+public class TouchPressHandler : MonoBehaviour
+{
+    [HideInInspector] public Action<bool> handler;
+
+    private void OnPress(bool isPressed)
+    {
+        A.TO.B(isPressed);
+
+        if (handler != null)
+        {
+            handler(isPressed);
+        }
+    }
+}
