@@ -1,0 +1,74 @@
+// Stand-in for UnityEngine.Application: scene loads are handed to the host.
+namespace UnityEngine
+{
+	public static class Application
+	{
+		public static RuntimePlatform platform
+		{
+			get { return RuntimePlatform.LinuxPlayer; }
+		}
+
+		public static bool runInBackground { get; set; }
+
+		public static int targetFrameRate { get; set; }
+
+		public static SystemLanguage systemLanguage
+		{
+			get { return SystemLanguage.Korean; }
+		}
+
+		public static string dataPath
+		{
+			get { return System.AppContext.BaseDirectory; }
+		}
+
+		public static string persistentDataPath
+		{
+			get { return System.IO.Path.Combine(System.IO.Path.GetTempPath(), "player-data"); }
+		}
+
+		public static string streamingAssetsPath
+		{
+			get { return System.IO.Path.Combine(dataPath, "StreamingAssets"); }
+		}
+
+		public static void LoadLevel(string name)
+		{
+			Host.RequestScene(name, false, null);
+		}
+
+		public static void LoadLevelAdditive(string name)
+		{
+			Host.RequestScene(name, true, null);
+		}
+
+		public static AsyncOperation LoadLevelAsync(string name)
+		{
+			AsyncOperation op = new AsyncOperation();
+			Host.RequestScene(name, false, op);
+			return op;
+		}
+
+		public static AsyncOperation LoadLevelAdditiveAsync(string name)
+		{
+			AsyncOperation op = new AsyncOperation();
+			Host.RequestScene(name, true, op);
+			return op;
+		}
+
+		public static bool CanStreamedLevelBeLoaded(string name)
+		{
+			return true;
+		}
+
+		public static void OpenURL(string url)
+		{
+			Debug.Log("OpenURL " + url);
+		}
+
+		public static void Quit()
+		{
+			Host.SceneRequested?.Invoke(null, false);
+		}
+	}
+}

@@ -1,0 +1,93 @@
+// Stand-in for UnityEngine.Component: a part of a GameObject.
+using System;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		GameObject owner;
+
+		public GameObject gameObject
+		{
+			get { return owner; }
+			internal set { owner = value; }
+		}
+
+		public Transform transform
+		{
+			get { return owner.transform; }
+		}
+
+		public override string name
+		{
+			get { return owner.name; }
+			set { owner.name = value; }
+		}
+
+		public string tag
+		{
+			get { return owner.tag; }
+			set { owner.tag = value; }
+		}
+
+		public T GetComponent<T>()
+		{
+			return owner.GetComponent<T>();
+		}
+
+		public Component GetComponent(Type type)
+		{
+			return owner.GetComponent(type);
+		}
+
+		public Component GetComponent(string type)
+		{
+			return owner.GetComponent(type);
+		}
+
+		public T GetComponentInChildren<T>()
+		{
+			return owner.GetComponentInChildren<T>();
+		}
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			return owner.GetComponentsInChildren<T>(false);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			return owner.GetComponentsInChildren<T>(includeInactive);
+		}
+
+		public T[] GetComponents<T>()
+		{
+			return owner.GetComponents<T>();
+		}
+
+		public void SendMessage(string methodName)
+		{
+			owner.SendMessage(methodName);
+		}
+
+		public void SendMessage(string methodName, object value)
+		{
+			owner.SendMessage(methodName, value);
+		}
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			owner.SendMessage(methodName, value, options);
+		}
+
+		public void BroadcastMessage(string methodName)
+		{
+			owner.BroadcastMessage(methodName);
+		}
+
+		public void BroadcastMessage(string methodName, object value)
+		{
+			owner.BroadcastMessage(methodName, value);
+		}
+	}
+}

@@ -1,0 +1,36 @@
+// Stand-in for UnityEngine.Debug: writes to the console.
+using System;
+
+namespace UnityEngine
+{
+	public static class Debug
+	{
+		public static void Log(object message)
+		{
+			Console.WriteLine(message);
+		}
+
+		public static void LogWarning(object message)
+		{
+			Console.WriteLine("Warning: " + message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.Error.WriteLine("Error: " + message);
+		}
+
+		public static void LogException(Exception exception)
+		{
+			Console.Error.WriteLine("Exception: " + exception);
+		}
+
+		public static void DrawLine(Vector3 start, Vector3 end)
+		{
+		}
+
+		public static void DrawRay(Vector3 start, Vector3 dir)
+		{
+		}
+	}
+}

@@ -1,0 +1,62 @@
+// Stand-in for UnityEngine.Resources: a text resource is read from the Resources folders that ship
+// beside the program; any other path is a prefab, handed out as a placeholder object.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
+
+		// Folders searched for text resources, in order.
+		public static readonly List<string> Folders = new List<string> { Path.Combine(AppContext.BaseDirectory, "Resources") };
+
+		public static Object Load(string path)
+		{
+			return Load(path, typeof(Object));
+		}
+
+		public static Object Load(string path, Type type)
+		{
+			if (type == typeof(Object) || type == typeof(TextAsset))
+			{
+				TextAsset text = LoadText(path);
+				if (text != null || type == typeof(TextAsset))
+					return text;
+			}
+			if (type != typeof(Object) && type != typeof(GameObject))
+				return null;
+			if (!prefabs.TryGetValue(path, out GameObject prefab) || prefab == null)
+			{
+				prefab = Host.Placeholder(Path.GetFileName(path), null);
+				prefab.inScene = false;
+				prefabs[path] = prefab;
+			}
+			return prefab;
+		}
+
+		public static T Load<T>(string path) where T : Object
+		{
+			return Load(path, typeof(T)) as T;
+		}
+
+		static TextAsset LoadText(string path)
+		{
+			foreach (string folder in Folders)
+				foreach (string ext in new[] { ".txt", ".json", ".bytes", ".csv", ".xml" })
+				{
+					string file = Path.Combine(folder, path + ext);
+					if (File.Exists(file))
+						return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+				}
+			return null;
+		}
+
+		public static AsyncOperation UnloadUnusedAssets()
+		{
+			return new AsyncOperation { done = true };
+		}
+	}
+}

@@ -1,0 +1,63 @@
+// What Unity's serializer does to a component before Awake: its serialized fields (public, or
+// [SerializeField]) hold empty strings, arrays and lists rather than null; on a placeholder (an object
+// that a scene or prefab would have made), its unset fields of a GameObject or component type get the
+// placeholder objects the scene would have wired, as children named after the field (the game's own
+// scripts only: a widget's unset target means itself).
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+	internal static class Serialization
+	{
+		const int Depth = 3;
+
+		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
+		{
+			for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					if (!f.IsInitOnly && !f.IsNotSerialized && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
+						yield return f;
+		}
+
+		internal static void Initialize(Component c, bool placeholder)
+		{
+			foreach (FieldInfo f in SerializedFields(c.GetType()))
+			{
+				if (f.GetValue(c) != null)
+					continue;
+				Type type = f.FieldType;
+				if (type == typeof(string))
+					f.SetValue(c, "");
+				else if (type.IsArray && type.GetArrayRank() == 1)
+					f.SetValue(c, Array.CreateInstance(type.GetElementType(), 0));
+				else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+					f.SetValue(c, Activator.CreateInstance(type));
+				else if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
+					f.SetValue(c, Activator.CreateInstance(type));
+				else if (placeholder && f.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && Nesting(c.transform) < Depth)
+					f.SetValue(c, Wire(c, f.Name, type));
+			}
+		}
+
+		static int Nesting(Transform t)
+		{
+			int n = 0;
+			for (; t.parent != null && t.parent.gameObject.isPlaceholder; t = t.parent)
+				n++;
+			return n;
+		}
+
+		static object Wire(Component owner, string name, Type type)
+		{
+			if (type == typeof(GameObject))
+				return Host.Placeholder(name, owner.transform);
+			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))
+				return null;
+			GameObject go = Host.Placeholder(name, owner.transform);
+			return type == typeof(Transform) ? go.transform : go.GetComponent(type);
+		}
+	}
+}

@@ -1,0 +1,132 @@
+// Stand-in for UnityEngine.Transform: the object tree with local and world placement.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Transform : Component, IEnumerable
+	{
+		internal readonly List<Transform> children = new List<Transform>();
+		Transform parentValue;
+
+		public Vector3 localPosition { get; set; }
+
+		public Vector3 localScale { get; set; } = Vector3.one;
+
+		public Quaternion localRotation { get; set; } = Quaternion.identity;
+
+		public Transform parent
+		{
+			get { return parentValue; }
+			set { SetParent(value); }
+		}
+
+		public void SetParent(Transform value)
+		{
+			if (parentValue == value)
+				return;
+			bool was = gameObject.activeInHierarchy;
+			if (parentValue != null)
+				parentValue.children.Remove(this);
+			parentValue = value;
+			if (value != null)
+			{
+				value.children.Add(this);
+				gameObject.inScene = value.gameObject.inScene;
+			}
+			if (was != gameObject.activeInHierarchy)
+				Host.ActiveChanged(gameObject, !was);
+		}
+
+		public Transform root
+		{
+			get { return parentValue == null ? this : parentValue.root; }
+		}
+
+		public int childCount
+		{
+			get { return children.Count; }
+		}
+
+		public Transform GetChild(int index)
+		{
+			return children[index];
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			return children.ToArray().GetEnumerator();
+		}
+
+		// A path of child names separated by '/', inactive children included.
+		public Transform Find(string path)
+		{
+			Transform at = this;
+			foreach (string part in path.Split('/'))
+			{
+				Transform next = null;
+				foreach (Transform child in at.children)
+					if (child.name == part && !child.destroyed)
+					{
+						next = child;
+						break;
+					}
+				if (next == null)
+					return null;
+				at = next;
+			}
+			return at;
+		}
+
+		public Transform FindChild(string path)
+		{
+			return Find(path);
+		}
+
+		public Quaternion rotation
+		{
+			get { return parentValue == null ? localRotation : parentValue.rotation * localRotation; }
+			set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
+		}
+
+		public Vector3 lossyScale
+		{
+			get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); }
+		}
+
+		public Vector3 position
+		{
+			get { return parentValue == null ? localPosition : parentValue.TransformPoint(localPosition); }
+			set { localPosition = parentValue == null ? value : parentValue.InverseTransformPoint(value); }
+		}
+
+		public Vector3 TransformPoint(Vector3 point)
+		{
+			return position + rotation * Vector3.Scale(lossyScale, point);
+		}
+
+		public Vector3 InverseTransformPoint(Vector3 point)
+		{
+			Vector3 local = Quaternion.Inverse(rotation) * (point - position);
+			Vector3 s = lossyScale;
+			return new Vector3(s.x == 0 ? 0 : local.x / s.x, s.y == 0 ? 0 : local.y / s.y, s.z == 0 ? 0 : local.z / s.z);
+		}
+
+		public Vector3 eulerAngles
+		{
+			get { return rotation.eulerAngles; }
+			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
+		}
+
+		public Vector3 localEulerAngles
+		{
+			get { return localRotation.eulerAngles; }
+			set { localRotation = Quaternion.Euler(value.x, value.y, value.z); }
+		}
+
+		public void Translate(Vector3 translation)
+		{
+			localPosition += translation;
+		}
+	}
+}
