@@ -4,7 +4,7 @@ using A;
 namespace A
 {
     # region Struct: MonsterTeam
-	[LQ]
+	[GameCore.GameData]
     public sealed class DN
     {
         public global::UnitInfo[] units;
@@ -21,7 +21,7 @@ namespace A
     #endregion
 
     #region Struct: PlayAIRequest
-    [LQ]
+    [GameCore.GameData]
     public sealed class EN
     {
         public DN[] waves;

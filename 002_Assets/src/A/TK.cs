@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace A
 {
-    [LQ]
+    [GameCore.GameData]
     public sealed class TK
     {
         public int playerId;

@@ -2,7 +2,7 @@ using JetBrains.Annotations;
 
 namespace A
 {
-	[LQ]
+	[GameCore.GameData]
     public sealed class WK
     {
         public KYB skillIndex;

@@ -1,6 +1,6 @@
 namespace A
 {
-	[LQ]
+	[GameCore.GameData]
 	public sealed class YM
 	{
 		public int tick;

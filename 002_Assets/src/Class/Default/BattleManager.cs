@@ -301,14 +301,14 @@ namespace A
 		public readonly string ahg;
 		public readonly string ahh;
 		public readonly bool ahi;
-		[LQ]
+		[GameCore.GameData]
 		public sealed class FN
 		{
 			public EN[] teams;
 			public int seed;
 			public int marginTicks;
 		}
-		[LQ]
+		[GameCore.GameData]
 		public sealed class GN
 		{
 			public bool autoJobSkill;
@@ -317,20 +317,20 @@ namespace A
 			public string stageId;
 			public string battleId;
 		}
-		[LQ]
+		[GameCore.GameData]
 		public sealed class HN
 		{
 			public string cmd = "result";
 			public string content = string.Empty;
 			public string result = string.Empty;
 		}
-		[LQ]
+		[GameCore.GameData]
 		public sealed class IN
 		{
 			public int code;
 			public string msg;
 		}
-		[LQ]
+		[GameCore.GameData]
 		public sealed class JN
 		{
 			public string cmd = "timeout";

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace A
 {
 	[Serializable]
-	[LQ]
+	[GameCore.GameData]
 	public sealed class JI
 	{
 		public Vector3 hidePos;

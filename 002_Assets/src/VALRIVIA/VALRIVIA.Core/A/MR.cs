@@ -6,7 +6,7 @@ namespace A
 {
 	public sealed class MR
 	{
-		[LQ]
+		[GameCore.GameData]
 		public sealed class LR
 		{
 			public string ko;

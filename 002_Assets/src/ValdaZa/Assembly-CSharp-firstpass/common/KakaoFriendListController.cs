@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using LitJson;
+using LitJson2;
 
 public partial class KakaoFriendListController : MonoBehaviour
 {	

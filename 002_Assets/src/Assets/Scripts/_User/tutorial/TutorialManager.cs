@@ -93,7 +93,7 @@ public class TutorialManager : MonoBehaviour {
 				//마지막 튜토리얼로 넘어갈때 - 정상적으로 table에 셋팅되고 클리어가 되었을때 처리해준다.
 				USERDATANEW.setInt ("TUTORIAL_" + user_seq, tutorial_idx, false);				
 				
-				MainDataManager.instance.saveTutorial(0, tutorial_idx, "DOING", delegate(LitJson.JsonData result){});
+				MainDataManager.instance.saveTutorial(0, tutorial_idx, "DOING", delegate(LitJson2.JsonData result){});
 			}
 		}
 	}
@@ -163,7 +163,7 @@ public class TutorialManager : MonoBehaviour {
 	public void setEndTutorial(){
 		if (!is_quest) {
 			if (!is_guide) {
-				MainDataManager.instance.saveTutorial (0, -99, "DONE", delegate(LitJson.JsonData result) {
+				MainDataManager.instance.saveTutorial (0, -99, "DONE", delegate(LitJson2.JsonData result) {
 				});
 				MainDataManager.instance.saveCheckpointsTutorial (true);
 				GameObject.Find ("00_Common").GetComponent<LogCheckController>().checkAttend ();
