@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using A;
 
 public class AccEquipMiniSlotController : MonoBehaviour
 {

@@ -1,5 +1,6 @@
 using A;
 using UnityEngine;
+using GameCore;
 
 public class ReturntoWorld : MonoBehaviour
 {
@@ -15,8 +16,8 @@ public class ReturntoWorld : MonoBehaviour
     /// </summary>
     private void B()
     {
-        int chapterIndex = CR.gbn("BATTLE_STAGE");
-        int chapterTheme = CR.gbn("BATTLE_THEME");
+        int chapterIndex = PlayerPrefsUtil.gbn("BATTLE_STAGE");
+        int chapterTheme = PlayerPrefsUtil.gbn("BATTLE_THEME");
 
         campaignChapterIndexData.N(chapterIndex, chapterTheme);
         MainDataManager.H("WorldMap");

@@ -3,6 +3,7 @@ using System.Text;
 using UnityEngine;
 using A;
 using LitJson2;
+using GameCore;
 
 [DontSerializeReadonlyFieldsInClass]
 public class UnitInfo : BLB
@@ -247,7 +248,7 @@ public class UnitInfo : BLB
 		{
 			var talentMgr = MainDataManager.gfl();
 
-			EPB info = talentMgr.B (TALENT_IDX);
+			TalentInfo info = talentMgr.B (TALENT_IDX);
 			if (info != null)
 			{
 				return info.TALENT_NAME;
@@ -258,12 +259,12 @@ public class UnitInfo : BLB
 
 	}
 
-	public EPB TALENT
+	public TalentInfo TALENT
 	{
 		get
 		{
 			var talentMgr = MainDataManager.gfl();
-			EPB info = talentMgr.B (TALENT_IDX);
+			TalentInfo info = talentMgr.B (TALENT_IDX);
 			return info;
 		}
 	}
@@ -273,7 +274,7 @@ public class UnitInfo : BLB
 		{	
 			var talentMgr = MainDataManager.gfl();
 
-			EPB info = talentMgr.B (TALENT_IDX);
+			TalentInfo info = talentMgr.B (TALENT_IDX);
 			if (info != null)
 			{
 				return info.TALENT_MAX_LV;
@@ -616,14 +617,14 @@ public class UnitInfo : BLB
 		}
 	}
 
-	NPB item_5;
-	public NPB ITEM_5
+	UserAccessory item_5;
+	public UserAccessory ITEM_5
 	{
 		get
 		{
 			if (item_5 == null)
 			{
-				NPB item = MainDataManager.gfg().C(UNIT_SEQ);
+				UserAccessory item = MainDataManager.gfg().C(UNIT_SEQ);
 				return item;
 			}
 			return item_5;
@@ -634,7 +635,7 @@ public class UnitInfo : BLB
 			item_5 = value;
 		}
 	}
-	public NPB ACCESSORY
+	public UserAccessory ACCESSORY
 	{
 		get
 		{
@@ -1178,7 +1179,7 @@ public class UnitInfo : BLB
 		string cardName = string.Empty;
 		if (GameObject.Find ("TutorialManager") != null)
 		{
-			string newFormat = CR.C ("GuideNameFormat_UNIT");
+			string newFormat = PlayerPrefsUtil.C ("GuideNameFormat_UNIT");
 			
 			if (string.IsNullOrEmpty(newFormat))
 				cardName = "RANK_0"+(1-ATTACK_TEAM)+"_"+(10-RANK).ToString ("0000")+"_"+(1000-LEVEL).ToString ("0000")+"_"+HERO_IDX.ToString ("000000");
@@ -1323,7 +1324,7 @@ public class UnitInfo : BLB
 		{
 			if (GameObject.Find ("TutorialManager") != null)
 			{
-				string newFormat = CR.C ("GuideNameFormat_INFINITE");
+				string newFormat = PlayerPrefsUtil.C ("GuideNameFormat_INFINITE");
 				
 				if (!string.IsNullOrEmpty(newFormat))
 				{
@@ -1417,11 +1418,11 @@ public class UnitInfo : BLB
 	}
 
 	// 유닛 수련 정보
-	public MPB UNIT_TRAINING
+	public UserTraining UNIT_TRAINING
 	{
 		get
 		{
-			MPB trainingInfo = MainDataManager.gfg().glx(UNIT_SEQ);
+			UserTraining trainingInfo = MainDataManager.gfg().glx(UNIT_SEQ);
 			
 			return trainingInfo;
 		}

@@ -1,4 +1,5 @@
 using System;
+using Util;
 
 namespace A
 {
@@ -42,8 +43,8 @@ namespace A
         {
             get
             {
-                DateTime dateTime = EFB.B(this.RESET_TRY_CNT_AT).ToLocalTime();
-                TimeSpan timeSpan = this.createdAt - EFB.B(this.CURRENT_AT).ToLocalTime();
+                DateTime dateTime = GameExtensions.B(this.RESET_TRY_CNT_AT).ToLocalTime();
+                TimeSpan timeSpan = this.createdAt - GameExtensions.B(this.CURRENT_AT).ToLocalTime();
                 DateTime dateTime2 = dateTime + timeSpan;
                 return new DateTime(dateTime2.Year, dateTime2.Month, dateTime2.Day, dateTime2.Hour, dateTime2.Minute, dateTime2.Second, 0);
             }

@@ -6,6 +6,6 @@ namespace A
 
         public UnitInfo UNIT;
 
-        public SPB USER_ESSENCE;
+        public UserEssence USER_ESSENCE;
     }
 }

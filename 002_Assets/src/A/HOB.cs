@@ -31,13 +31,13 @@ namespace A
                 int num = this.COST;
                 if (this.MARKET_TYPE == MarketInfo.POINT_MARKET)
                 {
-                    OPB userInfo = MainDataManager.gff().gmn();
+                    UserAccount userInfo = MainDataManager.gff().gmn();
                     if (userInfo.VIP_LV > 0)
                     {
-                        Dictionary<string, ZPB> dictionary = MainDataManager.gfn().ghn(userInfo.VIP_LV);
+                        Dictionary<string, GradeValueInfo> dictionary = MainDataManager.gfn().ghn(userInfo.VIP_LV);
                         if (dictionary != null)
                         {
-                            ZPB vipBenefit = dictionary["POINTMARKET_0"];
+                            GradeValueInfo vipBenefit = dictionary["POINTMARKET_0"];
                             if (vipBenefit.INT_VALUE > 0)
                             {
                                 num = this.COST * (100 - vipBenefit.INT_VALUE) / 100;

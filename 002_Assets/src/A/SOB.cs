@@ -1,4 +1,5 @@
 using System;
+using Util;
 
 namespace A
 {
@@ -18,8 +19,8 @@ namespace A
         {
             get
             {
-                DateTime dateTime = EFB.B(this.RESET_TIME).ToLocalTime();
-                TimeSpan timeSpan = this.createdAt - EFB.B(this.NOW_TIME).ToLocalTime();
+                DateTime dateTime = GameExtensions.B(this.RESET_TIME).ToLocalTime();
+                TimeSpan timeSpan = this.createdAt - GameExtensions.B(this.NOW_TIME).ToLocalTime();
                 return dateTime + timeSpan;
             }
         }

@@ -111,7 +111,7 @@ namespace A
             remoteUnitInfo.talents = queue.ToArray();
             queue.Clear();
 
-            NPB accessory = unitInfo.ACCESSORY;
+            UserAccessory accessory = unitInfo.ACCESSORY;
             if (accessory != null && accessory.USER_ACCESSORY_SEQ > 0L)
             {
                 queue.Enqueue(new WK

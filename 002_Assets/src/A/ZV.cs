@@ -261,11 +261,11 @@ namespace A
 			qp.B<VLB>(new Action<VLB>(request.OnResponse), null);
 		}
 
-		public void B(long unitSeq, Action<List<LPB>> callback)
+		public void B(long unitSeq, Action<List<AwakenSkillInfo>> callback)
 		{
 			QP qp = new QP("unit/awaken_skills");
 			qp.B("unit_seq", unitSeq);
-			qp.C<List<LPB>>(callback, null);
+			qp.C<List<AwakenSkillInfo>>(callback, null);
 		}
 
 		public void E(long unitSeq, int awakenSkillIdx, Action<VLB> callback)

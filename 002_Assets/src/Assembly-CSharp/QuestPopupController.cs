@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using A;
 
 public class QuestPopupController : MonoBehaviour
 {

@@ -29,7 +29,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	private int cost;
 	private int idx;
 
-    private A.NPB user_acc;
+    private A.UserAccessory user_acc;
 
 	// Use this for initialization
 	void Start () {
@@ -156,12 +156,12 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 
 	void clearGrid(UIGrid grid) {
 		idx = 0;
-		A.EFB.B(grid);
+		Util.GameExtensions.B(grid);
 		grid.transform.parent.GetComponent<UIDraggablePanel>().ResetPosition();
 	}
 
 	void LevelUpItem() {
-		VPB value = MainDataManager.gff().gmp();
+		UserInfo value = MainDataManager.gff().gmp();
 		if(value.GOLD < this.cost) {
 			MainViewController.ToastAlert(A.MR.B("성장 비용이 부족합니다."));
 			return;
@@ -210,7 +210,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	}
 
     void cbLevelUpAcc1(VLB ret1) {
-		A.NPB upd_item = MainDataManager.gfg().B(user_acc.USER_ACCESSORY_SEQ);
+		A.UserAccessory upd_item = MainDataManager.gfg().B(user_acc.USER_ACCESSORY_SEQ);
 		if(upd_item.LEVEL < upd_item.B.MAX_LEVEL) {
 			setUserAccessory(upd_item);
 		}else{
@@ -231,7 +231,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 		}
 	}
 
-    public void setUserAccessory(A.NPB user_acc) {
+    public void setUserAccessory(A.UserAccessory user_acc) {
         if(user_acc.LEVEL >= user_acc.B.MAX_LEVEL) {
 			MainViewController.ToastAlert(A.MR.B("최대 레벨까지 성장했습니다."));
 			return;
@@ -279,21 +279,21 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	}
 
 	void setRecipeList() {
-		A.EFB.B (UpgradeGrid);
-		List<A.QOB> lstRecipe = null;
+		Util.GameExtensions.B (UpgradeGrid);
+		List<A.RecipeInfo> lstRecipe = null;
         if(user_item != null) {
 		    lstRecipe = MainDataManager.gfn().B("ITEM", user_item.ITEM_IDX);
         }else {
             lstRecipe = MainDataManager.gfn().B("ACCESSORY", user_acc.ACCESSORY_IDX);
         }
-		foreach(QOB recipe in lstRecipe) {
+		foreach(RecipeInfo recipe in lstRecipe) {
 			GameObject obj = (GameObject)Object.Instantiate (UpgradePrefab);
 			obj.SendMessage ("setRecipe", recipe);
 			obj.transform.parent = UpgradeGrid.transform;
 			obj.transform.localPosition = new Vector3 (0, 0, -10);
 			obj.transform.localScale = new Vector3 (1, 1, 1);
 		}
-		A.EFB.C (UpgradeGrid);
+		Util.GameExtensions.C (UpgradeGrid);
 		UpgradeGrid.Reposition ();
 		UpgradeEmptyLayer.SetActive (lstRecipe.Count == 0);
 	}

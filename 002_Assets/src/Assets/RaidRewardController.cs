@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class RaidRewardController : MonoBehaviour {
     public GameObject ResourceLayer;

@@ -19,20 +19,20 @@ public class SDKConfig : MonoBehaviour
 
 	private void updateButtonStatus ()
 	{
-		A.TPB tPB = MainDataManager.gff().gmq();
+		A.UserLoginInfo tPB = MainDataManager.gff().gmq();
 		if (tPB != null)
 		{
-			A.EFB.B(this.btnMessageOn, tPB.B);
-			A.EFB.B(this.btnMessageOff, tPB.B != true);
+			Util.GameExtensions.B(this.btnMessageOn, tPB.B);
+			Util.GameExtensions.B(this.btnMessageOff, tPB.B != true);
 		}
 
-		A.EFB.B(this.btnLineLogin, A.FX.chm && MainDataManager.gfp().mLoginType == 1);
+		Util.GameExtensions.B(this.btnLineLogin, A.FX.chm && MainDataManager.gfp().mLoginType == 1);
 	}
 
 	public void setMessageOnOff (string on_off)
 	{
 		bool is_on = on_off.ToUpper() == "ON";
-		A.TPB ui = MainDataManager.gff().gmq();
+		A.UserLoginInfo ui = MainDataManager.gff().gmq();
 
 		if (is_on && ui.LINE_MESSAGE_YN == "Y")
 			return;

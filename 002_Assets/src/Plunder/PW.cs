@@ -207,7 +207,7 @@ namespace A
 
 		private void HandleLeagueReward(string json, PW.FW callback)
 		{
-			List<AOB> list = LitJson2.JsonMapper.ToObject<List<AOB>>(json);
+			List<LeagueRewardInfo> list = LitJson2.JsonMapper.ToObject<List<LeagueRewardInfo>>(json);
 			if (callback != null)
 			{
 				callback.Invoke(list);
@@ -266,7 +266,7 @@ namespace A
 
 		public delegate void EW(List<ANB> list);
 
-		public delegate void FW(List<AOB> list);
+		public delegate void FW(List<LeagueRewardInfo> list);
 
 		public delegate void GW(List<CLB> list);
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using A;
 
 public class LevelUpListController : MonoBehaviour
 {
@@ -260,7 +261,7 @@ public class LevelUpListController : MonoBehaviour
 				if (ue.CNT > 0){
 						doing=true;
 						long hn = MainDataManager.Instance.getSelectHeroNo();
-						MainDataManager.Instance.unit_levelup_exp(hn,ue.ESSENCE_IDX,1,(EOB ret)=> {
+						MainDataManager.Instance.unit_levelup_exp(hn,ue.ESSENCE_IDX,1,(EssenceResult ret)=> {
 								MainDataManager.Instance.addUnitData(ret.UNIT);
 								MainDataManager.Instance.modify_use_essence(ret.USER_ESSENCE);
 								setSelectUnitInfoUpdate();
@@ -389,7 +390,7 @@ public class LevelUpListController : MonoBehaviour
 				}
 		}
 
-		void cbAddUnitExp (EOB ret)
+		void cbAddUnitExp (EssenceResult ret)
 		{
 				if ( ret.RESULT ) {
 						MainDataManager.Instance.addUnitData (ret.UNIT);

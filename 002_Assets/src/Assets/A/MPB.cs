@@ -43,7 +43,7 @@ namespace A
 		
 		public DateTime NOW = DateTime.Now;
 
-		private HPB grade;
+		private LevelOpenInfo grade;
 	}
 
 }

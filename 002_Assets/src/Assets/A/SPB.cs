@@ -1,4 +1,5 @@
 using System;
+using GameCore;
 
 namespace A
 {
@@ -51,7 +52,7 @@ namespace A
 		{
 			if ( null != UnityEngine.GameObject.Find( "TutorialManager" ) )
 			{
-				string nameFormet = CR.C( "GuideNameFormat_GROW", null, false, false );
+				string nameFormet = PlayerPrefsUtil.C( "GuideNameFormat_GROW", null, false, false );
 				if ( !string.IsNullOrEmpty( nameFormet ) )
 				{
 					var buff = new System.Text.StringBuilder( "GROW" );

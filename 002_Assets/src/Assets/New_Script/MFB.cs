@@ -9,6 +9,7 @@ using System.Text;
 using System.Threading;
 
 using UnityEngine;
+using GameCore;
 
 namespace A
 {
@@ -25,7 +26,7 @@ namespace A
 		{
 			if (cuz == null)
 			{
-				var stored = CR.C(seenKeysPrefKey, string.Empty, false, false);
+				var stored = PlayerPrefsUtil.C(seenKeysPrefKey, string.Empty, false, false);
 				cuz = new HashSet<string>(stored.Split(new char[]
 				{
 					','
@@ -37,7 +38,7 @@ namespace A
 			}
 			cuz.Add(key);
 			var newValue = string.Join(",", cuz.ToArray());
-			CR.D(seenKeysPrefKey, newValue, false, false);
+			PlayerPrefsUtil.D(seenKeysPrefKey, newValue, false, false);
 		}
 		#endregion
 

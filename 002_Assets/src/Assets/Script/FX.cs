@@ -4,6 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using System.Linq;
+using GameCore;
 
 namespace A
 {
@@ -182,16 +183,16 @@ namespace A
                     if (Int32.TryParse(XB.Y(responseModel.RstMsg.get_C("loginType")), out parsedLoginType))
                     {
                         this.mLoginType = Int32.Parse(XB.Y(responseModel.RstMsg.get_C("loginType")));
-                        CR.gbq("LINE_LOGIN_TYPE", this.mLoginType, true);
+                        PlayerPrefsUtil.gbq("LINE_LOGIN_TYPE", this.mLoginType, true);
                     }
                     else
                     {
                         this.mLoginType = -1;
                     }
 
-                    if ((CR.B("FIRST_LOGIN", -1, true)) == -1)
+                    if ((PlayerPrefsUtil.B("FIRST_LOGIN", -1, true)) == -1)
                     {
-                        CR.gbq("FIRST_LOGIN", 1, true);
+                        PlayerPrefsUtil.gbq("FIRST_LOGIN", 1, true);
                     }
 
                     System.Threading.Thread.Sleep(1000);
@@ -211,9 +212,9 @@ namespace A
 
                     if (responseModel.command == 101)
                     {
-                        CR.gbq("FIRST_LOGIN", 1, true);
-                        CR.gbq("LEAD_LINE_LOGIN", 1, true);
-                        CR.B("CHECK_LEAD_LINE", true);
+                        PlayerPrefsUtil.gbq("FIRST_LOGIN", 1, true);
+                        PlayerPrefsUtil.gbq("LEAD_LINE_LOGIN", 1, true);
+                        PlayerPrefsUtil.B("CHECK_LEAD_LINE", true);
                         global::LGUnityBehavior lb = MainDataManager.instance.LGBehavior;
                         lb.clear();
                         this.OnSetClientInfoToPushResult(responseModel);
@@ -406,7 +407,7 @@ namespace A
 
                 if (_responseModel.serviceId == "init")
                 {
-                    CR.D("COUNTRYCODE", XB.Y(_responseModel.RstMsg.get_C("countryCode")), false, true);
+                    PlayerPrefsUtil.D("COUNTRYCODE", XB.Y(_responseModel.RstMsg.get_C("countryCode")), false, true);
                 }
             }
             else if (_responseModel.status == 21)
@@ -456,7 +457,7 @@ namespace A
                 KB jsonWriter = new KB(sb);
                 jsonWriter.K();
                 jsonWriter.E("isLine");
-                mLoginType = CR.B("LINE_LOGIN_TYPE", -1, true);
+                mLoginType = PlayerPrefsUtil.B("LINE_LOGIN_TYPE", -1, true);
                 jsonWriter.E(mLoginType == 0 && true);
                 jsonWriter.J();
                 requestModel.request = sb.ToString();
@@ -799,7 +800,7 @@ namespace A
 
         public string gfz()
         {
-            return CR.C("COUNTRYCODE", "JP", false, true);
+            return PlayerPrefsUtil.C("COUNTRYCODE", "JP", false, true);
         }
 
         private string purchaseCurrency
@@ -867,7 +868,7 @@ namespace A
                 }
                 else if (result.RESULT_CODE == "E_LINE_VERIFY_003_1")
                 {
-                    CR.B("USERSEQ", true);
+                    PlayerPrefsUtil.B("USERSEQ", true);
                     MainDataManager.K();
                 }
 
@@ -917,8 +918,8 @@ namespace A
             mVerifyToken = null;
             mProfile = null;
             mDisplayName = null;
-            CR.B("USERSEQ", true);
-            CR.B("FIRST_LOGIN", true);
+            PlayerPrefsUtil.B("USERSEQ", true);
+            PlayerPrefsUtil.B("FIRST_LOGIN", true);
             if (MainDataManager.gff() != null)
             {
                 MainDataManager.gff().P();
@@ -933,7 +934,7 @@ namespace A
             jsonWriter.J();
 
             mLoginType = -1;
-            CR.gbq("LINE_LOGIN_TYPE", mLoginType, true);
+            PlayerPrefsUtil.gbq("LINE_LOGIN_TYPE", mLoginType, true);
 
             global::LGUnityBehavior lb = MainDataManager.instance.LGBehavior;
             WC requestModel = new WC();

@@ -34,16 +34,16 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	void OnEnable()
 	{
-		A.TPB mr = MainDataManager.gff().getMRM();
+		A.UserLoginInfo mr = MainDataManager.gff().getMRM();
 
 		if (mr.HAS_EXTERNAL == "N" || MainDataManager.gfp().mLoginType != 0)
 		{
-			A.EFB.enableObject(lineLoginButton, true);
+			Util.GameExtensions.enableObject(lineLoginButton, true);
 			MainViewController.ToastAlert(A.MR.B("LINE 로그인이 필요합니다."));
 			return;
 		}
 
-		A.EFB.enableObject(lineLoginButton, false);
+		Util.GameExtensions.enableObject(lineLoginButton, false);
 		MainDataManager.gfi().getInvitedList(delegate(List<string> invitedList)
 		{
 			setInviteStatus();
@@ -82,7 +82,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	private void drawFriends()
 	{
-		A.TPB mr = MainDataManager.gff().getMRM();
+		A.UserLoginInfo mr = MainDataManager.gff().getMRM();
 		// kakao 연결 X
 		if (mr.HAS_EXTERNAL == "N")
 		{
@@ -128,7 +128,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 			index++;
 		}
 		if (friendList.Count > 0) {
-			A.EFB.repositionGrid (lineFriendGrid);
+			Util.GameExtensions.repositionGrid (lineFriendGrid);
 		}
 
 		pageAdd = 0;
@@ -152,7 +152,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 			frdSlotList.Clear ();
 		}
 		A.FQ.ClearProfileImages ();
-		A.EFB.clearGrid (lineFriendGrid);
+		Util.GameExtensions.clearGrid (lineFriendGrid);
 
 		AsyncOperation async = Resources.UnloadUnusedAssets ();
 	}

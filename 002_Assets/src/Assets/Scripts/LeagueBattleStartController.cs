@@ -2,6 +2,7 @@ using UnityEngine;
 
 using System.Collections.Generic;
 using Stage;
+using A;
 
 public class LeagueBattleStartController : MonoBehaviour
 {

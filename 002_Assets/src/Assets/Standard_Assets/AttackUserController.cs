@@ -25,7 +25,7 @@ public class AttackUserController : MonoBehaviour
 
     public void setAttackUserImg()
     {
-		TPB attackUserInfo = userDataMgr.gmq();
+		UserLoginInfo attackUserInfo = userDataMgr.gmq();
 		FQ.B(userImage, attackUserInfo.IMG_URL, true);
     }
 }

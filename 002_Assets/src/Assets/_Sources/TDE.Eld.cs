@@ -7,17 +7,17 @@ namespace A
 
     public sealed class BaseCampManager : FU
     {
-        private List<RPB> baseCampList;
-        private RPB myBaseCamp;
-        private RPB lastUpdatedBaseCamp;
-        private RPB otherBaseCamp;
+        private List<UserBaseCamp> baseCampList;
+        private UserBaseCamp myBaseCamp;
+        private UserBaseCamp lastUpdatedBaseCamp;
+        private UserBaseCamp otherBaseCamp;
         public TimeSpan timeSpan;
         private List<Listener> listeners;
 
         public BaseCampManager()
         {
             this.listeners = new List<Listener>();
-            this.baseCampList = new List<RPB>();
+            this.baseCampList = new List<UserBaseCamp>();
         }
 
         public void LoadAll(Action onComplete)
@@ -38,22 +38,22 @@ namespace A
 
         private void OnGetMyBaseCamp(string json)
         {
-            RPB baseCamp = JsonMapper.ToObject<RPB>(json);
+            UserBaseCamp baseCamp = JsonMapper.ToObject<UserBaseCamp>(json);
             this.myBaseCamp = baseCamp;
             this.Notify(BaseCampEvent.MyBaseCampChanged);
         }
 
-        public RPB GetMyBaseCamp()
+        public UserBaseCamp GetMyBaseCamp()
         {
             return this.myBaseCamp;
         }
 
-        public void RequestBaseCamp(long seq, Action<RPB> cb)
+        public void RequestBaseCamp(long seq, Action<UserBaseCamp> cb)
         {
             QP query = new QP("basecamp/get_basecamp");
             query.B("target_user_seq", seq);
 
-            query.B<RPB>(delegate (RPB result)
+            query.B<UserBaseCamp>(delegate (UserBaseCamp result)
             {
                 if(this.myBaseCamp.USER_SEQ != seq){
                     this.otherBaseCamp = result;
@@ -63,7 +63,7 @@ namespace A
             }, 5, null);
         }
 
-        public RPB GetOtherBaseCamp()
+        public UserBaseCamp GetOtherBaseCamp()
         {
             return this.otherBaseCamp;
         }
@@ -87,12 +87,12 @@ namespace A
             }, null);
         }
 
-        public void AddBaseCampPoint(RPB baseCamp)
+        public void AddBaseCampPoint(UserBaseCamp baseCamp)
         {
             this.AddBaseCampPoint(baseCamp, null);
         }
 
-        public void AddBaseCampPoint(RPB baseCamp, Action<RPB> callback)
+        public void AddBaseCampPoint(UserBaseCamp baseCamp, Action<UserBaseCamp> callback)
         {
             this.lastUpdatedBaseCamp = baseCamp;
             QP query = new QP("basecamp/add_basecamp_point");
@@ -104,7 +104,7 @@ namespace A
             }), null);
         }
 
-        private void OnAddBaseCampPoint(string result, Action<RPB> callback)
+        private void OnAddBaseCampPoint(string result, Action<UserBaseCamp> callback)
         {
             VLB c;
             c = JsonMapper.ToObject<VLB>(result);
@@ -115,11 +115,11 @@ namespace A
             }
         }
 
-        private void RequestUpdatedBaseCamp(string userBaseCampSeq, Action<RPB> callback)
+        private void RequestUpdatedBaseCamp(string userBaseCampSeq, Action<UserBaseCamp> callback)
         {
-            this.GetBaseCampBySeq(userBaseCampSeq, delegate (RPB updated) {
+            this.GetBaseCampBySeq(userBaseCampSeq, delegate (UserBaseCamp updated) {
                 this.lastUpdatedBaseCamp = updated;
-                foreach (RPB item in this.baseCampList)
+                foreach (UserBaseCamp item in this.baseCampList)
                 {
                     if (item.USER_BASE_CAMP_SEQ == updated.USER_BASE_CAMP_SEQ)
                     {
@@ -145,21 +145,21 @@ namespace A
             });
         }
 
-        public RPB GetLastUpdatedBaseCamp()
+        public UserBaseCamp GetLastUpdatedBaseCamp()
         {
             return this.lastUpdatedBaseCamp;
         }
 
-        public void GetBaseCampBySeq(string userBaseCampSeq, Action<RPB> callback)
+        public void GetBaseCampBySeq(string userBaseCampSeq, Action<UserBaseCamp> callback)
         {
             QP query = new QP("basecamp/get_basecamp_by_seq");
             query.C("user_base_camp_seq", userBaseCampSeq);
-            query.B<RPB>(callback, 5, null);
+            query.B<UserBaseCamp>(callback, 5, null);
         }
 
-        public void RequestBaseCampList(Action<List<RPB>> callback)
+        public void RequestBaseCampList(Action<List<UserBaseCamp>> callback)
         {
-            (new QP("basecamp/get_basecamp_list")).B<List<RPB>>(delegate (List<RPB> result) {
+            (new QP("basecamp/get_basecamp_list")).B<List<UserBaseCamp>>(delegate (List<UserBaseCamp> result) {
                 if (callback != null)
                 {
                     callback(result);
@@ -174,25 +174,25 @@ namespace A
 
         private void OnGetBaseCampList(string json)
         {
-            this.baseCampList = JsonMapper.ToObject<List<RPB>>(json);
+            this.baseCampList = JsonMapper.ToObject<List<UserBaseCamp>>(json);
         }
 
-        private void SetBaseCampList(List<RPB> list)
+        private void SetBaseCampList(List<UserBaseCamp> list)
         {
            this.baseCampList = list;
         }
 
-        public List<RPB> GetBaseCampList()
+        public List<UserBaseCamp> GetBaseCampList()
         {
             return this.baseCampList;
         }
 
-        public void SetDefaultBaseCamp(RPB baseCamp)
+        public void SetDefaultBaseCamp(UserBaseCamp baseCamp)
         {
             this.SetDefaultBaseCamp(baseCamp, false);
         }
 
-        public void SetDefaultBaseCamp(RPB baseCamp, bool refresh)
+        public void SetDefaultBaseCamp(UserBaseCamp baseCamp, bool refresh)
         {
             QP query = new QP("basecamp/set_default_basecamp");
             query.B("user_base_camp_seq", baseCamp.USER_BASE_CAMP_SEQ);

@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using LitJson2;
 using System.Linq;
 using System.Security.Cryptography;
+using GameCore;
+using Util;
 #region protocol 1
 namespace A
 {
@@ -14,14 +16,14 @@ public sealed class QY:FU{
 	public delegate void TX(VLB result);
 	public delegate void UX(MNB result);
 	public delegate void VX(FLB result);
-	public delegate void WX(List<VOB> list);
+	public delegate void WX(List<RewardInfo> list);
 	public delegate void XX(List<global::Item> list);
 	public delegate void YX(KLB result);
 	#endregion
 	
 	public QY()
 	{
-		stagesByTheme = new Dictionary<string, List<XOB>>();
+		stagesByTheme = new Dictionary<string, List<StageInfo>>();
 		flagMap = new Dictionary<string, bool>();
 		waveCache = new Dictionary<int, List<List<global::UnitInfo>>>();
 	}
@@ -35,16 +37,16 @@ public sealed class QY:FU{
 	}
 	private void OnThemesList(string json)
 	{
-		allThemes = JsonMapper.ToObject<List<GPB>>(json);
-		stageThemes = new List<GPB>();
-		eliteThemes = new List<GPB>();
-		dailyThemes = new List<GPB>();
-		infiniteThemes = new List<GPB>();
-		bossThemes = new List<GPB>();
-		dailyThemeStates = new List<XPB>();
-		specialThemes = new List<GPB>();
+		allThemes = JsonMapper.ToObject<List<ThemeInfo>>(json);
+		stageThemes = new List<ThemeInfo>();
+		eliteThemes = new List<ThemeInfo>();
+		dailyThemes = new List<ThemeInfo>();
+		infiniteThemes = new List<ThemeInfo>();
+		bossThemes = new List<ThemeInfo>();
+		dailyThemeStates = new List<StageClearInfo>();
+		specialThemes = new List<ThemeInfo>();
 		
-		foreach(GPB theme in allThemes)
+		foreach(ThemeInfo theme in allThemes)
 		{
 			
 			if(theme.THEME_TYPE == "STAGE")
@@ -64,9 +66,9 @@ public sealed class QY:FU{
 		}
 	}
 	
-	public GPB B(int preTheme)
+	public ThemeInfo B(int preTheme)
 	{
-		foreach(GPB theme in specialThemes)
+		foreach(ThemeInfo theme in specialThemes)
 		{
 			if(theme.PRE_THEME == preTheme)
 				return theme;
@@ -76,21 +78,21 @@ public sealed class QY:FU{
 	
 	private void OnStageList(string json)
 	{
-		stageMap = new Dictionary<int, XOB>();
-		allStages = JsonMapper.ToObject<List<XOB>>(json);
-		stagesByTheme = new Dictionary<string, List<XOB>>();
+		stageMap = new Dictionary<int, StageInfo>();
+		allStages = JsonMapper.ToObject<List<StageInfo>>(json);
+		stagesByTheme = new Dictionary<string, List<StageInfo>>();
 		foreach (var temp in allStages)
 		{
 			stageMap[temp.STAGE] = temp;
   			if(!stagesByTheme.ContainsKey(temp.THEME.ToString() + ""))
-				stagesByTheme[temp.THEME.ToString() + ""] = new List<XOB>();
+				stagesByTheme[temp.THEME.ToString() + ""] = new List<StageInfo>();
 			stagesByTheme[temp.THEME.ToString() + ""].Add(temp);
 		}
 	}
 
-	public GPB C(int themeId)
+	public ThemeInfo C(int themeId)
 	{
-		foreach(GPB theme in allThemes)
+		foreach(ThemeInfo theme in allThemes)
 		{
 			if(theme.THEME == themeId)
 				return theme;
@@ -98,9 +100,9 @@ public sealed class QY:FU{
 		return null;
 	}
 
-	public GPB D(int themeId)
+	public ThemeInfo D(int themeId)
 	{
-		foreach(GPB theme in allThemes)
+		foreach(ThemeInfo theme in allThemes)
 		{
 			if(theme.THEME == themeId)
 				return theme;
@@ -162,7 +164,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + global::MainDataManager.gfj().gdc()));
-			battleHash = EFB.G(hash);
+			battleHash = GameExtensions.G(hash);
 		}
 		
 		QP request = new QP("battle/stage_victory");
@@ -175,7 +177,7 @@ public sealed class QY:FU{
 		request.C("ct", ct);
 		request.B("grade", grade);
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
-		request.B<string> (delegate(string response){EFB.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();global::MainDataManager.gff().B(MEB.VBB.G);}, 2f);
+		request.B<string> (delegate(string response){GameExtensions.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();global::MainDataManager.gff().B(MEB.VBB.G);}, 2f);
 			callback(ParseBattleEnd(response));},delegate(string response){TO.C(response);this.RetryStageVictory(theme,stage,grade,aliveCount,clearTime,ct,callback);});
 	}
 	private void RetryStageVictory(int theme, int stage, int grade, int aliveCount, int clearTime, string ct, VX callback)
@@ -184,7 +186,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + global::MainDataManager.gfj().gdc()));
-			battleHash = EFB.G(hash);
+			battleHash = GameExtensions.G(hash);
 		}
 		QP request = new QP("battle/stage_victory2");
 		request.B("theme", theme);
@@ -197,9 +199,9 @@ public sealed class QY:FU{
 		request.B("grade", grade);
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
 		request.B<string> (delegate(string response){
-			EFB.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);
+			GameExtensions.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);
 			global::MainDataManager.gff().B(MEB.VBB.G);callback(ParseBattleEnd(response));},delegate(string response){
-			EFB.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);
+			GameExtensions.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);
 			global::MainDataManager.gff().B(MEB.VBB.G);callback(ParseBattleEnd(response));});
 	}
 	
@@ -258,7 +260,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + "_" + killCount + global::MainDataManager.gfj().gdc()));
-			battleHash = EFB.G(hash);
+			battleHash = GameExtensions.G(hash);
 		}
 		
 		QP request = new QP("battle/end_dungeon_infinite");
@@ -279,7 +281,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + "_" + killCount + global::MainDataManager.gfj().gdc()));
-			battleHash = EFB.G(hash);
+			battleHash = GameExtensions.G(hash);
 		}
 		
 		QP request = new QP("battle/end_dungeon_infinite2");
@@ -313,7 +315,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + global::MainDataManager.gfj().gdc()));
-			battleHash = EFB.G(hash);
+			battleHash = GameExtensions.G(hash);
 		}
 		
 		QP request = new QP("battle/stage_defeat");
@@ -333,7 +335,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + global::MainDataManager.gfj().gdc()));
-			battleHash = EFB.G(hash);
+			battleHash = GameExtensions.G(hash);
 		}
 		
 		QP request = new QP("battle/stage_defeat2");
@@ -345,7 +347,7 @@ public sealed class QY:FU{
 		request.C("battle_id2", battleHash);
 		request.C("ct", ct);
 		request.C("bsd", HK.B(global::BattleScript.instance.Q()));
-		request.B<string> (delegate(string response){EFB.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);callback(this.ParseBattleEnd(response));}, delegate(string response){EFB.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);callback(this.ParseBattleEnd(response));});
+		request.B<string> (delegate(string response){GameExtensions.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);callback(this.ParseBattleEnd(response));}, delegate(string response){GameExtensions.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);callback(this.ParseBattleEnd(response));});
 	}
 
 	public bool gis(int key)
@@ -356,13 +358,13 @@ public sealed class QY:FU{
 		return false;
 	}
 
-	public XOB B(int theme, int stage)
+	public StageInfo B(int theme, int stage)
 	{
 		if(stageMap.ContainsKey(stage))
 			return stageMap[stage];
 		return null;
 	}
-	public XOB git(int stage)
+	public StageInfo git(int stage)
 	{
 		return B(0, stage);
 	}
@@ -391,27 +393,27 @@ public sealed class QY:FU{
 		RequestStageDefeat(theme, stage, wave, clearTime, ct, callback);
 	}
 
-	public List<GPB> B()
+	public List<ThemeInfo> B()
 	{
 		return stageThemes;
 	}
 
-	public List<GPB> C()
+	public List<ThemeInfo> C()
 	{
 		return eliteThemes;
 	}
 
-	public List<GPB> D()
+	public List<ThemeInfo> D()
 	{
 		return dailyThemes;
 	}
 
-	public List<GPB> E()
+	public List<ThemeInfo> E()
 	{
 		return infiniteThemes;
 	}
 
-	public List<GPB> G()
+	public List<ThemeInfo> G()
 	{
 		return bossThemes;
 	}
@@ -420,7 +422,7 @@ public sealed class QY:FU{
 	{
 	}
 
-	public List<XOB> giv(int theme)
+	public List<StageInfo> giv(int theme)
 	{
 		if (stagesByTheme.ContainsKey(theme + ""))
 			return stagesByTheme[theme + ""];
@@ -469,21 +471,21 @@ public sealed class QY:FU{
 		}, null);
 	}
 
-	public XOB gjb()
+	public StageInfo gjb()
 	{
-		int stage = CR.gbn("BATTLE_STAGE");
-		int theme = CR.gbn("BATTLE_THEME");
+		int stage = PlayerPrefsUtil.gbn("BATTLE_STAGE");
+		int theme = PlayerPrefsUtil.gbn("BATTLE_THEME");
 		return B(theme, stage);
 	}
 
 	public int giy()
 	{
-		return CR.gbn("BATTLE_STAGE");
+		return PlayerPrefsUtil.gbn("BATTLE_STAGE");
 	}
 
-	private List<VOB> ParseRewardList(string json)
+	private List<RewardInfo> ParseRewardList(string json)
 	{
-		List<VOB> rewards = JsonMapper.ToObject<List<VOB>>(json);
+		List<RewardInfo> rewards = JsonMapper.ToObject<List<RewardInfo>>(json);
 		
 		return rewards;
 	}
@@ -496,9 +498,9 @@ public sealed class QY:FU{
 		request.B(delegate(string response){callback(ParseBossReward(response));}, null);
 	}
 
-	private List<VOB> ParseBossReward(string json)
+	private List<RewardInfo> ParseBossReward(string json)
 	{
-		List<VOB> rewards = JsonMapper.ToObject<List<VOB>>(json);
+		List<RewardInfo> rewards = JsonMapper.ToObject<List<RewardInfo>>(json);
 		
 		return rewards;
 	}
@@ -507,7 +509,7 @@ public sealed class QY:FU{
 	public void B(int stage, WX callback)
 	{
 		if(essenceRewardCache == null)
-			essenceRewardCache = new Dictionary<int, List<VOB>>();
+			essenceRewardCache = new Dictionary<int, List<RewardInfo>>();
 		
 		if(essenceRewardCache.ContainsKey(stage))
 		{
@@ -520,9 +522,9 @@ public sealed class QY:FU{
 			request.B(delegate(string response){callback(CacheEssenceReward(stage, response));}, null);
 		}
 	}
-	private List<VOB> CacheEssenceReward(int stage, string json)
+	private List<RewardInfo> CacheEssenceReward(int stage, string json)
 	{
-		 List<VOB> rewards = JsonMapper.ToObject<List<VOB>>(json);
+		 List<RewardInfo> rewards = JsonMapper.ToObject<List<RewardInfo>>(json);
 		
 		
 		essenceRewardCache[stage] = rewards;
@@ -560,45 +562,45 @@ public sealed class QY:FU{
 		return selectedValue;
 	}
 	
-	private GPB selectedTheme;
+	private ThemeInfo selectedTheme;
 	
-	public void B(GPB theme)
+	public void B(ThemeInfo theme)
 	{
 		selectedTheme = theme;
 	}
 	
-	public GPB giz()
+	public ThemeInfo giz()
 	{
 		return selectedTheme;
 	}
 	
-	private XOB currentStage;
+	private StageInfo currentStage;
 
-	public void B(XOB stage)
+	public void B(StageInfo stage)
 	{
 		currentStage = stage;
 	}
 	
-	private XOB selectedStage;
+	private StageInfo selectedStage;
 
-	public void C(XOB stage)
+	public void C(StageInfo stage)
 	{
 		selectedStage = stage;
 	}
 	
-	public XOB gjf()
+	public StageInfo gjf()
 	{
 		return selectedStage;
 	}
     
-    private GPB savedTheme;
+    private ThemeInfo savedTheme;
 
-	public void C(GPB theme)
+	public void C(ThemeInfo theme)
 	{
 		savedTheme = theme;
 	}
     
-    public GPB gjd()
+    public ThemeInfo gjd()
 	{
 		return savedTheme;
 	}
@@ -615,7 +617,7 @@ public sealed class QY:FU{
 		return battleFlag;
 	}
 
-	public XOB gjg()
+	public StageInfo gjg()
 	{
 		return currentStage;
 	}
@@ -639,15 +641,15 @@ public sealed class QY:FU{
 		request.C<VLB>(callback, null);
 	}
 	
-	public void B(Action<List<XPB>> callback)
+	public void B(Action<List<StageClearInfo>> callback)
 	{
 		bool needsReload = false;
-		foreach (XPB state in dailyThemeStates)
+		foreach (StageClearInfo state in dailyThemeStates)
 		{
 			if (string.IsNullOrEmpty(state.RESET_TYPE))
 				continue;
  
-			SOB reset = global::MainDataManager.gff().gnb(state.RESET_TYPE);
+			ResetTimeInfo reset = global::MainDataManager.gff().gnb(state.RESET_TYPE);
 			if (reset == null || reset.B().TotalSeconds < 0.0)
 			{
 				global::MainDataManager.gff().J();
@@ -660,7 +662,7 @@ public sealed class QY:FU{
 		{
 			
 			QP request = new QP("theme/daily_theme_onoff");
-			request.C(delegate(List<XPB> states){ dailyThemeStates = states;
+			request.C(delegate(List<StageClearInfo> states){ dailyThemeStates = states;
 				
 				callback(dailyThemeStates);}, null);
 		}
@@ -668,40 +670,40 @@ public sealed class QY:FU{
 			callback(dailyThemeStates);
 	}
 	
-	public void B(int stage, Action<WPB> callback)
+	public void B(int stage, Action<UserStageInfo> callback)
 	{
 		QP request = new QP("stage/reset_elite_stage");
 		request.B("stage", stage);
-		request.C<WPB>(callback, null);
+		request.C<UserStageInfo>(callback, null);
 	}
 	
-	private Dictionary<int , XOB> stageMap;
+	private Dictionary<int , StageInfo> stageMap;
 	
 	private Dictionary<string , bool> flagMap;
 	
-	private Dictionary<string, List<XOB>> stagesByTheme;
+	private Dictionary<string, List<StageInfo>> stagesByTheme;
 	
 	private Dictionary<int, List<List<global::UnitInfo>>> waveCache;
 	
-	private List<GPB> stageThemes;
+	private List<ThemeInfo> stageThemes;
 	
-	private List<GPB> eliteThemes;
+	private List<ThemeInfo> eliteThemes;
 	
-	private List<GPB> dailyThemes;
+	private List<ThemeInfo> dailyThemes;
 	
-	private List<GPB> infiniteThemes;
+	private List<ThemeInfo> infiniteThemes;
 	
-	private List<GPB> bossThemes;
+	private List<ThemeInfo> bossThemes;
 	
-	private List<XPB> dailyThemeStates;
+	private List<StageClearInfo> dailyThemeStates;
 	
-	private List<GPB> specialThemes;
+	private List<ThemeInfo> specialThemes;
 	
-	private List<GPB> allThemes;
+	private List<ThemeInfo> allThemes;
 	
-    private List<XOB> allStages;
+    private List<StageInfo> allStages;
 	
-	private Dictionary<int, List<VOB>> essenceRewardCache;
+	private Dictionary<int, List<RewardInfo>> essenceRewardCache;
 }
 }
 #endregion

@@ -1,4 +1,6 @@
 using UnityEngine;
+using A;
+using Util;
 
 public class RuneSettingController : MonoBehaviour {
 	public GameObject[] tutorialLayers;
@@ -51,7 +53,7 @@ public class RuneSettingController : MonoBehaviour {
 		rlc.setTutorialList ();
 
 		int master_rune_idx = MainDataManager.gfl().gjj ();
-		UOB master_rune = MainDataManager.gfl().gjh(master_rune_idx);
+		RuneInfo master_rune = MainDataManager.gfl().gjh(master_rune_idx);
 		runeDescLabel.text = MR.B (runeDescLabel.text).Replace ("_RUNE_NAME_", master_rune.NAME);
 
 		tutorialLayers [0].SetActive (false);
@@ -90,7 +92,7 @@ public class RuneSettingController : MonoBehaviour {
 		tutorialLayers [3].SetActive (false);
 		tutorialLayers [4].SetActive (true);
 
-		EFB.B (this , ()=> {
+		GameExtensions.B (this , ()=> {
 			RR.B ("02_01_Stage/Stage/Stage_Theme_1").GetComponent<StageThemeController> ().setPositionIndex (2);
 		}, 0.5f);
 	}

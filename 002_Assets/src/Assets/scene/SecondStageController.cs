@@ -1,4 +1,5 @@
 using UnityEngine;
+using Util;
 
 public class SecondStageController : MonoBehaviour {
 	public MenuController menuController;
@@ -15,7 +16,7 @@ public class SecondStageController : MonoBehaviour {
 			tutorialLayers[0].SetActive(false);
 			tutorialLayers[1].SetActive(true);
 		}else{
-			EFB.B (this , clickTeamPosition , 0.3f);
+			GameExtensions.B (this , clickTeamPosition , 0.3f);
 
 		}
 	}
@@ -42,7 +43,7 @@ public class SecondStageController : MonoBehaviour {
 		tutorialLayers[2].SetActive(false);
 		tutorialLayers[3].SetActive(true);
 		
-		EFB.B (this , ()=> {
+		GameExtensions.B (this , ()=> {
 			RR.B ("02_01_Stage/Stage/Stage_Theme_1").GetComponent<StageThemeController> ().setPositionIndex (1);
 		}, 0.5f);
 	}

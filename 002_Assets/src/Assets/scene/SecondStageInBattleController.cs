@@ -1,4 +1,5 @@
 using UnityEngine;
+using Util;
 
 public class SecondStageInBattleController : MonoBehaviour {
 	public BattleScript battleScript;
@@ -7,14 +8,14 @@ public class SecondStageInBattleController : MonoBehaviour {
 		BattleScript.instance.ftm (false);
 		battleScript = BattleScript.instance;
 
-		EFB.B (this , ()=> {
+		GameExtensions.B (this , ()=> {
 			gameObject.SendMessage ("BTN_next"); 
 			battleScript.QB ();
 		}, 2f);
 	}
 
 	void pauseScene(){
-		EFB.B (this , ()=> {
+		GameExtensions.B (this , ()=> {
 			battleScript.QB ();
 		}, 1f);
 	}

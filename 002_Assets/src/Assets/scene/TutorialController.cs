@@ -1,13 +1,16 @@
 using UnityEngine;
 using Belvoto;
 using MEC;
+using A;
+using GameCore;
+using Util;
 
 public partial class TutorialController : MonoBehaviour {
 	public DialogueController dialogueController;
 	bool is_t = true;
 
 	// 지금 튜토리얼 내용들
-	KPB nowTutorial;
+	TutorialInfo nowTutorial;
 
 	GameObject lastLayer;
 
@@ -16,10 +19,10 @@ public partial class TutorialController : MonoBehaviour {
 		if(!MainDataManager.is_started){
 			if(FX.chm){
 				if(MainDataManager.gfp().mLoginType != LCK.DDB){
-					CR.gbq ("CHECK_LEAD_LINE", 1, true);
+					PlayerPrefsUtil.gbq ("CHECK_LEAD_LINE", 1, true);
 					MainDataManager.gfp().B(() =>
 					{
-						CR.B ("CHECK_LEAD_LINE", true);
+						PlayerPrefsUtil.B ("CHECK_LEAD_LINE", true);
 						checkTutorial();
 					}, true);
 				}else{
@@ -47,11 +50,11 @@ public partial class TutorialController : MonoBehaviour {
 		if(MainDataManager.gfo() != null){
 			MainDataManager.gfo ().B (doTutorial);
 		}else{
-			EFB.B (this, checkTutorial, 1f);
+			GameExtensions.B (this, checkTutorial, 1f);
 		}
 	}
 	
-	public void doTutorial(KPB tutorial){
+	public void doTutorial(TutorialInfo tutorial){
 		if(tutorial == null ){
 			return;
 		}
@@ -59,7 +62,7 @@ public partial class TutorialController : MonoBehaviour {
 		if(tutorial.MAIN_TUTO_IDX == 0){
 			if(tutorial.SUB_TUTO_IDX == -10){
 				long uSEQ = MainDataManager.gff().gmq().USER_SEQ;
-				CR.gbq ("TUTORIAL_" + uSEQ , 1, false);
+				PlayerPrefsUtil.gbq ("TUTORIAL_" + uSEQ , 1, false);
 				MainDataManager.gfo().C(0, 1, "DOING", (r) =>{
 				});
 				tutorial.SUB_TUTO_IDX = 1;
@@ -74,7 +77,7 @@ public partial class TutorialController : MonoBehaviour {
 	}
 	
 	// 튜토리얼 출력
-	private void showNpc(KPB tuto){
+	private void showNpc(TutorialInfo tuto){
 		// 대화창 가져오가(튜토 NPC)
 		dialogueController.gameObject.SetActive(true);
 		dialogueController.setTutorial(tuto); 	// 대화 만들기
@@ -113,9 +116,9 @@ public partial class TutorialController : MonoBehaviour {
 		int tuto = 0;
 		if(nowTutorial != null){
 			tuto = nowTutorial.SUB_TUTO_IDX;
-			CR.gbq ("TUTORIAL_" + uSEQ , tuto, false );
+			PlayerPrefsUtil.gbq ("TUTORIAL_" + uSEQ , tuto, false );
 		} else {
-			tuto = CR.gbn ( "TUTORIAL_" + uSEQ );
+			tuto = PlayerPrefsUtil.gbn ( "TUTORIAL_" + uSEQ );
 		}
 
 		if(tuto > 0){
@@ -132,7 +135,7 @@ public partial class TutorialController : MonoBehaviour {
 		}
 
 		long uSEQ = MainDataManager.gff ().gmq().USER_SEQ;
-		int tuto = CR.gbn ( "TUTORIAL_" + uSEQ );
+		int tuto = PlayerPrefsUtil.gbn ( "TUTORIAL_" + uSEQ );
 		if(tuto < 0){
 			return;
 		}

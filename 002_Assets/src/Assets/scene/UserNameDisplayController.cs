@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class UserNameDisplayController : MonoBehaviour {
 
@@ -7,7 +8,7 @@ public class UserNameDisplayController : MonoBehaviour {
 	void OnEnable () {
 		if(userNameLabel != null){
 			string text = MR.B ("[208000]_NAME_[-]님 이군요.");
-			TPB user = MainDataManager.gff ().gmq();
+			UserLoginInfo user = MainDataManager.gff ().gmq();
 			userNameLabel.text = text.Replace("_NAME_", user.USER_NAME);
 		}
 	}

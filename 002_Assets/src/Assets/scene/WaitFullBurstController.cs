@@ -1,4 +1,5 @@
 using UnityEngine;
+using Util;
 
 public partial class WaitFullBurstController : MonoBehaviour {
 	BattleScript battleScript;
@@ -11,14 +12,14 @@ public partial class WaitFullBurstController : MonoBehaviour {
 		team = battleScript.ftc ();
 		team.C += burstCheck;
 		
-		EFB.B (MainDataManager.instance, fullBurst, 1f);
+		GameExtensions.B (MainDataManager.instance, fullBurst, 1f);
 	}
 
 	void burstCheck(int amount){
 		bool check = amount >= team.ajg.ahy.B;
 		// Check condition
 		if(check){
-			EFB.B (this, ()=> {
+			GameExtensions.B (this, ()=> {
 				gameObject.SendMessage ("BTN_next");
 				pauseScene();
 			}, 1f);

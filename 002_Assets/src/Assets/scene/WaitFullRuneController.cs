@@ -1,4 +1,5 @@
 using UnityEngine;
+using Util;
 
 public partial class WaitFullRuneController : MonoBehaviour {
 	BattleScript battleScript;
@@ -11,7 +12,7 @@ public partial class WaitFullRuneController : MonoBehaviour {
 		team = battleScript.ftc ();
 		team.ajt.B += runeCheck;
 		
-		EFB.B (MainDataManager.instance, fullBurst, 1f);
+		GameExtensions.B (MainDataManager.instance, fullBurst, 1f);
 	}
 
 	void runeCheck(){
@@ -19,7 +20,7 @@ public partial class WaitFullRuneController : MonoBehaviour {
 		// Check condition
 		
 		if(check){
-			EFB.B (this, ()=> {
+			GameExtensions.B (this, ()=> {
 				gameObject.SendMessage ("BTN_next");
 				pauseScene();
 			}, 1f);

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using LitJson2;
 using UnityEngine;
+using Util;
 namespace A
 {
 	public sealed class MN
@@ -65,7 +66,7 @@ namespace A
 					request.autoJobSkill = false;
 					request.runeSkillIndex = MainDataManager.gfl().gjj();
 					string json = JsonMapper.ToJson(request);
-					socket.B('I', EFB.gph(json));
+					socket.B('I', GameExtensions.gph(json));
 					if (resultSender != null)
 					{
 						resultSender();

@@ -2,6 +2,7 @@ using A;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Util;
 
 public class AchievementResultMainController : MonoBehaviour
 {
@@ -9,10 +10,10 @@ public class AchievementResultMainController : MonoBehaviour
     public GameObject Type2Layer;
     public GameObject Type3Layer;
     private bool show;
-    private PPB user_achiev;
+    private UserAchievement user_achiev;
     private CMB achievement;
-    private List<PPB> done_list;
-    private PPB param_ua;
+    private List<UserAchievement> done_list;
+    private UserAchievement param_ua;
     private int cnt;
     private bool didGetReward;
 
@@ -29,37 +30,37 @@ public class AchievementResultMainController : MonoBehaviour
         this.show = false;
     }
 
-    public void setAchievement(PPB user_achiev)
+    public void setAchievement(UserAchievement user_achiev)
     {
         this.param_ua = user_achiev;
         MainDataManager.gff().B(user_achiev);
         this.show = true;
         if (this.done_list == null)
         {
-            this.done_list = new List<PPB>();
+            this.done_list = new List<UserAchievement>();
         }
         bool flag = true;
         if (this.user_achiev != null && this.user_achiev.ACHIEVEMENT_IDX == user_achiev.ACHIEVEMENT_IDX)
         {
             flag = false;
         }
-        using (List<PPB>.Enumerator enumerator = this.done_list.GetEnumerator())
+        using (List<UserAchievement>.Enumerator enumerator = this.done_list.GetEnumerator())
         {
             while (enumerator.MoveNext())
             {
-                PPB current = enumerator.Current;
+                UserAchievement current = enumerator.Current;
                 if (current.ACHIEVEMENT_IDX == user_achiev.ACHIEVEMENT_IDX)
                     flag = false;
             }
         }
         if (flag)
             this.done_list.Add(user_achiev);
-        EFB.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
+        GameExtensions.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
     }
 
     public void drawDone()
     {
-        PPB pending = MainDataManager.gff().gmz();
+        UserAchievement pending = MainDataManager.gff().gmz();
         if (pending != null)
         {
             if ((object)this.param_ua != (object)pending)
@@ -67,7 +68,7 @@ public class AchievementResultMainController : MonoBehaviour
         }
         if (!this.checkGameObjects())
         {
-            EFB.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
+            GameExtensions.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
         }
         else
         {
@@ -78,11 +79,11 @@ public class AchievementResultMainController : MonoBehaviour
             int num = 0;
             if ((UnityEngine.Object)GameObject.Find("New_Result_Victory(Clone)") != (UnityEngine.Object)null)
             {
-                using (List<PPB>.Enumerator enumerator = this.done_list.GetEnumerator())
+                using (List<UserAchievement>.Enumerator enumerator = this.done_list.GetEnumerator())
                 {
                     while (enumerator.MoveNext())
                     {
-                        PPB current = enumerator.Current;
+                        UserAchievement current = enumerator.Current;
                         if (current.get_B().SUMMARY_KEY == "ACTIVE_STAGE" || current.get_B().SUMMARY_KEY == "ELITE_ACTIVE_STAGE")
                             break;
                         ++num;
@@ -90,7 +91,7 @@ public class AchievementResultMainController : MonoBehaviour
                 }
                 if (num >= this.done_list.Count)
                 {
-                    EFB.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
+                    GameExtensions.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
                     return;
                 }
             }
@@ -109,7 +110,7 @@ public class AchievementResultMainController : MonoBehaviour
                 gameObject.transform.localPosition = new Vector3(0.0f, 0.0f, (float)(-100000 - this.cnt * 100));
                 gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
                 gameObject.SendMessage("setAchievement", (object)this.user_achiev);
-                EFB.B((MonoBehaviour)this, (Action)(() => this.getReward()), 2f);
+                GameExtensions.B((MonoBehaviour)this, (Action)(() => this.getReward()), 2f);
             }
             else if (this.achievement.RESULT_DP_TYPE == "1")
             {
@@ -214,7 +215,7 @@ public class AchievementResultMainController : MonoBehaviour
 
     public void checkElitePlayed()
     {
-        WPB wpb = MainDataManager.gff().B(1000, 1000);
+        UserStageInfo wpb = MainDataManager.gff().B(1000, 1000);
         if (wpb != null && wpb.STATUS != "ACTIVE")
         {
             TO.B((object)"Elite played!");

@@ -1,6 +1,7 @@
 using A;
 using System;
 using UnityEngine;
+using Util;
 
 public class AttendController : MonoBehaviour
 {
@@ -49,11 +50,11 @@ public class AttendController : MonoBehaviour
         resourceLayer.SetActive(true);
         if (attend_reward.REWARD_TYPE == "SUMMON")
         {
-            CPB summon = MainDataManager.gfn().ghr(attend_reward.REWARD_VALUE);
+            SummonInfo summon = MainDataManager.gfn().ghr(attend_reward.REWARD_VALUE);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            EFB.B<UISprite>(resourceLayer.transform, "Sprite").spriteName = summon.get_B();
-            EFB.B<UILabel>(resourceLayer.transform, "Label").text = summon.TITLE;
+            GameExtensions.B<UISprite>(resourceLayer.transform, "Sprite").spriteName = summon.get_B();
+            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = summon.TITLE;
         }
         else if (attend_reward.REWARD_TYPE.Equals("HERO"))
         {
@@ -61,11 +62,11 @@ public class AttendController : MonoBehaviour
             unitInfo = MainDataManager.gfn().ggz(rewardValue1);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            SR.C(EFB.B<UISprite>(resourceLayer.transform, "Frame"), unitInfo);
-            SR.B(EFB.B<UISlider>(resourceLayer.transform, "Rank"), unitInfo);
-            EFB.B<UILabel>(resourceLayer.transform, "Label").text = unitInfo.HERO_NAME;
-            EFB.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = unitInfo.RANK / 7f;
-            EFB.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = unitInfo.SPRITE_NAME;
+            SR.C(GameExtensions.B<UISprite>(resourceLayer.transform, "Frame"), unitInfo);
+            SR.B(GameExtensions.B<UISlider>(resourceLayer.transform, "Rank"), unitInfo);
+            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = unitInfo.HERO_NAME;
+            GameExtensions.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = unitInfo.RANK / 7f;
+            GameExtensions.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = unitInfo.SPRITE_NAME;
         }
         else if (attend_reward.REWARD_TYPE.Equals("ITEM"))
         {
@@ -73,9 +74,9 @@ public class AttendController : MonoBehaviour
             item = MainDataManager.gfn().ghb(rewardValue2);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            EFB.B<UILabel>(resourceLayer.transform, "Label").text = item.NAME;
-            EFB.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = item.RANK / 7f;
-            EFB.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = item.get_B();
+            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = item.NAME;
+            GameExtensions.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = item.RANK / 7f;
+            GameExtensions.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = item.get_B();
         }
         else if (attend_reward.REWARD_TYPE.Equals("ACCESSORY"))
         {
@@ -83,9 +84,9 @@ public class AttendController : MonoBehaviour
             accessory = MainDataManager.gfn().ghg(rewardValue3);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            EFB.B<UILabel>(resourceLayer.transform, "Label").text = accessory.NAME;
-            EFB.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = accessory.GRADE / 7f;
-            EFB.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = accessory.get_D();
+            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = accessory.NAME;
+            GameExtensions.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = accessory.GRADE / 7f;
+            GameExtensions.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = accessory.get_D();
         }
         else if (attend_reward.REWARD_TYPE.Equals("ESSENCE"))
         {
@@ -93,14 +94,14 @@ public class AttendController : MonoBehaviour
             essence = MainDataManager.gfn().ghi(rewardValue4);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            EFB.B<UILabel>(resourceLayer.transform, "Label").text = essence.NAME;
-            EFB.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = essence.RANK / 7f;
-            EFB.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = essence.get_B();
+            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = essence.NAME;
+            GameExtensions.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = essence.RANK / 7f;
+            GameExtensions.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = essence.get_B();
         }
         else
         {
-            JR.B(EFB.B<UISprite>(resourceLayer.transform, "Sprite"), attend_reward.REWARD_TYPE);
-            EFB.B<UILabel>(resourceLayer.transform, "Label").text = string.Format("{0:#,0}", (object)attend_reward.REWARD_VALUE);
+            JR.B(GameExtensions.B<UISprite>(resourceLayer.transform, "Sprite"), attend_reward.REWARD_TYPE);
+            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = string.Format("{0:#,0}", (object)attend_reward.REWARD_VALUE);
         }
     }
 

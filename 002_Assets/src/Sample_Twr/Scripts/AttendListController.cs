@@ -2,6 +2,7 @@ using A;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using Util;
 
 public class AttendListController : MonoBehaviour
 {
@@ -103,7 +104,7 @@ public class AttendListController : MonoBehaviour
             for (int index = 0; index < this.ca.CONTINUE_ATTEND - 1; ++index)
                 this.attCtrlList[index].setRewardCheck();
             this.check_idx = this.ca.CONTINUE_ATTEND - 1;
-            EFB.B((MonoBehaviour)this, new Action(this.todayCheck), this.todayCheckDelay);
+            GameExtensions.B((MonoBehaviour)this, new Action(this.todayCheck), this.todayCheckDelay);
         }
         else
         {

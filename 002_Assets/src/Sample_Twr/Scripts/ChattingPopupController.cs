@@ -1,6 +1,7 @@
 using A;
 using System;
 using UnityEngine;
+using Util;
 
 public class ChattingPopupController : MonoBehaviour
 {
@@ -12,7 +13,7 @@ public class ChattingPopupController : MonoBehaviour
     private void OnEnable()
     {
         this.grid.Reposition();
-        EFB.B((MonoBehaviour)MainDataManager.instance, (Action)(() => this.gameObject.transform.parent.GetComponent<WorldmapChattingController>().setScrollLast()), 0.4f);
+        GameExtensions.B((MonoBehaviour)MainDataManager.instance, (Action)(() => this.gameObject.transform.parent.GetComponent<WorldmapChattingController>().setScrollLast()), 0.4f);
         this.setTab();
         this.gameObject.transform.parent.SendMessage("initTab");
     }

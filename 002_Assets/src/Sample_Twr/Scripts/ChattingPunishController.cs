@@ -13,7 +13,7 @@ public class ChattingPunishController : MonoBehaviour
     {
         this.normalLayer.SetActive(true);
         this.punishLayer.SetActive(false);
-        TPB punishInfo = MainDataManager.gff().gmq();
+        UserLoginInfo punishInfo = MainDataManager.gff().gmq();
         if (punishInfo.PUNISH_TYPE == "CHATTING")
         {
             DateTime dateTime1 = DateTime.Parse(punishInfo.PUNISH_END_AT);

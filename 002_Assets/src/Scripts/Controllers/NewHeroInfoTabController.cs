@@ -113,7 +113,7 @@ public class NewHeroInfoTabController : MonoBehaviour {
 
     public void setBuildUpLayer()
     {
-        MPB s_data = MainDataManager.gfg().glx(unit.UNIT_SEQ);
+        UserTraining s_data = MainDataManager.gfg().glx(unit.UNIT_SEQ);
         if (s_data != null)
         {
             MainViewController.ToastAlert(MR.B("훈련 중에는 이용할 수 없습니다."));
@@ -136,7 +136,7 @@ public class NewHeroInfoTabController : MonoBehaviour {
 	}
 
 	public void setRankUpLayer() {
-        MPB s_data = MainDataManager.gfg().glx(unit.UNIT_SEQ);
+        UserTraining s_data = MainDataManager.gfg().glx(unit.UNIT_SEQ);
         if (s_data != null)
         {
             MainViewController.ToastAlert(MR.B("훈련 중에는 이용할 수 없습니다."));

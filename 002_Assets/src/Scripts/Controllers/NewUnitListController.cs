@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using Util;
 
 public partial class NewUnitListController : MonoBehaviour {
 	public UIGrid UnitGrid;
@@ -32,7 +33,7 @@ public partial class NewUnitListController : MonoBehaviour {
 			unitCardController.updateUnit(unitInfo);
 		}
 
-		EFB.B(this, UnitGrid.Reposition, 0.2f);
+		GameExtensions.B(this, UnitGrid.Reposition, 0.2f);
 	}
 
 	void setUnitEquipUpdate(UnitInfo unitInfo) {
@@ -57,7 +58,7 @@ public partial class NewUnitListController : MonoBehaviour {
 			unitCardController.setUnit(unitInfo);
 		}
 
-        EFB.B(this, bln, 0.3f);
+        GameExtensions.B(this, bln, 0.3f);
 
         setCountLabel();
 	}
@@ -70,7 +71,7 @@ public partial class NewUnitListController : MonoBehaviour {
     }
 
 	void clearUnits() {
-		EFB.B(UnitGrid);
+		GameExtensions.B(UnitGrid);
 	}
 
 	void makeUnitCard(KNB hero) {

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using A;
 using A.MEB;
+using Util;
 
 public partial class RankUpMonsterListController : MonoBehaviour {
     public UIGrid MonsterGrid;
@@ -91,7 +92,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 			}
 		}
 		
-		EFB.B(this, blo, 0.3f);
+		GameExtensions.B(this, blo, 0.3f);
 		
 		setMonsterCountLabel();
 
@@ -127,7 +128,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
             }
 		}
 		
-		EFB.B(this, blp, 0.3f);
+		GameExtensions.B(this, blp, 0.3f);
 		
 		setMonsterCountLabel();
 	}
@@ -141,7 +142,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 	}
 
 	void clearUnits() {
-		EFB.B(MonsterGrid);
+		GameExtensions.B(MonsterGrid);
 	}
 	
 	void makeMonsterCard(UnitInfo monster) {
@@ -252,7 +253,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 			return;
 		}
 
-		VPB userInfo = MainDataManager.gff().gmp();
+		UserInfo userInfo = MainDataManager.gff().gmp();
 		if (userInfo.GOLD < cost) {
 			GameObject.Find("00_Common")
 				.GetComponent<MainViewController>()

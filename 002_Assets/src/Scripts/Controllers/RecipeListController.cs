@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using A;
 using A.MEB;
+using Util;
 
 public class RecipeListController : MonoBehaviour {
     public UIGrid RecipeItemGrid;
@@ -9,7 +10,7 @@ public class RecipeListController : MonoBehaviour {
 	public GameObject ParentObject;
 
 	public void setRecipeList(UnitInfo unit, int slot_idx) {
-		EFB.B(RecipeItemGrid);
+		GameExtensions.B(RecipeItemGrid);
 		
 		List<Item> itemList = MainDataManager.gfn().B(unit, slot_idx);
 		

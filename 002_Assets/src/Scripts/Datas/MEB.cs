@@ -4,6 +4,8 @@ using LitJson2;
   using System.Collections;
   using System.Collections.Generic;
   using UnityEngine;
+  using GameCore;
+  using Util;
   public sealed class MEB : FU {
     public bool crq = true;
 
@@ -13,31 +15,31 @@ using LitJson2;
 
     private string savedText = string.Empty;
 
-    private VPB resource = null;
+    private UserInfo resource = null;
 
-    private TPB userInfo = null;
+    private UserLoginInfo userInfo = null;
 
     private string essenceLastAt = string.Empty;
 
     private string pendingFlow;
 
-    private List<LOB> gemProducts = new List<LOB>();
+    private List<StoreProductInfo> gemProducts = new List<StoreProductInfo>();
 
-    private List<LOB> popupProducts = new List<LOB>();
+    private List<StoreProductInfo> popupProducts = new List<StoreProductInfo>();
 
-    private List<LOB> eventPopupProducts = new List<LOB>();
+    private List<StoreProductInfo> eventPopupProducts = new List<StoreProductInfo>();
 
-    private List<LOB> goldProducts = new List<LOB>();
+    private List<StoreProductInfo> goldProducts = new List<StoreProductInfo>();
 
-    private List<LOB> ticketProducts = new List<LOB>();
+    private List<StoreProductInfo> ticketProducts = new List<StoreProductInfo>();
 
-    private List<LOB> leagueTicketProducts = new List<LOB>();
+    private List<StoreProductInfo> leagueTicketProducts = new List<StoreProductInfo>();
 
-    private Dictionary<int, Dictionary<int, WPB>> userStages = new Dictionary<int, Dictionary<int, WPB>>();
+    private Dictionary<int, Dictionary<int, UserStageInfo>> userStages = new Dictionary<int, Dictionary<int, UserStageInfo>>();
 
     private Dictionary<string, bool> themeClears = new Dictionary<string, bool>();
 
-    private Dictionary<int, XPB> userThemes = new Dictionary<int, XPB>();
+    private Dictionary<int, StageClearInfo> userThemes = new Dictionary<int, StageClearInfo>();
 
     private Dictionary<int, bool> loadedThemes = new Dictionary<int, bool>();
 
@@ -54,13 +56,13 @@ using LitJson2;
 
     public TimeSpan cre = default(TimeSpan);
 
-    private OPB userAccount = null;
+    private UserAccount userAccount = null;
 
     private int lastTheme;
 
     private int messageCount = 0;
 
-    private Dictionary<string, SOB> resetTimes;
+    private Dictionary<string, ResetTimeInfo> resetTimes;
 
     private MNB maxKill = null;
 
@@ -84,37 +86,37 @@ using LitJson2;
 
     private List<Listener> listeners = new List<Listener>();
 
-    private Dictionary<string, BPB> summonProducts;
+    private Dictionary<string, SummonProductInfo> summonProducts;
 
     private bool achievementReady;
 
     private bool dailyMissionReady;
 
-    private List<PPB> achievements;
+    private List<UserAchievement> achievements;
 
-    private List<PPB> dailyMissions;
+    private List<UserAchievement> dailyMissions;
 
-    private List<SPB> essenceList;
+    private List<UserEssence> essenceList;
 
-    private Dictionary<int, SPB> essences;
+    private Dictionary<int, UserEssence> essences;
 
-    private Dictionary<string, GOB> markets;
+    private Dictionary<string, MarketInfo> markets;
 
     private Dictionary<string, bool> exchangeNeedsRefresh;
 
-    private TOB ticketExchange = null;
+    private ResourceChargeInfo ticketExchange = null;
 
-    private TOB leagueTicketExchange = null;
+    private ResourceChargeInfo leagueTicketExchange = null;
 
-    private TOB goldExchange = null;
+    private ResourceChargeInfo goldExchange = null;
 
     private List<MMB> packages = null;
 
     private bool optionFlag;
 
-    private Dictionary<string, JPB> tryCounts = new Dictionary<string, JPB>();
+    private Dictionary<string, TryCountResult> tryCounts = new Dictionary<string, TryCountResult>();
 
-    private UPB quest = null;
+    private UserQuest quest = null;
 
     private string savedCode = string.Empty;
 
@@ -126,7 +128,7 @@ using LitJson2;
 
     private int storedValueC = 0;
 
-    private PPB selectedAchievement;
+    private UserAchievement selectedAchievement;
 
     private int lastNormalStage = 0;
 
@@ -181,7 +183,7 @@ using LitJson2;
     }
 
     private void OnBulkMessage(string response) {
-      EFB.B((MonoBehaviour) global::MainDataManager.instance, new Action(this.RequestBulkMessage), 300f);
+      GameExtensions.B((MonoBehaviour) global::MainDataManager.instance, new Action(this.RequestBulkMessage), 300f);
     }
 
     public void D() {
@@ -195,7 +197,7 @@ using LitJson2;
     }
 
     private void OnTicketUpdated(string response) {
-      EFB.B((MonoBehaviour) global::MainDataManager.instance, new Action(this.RequestResource), 0.5f);
+      GameExtensions.B((MonoBehaviour) global::MainDataManager.instance, new Action(this.RequestResource), 0.5f);
     }
 
     public void G() {
@@ -207,10 +209,10 @@ using LitJson2;
     }
 
     private void OnUserInfo(string response) {
-      int serverId = CR.B("SERVERID", 0, false);
+      int serverId = PlayerPrefsUtil.B("SERVERID", 0, false);
       bool isFirst = this.userInfo == null;
-      this.userInfo = JsonMapper.ToObject<TPB>(response);
-      CR.gbq("SERVERID", serverId, false);
+      this.userInfo = JsonMapper.ToObject<UserLoginInfo>(response);
+      PlayerPrefsUtil.gbq("SERVERID", serverId, false);
       if (isFirst) {
         global::ProgramVersion version = Resources.Load("ver") as global::ProgramVersion;
         string versionName = version.model.B;
@@ -218,7 +220,7 @@ using LitJson2;
         FX.chr.B(this.userInfo);
         FX.chs.B(this.userInfo.USER_SEQ, false);
         if (this.userInfo.NEW_CHANNEL > 0) {
-          CR.D("CHANNEL_NM", this.userInfo.B, false, false);
+          PlayerPrefsUtil.D("CHANNEL_NM", this.userInfo.B, false, false);
         }
       }
       this.Notify(MEB.WBB.E);
@@ -230,7 +232,7 @@ using LitJson2;
     }
 
     private void OnResource(string response) {
-      this.resource = JsonMapper.ToObject<VPB>(response);
+      this.resource = JsonMapper.ToObject<UserInfo>(response);
       this.resource.CLIENT_CURRENT_AT = System.DateTime.Now;
       this.serverTime = DateTime.Parse(resource.CURRENT_AT);
       this.clientTime = DateTime.Now;
@@ -245,13 +247,13 @@ using LitJson2;
     }
 
     private void OnUserAccount(string response) {
-      this.userAccount = JsonMapper.ToObject<OPB>(response);
+      this.userAccount = JsonMapper.ToObject<UserAccount>(response);
       Notify(WBB.H);
       OR.B(userAccount.S_NOW);
       OR.B(userAccount.S_NOW2);
     }
 
-    public OPB gmn() {
+    public UserAccount gmn() {
       return this.userAccount;
     }
 
@@ -260,7 +262,7 @@ using LitJson2;
       this.lastTheme = theme;
       QP request = new QP("stage/user_stage");
       request.B("theme", theme);
-      request.B(new Action<List<WPB>>(this.OnUserStages), 5, null);
+      request.B(new Action<List<UserStageInfo>>(this.OnUserStages), 5, null);
     }
 
     public int gmo() {
@@ -278,12 +280,12 @@ using LitJson2;
 
       QP request = new QP("stage/user_stage");
       request.B("theme", theme);
-      request.B(new Action<List<WPB>>(delegate(List<WPB> a) {
+      request.B(new Action<List<UserStageInfo>>(delegate(List<UserStageInfo> a) {
         bool found = false;
-        foreach (WPB stage in a) {
-          Dictionary<int, WPB> stages;
+        foreach (UserStageInfo stage in a) {
+          Dictionary<int, UserStageInfo> stages;
           if (!this.userStages.TryGetValue(stage.THEME, out stages)) { // 캐싱 되어 있지 않은 값
-            stages = new Dictionary<int, WPB>();
+            stages = new Dictionary<int, UserStageInfo>();
             this.userStages.Add(stage.THEME, stages);
           }
           stages[stage.STAGE] = stage;
@@ -333,16 +335,16 @@ using LitJson2;
     }
 
     private void OnResetTime(string response) {
-      List<SOB> list = JsonMapper.ToObject<List<SOB>>(response);
-      this.resetTimes = new Dictionary<string, SOB>();
+      List<ResetTimeInfo> list = JsonMapper.ToObject<List<ResetTimeInfo>>(response);
+      this.resetTimes = new Dictionary<string, ResetTimeInfo>();
       foreach (var entry in list) {
         this.resetTimes[entry.RESET_TYPE] = entry;
       }
       this.Notify(MEB.WBB.P);
     }
 
-    public SOB gnb(string resetType) {
-      SOB entry;
+    public ResetTimeInfo gnb(string resetType) {
+      ResetTimeInfo entry;
       if (this.resetTimes.TryGetValue(resetType, out entry)) {
         return entry;
       }
@@ -363,7 +365,7 @@ using LitJson2;
     }
 
     private void OnUserTheme(string response) {
-      List<XPB> list = JsonMapper.ToObject<List<XPB>>(response);
+      List<StageClearInfo> list = JsonMapper.ToObject<List<StageClearInfo>>(response);
       foreach (var theme in list) {
         this.userThemes[theme.THEME] = theme;
       }
@@ -380,7 +382,7 @@ using LitJson2;
     }
 
     private void OnGemProducts(string response) {
-      this.gemProducts = JsonMapper.ToObject<List<LOB>>(response);
+      this.gemProducts = JsonMapper.ToObject<List<StoreProductInfo>>(response);
     }
 
     public void O() {
@@ -392,12 +394,12 @@ using LitJson2;
 
     private void OnPopupProducts(string response) {
 
-      List<LOB> list = JsonMapper.ToObject<List<LOB>>(response);
+      List<StoreProductInfo> list = JsonMapper.ToObject<List<StoreProductInfo>>(response);
       if (this.popupProducts == null) {
-        this.popupProducts = new List<LOB>();
+        this.popupProducts = new List<StoreProductInfo>();
       }
       if (this.eventPopupProducts == null) {
-        this.eventPopupProducts = new List<LOB>();
+        this.eventPopupProducts = new List<StoreProductInfo>();
       }
 
       foreach (var product in list) {
@@ -421,7 +423,7 @@ using LitJson2;
     }
 
     private void OnGoldProducts(string response) {
-      this.goldProducts = JsonMapper.ToObject<List<LOB>>(response);
+      this.goldProducts = JsonMapper.ToObject<List<StoreProductInfo>>(response);
     }
 
     public void C(Action<VLB> callback) {
@@ -434,7 +436,7 @@ using LitJson2;
     }
 
     private void OnTicketProducts(string response) {
-      this.ticketProducts = JsonMapper.ToObject<List<LOB>>(response);
+      this.ticketProducts = JsonMapper.ToObject<List<StoreProductInfo>>(response);
     }
 
     public void D(Action<VLB> callback) {
@@ -447,7 +449,7 @@ using LitJson2;
     }
 
     private void OnLeagueTicketProducts(string response) {
-      this.leagueTicketProducts = JsonMapper.ToObject<List<LOB>>(response);
+      this.leagueTicketProducts = JsonMapper.ToObject<List<StoreProductInfo>>(response);
     }
 
     public void R(string status) {
@@ -457,11 +459,11 @@ using LitJson2;
       }), delegate(string a) {
       });
     }
-    public void B(long userSeq, Action<TPB> callback) {
+    public void B(long userSeq, Action<UserLoginInfo> callback) {
       this.RequestUserInfo(userSeq, callback);
     }
 
-    private void RequestUserInfo(long userSeq, Action<TPB> callback) {
+    private void RequestUserInfo(long userSeq, Action<UserLoginInfo> callback) {
       QP request = new QP("user_resource/get_user_info");
       request.B("srch_user_seq", userSeq);
       request.B(callback, 5, null);
@@ -541,7 +543,7 @@ using LitJson2;
       }
     }
 
-    public VPB gmp() {
+    public UserInfo gmp() {
       return this.resource;
     }
 
@@ -560,7 +562,7 @@ using LitJson2;
     public void P() {
       this.userInfo = null;
     }
-    public TPB gmq() {
+    public UserLoginInfo gmq() {
       return this.userInfo;
     }
 
@@ -571,22 +573,22 @@ using LitJson2;
       return key + "_" + this.userInfo.USER_SEQ;
     }
 
-    public WPB B(int theme, int stage) {
-      Dictionary<int, WPB> stages;
+    public UserStageInfo B(int theme, int stage) {
+      Dictionary<int, UserStageInfo> stages;
       if (!this.userStages.TryGetValue(theme, out stages)) {
         return null;
       }
 
-      WPB result;
+      UserStageInfo result;
       if (stages.TryGetValue(stage, out result)) {
         return result;
       }
       return null;
     }
 
-    public void B(int stage, WPB value) {
+    public void B(int stage, UserStageInfo value) {
 
-      Dictionary<int, WPB> stages;
+      Dictionary<int, UserStageInfo> stages;
       if (!this.userStages.TryGetValue(value.THEME, out stages)) {
         TO.C("theme 에 해당하는 user_stage 없다");
         return;
@@ -595,8 +597,8 @@ using LitJson2;
       stages[stage] = value;
     }
 
-    public XPB gon(int theme) {
-      XPB result;
+    public StageClearInfo gon(int theme) {
+      StageClearInfo result;
       if (this.userThemes.TryGetValue(theme, out result)) {
         return result;
       }
@@ -607,7 +609,7 @@ using LitJson2;
       return this.resource.GOLD;
     }
 
-    public void B(Action<OOB> callback) {
+    public void B(Action<WalletInfo> callback) {
       QP request = new QP("store/purchase_info");
       request.C(callback, null);
     }
@@ -631,8 +633,8 @@ using LitJson2;
       }), null);
     }
 
-    private LOB ParseProduct(string response) {
-      LOB product = JsonMapper.ToObject<LOB>(response);
+    private StoreProductInfo ParseProduct(string response) {
+      StoreProductInfo product = JsonMapper.ToObject<StoreProductInfo>(response);
       product.PAYMENT_DP_VALUE = product.PAYMENT_DP_VALUE.Replace("[PAYMENT_VALUE]", string.Format("{0:#,0}", product.PAYMENT_VALUE));
       product.PRODUCT_DP_NAME = product.PRODUCT_DP_NAME.Replace("[PRODUCT_VALUE]", string.Format("{0:#,0}", product.PRODUCT_VALUE));
       return product;
@@ -644,18 +646,18 @@ using LitJson2;
     }
 
     private void OnSummonProducts(string response) {
-      this.summonProducts = JsonMapper.ToObject<Dictionary<string, BPB>>(response);
+      this.summonProducts = JsonMapper.ToObject<Dictionary<string, SummonProductInfo>>(response);
     }
 
-    public List<BPB> gmr() {
-      List<BPB> result = new List<BPB>();
+    public List<SummonProductInfo> gmr() {
+      List<SummonProductInfo> result = new List<SummonProductInfo>();
       foreach (var pair in this.summonProducts) {
         result.Add(pair.Value);
       }
       return result;
     }
 
-    public BPB gne(string key) {
+    public SummonProductInfo gne(string key) {
       if (this.summonProducts != null) {
         if (this.summonProducts.ContainsKey(key)) {
           return this.summonProducts[key];
@@ -664,10 +666,10 @@ using LitJson2;
       return null;
     }
 
-    public void B(string key, Action<BPB> callback) {
+    public void B(string key, Action<SummonProductInfo> callback) {
       callback.Invoke(this.summonProducts[key]);
     }
-    public BPB gnv(string key) {
+    public SummonProductInfo gnv(string key) {
 
       if (this.summonProducts.ContainsKey(key)) {
         return this.summonProducts[key];
@@ -675,7 +677,7 @@ using LitJson2;
       return null;
     }
 
-    public void C(string key, Action<BPB> callback) {
+    public void C(string key, Action<SummonProductInfo> callback) {
       int idx = 0;
       if (this.summonProducts.ContainsKey(key)) {
         idx = this.summonProducts[key].IDX;
@@ -689,17 +691,17 @@ using LitJson2;
       }), null);
     }
 
-    private BPB ParseSummonProduct(string response) {
-      BPB product = JsonMapper.ToObject<BPB>(response);
+    private SummonProductInfo ParseSummonProduct(string response) {
+      SummonProductInfo product = JsonMapper.ToObject<SummonProductInfo>(response);
       this.summonProducts[product.TARGET_KEY.ToString()] = product;
       return product;
     }
 
-    public void B(string key, bool isFree, bool isTutorial, Action<APB> callback) {
+    public void B(string key, bool isFree, bool isTutorial, Action<RankRewardResult> callback) {
       this.RequestSummon(key, isFree, isTutorial, callback);
     }
 
-    private void RequestSummon(string key, bool isFree, bool isTutorial, Action<APB> callback) {
+    private void RequestSummon(string key, bool isFree, bool isTutorial, Action<RankRewardResult> callback) {
       int idx = 0;
       if (this.summonProducts.ContainsKey(key)) {
         idx = this.summonProducts[key].IDX;
@@ -714,8 +716,8 @@ using LitJson2;
       }), null);
     }
 
-    private APB ParseSummonResult(string response) {
-      APB result = JsonMapper.ToObject<APB>(response);
+    private RankRewardResult ParseSummonResult(string response) {
+      RankRewardResult result = JsonMapper.ToObject<RankRewardResult>(response);
       if (result.RESULT) {
 
         if (result.REWARD_TYPE.Equals("HERO")) {
@@ -737,7 +739,7 @@ using LitJson2;
       return result;
     }
 
-    public void B(string key, Action<APB[]> callback) {
+    public void B(string key, Action<RankRewardResult[]> callback) {
 
       int idx = 0;
       if (this.summonProducts.ContainsKey(key)) {
@@ -751,14 +753,14 @@ using LitJson2;
       }), null);
     }
 
-    private APB[] ParseSummonPackResult(string response) {
-      APB[] results = JsonMapper.ToObject<APB[]>(response);
+    private RankRewardResult[] ParseSummonPackResult(string response) {
+      RankRewardResult[] results = JsonMapper.ToObject<RankRewardResult[]>(response);
 
       var hasHero = false;
       var hasItem = false; var hasAccessory = false; var hasEssence = false;
       foreach (var result in results) {
         if (!result.RESULT) {
-          return new APB[0];
+          return new RankRewardResult[0];
         }
 
         var rewardType = result.REWARD_TYPE;
@@ -812,13 +814,13 @@ using LitJson2;
       }), null);
     }
 
-    private List<MOB> ParseHeroProducts(string response) {
-      List<MOB> list = JsonMapper.ToObject<List<MOB>>(response);
-      list.Sort(new Comparison<MOB>(this.CompareHero));
+    private List<HeroProductInfo> ParseHeroProducts(string response) {
+      List<HeroProductInfo> list = JsonMapper.ToObject<List<HeroProductInfo>>(response);
+      list.Sort(new Comparison<HeroProductInfo>(this.CompareHero));
       return list;
     }
 
-    public void B(int productHeroSeq, Action<MOB> callback) {
+    public void B(int productHeroSeq, Action<HeroProductInfo> callback) {
       QP request = new QP("store/product_hero_info");
       request.B("product_hero_seq", productHeroSeq);
       request.C(callback, null);
@@ -845,9 +847,9 @@ using LitJson2;
       }), 5, null);
     }
 
-    private List<NOB> ParseItemProducts(string response) {
-      List<NOB> list = JsonMapper.ToObject<List<NOB>>(response);
-      list.Sort(new Comparison<NOB>(this.CompareItem));
+    private List<ItemProductInfo> ParseItemProducts(string response) {
+      List<ItemProductInfo> list = JsonMapper.ToObject<List<ItemProductInfo>>(response);
+      list.Sort(new Comparison<ItemProductInfo>(this.CompareItem));
       return list;
     }
 
@@ -958,8 +960,8 @@ using LitJson2;
       }), null);
     }
 
-    private TPB ParseUserInfo(string response) {
-      TPB result = JsonMapper.ToObject<TPB>(response);
+    private UserLoginInfo ParseUserInfo(string response) {
+      UserLoginInfo result = JsonMapper.ToObject<UserLoginInfo>(response);
       return result;
     }
 
@@ -968,16 +970,16 @@ using LitJson2;
     }
 
     public delegate void ACB(int cost);
-    public delegate void BCB(LOB product);
-    public delegate void CCB(List<MOB> product);
-    public delegate void DCB(List<NOB> item);
-    public delegate void ECB(TPB userInfo);
-    public delegate void FCB(CPB summonType);
-    public delegate void GCB(ZOB summon);
-    public delegate void HCB(List<KOB> list);
+    public delegate void BCB(StoreProductInfo product);
+    public delegate void CCB(List<HeroProductInfo> product);
+    public delegate void DCB(List<ItemProductInfo> item);
+    public delegate void ECB(UserLoginInfo userInfo);
+    public delegate void FCB(SummonInfo summonType);
+    public delegate void GCB(RewardResult summon);
+    public delegate void HCB(List<MailInfo> list);
     public delegate void ICB(SMB cost);
     public delegate void JCB(List<CMB> list);
-    public delegate void KCB(List<ZOB> list);
+    public delegate void KCB(List<RewardResult> list);
     public delegate void LCB(OMB attend);
     public delegate void MCB(MNB result);
     public delegate void NCB(RLB result);
@@ -985,14 +987,14 @@ using LitJson2;
     public delegate void YBB();
     public delegate void ZBB(VLB result);
 
-    private int CompareHero(MOB a, MOB b) {
+    private int CompareHero(HeroProductInfo a, HeroProductInfo b) {
       
       var first = "RANK__" + goo(a.RANK);
       var second = "RANK__" + goo(b.RANK);
 			return first.CompareTo(second);
     }
 
-    private int CompareItem(NOB a, NOB b) {
+    private int CompareItem(ItemProductInfo a, ItemProductInfo b) {
       
       var first = "RANK__" + goo(a.RANK);
       var second = "RANK__" + goo(b.RANK);
@@ -1044,8 +1046,8 @@ using LitJson2;
       return result.INT_VALUE;
     }
 
-    private List<KOB> ParseMessages(string response) {
-      List<KOB> list = JsonMapper.ToObject<List<KOB>>(response);
+    private List<MailInfo> ParseMessages(string response) {
+      List<MailInfo> list = JsonMapper.ToObject<List<MailInfo>>(response);
       return list;
     }
 
@@ -1081,7 +1083,7 @@ using LitJson2;
       return result;
     }
 
-    public void B(long messageSeq, Action<APB> callback) {
+    public void B(long messageSeq, Action<RankRewardResult> callback) {
       QP request = new QP("user_resource/get_msg_attach");
       request.B("message_seq", messageSeq);
       request.B(new YO.VO(delegate(string a) {
@@ -1089,8 +1091,8 @@ using LitJson2;
       }), null);
     }
 
-    private APB ParseAttachment(string response) {
-      APB result = JsonMapper.ToObject<APB>(response);
+    private RankRewardResult ParseAttachment(string response) {
+      RankRewardResult result = JsonMapper.ToObject<RankRewardResult>(response);
 
       if (result.REWARD_TYPE.Equals("HERO")) {
         global::MainDataManager.gfg().B(new Action<VLB>(delegate(VLB a) {
@@ -1158,7 +1160,7 @@ using LitJson2;
       return this.dailyMissionReady;
     }
 
-    public List<PPB> gnp(string type) {
+    public List<UserAchievement> gnp(string type) {
       if (type == "ACHIEVEMENT") {
         return this.achievements;
       }
@@ -1189,12 +1191,12 @@ using LitJson2;
     }
 
     private void OnAchievements(string response) {
-      this.achievements = JsonMapper.ToObject<List<PPB>>(response);
+      this.achievements = JsonMapper.ToObject<List<UserAchievement>>(response);
       this.Notify(MEB.WBB.M);
     }
 
     private void OnDailyMissions(string response) {
-      this.dailyMissions = JsonMapper.ToObject<List<PPB>>(response);
+      this.dailyMissions = JsonMapper.ToObject<List<UserAchievement>>(response);
       this.Notify(MEB.WBB.M);
     }
 
@@ -1316,10 +1318,10 @@ using LitJson2;
       return result;
     }
 
-    public LOB gop(int index) {
+    public StoreProductInfo gop(int index) {
       index--;
 
-      LOB product = this.gemProducts.Count > index ? this.gemProducts[index] : null;
+      StoreProductInfo product = this.gemProducts.Count > index ? this.gemProducts[index] : null;
 
       if (product != null) {
         product.PAYMENT_DP_VALUE = product.PAYMENT_DP_VALUE.Replace("[PAYMENT_VALUE]", string.Format("{0:#,0}", product.PAYMENT_VALUE));
@@ -1328,9 +1330,9 @@ using LitJson2;
       return product;
     }
 
-    public LOB gov(int storeSeq, int productSeq) {
+    public StoreProductInfo gov(int storeSeq, int productSeq) {
 
-      LOB found = null;
+      StoreProductInfo found = null;
       foreach (var product in popupProducts) {
         if (product.STORE_SEQ == storeSeq) {
           if (product.PRODUCT_SEQ == productSeq) {
@@ -1348,8 +1350,8 @@ using LitJson2;
       return found;
     }
 
-    public LOB gow(int productSeq) {
-      LOB found = null;
+    public StoreProductInfo gow(int productSeq) {
+      StoreProductInfo found = null;
       foreach (var product in eventPopupProducts) {
         if (product.PRODUCT_SEQ == productSeq) {
           found = product;
@@ -1360,10 +1362,10 @@ using LitJson2;
       return found;
     }
 
-    public LOB D(int index) {
+    public StoreProductInfo D(int index) {
       index--;
 
-      LOB product = this.goldProducts.Count > index ? this.goldProducts[index] : null;
+      StoreProductInfo product = this.goldProducts.Count > index ? this.goldProducts[index] : null;
       if (product != null) {
         product.PAYMENT_DP_VALUE = product.PAYMENT_DP_VALUE.Replace("[PAYMENT_VALUE]", string.Format("{0:#,0}", product.PAYMENT_VALUE));
         product.PRODUCT_DP_NAME = product.PRODUCT_DP_NAME.Replace("[PRODUCT_VALUE]", string.Format("{0:#,0}", product.PRODUCT_VALUE));
@@ -1372,10 +1374,10 @@ using LitJson2;
       return product;
     }
 
-    public LOB E(int index) {
+    public StoreProductInfo E(int index) {
       index--;
 
-      LOB product = this.ticketProducts.Count > index ? this.ticketProducts[index] : null;
+      StoreProductInfo product = this.ticketProducts.Count > index ? this.ticketProducts[index] : null;
       if (product != null) {
         product.PAYMENT_DP_VALUE = product.PAYMENT_DP_VALUE.Replace("[PAYMENT_VALUE]", string.Format("{0:#,0}", product.PAYMENT_VALUE));
         product.PRODUCT_DP_NAME = product.PRODUCT_DP_NAME.Replace("[PRODUCT_VALUE]", string.Format("{0:#,0}", product.PRODUCT_VALUE));
@@ -1384,10 +1386,10 @@ using LitJson2;
       return product;
     }
 
-    public LOB G(int index) {
+    public StoreProductInfo G(int index) {
       index--;
 
-      LOB product = this.leagueTicketProducts.Count > index ? this.leagueTicketProducts[index] : null;
+      StoreProductInfo product = this.leagueTicketProducts.Count > index ? this.leagueTicketProducts[index] : null;
       if (product != null) {
         product.PAYMENT_DP_VALUE = product.PAYMENT_DP_VALUE.Replace("[PAYMENT_VALUE]", string.Format("{0:#,0}", product.PAYMENT_VALUE));
         product.PRODUCT_DP_NAME = product.PRODUCT_DP_NAME.Replace("[PRODUCT_VALUE]", string.Format("{0:#,0}", product.PRODUCT_VALUE));
@@ -1459,21 +1461,21 @@ using LitJson2;
 
     public void BB(string response) {
       if (this.essenceList == null) {
-        this.essenceList = JsonMapper.ToObject<List<SPB>>(response);
-        this.essences = new Dictionary<int, SPB>();
+        this.essenceList = JsonMapper.ToObject<List<UserEssence>>(response);
+        this.essences = new Dictionary<int, UserEssence>();
         foreach (var essence in this.essenceList) {
           this.essences[essence.ESSENCE_IDX] = essence;
         }
       }
       else {
 
-        List<SPB> updated = JsonMapper.ToObject<List<SPB>>(response);
-        foreach (SPB essence in updated) {
+        List<UserEssence> updated = JsonMapper.ToObject<List<UserEssence>>(response);
+        foreach (UserEssence essence in updated) {
           this.essences[essence.ESSENCE_IDX] = essence;
         }
 
-        updated = new List<SPB>();
-        foreach (KeyValuePair<int, SPB> pair in this.essences) {
+        updated = new List<UserEssence>();
+        foreach (KeyValuePair<int, UserEssence> pair in this.essences) {
           updated.Add(pair.Value);
         }
         this.essenceList = updated;
@@ -1481,10 +1483,10 @@ using LitJson2;
       this.Notify(MEB.WBB.C);
     }
 
-    public void B(SPB essence) {
+    public void B(UserEssence essence) {
       this.essences[essence.ESSENCE_IDX] = essence;
 
-      List<SPB> list = new List<SPB>();
+      List<UserEssence> list = new List<UserEssence>();
       foreach (var pair in this.essences) {
         list.Add(pair.Value);
       }
@@ -1509,63 +1511,63 @@ using LitJson2;
       return 0;
     }
 
-    public List<SPB> gmu() {
+    public List<UserEssence> gmu() {
       return this.essenceList;
     }
 
-    public SPB goq(int essenceIdx) {
+    public UserEssence goq(int essenceIdx) {
       if (essences.ContainsKey(essenceIdx)) {
         return essences[essenceIdx];
       }
       return null;
     }
 
-    public SPB goy(int essenceIdx) {
+    public UserEssence goy(int essenceIdx) {
       if (essences.ContainsKey(essenceIdx)) {
         return essences[essenceIdx];
       }
-      return new SPB {ESSENCE_IDX = essenceIdx};
+      return new UserEssence {ESSENCE_IDX = essenceIdx};
     }
-    public SPB gmv() {
+    public UserEssence gmv() {
       return goy(32);
     }
 
     public int gob() {
-      SPB first = goy(31);
-      SPB second = goy(30);
-      SPB third = goy(29);
-      SPB fourth = goy(28);
+      UserEssence first = goy(31);
+      UserEssence second = goy(30);
+      UserEssence third = goy(29);
+      UserEssence fourth = goy(28);
       return first.CNT + second.CNT + third.CNT + fourth.CNT;
     }
 
-    public List<SPB> gnt() {
-      List<SPB> result = new List<SPB>();
+    public List<UserEssence> gnt() {
+      List<UserEssence> result = new List<UserEssence>();
 
-      SPB first = goq(31);
-      SPB second = goq(30);
-      SPB third = goq(29);
-      SPB fourth = goq(28);
+      UserEssence first = goq(31);
+      UserEssence second = goq(30);
+      UserEssence third = goq(29);
+      UserEssence fourth = goq(28);
 
       if (first == null) {
-        first = new SPB();
+        first = new UserEssence();
         first.ESSENCE_IDX = 31;
         first.CNT = 0;
       }
 
       if (second == null) {
-        second = new SPB();
+        second = new UserEssence();
         second.ESSENCE_IDX = 30;
         second.CNT = 0;
       }
 
       if (third == null) {
-        third = new SPB();
+        third = new UserEssence();
         third.ESSENCE_IDX = 29;
         third.CNT = 0;
       }
 
       if (fourth == null) {
-        fourth = new SPB();
+        fourth = new UserEssence();
         fourth.ESSENCE_IDX = 28;
         fourth.CNT = 0;
       }
@@ -1636,10 +1638,10 @@ using LitJson2;
     }
 
     private void OnMarkets(string response) {
-      this.markets = JsonMapper.ToObject<Dictionary<string, GOB>>(response);
+      this.markets = JsonMapper.ToObject<Dictionary<string, MarketInfo>>(response);
     }
 
-    public void B(string marketType, Action<List<HOB>> callback) {
+    public void B(string marketType, Action<List<MarketProductInfo>> callback) {
 
       if (System.DateTime.Now < this.markets[marketType].B.B) {
         this.BuildMarketList(this.markets[marketType], callback);
@@ -1649,18 +1651,18 @@ using LitJson2;
       QP request = new QP("market/load_user_market");
       request.C("market_type", marketType);
       request.B(new YO.VO(delegate(string a) {
-        this.markets[marketType] = JsonMapper.ToObject<GOB>(a);
+        this.markets[marketType] = JsonMapper.ToObject<MarketInfo>(a);
         this.BuildMarketList(this.markets[marketType], callback);
       }), null);
     }
 
-    private void BuildMarketList(GOB market, Action<List<HOB>> callback) {
-      List<HOB> result = new List<HOB>();
+    private void BuildMarketList(MarketInfo market, Action<List<MarketProductInfo>> callback) {
+      List<MarketProductInfo> result = new List<MarketProductInfo>();
       for (int i = 0; i < market.PRODUCT_IDX_ARR.Count; i++) {
 
         int productIdx = market.PRODUCT_IDX_ARR[i];
         if (productIdx != 0) {
-          HOB product = global::MainDataManager.gfn().gih(market.MARKET_TYPE, productIdx);
+          MarketProductInfo product = global::MainDataManager.gfn().gih(market.MARKET_TYPE, productIdx);
           if (product != null) {
             product.IS_SOLD = market.PRODUCT_SOLD_YN_ARR[i] == "Y";
             result.Add(product);
@@ -1670,17 +1672,17 @@ using LitJson2;
       callback(result);
     }
 
-    public void C(string marketType, Action<List<HOB>> callback) {
+    public void C(string marketType, Action<List<MarketProductInfo>> callback) {
       QP request = new QP("market/refresh_user_market");
       request.C("market_type", marketType);
       request.B(new YO.VO(delegate(string a) {
-        this.markets[marketType] = JsonMapper.ToObject<GOB>(a);
+        this.markets[marketType] = JsonMapper.ToObject<MarketInfo>(a);
         this.BuildMarketList(this.markets[marketType], callback);
         this.B(MEB.VBB.C);
       }), null);
     }
 
-    public GOB gnq(string marketType) {
+    public MarketInfo gnq(string marketType) {
       if (this.markets != null) {
         if (this.markets.ContainsKey(marketType)) {
           return this.markets[marketType];
@@ -1704,9 +1706,9 @@ using LitJson2;
       if (result.RESULT) {
 
         if (this.markets.ContainsKey(marketType)) {
-          GOB market = this.markets[marketType];
+          MarketInfo market = this.markets[marketType];
 
-          for (int i = 0; i < GOB.MAX_ITEM_COUNT; i++) {
+          for (int i = 0; i < MarketInfo.MAX_ITEM_COUNT; i++) {
             if (market.PRODUCT_IDX_ARR[i] == productIdx) {
               market.PRODUCT_SOLD_YN_ARR[i] = "Y";
               break;
@@ -1714,7 +1716,7 @@ using LitJson2;
           }
           this.B(MEB.VBB.C);
 
-          HOB product = global::MainDataManager.gfn().gih(marketType, productIdx);
+          MarketProductInfo product = global::MainDataManager.gfn().gih(marketType, productIdx);
           switch (product.SELL_TYPE) {
             case "ESSENCE":
               this.U();
@@ -1747,9 +1749,9 @@ using LitJson2;
         return false;
       }
 
-      for (int i = 0; i < GOB.MAX_ITEM_COUNT; i++) {
+      for (int i = 0; i < MarketInfo.MAX_ITEM_COUNT; i++) {
         int productIdx = this.markets[marketType].PRODUCT_IDX_ARR[i];
-        HOB product = global::MainDataManager.gfn().gih(marketType, productIdx);
+        MarketProductInfo product = global::MainDataManager.gfn().gih(marketType, productIdx);
         if (product != null) {
           if (product.SELL_TYPE == sellType && product.SELL_IDX == sellIdx) {
             found = true;
@@ -1777,10 +1779,10 @@ using LitJson2;
       }
     }
 
-    public void B(string resourceType, Action<TOB> callback) {
+    public void B(string resourceType, Action<ResourceChargeInfo> callback) {
       this.EnsureExchangeEntry(resourceType);
 
-      TOB cached = null;
+      ResourceChargeInfo cached = null;
       if (resourceType == "TICKET") {
         cached = this.ticketExchange;
       }
@@ -1803,12 +1805,12 @@ using LitJson2;
       }
     }
 
-    private void RequestExchangeInfo(string resourceType, Action<TOB> callback) {
+    private void RequestExchangeInfo(string resourceType, Action<ResourceChargeInfo> callback) {
 
       QP request = new QP("user_resource/get_resource_exchange_info");
       request.C("resource_type", resourceType);
       request.B(new YO.VO(delegate(string a) {
-        TOB exchange = JsonMapper.ToObject<TOB>(a);
+        ResourceChargeInfo exchange = JsonMapper.ToObject<ResourceChargeInfo>(a);
         if (exchange.RESOURCE_TYPE != string.Empty) {
           this.exchangeNeedsRefresh[resourceType] = false;
         }
@@ -1825,7 +1827,7 @@ using LitJson2;
       }), null);
     }
 
-    public void B(TOB exchange, Action<VLB> callback) {
+    public void B(ResourceChargeInfo exchange, Action<VLB> callback) {
 
       if (exchange.RESOURCE_TYPE == string.Empty || exchange.RESOURCE_VALUE == 0) {
         return;
@@ -1901,7 +1903,7 @@ using LitJson2;
     }
 
     private void OnTryCounts(string response) {
-      List<JPB> list = JsonMapper.ToObject<List<JPB>>(response);
+      List<TryCountResult> list = JsonMapper.ToObject<List<TryCountResult>>(response);
       this.tryCounts.Clear();
       foreach (var entry in list) {
         this.tryCounts[entry.B] = entry;
@@ -1922,7 +1924,7 @@ using LitJson2;
     }
 
     private void OnQuest(string response) {
-      this.quest = JsonMapper.ToObject<UPB>(response);
+      this.quest = JsonMapper.ToObject<UserQuest>(response);
       this.Notify(MEB.WBB.J);
     }
 
@@ -1941,7 +1943,7 @@ using LitJson2;
       return result;
     }
 
-    public UPB gmy() {
+    public UserQuest gmy() {
       return this.quest;
     }
 
@@ -1973,25 +1975,25 @@ using LitJson2;
     /// <summary>
     /// 해당 퀘스트의 퀘스트 정보를 얻어온다.
     /// </summary>
-    public JPB gnr(string questKey) {
+    public TryCountResult gnr(string questKey) {
       return this.gou(questKey, 0);
     }
 
     /// <summary>
     /// 해당 퀘스트와, order 위치의 퀘스트 정보를 얻어온다.
     /// </summary>
-    public JPB gou(string questKey, int order) {
+    public TryCountResult gou(string questKey, int order) {
 
       if (this.questState != LoadState.Loaded) {
         if (this.questState == LoadState.None) {
           this.B(MEB.VBB.H);
         }
-        return new JPB();
+        return new TryCountResult();
       }
 
       string key = questKey + (order > 0 ? "_" + order : string.Empty);
       if (this.tryCounts.ContainsKey(key)) {
-        JPB entry = this.tryCounts[key];
+        TryCountResult entry = this.tryCounts[key];
 
         if (this.IsTryCountReset(entry)) {
           this.B(MEB.VBB.H);
@@ -1999,7 +2001,7 @@ using LitJson2;
         }
         return entry;
       }
-      return new JPB();
+      return new TryCountResult();
     }
 
     public void K(Action<VLB> callback) {
@@ -2015,7 +2017,7 @@ using LitJson2;
     /// <summary>
     /// 리셋 시간이 남아있는지 체크 하여 퀘스트 가능 여부를 리턴
     /// </summary>
-    public bool B(JPB entry) {
+    public bool B(TryCountResult entry) {
 
       if (entry.TRY_CNT >= entry.MAX_TRY_CNT) {
         return false;
@@ -2025,7 +2027,7 @@ using LitJson2;
       return !(entry.COOLTIME_RESET_DIFF > 0 && remaining.TotalSeconds > 0);
     }
 
-    private bool IsTryCountReset(JPB entry) {
+    private bool IsTryCountReset(TryCountResult entry) {
 
       if (entry.TRY_CNT_RESET_DIFF <= 0) {
         return false;
@@ -2083,25 +2085,25 @@ using LitJson2;
     }
 
     // 출첵
-    public void B(Action<QPB> callback) {
+    public void B(Action<UserAttendance> callback) {
       QP request = new QP("user_resource/user_attend_event");
       request.C(callback, null);
     }
     // 기간 내 이용권 사용 이벤트
-    public void B(Action<YPB> callback) {
+    public void B(Action<UserEventInfo> callback) {
       QP request = new QP("user_resource/user_ticket_use_event");
       request.C(callback, null);
     }
 
     // 이벤트 카운트 누적
-    public void B(string eventType, int nowValue, Action<YPB> callback) {
+    public void B(string eventType, int nowValue, Action<UserEventInfo> callback) {
       QP request = new QP("user_resource/user_event");
       request.C("event_type", eventType);
       request.B("now_value", nowValue);
       request.C(callback, null);
     }
     
-    public void B(string eventType, Action<YPB> callback) {
+    public void B(string eventType, Action<UserEventInfo> callback) {
       QP request = new QP("user_resource/user_event2");
       request.C("event_type", eventType);
       request.C(callback, null);
@@ -2118,10 +2120,10 @@ using LitJson2;
       request.C(callback, null);
     }
 
-    public void B(int day, Action<QPB> callback) {
+    public void B(int day, Action<UserAttendance> callback) {
       QP request = new QP("user_resource/get_continue_attend_reward");
       request.B("day", day);
-      request.C(new Action<QPB>(delegate(QPB a) {
+      request.C(new Action<UserAttendance>(delegate(UserAttendance a) {
         this.Notify(MEB.WBB.S);
         callback(a);
       }), null);
@@ -2145,21 +2147,21 @@ using LitJson2;
       request.C(callback, null);
     }
 
-    public void C(int goal, int idx, Action<YPB> callback) {
+    public void C(int goal, int idx, Action<UserEventInfo> callback) {
       QP request = new QP("user_resource/get_ticket_use_event_reward");
       request.B("goal", goal);
       request.B("idx", idx);
-      request.C(new Action<YPB>(delegate(YPB a) {
+      request.C(new Action<UserEventInfo>(delegate(UserEventInfo a) {
         callback(a);
         this.Notify(MEB.WBB.Q);
       }), null);
     }
-    public void C(int goal, int idx, string eventType, Action<YPB> callback) {
+    public void C(int goal, int idx, string eventType, Action<UserEventInfo> callback) {
       QP request = new QP("user_resource/get_user_event_reward");
       request.B("goal", goal);
       request.B("idx", idx);
       request.C("event_type", eventType);
-      request.C(new Action<YPB>(delegate(YPB a) {
+      request.C(new Action<UserEventInfo>(delegate(UserEventInfo a) {
         callback(a);
         this.Notify(MEB.WBB.Q);
       }), null);
@@ -2192,7 +2194,7 @@ using LitJson2;
       request.B(new YO.VO(delegate(string a) {
         VLB result = JsonMapper.ToObject<VLB>(a);
         if (result.RESULT) {
-          CR.D("LANG_TYPE", langType, false, true);
+          PlayerPrefsUtil.D("LANG_TYPE", langType, false, true);
           this.userInfo.LANG_TYPE = langType;
           if (reloadResources) {
             global::MainDataManager.gfn().B(new Action<VLB>(delegate(VLB loaded) {
@@ -2221,16 +2223,16 @@ using LitJson2;
       int.TryParse(response, out this.lastNormalStage);
     }
 
-    public void B(string storeType, Action<List<LOB>> callback) {
+    public void B(string storeType, Action<List<StoreProductInfo>> callback) {
       QP request = new QP("store/product_list");
       request.C("store_type", storeType);
       request.C(callback, null);
     }
-    public void B(PPB achievement) {
+    public void B(UserAchievement achievement) {
       this.selectedAchievement = achievement;
     }
 
-    public PPB gmz() {
+    public UserAchievement gmz() {
       return this.selectedAchievement;
     }
 
@@ -2241,11 +2243,11 @@ using LitJson2;
       request.C(callback, null);
     }
 
-    private void OnUserStages(List<WPB> list) {
-      foreach (WPB stage in list) {
-        Dictionary<int, WPB> stages;
+    private void OnUserStages(List<UserStageInfo> list) {
+      foreach (UserStageInfo stage in list) {
+        Dictionary<int, UserStageInfo> stages;
         if (!this.userStages.TryGetValue(stage.THEME, out stages)) {
-          stages = new Dictionary<int, WPB>();
+          stages = new Dictionary<int, UserStageInfo>();
           this.userStages.Add(stage.THEME, stages);
         }
         stages[stage.STAGE] = stage;

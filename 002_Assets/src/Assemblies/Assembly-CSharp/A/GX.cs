@@ -23,7 +23,7 @@ namespace A
 		{
 		}
 
-		public void B(TPB value)
+		public void B(UserLoginInfo value)
 		{
 		}
 

@@ -29,7 +29,7 @@ namespace A
 		private System.Action loadCallback;
 		private System.Action lineLoadCallback;
 		private long selectedUserSeq;
-		private VPB friendResource;
+		private UserInfo friendResource;
 		private System.Collections.Generic.Dictionary<string, int> newStatusCounts;
 		private bool invitedListLoaded;
 		
@@ -207,9 +207,9 @@ namespace A
 				callback(this.ParseResource(json));
 			}), null);
 		}
-		private VPB ParseResource(string json)
+		private UserInfo ParseResource(string json)
 		{
-			this.friendResource = JsonMapper.ToObject<VPB>(json);
+			this.friendResource = JsonMapper.ToObject<UserInfo>(json);
 			return this.friendResource;
 		}
 		public void B(long friendUserSeq, A.MV.MU callback)
@@ -386,7 +386,7 @@ namespace A
 			VLB vLB = JsonMapper.ToObject<VLB>(json);
 			if (vLB.RESULT && FX.chm)
 			{
-				TPB settings = global::MainDataManager.gff().gmq();
+				UserLoginInfo settings = global::MainDataManager.gff().gmq();
 				if (global::MainDataManager.gfi().gdz().fr.ROUTE == "LINE")
 				{
 					System.Collections.Generic.List<A.ANB> gameFriends = this.gem();
@@ -513,7 +513,7 @@ namespace A
 		public void B(A.ANB friend, System.Action<VLB> callback)
 		{
 			global::MainViewController.forceLoadingStart();
-			TPB settings = global::MainDataManager.gff().gmq();
+			UserLoginInfo settings = global::MainDataManager.gff().gmq();
 			if (!settings.B)
 			{
 				VLB vLB = new VLB();
@@ -716,9 +716,9 @@ namespace A
 		}
 		public delegate void JU();
 		public delegate void KU(int cost);
-		public delegate void LU(A.VPB ur);
+		public delegate void LU(A.UserInfo ur);
 		public delegate void MU(PLB ubc);
-		public delegate void NU(RPB ubc);
+		public delegate void NU(UserBaseCamp ubc);
 		public delegate void OU(A.ANB fi);
 		public delegate void QU(bool ret);
 		public delegate void SU(A.VLB r);

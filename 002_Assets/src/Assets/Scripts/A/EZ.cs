@@ -5,10 +5,10 @@ namespace A {
   public sealed class EZ : FU {
     public delegate void WY(VLB result);
 
-    public delegate void XY(KPB result);
+    public delegate void XY(TutorialInfo result);
 
     private bool tutorialMode;
-    private KPB currentTutorial;
+    private TutorialInfo currentTutorial;
     private List<KNB> firstHeroList;
     private int lastGuideStage = -1;
     public EZ() {
@@ -38,9 +38,9 @@ namespace A {
       c.callback(this.currentTutorial);
       return ;
     }
-    private KPB ParseTutorial(string a) {
+    private TutorialInfo ParseTutorial(string a) {
       TO.B("data : " + a);
-      KPB b = JsonMapper.ToObject<KPB>(a);
+      TutorialInfo b = JsonMapper.ToObject<TutorialInfo>(a);
       this.currentTutorial = b;
       return b;
     }

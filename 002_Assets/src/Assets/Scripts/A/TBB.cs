@@ -61,8 +61,8 @@ namespace A{
 		private List<global::UserItem> userItems;
 		private Dictionary<long, global::UserItem> userItemsBySeq;
 		private Dictionary<string, global::UserItem> equippedItemsBySlot;
-		private List<NPB> userAccessories;
-		private List<FPB> attackTeam;
+		private List<UserAccessory> userAccessories;
+		private List<TeamMemberInfo> attackTeam;
 		private List<global::UnitInfo> partyUnits;
 		private int maxRank;
 		private Dictionary<long, global::UnitInfo> unitsBySeq;
@@ -78,7 +78,7 @@ namespace A{
 		private List<global::UnitInfo> sidekickUnits;
 		private global::UserItem firstSelectedItem;
 		private global::UserItem secondSelectedItem;
-		private NPB selectedAccessory;
+		private UserAccessory selectedAccessory;
 		private int storedIntA;
 		private long storedSeqA;
 		private string storedText = string.Empty;
@@ -92,10 +92,10 @@ namespace A{
 		private int exceptIdx;
 		private string exceptType = string.Empty;
 		private long exceptEquipSeq;
-		private QOB selectedRecipe;
-		private List<MPB> trainings;
-		private Dictionary<int, MPB> trainingsBySlot;
-		private Dictionary<long, MPB> trainingsByUnit;
+		private RecipeInfo selectedRecipe;
+		private List<UserTraining> trainings;
+		private Dictionary<int, UserTraining> trainingsBySlot;
+		private Dictionary<long, UserTraining> trainingsByUnit;
 		public static string cph = MR.B( "HP" );
 		public static string cpi = MR.B( "물리공격" );
 		public static string cpj = MR.B( "마법공격" );
@@ -188,7 +188,7 @@ namespace A{
 			return maxRank;
 		}
 		private void OnMaxRank( string response ){
-			IOB rankInfo = LitJson2.JsonMapper.ToObject<IOB>( response );
+			RankInfo rankInfo = LitJson2.JsonMapper.ToObject<RankInfo>( response );
 			maxRank = rankInfo.RANK;
 		}
 		public void gjp(){
@@ -249,7 +249,7 @@ namespace A{
 			}
 			if( changed.Count > 0 ){
 				Dictionary<long, bool> teamSeqs = new Dictionary<long, bool>();
-				foreach( FPB member in attackTeam ){
+				foreach( TeamMemberInfo member in attackTeam ){
 					teamSeqs[member.UNIT_SEQ] = true;
 				}
 				bool teamChanged = false;
@@ -301,7 +301,7 @@ namespace A{
 			}
 			if( changed.Count > 0 ){
 				Dictionary<long, bool> teamSeqs = new Dictionary<long, bool>();
-				foreach( FPB member in attackTeam ){
+				foreach( TeamMemberInfo member in attackTeam ){
 					teamSeqs[member.UNIT_SEQ] = true;
 				}
 				bool teamChanged = false;
@@ -454,7 +454,7 @@ namespace A{
 		}
 		public int D( int accessoryIdx ){
 			int count = 0;
-			foreach( NPB accessory in userAccessories ){
+			foreach( UserAccessory accessory in userAccessories ){
 				if( accessory.ACCESSORY_IDX == accessoryIdx ){
 					count++;
 				}
@@ -463,7 +463,7 @@ namespace A{
 		}
 		public int E( int accessoryIdx ){
 			int count = 0;
-			foreach( NPB accessory in userAccessories ){
+			foreach( UserAccessory accessory in userAccessories ){
 				if( accessory.ACCESSORY_IDX == accessoryIdx ){
 					if( accessory.LEVEL >= accessory.B.MAX_LEVEL ){
 						if( accessory.OWNER_UNIT_SEQ == 0L || ( glv( accessory.OWNER_UNIT_SEQ ) == null || ( exceptType == "ACCESSORY" && exceptEquipSeq == accessory.USER_ACCESSORY_SEQ ) ) ){
@@ -491,7 +491,7 @@ namespace A{
 			foreach( global::UserItem userItem in userItems ){
 				list.Add( new global::UserEquip( userItem ) );
 			}
-			foreach( NPB accessory in userAccessories ){
+			foreach( UserAccessory accessory in userAccessories ){
 				list.Add( new global::UserEquip( accessory ) );
 			}
 			return list;
@@ -571,13 +571,13 @@ namespace A{
 			return result;
 		}
 		public int D( int slot, global::UnitInfo unit ){
-			NPB equipped = unit.ITEM_5;
+			UserAccessory equipped = unit.ITEM_5;
 			int equippedRank = 0;
 			if( equipped != null ){
 				equippedRank = equipped.B;
 			}
 			int result = 0;
-			foreach( NPB accessory in userAccessories ){
+			foreach( UserAccessory accessory in userAccessories ){
 				if( unit.RANK >= accessory.B ){
 					if( equippedRank < accessory.B && accessory.OWNER_UNIT_SEQ == 0L ){
 						return 1;
@@ -603,17 +603,17 @@ namespace A{
 			} ), null );
 		}
 		private void OnAccessoryList( string response ){
-			userAccessories = LitJson2.JsonMapper.ToObject<List<NPB>>( response );
-			userAccessories.Sort( delegate( NPB left, NPB right ){
+			userAccessories = LitJson2.JsonMapper.ToObject<List<UserAccessory>>( response );
+			userAccessories.Sort( delegate( UserAccessory left, UserAccessory right ){
 				return left.B( right );
 			} );
-			foreach( NPB accessory in userAccessories ){
+			foreach( UserAccessory accessory in userAccessories ){
 				accessoryLastAt = accessoryLastAt.CompareTo( accessory.STATUS_AT ) > 0 ? accessoryLastAt : accessory.STATUS_AT;
 			}
 		}
 		public int gli(){
 			int count = 0;
-			foreach( NPB accessory in userAccessories ){
+			foreach( UserAccessory accessory in userAccessories ){
 				if( accessory.IS_NEW == "Y" ){
 					count++;
 				}
@@ -621,15 +621,15 @@ namespace A{
 			return count;
 		}
 		private void OnAccessoryListUpdate( string response, System.Action<VLB> onDone ){
-			List<NPB> received = LitJson2.JsonMapper.ToObject<List<NPB>>( response );
-			Dictionary<long, NPB> accessoriesBySeq = BuildAccessoryMap();
+			List<UserAccessory> received = LitJson2.JsonMapper.ToObject<List<UserAccessory>>( response );
+			Dictionary<long, UserAccessory> accessoriesBySeq = BuildAccessoryMap();
 			Dictionary<long, bool> teamSeqs = new Dictionary<long, bool>();
-			foreach( FPB member in attackTeam ){
+			foreach( TeamMemberInfo member in attackTeam ){
 				teamSeqs[member.UNIT_SEQ] = true;
 			}
 			bool teamChanged = false;
 			unitsBySeq = BuildUnitMap();
-			foreach( NPB accessory in received ){
+			foreach( UserAccessory accessory in received ){
 				if( teamSeqs.ContainsKey( accessory.OWNER_UNIT_SEQ ) ){
 					teamChanged = true;
 				}
@@ -645,12 +645,12 @@ namespace A{
 					accessoriesBySeq[accessory.USER_ACCESSORY_SEQ] = accessory;
 				}
 			}
-			userAccessories = new List<NPB>();
-			foreach( KeyValuePair<long, NPB> entry in accessoriesBySeq ){
+			userAccessories = new List<UserAccessory>();
+			foreach( KeyValuePair<long, UserAccessory> entry in accessoriesBySeq ){
 				userAccessories.Add( entry.Value );
 				accessoryLastAt = accessoryLastAt.CompareTo( entry.Value.STATUS_AT ) > 0 ? accessoryLastAt : entry.Value.STATUS_AT;
 			}
-			userAccessories.Sort( delegate( NPB left, NPB right ){
+			userAccessories.Sort( delegate( UserAccessory left, UserAccessory right ){
 				return left.B( right );
 			} );
 			VLB result = new VLB();
@@ -663,29 +663,29 @@ namespace A{
 				Notify( TBB.HZ.J );
 			}
 		}
-		public List<NPB> gjs(){
+		public List<UserAccessory> gjs(){
 			return userAccessories;
 		}
-		public List<NPB> gky( int rank ){
-			List<NPB> list = new List<NPB>();
-			foreach( NPB accessory in userAccessories ){
+		public List<UserAccessory> gky( int rank ){
+			List<UserAccessory> list = new List<UserAccessory>();
+			foreach( UserAccessory accessory in userAccessories ){
 				if( accessory.B <= rank ){
 					list.Add( accessory );
 				}
 			}
 			return list;
 		}
-		public NPB B( long accessorySeq ){
-			foreach( NPB accessory in userAccessories ){
+		public UserAccessory B( long accessorySeq ){
+			foreach( UserAccessory accessory in userAccessories ){
 				if( accessory.USER_ACCESSORY_SEQ == accessorySeq ){
 					return accessory;
 				}
 			}
 			return null;
 		}
-		public List<NPB> B( NPB target ){
-			List<NPB> list = new List<NPB>();
-			foreach( NPB accessory in userAccessories ){
+		public List<UserAccessory> B( UserAccessory target ){
+			List<UserAccessory> list = new List<UserAccessory>();
+			foreach( UserAccessory accessory in userAccessories ){
 				if( accessory.USER_ACCESSORY_SEQ != target.USER_ACCESSORY_SEQ ){
 					if( accessory.B <= target.B ){
 						list.Add( accessory );
@@ -694,11 +694,11 @@ namespace A{
 			}
 			return list;
 		}
-		public NPB C( long ownerUnitSeq ){
+		public UserAccessory C( long ownerUnitSeq ){
 			if( ownerUnitSeq == 0L ){
 				return null;
 			}
-			foreach( NPB accessory in userAccessories ){
+			foreach( UserAccessory accessory in userAccessories ){
 				if( accessory.OWNER_UNIT_SEQ == ownerUnitSeq ){
 					return accessory;
 				}
@@ -707,7 +707,7 @@ namespace A{
 		}
 		public int G( int accessoryIdx ){
 			int count = 0;
-			foreach( NPB accessory in userAccessories ){
+			foreach( UserAccessory accessory in userAccessories ){
 				if( accessory.ACCESSORY_IDX == accessoryIdx ){
 					count++;
 				}
@@ -722,7 +722,7 @@ namespace A{
 			request.B( new YO.VO( OnAttackTeam ), null );
 		}
 		private void OnAttackTeam( string response ){
-			attackTeam = LitJson2.JsonMapper.ToObject<List<FPB>>( response );
+			attackTeam = LitJson2.JsonMapper.ToObject<List<TeamMemberInfo>>( response );
 			ApplyAttackTeam();
 			Notify( TBB.HZ.J );
 		}
@@ -735,7 +735,7 @@ namespace A{
 				unit.ATTACK_TEAM = 0;
 				unit.POSITION = 0;
 			}
-			foreach( FPB member in attackTeam ){
+			foreach( TeamMemberInfo member in attackTeam ){
 				if( unitMap.ContainsKey( member.UNIT_SEQ ) ){
 					global::UnitInfo unitInfo = unitMap[member.UNIT_SEQ];
 					unitInfo.ATTACK_TEAM = 1;
@@ -908,7 +908,7 @@ namespace A{
 			} ), null );
 		}
 		private int gki( string response ){
-			VPB cost = LitJson2.JsonMapper.ToObject<VPB>( response );
+			UserInfo cost = LitJson2.JsonMapper.ToObject<UserInfo>( response );
 			return cost.GOLD;
 		}
 		public void B( long targetSeq, List<long> sourceSeqs, TBB.QZ onDone ){
@@ -963,12 +963,12 @@ namespace A{
 				onDone( result );
 			} ), null );
 		}
-		public void B( long unitSeq, int essenceIdx, int essenceCount, System.Action<EOB> onDone ){
+		public void B( long unitSeq, int essenceIdx, int essenceCount, System.Action<EssenceResult> onDone ){
 			QP request = new QP( "unit/levelup_material" );
 			request.B( "unit_seq", unitSeq );
 			request.B( "essence_idx", essenceIdx );
 			request.B( "essence_cnt", essenceCount );
-			request.C<EOB>( onDone, null );
+			request.C<EssenceResult>( onDone, null );
 		}
 		public void B( System.Action<Dictionary<string, int>> onDone ){
 			QP request = new QP( "unit/levelup_material_exp" );
@@ -997,16 +997,16 @@ namespace A{
 				onDone( result );
 			} ), null );
 		}
-		public void B( string skillType, long unitSeq, System.Action<EOB> onDone ){
+		public void B( string skillType, long unitSeq, System.Action<EssenceResult> onDone ){
 			QP request = new QP( "unit/skill_level_up" );
 			request.B( "unit_seq", unitSeq );
 			request.C( "type", skillType );
 			request.B( new YO.VO( delegate( string response ){
-				EOB result = LitJson2.JsonMapper.ToObject<EOB>( response );
+				EssenceResult result = LitJson2.JsonMapper.ToObject<EssenceResult>( response );
 				onDone( result );
 			} ), null );
 		}
-		public void B( global::UnitInfo unit, System.Action<EOB> onDone ){
+		public void B( global::UnitInfo unit, System.Action<EssenceResult> onDone ){
 			QP request = new QP( "unit/update_skill_point" );
 			request.B( "unit_seq", unit.UNIT_SEQ );
 			request.B( "talent_lv", unit.TALENT_LV );
@@ -1016,7 +1016,7 @@ namespace A{
 			request.B( "passive3_lv", unit.PASSIVE_SKILL_3_LV );
 			request.B( "passive4_lv", unit.PASSIVE_SKILL_4_LV );
 			request.B( new YO.VO( delegate( string response ){
-				EOB result = LitJson2.JsonMapper.ToObject<EOB>( response );
+				EssenceResult result = LitJson2.JsonMapper.ToObject<EssenceResult>( response );
 				onDone( result );
 			} ), null );
 		}
@@ -1086,11 +1086,11 @@ namespace A{
 			request.B( "user_item_seq", userItemSeq );
 			request.C<VLB>( onDone, null );
 		}
-		public void B( long targetAccessorySeq, List<long> sourceAccessorySeqs, System.Action<NPB> onDone ){
+		public void B( long targetAccessorySeq, List<long> sourceAccessorySeqs, System.Action<UserAccessory> onDone ){
 			QP request = new QP( "accessory/upgrade_exp" );
 			request.B( "target_user_acc_seq", targetAccessorySeq );
 			request.B( "src_user_acc_seq", sourceAccessorySeqs );
-			request.C<NPB>( onDone, null );
+			request.C<UserAccessory>( onDone, null );
 		}
 		public void C( long targetAccessorySeq, List<long> sourceAccessorySeqs ){
 			QP request = new QP( "accessory/upgrade" );
@@ -1098,10 +1098,10 @@ namespace A{
 			request.B( "src_user_acc_seq", sourceAccessorySeqs );
 			request.B( new YO.VO( OnAccessoryUpgradeDone ), null );
 		}
-		public void B( long accessorySeq, System.Action<NPB> onDone ){
+		public void B( long accessorySeq, System.Action<UserAccessory> onDone ){
 			QP request = new QP( "accessory/upgrade_exp_by_gold" );
 			request.B( "user_acc_seq", accessorySeq );
-			request.C<NPB>( onDone, null );
+			request.C<UserAccessory>( onDone, null );
 		}
 		public void D( long accessorySeq, System.Action<VLB> onDone ){
 			QP request = new QP( "accessory/upgrade_by_gold" );
@@ -1222,9 +1222,9 @@ namespace A{
 			}
 			return map;
 		}
-		private Dictionary<long, NPB> BuildAccessoryMap(){
-			Dictionary<long, NPB> map = new Dictionary<long, NPB>();
-			foreach( NPB accessory in userAccessories ){
+		private Dictionary<long, UserAccessory> BuildAccessoryMap(){
+			Dictionary<long, UserAccessory> map = new Dictionary<long, UserAccessory>();
+			foreach( UserAccessory accessory in userAccessories ){
 				map.Add( accessory.USER_ACCESSORY_SEQ, accessory );
 			}
 			return map;
@@ -1298,7 +1298,7 @@ namespace A{
 		public List<global::UnitInfo> gmd(){
 			List<global::UnitInfo> list = new List<global::UnitInfo>();
 			Dictionary<long, global::UnitInfo> unitMap = BuildUnitMap();
-			foreach( FPB member in attackTeam ){
+			foreach( TeamMemberInfo member in attackTeam ){
 				if( unitMap.ContainsKey( member.UNIT_SEQ ) ){
 					global::UnitInfo unitInfo = unitMap[member.UNIT_SEQ];
 					unitInfo.POSITION = member.POSITION;
@@ -1386,9 +1386,9 @@ namespace A{
 			} ), delegate( string error ){
 			} );
 		}
-		public void B( System.Action<BOB> onDone ){
+		public void B( System.Action<LegendInfo> onDone ){
 			QP request = new QP( "unit/legend_friend" );
-			request.C<BOB>( onDone, null );
+			request.C<LegendInfo>( onDone, null );
 		}
 		public void B( List<global::UnitInfo> sidekicks ){
 			sidekickUnits = sidekicks;
@@ -1636,10 +1636,10 @@ namespace A{
 		public global::UserItem gkq(){
 			return secondSelectedItem;
 		}
-		public void glz( NPB accessory ){
+		public void glz( UserAccessory accessory ){
 			selectedAccessory = accessory;
 		}
-		public NPB gjz(){
+		public UserAccessory gjz(){
 			return selectedAccessory;
 		}
 		public void glb( int value ){
@@ -1719,7 +1719,7 @@ namespace A{
 			}
 			request.C<VLB>( delegate( VLB result ){
 				if( result.RESULT ){
-					QOB recipe = global::MainDataManager.gfn().ghj( recipeIdx );
+					RecipeInfo recipe = global::MainDataManager.gfn().ghj( recipeIdx );
 					recipeResultType = recipe.RECIPE_TYPE;
 					recipeResultSeq = result.LONG_VALUE;
 					global::MainDataManager.gff().B( MEB.VBB.C );
@@ -1767,68 +1767,68 @@ namespace A{
 		public long gme(){
 			return exceptEquipSeq;
 		}
-		public void B( QOB recipe ){
+		public void B( RecipeInfo recipe ){
 			selectedRecipe = recipe;
 		}
-		public QOB gkd(){
+		public RecipeInfo gkd(){
 			return selectedRecipe;
 		}
 		private void OnTrainingList( string response ){
-			trainings = LitJson2.JsonMapper.ToObject<List<MPB>>( response );
+			trainings = LitJson2.JsonMapper.ToObject<List<UserTraining>>( response );
 			IndexTrainings();
 		}
 		private void IndexTrainings(){
-			trainingsByUnit = new Dictionary<long, MPB>();
-			trainingsBySlot = new Dictionary<int, MPB>();
-			foreach( MPB training in trainings ){
+			trainingsByUnit = new Dictionary<long, UserTraining>();
+			trainingsBySlot = new Dictionary<int, UserTraining>();
+			foreach( UserTraining training in trainings ){
 				trainingsBySlot[training.TRAINING_SLOT] = training;
 				trainingsByUnit[training.UNIT_SEQ] = training;
 			}
 		}
-		public void B( int slot, long unitSeq, System.Action<MPB> onDone ){
+		public void B( int slot, long unitSeq, System.Action<UserTraining> onDone ){
 			QP request = new QP( "unit/start_training" );
 			request.B( "training_slot", slot );
 			request.B( "unit_seq", unitSeq );
-			request.C<MPB>( delegate( MPB training ){
+			request.C<UserTraining>( delegate( UserTraining training ){
 				trainingsBySlot[training.TRAINING_SLOT] = training;
-				trainings = new List<MPB>( trainingsBySlot.Values );
+				trainings = new List<UserTraining>( trainingsBySlot.Values );
 				IndexTrainings();
 				B( delegate( VLB result ){
 					onDone( training );
 				} );
 			}, null );
 		}
-		public void B( int slot, System.Action<MPB> onDone ){
+		public void B( int slot, System.Action<UserTraining> onDone ){
 			QP request = new QP( "unit/end_training" );
 			request.B( "training_slot", slot );
-			request.C<MPB>( delegate( MPB training ){
+			request.C<UserTraining>( delegate( UserTraining training ){
 				trainingsBySlot[training.TRAINING_SLOT] = training;
-				trainings = new List<MPB>( trainingsBySlot.Values );
+				trainings = new List<UserTraining>( trainingsBySlot.Values );
 				IndexTrainings();
 				B( delegate( VLB result ){
 					onDone( training );
 				} );
 			}, null );
 		}
-		public void C( int slot, System.Action<MPB> onDone ){
+		public void C( int slot, System.Action<UserTraining> onDone ){
 			QP request = new QP( "unit/open_training_slot" );
 			request.B( "training_slot", slot );
-			request.C<MPB>( delegate( MPB training ){
+			request.C<UserTraining>( delegate( UserTraining training ){
 				trainingsBySlot[training.TRAINING_SLOT] = training;
-				trainings = new List<MPB>( trainingsBySlot.Values );
+				trainings = new List<UserTraining>( trainingsBySlot.Values );
 				IndexTrainings();
 				onDone( training );
 			}, null );
 		}
-		public MPB glc( int slot ){
-			MPB training = null;
+		public UserTraining glc( int slot ){
+			UserTraining training = null;
 			if( !trainingsBySlot.TryGetValue( slot, out training ) ){
 				return null;
 			}
 			return training;
 		}
-		public MPB glx( long unitSeq ){
-			MPB training = null;
+		public UserTraining glx( long unitSeq ){
+			UserTraining training = null;
 			if( !trainingsByUnit.TryGetValue( unitSeq, out training ) ){
 				return null;
 			}

@@ -2,6 +2,7 @@ using LitJson2;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using GameCore;
 namespace A {
   public sealed class VY : FU {
     public enum SY {
@@ -10,10 +11,10 @@ namespace A {
 
     public delegate void TY();
 
-    private List<EPB> talentList;
-    private Dictionary<int, EPB> talentMap;
-    private List<UOB> runeList;
-    private Dictionary<int, UOB> runeMap;
+    private List<TalentInfo> talentList;
+    private Dictionary<int, TalentInfo> talentMap;
+    private List<RuneInfo> runeList;
+    private Dictionary<int, RuneInfo> runeMap;
     private List<Listener> listeners;
     public VY() {
       this.listeners = new List<Listener>();
@@ -50,13 +51,13 @@ namespace A {
       return ;
     }
     private void OnTalentList(string a) {
-      this.talentList = JsonMapper.ToObject<List<EPB>>(a);
-      this.talentMap = new Dictionary<int, EPB>();
-      foreach (EPB c in this.talentList) {
+      this.talentList = JsonMapper.ToObject<List<TalentInfo>>(a);
+      this.talentMap = new Dictionary<int, TalentInfo>();
+      foreach (TalentInfo c in this.talentList) {
         this.talentMap[c.TALENT_IDX] = c;
       }
     }
-    public EPB B(int a) {
+    public TalentInfo B(int a) {
       if (this.talentMap.ContainsKey(a)) {
         return this.talentMap[a];
       }
@@ -64,29 +65,29 @@ namespace A {
       return null;
     }
     private void OnRuneList(string a) {
-      this.runeList = JsonMapper.ToObject<List<UOB>>(a);
-      this.runeMap = new Dictionary<int, UOB>();
-      foreach (UOB c in this.runeList) {
+      this.runeList = JsonMapper.ToObject<List<RuneInfo>>(a);
+      this.runeMap = new Dictionary<int, RuneInfo>();
+      foreach (RuneInfo c in this.runeList) {
         this.runeMap[c.RUNE_IDX] = c;
       }
     }
-    public List<UOB> B() {
+    public List<RuneInfo> B() {
       return this.runeList;
     }
-    public UOB gjh(int a) {
+    public RuneInfo gjh(int a) {
       return this.runeMap[a];
     }
     public int gjj() {
       int a;
-      a = CR.gbn("MY_RUNE_IDX");
+      a = PlayerPrefsUtil.gbn("MY_RUNE_IDX");
       if (a == 0) {
-        CR.gbq("MY_RUNE_IDX", 1, false);
+        PlayerPrefsUtil.gbq("MY_RUNE_IDX", 1, false);
         a = 1;
       }
       return a;
     }
     public void gji(int a) {
-      CR.gbq("MY_RUNE_IDX", a, false);
+      PlayerPrefsUtil.gbq("MY_RUNE_IDX", a, false);
       this.Notify(SY.B);
     }
     private sealed class Listener {

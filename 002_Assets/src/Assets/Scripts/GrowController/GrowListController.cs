@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using A;
+using Util;
 
 public class GrowListController : MonoBehaviour {
 
@@ -24,7 +25,7 @@ public class GrowListController : MonoBehaviour {
 	}
 
 	void drawGrowList () {
-		EFB.destroyChildren(GrowGrid);
+		GameExtensions.destroyChildren(GrowGrid);
 		
 		cardDic = new Dictionary<int, GameObject>();
 		

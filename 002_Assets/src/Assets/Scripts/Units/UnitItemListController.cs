@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using A;
 using datalib;
+using Util;
 
 public class UnitItemListController : MonoBehaviour
 {
@@ -25,7 +26,7 @@ public class UnitItemListController : MonoBehaviour
 
 	void drawUnitList()
 	{
-		EFB.destroyChildren(gridSlot);
+		GameExtensions.destroyChildren(gridSlot);
 		
 		drawIndex = 0;
 		unitItemList = new List<UnitItemInfoController>();

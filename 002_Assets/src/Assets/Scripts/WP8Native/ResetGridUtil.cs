@@ -7,7 +7,7 @@ public class ResetGridUtil : MonoBehaviour {
 
 	void Start () {
 		GetComponent<UIGrid> ().Reposition ();
-		A.EFB.C (GetComponent<UIGrid> ());
+		Util.GameExtensions.C (GetComponent<UIGrid> ());
 	}
 
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Util;
 namespace A
 {
 	public static class OR
@@ -11,7 +12,7 @@ namespace A
 		
 		public static void B (long time)
 		{
-			serverTime = EFB.B (time);
+			serverTime = GameExtensions.B (time);
 			
 			TO.C ((object)time);
 			TO.C ((object)serverTime);
@@ -42,14 +43,14 @@ namespace A
 		//加上服务器和本地时间差传入的time日期和现在日期相比的时间
 		public static TimeSpan gbt (long time)
 		{
-			var elapsed = B () - EFB.B (time);
+			var elapsed = B () - GameExtensions.B (time);
 			return elapsed;
 		}
 		
 		//展示的时候和现在的时间相比，现在的时间离endTime还剩多久
 		public static TimeSpan C (long endTime)
 		{
-			var leftTime = EFB.B (endTime) - B ();
+			var leftTime = GameExtensions.B (endTime) - B ();
 			return leftTime;
 		}
 		

@@ -1,6 +1,7 @@
 using UnityEngine;
 using SimpleJson;
 using Fx;
+using Util;
 
 namespace A
 {
@@ -59,7 +60,7 @@ namespace A
 		
 		public static void B (GameObject t)
 		{
-			EFB.B (t);
+			GameExtensions.B (t);
 		}
 
 		public static HL B (UnitInfo unit, GameObject baseObj, bool isSelf)
@@ -111,7 +112,7 @@ namespace A
 				}
 				n_HLAnimation.C (runParentObj.transform);
 				runParentObj.AddComponent<UnitAnimationScript> ().B = n_HLAnimation;
-				EFB.B (runParentObj.transform, baseObj.transform);
+				GameExtensions.B (runParentObj.transform, baseObj.transform);
 				runParentObj.transform.localScale = localScale;
 				runParentObj.transform.localPosition = localPosition;
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using A;
+using GameCore;
 
 public partial class MainViewController : MonoBehaviour {
 	
@@ -73,9 +74,9 @@ public partial class MainViewController : MonoBehaviour {
 
     public void OnEnable() {
         if (!started) {
-            CR.D("RESULT_CHK", string.Empty, false, false);
-        } else if (CR.C("RESULT_CHK", null, false, false) == "DEFEAT") {
-            CR.D("RESULT_CHK", string.Empty, false, false);
+            PlayerPrefsUtil.D("RESULT_CHK", string.Empty, false, false);
+        } else if (PlayerPrefsUtil.C("RESULT_CHK", null, false, false) == "DEFEAT") {
+            PlayerPrefsUtil.D("RESULT_CHK", string.Empty, false, false);
             if (DefeatTipPopup != null) DefeatTipPopup.SetActive(true);
         }
     }
@@ -109,7 +110,7 @@ public partial class MainViewController : MonoBehaviour {
 		RR.B (toast_messageObj, "PopUp/Label").GetComponent<UILabel>().text = msg;
 	}
 	
-	public static void RewardInfo (VOB reward)
+	public static void RewardInfo (RewardInfo reward)
 	{
 		if(rewardInfoPopup == null) {
 			rewardInfoPopup = (GameObject)GameObject.Instantiate(Resources.Load("Popup/Popup_RewardInfo", typeof(GameObject)));
@@ -324,26 +325,26 @@ public partial class MainViewController : MonoBehaviour {
 	}
 	
 	public void setMessageHero(KNB hero) {
-        RewardInfo(new VOB { REWARD_TYPE = "HERO", REWARD_VALUE = hero.HERO_IDX, REWARD_CNT = hero.RANK });
+        RewardInfo(new RewardInfo { REWARD_TYPE = "HERO", REWARD_VALUE = hero.HERO_IDX, REWARD_CNT = hero.RANK });
 	}
 
 	public void setHero(KNB hero) {
-        RewardInfo(new VOB { REWARD_TYPE = "HERO", REWARD_VALUE = hero.HERO_IDX, REWARD_CNT = hero.RANK });
+        RewardInfo(new RewardInfo { REWARD_TYPE = "HERO", REWARD_VALUE = hero.HERO_IDX, REWARD_CNT = hero.RANK });
 	}
 	
 	public void setEssence(VMB essence) {
-        RewardInfo(new VOB { REWARD_TYPE = "ESSENCE", REWARD_VALUE = essence.ESSENCE_IDX, REWARD_CNT = 1 });
+        RewardInfo(new RewardInfo { REWARD_TYPE = "ESSENCE", REWARD_VALUE = essence.ESSENCE_IDX, REWARD_CNT = 1 });
 	}
 	
 	public void setItem(Item item) {
-        RewardInfo(new VOB { REWARD_TYPE = "ITEM", REWARD_VALUE = item.ITEM_IDX, REWARD_CNT = 1 });
+        RewardInfo(new RewardInfo { REWARD_TYPE = "ITEM", REWARD_VALUE = item.ITEM_IDX, REWARD_CNT = 1 });
 	}
 	
 	public void setAccessory(BMB accInfo) {
-        RewardInfo(new VOB { REWARD_TYPE = "ACCESSORY", REWARD_VALUE = accInfo.ACCESSORY_IDX, REWARD_CNT = 1 });
+        RewardInfo(new RewardInfo { REWARD_TYPE = "ACCESSORY", REWARD_VALUE = accInfo.ACCESSORY_IDX, REWARD_CNT = 1 });
 	}
 
-	public void setAchievementReward(PPB achievement ) {
+	public void setAchievementReward(UserAchievement achievement ) {
 		achievementRewardPopup.SetActive (true);
 		achievementRewardPopup.GetComponent<RewardController> ().setAchievementMessage (achievement, null);
 	}
@@ -359,7 +360,7 @@ public partial class MainViewController : MonoBehaviour {
 
 	public void showHeroInvenExtendPopup()
 	{
-		VPB heroBag = MainDataManager.gff().gmp ();
+		UserInfo heroBag = MainDataManager.gff().gmp ();
 		if (heroBag.UNIT_COUNT >= MainDataManager.gfn().cjf.heroBagMaxCount) {
 			MainViewController.ToastAlert(MR.B("더 이상 확장할 수 없습니다."));
 			return;
@@ -370,7 +371,7 @@ public partial class MainViewController : MonoBehaviour {
 
 	public void showItemInvenExtendPopup()
 	{
-		VPB itemBagInfo = MainDataManager.gff().gmp ();
+		UserInfo itemBagInfo = MainDataManager.gff().gmp ();
 		if (itemBagInfo.ITEM_COUNT >= MainDataManager.gfn().cjf.itemBagMaxCount) {
 			MainViewController.ToastAlert(MR.B("더 이상 확장할 수 없습니다."));
 			return;
@@ -491,9 +492,9 @@ public partial class MainViewController : MonoBehaviour {
 		if(is_open) {
 			GameObject.Find ("00_Common").GetComponent<MenuController>().setLeagueLayer ();
 		} else {
-			COB check = MainDataManager.gfn().gif("LEAGUE", 1);
+			ContentOpenInfo check = MainDataManager.gfn().gif("LEAGUE", 1);
 			if(check.CHECK_TYPE == "STAGE") {
-				XOB smb = MainDataManager.gfh().git(check.LEVEL-1);
+				StageInfo smb = MainDataManager.gfh().git(check.LEVEL-1);
 				if(smb != null)
 					MainViewController.ToastAlert(MR.B("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", smb.STAGE_NAME));
 			} else {
@@ -524,7 +525,7 @@ public partial class MainViewController : MonoBehaviour {
 		changeNamePopup.SetActive(true);
 	}
 
-	public static void doSummon(APB summon, string resourceType, int resourceValue = 1){
+	public static void doSummon(RankRewardResult summon, string resourceType, int resourceValue = 1){
 		switch (summon.REWARD_TYPE) {
 		case "HERO":
 			if(SummonHeroObject == null) {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using LitJson2;
 using UnityEngine;
+using A;
 
 
 public class BossFastRoomController : MonoBehaviour

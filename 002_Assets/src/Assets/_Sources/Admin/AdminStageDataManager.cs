@@ -9,11 +9,11 @@ public class AdminStageDataManager : MonoBehaviour
     public delegate void DataResultHandler(FLB result);
     public delegate void QueryResultHandler(VLB result);
 	
-	Dictionary<string, XOB> stageDictionary;
+	Dictionary<string, StageInfo> stageDictionary;
 	Dictionary<string, bool> isReceivedStageDictionary;
-	Dictionary<string, List<XOB>> listStageDictionary;
+	Dictionary<string, List<StageInfo>> listStageDictionary;
 
-    List<GPB> themeGroup;
+    List<ThemeInfo> themeGroup;
 
 
     private bool isFirstRun = true;
@@ -21,7 +21,7 @@ public class AdminStageDataManager : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
-        listStageDictionary = new Dictionary<string, List<XOB>>();
+        listStageDictionary = new Dictionary<string, List<StageInfo>>();
 
         isReceivedStageDictionary = new Dictionary<string, bool>();
     }
@@ -39,10 +39,10 @@ public class AdminStageDataManager : MonoBehaviour
 
     private void RequestThemeGroup()
     {
-        QP.C<List<GPB>>("theme/list", OnGetThemeGroupSuccess, null);
+        QP.C<List<ThemeInfo>>("theme/list", OnGetThemeGroupSuccess, null);
     }
 
-    private void OnGetThemeGroupSuccess(List<GPB> result)
+    private void OnGetThemeGroupSuccess(List<ThemeInfo> result)
     {
         themeGroup = result;
     }
@@ -60,17 +60,17 @@ public class AdminStageDataManager : MonoBehaviour
 		QP IPC09QP = new QP("stage/list");
 		IPC09QP.C("theme", theme);
 
-		IPC09QP.B<List<XOB>>(delegate(List<XOB> result)
+		IPC09QP.B<List<StageInfo>>(delegate(List<StageInfo> result)
         {
             OnStageListReceived(result, theme);
         }, 5, null);
     }
 
-    private void OnStageListReceived(List<XOB> result, string theme)
+    private void OnStageListReceived(List<StageInfo> result, string theme)
     {
-        stageDictionary = new Dictionary<string, XOB>();
+        stageDictionary = new Dictionary<string, StageInfo>();
 
-        foreach (XOB stageItem in result)
+        foreach (StageInfo stageItem in result)
         {
             stageDictionary[stageItem.THEME + "_" + stageItem.STAGE] = stageItem;
         }
@@ -79,7 +79,7 @@ public class AdminStageDataManager : MonoBehaviour
         listStageDictionary[theme] = result;
     }
 
-    public XOB GetStageInfo(int theme, int stage)
+    public StageInfo GetStageInfo(int theme, int stage)
     {
         if(stageDictionary.ContainsKey(theme + "_" + stage))
         {
@@ -89,14 +89,14 @@ public class AdminStageDataManager : MonoBehaviour
         return null;
     }
 
-    public List<GPB> GetThemeGroup()
+    public List<ThemeInfo> GetThemeGroup()
     {
         return themeGroup;
     }
 
-    public GPB GetTheme(int theme)
+    public ThemeInfo GetTheme(int theme)
     {
-        foreach(GPB item in themeGroup)
+        foreach(ThemeInfo item in themeGroup)
         {
             if(item.THEME == theme)
             {
@@ -107,11 +107,11 @@ public class AdminStageDataManager : MonoBehaviour
         return null;
     }
 
-    public void SetStageList(List<XOB> data)
+    public void SetStageList(List<StageInfo> data)
     {
         List<Dictionary<string, string>> IPC05ListDictionary = new List<Dictionary<string, string>>();
 
-        foreach (XOB stageInfoPostItem in data)
+        foreach (StageInfo stageInfoPostItem in data)
         {
             Dictionary<string, string> IPC01IPI03Dictionary = new Dictionary<string, string>();
 
@@ -158,7 +158,7 @@ public class AdminStageDataManager : MonoBehaviour
         return false;
     }
 
-    public List<XOB> GetStageDatas(int theme)
+    public List<StageInfo> GetStageDatas(int theme)
     {
         if (listStageDictionary.ContainsKey(theme.ToString()))
         {

@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using GallaDexFramework;
 using MEC;
 using UnityEngine;
+using A;
+using Util;
 
 public class AccountLevelUpPopupController : MonoBehaviour{
 	public UILabel PrevLvLabel;
@@ -34,7 +36,7 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 	}
 
 	public void setLevelUpInfo(){
-		OPB accountInfo = MainDataManager.gff().gmn();
+		UserAccount accountInfo = MainDataManager.gff().gmn();
 		PrevLvLabel.text = (accountInfo.ACCOUNT_LV - 1) + "";
 		NextLvLabel.text = "" + accountInfo.ACCOUNT_LV;
 
@@ -45,11 +47,11 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 	}
 
 	private void clearGrid(UIGrid grid){
-		EFB.B(grid);
+		GameExtensions.B(grid);
 	}
 
 	private void setOpenGrid(int level){
-		List<COB> openList = MainDataManager.gfn().ghm(level);
+		List<ContentOpenInfo> openList = MainDataManager.gfn().ghm(level);
 		bool needUpdate = false;
 
 		clearGrid(Grid);
@@ -62,7 +64,7 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 			idx++;
 		}
 
-		foreach(COB open in openList){
+		foreach(ContentOpenInfo open in openList){
 			GameObject openObj = (GameObject) Instantiate(OpenPrefab);
 			openObj.transform.parent = Grid.transform;
 			openObj.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -72,12 +74,12 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 
 			if("THEME" == open.OPEN_TYPE){
 				needUpdate = true;
-				GPB theme = MainDataManager.gfh().D(open.OPEN_VALUE);
+				ThemeInfo theme = MainDataManager.gfh().D(open.OPEN_VALUE);
 				text = MR.B ("_THEME_NAME_ 테마가 열렸습니다.").Replace ("_THEME_NAME_", theme.TITLE);
 			}
 
 			if("STAGE" == open.OPEN_TYPE){
-				XOB stage = MainDataManager.gfh().git(open.OPEN_VALUE);
+				StageInfo stage = MainDataManager.gfh().git(open.OPEN_VALUE);
 				text = MR.B("_STAGE_NAME_ 스테이지가 열렸습니다.").Replace("_STAGE_NAME_", stage.STAGE_NAME);
 			}
 			
@@ -112,7 +114,7 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 	}
 
 	private void setRewardGrid(int level){
-		List<DOB> rewardList = MainDataManager.gfn().ggw(level);
+		List<LevelRewardInfo> rewardList = MainDataManager.gfn().ggw(level);
 
 		if(0 != rewardList.Count){
 			GameObject rewardTitleObj = (GameObject) Instantiate(RewardPrefab_Title);
@@ -123,7 +125,7 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 			idx++;
 		}
 
-		foreach(DOB reward in rewardList){
+		foreach(LevelRewardInfo reward in rewardList){
 			GameObject openObj = (GameObject) Instantiate(RewardPrefab);
 			openObj.transform.parent = Grid.transform;
 			openObj.transform.localScale = new Vector3(1f, 1f, 1f);

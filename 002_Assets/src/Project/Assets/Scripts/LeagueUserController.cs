@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using GameDB;
+using A;
 
 public class LeagueUserController : MonoBehaviour
 {

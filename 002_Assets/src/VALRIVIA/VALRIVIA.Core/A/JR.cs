@@ -44,7 +44,7 @@ namespace A
 		}
 		public static bool B(string key, int value)
 		{
-			VPB userBasicInfo = MainDataManager.gff().gmp();
+			UserInfo userBasicInfo = MainDataManager.gff().gmp();
 			bool bCheck = false;
 
 			switch (key)

@@ -1,6 +1,7 @@
 using System.Reflection;
 using UnityEngine;
 using LitJson2;
+using GameCore;
 
 namespace A
 {
@@ -28,7 +29,7 @@ namespace A
 		/// </summary>
 		public static string B()
 		{
-			string text = CR.C("LANG_TYPE", null, false, true);
+			string text = PlayerPrefsUtil.C("LANG_TYPE", null, false, true);
 			if (string.IsNullOrEmpty(text))
 			{
 				text = D();

@@ -12,7 +12,7 @@ public class StageController : MonoBehaviour
 	public GameObject ScoreB;
 	public GameObject ScoreC;
 	public UILabel stageTitle;
-	public A.WPB userStageInfo;
+	public A.UserStageInfo userStageInfo;
 	
 	public GameObject clearTimeLayer;
 	
@@ -43,9 +43,9 @@ public class StageController : MonoBehaviour
 	public GameObject RaidDisableBtnLayer;
 
 	//Data
-	A.XOB stageInfo;
+	A.StageInfo stageInfo;
 	System.Action next;
-	A.GPB theme;
+	A.ThemeInfo theme;
 
 	private void OnEnable()
 	{
@@ -57,7 +57,7 @@ public class StageController : MonoBehaviour
 
 	}
 
-	public void setStageInfo(XOB stageInfo)
+	public void setStageInfo(StageInfo stageInfo)
 	{
 		this.stageInfo = stageInfo;
 
@@ -170,12 +170,12 @@ public class StageController : MonoBehaviour
 		}
 	}
 
-	public void setThemeInfo(GPB theme)
+	public void setThemeInfo(ThemeInfo theme)
 	{
 		this.theme = theme;
 	}
 
-	public A.XOB getStageInfo()
+	public A.StageInfo getStageInfo()
 	{
 		return stageInfo;
 	}
@@ -192,7 +192,7 @@ public class StageController : MonoBehaviour
 		{
 			if(theme.THEME_TYPE == "ELITE")
 			{
-				XPB userEliteInfo = MainDataManager.gff().gon(theme.PRE_THEME);
+				StageClearInfo userEliteInfo = MainDataManager.gff().gon(theme.PRE_THEME);
 				preThemeClear = userEliteInfo.IS_CLEAR;
 			}
 		}
@@ -225,7 +225,7 @@ public class StageController : MonoBehaviour
 	}
 	
 
-	public WPB getUserStageInfo()
+	public UserStageInfo getUserStageInfo()
 	{
 		return userStageInfo;
 	}
@@ -333,7 +333,7 @@ public class StageController : MonoBehaviour
 		}
 		
 		//티켓 수량 확인 후 Error Message
-		A.VPB userInfo = A.MainDataManager.gff().gmp();
+		A.UserInfo userInfo = A.MainDataManager.gff().gmp();
 		if(userInfo.TICKET < stageInfo.TICKET_COST)
 		{
 			MainViewController.ToastAlert(A.MR.B("모험 티켓이 부족합니다."));
@@ -347,7 +347,7 @@ public class StageController : MonoBehaviour
 	
 	void _startRaid()
 	{
-		A.SPB ticketInfo = A.MainDataManager.gff().gmv();
+		A.UserEssence ticketInfo = A.MainDataManager.gff().gmv();
 
 		if(ticketInfo.CNT >= stageInfo.RAID_TICKET_COST)
 		{
@@ -361,7 +361,7 @@ public class StageController : MonoBehaviour
 		}
 		else
 		{
-			OPB userInfo = A.MainDataManager.gff().gmn();
+			UserAccount userInfo = A.MainDataManager.gff().gmn();
 			if(userInfo.VIP_LV > 0)
 			{
 				GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
@@ -386,7 +386,7 @@ public class StageController : MonoBehaviour
 	
 	private void checkInventoryCondition()
 	{
-		A.VPB userInfo = A.MainDataManager.gff().gmp();
+		A.UserInfo userInfo = A.MainDataManager.gff().gmp();
 		List<UnitInfo> heroInfo = A.MainDataManager.gfg().gls();
 		if(heroInfo.Count + 1 >= userInfo.UNIT_COUNT)
 		{
@@ -413,7 +413,7 @@ public class StageController : MonoBehaviour
 	
 	private void checkItemInventoryCondition()
 	{
-		A.VPB userInfo = A.MainDataManager.gff().gmp();
+		A.UserInfo userInfo = A.MainDataManager.gff().gmp();
 		int itemCount = A.MainDataManager.gfg().M();
 		if(itemCount + 1 >= userInfo.ITEM_COUNT)
 		{

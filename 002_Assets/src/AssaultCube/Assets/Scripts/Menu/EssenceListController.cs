@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using Util;
 public class EssenceListController : MonoBehaviour {
 	public GameObject slotGrid;
 	public GameObject essenceSlotPrefab;
@@ -18,7 +19,7 @@ public class EssenceListController : MonoBehaviour {
 
 	void drawItemList() {
 		userEssenceList = MainDataManager.gff().gmu();
-		EFB.B(slotGrid);
+		GameExtensions.B(slotGrid);
 		for (int i=0;i<userEssenceList.Count;i++) {
 			UserEssence userEssence = userEssenceList[i];
 			makeEssenceSlot(userEssence, i);

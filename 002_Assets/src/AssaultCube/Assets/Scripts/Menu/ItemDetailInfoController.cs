@@ -1,5 +1,6 @@
 using UnityEngine;
 using A;
+using Util;
 public class ItemDetailInfoController : MonoBehaviour {
 	public UILabel NameLabel;
 	public UISlider RankSlider;
@@ -11,7 +12,7 @@ public class ItemDetailInfoController : MonoBehaviour {
 	public GameObject RecipeLayer;
 
 	Item item;
-	QOB recipe;
+	RecipeInfo recipe;
 	BMB acc;
 	int idx = 0;
 	public void setItemInfo(Item item) {
@@ -110,7 +111,7 @@ public class ItemDetailInfoController : MonoBehaviour {
 	//하위 옵션들을 삭제
 	void clearOptions (UIGrid grid) {
 		idx = 0;
-		EFB.B(grid);
+		GameExtensions.B(grid);
 	}
 
 	void setRecipeBtn() {

@@ -1,3 +1,5 @@
+using GameCore;
+using Util;
 #pragma warning disable 108 // new keyword hiding
 #pragma warning disable 114 // new keyword hiding
 namespace A
@@ -56,7 +58,7 @@ namespace A
 
 		private System.Collections.Generic.List<global::UnitInfo> attackUnitList;
 
-		private RPB battleUserInfo;
+		private UserBaseCamp battleUserInfo;
 
 		private long lastOpponentSeq;
 
@@ -103,7 +105,7 @@ namespace A
 
 		public delegate void QS(ANB fr);
 
-		public delegate void RS(RPB ubc);
+		public delegate void RS(UserBaseCamp ubc);
 
 		public delegate void TS(System.Collections.Generic.List<ELB> list);
 
@@ -113,7 +115,7 @@ namespace A
 
 		private bool isRealtime;
 
-		private XOB stageInfo;
+		private StageInfo stageInfo;
 
 		public EU()
 		{
@@ -426,14 +428,14 @@ namespace A
 			using (System.Security.Cryptography.SHA1 sha1 = System.Security.Cryptography.SHA1.Create())
 			{
 				byte[] hashBytes = sha1.ComputeHash(System.Text.Encoding.UTF8.GetBytes(prefix + global::MainDataManager.gfj().gdc()));
-				return EFB.G(hashBytes);
+				return GameExtensions.G(hashBytes);
 			}
 		}
 
 		public void B(string bossBattleId, int clearTime, EU.US callback)
 		{
 			string hash = CreateBattleHash("SQ");
-			XOB stage = gcn();
+			StageInfo stage = gcn();
 			QP q = new QP("battle/get_boss_result");
 			q.C("battle_id", global::MainDataManager.gfj().gdc());
 			q.C("battle_id2", hash);
@@ -455,7 +457,7 @@ namespace A
 		public void C(string bossBattleId, int clearTime, EU.US callback)
 		{
 			string hash = CreateBattleHash("SQ");
-			XOB stage = gcn();
+			StageInfo stage = gcn();
 			QP q = new QP("battle/get_boss_result2");
 			q.C("battle_id", global::MainDataManager.gfj().gdc());
 			q.C("battle_id2", hash);
@@ -478,7 +480,7 @@ namespace A
 		public void D(string bossBattleId, int clearTime, EU.US callback)
 		{
 			string hash = CreateBattleHash("SQ");
-			XOB stage = gcn();
+			StageInfo stage = gcn();
 			QP q = new QP("battle/get_new_boss_result");
 			q.C("battle_id", global::MainDataManager.gfj().gdc());
 			q.C("battle_id2", hash);
@@ -499,7 +501,7 @@ namespace A
 		public void E(string bossBattleId, int clearTime, EU.US callback)
 		{
 			string hash = CreateBattleHash("SQ");
-			XOB stage = gcn();
+			StageInfo stage = gcn();
 			QP q = new QP("battle/get_boss_result2");
 			q.C("battle_id", global::MainDataManager.gfj().gdc());
 			q.C("battle_id2", hash);
@@ -750,7 +752,7 @@ namespace A
 			{
 				enumerator.Dispose();
 			}
-			global::MainDataManager.gfs().B(global::MainDataManager.gff().gmq().USER_SEQ, delegate(RPB info)
+			global::MainDataManager.gfs().B(global::MainDataManager.gff().gmq().USER_SEQ, delegate(UserBaseCamp info)
 			{
 				this.battleUserInfo = info;
 				callback();
@@ -760,14 +762,14 @@ namespace A
 		private void OnAttackUnitList(string data, EU.KS callback)
 		{
 			this.attackUnitList = LitJson2.JsonMapper.ToObject<System.Collections.Generic.List<global::UnitInfo>>(data);
-			global::MainDataManager.gfs().B(global::MainDataManager.gff().gmq().USER_SEQ, delegate(RPB info)
+			global::MainDataManager.gfs().B(global::MainDataManager.gff().gmq().USER_SEQ, delegate(UserBaseCamp info)
 			{
 				this.battleUserInfo = info;
 				callback();
 			});
 		}
 
-		public RPB gcm()
+		public UserBaseCamp gcm()
 		{
 			return this.battleUserInfo;
 		}
@@ -1199,7 +1201,7 @@ namespace A
 			{
 				RetryLeagueDefeat(targetUserSeq, clearTime, ct, callback);
 			});
-			CR.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
+			PlayerPrefsUtil.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
 		}
 
 		private void RetryLeagueDefeat(long targetUserSeq, int clearTime, string ct, EU.OS callback)
@@ -1222,7 +1224,7 @@ namespace A
 			{
 				callback.Invoke(ParseBattleResult(error));
 			});
-			CR.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
+			PlayerPrefsUtil.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
 		}
 
 		public void E(long targetUserSeq, int clearTime, string ct, EU.OS callback)
@@ -1303,7 +1305,7 @@ namespace A
 			{
 				RetryArenaDefeat(targetUserSeq, clearTime, ct, callback);
 			});
-			CR.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
+			PlayerPrefsUtil.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
 		}
 
 		private void RetryArenaDefeat(long targetUserSeq, int clearTime, string ct, EU.PS callback)
@@ -1330,7 +1332,7 @@ namespace A
 			{
 				callback.Invoke(ParseArenaResult(error));
 			});
-			CR.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
+			PlayerPrefsUtil.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
 		}
 
 		public void I(string mode)
@@ -1462,7 +1464,7 @@ namespace A
 
 		private void SendBattleEndMessage(long targetUserSeq)
 		{
-			TPB gmq = global::MainDataManager.gff().gmq();
+			UserLoginInfo gmq = global::MainDataManager.gff().gmq();
 			BR.PQ data = new BR.PQ();
 			data.from = gmq.USER_SEQ.ToString();
 			data.to = targetUserSeq.ToString();
@@ -1529,12 +1531,12 @@ namespace A
 			return result;
 		}
 
-		public void B(XOB stage)
+		public void B(StageInfo stage)
 		{
 			this.stageInfo = stage;
 		}
 
-		public XOB gcn()
+		public StageInfo gcn()
 		{
 			return this.stageInfo;
 		}
@@ -1607,7 +1609,7 @@ namespace A
 		public void B(System.Action<VLB> callback)
 		{
 			QP q = new QP("battle/cancel_boss");
-			XOB data = gcn();
+			StageInfo data = gcn();
 			q.B("stage", data.STAGE);
 			q.C(callback, null);
 		}

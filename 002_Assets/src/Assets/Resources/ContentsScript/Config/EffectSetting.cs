@@ -1,3 +1,4 @@
+using GameCore;
 namespace A
 {
     public sealed class SO
@@ -8,7 +9,7 @@ namespace A
 
         public static string B()
         {
-            return CR.C("CONFIG_EFFECT_SOUND", "ON", false, true);
+            return PlayerPrefsUtil.C("CONFIG_EFFECT_SOUND", "ON", false, true);
         }
 
         public static void gbe()
@@ -16,26 +17,26 @@ namespace A
             string current = SO.B();
             if (current.Equals("ON") == false)
             {
-                CR.D("CONFIG_EFFECT_SOUND", "ON", false, true);
+                PlayerPrefsUtil.D("CONFIG_EFFECT_SOUND", "ON", false, true);
                 return;
             }
-            CR.D("CONFIG_EFFECT_SOUND", "OFF", false, true);
+            PlayerPrefsUtil.D("CONFIG_EFFECT_SOUND", "OFF", false, true);
         }
 
         public static bool gbf()
         {
-            return CR.C("CONFIG_BGM_SOUND", "ON", false, true).Equals("ON");
+            return PlayerPrefsUtil.C("CONFIG_BGM_SOUND", "ON", false, true).Equals("ON");
         }
 
         public static void C()
         {
             string value = (SO.gbf() == true) ? "OFF" : "ON";
-            CR.D("CONFIG_BGM_SOUND", value, false, true);
+            PlayerPrefsUtil.D("CONFIG_BGM_SOUND", value, false, true);
         }
 
         public static string gbg()
         {
-            return CR.C("CONFIG_LANGUAGE", "kr", false, true);
+            return PlayerPrefsUtil.C("CONFIG_LANGUAGE", "kr", false, true);
         }
 
         public static void D()
@@ -43,10 +44,10 @@ namespace A
             string current = SO.gbg();
             if (current.Equals("kr") == false)
             {
-                CR.D("CONFIG_LANGUAGE", "kr", false, true);
+                PlayerPrefsUtil.D("CONFIG_LANGUAGE", "kr", false, true);
                 return;
             }
-            CR.D("CONFIG_LANGUAGE", "en", false, true);
+            PlayerPrefsUtil.D("CONFIG_LANGUAGE", "en", false, true);
         }
     
     }

@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using A;
+using GameCore;
 
 public class WorldBgmConfig : BgmConfig
 {
@@ -47,7 +48,7 @@ public class WorldBgmConfig : BgmConfig
 
         state = State.NONE;
         long userSeq = MainDataManager.gff().gmq().USER_SEQ;
-        int tutorialStep = CR.gbn("TUTORIAL_" + userSeq);
+        int tutorialStep = PlayerPrefsUtil.gbn("TUTORIAL_" + userSeq);
         if (tutorialStep != -99 && tutorialStep < tutorialLimit)
         {
             this.isTutorialCheck = true;
@@ -63,7 +64,7 @@ public class WorldBgmConfig : BgmConfig
         if(isTutorialCheck)
         {
             long userSeq = MainDataManager.gff().gmq().USER_SEQ;
-            int tutorialStep = CR.gbn("TUTORIAL_" + userSeq);
+            int tutorialStep = PlayerPrefsUtil.gbn("TUTORIAL_" + userSeq);
             if(tutorialResult != tutorialStep)
             {
                 tutorialResult = tutorialStep;

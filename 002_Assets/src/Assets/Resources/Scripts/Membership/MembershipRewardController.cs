@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using Util;
 
 public class MembershipRewardController : MonoBehaviour 
 {
@@ -47,8 +48,8 @@ public class MembershipRewardController : MonoBehaviour
 
 	void setLevelOpenGrid()
 	{
-		EFB.B(LevelOpenGrid);
-		List<COB> list = MainDataManager.gfn().ghm(level);
+		GameExtensions.B(LevelOpenGrid);
+		List<ContentOpenInfo> list = MainDataManager.gfn().ghm(level);
 		int idx = 0;
 		EmptyOpenLayer.SetActive(list.Count==0);
 		foreach(var uee in list)
@@ -64,13 +65,13 @@ public class MembershipRewardController : MonoBehaviour
 			++idx;
 		}
 		LevelOpenGrid.Reposition();
-		EFB.C(LevelOpenGrid);
+		GameExtensions.C(LevelOpenGrid);
 	}
 	
 	void setRewardGrid()
 	{
-		EFB.B(RewardGrid);
-		List<DOB> list = MainDataManager.gfn().ggw(level);
+		GameExtensions.B(RewardGrid);
+		List<LevelRewardInfo> list = MainDataManager.gfn().ggw(level);
 		int idx = 0;
 		foreach(var uee in list)
 		{
@@ -85,7 +86,7 @@ public class MembershipRewardController : MonoBehaviour
 			++idx;
 		}
 		RewardGrid.Reposition();
-		EFB.C(RewardGrid);
+		GameExtensions.C(RewardGrid);
 	}
 	
 	void prevLevel()

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using Util;
 
 public class TrainingGrowListController : MonoBehaviour 
 {
@@ -20,10 +21,10 @@ public class TrainingGrowListController : MonoBehaviour
 	
 	void drawGrowList()
 	{
-		EFB.B(GrowGrid);
+		GameExtensions.B(GrowGrid);
 		cardDic = new Dictionary<int, GameObject>();
-		List<SPB> list = MainDataManager.gff().gnt();
-		foreach(SPB ssb in list)
+		List<UserEssence> list = MainDataManager.gff().gnt();
+		foreach(UserEssence ssb in list)
 		{
 			makeMonsterCard(ssb);
 		}
@@ -31,7 +32,7 @@ public class TrainingGrowListController : MonoBehaviour
 		
 	}
 	
-	void makeMonsterCard(SPB ue)
+	void makeMonsterCard(UserEssence ue)
 	{
 		GameObject obj = GameObject.Instantiate(GrowPrefab) as GameObject;
 		obj.transform.parent = GrowGrid.transform;
@@ -67,7 +68,7 @@ public class TrainingGrowListController : MonoBehaviour
 		}
 	}
 	
-	public void setUserEssence(SPB uee)
+	public void setUserEssence(UserEssence uee)
 	{
 		cardDic[uee.ESSENCE_IDX].SendMessage ("setUserEssence", uee);
 	}

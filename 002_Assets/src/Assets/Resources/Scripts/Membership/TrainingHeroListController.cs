@@ -5,6 +5,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using CodeStage.AntiCheat.ActClasses;
 
 using A;
+using Util;
 
 public class TrainingHeroListController : MonoBehaviour 
 {
@@ -102,7 +103,7 @@ public class TrainingHeroListController : MonoBehaviour
 
 	private void drawUnitList()
 	{
-		EFB.B(UnitGrid);
+		GameExtensions.B(UnitGrid);
 		unitCardMap = new Dictionary<long, UnitCardController>();
 		List<UnitInfo> unitList = null;
 		unitList = MainDataManager.gfg().gls();

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using A;
+using Util;
 
 public class TrainingMainController : MonoBehaviour 
 {
@@ -26,21 +27,21 @@ public class TrainingMainController : MonoBehaviour
 	{
 		if(trainingSlotDic != null)
 		{
-			List<HPB> trainingSlotList = MainDataManager.gfn().ggm();
+			List<LevelOpenInfo> trainingSlotList = MainDataManager.gfn().ggm();
 			foreach(var ts in trainingSlotList)
 			{
 				trainingSlotDic[ts.IDX].SendMessage("setTrainingSlot", ts);
 			}
 			Grid.Reposition();
-			EFB.C(Grid);
+			GameExtensions.C(Grid);
 		}
 	}
 
 	void drawCard()
     {
-		EFB.B (Grid);
+		GameExtensions.B (Grid);
 		trainingSlotDic = new Dictionary<int, GameObject>();
-		List<HPB> trainingSlotList = MainDataManager.gfn().ggm();
+		List<LevelOpenInfo> trainingSlotList = MainDataManager.gfn().ggm();
 		foreach(var ts in trainingSlotList)
 		{
 			GameObject slot = GameObject.Instantiate(Prefab) as GameObject;
@@ -53,7 +54,7 @@ public class TrainingMainController : MonoBehaviour
 			trainingSlotDic[ts.IDX] = slot;
 		}
 		Grid.Reposition();
-		EFB.C (Grid);
+		GameExtensions.C (Grid);
 	}
 
 	int training_slot;
@@ -66,14 +67,14 @@ public class TrainingMainController : MonoBehaviour
 	public void endTraining(int training_slot)
 	{
 		this.training_slot = training_slot;
-		MainDataManager.gfg().B(training_slot, delegate(MPB ut) {
+		MainDataManager.gfg().B(training_slot, delegate(UserTraining ut) {
 			trainingSlotDic[ut.TRAINING_SLOT].SendMessage("reloadInfo");
 		});
 	}
 
 	public void setTrainingSlot(UnitInfo unit)
 	{
-		MainDataManager.gfg().B(training_slot, unit.UNIT_SEQ, delegate(MPB ut) {
+		MainDataManager.gfg().B(training_slot, unit.UNIT_SEQ, delegate(UserTraining ut) {
 			trainingSlotDic[ut.TRAINING_SLOT].SendMessage("reloadInfo");
 			HeroListLayer.SetActive(false);
 		});
@@ -81,7 +82,7 @@ public class TrainingMainController : MonoBehaviour
 
 	public void openTrainingSlot(int training_slot_idx)
 	{
-		MainDataManager.gfg().C(training_slot_idx, delegate(MPB ut) {
+		MainDataManager.gfg().C(training_slot_idx, delegate(UserTraining ut) {
 			trainingSlotDic[ut.TRAINING_SLOT].SendMessage("reloadInfo");
 			MainDataManager.gff().B( MEB.VBB.C );
 		});

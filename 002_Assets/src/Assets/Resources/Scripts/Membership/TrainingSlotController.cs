@@ -4,6 +4,7 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using CodeStage.AntiCheat.ActClasses;
 
 using A;
+using Util;
 
 public class TrainingSlotController : MonoBehaviour 
 {
@@ -14,7 +15,7 @@ public class TrainingSlotController : MonoBehaviour
 	public GameObject CostLayer;
 	public UILabel CostLabel;
 
-	HPB training_slot;
+	LevelOpenInfo training_slot;
 	
 	public UILabel ExpLabel;
     public UILabel Exp2Label;
@@ -40,7 +41,7 @@ public class TrainingSlotController : MonoBehaviour
 	Dictionary<string, int> expMap = null;
 
 	
-	public void setTrainingSlot(HPB training_slot)
+	public void setTrainingSlot(LevelOpenInfo training_slot)
 	{
 		is_open = false;
 		
@@ -57,7 +58,7 @@ public class TrainingSlotController : MonoBehaviour
 	
 		if(training_slot.OPEN_TYPE == "ACCOUNT_LV")
 		{
-			OPB om = MainDataManager.gff().gmn();
+			UserAccount om = MainDataManager.gff().gmn();
 			if(om.ACCOUNT_LV >= training_slot.OPEN_VALUE)
 			{
 				setLayer(OpenLayer);
@@ -70,7 +71,7 @@ public class TrainingSlotController : MonoBehaviour
         VIPLayer.SetActive(training_slot.OPEN_TYPE == "VIP_LV");
         if (training_slot.OPEN_TYPE == "VIP_LV")
         {
-            OPB om = MainDataManager.gff().gmn();
+            UserAccount om = MainDataManager.gff().gmn();
             if (om.VIP_LV >= training_slot.OPEN_VALUE)
             {
                 setLayer(OpenLayer);
@@ -89,7 +90,7 @@ public class TrainingSlotController : MonoBehaviour
             CostLabel.text = training_slot.OPEN_VALUE.ToString();
             LockedDescLabel.text = MR.B("열기");
 
-			MPB mpb = MainDataManager.gfg().glc(training_slot.IDX);
+			UserTraining mpb = MainDataManager.gfg().glc(training_slot.IDX);
 			if (mpb != null)
 			{
 				setLayer(OpenLayer);
@@ -99,14 +100,14 @@ public class TrainingSlotController : MonoBehaviour
 
 		setHeroInfo();
 		if(this.gameObject.activeInHierarchy)
-			EFB.B(this, lateReload, 5.0f) ;
+			GameExtensions.B(this, lateReload, 5.0f) ;
 	}
 	
 	void setHeroInfo()
 	{
 		set_hero = false;
 		
-		MPB mpb = MainDataManager.gfg().glc(training_slot.IDX);
+		UserTraining mpb = MainDataManager.gfg().glc(training_slot.IDX);
 		unit = null;
 		if(mpb != null)
 		if(mpb.UNIT_SEQ > 0)
@@ -156,7 +157,7 @@ public class TrainingSlotController : MonoBehaviour
 				transform.parent.parent.parent.gameObject.SendMessage("showHeroList", training_slot.IDX);
 			else if(training_slot.OPEN_TYPE == "GEM")
 			{
-				VPB om = MainDataManager.gff().gmp();
+				UserInfo om = MainDataManager.gff().gmp();
 				if(om.GEM < training_slot.OPEN_VALUE)
 					MainViewController.ToastAlert(MR.B("보석이 부족합니다."));
 				else
@@ -193,17 +194,17 @@ public class TrainingSlotController : MonoBehaviour
 		doing = true;
 		
 		int essence_idx = MainDataManager.gff().gor();
-		SPB ue = MainDataManager.gff().goy(essence_idx);
+		UserEssence ue = MainDataManager.gff().goy(essence_idx);
 		if(0 < ue.CNT)
 		{
 			UseCountLabel.text = "X 1";
-			MainDataManager.gfg ().B(unit.UNIT_SEQ, essence_idx, 1, delegate(EOB ret) {
+			MainDataManager.gfg ().B(unit.UNIT_SEQ, essence_idx, 1, delegate(EssenceResult ret) {
 				MainDataManager.gfg ().B (ret.UNIT);
 				MainDataManager.gff ().B (ret.USER_ESSENCE);
 				setUpdate();
 
 				UseCountLabel.text = string.Empty;
-				SPB ue2 = MainDataManager.gff().goq(essence_idx);
+				UserEssence ue2 = MainDataManager.gff().goq(essence_idx);
 				GameObject.Find ("Content_PC/21_Popup/P_Training/Tab_Grow").GetComponent<TrainingGrowListController>().setUserEssence(ue2);
 				doing = false;
 			});
@@ -238,7 +239,7 @@ public class TrainingSlotController : MonoBehaviour
 		TO.C("startExp : ");
 		y = transform.parent.parent.localPosition.y;
 
-		EFB.B(this, checkStart, 0.5f);
+		GameExtensions.B(this, checkStart, 0.5f);
 		continue_exp = true;
 		check_scroll = true;
 	}
@@ -259,7 +260,7 @@ public class TrainingSlotController : MonoBehaviour
 	void _startExp()
 	{
 		int essence_idx = MainDataManager.gff().gor();
-		SPB ue = MainDataManager.gff().goq(essence_idx);
+		UserEssence ue = MainDataManager.gff().goq(essence_idx);
 		if(ue.get_B().TYPE != 3)
 			return;
 		
@@ -295,7 +296,7 @@ public class TrainingSlotController : MonoBehaviour
 		}
 		
 		int essence_idx = MainDataManager.gff().gor();
-		SPB ue = MainDataManager.gff().goy(essence_idx);
+		UserEssence ue = MainDataManager.gff().goy(essence_idx);
 		if(ue.CNT - use_cnt > 0)
 		{
 			if(continue_exp)
@@ -321,7 +322,7 @@ public class TrainingSlotController : MonoBehaviour
 		MainDataManager.gfg().C(new_tempUnit, herounit);
 		
 		int essence_idx = MainDataManager.gff().gor();
-		SPB ue = MainDataManager.gff().goy(essence_idx);
+		UserEssence ue = MainDataManager.gff().goy(essence_idx);
 		TO.C("new_tempUnit : "+new_tempUnit.LEVEL+"   "+use_cnt);
 		TO.C(expMap);
 		TO.C("continue_ess.RANK : "+ue.get_B());
@@ -350,13 +351,13 @@ public class TrainingSlotController : MonoBehaviour
 		else
 			speed = 0.1f;
 		
-		EFB.B(this, _startUnitExp, speed);
+		GameExtensions.B(this, _startUnitExp, speed);
 	}
 	
 	void sendExp()
 	{
 		int essence_idx = MainDataManager.gff().gor();
-		SPB ue = MainDataManager.gff().goy(essence_idx);
+		UserEssence ue = MainDataManager.gff().goy(essence_idx);
 		if(ue.CNT - use_cnt >= 0)
 		{
 			if(0 < use_cnt)
@@ -369,7 +370,7 @@ public class TrainingSlotController : MonoBehaviour
 			}
 		}
 	}
-	void cbContinueAddUnitExp(EOB ret)
+	void cbContinueAddUnitExp(EssenceResult ret)
 	{
 		UseCountLabel.text = string.Empty;
 		if(ret.RESULT)

@@ -21,7 +21,7 @@ public class ShopBtnNewController : MonoBehaviour
         if (NewIconLayer == null)
             return;
         
-        if (checkMarket(GOB.BLACK_MARKET))
+        if (checkMarket(MarketInfo.BLACK_MARKET))
             NewIconLayer.SetActive(true);
         else
             NewIconLayer.SetActive(false);
@@ -29,9 +29,9 @@ public class ShopBtnNewController : MonoBehaviour
 
     private bool checkMarket(string market_type)
     {
-        string market_sn = (market_type == GOB.BADGE_MARKET) ? "L_MARKET" : (market_type == GOB.POINT_MARKET) ? "POINTMARKET" : "MARKET";
+        string market_sn = (market_type == MarketInfo.BADGE_MARKET) ? "L_MARKET" : (market_type == MarketInfo.POINT_MARKET) ? "POINTMARKET" : "MARKET";
         bool enter = MainDataManager.gfn().gie(market_sn, 1);
-        GOB market = MainDataManager.gff().gnq(market_type);
+        MarketInfo market = MainDataManager.gff().gnq(market_type);
 
         if (enter)
         {
@@ -44,7 +44,7 @@ public class ShopBtnNewController : MonoBehaviour
                     if (!is_reload)
                     {
                         is_reload = true;
-                        MainDataManager.gff().B(market_type, (List<HOB> list) => { });
+                        MainDataManager.gff().B(market_type, (List<MarketProductInfo> list) => { });
                     }
                     else
                         is_reload = true;

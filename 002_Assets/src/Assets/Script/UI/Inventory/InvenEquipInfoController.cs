@@ -5,6 +5,7 @@ using MiniJSON;
 using BestHTTP;
 using UnityEngine;
 using datalib;
+using A;
 
 public class InvenEquipInfoController : MonoBehaviour
 {

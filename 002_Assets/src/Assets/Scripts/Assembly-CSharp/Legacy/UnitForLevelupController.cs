@@ -138,12 +138,12 @@ public class UnitForLevelupController : MonoBehaviour {
 			return;
 		doing = true;
 		int essence_idx = MainDataManager.gff().gol();
-		SPB essence = MainDataManager.gff().goy(essence_idx);
+		UserEssence essence = MainDataManager.gff().goy(essence_idx);
 		if(essence.CNT > 0)
 		{
 			UseCountLabel.text = "X1";
 			UseCountLabel.text = "";
-			MainDataManager.gfg().B(unit.UNIT_SEQ, essence_idx, 1, (EOB ret) => {
+			MainDataManager.gfg().B(unit.UNIT_SEQ, essence_idx, 1, (EssenceResult ret) => {
 				doing = false;
 				MainDataManager.gfg().B(ret.UNIT);
 				MainDataManager.gff().B(ret.USER_ESSENCE);
@@ -151,7 +151,7 @@ public class UnitForLevelupController : MonoBehaviour {
 				setUpdate();
 				UseCountLabel.text = "";
 				
-				SPB d = MainDataManager.gff().goq(essence_idx);
+				UserEssence d = MainDataManager.gff().goq(essence_idx);
 				
 				// 모든 성장 재료창 갱신해 주기
 				GameObject o = GameObject.Find("Camera/06_01_Inventory/Left/Info_Grow");
@@ -203,7 +203,7 @@ public class UnitForLevelupController : MonoBehaviour {
 		
 		int essence_idx = MainDataManager.gff().gol();
 		
-		SPB essence = MainDataManager.gff().goq(essence_idx);
+		UserEssence essence = MainDataManager.gff().goq(essence_idx);
 		
 		if(essence.get_B().TYPE != 3) return;
 		
@@ -227,7 +227,7 @@ public class UnitForLevelupController : MonoBehaviour {
 			return;
 		}
 		int essence_idx = MainDataManager.gff().gol();
-		SPB essence = MainDataManager.gff().goy(essence_idx);
+		UserEssence essence = MainDataManager.gff().goy(essence_idx);
 		
 		if(essence.CNT - use_cnt > 0) {
 			if(continue_exp)
@@ -257,7 +257,7 @@ public class UnitForLevelupController : MonoBehaviour {
 		MainDataManager.gfg().C(tempUnit, unit);
 		
 		int essence_idx = MainDataManager.gff().gol();
-		SPB essence = MainDataManager.gff().goy(essence_idx);
+		UserEssence essence = MainDataManager.gff().goy(essence_idx);
 		
 		tempUnit.ADD_EXP(use_cnt * expMap[essence.get_B().ToString()]);
 		
@@ -291,7 +291,7 @@ public class UnitForLevelupController : MonoBehaviour {
 	
 	private void sendExp() {
 		int essence_idx = MainDataManager.gff().gol();
-		SPB essence = MainDataManager.gff().goy(essence_idx);
+		UserEssence essence = MainDataManager.gff().goy(essence_idx);
 		if(essence.CNT - use_cnt >= 0) {
 			if(use_cnt > 0) {
 				if(doing)
@@ -302,7 +302,7 @@ public class UnitForLevelupController : MonoBehaviour {
 		}
 	}
 	
-	private void cbContinueAddUnitExp(EOB ret) {
+	private void cbContinueAddUnitExp(EssenceResult ret) {
 		UseCountLabel.text = "";
 		if(ret.RESULT) {
 			
@@ -319,7 +319,7 @@ public class UnitForLevelupController : MonoBehaviour {
 		MainDataManager.gff().B(ret.USER_ESSENCE);
 		
 		int essence_idx = MainDataManager.gff().gol();
-		SPB essence = MainDataManager.gff().goy(essence_idx);
+		UserEssence essence = MainDataManager.gff().goy(essence_idx);
 		
 		GameObject.Find("Camera/06_New_Inventory/02_Main/03_Grow/Info_Grow").GetComponent<GrowListController>().setUserEssence(essence);
 		

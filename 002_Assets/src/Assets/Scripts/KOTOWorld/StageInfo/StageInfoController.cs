@@ -60,7 +60,7 @@ public class StageInfoController : MonoBehaviour {
     public UILabel teamPowerLabel;
     public UILabel enemyPowerLabel;
 
-    public XOB stageInfo;
+    public StageInfo stageInfo;
     private System.Action next;
     private bool is_free = false;
     private SelectHelperController helperController;
@@ -170,7 +170,7 @@ public class StageInfoController : MonoBehaviour {
         }
     }
 
-    public void setStageInfo(XOB stageInfo, USER_STAGE userStageInfo){
+    public void setStageInfo(StageInfo stageInfo, USER_STAGE userStageInfo){
         this.stageInfo = stageInfo;
         this.userStageInfo = userStageInfo;
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using A;
+using Util;
 
 public class MarketController : MonoBehaviour {
 
@@ -13,7 +14,7 @@ public class MarketController : MonoBehaviour {
 	public GameObject BuyMarketPopup;
 	public UILabel RefreshCostLabel;
 
-	private GOB marketInfo;
+	private MarketInfo marketInfo;
 	private bool started =false;
 	private List<GameObject> slot_list;
 	private bool is_reload = false;
@@ -25,11 +26,11 @@ public class MarketController : MonoBehaviour {
 
 	private void setMarketType() {
 		if(gameObject.name == "BadgeShop") {
-			market_type = GOB.BADGE_MARKET;
+			market_type = MarketInfo.BADGE_MARKET;
 		} else if(gameObject.name == "BlackMarket") {
-			market_type = GOB.BLACK_MARKET;
+			market_type = MarketInfo.BLACK_MARKET;
 		} else if(gameObject.name == "02_PointMarket") {
-			market_type = GOB.POINT_MARKET;
+			market_type = MarketInfo.POINT_MARKET;
 		}
 	}
 
@@ -42,7 +43,7 @@ public class MarketController : MonoBehaviour {
 			MainDataManager.gff().B(market_type, drawProductList);
 	}
 
-	private void drawProductList(List<HOB> product_list) {
+	private void drawProductList(List<MarketProductInfo> product_list) {
 		marketInfo = MainDataManager.gff().gnq(market_type);
 
 		if(RefreshCostLabel != null)
@@ -51,7 +52,7 @@ public class MarketController : MonoBehaviour {
 		clearGrid();
 
 		int index = 0;
-		foreach (HOB mp in product_list){
+		foreach (MarketProductInfo mp in product_list){
 			GameObject slot = (GameObject)GameObject.Instantiate(ProductSlotPrefab);
 			slot.transform.parent = ProductGrid.transform;
 			slot.transform.localScale = new Vector3(1, 1, 1);
@@ -75,11 +76,11 @@ public class MarketController : MonoBehaviour {
 		}
 
 		ProductGrid.Reposition ();
-		EFB.C (ProductGrid);
+		GameExtensions.C (ProductGrid);
 	}
 
 	private void clearGrid() {
-		EFB.B (ProductGrid);
+		GameExtensions.B (ProductGrid);
 		slot_list = new List<GameObject>();
 	}
 
@@ -118,13 +119,13 @@ public class MarketController : MonoBehaviour {
 			MR.B("_COST_TYPE_ _COST_개를 사용하여 상품 목록을 바꾸시겠습니까??").Replace("_COST_TYPE_", JR.C(marketInfo.REFRESH_COST_TYPE)).Replace("_COST_", string.Format("{0:n0}", marketInfo.REFRESH_COST)), onRefreshConfirmed);
 	}
 	
-	public void openPopup(HOB mp, Action<VLB> cb) {
+	public void openPopup(MarketProductInfo mp, Action<VLB> cb) {
 		BuyMarketPopup.GetComponent<MarketPopupController>().openPopup(mp, cb);
 	}
 
 	public void closePopup() {
 		BuyMarketPopup.GetComponent<MarketPopupController>().close();
-		if(market_type == GOB.POINT_MARKET) {
+		if(market_type == MarketInfo.POINT_MARKET) {
 			checkSoldOut();
 		}
 	}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using A;
+using Util;
 
 public class MemberSlotController : MonoBehaviour
 {
@@ -182,7 +183,7 @@ public class MemberSlotController : MonoBehaviour
             bool sm = unitObject.C(FUB.D, 1f);
         }
         
-        EFB.B(this, unitIdle, 1f);
+        GameExtensions.B(this, unitIdle, 1f);
     }
 
     void unitIdle()

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using Util;
 
 public partial class MonsterListController : MonoBehaviour 
 {
@@ -69,7 +70,7 @@ public partial class MonsterListController : MonoBehaviour
             }
         }
 
-        EFB.B(this, blm, 0.3f);
+        GameExtensions.B(this, blm, 0.3f);
         setMonsterCountLabel();
     }
 
@@ -89,13 +90,13 @@ public partial class MonsterListController : MonoBehaviour
             makeMonsterCard(unit);
         }
 
-        EFB.B(this, blm, 0.3f);
+        GameExtensions.B(this, blm, 0.3f);
         setMonsterCountLabel();
     }
 
     private void setMonsterCountLabel()
     {
-        VPB cur_spec = MainDataManager.gff().gmp();
+        UserInfo cur_spec = MainDataManager.gff().gmp();
         List<UnitInfo> monsterList = MainDataManager.gfg().glf();
 
         MonsterCountLabel.text = monsterList.Count + "/" + cur_spec.UNIT_COUNT;
@@ -103,7 +104,7 @@ public partial class MonsterListController : MonoBehaviour
 
     private void clearUnits()
     {
-        EFB.B(MonsterGrid);
+        GameExtensions.B(MonsterGrid);
     }
 
     void makeMonsterCard(UnitInfo monster)

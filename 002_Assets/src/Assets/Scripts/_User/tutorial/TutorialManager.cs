@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using A;
 
 public class TutorialManager : MonoBehaviour {
 	public GameObject[] start_tutorials;

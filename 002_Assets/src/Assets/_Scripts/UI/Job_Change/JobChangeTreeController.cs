@@ -491,7 +491,7 @@ public class JobChangeTreeController : MonoBehaviour
 
 	public void showMaterial()
 	{
-		VOB material = new VOB();
+		RewardInfo material = new RewardInfo();
 		material.REWARD_TYPE = "ESSENCE";
 		material.REWARD_VALUE = this.job.REQUIRE_ESSENCE_IDX;
 		material.REWARD_CNT = this.job.REQUIRE_ESSENCE_CNT;

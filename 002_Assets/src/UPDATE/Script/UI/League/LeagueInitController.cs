@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using ClientCommon;
+using A;
 
 public class LeagueInitController : MonoBehaviour
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ClientCommon;
+using A;
 
 public partial class LeagueRankingController : MonoBehaviour
 {

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using Util;
 
 public class AchievementController : MonoBehaviour
 {
@@ -35,8 +36,8 @@ public class AchievementController : MonoBehaviour
             if(!newCampLayer.gameObject.activeSelf)
             {
                 MainDataManager.instance.openNewTheme = false;
-                List<RPB> camps = MainDataManager.gfs().gcc();
-                foreach (RPB camp in camps)
+                List<UserBaseCamp> camps = MainDataManager.gfs().gcc();
+                foreach (UserBaseCamp camp in camps)
                 {
                     if (MainDataManager.gfh().gjc() > 2)
                     {
@@ -51,6 +52,6 @@ public class AchievementController : MonoBehaviour
             }
         }
         
-        EFB.B(this, new System.Action(checkAchievement), 1.0f);
+        GameExtensions.B(this, new System.Action(checkAchievement), 1.0f);
     }
 }

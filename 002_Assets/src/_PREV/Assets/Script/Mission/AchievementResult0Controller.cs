@@ -1,5 +1,6 @@
 using UnityEngine;
 using A;
+using Util;
 
 public class AchievementResult0Controller : MonoBehaviour
 {
@@ -18,10 +19,10 @@ public class AchievementResult0Controller : MonoBehaviour
 
     void Start()
     {
-        EFB.B(this, new System.Action(endMission), 4.0f);
+        GameExtensions.B(this, new System.Action(endMission), 4.0f);
     }
 
-    public void setAchievement(PPB user_achiev)
+    public void setAchievement(UserAchievement user_achiev)
     {
         if (rewardBtnLayer != null)
             rewardBtnLayer.SetActive(true);

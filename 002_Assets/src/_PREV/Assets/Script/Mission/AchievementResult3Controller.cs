@@ -28,7 +28,7 @@ public class AchievementResult3Controller : MonoBehaviour
     {
     }
 
-    public void setAchievement(PPB user_achiev)
+    public void setAchievement(UserAchievement user_achiev)
     {
         rewardBtnLayer.SetActive(true);
 
@@ -37,11 +37,11 @@ public class AchievementResult3Controller : MonoBehaviour
         subTitleLabel.text = achievement.SUB_TITLE;
 
         int base_camp_idx = achievement.GOAL-1;
-        XOB baseCamp = MainDataManager.gfh().git(base_camp_idx);
-        GPB theme = MainDataManager.gfh().C(baseCamp.THEME);
-        GPB pre_theme = MainDataManager.gfh().C(baseCamp.B().PRE_THEME);
+        StageInfo baseCamp = MainDataManager.gfh().git(base_camp_idx);
+        ThemeInfo theme = MainDataManager.gfh().C(baseCamp.THEME);
+        ThemeInfo pre_theme = MainDataManager.gfh().C(baseCamp.B().PRE_THEME);
 
-        GPB next_theme = MainDataManager.gfh().C(baseCamp.THEME+1);
+        ThemeInfo next_theme = MainDataManager.gfh().C(baseCamp.THEME+1);
         if(next_theme == null)
         {
             NextLayer.SetActive(false);

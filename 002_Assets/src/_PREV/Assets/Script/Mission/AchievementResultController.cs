@@ -20,7 +20,7 @@ public class AchievementResultController : MonoBehaviour
     {
     }
 
-    public void setAchievement(PPB user_achiev)
+    public void setAchievement(UserAchievement user_achiev)
     {
         if (rewardBtnLayer != null)
             rewardBtnLayer.SetActive(true);

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using A;
+using Util;
 
 public partial class MyUnitListController : MonoBehaviour {
 	public UIGrid UnitGrid;
@@ -138,7 +139,7 @@ public partial class MyUnitListController : MonoBehaviour {
 	}
 
 	void clearUnits() {
-		EFB.B(UnitGrid);
+		GameExtensions.B(UnitGrid);
 	}
 
 	void makeUnitCard(UnitInfo unitInfo,int d_idx) {

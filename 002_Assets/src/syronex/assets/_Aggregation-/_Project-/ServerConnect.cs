@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using LitJson2;
 using UnityEngine;
+using Util;
 
 namespace A
 {
@@ -261,7 +262,7 @@ namespace A
         public T C<T>(int offset, int length)
         {
             byte[] data = B(offset, length);
-            string text = EFB.E(data);
+            string text = GameExtensions.E(data);
             TO.B(text);
             return JsonMapper.ToObject<T>(text);
         }

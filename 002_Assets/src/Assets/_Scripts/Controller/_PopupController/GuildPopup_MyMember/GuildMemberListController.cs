@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using DataLib;
+using A;
 
 public class GuildMemberListController : MonoBehaviour {
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using LitJson2;
+using Util;
 
 public class BossInviteRoomController : MonoBehaviour
 {
@@ -26,7 +27,7 @@ public class BossInviteRoomController : MonoBehaviour
     private bool isFriendView = true;
 
     
-    A.XOB stageInfo;
+    A.StageInfo stageInfo;
     Action cb;
 
     bool room_info_received = false;
@@ -102,7 +103,7 @@ public class BossInviteRoomController : MonoBehaviour
         pageAdd = pageDirection;
         Loading.callBack = MainViewController.SetLoading();
         
-        EFB.wait(this, setFriendList, 1f);
+        GameExtensions.wait(this, setFriendList, 1f);
     }
 
     
@@ -132,7 +133,7 @@ public class BossInviteRoomController : MonoBehaviour
         }
     }
 
-    public void setStageInfo(A.XOB stageInfo)
+    public void setStageInfo(A.StageInfo stageInfo)
     {
         this.stageInfo = stageInfo;
 
@@ -225,7 +226,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void exitRoom()
     {
-        A.TPB user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -245,7 +246,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void sendChangeToOpenRoom()
     {
-        A.TPB user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -258,7 +259,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void sendChangeToPrivateRoom()
     {
-        A.TPB user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -271,7 +272,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     private void sendMakeRoomRequest()
     {
-        A.TPB user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "NEW_ROOM_REQUEST";
@@ -285,7 +286,7 @@ public class BossInviteRoomController : MonoBehaviour
     {
         room_info_received = true;
 
-        A.TPB user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "ROOM_INFO";
@@ -372,7 +373,7 @@ public class BossInviteRoomController : MonoBehaviour
     {
         if (room_info_received)
         {
-            A.TPB user = MainDataManager.instance().getAccountInfo();
+            A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
 
             A.BR.QQ room = new A.BR.QQ();
             room.type = "ROOM_START";
@@ -565,7 +566,7 @@ public class BossInviteRoomController : MonoBehaviour
             return;
         }
 
-        A.TPB user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
 
         A.BR.PQ inviteMsg = new A.BR.PQ();
         inviteMsg.from = user.USER_SEQ.ToString();

@@ -17,7 +17,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
     bool received_check = false;
     float t = 0;
     
-    A.XOB stageInfo;
+    A.StageInfo stageInfo;
 
     string battle_id = string.Empty;
 
@@ -66,7 +66,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
         }
     }
     
-    public void setStageInfo(A.XOB stageInfo)
+    public void setStageInfo(A.StageInfo stageInfo)
     {
         this.stageInfo = stageInfo;
         
@@ -140,7 +140,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
 
     public void exitRoom()
     {
-        A.TPB user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -163,7 +163,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
     {
         Debug.Log("SEND ROOM REQUEST !");
 
-        A.TPB user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "ROOM_FIND";
@@ -180,7 +180,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
 
         Debug.Log("SEND ROOM INFO");
 
-        A.TPB user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "ROOM_INFO";

@@ -12,9 +12,9 @@ public class BossRewardController : MonoBehaviour
 
     public GameObject SummonLayer;
 
-    private A.VOB reward = null;
+    private A.RewardInfo reward = null;
 
-    public void setReward(A.VOB reward)
+    public void setReward(A.RewardInfo reward)
     {
         this.reward = reward;
 

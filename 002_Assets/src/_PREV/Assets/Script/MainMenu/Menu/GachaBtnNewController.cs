@@ -1,6 +1,7 @@
 using UnityEngine;
 using A;
 using System.Collections.Generic;
+using Util;
 
 public class GachaBtnNewController : MonoBehaviour
 {
@@ -21,9 +22,9 @@ public class GachaBtnNewController : MonoBehaviour
         if (NewIconLayer == null)
             return;
 
-        List<BPB> gachas = MainDataManager.gff().gmr();
+        List<SummonProductInfo> gachas = MainDataManager.gff().gmr();
 
-        foreach (BPB gp in gachas)
+        foreach (SummonProductInfo gp in gachas)
         {
             if (gp.TARGET_KEY == "STORE_POINT")
                 continue;
@@ -36,7 +37,7 @@ public class GachaBtnNewController : MonoBehaviour
 
             if (cnt > 0)
             {
-                if (EFB.B(gp.RESET_FREE_AT).ToLocalTime() < System.DateTime.Now)
+                if (GameExtensions.B(gp.RESET_FREE_AT).ToLocalTime() < System.DateTime.Now)
                 {
                     NewIconLayer.SetActive(true);
                     return;

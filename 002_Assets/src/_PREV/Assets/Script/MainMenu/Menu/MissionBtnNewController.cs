@@ -18,7 +18,7 @@ public class MissionBtnNewController : MonoBehaviour {
     public void checkNew()
     {
         bool isNew = false;
-        foreach (PPB t in MainDataManager.gff().gnp("ACHIEVEMENT"))
+        foreach (UserAchievement t in MainDataManager.gff().gnp("ACHIEVEMENT"))
         {
             if (t.STATUS == "REWARD_DONE")
             {
@@ -28,7 +28,7 @@ public class MissionBtnNewController : MonoBehaviour {
 
         if (!isNew)
         {
-            foreach (PPB t in MainDataManager.gff().gnp("DAILY_MISSION"))
+            foreach (UserAchievement t in MainDataManager.gff().gnp("DAILY_MISSION"))
             {
                 if (t.STATUS == "REWARD_DONE")
                 {

@@ -51,13 +51,13 @@ public class SummonResultScreenController : MonoBehaviour
 
     public UIGrid ReultGrid;
 
-    private APB summon;
+    private RankRewardResult summon;
 
     private void OnEnable()
     {
     }
 
-    public void setAttachReward(APB summon)
+    public void setAttachReward(RankRewardResult summon)
     {
         this.summon = summon;
         if (summon.REWARD_TYPE == "HERO")

@@ -1,5 +1,6 @@
 using A;
 using UnityEngine;
+using Util;
 
 public class TutorialBasicController : MonoBehaviour
 {
@@ -38,7 +39,7 @@ public class TutorialBasicController : MonoBehaviour
         }
         if (this.delayAudio > 0f)
         {
-            EFB.B(this, delegate
+            GameExtensions.B(this, delegate
 			{
 				base.gameObject.GetComponent<AudioSource>().Play();
 			}, this.delayAudio);
@@ -80,7 +81,7 @@ public class TutorialBasicController : MonoBehaviour
                         Animation animation = this.nextTouch.GetComponent<Animation>();
                         if (animation != null)
                         {
-                            EFB.B(this, delegate
+                            GameExtensions.B(this, delegate
 							{
 								bool flag = animation.Play();
 							}, 0.2f);

@@ -1,6 +1,7 @@
 using A;
 using System;
 using UnityEngine;
+using Util;
 
 public class TutorialBattlePauseController : MonoBehaviour
 {
@@ -53,7 +54,7 @@ public class TutorialBattlePauseController : MonoBehaviour
 
     private void StartBattlePause()
     {
-        EFB.B(this, delegate
+        GameExtensions.B(this, delegate
 		{
 			BattleScript.instance.QB();
 			GameObject.Find("TutorialManager").SendMessage("NextTutorial");
@@ -72,7 +73,7 @@ public class TutorialBattlePauseController : MonoBehaviour
             }
             else
             {
-                EFB.B(this, new Action(this.doCheckSkillOn), 0.5f);
+                GameExtensions.B(this, new Action(this.doCheckSkillOn), 0.5f);
             }
         }
         else

@@ -1,5 +1,6 @@
 using A;
 using UnityEngine;
+using Util;
 
 public class TutorialBattleResumeController : MonoBehaviour
 {
@@ -25,7 +26,7 @@ public class TutorialBattleResumeController : MonoBehaviour
 
     private void StartBattleResume()
     {
-        EFB.B(this, delegate
+        GameExtensions.B(this, delegate
 		{
 			BattleScript.instance.RB();
 			GameObject.Find("TutorialManager").SendMessage("NextTutorial");

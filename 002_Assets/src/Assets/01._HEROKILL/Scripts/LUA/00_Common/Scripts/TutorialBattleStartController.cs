@@ -2,6 +2,8 @@ using A;
 using datalib;
 using System;
 using UnityEngine;
+using GameCore;
+using Util;
 
 public class TutorialBattleStartController : MonoBehaviour
 {
@@ -11,7 +13,7 @@ public class TutorialBattleStartController : MonoBehaviour
 
     private bool start;
 
-    private XOB stageInfo;
+    private StageInfo stageInfo;
 
     private void Start()
     {
@@ -30,8 +32,8 @@ public class TutorialBattleStartController : MonoBehaviour
 
     private void startBattle()
     {
-        CR.gbq("BATTLE_STAGE", this.stageInfo.STAGE, false);
-        CR.gbq("BATTLE_THEME", this.stageInfo.THEME, false);
+        PlayerPrefsUtil.gbq("BATTLE_STAGE", this.stageInfo.STAGE, false);
+        PlayerPrefsUtil.gbq("BATTLE_THEME", this.stageInfo.THEME, false);
         MainDataManager.gfj().B(EU.BattleType.tutorial);
         MainDataManager.gfj().B(null, true);
         MainDataManager.gfj().B(null);
@@ -49,7 +51,7 @@ public class TutorialBattleStartController : MonoBehaviour
         {
             MainDataManager.gfj().G(result.RESULT_CODE);
             GameObject.Find("SceneManager").SendMessage("ChangeScene");
-            EFB.B(this, delegate
+            GameExtensions.B(this, delegate
 			{
 				GameObject.Find("TutorialManager").SendMessage("NextTutorial");
 			}, 0f);

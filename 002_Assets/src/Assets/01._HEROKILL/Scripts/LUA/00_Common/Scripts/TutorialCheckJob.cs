@@ -1,6 +1,7 @@
 using A;
 using datalib;
 using UnityEngine;
+using Util;
 
 public class TutorialCheckJob : MonoBehaviour
 {
@@ -23,7 +24,7 @@ public class TutorialCheckJob : MonoBehaviour
         if (this.flag)
         {
             this.flag = false;
-            EFB.B(this, delegate
+            GameExtensions.B(this, delegate
 			{
 				this.checkJob();
 			}, 0.2f);

@@ -1,6 +1,7 @@
 using A;
 using System.Collections.Generic;
 using UnityEngine;
+using Util;
 
 public class TutorialCheckTeamSetting : MonoBehaviour
 {
@@ -23,7 +24,7 @@ public class TutorialCheckTeamSetting : MonoBehaviour
         if (this.flag)
         {
             this.flag = false;
-            EFB.B(this, delegate
+            GameExtensions.B(this, delegate
 			{
 				this.checkTeamSetting();
 			}, 0.2f);

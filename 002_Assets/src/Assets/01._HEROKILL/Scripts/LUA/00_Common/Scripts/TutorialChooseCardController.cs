@@ -1,5 +1,6 @@
 using A;
 using UnityEngine;
+using Util;
 
 public class TutorialChooseCardController : MonoBehaviour
 {
@@ -62,7 +63,7 @@ public class TutorialChooseCardController : MonoBehaviour
 
     private void setDelay(GameObject btn)
     {
-        EFB.B(this, delegate
+        GameExtensions.B(this, delegate
 		{
 			if (btn.GetComponent<NGUILockButton>() == null)
 			{

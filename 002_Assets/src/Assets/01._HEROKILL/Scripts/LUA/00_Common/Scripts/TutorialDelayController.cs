@@ -1,5 +1,6 @@
 using A;
 using UnityEngine;
+using Util;
 
 public class TutorialDelayController : MonoBehaviour
 {
@@ -15,7 +16,7 @@ public class TutorialDelayController : MonoBehaviour
 
     private void StartDelay()
     {
-        EFB.B(this, delegate
+        GameExtensions.B(this, delegate
 		{
 			GameObject.Find("TutorialManager").SendMessage("NextTutorial");
 		}, this.delay);

@@ -1,6 +1,8 @@
 using A;
 using System.Text;
 using UnityEngine;
+using GameCore;
+using Util;
 
 public class UserEquipMiniInfoController : MonoBehaviour
 {
@@ -29,7 +31,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 
 	private string[] item_names;
 
-	private NPB user_acc;
+	private UserAccessory user_acc;
 
 	private string[] acc_names;
 
@@ -111,7 +113,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 
 	private void setNames(bool equip_first = true)
 	{
-		string text = CR.C("GuideNameFormat_ITEM", null, false, false);
+		string text = PlayerPrefsUtil.C("GuideNameFormat_ITEM", null, false, false);
 		if (GameObject.Find("TutorialManager") == null || string.IsNullOrEmpty(text))
 		{
 			string str = (!equip_first) ? (this.user_item.EQUIPED ? "1" : "0") : (this.user_item.EQUIPED ? "0" : "1");
@@ -158,7 +160,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 		}
 	}
 
-	public void setUserAccessory(NPB acc, bool equip_first = true)
+	public void setUserAccessory(UserAccessory acc, bool equip_first = true)
 	{
 		this.user_acc = acc;
 		UnitInfo unitInfo = MainDataManager.gfg().glv(acc.OWNER_UNIT_SEQ);
@@ -183,7 +185,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 		base.gameObject.name = this.acc_names[0];
 	}
 
-	public NPB getUserAccessory()
+	public UserAccessory getUserAccessory()
 	{
 		return this.user_acc;
 	}
@@ -329,7 +331,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 	{
 		this.show = true;
 		float y = base.gameObject.transform.parent.parent.localPosition.y;
-		EFB.B(this, delegate
+		GameExtensions.B(this, delegate
 		{
 			if (this.show && Mathf.Abs(y - base.gameObject.transform.parent.parent.localPosition.y) <= 30f)
 			{

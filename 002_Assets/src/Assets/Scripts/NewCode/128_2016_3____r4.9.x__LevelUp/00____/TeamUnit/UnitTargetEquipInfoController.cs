@@ -1,6 +1,7 @@
 using A;
 using System;
 using UnityEngine;
+using Util;
 
 public class UnitTargetEquipInfoController : MonoBehaviour
 {
@@ -33,7 +34,7 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 
 	private int idx;
 
-	private NPB user_acc;
+	private UserAccessory user_acc;
 
 	public void setUserItem(UserItem user_item)
 	{
@@ -88,7 +89,7 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 		this.drawStat2((UserItem item) => item.S_SKILL_ATTACK_SPEED, (UserItem item) => item.NM_SKILL_ATTACK_SPEED);
 		this.drawStat2((UserItem item) => item.S_REGISTCC, (UserItem item) => item.NM_REGISTCC);
 		this.drawStat2((UserItem item) => item.S_REGISTDISEASE, (UserItem item) => item.NM_REGISTDISEASE);
-		EFB.B(this, new Action(this.ItemOptionGrid.Reposition), 0.2f);
+		GameExtensions.B(this, new Action(this.ItemOptionGrid.Reposition), 0.2f);
 	}
 
 	public void drawStat1(int stat, string label)
@@ -126,10 +127,10 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 	private void clearOptions(UIGrid grid)
 	{
 		this.idx = 0;
-		EFB.B(grid);
+		GameExtensions.B(grid);
 	}
 
-	public void setUserAcc(NPB user_acc)
+	public void setUserAcc(UserAccessory user_acc)
 	{
 		this.user_acc = user_acc;
 		this.user_item = null;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using A;
+using Util;
 
 public class FriendUnitEquipInfoController : MonoBehaviour {
 
@@ -23,7 +24,7 @@ public class FriendUnitEquipInfoController : MonoBehaviour {
 	UserItem user_item;
 	UnitInfo unit;
 	int idx;
-	NPB user_acc;
+	UserAccessory user_acc;
 	// Use this for initialization
 	void Start () {
 	}	
@@ -78,7 +79,7 @@ public class FriendUnitEquipInfoController : MonoBehaviour {
 		drawStat2(item=>item.S_SKILL_ATTACK_SPEED, 	item=>item.NM_SKILL_ATTACK_SPEED);			
 		drawStat2(item=>item.S_REGISTCC, 	item=>item.NM_REGISTCC);			
 		drawStat2(item=>item.S_REGISTDISEASE, 	item=>item.NM_REGISTDISEASE);			
-    	EFB.delayObject(this, ()=>ItemOptionGrid.Reposition(), .2f);
+    	GameExtensions.delayObject(this, ()=>ItemOptionGrid.Reposition(), .2f);
 	}
 	public void drawStat1(int stat, string label){
 		if(stat > 0){
@@ -106,7 +107,7 @@ public class FriendUnitEquipInfoController : MonoBehaviour {
 	}
 	void clearGrid(UIGrid grid){
 		idx = 0;
-    	EFB.destroyGridChildren(grid);
+    	GameExtensions.destroyGridChildren(grid);
         grid.transform.parent.GetComponent<UIDraggablePanel>().ResetPosition(); 
 	}	
 	void setOwnItems(){

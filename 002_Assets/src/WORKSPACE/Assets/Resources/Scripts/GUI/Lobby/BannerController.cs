@@ -1,5 +1,6 @@
 using UnityEngine;
 using A;
+using Util;
 
 public class BannerController : MonoBehaviour {
 	public UITexture imageTexture;
@@ -33,7 +34,7 @@ public class BannerController : MonoBehaviour {
 		this.d_idx = idx;
 	}
 	public void setSummaryInfoDelay(MMB pp){
-		EFB.delayObject(this, ()=>setSummaryInfo(pp), this.d_idx);
+		GameExtensions.delayObject(this, ()=>setSummaryInfo(pp), this.d_idx);
 	}
 	public void setSummaryInfo(MMB pp){
 		this.selected_product = pp;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using Util;
 
 public class BannerListController : MonoBehaviour {	
 	public UIGrid Grid;
@@ -13,7 +14,7 @@ public class BannerListController : MonoBehaviour {
 	}
 	
 	void drawList(){
-		EFB.destroyGridChildren(Grid);
+		GameExtensions.destroyGridChildren(Grid);
 		List<MMB> list = MainDataManager.getInstance().getPackageProducts();
       
 		d_cnt = 0;

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 
 using A;
+using Util;
 
 public class FirstHeroListController : MonoBehaviour {
 	
@@ -46,7 +47,7 @@ public class FirstHeroListController : MonoBehaviour {
 		int index = 0;
 		foreach (MemberSlotController team in mcList) {
 			if (heroList.Count <= index) {
-				EFB.B(team.gameObject, false);
+				GameExtensions.B(team.gameObject, false);
 				index++;
 				continue;
 			}

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using A;
+using Util;
 
 public class FirstJobChangeController : MonoBehaviour {
 	
@@ -17,10 +18,10 @@ public class FirstJobChangeController : MonoBehaviour {
 			.GetComponent<UnitInfoController>();
 		
 		if (menuController.isLobby()) {
-			EFB.B(this, setTeamStart, 0.6f);
+			GameExtensions.B(this, setTeamStart, 0.6f);
 			return;
 		}
-		EFB.B(this, setFirst, 0.6f);
+		GameExtensions.B(this, setFirst, 0.6f);
 	}
 	#endregion
 	

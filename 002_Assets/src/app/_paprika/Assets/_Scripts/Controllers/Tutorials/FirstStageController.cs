@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using A;
+using Util;
 
 public class FirstStageController : MonoBehaviour {
 	public GameObject[] tutorialLayers;
@@ -32,7 +33,7 @@ public class FirstStageController : MonoBehaviour {
 		
 		tutorialLayers[1].SetActive(false);
 		tutorialLayers[2].SetActive(true);
-		EFB.B(this, delegate {
+		GameExtensions.B(this, delegate {
 			RR.B("02_01_Stage/Stage/Stage_Theme_1")
 			.GetComponent<StageThemeController>()
 			.setPositionIndex(0);

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using A;
+using Util;
 
 public class FirstStageInBattleController : MonoBehaviour {
 	
@@ -8,7 +9,7 @@ public class FirstStageInBattleController : MonoBehaviour {
 	void Start() {
 		BattleScript.instance.ftm(false);
 		
-		EFB.B(this, delegate {
+		GameExtensions.B(this, delegate {
 			this.SendMessage("BTN_next");
 			pauseScene();
 		}, 2.0f);
@@ -18,7 +19,7 @@ public class FirstStageInBattleController : MonoBehaviour {
 	
 	#region private
 	private void pauseScene() {
-		EFB.B(this, delegate {
+		GameExtensions.B(this, delegate {
 			BattleScript.instance.QB();
 		}, 1f);
 	}

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using A;
+using Util;
 
 public class FirstSummonController : MonoBehaviour {
 	
@@ -24,7 +25,7 @@ public class FirstSummonController : MonoBehaviour {
 			.GetComponent<MessageListController>();
 		popupCloseLayer = RR.B("99_PopUp/03_Center_PopUp/Popup_Message/Button_Close");
 
-		EFB.B(this, setFirst, 0.6f);
+		GameExtensions.B(this, setFirst, 0.6f);
 	}
 	#endregion
 	

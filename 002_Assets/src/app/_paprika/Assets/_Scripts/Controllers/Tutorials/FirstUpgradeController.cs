@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using A;
+using Util;
 
 public class FirstUpgradeController : MonoBehaviour {
 	
@@ -19,7 +20,7 @@ public class FirstUpgradeController : MonoBehaviour {
 			.B("Camera/04_Team/Unit_Team")
 			.GetComponent<AttackUnitListController>();
 
-		EFB.B(this, setFirst, 0.6f);
+		GameExtensions.B(this, setFirst, 0.6f);
 	}
 	#endregion
 	
@@ -74,7 +75,7 @@ public class FirstUpgradeController : MonoBehaviour {
 	
 	private void goUpgradeLayer() {
 		tutorialLayers[4].SetActive(false);
-		EFB.B(this, showEnji, 1f);
+		GameExtensions.B(this, showEnji, 1f);
 	}
 	
 	private void showEnji() {

@@ -59,7 +59,7 @@ public class GetUserNameController : MonoBehaviour {
 	public void _updateUserName() {
 		string name = nameInput.text;
 		
-		TPB info = MainDataManager.gff().gmq();
+		UserLoginInfo info = MainDataManager.gff().gmq();
 		info.USER_NAME = name;
 		
 		MainDataManager.gfo().B(name, next);

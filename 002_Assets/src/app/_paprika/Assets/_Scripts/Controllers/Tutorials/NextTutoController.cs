@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using A;
+using Util;
 
 public class NextTutoController : MonoBehaviour {
 
@@ -8,7 +9,7 @@ public class NextTutoController : MonoBehaviour {
 
 	#region MonoBehaviour Functions
 	void Start() {
-		EFB.B(this, nextTutorial, nextDelayTime);
+		GameExtensions.B(this, nextTutorial, nextDelayTime);
 	}
 	#endregion
 	

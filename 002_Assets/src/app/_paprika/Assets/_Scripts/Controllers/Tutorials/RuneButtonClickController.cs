@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using A;
+using Util;
 public partial class RuneButtonClickController : MonoBehaviour {
 	
 	public GameObject guideLayer;
@@ -23,7 +24,7 @@ public partial class RuneButtonClickController : MonoBehaviour {
 		if (!team.ajt.C()) {
 			guideLayer.SetActive(false);
 			team.ajt.remove_B(runeCheck);
-			EFB.B(this, delegate {
+			GameExtensions.B(this, delegate {
 				this.SendMessage("BTN_next");
 			}, 3f);
 		}
@@ -32,7 +33,7 @@ public partial class RuneButtonClickController : MonoBehaviour {
 	private void nnnext() {
 		guideLayer.SetActive(false);
 		team.ajt.remove_B(runeCheck);
-		EFB.B(this, delegate {
+		GameExtensions.B(this, delegate {
 			this.SendMessage("BTN_next");
 		}, 3f);
 	}

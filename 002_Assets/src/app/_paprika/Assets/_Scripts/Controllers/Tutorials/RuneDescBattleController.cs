@@ -1,13 +1,14 @@
 using UnityEngine;
 
 using A;
+using Util;
 
 public class RuneDescBattleController : MonoBehaviour {
 
 	#region MonoBehaviour Functions
 	void Start() {
 		BattleScript.instance.ftm(false);
-		EFB.B(this, delegate {
+		GameExtensions.B(this, delegate {
 			this.SendMessage("BTN_next");
 			BattleScript.instance.QB();
 		}, 2f);

@@ -4,6 +4,7 @@ using System;
 using DATA;
 using DataChef;
 using DataChef.TableEngine;
+using A;
 
 public class NoticeMessageController : MonoBehaviour {
 
