@@ -16,8 +16,8 @@ public class ReturntoWorld : MonoBehaviour
     /// </summary>
     private void B()
     {
-        int chapterIndex = PlayerPrefsUtil.gbn("BATTLE_STAGE");
-        int chapterTheme = PlayerPrefsUtil.gbn("BATTLE_THEME");
+        int chapterIndex = PlayerPrefsUtil.GetInt("BATTLE_STAGE");
+        int chapterTheme = PlayerPrefsUtil.GetInt("BATTLE_THEME");
 
         campaignChapterIndexData.N(chapterIndex, chapterTheme);
         MainDataManager.H("WorldMap");

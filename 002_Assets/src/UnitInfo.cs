@@ -1179,7 +1179,7 @@ public class UnitInfo : BLB
 		string cardName = string.Empty;
 		if (GameObject.Find ("TutorialManager") != null)
 		{
-			string newFormat = PlayerPrefsUtil.C ("GuideNameFormat_UNIT");
+			string newFormat = PlayerPrefsUtil.GetString ("GuideNameFormat_UNIT");
 			
 			if (string.IsNullOrEmpty(newFormat))
 				cardName = "RANK_0"+(1-ATTACK_TEAM)+"_"+(10-RANK).ToString ("0000")+"_"+(1000-LEVEL).ToString ("0000")+"_"+HERO_IDX.ToString ("000000");
@@ -1324,7 +1324,7 @@ public class UnitInfo : BLB
 		{
 			if (GameObject.Find ("TutorialManager") != null)
 			{
-				string newFormat = PlayerPrefsUtil.C ("GuideNameFormat_INFINITE");
+				string newFormat = PlayerPrefsUtil.GetString ("GuideNameFormat_INFINITE");
 				
 				if (!string.IsNullOrEmpty(newFormat))
 				{

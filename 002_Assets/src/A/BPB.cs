@@ -43,8 +43,8 @@ namespace A
         {
             get
             {
-                DateTime dateTime = GameExtensions.B(this.RESET_TRY_CNT_AT).ToLocalTime();
-                TimeSpan timeSpan = this.createdAt - GameExtensions.B(this.CURRENT_AT).ToLocalTime();
+                DateTime dateTime = GameExtensions.ToDateTime(this.RESET_TRY_CNT_AT).ToLocalTime();
+                TimeSpan timeSpan = this.createdAt - GameExtensions.ToDateTime(this.CURRENT_AT).ToLocalTime();
                 DateTime dateTime2 = dateTime + timeSpan;
                 return new DateTime(dateTime2.Year, dateTime2.Month, dateTime2.Day, dateTime2.Hour, dateTime2.Minute, dateTime2.Second, 0);
             }

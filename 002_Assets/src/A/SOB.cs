@@ -19,8 +19,8 @@ namespace A
         {
             get
             {
-                DateTime dateTime = GameExtensions.B(this.RESET_TIME).ToLocalTime();
-                TimeSpan timeSpan = this.createdAt - GameExtensions.B(this.NOW_TIME).ToLocalTime();
+                DateTime dateTime = GameExtensions.ToDateTime(this.RESET_TIME).ToLocalTime();
+                TimeSpan timeSpan = this.createdAt - GameExtensions.ToDateTime(this.NOW_TIME).ToLocalTime();
                 return dateTime + timeSpan;
             }
         }

@@ -156,7 +156,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 
 	void clearGrid(UIGrid grid) {
 		idx = 0;
-		Util.GameExtensions.B(grid);
+		Util.GameExtensions.DestroyChildren(grid);
 		grid.transform.parent.GetComponent<UIDraggablePanel>().ResetPosition();
 	}
 
@@ -279,7 +279,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	}
 
 	void setRecipeList() {
-		Util.GameExtensions.B (UpgradeGrid);
+		Util.GameExtensions.DestroyChildren (UpgradeGrid);
 		List<A.RecipeInfo> lstRecipe = null;
         if(user_item != null) {
 		    lstRecipe = MainDataManager.gfn().B("ITEM", user_item.ITEM_IDX);
@@ -293,7 +293,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 			obj.transform.localPosition = new Vector3 (0, 0, -10);
 			obj.transform.localScale = new Vector3 (1, 1, 1);
 		}
-		Util.GameExtensions.C (UpgradeGrid);
+		Util.GameExtensions.ResetDraggablePanel (UpgradeGrid);
 		UpgradeGrid.Reposition ();
 		UpgradeEmptyLayer.SetActive (lstRecipe.Count == 0);
 	}

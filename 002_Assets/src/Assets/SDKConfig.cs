@@ -22,11 +22,11 @@ public class SDKConfig : MonoBehaviour
 		A.UserLoginInfo tPB = MainDataManager.gff().gmq();
 		if (tPB != null)
 		{
-			Util.GameExtensions.B(this.btnMessageOn, tPB.B);
-			Util.GameExtensions.B(this.btnMessageOff, tPB.B != true);
+			Util.GameExtensions.SetActiveSafe(this.btnMessageOn, tPB.B);
+			Util.GameExtensions.SetActiveSafe(this.btnMessageOff, tPB.B != true);
 		}
 
-		Util.GameExtensions.B(this.btnLineLogin, A.FX.chm && MainDataManager.gfp().mLoginType == 1);
+		Util.GameExtensions.SetActiveSafe(this.btnLineLogin, A.FX.chm && MainDataManager.gfp().mLoginType == 1);
 	}
 
 	public void setMessageOnOff (string on_off)

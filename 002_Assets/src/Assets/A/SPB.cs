@@ -52,7 +52,7 @@ namespace A
 		{
 			if ( null != UnityEngine.GameObject.Find( "TutorialManager" ) )
 			{
-				string nameFormet = PlayerPrefsUtil.C( "GuideNameFormat_GROW", null, false, false );
+				string nameFormet = PlayerPrefsUtil.GetString( "GuideNameFormat_GROW", null, false, false );
 				if ( !string.IsNullOrEmpty( nameFormet ) )
 				{
 					var buff = new System.Text.StringBuilder( "GROW" );

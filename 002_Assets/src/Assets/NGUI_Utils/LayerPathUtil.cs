@@ -207,7 +207,7 @@ public static class LayerPathUtil
 		if (lobbyBG == null) {
 			GameObject clientObj = GameObject.Find ("Camera_for_Theme");
 			if (clientObj != null) {
-				LobbyBgController clientCtrl = Util.GameExtensions.B<LobbyBgController> (clientObj);
+				LobbyBgController clientCtrl = Util.GameExtensions.GetOrAddComponent<LobbyBgController> (clientObj);
 				if (clientCtrl != null) {
 					clientCtrl.drawLast ();
 				}

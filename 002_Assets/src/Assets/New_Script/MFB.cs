@@ -26,7 +26,7 @@ namespace A
 		{
 			if (cuz == null)
 			{
-				var stored = PlayerPrefsUtil.C(seenKeysPrefKey, string.Empty, false, false);
+				var stored = PlayerPrefsUtil.GetString(seenKeysPrefKey, string.Empty, false, false);
 				cuz = new HashSet<string>(stored.Split(new char[]
 				{
 					','
@@ -38,7 +38,7 @@ namespace A
 			}
 			cuz.Add(key);
 			var newValue = string.Join(",", cuz.ToArray());
-			PlayerPrefsUtil.D(seenKeysPrefKey, newValue, false, false);
+			PlayerPrefsUtil.SetString(seenKeysPrefKey, newValue, false, false);
 		}
 		#endregion
 

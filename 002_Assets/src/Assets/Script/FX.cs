@@ -183,16 +183,16 @@ namespace A
                     if (Int32.TryParse(XB.Y(responseModel.RstMsg.get_C("loginType")), out parsedLoginType))
                     {
                         this.mLoginType = Int32.Parse(XB.Y(responseModel.RstMsg.get_C("loginType")));
-                        PlayerPrefsUtil.gbq("LINE_LOGIN_TYPE", this.mLoginType, true);
+                        PlayerPrefsUtil.SetInt("LINE_LOGIN_TYPE", this.mLoginType, true);
                     }
                     else
                     {
                         this.mLoginType = -1;
                     }
 
-                    if ((PlayerPrefsUtil.B("FIRST_LOGIN", -1, true)) == -1)
+                    if ((PlayerPrefsUtil.GetInt("FIRST_LOGIN", -1, true)) == -1)
                     {
-                        PlayerPrefsUtil.gbq("FIRST_LOGIN", 1, true);
+                        PlayerPrefsUtil.SetInt("FIRST_LOGIN", 1, true);
                     }
 
                     System.Threading.Thread.Sleep(1000);
@@ -212,9 +212,9 @@ namespace A
 
                     if (responseModel.command == 101)
                     {
-                        PlayerPrefsUtil.gbq("FIRST_LOGIN", 1, true);
-                        PlayerPrefsUtil.gbq("LEAD_LINE_LOGIN", 1, true);
-                        PlayerPrefsUtil.B("CHECK_LEAD_LINE", true);
+                        PlayerPrefsUtil.SetInt("FIRST_LOGIN", 1, true);
+                        PlayerPrefsUtil.SetInt("LEAD_LINE_LOGIN", 1, true);
+                        PlayerPrefsUtil.DeleteKey("CHECK_LEAD_LINE", true);
                         global::LGUnityBehavior lb = MainDataManager.instance.LGBehavior;
                         lb.clear();
                         this.OnSetClientInfoToPushResult(responseModel);
@@ -407,7 +407,7 @@ namespace A
 
                 if (_responseModel.serviceId == "init")
                 {
-                    PlayerPrefsUtil.D("COUNTRYCODE", XB.Y(_responseModel.RstMsg.get_C("countryCode")), false, true);
+                    PlayerPrefsUtil.SetString("COUNTRYCODE", XB.Y(_responseModel.RstMsg.get_C("countryCode")), false, true);
                 }
             }
             else if (_responseModel.status == 21)
@@ -457,7 +457,7 @@ namespace A
                 KB jsonWriter = new KB(sb);
                 jsonWriter.K();
                 jsonWriter.E("isLine");
-                mLoginType = PlayerPrefsUtil.B("LINE_LOGIN_TYPE", -1, true);
+                mLoginType = PlayerPrefsUtil.GetInt("LINE_LOGIN_TYPE", -1, true);
                 jsonWriter.E(mLoginType == 0 && true);
                 jsonWriter.J();
                 requestModel.request = sb.ToString();
@@ -800,7 +800,7 @@ namespace A
 
         public string gfz()
         {
-            return PlayerPrefsUtil.C("COUNTRYCODE", "JP", false, true);
+            return PlayerPrefsUtil.GetString("COUNTRYCODE", "JP", false, true);
         }
 
         private string purchaseCurrency
@@ -868,7 +868,7 @@ namespace A
                 }
                 else if (result.RESULT_CODE == "E_LINE_VERIFY_003_1")
                 {
-                    PlayerPrefsUtil.B("USERSEQ", true);
+                    PlayerPrefsUtil.DeleteKey("USERSEQ", true);
                     MainDataManager.K();
                 }
 
@@ -918,8 +918,8 @@ namespace A
             mVerifyToken = null;
             mProfile = null;
             mDisplayName = null;
-            PlayerPrefsUtil.B("USERSEQ", true);
-            PlayerPrefsUtil.B("FIRST_LOGIN", true);
+            PlayerPrefsUtil.DeleteKey("USERSEQ", true);
+            PlayerPrefsUtil.DeleteKey("FIRST_LOGIN", true);
             if (MainDataManager.gff() != null)
             {
                 MainDataManager.gff().P();
@@ -934,7 +934,7 @@ namespace A
             jsonWriter.J();
 
             mLoginType = -1;
-            PlayerPrefsUtil.gbq("LINE_LOGIN_TYPE", mLoginType, true);
+            PlayerPrefsUtil.SetInt("LINE_LOGIN_TYPE", mLoginType, true);
 
             global::LGUnityBehavior lb = MainDataManager.instance.LGBehavior;
             WC requestModel = new WC();

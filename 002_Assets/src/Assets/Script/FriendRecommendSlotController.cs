@@ -51,7 +51,7 @@ public partial class FriendRecommendSlotController : MonoBehaviour
 
 		// userImage
 		this.url = friend.IMG_URL;
-		Util.GameExtensions.loadAsyncURLImage(this.userImage, this.url);
+		Util.GameExtensions.LoadTextureAlt(this.userImage, this.url);
 
 		if (friend.LOGIN == 1)
 		{

@@ -79,7 +79,7 @@ public partial class FriendSlotController : MonoBehaviour
 
 		// userImage
 		this.url = friend.IMG_URL;
-		Util.GameExtensions.loadAsyncURLUserImage(this.userImage, this.url);
+		Util.GameExtensions.LoadTexture(this.userImage, this.url);
 
 		this.setStatus(friend);
 
@@ -88,7 +88,7 @@ public partial class FriendSlotController : MonoBehaviour
 			this.isWakeUpFriend = false;
 		}
 
-		Util.GameExtensions.enableObject(this.btnDelete, friend.ROUTE == "INGAME");
+		Util.GameExtensions.SetActiveSafe(this.btnDelete, friend.ROUTE == "INGAME");
 
 		if (A.BR.isLineBuild())
 		{
@@ -131,7 +131,7 @@ public partial class FriendSlotController : MonoBehaviour
 				{
 					this.offlineLayer.SetActive(true);
 					this.offlineLayer.transform.FindChild("Label").GetComponent<UILabel>().text = A.MR.B("전투중");    // "Fighting";
-					Util.GameExtensions.iTweenDelayCallFunc(this, new System.Action(this.checkBattleStatus), 10f);
+					Util.GameExtensions.InvokeDelayed(this, new System.Action(this.checkBattleStatus), 10f);
 				}
 			}
 			else
@@ -158,7 +158,7 @@ public partial class FriendSlotController : MonoBehaviour
 		{
 			this.offlineLayer.SetActive(true);
 			this.offlineLayer.transform.FindChild("Label").GetComponent<UILabel>().text = A.MR.B("초대중...");    // "Inviting..."
-			Util.GameExtensions.iTweenDelayCallFunc(this, new System.Action(this.checkWait), 10f);
+			Util.GameExtensions.InvokeDelayed(this, new System.Action(this.checkWait), 10f);
 		}
 	}
 
@@ -196,7 +196,7 @@ public partial class FriendSlotController : MonoBehaviour
 	public void sendInvite()
 	{
 		this.receivedInviteMsg = false;
-		Util.GameExtensions.iTweenDelayCallFunc(this, new System.Action(this._sendInvite), 5f);
+		Util.GameExtensions.InvokeDelayed(this, new System.Action(this._sendInvite), 5f);
 	}
 
 	private void _sendInvite()

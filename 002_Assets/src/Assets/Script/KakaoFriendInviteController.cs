@@ -38,12 +38,12 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 		if (mr.HAS_EXTERNAL == "N" || MainDataManager.gfp().mLoginType != 0)
 		{
-			Util.GameExtensions.enableObject(lineLoginButton, true);
+			Util.GameExtensions.SetActiveSafe(lineLoginButton, true);
 			MainViewController.ToastAlert(A.MR.B("LINE 로그인이 필요합니다."));
 			return;
 		}
 
-		Util.GameExtensions.enableObject(lineLoginButton, false);
+		Util.GameExtensions.SetActiveSafe(lineLoginButton, false);
 		MainDataManager.gfi().getInvitedList(delegate(List<string> invitedList)
 		{
 			setInviteStatus();
@@ -128,7 +128,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 			index++;
 		}
 		if (friendList.Count > 0) {
-			Util.GameExtensions.repositionGrid (lineFriendGrid);
+			Util.GameExtensions.RepositionGrid (lineFriendGrid);
 		}
 
 		pageAdd = 0;
@@ -152,7 +152,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 			frdSlotList.Clear ();
 		}
 		A.FQ.ClearProfileImages ();
-		Util.GameExtensions.clearGrid (lineFriendGrid);
+		Util.GameExtensions.DestroyChildren (lineFriendGrid);
 
 		AsyncOperation async = Resources.UnloadUnusedAssets ();
 	}

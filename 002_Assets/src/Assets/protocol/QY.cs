@@ -164,7 +164,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + global::MainDataManager.gfj().gdc()));
-			battleHash = GameExtensions.G(hash);
+			battleHash = GameExtensions.ToHex(hash);
 		}
 		
 		QP request = new QP("battle/stage_victory");
@@ -177,7 +177,7 @@ public sealed class QY:FU{
 		request.C("ct", ct);
 		request.B("grade", grade);
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
-		request.B<string> (delegate(string response){GameExtensions.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();global::MainDataManager.gff().B(MEB.VBB.G);}, 2f);
+		request.B<string> (delegate(string response){GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();global::MainDataManager.gff().B(MEB.VBB.G);}, 2f);
 			callback(ParseBattleEnd(response));},delegate(string response){TO.C(response);this.RetryStageVictory(theme,stage,grade,aliveCount,clearTime,ct,callback);});
 	}
 	private void RetryStageVictory(int theme, int stage, int grade, int aliveCount, int clearTime, string ct, VX callback)
@@ -186,7 +186,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + global::MainDataManager.gfj().gdc()));
-			battleHash = GameExtensions.G(hash);
+			battleHash = GameExtensions.ToHex(hash);
 		}
 		QP request = new QP("battle/stage_victory2");
 		request.B("theme", theme);
@@ -199,9 +199,9 @@ public sealed class QY:FU{
 		request.B("grade", grade);
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
 		request.B<string> (delegate(string response){
-			GameExtensions.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);
+			GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);
 			global::MainDataManager.gff().B(MEB.VBB.G);callback(ParseBattleEnd(response));},delegate(string response){
-			GameExtensions.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);
+			GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);
 			global::MainDataManager.gff().B(MEB.VBB.G);callback(ParseBattleEnd(response));});
 	}
 	
@@ -260,7 +260,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + "_" + killCount + global::MainDataManager.gfj().gdc()));
-			battleHash = GameExtensions.G(hash);
+			battleHash = GameExtensions.ToHex(hash);
 		}
 		
 		QP request = new QP("battle/end_dungeon_infinite");
@@ -281,7 +281,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + "_" + killCount + global::MainDataManager.gfj().gdc()));
-			battleHash = GameExtensions.G(hash);
+			battleHash = GameExtensions.ToHex(hash);
 		}
 		
 		QP request = new QP("battle/end_dungeon_infinite2");
@@ -315,7 +315,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + global::MainDataManager.gfj().gdc()));
-			battleHash = GameExtensions.G(hash);
+			battleHash = GameExtensions.ToHex(hash);
 		}
 		
 		QP request = new QP("battle/stage_defeat");
@@ -335,7 +335,7 @@ public sealed class QY:FU{
 		using (SHA1 sha = SHA1.Create())
 		{
 			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + global::MainDataManager.gfj().gdc()));
-			battleHash = GameExtensions.G(hash);
+			battleHash = GameExtensions.ToHex(hash);
 		}
 		
 		QP request = new QP("battle/stage_defeat2");
@@ -347,7 +347,7 @@ public sealed class QY:FU{
 		request.C("battle_id2", battleHash);
 		request.C("ct", ct);
 		request.C("bsd", HK.B(global::BattleScript.instance.Q()));
-		request.B<string> (delegate(string response){GameExtensions.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);callback(this.ParseBattleEnd(response));}, delegate(string response){GameExtensions.B(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);callback(this.ParseBattleEnd(response));});
+		request.B<string> (delegate(string response){GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);callback(this.ParseBattleEnd(response));}, delegate(string response){GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);callback(this.ParseBattleEnd(response));});
 	}
 
 	public bool gis(int key)
@@ -473,14 +473,14 @@ public sealed class QY:FU{
 
 	public StageInfo gjb()
 	{
-		int stage = PlayerPrefsUtil.gbn("BATTLE_STAGE");
-		int theme = PlayerPrefsUtil.gbn("BATTLE_THEME");
+		int stage = PlayerPrefsUtil.GetInt("BATTLE_STAGE");
+		int theme = PlayerPrefsUtil.GetInt("BATTLE_THEME");
 		return B(theme, stage);
 	}
 
 	public int giy()
 	{
-		return PlayerPrefsUtil.gbn("BATTLE_STAGE");
+		return PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 	}
 
 	private List<RewardInfo> ParseRewardList(string json)

@@ -92,7 +92,7 @@ public class RuneSettingController : MonoBehaviour {
 		tutorialLayers [3].SetActive (false);
 		tutorialLayers [4].SetActive (true);
 
-		GameExtensions.B (this , ()=> {
+		GameExtensions.InvokeDelayed (this , ()=> {
 			RR.B ("02_01_Stage/Stage/Stage_Theme_1").GetComponent<StageThemeController> ().setPositionIndex (2);
 		}, 0.5f);
 	}

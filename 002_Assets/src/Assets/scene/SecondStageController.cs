@@ -16,7 +16,7 @@ public class SecondStageController : MonoBehaviour {
 			tutorialLayers[0].SetActive(false);
 			tutorialLayers[1].SetActive(true);
 		}else{
-			GameExtensions.B (this , clickTeamPosition , 0.3f);
+			GameExtensions.InvokeDelayed (this , clickTeamPosition , 0.3f);
 
 		}
 	}
@@ -43,7 +43,7 @@ public class SecondStageController : MonoBehaviour {
 		tutorialLayers[2].SetActive(false);
 		tutorialLayers[3].SetActive(true);
 		
-		GameExtensions.B (this , ()=> {
+		GameExtensions.InvokeDelayed (this , ()=> {
 			RR.B ("02_01_Stage/Stage/Stage_Theme_1").GetComponent<StageThemeController> ().setPositionIndex (1);
 		}, 0.5f);
 	}

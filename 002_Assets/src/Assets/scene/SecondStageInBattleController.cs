@@ -8,14 +8,14 @@ public class SecondStageInBattleController : MonoBehaviour {
 		BattleScript.instance.ftm (false);
 		battleScript = BattleScript.instance;
 
-		GameExtensions.B (this , ()=> {
+		GameExtensions.InvokeDelayed (this , ()=> {
 			gameObject.SendMessage ("BTN_next"); 
 			battleScript.QB ();
 		}, 2f);
 	}
 
 	void pauseScene(){
-		GameExtensions.B (this , ()=> {
+		GameExtensions.InvokeDelayed (this , ()=> {
 			battleScript.QB ();
 		}, 1f);
 	}

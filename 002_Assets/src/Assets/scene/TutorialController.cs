@@ -19,10 +19,10 @@ public partial class TutorialController : MonoBehaviour {
 		if(!MainDataManager.is_started){
 			if(FX.chm){
 				if(MainDataManager.gfp().mLoginType != LCK.DDB){
-					PlayerPrefsUtil.gbq ("CHECK_LEAD_LINE", 1, true);
+					PlayerPrefsUtil.SetInt ("CHECK_LEAD_LINE", 1, true);
 					MainDataManager.gfp().B(() =>
 					{
-						PlayerPrefsUtil.B ("CHECK_LEAD_LINE", true);
+						PlayerPrefsUtil.DeleteKey ("CHECK_LEAD_LINE", true);
 						checkTutorial();
 					}, true);
 				}else{
@@ -50,7 +50,7 @@ public partial class TutorialController : MonoBehaviour {
 		if(MainDataManager.gfo() != null){
 			MainDataManager.gfo ().B (doTutorial);
 		}else{
-			GameExtensions.B (this, checkTutorial, 1f);
+			GameExtensions.InvokeDelayed (this, checkTutorial, 1f);
 		}
 	}
 	
@@ -62,7 +62,7 @@ public partial class TutorialController : MonoBehaviour {
 		if(tutorial.MAIN_TUTO_IDX == 0){
 			if(tutorial.SUB_TUTO_IDX == -10){
 				long uSEQ = MainDataManager.gff().gmq().USER_SEQ;
-				PlayerPrefsUtil.gbq ("TUTORIAL_" + uSEQ , 1, false);
+				PlayerPrefsUtil.SetInt ("TUTORIAL_" + uSEQ , 1, false);
 				MainDataManager.gfo().C(0, 1, "DOING", (r) =>{
 				});
 				tutorial.SUB_TUTO_IDX = 1;
@@ -116,9 +116,9 @@ public partial class TutorialController : MonoBehaviour {
 		int tuto = 0;
 		if(nowTutorial != null){
 			tuto = nowTutorial.SUB_TUTO_IDX;
-			PlayerPrefsUtil.gbq ("TUTORIAL_" + uSEQ , tuto, false );
+			PlayerPrefsUtil.SetInt ("TUTORIAL_" + uSEQ , tuto, false );
 		} else {
-			tuto = PlayerPrefsUtil.gbn ( "TUTORIAL_" + uSEQ );
+			tuto = PlayerPrefsUtil.GetInt ( "TUTORIAL_" + uSEQ );
 		}
 
 		if(tuto > 0){
@@ -135,7 +135,7 @@ public partial class TutorialController : MonoBehaviour {
 		}
 
 		long uSEQ = MainDataManager.gff ().gmq().USER_SEQ;
-		int tuto = PlayerPrefsUtil.gbn ( "TUTORIAL_" + uSEQ );
+		int tuto = PlayerPrefsUtil.GetInt ( "TUTORIAL_" + uSEQ );
 		if(tuto < 0){
 			return;
 		}

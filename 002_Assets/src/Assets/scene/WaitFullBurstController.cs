@@ -12,14 +12,14 @@ public partial class WaitFullBurstController : MonoBehaviour {
 		team = battleScript.ftc ();
 		team.C += burstCheck;
 		
-		GameExtensions.B (MainDataManager.instance, fullBurst, 1f);
+		GameExtensions.InvokeDelayed (MainDataManager.instance, fullBurst, 1f);
 	}
 
 	void burstCheck(int amount){
 		bool check = amount >= team.ajg.ahy.B;
 		// Check condition
 		if(check){
-			GameExtensions.B (this, ()=> {
+			GameExtensions.InvokeDelayed (this, ()=> {
 				gameObject.SendMessage ("BTN_next");
 				pauseScene();
 			}, 1f);

@@ -12,7 +12,7 @@ public partial class WaitFullRuneController : MonoBehaviour {
 		team = battleScript.ftc ();
 		team.ajt.B += runeCheck;
 		
-		GameExtensions.B (MainDataManager.instance, fullBurst, 1f);
+		GameExtensions.InvokeDelayed (MainDataManager.instance, fullBurst, 1f);
 	}
 
 	void runeCheck(){
@@ -20,7 +20,7 @@ public partial class WaitFullRuneController : MonoBehaviour {
 		// Check condition
 		
 		if(check){
-			GameExtensions.B (this, ()=> {
+			GameExtensions.InvokeDelayed (this, ()=> {
 				gameObject.SendMessage ("BTN_next");
 				pauseScene();
 			}, 1f);

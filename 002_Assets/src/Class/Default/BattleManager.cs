@@ -66,7 +66,7 @@ namespace A
 					request.autoJobSkill = false;
 					request.runeSkillIndex = MainDataManager.gfl().gjj();
 					string json = JsonMapper.ToJson(request);
-					socket.B('I', GameExtensions.gph(json));
+					socket.B('I', GameExtensions.ToUtf8Bytes(json));
 					if (resultSender != null)
 					{
 						resultSender();

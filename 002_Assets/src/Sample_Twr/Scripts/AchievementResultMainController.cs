@@ -55,7 +55,7 @@ public class AchievementResultMainController : MonoBehaviour
         }
         if (flag)
             this.done_list.Add(user_achiev);
-        GameExtensions.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
+        GameExtensions.InvokeDelayed((MonoBehaviour)this, new Action(this.drawDone), 1f);
     }
 
     public void drawDone()
@@ -68,7 +68,7 @@ public class AchievementResultMainController : MonoBehaviour
         }
         if (!this.checkGameObjects())
         {
-            GameExtensions.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
+            GameExtensions.InvokeDelayed((MonoBehaviour)this, new Action(this.drawDone), 1f);
         }
         else
         {
@@ -91,7 +91,7 @@ public class AchievementResultMainController : MonoBehaviour
                 }
                 if (num >= this.done_list.Count)
                 {
-                    GameExtensions.B((MonoBehaviour)this, new Action(this.drawDone), 1f);
+                    GameExtensions.InvokeDelayed((MonoBehaviour)this, new Action(this.drawDone), 1f);
                     return;
                 }
             }
@@ -110,7 +110,7 @@ public class AchievementResultMainController : MonoBehaviour
                 gameObject.transform.localPosition = new Vector3(0.0f, 0.0f, (float)(-100000 - this.cnt * 100));
                 gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
                 gameObject.SendMessage("setAchievement", (object)this.user_achiev);
-                GameExtensions.B((MonoBehaviour)this, (Action)(() => this.getReward()), 2f);
+                GameExtensions.InvokeDelayed((MonoBehaviour)this, (Action)(() => this.getReward()), 2f);
             }
             else if (this.achievement.RESULT_DP_TYPE == "1")
             {

@@ -53,8 +53,8 @@ public class AttendController : MonoBehaviour
             SummonInfo summon = MainDataManager.gfn().ghr(attend_reward.REWARD_VALUE);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            GameExtensions.B<UISprite>(resourceLayer.transform, "Sprite").spriteName = summon.get_B();
-            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = summon.TITLE;
+            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Sprite").spriteName = summon.get_B();
+            GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = summon.TITLE;
         }
         else if (attend_reward.REWARD_TYPE.Equals("HERO"))
         {
@@ -62,11 +62,11 @@ public class AttendController : MonoBehaviour
             unitInfo = MainDataManager.gfn().ggz(rewardValue1);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            SR.C(GameExtensions.B<UISprite>(resourceLayer.transform, "Frame"), unitInfo);
-            SR.B(GameExtensions.B<UISlider>(resourceLayer.transform, "Rank"), unitInfo);
-            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = unitInfo.HERO_NAME;
-            GameExtensions.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = unitInfo.RANK / 7f;
-            GameExtensions.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = unitInfo.SPRITE_NAME;
+            SR.C(GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Frame"), unitInfo);
+            SR.B(GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank"), unitInfo);
+            GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = unitInfo.HERO_NAME;
+            GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank").sliderValue = unitInfo.RANK / 7f;
+            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = unitInfo.SPRITE_NAME;
         }
         else if (attend_reward.REWARD_TYPE.Equals("ITEM"))
         {
@@ -74,9 +74,9 @@ public class AttendController : MonoBehaviour
             item = MainDataManager.gfn().ghb(rewardValue2);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = item.NAME;
-            GameExtensions.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = item.RANK / 7f;
-            GameExtensions.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = item.get_B();
+            GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = item.NAME;
+            GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank").sliderValue = item.RANK / 7f;
+            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = item.get_B();
         }
         else if (attend_reward.REWARD_TYPE.Equals("ACCESSORY"))
         {
@@ -84,9 +84,9 @@ public class AttendController : MonoBehaviour
             accessory = MainDataManager.gfn().ghg(rewardValue3);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = accessory.NAME;
-            GameExtensions.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = accessory.GRADE / 7f;
-            GameExtensions.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = accessory.get_D();
+            GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = accessory.NAME;
+            GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank").sliderValue = accessory.GRADE / 7f;
+            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = accessory.get_D();
         }
         else if (attend_reward.REWARD_TYPE.Equals("ESSENCE"))
         {
@@ -94,14 +94,14 @@ public class AttendController : MonoBehaviour
             essence = MainDataManager.gfn().ghi(rewardValue4);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = essence.NAME;
-            GameExtensions.B<UISlider>(resourceLayer.transform, "Rank").sliderValue = essence.RANK / 7f;
-            GameExtensions.B<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = essence.get_B();
+            GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = essence.NAME;
+            GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank").sliderValue = essence.RANK / 7f;
+            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = essence.get_B();
         }
         else
         {
-            JR.B(GameExtensions.B<UISprite>(resourceLayer.transform, "Sprite"), attend_reward.REWARD_TYPE);
-            GameExtensions.B<UILabel>(resourceLayer.transform, "Label").text = string.Format("{0:#,0}", (object)attend_reward.REWARD_VALUE);
+            JR.B(GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Sprite"), attend_reward.REWARD_TYPE);
+            GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = string.Format("{0:#,0}", (object)attend_reward.REWARD_VALUE);
         }
     }
 

@@ -104,7 +104,7 @@ public class AttendListController : MonoBehaviour
             for (int index = 0; index < this.ca.CONTINUE_ATTEND - 1; ++index)
                 this.attCtrlList[index].setRewardCheck();
             this.check_idx = this.ca.CONTINUE_ATTEND - 1;
-            GameExtensions.B((MonoBehaviour)this, new Action(this.todayCheck), this.todayCheckDelay);
+            GameExtensions.InvokeDelayed((MonoBehaviour)this, new Action(this.todayCheck), this.todayCheckDelay);
         }
         else
         {

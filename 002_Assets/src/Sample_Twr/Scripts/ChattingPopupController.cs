@@ -13,7 +13,7 @@ public class ChattingPopupController : MonoBehaviour
     private void OnEnable()
     {
         this.grid.Reposition();
-        GameExtensions.B((MonoBehaviour)MainDataManager.instance, (Action)(() => this.gameObject.transform.parent.GetComponent<WorldmapChattingController>().setScrollLast()), 0.4f);
+        GameExtensions.InvokeDelayed((MonoBehaviour)MainDataManager.instance, (Action)(() => this.gameObject.transform.parent.GetComponent<WorldmapChattingController>().setScrollLast()), 0.4f);
         this.setTab();
         this.gameObject.transform.parent.SendMessage("initTab");
     }

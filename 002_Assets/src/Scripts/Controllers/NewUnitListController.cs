@@ -33,7 +33,7 @@ public partial class NewUnitListController : MonoBehaviour {
 			unitCardController.updateUnit(unitInfo);
 		}
 
-		GameExtensions.B(this, UnitGrid.Reposition, 0.2f);
+		GameExtensions.InvokeDelayed(this, UnitGrid.Reposition, 0.2f);
 	}
 
 	void setUnitEquipUpdate(UnitInfo unitInfo) {
@@ -58,7 +58,7 @@ public partial class NewUnitListController : MonoBehaviour {
 			unitCardController.setUnit(unitInfo);
 		}
 
-        GameExtensions.B(this, bln, 0.3f);
+        GameExtensions.InvokeDelayed(this, bln, 0.3f);
 
         setCountLabel();
 	}
@@ -71,7 +71,7 @@ public partial class NewUnitListController : MonoBehaviour {
     }
 
 	void clearUnits() {
-		GameExtensions.B(UnitGrid);
+		GameExtensions.DestroyChildren(UnitGrid);
 	}
 
 	void makeUnitCard(KNB hero) {

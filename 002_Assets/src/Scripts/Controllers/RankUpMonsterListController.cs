@@ -92,7 +92,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 			}
 		}
 		
-		GameExtensions.B(this, blo, 0.3f);
+		GameExtensions.InvokeDelayed(this, blo, 0.3f);
 		
 		setMonsterCountLabel();
 
@@ -128,7 +128,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
             }
 		}
 		
-		GameExtensions.B(this, blp, 0.3f);
+		GameExtensions.InvokeDelayed(this, blp, 0.3f);
 		
 		setMonsterCountLabel();
 	}
@@ -142,7 +142,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 	}
 
 	void clearUnits() {
-		GameExtensions.B(MonsterGrid);
+		GameExtensions.DestroyChildren(MonsterGrid);
 	}
 	
 	void makeMonsterCard(UnitInfo monster) {

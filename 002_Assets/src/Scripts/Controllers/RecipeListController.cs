@@ -10,7 +10,7 @@ public class RecipeListController : MonoBehaviour {
 	public GameObject ParentObject;
 
 	public void setRecipeList(UnitInfo unit, int slot_idx) {
-		GameExtensions.B(RecipeItemGrid);
+		GameExtensions.DestroyChildren(RecipeItemGrid);
 		
 		List<Item> itemList = MainDataManager.gfn().B(unit, slot_idx);
 		

@@ -183,7 +183,7 @@ using LitJson2;
     }
 
     private void OnBulkMessage(string response) {
-      GameExtensions.B((MonoBehaviour) global::MainDataManager.instance, new Action(this.RequestBulkMessage), 300f);
+      GameExtensions.InvokeDelayed((MonoBehaviour) global::MainDataManager.instance, new Action(this.RequestBulkMessage), 300f);
     }
 
     public void D() {
@@ -197,7 +197,7 @@ using LitJson2;
     }
 
     private void OnTicketUpdated(string response) {
-      GameExtensions.B((MonoBehaviour) global::MainDataManager.instance, new Action(this.RequestResource), 0.5f);
+      GameExtensions.InvokeDelayed((MonoBehaviour) global::MainDataManager.instance, new Action(this.RequestResource), 0.5f);
     }
 
     public void G() {
@@ -209,10 +209,10 @@ using LitJson2;
     }
 
     private void OnUserInfo(string response) {
-      int serverId = PlayerPrefsUtil.B("SERVERID", 0, false);
+      int serverId = PlayerPrefsUtil.GetInt("SERVERID", 0, false);
       bool isFirst = this.userInfo == null;
       this.userInfo = JsonMapper.ToObject<UserLoginInfo>(response);
-      PlayerPrefsUtil.gbq("SERVERID", serverId, false);
+      PlayerPrefsUtil.SetInt("SERVERID", serverId, false);
       if (isFirst) {
         global::ProgramVersion version = Resources.Load("ver") as global::ProgramVersion;
         string versionName = version.model.B;
@@ -220,7 +220,7 @@ using LitJson2;
         FX.chr.B(this.userInfo);
         FX.chs.B(this.userInfo.USER_SEQ, false);
         if (this.userInfo.NEW_CHANNEL > 0) {
-          PlayerPrefsUtil.D("CHANNEL_NM", this.userInfo.B, false, false);
+          PlayerPrefsUtil.SetString("CHANNEL_NM", this.userInfo.B, false, false);
         }
       }
       this.Notify(MEB.WBB.E);
@@ -2194,7 +2194,7 @@ using LitJson2;
       request.B(new YO.VO(delegate(string a) {
         VLB result = JsonMapper.ToObject<VLB>(a);
         if (result.RESULT) {
-          PlayerPrefsUtil.D("LANG_TYPE", langType, false, true);
+          PlayerPrefsUtil.SetString("LANG_TYPE", langType, false, true);
           this.userInfo.LANG_TYPE = langType;
           if (reloadResources) {
             global::MainDataManager.gfn().B(new Action<VLB>(delegate(VLB loaded) {

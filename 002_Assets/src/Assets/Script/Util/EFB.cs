@@ -108,6 +108,21 @@ namespace Util
                         }
 				}
 				
+				public static void RepositionGrid( this UIGrid grid ) {
+						grid.Reposition();
+				}
+				
+				// 자식 오브젝트를 모두 삭제한다.
+				public static void DestroyChildren( this UIGrid grid ) {
+						grid.gameObject.DestroyChildren();
+				}
+				
+				public static void DestroyChildren( this GameObject go ) {
+						for( int i = go.transform.childCount - 1; i >= 0; i-- ) {
+								Object.DestroyImmediate( go.transform.GetChild(i).gameObject );
+						}
+				}
+				
 				public static void ResetDraggablePanel( this UITable table ) {
 						UIDraggablePanel dp = table.transform.parent.GetComponent<UIDraggablePanel>();
                         if( dp != null ) {

@@ -79,15 +79,15 @@ namespace A {
     }
     public int gjj() {
       int a;
-      a = PlayerPrefsUtil.gbn("MY_RUNE_IDX");
+      a = PlayerPrefsUtil.GetInt("MY_RUNE_IDX");
       if (a == 0) {
-        PlayerPrefsUtil.gbq("MY_RUNE_IDX", 1, false);
+        PlayerPrefsUtil.SetInt("MY_RUNE_IDX", 1, false);
         a = 1;
       }
       return a;
     }
     public void gji(int a) {
-      PlayerPrefsUtil.gbq("MY_RUNE_IDX", a, false);
+      PlayerPrefsUtil.SetInt("MY_RUNE_IDX", a, false);
       this.Notify(SY.B);
     }
     private sealed class Listener {

@@ -25,7 +25,7 @@ public class GrowListController : MonoBehaviour {
 	}
 
 	void drawGrowList () {
-		GameExtensions.destroyChildren(GrowGrid);
+		GameExtensions.DestroyChildren(GrowGrid);
 		
 		cardDic = new Dictionary<int, GameObject>();
 		

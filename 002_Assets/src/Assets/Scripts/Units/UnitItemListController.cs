@@ -26,7 +26,7 @@ public class UnitItemListController : MonoBehaviour
 
 	void drawUnitList()
 	{
-		GameExtensions.destroyChildren(gridSlot);
+		GameExtensions.DestroyChildren(gridSlot);
 		
 		drawIndex = 0;
 		unitItemList = new List<UnitItemInfoController>();

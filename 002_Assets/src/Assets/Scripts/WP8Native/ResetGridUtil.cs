@@ -7,7 +7,7 @@ public class ResetGridUtil : MonoBehaviour {
 
 	void Start () {
 		GetComponent<UIGrid> ().Reposition ();
-		Util.GameExtensions.C (GetComponent<UIGrid> ());
+		Util.GameExtensions.ResetDraggablePanel (GetComponent<UIGrid> ());
 	}
 
 

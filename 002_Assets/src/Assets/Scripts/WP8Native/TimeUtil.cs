@@ -12,7 +12,7 @@ namespace A
 		
 		public static void B (long time)
 		{
-			serverTime = GameExtensions.B (time);
+			serverTime = GameExtensions.ToDateTime (time);
 			
 			TO.C ((object)time);
 			TO.C ((object)serverTime);
@@ -43,14 +43,14 @@ namespace A
 		//加上服务器和本地时间差传入的time日期和现在日期相比的时间
 		public static TimeSpan gbt (long time)
 		{
-			var elapsed = B () - GameExtensions.B (time);
+			var elapsed = B () - GameExtensions.ToDateTime (time);
 			return elapsed;
 		}
 		
 		//展示的时候和现在的时间相比，现在的时间离endTime还剩多久
 		public static TimeSpan C (long endTime)
 		{
-			var leftTime = GameExtensions.B (endTime) - B ();
+			var leftTime = GameExtensions.ToDateTime (endTime) - B ();
 			return leftTime;
 		}
 		

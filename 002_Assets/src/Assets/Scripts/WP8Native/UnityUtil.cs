@@ -60,7 +60,7 @@ namespace A
 		
 		public static void B (GameObject t)
 		{
-			GameExtensions.B (t);
+			GameExtensions.DestroyChildren (t);
 		}
 
 		public static HL B (UnitInfo unit, GameObject baseObj, bool isSelf)
@@ -112,7 +112,7 @@ namespace A
 				}
 				n_HLAnimation.C (runParentObj.transform);
 				runParentObj.AddComponent<UnitAnimationScript> ().B = n_HLAnimation;
-				GameExtensions.B (runParentObj.transform, baseObj.transform);
+				GameExtensions.AttachTo (runParentObj.transform, baseObj.transform);
 				runParentObj.transform.localScale = localScale;
 				runParentObj.transform.localPosition = localPosition;
 

@@ -74,9 +74,9 @@ public partial class MainViewController : MonoBehaviour {
 
     public void OnEnable() {
         if (!started) {
-            PlayerPrefsUtil.D("RESULT_CHK", string.Empty, false, false);
-        } else if (PlayerPrefsUtil.C("RESULT_CHK", null, false, false) == "DEFEAT") {
-            PlayerPrefsUtil.D("RESULT_CHK", string.Empty, false, false);
+            PlayerPrefsUtil.SetString("RESULT_CHK", string.Empty, false, false);
+        } else if (PlayerPrefsUtil.GetString("RESULT_CHK", null, false, false) == "DEFEAT") {
+            PlayerPrefsUtil.SetString("RESULT_CHK", string.Empty, false, false);
             if (DefeatTipPopup != null) DefeatTipPopup.SetActive(true);
         }
     }

@@ -47,7 +47,7 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 	}
 
 	private void clearGrid(UIGrid grid){
-		GameExtensions.B(grid);
+		GameExtensions.DestroyChildren(grid);
 	}
 
 	private void setOpenGrid(int level){

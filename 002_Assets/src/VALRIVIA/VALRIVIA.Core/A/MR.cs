@@ -29,7 +29,7 @@ namespace A
 		/// </summary>
 		public static string B()
 		{
-			string text = PlayerPrefsUtil.C("LANG_TYPE", null, false, true);
+			string text = PlayerPrefsUtil.GetString("LANG_TYPE", null, false, true);
 			if (string.IsNullOrEmpty(text))
 			{
 				text = D();

@@ -31,7 +31,7 @@ namespace A
             string text = result.B.ToString() + result.D.ToString() + result.E.ToString() + result.H.ToString() + key + result.C.ToString() + result.G.ToString() + result.I.ToString() + result.Value.ToString();
             using (var sha1 = System.Security.Cryptography.SHA1.Create())
             {
-                result.zj = GameExtensions.G(sha1.ComputeHash(System.Text.Encoding.UTF8.GetBytes(text)));
+                result.zj = GameExtensions.ToHex(sha1.ComputeHash(System.Text.Encoding.UTF8.GetBytes(text)));
             }
         }
 

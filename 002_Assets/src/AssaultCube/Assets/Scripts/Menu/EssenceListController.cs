@@ -19,7 +19,7 @@ public class EssenceListController : MonoBehaviour {
 
 	void drawItemList() {
 		userEssenceList = MainDataManager.gff().gmu();
-		GameExtensions.B(slotGrid);
+		GameExtensions.DestroyChildren(slotGrid);
 		for (int i=0;i<userEssenceList.Count;i++) {
 			UserEssence userEssence = userEssenceList[i];
 			makeEssenceSlot(userEssence, i);

@@ -111,7 +111,7 @@ public class ItemDetailInfoController : MonoBehaviour {
 	//하위 옵션들을 삭제
 	void clearOptions (UIGrid grid) {
 		idx = 0;
-		GameExtensions.B(grid);
+		GameExtensions.DestroyChildren(grid);
 	}
 
 	void setRecipeBtn() {

@@ -428,7 +428,7 @@ namespace A
 			using (System.Security.Cryptography.SHA1 sha1 = System.Security.Cryptography.SHA1.Create())
 			{
 				byte[] hashBytes = sha1.ComputeHash(System.Text.Encoding.UTF8.GetBytes(prefix + global::MainDataManager.gfj().gdc()));
-				return GameExtensions.G(hashBytes);
+				return GameExtensions.ToHex(hashBytes);
 			}
 		}
 
@@ -1201,7 +1201,7 @@ namespace A
 			{
 				RetryLeagueDefeat(targetUserSeq, clearTime, ct, callback);
 			});
-			PlayerPrefsUtil.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
+			PlayerPrefsUtil.SetString("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
 		}
 
 		private void RetryLeagueDefeat(long targetUserSeq, int clearTime, string ct, EU.OS callback)
@@ -1224,7 +1224,7 @@ namespace A
 			{
 				callback.Invoke(ParseBattleResult(error));
 			});
-			PlayerPrefsUtil.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
+			PlayerPrefsUtil.SetString("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
 		}
 
 		public void E(long targetUserSeq, int clearTime, string ct, EU.OS callback)
@@ -1305,7 +1305,7 @@ namespace A
 			{
 				RetryArenaDefeat(targetUserSeq, clearTime, ct, callback);
 			});
-			PlayerPrefsUtil.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
+			PlayerPrefsUtil.SetString("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
 		}
 
 		private void RetryArenaDefeat(long targetUserSeq, int clearTime, string ct, EU.PS callback)
@@ -1332,7 +1332,7 @@ namespace A
 			{
 				callback.Invoke(ParseArenaResult(error));
 			});
-			PlayerPrefsUtil.D("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
+			PlayerPrefsUtil.SetString("IS_SHOW_PACKAGE_PURCHASE", "Y", false, false);
 		}
 
 		public void I(string mode)

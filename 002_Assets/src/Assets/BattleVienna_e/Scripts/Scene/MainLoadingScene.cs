@@ -33,7 +33,7 @@ public class MainLoadingScene : MonoBehaviour
         if(logo != null){ logo.spriteName = "Title";}
         if(versionLabel != null)
         {
-            Util.GameExtensions.B(versionLabel.gameObject, true);
+            Util.GameExtensions.SetActiveSafe(versionLabel.gameObject, true);
             ProgramVersion pVersion = Resources.Load("ver") as ProgramVersion; 
             versionLabel.text = string.Format("ver. {0}", pVersion.model.B);
         }

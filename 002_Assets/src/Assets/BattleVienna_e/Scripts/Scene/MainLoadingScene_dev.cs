@@ -71,7 +71,7 @@ public class MainLoadingScene_dev : MonoBehaviour
         _idChecker.btnLabel1 = buttonDevLabel;
         _idChecker.btnLabel2 = buttonAlphaLabel;
         _idChecker.btnLabel3 = buttonDev2Label;
-        userIdInput.text = GameCore.PlayerPrefsUtil.C("USER_ID", null, true, false);
+        userIdInput.text = GameCore.PlayerPrefsUtil.GetString("USER_ID", null, true, false);
     }
 
     public void EnterGamePub()

@@ -9,7 +9,7 @@ namespace A
 
         public static string B()
         {
-            return PlayerPrefsUtil.C("CONFIG_EFFECT_SOUND", "ON", false, true);
+            return PlayerPrefsUtil.GetString("CONFIG_EFFECT_SOUND", "ON", false, true);
         }
 
         public static void gbe()
@@ -17,26 +17,26 @@ namespace A
             string current = SO.B();
             if (current.Equals("ON") == false)
             {
-                PlayerPrefsUtil.D("CONFIG_EFFECT_SOUND", "ON", false, true);
+                PlayerPrefsUtil.SetString("CONFIG_EFFECT_SOUND", "ON", false, true);
                 return;
             }
-            PlayerPrefsUtil.D("CONFIG_EFFECT_SOUND", "OFF", false, true);
+            PlayerPrefsUtil.SetString("CONFIG_EFFECT_SOUND", "OFF", false, true);
         }
 
         public static bool gbf()
         {
-            return PlayerPrefsUtil.C("CONFIG_BGM_SOUND", "ON", false, true).Equals("ON");
+            return PlayerPrefsUtil.GetString("CONFIG_BGM_SOUND", "ON", false, true).Equals("ON");
         }
 
         public static void C()
         {
             string value = (SO.gbf() == true) ? "OFF" : "ON";
-            PlayerPrefsUtil.D("CONFIG_BGM_SOUND", value, false, true);
+            PlayerPrefsUtil.SetString("CONFIG_BGM_SOUND", value, false, true);
         }
 
         public static string gbg()
         {
-            return PlayerPrefsUtil.C("CONFIG_LANGUAGE", "kr", false, true);
+            return PlayerPrefsUtil.GetString("CONFIG_LANGUAGE", "kr", false, true);
         }
 
         public static void D()
@@ -44,10 +44,10 @@ namespace A
             string current = SO.gbg();
             if (current.Equals("kr") == false)
             {
-                PlayerPrefsUtil.D("CONFIG_LANGUAGE", "kr", false, true);
+                PlayerPrefsUtil.SetString("CONFIG_LANGUAGE", "kr", false, true);
                 return;
             }
-            PlayerPrefsUtil.D("CONFIG_LANGUAGE", "en", false, true);
+            PlayerPrefsUtil.SetString("CONFIG_LANGUAGE", "en", false, true);
         }
     
     }

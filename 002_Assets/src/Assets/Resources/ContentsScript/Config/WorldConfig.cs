@@ -48,7 +48,7 @@ public class WorldBgmConfig : BgmConfig
 
         state = State.NONE;
         long userSeq = MainDataManager.gff().gmq().USER_SEQ;
-        int tutorialStep = PlayerPrefsUtil.gbn("TUTORIAL_" + userSeq);
+        int tutorialStep = PlayerPrefsUtil.GetInt("TUTORIAL_" + userSeq);
         if (tutorialStep != -99 && tutorialStep < tutorialLimit)
         {
             this.isTutorialCheck = true;
@@ -64,7 +64,7 @@ public class WorldBgmConfig : BgmConfig
         if(isTutorialCheck)
         {
             long userSeq = MainDataManager.gff().gmq().USER_SEQ;
-            int tutorialStep = PlayerPrefsUtil.gbn("TUTORIAL_" + userSeq);
+            int tutorialStep = PlayerPrefsUtil.GetInt("TUTORIAL_" + userSeq);
             if(tutorialResult != tutorialStep)
             {
                 tutorialResult = tutorialStep;

@@ -48,7 +48,7 @@ public class MembershipRewardController : MonoBehaviour
 
 	void setLevelOpenGrid()
 	{
-		GameExtensions.B(LevelOpenGrid);
+		GameExtensions.DestroyChildren(LevelOpenGrid);
 		List<ContentOpenInfo> list = MainDataManager.gfn().ghm(level);
 		int idx = 0;
 		EmptyOpenLayer.SetActive(list.Count==0);
@@ -65,12 +65,12 @@ public class MembershipRewardController : MonoBehaviour
 			++idx;
 		}
 		LevelOpenGrid.Reposition();
-		GameExtensions.C(LevelOpenGrid);
+		GameExtensions.ResetDraggablePanel(LevelOpenGrid);
 	}
 	
 	void setRewardGrid()
 	{
-		GameExtensions.B(RewardGrid);
+		GameExtensions.DestroyChildren(RewardGrid);
 		List<LevelRewardInfo> list = MainDataManager.gfn().ggw(level);
 		int idx = 0;
 		foreach(var uee in list)
@@ -86,7 +86,7 @@ public class MembershipRewardController : MonoBehaviour
 			++idx;
 		}
 		RewardGrid.Reposition();
-		GameExtensions.C(RewardGrid);
+		GameExtensions.ResetDraggablePanel(RewardGrid);
 	}
 	
 	void prevLevel()

@@ -21,7 +21,7 @@ public class TrainingGrowListController : MonoBehaviour
 	
 	void drawGrowList()
 	{
-		GameExtensions.B(GrowGrid);
+		GameExtensions.DestroyChildren(GrowGrid);
 		cardDic = new Dictionary<int, GameObject>();
 		List<UserEssence> list = MainDataManager.gff().gnt();
 		foreach(UserEssence ssb in list)

@@ -103,7 +103,7 @@ public class TrainingHeroListController : MonoBehaviour
 
 	private void drawUnitList()
 	{
-		GameExtensions.B(UnitGrid);
+		GameExtensions.DestroyChildren(UnitGrid);
 		unitCardMap = new Dictionary<long, UnitCardController>();
 		List<UnitInfo> unitList = null;
 		unitList = MainDataManager.gfg().gls();

@@ -33,13 +33,13 @@ public class TrainingMainController : MonoBehaviour
 				trainingSlotDic[ts.IDX].SendMessage("setTrainingSlot", ts);
 			}
 			Grid.Reposition();
-			GameExtensions.C(Grid);
+			GameExtensions.ResetDraggablePanel(Grid);
 		}
 	}
 
 	void drawCard()
     {
-		GameExtensions.B (Grid);
+		GameExtensions.DestroyChildren (Grid);
 		trainingSlotDic = new Dictionary<int, GameObject>();
 		List<LevelOpenInfo> trainingSlotList = MainDataManager.gfn().ggm();
 		foreach(var ts in trainingSlotList)
@@ -54,7 +54,7 @@ public class TrainingMainController : MonoBehaviour
 			trainingSlotDic[ts.IDX] = slot;
 		}
 		Grid.Reposition();
-		GameExtensions.C (Grid);
+		GameExtensions.ResetDraggablePanel (Grid);
 	}
 
 	int training_slot;

@@ -100,7 +100,7 @@ public class TrainingSlotController : MonoBehaviour
 
 		setHeroInfo();
 		if(this.gameObject.activeInHierarchy)
-			GameExtensions.B(this, lateReload, 5.0f) ;
+			GameExtensions.InvokeDelayed(this, lateReload, 5.0f) ;
 	}
 	
 	void setHeroInfo()
@@ -239,7 +239,7 @@ public class TrainingSlotController : MonoBehaviour
 		TO.C("startExp : ");
 		y = transform.parent.parent.localPosition.y;
 
-		GameExtensions.B(this, checkStart, 0.5f);
+		GameExtensions.InvokeDelayed(this, checkStart, 0.5f);
 		continue_exp = true;
 		check_scroll = true;
 	}
@@ -351,7 +351,7 @@ public class TrainingSlotController : MonoBehaviour
 		else
 			speed = 0.1f;
 		
-		GameExtensions.B(this, _startUnitExp, speed);
+		GameExtensions.InvokeDelayed(this, _startUnitExp, speed);
 	}
 	
 	void sendExp()

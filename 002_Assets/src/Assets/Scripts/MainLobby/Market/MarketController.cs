@@ -76,11 +76,11 @@ public class MarketController : MonoBehaviour {
 		}
 
 		ProductGrid.Reposition ();
-		GameExtensions.C (ProductGrid);
+		GameExtensions.ResetDraggablePanel (ProductGrid);
 	}
 
 	private void clearGrid() {
-		GameExtensions.B (ProductGrid);
+		GameExtensions.DestroyChildren (ProductGrid);
 		slot_list = new List<GameObject>();
 	}
 

@@ -183,7 +183,7 @@ public class MemberSlotController : MonoBehaviour
             bool sm = unitObject.C(FUB.D, 1f);
         }
         
-        GameExtensions.B(this, unitIdle, 1f);
+        GameExtensions.InvokeDelayed(this, unitIdle, 1f);
     }
 
     void unitIdle()

@@ -70,7 +70,7 @@ public partial class MonsterListController : MonoBehaviour
             }
         }
 
-        GameExtensions.B(this, blm, 0.3f);
+        GameExtensions.InvokeDelayed(this, blm, 0.3f);
         setMonsterCountLabel();
     }
 
@@ -90,7 +90,7 @@ public partial class MonsterListController : MonoBehaviour
             makeMonsterCard(unit);
         }
 
-        GameExtensions.B(this, blm, 0.3f);
+        GameExtensions.InvokeDelayed(this, blm, 0.3f);
         setMonsterCountLabel();
     }
 
@@ -104,7 +104,7 @@ public partial class MonsterListController : MonoBehaviour
 
     private void clearUnits()
     {
-        GameExtensions.B(MonsterGrid);
+        GameExtensions.DestroyChildren(MonsterGrid);
     }
 
     void makeMonsterCard(UnitInfo monster)

@@ -52,6 +52,6 @@ public class AchievementController : MonoBehaviour
             }
         }
         
-        GameExtensions.B(this, new System.Action(checkAchievement), 1.0f);
+        GameExtensions.InvokeDelayed(this, new System.Action(checkAchievement), 1.0f);
     }
 }

@@ -19,7 +19,7 @@ public class AchievementResult0Controller : MonoBehaviour
 
     void Start()
     {
-        GameExtensions.B(this, new System.Action(endMission), 4.0f);
+        GameExtensions.InvokeDelayed(this, new System.Action(endMission), 4.0f);
     }
 
     public void setAchievement(UserAchievement user_achiev)

@@ -139,7 +139,7 @@ public partial class MyUnitListController : MonoBehaviour {
 	}
 
 	void clearUnits() {
-		GameExtensions.B(UnitGrid);
+		GameExtensions.DestroyChildren(UnitGrid);
 	}
 
 	void makeUnitCard(UnitInfo unitInfo,int d_idx) {

@@ -262,7 +262,7 @@ namespace A
         public T C<T>(int offset, int length)
         {
             byte[] data = B(offset, length);
-            string text = GameExtensions.E(data);
+            string text = GameExtensions.ToUtf8String(data);
             TO.B(text);
             return JsonMapper.ToObject<T>(text);
         }

@@ -103,7 +103,7 @@ public class BossInviteRoomController : MonoBehaviour
         pageAdd = pageDirection;
         Loading.callBack = MainViewController.SetLoading();
         
-        GameExtensions.wait(this, setFriendList, 1f);
+        GameExtensions.InvokeDelayed(this, setFriendList, 1f);
     }
 
     

@@ -37,7 +37,7 @@ public class GachaBtnNewController : MonoBehaviour
 
             if (cnt > 0)
             {
-                if (GameExtensions.B(gp.RESET_FREE_AT).ToLocalTime() < System.DateTime.Now)
+                if (GameExtensions.ToDateTime(gp.RESET_FREE_AT).ToLocalTime() < System.DateTime.Now)
                 {
                     NewIconLayer.SetActive(true);
                     return;

@@ -39,7 +39,7 @@ public class TutorialBasicController : MonoBehaviour
         }
         if (this.delayAudio > 0f)
         {
-            GameExtensions.B(this, delegate
+            GameExtensions.InvokeDelayed(this, delegate
 			{
 				base.gameObject.GetComponent<AudioSource>().Play();
 			}, this.delayAudio);
@@ -81,7 +81,7 @@ public class TutorialBasicController : MonoBehaviour
                         Animation animation = this.nextTouch.GetComponent<Animation>();
                         if (animation != null)
                         {
-                            GameExtensions.B(this, delegate
+                            GameExtensions.InvokeDelayed(this, delegate
 							{
 								bool flag = animation.Play();
 							}, 0.2f);

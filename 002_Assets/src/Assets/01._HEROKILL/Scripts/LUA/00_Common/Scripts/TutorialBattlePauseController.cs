@@ -54,7 +54,7 @@ public class TutorialBattlePauseController : MonoBehaviour
 
     private void StartBattlePause()
     {
-        GameExtensions.B(this, delegate
+        GameExtensions.InvokeDelayed(this, delegate
 		{
 			BattleScript.instance.QB();
 			GameObject.Find("TutorialManager").SendMessage("NextTutorial");
@@ -73,7 +73,7 @@ public class TutorialBattlePauseController : MonoBehaviour
             }
             else
             {
-                GameExtensions.B(this, new Action(this.doCheckSkillOn), 0.5f);
+                GameExtensions.InvokeDelayed(this, new Action(this.doCheckSkillOn), 0.5f);
             }
         }
         else

@@ -26,7 +26,7 @@ public class TutorialBattleResumeController : MonoBehaviour
 
     private void StartBattleResume()
     {
-        GameExtensions.B(this, delegate
+        GameExtensions.InvokeDelayed(this, delegate
 		{
 			BattleScript.instance.RB();
 			GameObject.Find("TutorialManager").SendMessage("NextTutorial");

@@ -32,8 +32,8 @@ public class TutorialBattleStartController : MonoBehaviour
 
     private void startBattle()
     {
-        PlayerPrefsUtil.gbq("BATTLE_STAGE", this.stageInfo.STAGE, false);
-        PlayerPrefsUtil.gbq("BATTLE_THEME", this.stageInfo.THEME, false);
+        PlayerPrefsUtil.SetInt("BATTLE_STAGE", this.stageInfo.STAGE, false);
+        PlayerPrefsUtil.SetInt("BATTLE_THEME", this.stageInfo.THEME, false);
         MainDataManager.gfj().B(EU.BattleType.tutorial);
         MainDataManager.gfj().B(null, true);
         MainDataManager.gfj().B(null);
@@ -51,7 +51,7 @@ public class TutorialBattleStartController : MonoBehaviour
         {
             MainDataManager.gfj().G(result.RESULT_CODE);
             GameObject.Find("SceneManager").SendMessage("ChangeScene");
-            GameExtensions.B(this, delegate
+            GameExtensions.InvokeDelayed(this, delegate
 			{
 				GameObject.Find("TutorialManager").SendMessage("NextTutorial");
 			}, 0f);

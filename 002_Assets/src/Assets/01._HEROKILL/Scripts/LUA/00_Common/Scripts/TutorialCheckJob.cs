@@ -24,7 +24,7 @@ public class TutorialCheckJob : MonoBehaviour
         if (this.flag)
         {
             this.flag = false;
-            GameExtensions.B(this, delegate
+            GameExtensions.InvokeDelayed(this, delegate
 			{
 				this.checkJob();
 			}, 0.2f);

@@ -24,7 +24,7 @@ public class TutorialCheckTeamSetting : MonoBehaviour
         if (this.flag)
         {
             this.flag = false;
-            GameExtensions.B(this, delegate
+            GameExtensions.InvokeDelayed(this, delegate
 			{
 				this.checkTeamSetting();
 			}, 0.2f);

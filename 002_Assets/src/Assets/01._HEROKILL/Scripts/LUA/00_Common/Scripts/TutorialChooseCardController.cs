@@ -63,7 +63,7 @@ public class TutorialChooseCardController : MonoBehaviour
 
     private void setDelay(GameObject btn)
     {
-        GameExtensions.B(this, delegate
+        GameExtensions.InvokeDelayed(this, delegate
 		{
 			if (btn.GetComponent<NGUILockButton>() == null)
 			{

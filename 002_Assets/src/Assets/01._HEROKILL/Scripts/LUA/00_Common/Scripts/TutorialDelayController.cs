@@ -16,7 +16,7 @@ public class TutorialDelayController : MonoBehaviour
 
     private void StartDelay()
     {
-        GameExtensions.B(this, delegate
+        GameExtensions.InvokeDelayed(this, delegate
 		{
 			GameObject.Find("TutorialManager").SendMessage("NextTutorial");
 		}, this.delay);

@@ -113,7 +113,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 
 	private void setNames(bool equip_first = true)
 	{
-		string text = PlayerPrefsUtil.C("GuideNameFormat_ITEM", null, false, false);
+		string text = PlayerPrefsUtil.GetString("GuideNameFormat_ITEM", null, false, false);
 		if (GameObject.Find("TutorialManager") == null || string.IsNullOrEmpty(text))
 		{
 			string str = (!equip_first) ? (this.user_item.EQUIPED ? "1" : "0") : (this.user_item.EQUIPED ? "0" : "1");
@@ -331,7 +331,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 	{
 		this.show = true;
 		float y = base.gameObject.transform.parent.parent.localPosition.y;
-		GameExtensions.B(this, delegate
+		GameExtensions.InvokeDelayed(this, delegate
 		{
 			if (this.show && Mathf.Abs(y - base.gameObject.transform.parent.parent.localPosition.y) <= 30f)
 			{

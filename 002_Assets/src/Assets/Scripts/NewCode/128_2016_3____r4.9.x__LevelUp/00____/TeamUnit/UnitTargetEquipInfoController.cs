@@ -89,7 +89,7 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 		this.drawStat2((UserItem item) => item.S_SKILL_ATTACK_SPEED, (UserItem item) => item.NM_SKILL_ATTACK_SPEED);
 		this.drawStat2((UserItem item) => item.S_REGISTCC, (UserItem item) => item.NM_REGISTCC);
 		this.drawStat2((UserItem item) => item.S_REGISTDISEASE, (UserItem item) => item.NM_REGISTDISEASE);
-		GameExtensions.B(this, new Action(this.ItemOptionGrid.Reposition), 0.2f);
+		GameExtensions.InvokeDelayed(this, new Action(this.ItemOptionGrid.Reposition), 0.2f);
 	}
 
 	public void drawStat1(int stat, string label)
@@ -127,7 +127,7 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 	private void clearOptions(UIGrid grid)
 	{
 		this.idx = 0;
-		GameExtensions.B(grid);
+		GameExtensions.DestroyChildren(grid);
 	}
 
 	public void setUserAcc(UserAccessory user_acc)

@@ -79,7 +79,7 @@ public class FriendUnitEquipInfoController : MonoBehaviour {
 		drawStat2(item=>item.S_SKILL_ATTACK_SPEED, 	item=>item.NM_SKILL_ATTACK_SPEED);			
 		drawStat2(item=>item.S_REGISTCC, 	item=>item.NM_REGISTCC);			
 		drawStat2(item=>item.S_REGISTDISEASE, 	item=>item.NM_REGISTDISEASE);			
-    	GameExtensions.delayObject(this, ()=>ItemOptionGrid.Reposition(), .2f);
+    	GameExtensions.InvokeDelayed(this, ()=>ItemOptionGrid.Reposition(), .2f);
 	}
 	public void drawStat1(int stat, string label){
 		if(stat > 0){
@@ -107,7 +107,7 @@ public class FriendUnitEquipInfoController : MonoBehaviour {
 	}
 	void clearGrid(UIGrid grid){
 		idx = 0;
-    	GameExtensions.destroyGridChildren(grid);
+    	GameExtensions.DestroyChildren(grid);
         grid.transform.parent.GetComponent<UIDraggablePanel>().ResetPosition(); 
 	}	
 	void setOwnItems(){

@@ -34,7 +34,7 @@ public class BannerController : MonoBehaviour {
 		this.d_idx = idx;
 	}
 	public void setSummaryInfoDelay(MMB pp){
-		GameExtensions.delayObject(this, ()=>setSummaryInfo(pp), this.d_idx);
+		GameExtensions.InvokeDelayed(this, ()=>setSummaryInfo(pp), this.d_idx);
 	}
 	public void setSummaryInfo(MMB pp){
 		this.selected_product = pp;

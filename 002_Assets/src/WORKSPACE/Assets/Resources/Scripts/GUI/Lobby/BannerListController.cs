@@ -14,7 +14,7 @@ public class BannerListController : MonoBehaviour {
 	}
 	
 	void drawList(){
-		GameExtensions.destroyGridChildren(Grid);
+		GameExtensions.DestroyChildren(Grid);
 		List<MMB> list = MainDataManager.getInstance().getPackageProducts();
       
 		d_cnt = 0;

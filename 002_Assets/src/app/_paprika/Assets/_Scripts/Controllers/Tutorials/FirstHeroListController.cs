@@ -47,7 +47,7 @@ public class FirstHeroListController : MonoBehaviour {
 		int index = 0;
 		foreach (MemberSlotController team in mcList) {
 			if (heroList.Count <= index) {
-				GameExtensions.B(team.gameObject, false);
+				GameExtensions.SetActiveSafe(team.gameObject, false);
 				index++;
 				continue;
 			}

@@ -18,10 +18,10 @@ public class FirstJobChangeController : MonoBehaviour {
 			.GetComponent<UnitInfoController>();
 		
 		if (menuController.isLobby()) {
-			GameExtensions.B(this, setTeamStart, 0.6f);
+			GameExtensions.InvokeDelayed(this, setTeamStart, 0.6f);
 			return;
 		}
-		GameExtensions.B(this, setFirst, 0.6f);
+		GameExtensions.InvokeDelayed(this, setFirst, 0.6f);
 	}
 	#endregion
 	

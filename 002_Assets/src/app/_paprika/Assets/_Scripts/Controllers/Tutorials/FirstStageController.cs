@@ -33,7 +33,7 @@ public class FirstStageController : MonoBehaviour {
 		
 		tutorialLayers[1].SetActive(false);
 		tutorialLayers[2].SetActive(true);
-		GameExtensions.B(this, delegate {
+		GameExtensions.InvokeDelayed(this, delegate {
 			RR.B("02_01_Stage/Stage/Stage_Theme_1")
 			.GetComponent<StageThemeController>()
 			.setPositionIndex(0);

@@ -9,7 +9,7 @@ public class FirstStageInBattleController : MonoBehaviour {
 	void Start() {
 		BattleScript.instance.ftm(false);
 		
-		GameExtensions.B(this, delegate {
+		GameExtensions.InvokeDelayed(this, delegate {
 			this.SendMessage("BTN_next");
 			pauseScene();
 		}, 2.0f);
@@ -19,7 +19,7 @@ public class FirstStageInBattleController : MonoBehaviour {
 	
 	#region private
 	private void pauseScene() {
-		GameExtensions.B(this, delegate {
+		GameExtensions.InvokeDelayed(this, delegate {
 			BattleScript.instance.QB();
 		}, 1f);
 	}

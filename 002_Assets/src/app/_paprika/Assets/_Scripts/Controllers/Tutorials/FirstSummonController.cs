@@ -25,7 +25,7 @@ public class FirstSummonController : MonoBehaviour {
 			.GetComponent<MessageListController>();
 		popupCloseLayer = RR.B("99_PopUp/03_Center_PopUp/Popup_Message/Button_Close");
 
-		GameExtensions.B(this, setFirst, 0.6f);
+		GameExtensions.InvokeDelayed(this, setFirst, 0.6f);
 	}
 	#endregion
 	

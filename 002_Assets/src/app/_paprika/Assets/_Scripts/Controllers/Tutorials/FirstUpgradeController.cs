@@ -20,7 +20,7 @@ public class FirstUpgradeController : MonoBehaviour {
 			.B("Camera/04_Team/Unit_Team")
 			.GetComponent<AttackUnitListController>();
 
-		GameExtensions.B(this, setFirst, 0.6f);
+		GameExtensions.InvokeDelayed(this, setFirst, 0.6f);
 	}
 	#endregion
 	
@@ -75,7 +75,7 @@ public class FirstUpgradeController : MonoBehaviour {
 	
 	private void goUpgradeLayer() {
 		tutorialLayers[4].SetActive(false);
-		GameExtensions.B(this, showEnji, 1f);
+		GameExtensions.InvokeDelayed(this, showEnji, 1f);
 	}
 	
 	private void showEnji() {

@@ -9,7 +9,7 @@ public class NextTutoController : MonoBehaviour {
 
 	#region MonoBehaviour Functions
 	void Start() {
-		GameExtensions.B(this, nextTutorial, nextDelayTime);
+		GameExtensions.InvokeDelayed(this, nextTutorial, nextDelayTime);
 	}
 	#endregion
 	

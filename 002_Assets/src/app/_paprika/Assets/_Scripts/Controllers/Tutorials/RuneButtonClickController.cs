@@ -24,7 +24,7 @@ public partial class RuneButtonClickController : MonoBehaviour {
 		if (!team.ajt.C()) {
 			guideLayer.SetActive(false);
 			team.ajt.remove_B(runeCheck);
-			GameExtensions.B(this, delegate {
+			GameExtensions.InvokeDelayed(this, delegate {
 				this.SendMessage("BTN_next");
 			}, 3f);
 		}
@@ -33,7 +33,7 @@ public partial class RuneButtonClickController : MonoBehaviour {
 	private void nnnext() {
 		guideLayer.SetActive(false);
 		team.ajt.remove_B(runeCheck);
-		GameExtensions.B(this, delegate {
+		GameExtensions.InvokeDelayed(this, delegate {
 			this.SendMessage("BTN_next");
 		}, 3f);
 	}

@@ -8,7 +8,7 @@ public class RuneDescBattleController : MonoBehaviour {
 	#region MonoBehaviour Functions
 	void Start() {
 		BattleScript.instance.ftm(false);
-		GameExtensions.B(this, delegate {
+		GameExtensions.InvokeDelayed(this, delegate {
 			this.SendMessage("BTN_next");
 			BattleScript.instance.QB();
 		}, 2f);
