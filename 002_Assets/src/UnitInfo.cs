@@ -94,7 +94,7 @@ public class UnitInfo : BLB
 		{
 			if (UNIT_TRAINING != null)
 			{
-				int addExp = CHECK_ADD_EXP(UNIT_TRAINING.get_C());
+				int addExp = CHECK_ADD_EXP(UNIT_TRAINING.TRAINING_EXP);
 				int resultLevel = addExp + level;
 				int maxLevel = 30;
 				if (resultLevel >= maxLevel)
@@ -143,7 +143,7 @@ public class UnitInfo : BLB
 			if (UNIT_TRAINING != null)
 			{
 				// Check Training Experience
-				int checkExp = CHECK_TRAINING_EXP(UNIT_TRAINING.get_C());
+				int checkExp = CHECK_TRAINING_EXP(UNIT_TRAINING.TRAINING_EXP);
 				int p = (int)((checkExp / expLV) * 1000f);
 				return p / 10.0f;
 			}
@@ -1367,10 +1367,10 @@ public class UnitInfo : BLB
 		{
 			int power = (STAMINA+STRENGTH+INTELLIGENCE+AGILITY + (TALENT_LV+ACTIVE_SKILL_LV+PASSIVE_SKILL_1_LV+PASSIVE_SKILL_2_LV+PASSIVE_SKILL_3_LV+PASSIVE_SKILL_4_LV)*30)
 				+ (ITEM_1 != null ? ITEM_1.RANK : 0) + (ITEM_2 != null ? ITEM_2.RANK : 0) + (ITEM_3 != null ? ITEM_3.RANK : 0)
-					+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.B : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
+					+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.GRADE : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
 					//보정치
 					+(ITEM_1 != null ? ITEM_1.RANK : 0) + (ITEM_2 != null ? ITEM_2.RANK : 0) + (ITEM_3 != null ? ITEM_3.RANK : 0)
-					+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.B : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
+					+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.GRADE : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
 					+(ITEM_1 != null ? ITEM_1.RANK : 0) + (ITEM_2 != null ? ITEM_2.RANK : 0) + (ITEM_3 != null ? ITEM_3.RANK : 0)
 						+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.B : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
 						;

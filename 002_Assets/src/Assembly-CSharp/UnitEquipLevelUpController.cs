@@ -211,7 +211,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 
     void cbLevelUpAcc1(VLB ret1) {
 		A.UserAccessory upd_item = MainDataManager.gfg().B(user_acc.USER_ACCESSORY_SEQ);
-		if(upd_item.LEVEL < upd_item.B.MAX_LEVEL) {
+		if(upd_item.LEVEL < upd_item.ACCESSORY.MAX_LEVEL) {
 			setUserAccessory(upd_item);
 		}else{
 			MainViewController.ToastAlert(A.MR.B("최대 성장 레벨입니다."));
@@ -232,7 +232,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	}
 
     public void setUserAccessory(A.UserAccessory user_acc) {
-        if(user_acc.LEVEL >= user_acc.B.MAX_LEVEL) {
+        if(user_acc.LEVEL >= user_acc.ACCESSORY.MAX_LEVEL) {
 			MainViewController.ToastAlert(A.MR.B("최대 레벨까지 성장했습니다."));
 			return;
 		}
@@ -243,10 +243,10 @@ public class UnitEquipLevelUpController : MonoBehaviour {
     }
 
     void setEquipAccInfo() {
-        EquipIconSprite.spriteName = user_acc.G;
-		EquipNameLabel.text = user_acc.C;
+        EquipIconSprite.spriteName = user_acc.SPRITE_NAME;
+		EquipNameLabel.text = user_acc.NAME;
 		EquipLevelLabel.text = "LV " + user_acc.LEVEL.ToString();
-		RankSlider.sliderValue = (float)user_acc.B / 7f;
+		RankSlider.sliderValue = (float)user_acc.GRADE / 7f;
 		setGoldLabel();
 
 		ListController.setTargetEquip (new UserEquip (user_acc));
@@ -254,7 +254,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 		JobTypeSprite.gameObject.SetActive(false);
 		JobTypeLabel.gameObject.SetActive(true);
 		JobTypeLabel.text = A.MR.B("장신구");
-		ExpPercLabel.text = user_acc.B + "%";
+		ExpPercLabel.text = user_acc.ACC_EXP_PERC + "%";
 
 		cbAccUpgradeCost(0);
     }
@@ -266,7 +266,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 		clearGrid(ItemOptionGrid);
 		
 		GameObject obj = (GameObject)Object.Instantiate (AccOptionPrefab);
-		obj.transform.FindChild ("Label").GetComponent<UILabel> ().text = user_acc.B (add_level);
+		obj.transform.FindChild ("Label").GetComponent<UILabel> ().text = user_acc.GetStatValue (add_level);
 		obj.transform.parent = ItemOptionGrid.transform;
 		obj.transform.localScale = new Vector3 (1, 1, 1);
 		obj.transform.localPosition = new Vector3 (0, 0 - idx * ItemOptionGrid.cellHeight, -10);

@@ -22,8 +22,8 @@ public class SDKConfig : MonoBehaviour
 		A.UserLoginInfo tPB = MainDataManager.gff().gmq();
 		if (tPB != null)
 		{
-			Util.GameExtensions.SetActiveSafe(this.btnMessageOn, tPB.B);
-			Util.GameExtensions.SetActiveSafe(this.btnMessageOff, tPB.B != true);
+			Util.GameExtensions.SetActiveSafe(this.btnMessageOn, tPB.IS_LINE_MESSAGE_ON);
+			Util.GameExtensions.SetActiveSafe(this.btnMessageOff, tPB.IS_LINE_MESSAGE_ON != true);
 		}
 
 		Util.GameExtensions.SetActiveSafe(this.btnLineLogin, A.FX.chm && MainDataManager.gfp().mLoginType == 1);

@@ -650,7 +650,7 @@ public sealed class QY:FU{
 				continue;
  
 			ResetTimeInfo reset = global::MainDataManager.gff().gnb(state.RESET_TYPE);
-			if (reset == null || reset.B().TotalSeconds < 0.0)
+			if (reset == null || reset.GetRemainingTime().TotalSeconds < 0.0)
 			{
 				global::MainDataManager.gff().J();
 				needsReload = true;

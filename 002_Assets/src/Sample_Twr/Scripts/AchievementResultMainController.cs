@@ -84,7 +84,7 @@ public class AchievementResultMainController : MonoBehaviour
                     while (enumerator.MoveNext())
                     {
                         UserAchievement current = enumerator.Current;
-                        if (current.get_B().SUMMARY_KEY == "ACTIVE_STAGE" || current.get_B().SUMMARY_KEY == "ELITE_ACTIVE_STAGE")
+                        if (current.ACHIEVEMENT.SUMMARY_KEY == "ACTIVE_STAGE" || current.ACHIEVEMENT.SUMMARY_KEY == "ELITE_ACTIVE_STAGE")
                             break;
                         ++num;
                     }

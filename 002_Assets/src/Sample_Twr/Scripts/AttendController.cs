@@ -53,7 +53,7 @@ public class AttendController : MonoBehaviour
             SummonInfo summon = MainDataManager.gfn().ghr(attend_reward.REWARD_VALUE);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
-            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Sprite").spriteName = summon.get_B();
+            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Sprite").spriteName = summon.SpriteName;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = summon.TITLE;
         }
         else if (attend_reward.REWARD_TYPE.Equals("HERO"))

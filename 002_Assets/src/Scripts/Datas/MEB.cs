@@ -220,7 +220,7 @@ using LitJson2;
         FX.chr.B(this.userInfo);
         FX.chs.B(this.userInfo.USER_SEQ, false);
         if (this.userInfo.NEW_CHANNEL > 0) {
-          PlayerPrefsUtil.SetString("CHANNEL_NM", this.userInfo.B, false, false);
+          PlayerPrefsUtil.SetString("CHANNEL_NM", this.userInfo.CHANNEL_NAME, false, false);
         }
       }
       this.Notify(MEB.WBB.E);
@@ -1643,7 +1643,7 @@ using LitJson2;
 
     public void B(string marketType, Action<List<MarketProductInfo>> callback) {
 
-      if (System.DateTime.Now < this.markets[marketType].B.B) {
+      if (System.DateTime.Now < this.markets[marketType].ResetTime.LocalResetTime) {
         this.BuildMarketList(this.markets[marketType], callback);
         return;
       }
@@ -1906,7 +1906,7 @@ using LitJson2;
       List<TryCountResult> list = JsonMapper.ToObject<List<TryCountResult>>(response);
       this.tryCounts.Clear();
       foreach (var entry in list) {
-        this.tryCounts[entry.B] = entry;
+        this.tryCounts[entry.KeyName] = entry;
       }
 
       this.questState = list.Count > 0 ? LoadState.Loaded : LoadState.None;

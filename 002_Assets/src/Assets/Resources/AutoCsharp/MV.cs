@@ -400,7 +400,7 @@ namespace A
 						}
 					}
 				}
-				if (settings.B)
+				if (settings.IS_LINE_MESSAGE_ON)
 				{
 
 					if (global::MainDataManager.gfi().gdz().fr.ROUTE == "LINE")
@@ -514,7 +514,7 @@ namespace A
 		{
 			global::MainViewController.forceLoadingStart();
 			UserLoginInfo settings = global::MainDataManager.gff().gmq();
-			if (!settings.B)
+			if (!settings.IS_LINE_MESSAGE_ON)
 			{
 				VLB vLB = new VLB();
 				vLB.RESULT = false;

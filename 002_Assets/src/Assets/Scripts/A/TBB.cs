@@ -465,7 +465,7 @@ namespace A{
 			int count = 0;
 			foreach( UserAccessory accessory in userAccessories ){
 				if( accessory.ACCESSORY_IDX == accessoryIdx ){
-					if( accessory.LEVEL >= accessory.B.MAX_LEVEL ){
+					if( accessory.LEVEL >= accessory.ACCESSORY.MAX_LEVEL ){
 						if( accessory.OWNER_UNIT_SEQ == 0L || ( glv( accessory.OWNER_UNIT_SEQ ) == null || ( exceptType == "ACCESSORY" && exceptEquipSeq == accessory.USER_ACCESSORY_SEQ ) ) ){
 							count++;
 						}
@@ -574,7 +574,7 @@ namespace A{
 			UserAccessory equipped = unit.ITEM_5;
 			int equippedRank = 0;
 			if( equipped != null ){
-				equippedRank = equipped.B;
+				equippedRank = equipped.GRADE;
 			}
 			int result = 0;
 			foreach( UserAccessory accessory in userAccessories ){
@@ -605,7 +605,7 @@ namespace A{
 		private void OnAccessoryList( string response ){
 			userAccessories = LitJson2.JsonMapper.ToObject<List<UserAccessory>>( response );
 			userAccessories.Sort( delegate( UserAccessory left, UserAccessory right ){
-				return left.B( right );
+				return left.CompareTo( right );
 			} );
 			foreach( UserAccessory accessory in userAccessories ){
 				accessoryLastAt = accessoryLastAt.CompareTo( accessory.STATUS_AT ) > 0 ? accessoryLastAt : accessory.STATUS_AT;
@@ -669,7 +669,7 @@ namespace A{
 		public List<UserAccessory> gky( int rank ){
 			List<UserAccessory> list = new List<UserAccessory>();
 			foreach( UserAccessory accessory in userAccessories ){
-				if( accessory.B <= rank ){
+				if( accessory.GRADE <= rank ){
 					list.Add( accessory );
 				}
 			}
@@ -687,7 +687,7 @@ namespace A{
 			List<UserAccessory> list = new List<UserAccessory>();
 			foreach( UserAccessory accessory in userAccessories ){
 				if( accessory.USER_ACCESSORY_SEQ != target.USER_ACCESSORY_SEQ ){
-					if( accessory.B <= target.B ){
+					if( accessory.GRADE <= target.GRADE ){
 						list.Add( accessory );
 					}
 				}

@@ -261,7 +261,7 @@ public class TrainingSlotController : MonoBehaviour
 	{
 		int essence_idx = MainDataManager.gff().gor();
 		UserEssence ue = MainDataManager.gff().goq(essence_idx);
-		if(ue.get_B().TYPE != 3)
+		if(ue.ESSENCE.TYPE != 3)
 			return;
 		
 		UnitInfo herounit = MainDataManager.gfg().glv(unit.UNIT_SEQ);
@@ -325,8 +325,8 @@ public class TrainingSlotController : MonoBehaviour
 		UserEssence ue = MainDataManager.gff().goy(essence_idx);
 		TO.C("new_tempUnit : "+new_tempUnit.LEVEL+"   "+use_cnt);
 		TO.C(expMap);
-		TO.C("continue_ess.RANK : "+ue.get_B());
-		new_tempUnit.ADD_EXP(use_cnt * (expMap[ue.get_B().ToString()]));
+		TO.C("continue_ess.RANK : "+ue.RANK);
+		new_tempUnit.ADD_EXP(use_cnt * (expMap[ue.RANK.ToString()]));
 
 		UnitLevelLabel.text = new_tempUnit.LEVEL.ToString();
 		ExpPercLabel.text = new_tempUnit.EXP_PERC+"%";

@@ -39,7 +39,7 @@ public class ShopBtnNewController : MonoBehaviour
                 return true;
             else
             {
-                if (System.DateTime.Now > market.B.B)
+                if (System.DateTime.Now > market.ResetTime.LocalResetTime)
                 {
                     if (!is_reload)
                     {

@@ -205,7 +205,7 @@ public class UnitForLevelupController : MonoBehaviour {
 		
 		UserEssence essence = MainDataManager.gff().goq(essence_idx);
 		
-		if(essence.get_B().TYPE != 3) return;
+		if(essence.ESSENCE.TYPE != 3) return;
 		
 		UnitInfo unit = MainDataManager.gfg().glv(this.unit.UNIT_SEQ);
 		tempUnit = new UnitInfo();
@@ -259,7 +259,7 @@ public class UnitForLevelupController : MonoBehaviour {
 		int essence_idx = MainDataManager.gff().gol();
 		UserEssence essence = MainDataManager.gff().goy(essence_idx);
 		
-		tempUnit.ADD_EXP(use_cnt * expMap[essence.get_B().ToString()]);
+		tempUnit.ADD_EXP(use_cnt * expMap[essence.RANK.ToString()]);
 		
 		HeroLevelLabel.text = "LV" + tempUnit.LEVEL;
 			

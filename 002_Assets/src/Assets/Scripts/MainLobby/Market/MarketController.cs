@@ -87,8 +87,8 @@ public class MarketController : MonoBehaviour {
 	private void updateRemainTime() {
 		if(ExpiredAtLabel != null) {
 			if(marketInfo != null) {
-				if(marketInfo.B != null) {
-					TimeSpan ts = marketInfo.B.B();
+				if(marketInfo.ResetTime != null) {
+					TimeSpan ts = marketInfo.ResetTime.GetRemainingTime();
 					double ms = ts.TotalSeconds; 
 					if(ms >= 0) {
 						is_reload = false;

@@ -39,7 +39,7 @@ public class AchievementResult3Controller : MonoBehaviour
         int base_camp_idx = achievement.GOAL-1;
         StageInfo baseCamp = MainDataManager.gfh().git(base_camp_idx);
         ThemeInfo theme = MainDataManager.gfh().C(baseCamp.THEME);
-        ThemeInfo pre_theme = MainDataManager.gfh().C(baseCamp.B().PRE_THEME);
+        ThemeInfo pre_theme = MainDataManager.gfh().C(baseCamp.GetTheme().PRE_THEME);
 
         ThemeInfo next_theme = MainDataManager.gfh().C(baseCamp.THEME+1);
         if(next_theme == null)

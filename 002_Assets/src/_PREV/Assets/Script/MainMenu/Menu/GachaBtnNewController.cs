@@ -30,10 +30,10 @@ public class GachaBtnNewController : MonoBehaviour
                 continue;
 
             int cnt;
-            if (gp.B == null)
+            if (gp.TryLimit == null)
                 cnt = 0;
             else
-                cnt = gp.B.CNT - gp.USER_TRY_CNT;
+                cnt = gp.TryLimit.CNT - gp.USER_TRY_CNT;
 
             if (cnt > 0)
             {

@@ -173,13 +173,13 @@ public class UserEquipMiniInfoController : MonoBehaviour
 		{
 			this.HeroLayer.SetActive(false);
 		}
-		this.EquipIconSprite.spriteName = this.user_acc.get_G();
+		this.EquipIconSprite.spriteName = this.user_acc.SPRITE_NAME;
 		this.EquipLevelLabel.text = this.user_acc.LEVEL.ToString();
 		this.LVLayer.SetActive(MainDataManager.EquipLVDisplay);
-		this.RankSlider.sliderValue = (float)this.user_acc.get_B() / 7f;
+		this.RankSlider.sliderValue = (float)this.user_acc.GRADE / 7f;
 		if (this.NameLabel != null)
 		{
-			this.NameLabel.text = this.user_acc.get_C().ToString();
+			this.NameLabel.text = this.user_acc.NAME.ToString();
 		}
 		this.setAccNames(equip_first);
 		base.gameObject.name = this.acc_names[0];
@@ -197,7 +197,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 
 	private void setAccNames(bool equip_first = true)
 	{
-		string str = (!equip_first) ? (this.user_acc.get_B() ? "1" : "0") : (this.user_acc.get_B() ? "0" : "1");
+		string str = (!equip_first) ? (this.user_acc.EQUIPED ? "1" : "0") : (this.user_acc.EQUIPED ? "0" : "1");
 		string text = (10 - this.user_acc.get_B()).ToString("0000");
 		string text2 = this.user_acc.get_B().ToString("0000");
 		string text3 = (1000 - this.user_acc.LEVEL).ToString("0000");

@@ -139,9 +139,9 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 
 	private void setEquipAccInfo()
 	{
-		this.EquipIconSprite.spriteName = this.user_acc.get_G();
-		this.EquipNameLabel.text = this.user_acc.get_C();
-		this.RankSlider.sliderValue = (float)this.user_acc.get_B() / 7f;
+		this.EquipIconSprite.spriteName = this.user_acc.SPRITE_NAME;
+		this.EquipNameLabel.text = this.user_acc.NAME;
+		this.RankSlider.sliderValue = (float)this.user_acc.GRADE / 7f;
 		this.EquipLevelLabel.text = "LV " + this.user_acc.LEVEL;
 		this.EquipExpPercLabel.text = string.Empty;
 		this.EquipExpSlider.sliderValue = 0f;

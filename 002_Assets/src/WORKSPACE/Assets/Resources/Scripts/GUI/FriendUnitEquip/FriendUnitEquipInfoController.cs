@@ -124,9 +124,9 @@ public class FriendUnitEquipInfoController : MonoBehaviour {
 		setEquipAccInfo();
 	}
 	void setEquipAccInfo(){
-		EquipIconSprite.spriteName = user_acc.G;		
-		EquipNameLabel.text = user_acc.C;
-		RankSlider.sliderValue = ((float)user_acc.B / 7f);
+		EquipIconSprite.spriteName = user_acc.SPRITE_NAME;		
+		EquipNameLabel.text = user_acc.NAME;
+		RankSlider.sliderValue = ((float)user_acc.GRADE / 7f);
 		EquipLevelLabel.text = user_acc.LEVEL.ToString();
 		EquipExpPercLabel.text = string.Empty;
 		EquipExpSlider.sliderValue = 0f;
