@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using A;
 
 public class AccEquipMiniSlotController : MonoBehaviour
 {

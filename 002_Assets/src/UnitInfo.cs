@@ -1372,7 +1372,7 @@ public class UnitInfo : BLB
 					+(ITEM_1 != null ? ITEM_1.RANK : 0) + (ITEM_2 != null ? ITEM_2.RANK : 0) + (ITEM_3 != null ? ITEM_3.RANK : 0)
 					+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.GRADE : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
 					+(ITEM_1 != null ? ITEM_1.RANK : 0) + (ITEM_2 != null ? ITEM_2.RANK : 0) + (ITEM_3 != null ? ITEM_3.RANK : 0)
-						+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.B : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
+						+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.GRADE : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
 						;
 
 			power = (int)((power * 15.0f));

@@ -1,5 +1,4 @@
 using UnityEngine;
-using A;
 
 public class RaidRewardController : MonoBehaviour {
     public GameObject ResourceLayer;

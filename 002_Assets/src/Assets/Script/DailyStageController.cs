@@ -91,7 +91,7 @@ public class DailyStageController : MonoBehaviour
 					}
 					else
 					{
-						gameObject.transform.FindChild("Icon_Resource").GetComponent<UISprite>().spriteName = current2.Value.ICON_NAME;
+						gameObject.transform.FindChild("Icon_Resource").GetComponent<UISprite>().spriteName = current2.Value.SpriteName;
 						gameObject.transform.FindChild("Icon_Resource").gameObject.SetActive(true);
 						gameObject.transform.FindChild("Icon_Hero").gameObject.SetActive(false);
 						gameObject.transform.FindChild("Icon_Equipment").gameObject.SetActive(false);

@@ -578,8 +578,8 @@ namespace A{
 			}
 			int result = 0;
 			foreach( UserAccessory accessory in userAccessories ){
-				if( unit.RANK >= accessory.B ){
-					if( equippedRank < accessory.B && accessory.OWNER_UNIT_SEQ == 0L ){
+				if( unit.RANK >= accessory.GRADE ){
+					if( equippedRank < accessory.GRADE && accessory.OWNER_UNIT_SEQ == 0L ){
 						return 1;
 					}
 				}
@@ -651,7 +651,7 @@ namespace A{
 				accessoryLastAt = accessoryLastAt.CompareTo( entry.Value.STATUS_AT ) > 0 ? accessoryLastAt : entry.Value.STATUS_AT;
 			}
 			userAccessories.Sort( delegate( UserAccessory left, UserAccessory right ){
-				return left.B( right );
+				return left.CompareTo( right );
 			} );
 			VLB result = new VLB();
 			result.RESULT = true;

@@ -5,7 +5,6 @@ using MiniJSON;
 using BestHTTP;
 using UnityEngine;
 using datalib;
-using A;
 
 public class InvenEquipInfoController : MonoBehaviour
 {

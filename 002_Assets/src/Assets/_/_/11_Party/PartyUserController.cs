@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using A;
 
 public class PartyUserController : MonoBehaviour
 {

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using ClientCommon;
-using A;
 
 public class LeagueInitController : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ClientCommon;
-using A;
 
 public partial class LeagueRankingController : MonoBehaviour
 {

@@ -198,8 +198,8 @@ public class UserEquipMiniInfoController : MonoBehaviour
 	private void setAccNames(bool equip_first = true)
 	{
 		string str = (!equip_first) ? (this.user_acc.EQUIPED ? "1" : "0") : (this.user_acc.EQUIPED ? "0" : "1");
-		string text = (10 - this.user_acc.get_B()).ToString("0000");
-		string text2 = this.user_acc.get_B().ToString("0000");
+		string text = (10 - this.user_acc.GRADE).ToString("0000");
+		string text2 = this.user_acc.GRADE.ToString("0000");
 		string text3 = (1000 - this.user_acc.LEVEL).ToString("0000");
 		string text4 = this.user_acc.LEVEL.ToString("0000");
 		string str2 = string.Concat(new object[]

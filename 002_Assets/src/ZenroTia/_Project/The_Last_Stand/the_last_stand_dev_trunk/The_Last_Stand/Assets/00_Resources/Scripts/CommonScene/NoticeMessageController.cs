@@ -4,7 +4,6 @@ using System;
 using DATA;
 using DataChef;
 using DataChef.TableEngine;
-using A;
 
 public class NoticeMessageController : MonoBehaviour {
 
