@@ -3,6 +3,7 @@ using System.Text;
 using UnityEngine;
 using A;
 using LitJson2;
+using GameCore;
 
 [DontSerializeReadonlyFieldsInClass]
 public class UnitInfo : BLB
@@ -93,7 +94,7 @@ public class UnitInfo : BLB
 		{
 			if (UNIT_TRAINING != null)
 			{
-				int addExp = CHECK_ADD_EXP(UNIT_TRAINING.get_C());
+				int addExp = CHECK_ADD_EXP(UNIT_TRAINING.TRAINING_EXP);
 				int resultLevel = addExp + level;
 				int maxLevel = 30;
 				if (resultLevel >= maxLevel)
@@ -142,7 +143,7 @@ public class UnitInfo : BLB
 			if (UNIT_TRAINING != null)
 			{
 				// Check Training Experience
-				int checkExp = CHECK_TRAINING_EXP(UNIT_TRAINING.get_C());
+				int checkExp = CHECK_TRAINING_EXP(UNIT_TRAINING.TRAINING_EXP);
 				int p = (int)((checkExp / expLV) * 1000f);
 				return p / 10.0f;
 			}
@@ -247,7 +248,7 @@ public class UnitInfo : BLB
 		{
 			var talentMgr = MainDataManager.gfl();
 
-			EPB info = talentMgr.B (TALENT_IDX);
+			TalentInfo info = talentMgr.B (TALENT_IDX);
 			if (info != null)
 			{
 				return info.TALENT_NAME;
@@ -258,12 +259,12 @@ public class UnitInfo : BLB
 
 	}
 
-	public EPB TALENT
+	public TalentInfo TALENT
 	{
 		get
 		{
 			var talentMgr = MainDataManager.gfl();
-			EPB info = talentMgr.B (TALENT_IDX);
+			TalentInfo info = talentMgr.B (TALENT_IDX);
 			return info;
 		}
 	}
@@ -273,7 +274,7 @@ public class UnitInfo : BLB
 		{	
 			var talentMgr = MainDataManager.gfl();
 
-			EPB info = talentMgr.B (TALENT_IDX);
+			TalentInfo info = talentMgr.B (TALENT_IDX);
 			if (info != null)
 			{
 				return info.TALENT_MAX_LV;
@@ -616,14 +617,14 @@ public class UnitInfo : BLB
 		}
 	}
 
-	NPB item_5;
-	public NPB ITEM_5
+	UserAccessory item_5;
+	public UserAccessory ITEM_5
 	{
 		get
 		{
 			if (item_5 == null)
 			{
-				NPB item = MainDataManager.gfg().C(UNIT_SEQ);
+				UserAccessory item = MainDataManager.gfg().C(UNIT_SEQ);
 				return item;
 			}
 			return item_5;
@@ -634,7 +635,7 @@ public class UnitInfo : BLB
 			item_5 = value;
 		}
 	}
-	public NPB ACCESSORY
+	public UserAccessory ACCESSORY
 	{
 		get
 		{
@@ -1178,7 +1179,7 @@ public class UnitInfo : BLB
 		string cardName = string.Empty;
 		if (GameObject.Find ("TutorialManager") != null)
 		{
-			string newFormat = CR.C ("GuideNameFormat_UNIT");
+			string newFormat = PlayerPrefsUtil.GetString ("GuideNameFormat_UNIT");
 			
 			if (string.IsNullOrEmpty(newFormat))
 				cardName = "RANK_0"+(1-ATTACK_TEAM)+"_"+(10-RANK).ToString ("0000")+"_"+(1000-LEVEL).ToString ("0000")+"_"+HERO_IDX.ToString ("000000");
@@ -1323,7 +1324,7 @@ public class UnitInfo : BLB
 		{
 			if (GameObject.Find ("TutorialManager") != null)
 			{
-				string newFormat = CR.C ("GuideNameFormat_INFINITE");
+				string newFormat = PlayerPrefsUtil.GetString ("GuideNameFormat_INFINITE");
 				
 				if (!string.IsNullOrEmpty(newFormat))
 				{
@@ -1366,12 +1367,12 @@ public class UnitInfo : BLB
 		{
 			int power = (STAMINA+STRENGTH+INTELLIGENCE+AGILITY + (TALENT_LV+ACTIVE_SKILL_LV+PASSIVE_SKILL_1_LV+PASSIVE_SKILL_2_LV+PASSIVE_SKILL_3_LV+PASSIVE_SKILL_4_LV)*30)
 				+ (ITEM_1 != null ? ITEM_1.RANK : 0) + (ITEM_2 != null ? ITEM_2.RANK : 0) + (ITEM_3 != null ? ITEM_3.RANK : 0)
-					+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.B : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
+					+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.GRADE : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
 					//보정치
 					+(ITEM_1 != null ? ITEM_1.RANK : 0) + (ITEM_2 != null ? ITEM_2.RANK : 0) + (ITEM_3 != null ? ITEM_3.RANK : 0)
-					+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.B : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
+					+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.GRADE : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
 					+(ITEM_1 != null ? ITEM_1.RANK : 0) + (ITEM_2 != null ? ITEM_2.RANK : 0) + (ITEM_3 != null ? ITEM_3.RANK : 0)
-						+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.B : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
+						+ (ITEM_4 != null ? ITEM_4.RANK : 0) + (ITEM_5 != null ? ITEM_5.GRADE : 0) + (ITEM_6 != null ? ITEM_6.RANK : 0)
 						;
 
 			power = (int)((power * 15.0f));
@@ -1417,11 +1418,11 @@ public class UnitInfo : BLB
 	}
 
 	// 유닛 수련 정보
-	public MPB UNIT_TRAINING
+	public UserTraining UNIT_TRAINING
 	{
 		get
 		{
-			MPB trainingInfo = MainDataManager.gfg().glx(UNIT_SEQ);
+			UserTraining trainingInfo = MainDataManager.gfg().glx(UNIT_SEQ);
 			
 			return trainingInfo;
 		}

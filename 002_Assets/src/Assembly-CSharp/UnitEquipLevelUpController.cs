@@ -29,7 +29,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	private int cost;
 	private int idx;
 
-    private A.NPB user_acc;
+    private A.UserAccessory user_acc;
 
 	// Use this for initialization
 	void Start () {
@@ -156,12 +156,12 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 
 	void clearGrid(UIGrid grid) {
 		idx = 0;
-		A.EFB.B(grid);
+		Util.GameExtensions.DestroyChildren(grid);
 		grid.transform.parent.GetComponent<UIDraggablePanel>().ResetPosition();
 	}
 
 	void LevelUpItem() {
-		VPB value = MainDataManager.gff().gmp();
+		UserInfo value = MainDataManager.gff().gmp();
 		if(value.GOLD < this.cost) {
 			MainViewController.ToastAlert(A.MR.B("성장 비용이 부족합니다."));
 			return;
@@ -210,8 +210,8 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	}
 
     void cbLevelUpAcc1(VLB ret1) {
-		A.NPB upd_item = MainDataManager.gfg().B(user_acc.USER_ACCESSORY_SEQ);
-		if(upd_item.LEVEL < upd_item.B.MAX_LEVEL) {
+		A.UserAccessory upd_item = MainDataManager.gfg().B(user_acc.USER_ACCESSORY_SEQ);
+		if(upd_item.LEVEL < upd_item.ACCESSORY.MAX_LEVEL) {
 			setUserAccessory(upd_item);
 		}else{
 			MainViewController.ToastAlert(A.MR.B("최대 성장 레벨입니다."));
@@ -231,8 +231,8 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 		}
 	}
 
-    public void setUserAccessory(A.NPB user_acc) {
-        if(user_acc.LEVEL >= user_acc.B.MAX_LEVEL) {
+    public void setUserAccessory(A.UserAccessory user_acc) {
+        if(user_acc.LEVEL >= user_acc.ACCESSORY.MAX_LEVEL) {
 			MainViewController.ToastAlert(A.MR.B("최대 레벨까지 성장했습니다."));
 			return;
 		}
@@ -243,10 +243,10 @@ public class UnitEquipLevelUpController : MonoBehaviour {
     }
 
     void setEquipAccInfo() {
-        EquipIconSprite.spriteName = user_acc.G;
-		EquipNameLabel.text = user_acc.C;
+        EquipIconSprite.spriteName = user_acc.SPRITE_NAME;
+		EquipNameLabel.text = user_acc.NAME;
 		EquipLevelLabel.text = "LV " + user_acc.LEVEL.ToString();
-		RankSlider.sliderValue = (float)user_acc.B / 7f;
+		RankSlider.sliderValue = (float)user_acc.GRADE / 7f;
 		setGoldLabel();
 
 		ListController.setTargetEquip (new UserEquip (user_acc));
@@ -254,7 +254,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 		JobTypeSprite.gameObject.SetActive(false);
 		JobTypeLabel.gameObject.SetActive(true);
 		JobTypeLabel.text = A.MR.B("장신구");
-		ExpPercLabel.text = user_acc.B + "%";
+		ExpPercLabel.text = user_acc.ACC_EXP_PERC + "%";
 
 		cbAccUpgradeCost(0);
     }
@@ -266,7 +266,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 		clearGrid(ItemOptionGrid);
 		
 		GameObject obj = (GameObject)Object.Instantiate (AccOptionPrefab);
-		obj.transform.FindChild ("Label").GetComponent<UILabel> ().text = user_acc.B (add_level);
+		obj.transform.FindChild ("Label").GetComponent<UILabel> ().text = user_acc.GetStatValue (add_level);
 		obj.transform.parent = ItemOptionGrid.transform;
 		obj.transform.localScale = new Vector3 (1, 1, 1);
 		obj.transform.localPosition = new Vector3 (0, 0 - idx * ItemOptionGrid.cellHeight, -10);
@@ -279,21 +279,21 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	}
 
 	void setRecipeList() {
-		A.EFB.B (UpgradeGrid);
-		List<A.QOB> lstRecipe = null;
+		Util.GameExtensions.DestroyChildren (UpgradeGrid);
+		List<A.RecipeInfo> lstRecipe = null;
         if(user_item != null) {
 		    lstRecipe = MainDataManager.gfn().B("ITEM", user_item.ITEM_IDX);
         }else {
             lstRecipe = MainDataManager.gfn().B("ACCESSORY", user_acc.ACCESSORY_IDX);
         }
-		foreach(QOB recipe in lstRecipe) {
+		foreach(RecipeInfo recipe in lstRecipe) {
 			GameObject obj = (GameObject)Object.Instantiate (UpgradePrefab);
 			obj.SendMessage ("setRecipe", recipe);
 			obj.transform.parent = UpgradeGrid.transform;
 			obj.transform.localPosition = new Vector3 (0, 0, -10);
 			obj.transform.localScale = new Vector3 (1, 1, 1);
 		}
-		A.EFB.C (UpgradeGrid);
+		Util.GameExtensions.ResetDraggablePanel (UpgradeGrid);
 		UpgradeGrid.Reposition ();
 		UpgradeEmptyLayer.SetActive (lstRecipe.Count == 0);
 	}

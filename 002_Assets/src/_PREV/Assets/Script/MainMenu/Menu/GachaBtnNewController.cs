@@ -1,6 +1,7 @@
 using UnityEngine;
 using A;
 using System.Collections.Generic;
+using Util;
 
 public class GachaBtnNewController : MonoBehaviour
 {
@@ -21,22 +22,22 @@ public class GachaBtnNewController : MonoBehaviour
         if (NewIconLayer == null)
             return;
 
-        List<BPB> gachas = MainDataManager.gff().gmr();
+        List<SummonProductInfo> gachas = MainDataManager.gff().gmr();
 
-        foreach (BPB gp in gachas)
+        foreach (SummonProductInfo gp in gachas)
         {
             if (gp.TARGET_KEY == "STORE_POINT")
                 continue;
 
             int cnt;
-            if (gp.B == null)
+            if (gp.TryLimit == null)
                 cnt = 0;
             else
-                cnt = gp.B.CNT - gp.USER_TRY_CNT;
+                cnt = gp.TryLimit.CNT - gp.USER_TRY_CNT;
 
             if (cnt > 0)
             {
-                if (EFB.B(gp.RESET_FREE_AT).ToLocalTime() < System.DateTime.Now)
+                if (GameExtensions.ToDateTime(gp.RESET_FREE_AT).ToLocalTime() < System.DateTime.Now)
                 {
                     NewIconLayer.SetActive(true);
                     return;

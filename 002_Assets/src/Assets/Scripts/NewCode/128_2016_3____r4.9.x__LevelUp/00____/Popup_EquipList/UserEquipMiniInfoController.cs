@@ -1,6 +1,8 @@
 using A;
 using System.Text;
 using UnityEngine;
+using GameCore;
+using Util;
 
 public class UserEquipMiniInfoController : MonoBehaviour
 {
@@ -29,7 +31,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 
 	private string[] item_names;
 
-	private NPB user_acc;
+	private UserAccessory user_acc;
 
 	private string[] acc_names;
 
@@ -111,7 +113,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 
 	private void setNames(bool equip_first = true)
 	{
-		string text = CR.C("GuideNameFormat_ITEM", null, false, false);
+		string text = PlayerPrefsUtil.GetString("GuideNameFormat_ITEM", null, false, false);
 		if (GameObject.Find("TutorialManager") == null || string.IsNullOrEmpty(text))
 		{
 			string str = (!equip_first) ? (this.user_item.EQUIPED ? "1" : "0") : (this.user_item.EQUIPED ? "0" : "1");
@@ -158,7 +160,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 		}
 	}
 
-	public void setUserAccessory(NPB acc, bool equip_first = true)
+	public void setUserAccessory(UserAccessory acc, bool equip_first = true)
 	{
 		this.user_acc = acc;
 		UnitInfo unitInfo = MainDataManager.gfg().glv(acc.OWNER_UNIT_SEQ);
@@ -171,19 +173,19 @@ public class UserEquipMiniInfoController : MonoBehaviour
 		{
 			this.HeroLayer.SetActive(false);
 		}
-		this.EquipIconSprite.spriteName = this.user_acc.get_G();
+		this.EquipIconSprite.spriteName = this.user_acc.SPRITE_NAME;
 		this.EquipLevelLabel.text = this.user_acc.LEVEL.ToString();
 		this.LVLayer.SetActive(MainDataManager.EquipLVDisplay);
-		this.RankSlider.sliderValue = (float)this.user_acc.get_B() / 7f;
+		this.RankSlider.sliderValue = (float)this.user_acc.GRADE / 7f;
 		if (this.NameLabel != null)
 		{
-			this.NameLabel.text = this.user_acc.get_C().ToString();
+			this.NameLabel.text = this.user_acc.NAME.ToString();
 		}
 		this.setAccNames(equip_first);
 		base.gameObject.name = this.acc_names[0];
 	}
 
-	public NPB getUserAccessory()
+	public UserAccessory getUserAccessory()
 	{
 		return this.user_acc;
 	}
@@ -195,9 +197,9 @@ public class UserEquipMiniInfoController : MonoBehaviour
 
 	private void setAccNames(bool equip_first = true)
 	{
-		string str = (!equip_first) ? (this.user_acc.get_B() ? "1" : "0") : (this.user_acc.get_B() ? "0" : "1");
-		string text = (10 - this.user_acc.get_B()).ToString("0000");
-		string text2 = this.user_acc.get_B().ToString("0000");
+		string str = (!equip_first) ? (this.user_acc.EQUIPED ? "1" : "0") : (this.user_acc.EQUIPED ? "0" : "1");
+		string text = (10 - this.user_acc.GRADE).ToString("0000");
+		string text2 = this.user_acc.GRADE.ToString("0000");
 		string text3 = (1000 - this.user_acc.LEVEL).ToString("0000");
 		string text4 = this.user_acc.LEVEL.ToString("0000");
 		string str2 = string.Concat(new object[]
@@ -329,7 +331,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 	{
 		this.show = true;
 		float y = base.gameObject.transform.parent.parent.localPosition.y;
-		EFB.B(this, delegate
+		GameExtensions.InvokeDelayed(this, delegate
 		{
 			if (this.show && Mathf.Abs(y - base.gameObject.transform.parent.parent.localPosition.y) <= 30f)
 			{

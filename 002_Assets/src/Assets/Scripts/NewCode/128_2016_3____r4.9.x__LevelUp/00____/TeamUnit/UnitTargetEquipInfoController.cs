@@ -1,6 +1,7 @@
 using A;
 using System;
 using UnityEngine;
+using Util;
 
 public class UnitTargetEquipInfoController : MonoBehaviour
 {
@@ -33,7 +34,7 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 
 	private int idx;
 
-	private NPB user_acc;
+	private UserAccessory user_acc;
 
 	public void setUserItem(UserItem user_item)
 	{
@@ -88,7 +89,7 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 		this.drawStat2((UserItem item) => item.S_SKILL_ATTACK_SPEED, (UserItem item) => item.NM_SKILL_ATTACK_SPEED);
 		this.drawStat2((UserItem item) => item.S_REGISTCC, (UserItem item) => item.NM_REGISTCC);
 		this.drawStat2((UserItem item) => item.S_REGISTDISEASE, (UserItem item) => item.NM_REGISTDISEASE);
-		EFB.B(this, new Action(this.ItemOptionGrid.Reposition), 0.2f);
+		GameExtensions.InvokeDelayed(this, new Action(this.ItemOptionGrid.Reposition), 0.2f);
 	}
 
 	public void drawStat1(int stat, string label)
@@ -126,10 +127,10 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 	private void clearOptions(UIGrid grid)
 	{
 		this.idx = 0;
-		EFB.B(grid);
+		GameExtensions.DestroyChildren(grid);
 	}
 
-	public void setUserAcc(NPB user_acc)
+	public void setUserAcc(UserAccessory user_acc)
 	{
 		this.user_acc = user_acc;
 		this.user_item = null;
@@ -138,9 +139,9 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 
 	private void setEquipAccInfo()
 	{
-		this.EquipIconSprite.spriteName = this.user_acc.get_G();
-		this.EquipNameLabel.text = this.user_acc.get_C();
-		this.RankSlider.sliderValue = (float)this.user_acc.get_B() / 7f;
+		this.EquipIconSprite.spriteName = this.user_acc.SPRITE_NAME;
+		this.EquipNameLabel.text = this.user_acc.NAME;
+		this.RankSlider.sliderValue = (float)this.user_acc.GRADE / 7f;
 		this.EquipLevelLabel.text = "LV " + this.user_acc.LEVEL;
 		this.EquipExpPercLabel.text = string.Empty;
 		this.EquipExpSlider.sliderValue = 0f;
