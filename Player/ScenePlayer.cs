@@ -1,0 +1,168 @@
+// Unity's part as the host: loads the scenes of the table, hands the engine its scene requests, runs frames.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+
+namespace Player
+{
+	public sealed class ScenePlayer
+	{
+		readonly SceneTable table;
+		readonly TextWriter output;
+		readonly Queue<KeyValuePair<string, bool>> requests = new Queue<KeyValuePair<string, bool>>();
+
+		public bool Quit { get; private set; }
+
+		public string CurrentScene { get; private set; }
+
+		public ScenePlayer(SceneTable table, TextWriter output)
+		{
+			this.table = table;
+			this.output = output;
+			Assembly.Load("Assembly-CSharp");
+			Host.SceneRequested = (name, additive) => requests.Enqueue(new KeyValuePair<string, bool>(name, additive));
+		}
+
+		// Loads the first scene and plays its first frames.
+		public void Start(string scene)
+		{
+			Load(scene, false);
+			Frames(2);
+		}
+
+		public void Stop()
+		{
+			Quit = true;
+		}
+
+		public void Frames(int count)
+		{
+			for (int i = 0; i < count && !Quit; i++)
+			{
+				Host.Frame();
+				LoadRequested();
+			}
+		}
+
+		public void LoadRequested()
+		{
+			while (requests.Count > 0 && !Quit)
+			{
+				KeyValuePair<string, bool> request = requests.Dequeue();
+				if (request.Key == null)
+					Quit = true;
+				else
+					Load(request.Key, request.Value);
+			}
+		}
+
+		void Load(string scene, bool additive)
+		{
+			if (!table.Has(scene))
+			{
+				output.WriteLine("scene " + scene + " is not in the player's table");
+				return;
+			}
+			if (!additive)
+			{
+				Host.UnloadScene();
+				CurrentScene = scene;
+			}
+			output.WriteLine("scene " + scene + (additive ? " (additive)" : ""));
+			List<string> missing = new List<string>();
+			foreach (SceneTable.Root root in table.RootsOf(scene))
+			{
+				GameObject go = MakePath(root.Path);
+				foreach (string name in root.Components)
+				{
+					Type type = FindType(name);
+					if (type == null)
+						missing.Add(name);
+					else if (go.GetComponent(type) == null)
+						go.AddComponent(type);
+				}
+			}
+			if (missing.Count > 0)
+				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
+		}
+
+		static GameObject MakePath(string path)
+		{
+			Transform at = null;
+			foreach (string part in path.Split('/'))
+			{
+				Transform next = at == null ? FindRoot(part) : at.Find(part);
+				at = next != null ? next : Host.Placeholder(part, at).transform;
+			}
+			return at.gameObject;
+		}
+
+		static Transform FindRoot(string name)
+		{
+			foreach (GameObject go in Host.Roots())
+				if (go.name == name)
+					return go.transform;
+			return null;
+		}
+
+		// A component type of the game (or of the stand-ins) by its name.
+		public static Type FindType(string name)
+		{
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type type = assembly.GetType(name);
+				if (type != null && typeof(Component).IsAssignableFrom(type))
+					return type;
+			}
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+				foreach (Type type in Types(assembly))
+					if (type.Name == name && typeof(Component).IsAssignableFrom(type))
+						return type;
+			return null;
+		}
+
+		static Type[] Types(Assembly assembly)
+		{
+			try
+			{
+				return assembly.GetTypes();
+			}
+			catch (ReflectionTypeLoadException e)
+			{
+				return Array.FindAll(e.Types, t => t != null);
+			}
+		}
+
+		// Each object of the loaded scenes and open screens, with its path, inactive ones too.
+		public static IEnumerable<GameObject> All()
+		{
+			foreach (GameObject root in Host.Roots())
+				foreach (GameObject go in Walk(root))
+					yield return go;
+		}
+
+		static IEnumerable<GameObject> Walk(GameObject go)
+		{
+			yield return go;
+			foreach (Transform child in go.transform)
+				foreach (GameObject below in Walk(child.gameObject))
+					yield return below;
+		}
+
+		public static string PathOf(GameObject go)
+		{
+			Transform parent = go.transform.parent;
+			return parent == null ? go.name : PathOf(parent.gameObject) + "/" + go.name;
+		}
+
+		public static GameObject Find(string path)
+		{
+			foreach (GameObject go in All())
+				if (PathOf(go) == path)
+					return go;
+			return null;
+		}
+	}
+}

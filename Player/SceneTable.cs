@@ -1,0 +1,53 @@
+// The scenes that the game loads, as the objects at their roots and the components on each, by type name.
+// Unity's scene files are not here; this table stands for them.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+namespace Player
+{
+	public sealed class SceneTable
+	{
+		public sealed class Root
+		{
+			public string Path;
+			public List<string> Components = new List<string>();
+		}
+
+		readonly Dictionary<string, List<Root>> scenes = new Dictionary<string, List<Root>>();
+
+		// Lines: "<scene> | <object path>: <Component>, <Component>"; '#' starts a comment.
+		public static SceneTable Read(string file)
+		{
+			SceneTable table = new SceneTable();
+			foreach (string raw in File.ReadAllLines(file))
+			{
+				string line = raw.Split('#')[0].Trim();
+				if (line.Length == 0)
+					continue;
+				string[] sceneAndRest = line.Split('|');
+				string[] pathAndComponents = sceneAndRest[1].Split(':');
+				Root root = new Root { Path = pathAndComponents[0].Trim() };
+				if (pathAndComponents.Length > 1)
+					foreach (string c in pathAndComponents[1].Split(','))
+						if (c.Trim().Length > 0)
+							root.Components.Add(c.Trim());
+				string scene = sceneAndRest[0].Trim();
+				if (!table.scenes.ContainsKey(scene))
+					table.scenes[scene] = new List<Root>();
+				table.scenes[scene].Add(root);
+			}
+			return table;
+		}
+
+		public bool Has(string scene)
+		{
+			return scenes.ContainsKey(scene);
+		}
+
+		public List<Root> RootsOf(string scene)
+		{
+			return scenes[scene];
+		}
+	}
+}
