@@ -1,0 +1,4 @@
+namespace A {
+    public interface LSB<T> {
+    }
+}
