@@ -8,7 +8,7 @@ public class ReturntoWorld : MonoBehaviour
     
     void Start()
     {
-        campaignChapterIndexData = MainDataManager.gfg();
+        campaignChapterIndexData = MainDataManager.GetBattleManager();
     }
 
     /// <summary>

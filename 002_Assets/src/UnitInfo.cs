@@ -69,7 +69,7 @@ public class UnitInfo : BLB
 		set
 		{
 			hero_idx = value;
-			own_hero = MainDataManager.gfn().ghw(hero_idx);
+			own_hero = MainDataManager.GetStageManager().ghw(hero_idx);
 		}
 	}
 
@@ -83,7 +83,7 @@ public class UnitInfo : BLB
 		set
 		{
 			job_idx = value;
-			own_job = MainDataManager.gfm().gey(job_idx);
+			own_job = MainDataManager.GetCharManager().gey(job_idx);
 		}
 	}
 
@@ -124,7 +124,7 @@ public class UnitInfo : BLB
 		{
 			return lv;
 		}
-		float expF = (float)MainDataManager.gfn().ggy (level + lv);
+		float expF = (float)MainDataManager.GetStageManager().ggy (level + lv);
 		if (exp >= expF)
 		{
 			exp -= (int)expF;
@@ -139,7 +139,7 @@ public class UnitInfo : BLB
 		{	
 			int lv = LEVEL;		
 
-			float expLV = MainDataManager.gfn().ggy(lv);
+			float expLV = MainDataManager.GetStageManager().ggy(lv);
 			if (UNIT_TRAINING != null)
 			{
 				// Check Training Experience
@@ -165,7 +165,7 @@ public class UnitInfo : BLB
 		{
 			return 0;
 		}
-		float needExp = (float)MainDataManager.gfn().ggy(level + lv);
+		float needExp = (float)MainDataManager.GetStageManager().ggy(level + lv);
 		if (exp >= needExp)
 		{
 			exp -= (int)needExp;
@@ -186,7 +186,7 @@ public class UnitInfo : BLB
 	}
 
 	private void checkExpLevel (){
-		float expLV = MainDataManager.gfn().ggy (LEVEL);
+		float expLV = MainDataManager.GetStageManager().ggy (LEVEL);
 		if (EXP > expLV)
 		{
 			EXP -= (int)expLV;
@@ -199,7 +199,7 @@ public class UnitInfo : BLB
 	{
 		get
 		{			
-			float buildUpExp = MainDataManager.gfn().C(RANK);
+			float buildUpExp = MainDataManager.GetStageManager().C(RANK);
 
 			float exp = BUILDUP_EXP;
 			int percent = (int)((exp/buildUpExp) * 1000f);
@@ -212,7 +212,7 @@ public class UnitInfo : BLB
 	{
 		get
 		{	
-			float rankUpExp = MainDataManager.gfn().ggx(RANK);
+			float rankUpExp = MainDataManager.GetStageManager().ggx(RANK);
 
 			float exp = RANKUP_EXP;
 			int percent = (int)((exp /rankUpExp) * 1000f);
@@ -246,7 +246,7 @@ public class UnitInfo : BLB
 	{
 		get
 		{
-			var talentMgr = MainDataManager.gfl();
+			var talentMgr = MainDataManager.GetSpecialCharManager();
 
 			TalentInfo info = talentMgr.B (TALENT_IDX);
 			if (info != null)
@@ -263,7 +263,7 @@ public class UnitInfo : BLB
 	{
 		get
 		{
-			var talentMgr = MainDataManager.gfl();
+			var talentMgr = MainDataManager.GetSpecialCharManager();
 			TalentInfo info = talentMgr.B (TALENT_IDX);
 			return info;
 		}
@@ -272,7 +272,7 @@ public class UnitInfo : BLB
 	{
 		get
 		{	
-			var talentMgr = MainDataManager.gfl();
+			var talentMgr = MainDataManager.GetSpecialCharManager();
 
 			TalentInfo info = talentMgr.B (TALENT_IDX);
 			if (info != null)
@@ -286,7 +286,7 @@ public class UnitInfo : BLB
 	public int ACTIVE_SKILL_MAX_LV
 	{
 		get
-		{	var skillMgr = MainDataManager.gfm();
+		{	var skillMgr = MainDataManager.GetCharManager();
 
 			XNB info = skillMgr.B (ACTIVE_SKILL_IDX);
 			return info.SKILL_MAX_LV;
@@ -297,7 +297,7 @@ public class UnitInfo : BLB
 	public int PASSIVE_SKILL_1_MAX_LV
 	{
 		get
-		{	var skillMgr = MainDataManager.gfm();
+		{	var skillMgr = MainDataManager.GetCharManager();
 
 			XNB info = skillMgr.C (PASSIVE_SKILL_1_IDX);
 			return info.SKILL_MAX_LV;
@@ -308,7 +308,7 @@ public class UnitInfo : BLB
 	public int PASSIVE_SKILL_2_MAX_LV
 	{
 		get
-		{	var skillMgr = MainDataManager.gfm();
+		{	var skillMgr = MainDataManager.GetCharManager();
 
 			XNB info = skillMgr.C (PASSIVE_SKILL_2_IDX);
 			return info.SKILL_MAX_LV;
@@ -319,7 +319,7 @@ public class UnitInfo : BLB
 	public int PASSIVE_SKILL_3_MAX_LV
 	{
 		get
-		{	var skillMgr = MainDataManager.gfm();
+		{	var skillMgr = MainDataManager.GetCharManager();
 
 			XNB info = skillMgr.C (PASSIVE_SKILL_3_IDX);
 			return info.SKILL_MAX_LV;
@@ -330,7 +330,7 @@ public class UnitInfo : BLB
 	public int PASSIVE_SKILL_4_MAX_LV
 	{
 		get
-		{	var skillMgr = MainDataManager.gfm();
+		{	var skillMgr = MainDataManager.GetCharManager();
 
 			XNB info = skillMgr.C (PASSIVE_SKILL_4_IDX);
 			return info.SKILL_MAX_LV;
@@ -526,12 +526,12 @@ public class UnitInfo : BLB
 		{
 			if(ITEM_IDX_1 > 0)
 			{
-				UserItem item = MainDataManager.gfn().ghc(ITEM_IDX_1);
+				UserItem item = MainDataManager.GetStageManager().ghc(ITEM_IDX_1);
 				return item;
 			}
 			if (item_1 == null)
 			{
-				UserItem item = MainDataManager.gfg().B(UNIT_SEQ, 1);
+				UserItem item = MainDataManager.GetBattleManager().B(UNIT_SEQ, 1);
 				return item;
 			}
 			return item_1;
@@ -550,12 +550,12 @@ public class UnitInfo : BLB
 		{
 			if(ITEM_IDX_2 > 0)
 			{
-				UserItem item = MainDataManager.gfn().ghc(ITEM_IDX_2);
+				UserItem item = MainDataManager.GetStageManager().ghc(ITEM_IDX_2);
 				return item;
 			}
 			if (item_2 == null)
 			{
-				UserItem item = MainDataManager.gfg().B(UNIT_SEQ, 2);
+				UserItem item = MainDataManager.GetBattleManager().B(UNIT_SEQ, 2);
 				return item;
 			}
 			return item_2;
@@ -575,12 +575,12 @@ public class UnitInfo : BLB
 		{
 			if(ITEM_IDX_3 > 0)
 			{
-				UserItem item = MainDataManager.gfn().ghc(ITEM_IDX_3);
+				UserItem item = MainDataManager.GetStageManager().ghc(ITEM_IDX_3);
 				return item;
 			}
 			if (item_3 == null)
 			{
-				UserItem item = MainDataManager.gfg().B(UNIT_SEQ, 3);
+				UserItem item = MainDataManager.GetBattleManager().B(UNIT_SEQ, 3);
 				return item;
 			}
 			return item_3;
@@ -600,12 +600,12 @@ public class UnitInfo : BLB
 		{
 			if(ITEM_IDX_4 > 0)
 			{
-				UserItem item = MainDataManager.gfn().ghc(ITEM_IDX_4);
+				UserItem item = MainDataManager.GetStageManager().ghc(ITEM_IDX_4);
 				return item;
 			}
 			if (item_4 == null)
 			{
-				UserItem item = MainDataManager.gfg().B(UNIT_SEQ, 4);
+				UserItem item = MainDataManager.GetBattleManager().B(UNIT_SEQ, 4);
 				return item;
 			}
 			return item_4;
@@ -624,7 +624,7 @@ public class UnitInfo : BLB
 		{
 			if (item_5 == null)
 			{
-				UserAccessory item = MainDataManager.gfg().C(UNIT_SEQ);
+				UserAccessory item = MainDataManager.GetBattleManager().C(UNIT_SEQ);
 				return item;
 			}
 			return item_5;
@@ -650,7 +650,7 @@ public class UnitInfo : BLB
 		{
 			if (item_6 == null)
 			{
-				UserItem item = MainDataManager.gfg().B(UNIT_SEQ, 6);
+				UserItem item = MainDataManager.GetBattleManager().B(UNIT_SEQ, 6);
 				return item;
 			}
 			return item_6;
@@ -828,7 +828,7 @@ public class UnitInfo : BLB
 	
 	private float _getRankBuildRate(int rank, int build)
 	{
-		return (float)(Mathf.Pow ((100 + MainDataManager.gfn ().cjf.rankupGrowthRate) / 100.0f, rank) * ((100 + MainDataManager.gfn ().cjf.buildupGrowthRate * build) / 100.0f));
+		return (float)(Mathf.Pow ((100 + MainDataManager.GetStageManager ().cjf.rankupGrowthRate) / 100.0f, rank) * ((100 + MainDataManager.GetStageManager ().cjf.buildupGrowthRate * build) / 100.0f));
 	}
 
 	int str = -9999;
@@ -1407,9 +1407,9 @@ public class UnitInfo : BLB
 		get
 		{
 			bool ret = false;
-			if ((MainDataManager.gfg().C(1, this) > 0) || (MainDataManager.gfg().C(2, this) > 0)
-			    || (MainDataManager.gfg().C(3, this) > 0) || (MainDataManager.gfg().C(4, this) > 0)
-			    || (MainDataManager.gfg().C(5, this) > 0) || (MainDataManager.gfg().D(5, this) > 0))
+			if ((MainDataManager.GetBattleManager().C(1, this) > 0) || (MainDataManager.GetBattleManager().C(2, this) > 0)
+			    || (MainDataManager.GetBattleManager().C(3, this) > 0) || (MainDataManager.GetBattleManager().C(4, this) > 0)
+			    || (MainDataManager.GetBattleManager().C(5, this) > 0) || (MainDataManager.GetBattleManager().D(5, this) > 0))
 			{
 				ret = true;
 			}
@@ -1422,7 +1422,7 @@ public class UnitInfo : BLB
 	{
 		get
 		{
-			UserTraining trainingInfo = MainDataManager.gfg().glx(UNIT_SEQ);
+			UserTraining trainingInfo = MainDataManager.GetBattleManager().glx(UNIT_SEQ);
 			
 			return trainingInfo;
 		}

@@ -63,7 +63,7 @@ namespace A
                 {
                     key = "FREE_SUMMON";
                 }
-                TryLimitInfo result = MainDataManager.gfn().gig(key, this.IDX);
+                TryLimitInfo result = MainDataManager.GetStageManager().gig(key, this.IDX);
                 return result;
             }
         }

@@ -42,7 +42,7 @@ namespace A
                     text = "MARKET";
                 }
                 string key = text;
-                TryLimitInfo result = MainDataManager.gfn().gig(key, 0);
+                TryLimitInfo result = MainDataManager.GetStageManager().gig(key, 0);
                 return result;
             }
         }
@@ -51,7 +51,7 @@ namespace A
         {
             get
             {
-                ResetTimeInfo result = MainDataManager.gff().gnb(this.TryLimit.RESET_TYPE);
+                ResetTimeInfo result = MainDataManager.GetEquipCharManager().gnb(this.TryLimit.RESET_TYPE);
                 return result;
             }
         }

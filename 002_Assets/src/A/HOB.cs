@@ -31,10 +31,10 @@ namespace A
                 int num = this.COST;
                 if (this.MARKET_TYPE == MarketInfo.POINT_MARKET)
                 {
-                    UserAccount userInfo = MainDataManager.gff().gmn();
+                    UserAccount userInfo = MainDataManager.GetEquipCharManager().gmn();
                     if (userInfo.VIP_LV > 0)
                     {
-                        Dictionary<string, GradeValueInfo> dictionary = MainDataManager.gfn().ghn(userInfo.VIP_LV);
+                        Dictionary<string, GradeValueInfo> dictionary = MainDataManager.GetStageManager().ghn(userInfo.VIP_LV);
                         if (dictionary != null)
                         {
                             GradeValueInfo vipBenefit = dictionary["POINTMARKET_0"];

@@ -45,19 +45,19 @@ namespace A
                 string text = this.RECIPE_TYPE;
                 if (text == "ITEM")
                 {
-                    Item item = MainDataManager.gfn().ghb(this.RESULT_IDX);
+                    Item item = MainDataManager.GetStageManager().ghb(this.RESULT_IDX);
                     return item.B;
                 }
                 if (text == "ESSENCE")
                 {
-                    VMB essence = MainDataManager.gfn().ghi(this.RESULT_IDX);
+                    VMB essence = MainDataManager.GetStageManager().ghi(this.RESULT_IDX);
                     return essence.B;
                 }
                 if (!(text == "ACCESSORY"))
                 {
                     return string.Empty;
                 }
-                BMB accessory = MainDataManager.gfn().ghg(this.RESULT_IDX);
+                BMB accessory = MainDataManager.GetStageManager().ghg(this.RESULT_IDX);
                 return accessory.D;
             }
         }
@@ -69,19 +69,19 @@ namespace A
                 string text = this.RECIPE_TYPE;
                 if (text == "ITEM")
                 {
-                    Item item = MainDataManager.gfn().ghb(this.RESULT_IDX);
+                    Item item = MainDataManager.GetStageManager().ghb(this.RESULT_IDX);
                     return item.NAME;
                 }
                 if (text == "ESSENCE")
                 {
-                    VMB essence = MainDataManager.gfn().ghi(this.RESULT_IDX);
+                    VMB essence = MainDataManager.GetStageManager().ghi(this.RESULT_IDX);
                     return essence.NAME;
                 }
                 if (!(text == "ACCESSORY"))
                 {
                     return string.Empty;
                 }
-                BMB accessory = MainDataManager.gfn().ghg(this.RESULT_IDX);
+                BMB accessory = MainDataManager.GetStageManager().ghg(this.RESULT_IDX);
                 return accessory.NAME;
             }
         }
@@ -93,19 +93,19 @@ namespace A
                 string text = this.RECIPE_TYPE;
                 if (text == "ITEM")
                 {
-                    Item item = MainDataManager.gfn().ghb(this.RESULT_IDX);
+                    Item item = MainDataManager.GetStageManager().ghb(this.RESULT_IDX);
                     return item.RANK;
                 }
                 if (text == "ESSENCE")
                 {
-                    VMB essence = MainDataManager.gfn().ghi(this.RESULT_IDX);
+                    VMB essence = MainDataManager.GetStageManager().ghi(this.RESULT_IDX);
                     return essence.RANK;
                 }
                 if (!(text == "ACCESSORY"))
                 {
                     return 0;
                 }
-                BMB accessory = MainDataManager.gfn().ghg(this.RESULT_IDX);
+                BMB accessory = MainDataManager.GetStageManager().ghg(this.RESULT_IDX);
                 return accessory.GRADE;
             }
         }

@@ -15,19 +15,19 @@ namespace A
                 string text = this.SRC_TYPE;
                 if (text == "ITEM")
                 {
-                    Item item = MainDataManager.gfn().ghb(this.SRC_IDX);
+                    Item item = MainDataManager.GetStageManager().ghb(this.SRC_IDX);
                     return item.B;
                 }
                 if (text == "ACCESSORY")
                 {
-                    BMB accessory = MainDataManager.gfn().ghg(this.SRC_IDX);
+                    BMB accessory = MainDataManager.GetStageManager().ghg(this.SRC_IDX);
                     return accessory.D;
                 }
                 if (!(text == "ESSENCE"))
                 {
                     return string.Empty;
                 }
-                VMB essence = MainDataManager.gfn().ghi(this.SRC_IDX);
+                VMB essence = MainDataManager.GetStageManager().ghi(this.SRC_IDX);
                 return essence.B;
             }
         }

@@ -48,7 +48,7 @@ namespace A
         {
             get
             {
-                UnitInfo unitInfo = MainDataManager.gfn().ggz(this.BOSS_HERO_IDX);
+                UnitInfo unitInfo = MainDataManager.GetStageManager().ggz(this.BOSS_HERO_IDX);
                 if (unitInfo != null)
                 {
                     unitInfo.JOB_IDX = this.BOSS_JOB_IDX;
@@ -62,7 +62,7 @@ namespace A
         {
             get
             {
-                UnitInfo unitInfo = MainDataManager.gfn().ggz(this.BOSS_HERO_IDX);
+                UnitInfo unitInfo = MainDataManager.GetStageManager().ggz(this.BOSS_HERO_IDX);
                 if (unitInfo != null)
                 {
                     return unitInfo.FRAME_COLOR;
@@ -75,7 +75,7 @@ namespace A
         {
             get
             {
-                UnitInfo unitInfo = MainDataManager.gfn().ggz(this.BOSS_HERO_IDX);
+                UnitInfo unitInfo = MainDataManager.GetStageManager().ggz(this.BOSS_HERO_IDX);
                 if (unitInfo != null)
                 {
                     return unitInfo;
@@ -88,7 +88,7 @@ namespace A
         {
             get
             {
-                ThemeInfo theme = MainDataManager.gfh().C(this.THEME);
+                ThemeInfo theme = MainDataManager.GetQuestManager().C(this.THEME);
                 if (theme != null)
                 {
                     return theme.TITLE;
@@ -101,7 +101,7 @@ namespace A
         {
             get
             {
-                ThemeInfo theme = MainDataManager.gfh().C(this.THEME);
+                ThemeInfo theme = MainDataManager.GetQuestManager().C(this.THEME);
                 if (theme != null)
                 {
                     return theme.SPRITE_NAME;
@@ -112,7 +112,7 @@ namespace A
 
         public ThemeInfo GetTheme()
         {
-            ThemeInfo result = MainDataManager.gfh().C(this.THEME);
+            ThemeInfo result = MainDataManager.GetQuestManager().C(this.THEME);
             return result;
         }
     }

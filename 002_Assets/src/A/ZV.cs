@@ -219,7 +219,7 @@ namespace A
 		private VLB ParseJobChangeResult(string json)
 		{
 			VLB vlb = LitJson2.JsonMapper.ToObject<VLB>(json);
-			global::MainDataManager.gff().B(MEB.VBB.C);
+			global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 			return vlb;
 		}
 
@@ -302,7 +302,7 @@ namespace A
 
 			internal void OnResponse(string json)
 			{
-				global::MainDataManager.gff().U();
+				global::MainDataManager.GetEquipCharManager().U();
 				VLB vlb = this.owner.ParseJobChangeResult(json);
 				this.callback.Invoke(vlb);
 			}
@@ -345,7 +345,7 @@ namespace A
 
 			internal void OnResponse(string json)
 			{
-				global::MainDataManager.gff().U();
+				global::MainDataManager.GetEquipCharManager().U();
 				VLB vlb = this.owner.ParseJobChangeResult(json);
 				this.callback.Invoke(vlb);
 			}
@@ -391,8 +391,8 @@ namespace A
 			{
 				if (result.RESULT)
 				{
-					global::MainDataManager.gff().B(MEB.VBB.C);
-					global::MainDataManager.gfg().B(TBB.GZ.B);
+					global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
+					global::MainDataManager.GetBattleManager().B(TBB.GZ.B);
 				}
 				this.callback.Invoke(result);
 			}

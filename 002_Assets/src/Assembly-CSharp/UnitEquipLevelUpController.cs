@@ -33,7 +33,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		MainDataManager.gff().B(A.MEB.WBB.B, base.gameObject, new A.MEB.YBB(this.setGoldLabel));
+		MainDataManager.GetEquipCharManager().B(A.MEB.WBB.B, base.gameObject, new A.MEB.YBB(this.setGoldLabel));
 	}
 	
 	void OnEnable() {
@@ -73,7 +73,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	}
 
 	void setGoldLabel() {
-		GoldLabel.text = string.Format ("{0:#,0}", MainDataManager.gff().gns());
+		GoldLabel.text = string.Format ("{0:#,0}", MainDataManager.GetEquipCharManager().gns());
 	}
 
 	public void addLevel(int level) {
@@ -89,7 +89,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 
 		clearGrid(ItemOptionGrid);
 		
-		Item item_data = MainDataManager.gfn().ghb(target.ITEM_IDX);
+		Item item_data = MainDataManager.GetStageManager().ghb(target.ITEM_IDX);
 
 		drawUpdateStat1(user_item.STRENGTH, A.MR.B("힘"), item_data.STRENGTH * add_level);
 		drawUpdateStat1(user_item.STAMINA, A.MR.B("체력"), item_data.STAMINA * add_level);
@@ -161,34 +161,34 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	}
 
 	void LevelUpItem() {
-		UserInfo value = MainDataManager.gff().gmp();
+		UserInfo value = MainDataManager.GetEquipCharManager().gmp();
 		if(value.GOLD < this.cost) {
 			MainViewController.ToastAlert(A.MR.B("성장 비용이 부족합니다."));
 			return;
 		}
         if(user_item != null) {
-		    MainDataManager.gfg().C(user_item.USER_ITEM_SEQ, new System.Action<A.VLB>(this.cbLevelUpItem));
+		    MainDataManager.GetBattleManager().C(user_item.USER_ITEM_SEQ, new System.Action<A.VLB>(this.cbLevelUpItem));
 		}
         if(user_acc != null) {
-            MainDataManager.gfg().D(user_acc.USER_ACCESSORY_SEQ, new System.Action<A.VLB>(this.cbLevelUpAcc));
+            MainDataManager.GetBattleManager().D(user_acc.USER_ACCESSORY_SEQ, new System.Action<A.VLB>(this.cbLevelUpAcc));
         }
 	}
 
 	void cbLevelUpItem(VLB ret) {
 		if(ret.RESULT) {
-			MainDataManager.gff().B(A.MEB.VBB.C);
-			MainDataManager.gfg().C(new System.Action<A.VLB>(this.cbLevelUpItem1));
+			MainDataManager.GetEquipCharManager().B(A.MEB.VBB.C);
+			MainDataManager.GetBattleManager().C(new System.Action<A.VLB>(this.cbLevelUpItem1));
 		}
 	}
 
     void cbLevelUpAcc(VLB ret) {
         if(ret.RESULT) {
-            MainDataManager.gfg().D(new System.Action<A.VLB>(this.cbLevelUpAcc1));
+            MainDataManager.GetBattleManager().D(new System.Action<A.VLB>(this.cbLevelUpAcc1));
         }
     }
 
 	void cbLevelUpItem1(VLB ret1) {
-		UserItem upd_item = MainDataManager.gfg().glu(user_item.USER_ITEM_SEQ);
+		UserItem upd_item = MainDataManager.GetBattleManager().glu(user_item.USER_ITEM_SEQ);
 		if(upd_item.LEVEL < upd_item.ITEM.MAX_LEVEL) {
 			setUserItem(upd_item);
 		}else{
@@ -210,7 +210,7 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 	}
 
     void cbLevelUpAcc1(VLB ret1) {
-		A.UserAccessory upd_item = MainDataManager.gfg().B(user_acc.USER_ACCESSORY_SEQ);
+		A.UserAccessory upd_item = MainDataManager.GetBattleManager().B(user_acc.USER_ACCESSORY_SEQ);
 		if(upd_item.LEVEL < upd_item.ACCESSORY.MAX_LEVEL) {
 			setUserAccessory(upd_item);
 		}else{
@@ -282,9 +282,9 @@ public class UnitEquipLevelUpController : MonoBehaviour {
 		Util.GameExtensions.DestroyChildren (UpgradeGrid);
 		List<A.RecipeInfo> lstRecipe = null;
         if(user_item != null) {
-		    lstRecipe = MainDataManager.gfn().B("ITEM", user_item.ITEM_IDX);
+		    lstRecipe = MainDataManager.GetStageManager().B("ITEM", user_item.ITEM_IDX);
         }else {
-            lstRecipe = MainDataManager.gfn().B("ACCESSORY", user_acc.ACCESSORY_IDX);
+            lstRecipe = MainDataManager.GetStageManager().B("ACCESSORY", user_acc.ACCESSORY_IDX);
         }
 		foreach(RecipeInfo recipe in lstRecipe) {
 			GameObject obj = (GameObject)Object.Instantiate (UpgradePrefab);

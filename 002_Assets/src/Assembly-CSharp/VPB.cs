@@ -75,7 +75,7 @@ namespace A
 		{
 			get
 			{
-				YNB yNB = MainDataManager.gfn().ghe(this.LEAGUE_IDX);
+				YNB yNB = MainDataManager.GetStageManager().ghe(this.LEAGUE_IDX);
 				return yNB.LEAGUE_IMG;
 			}
 		}
@@ -84,7 +84,7 @@ namespace A
 		{
 			get
 			{
-				YNB yNB = MainDataManager.gfn().ghe(this.LEAGUE_IDX);
+				YNB yNB = MainDataManager.GetStageManager().ghe(this.LEAGUE_IDX);
 				return yNB.LEAGUE_NAME;
 			}
 		}

@@ -16,22 +16,22 @@ public class HandbookCommentSlotController : MonoBehaviour {
 		LevelLabel.text	= string.Format("Lv{0}", comment.ACCOUNT_LV);
 		CommentLabel.text	= comment.COMMENT;
 		RecommendLabel.text = comment.RCMD_CNT.ToString("n0");
-		RecommendButtonLabel.text = comment.DID_RCMD ? MainDataManager.Instance.paragraphData.GetParagraphByGuid("U9hdXkEB", "추천됨") : MainDataManager.Instance.paragraphData.GetParagraphByGuid("uUp67cQo", "추천");
+		RecommendButtonLabel.text = comment.DID_RCMD ? MainDataManager.instance.paragraphData.GetParagraphByGuid("U9hdXkEB", "추천됨") : MainDataManager.instance.paragraphData.GetParagraphByGuid("uUp67cQo", "추천");
 	}
 	
 	void recommend() {
 		if(comment.DID_RCMD) {
-			MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("c6qJtoVH", "이미 추천한 항목입니다."));
+			MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("c6qJtoVH", "이미 추천한 항목입니다."));
 			return;
 		}
 		
-		MainDataManager.Instance.handbookManager.recommend("COMMENT", comment.CMT_SEQ, delegate (A.ActionStateNoTokenRoot r) {
+		MainDataManager.instance.handbookManager.recommend("COMMENT", comment.CMT_SEQ, delegate (A.ActionStateNoTokenRoot r) {
 			if(r.RESULT) {
 				comment.RCMD_CNT++;
 				comment.DID_RCMD	= true;
 				setComment(comment);
 				
-				MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("Nt4EuUHl", "추천 되었습니다."));
+				MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("Nt4EuUHl", "추천 되었습니다."));
 				
 				// 영웅도감 팝업 체크
 				GameObject handbookLayer	= GameObject.Find("Popup_handbookLayer");
@@ -43,7 +43,7 @@ public class HandbookCommentSlotController : MonoBehaviour {
 				}
 			}
 			else {
-				MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("M9qWTAZG", "추천 중 문제가 있었습니다."));
+				MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("M9qWTAZG", "추천 중 문제가 있었습니다."));
 			}
 		});
 	}

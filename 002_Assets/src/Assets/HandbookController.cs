@@ -47,7 +47,7 @@ public class HandbookController : MonoBehaviour {
 	}
 	
 	void OnEnable() {
-		CommentInputLabel.text	= MainDataManager.Instance.paragraphData.GetParagraphByGuid("wxqvENHe", "영웅에 대한 의견을 남겨 주세요(_MAX_LENGTH_자)").Replace("_MAX_LENGTH_", MAX_COMMENT_LENGTH.ToString());
+		CommentInputLabel.text	= MainDataManager.instance.paragraphData.GetParagraphByGuid("wxqvENHe", "영웅에 대한 의견을 남겨 주세요(_MAX_LENGTH_자)").Replace("_MAX_LENGTH_", MAX_COMMENT_LENGTH.ToString());
 		UIInput input	= CommentInputLabel.transform.parent.GetComponent<UIInput>();
 		if(input != null) {
 			input.defaultText	= CommentInputLabel.text;
@@ -61,7 +61,7 @@ public class HandbookController : MonoBehaviour {
 		if(constraint.y > CommentGrid.GetComponent<UIGrid>().cellHeight / 2f) {
 			// get pre page
 			if(cur_page > 1) {
-				MainDataManager.Instance.handbookManager.getHandbook(target_type, target_key, cur_page - 1, setHandbook);
+				MainDataManager.instance.handbookManager.getHandbook(target_type, target_key, cur_page - 1, setHandbook);
 				cur_page--;
 			}
 		}
@@ -69,7 +69,7 @@ public class HandbookController : MonoBehaviour {
 		else if(constraint.y < (CommentGrid.GetComponent<UIGrid>().cellHeight / 2f) * -1f) {
 			// get next page
 			if(handbook.COMMENT_CNT > (cur_page * page_size)) {
-				MainDataManager.Instance.handbookManager.getHandbook(target_type, target_key, cur_page + 1, setHandbook);
+				MainDataManager.instance.handbookManager.getHandbook(target_type, target_key, cur_page + 1, setHandbook);
 				cur_page++;
 			}
 		}
@@ -78,7 +78,7 @@ public class HandbookController : MonoBehaviour {
 	public void setTarget(string type, int key) {
 		target_type		= type;
 		target_key		= key;
-		MainDataManager.Instance.handbookManager.getHandbook(target_type, target_key, setHandbook);
+		MainDataManager.instance.handbookManager.getHandbook(target_type, target_key, setHandbook);
 	}
 	
 	void setHandbook(HandbookNeo hd) {
@@ -91,12 +91,12 @@ public class HandbookController : MonoBehaviour {
 		setHeroInfo(hd.TARGET_KEY);
 		
 		RecommendCountLabel.text		= hd.RCMD_CNT.ToString("n0");
-		RecommendButtonLabel.text		= hd.DID_RCMD ? MainDataManager.Instance.paragraphData.GetParagraphByGuid("U9hdXkEB", "추천됨") : MainDataManager.Instance.paragraphData.GetParagraphByGuid("0fLJ2cNn", "영웅추천");
+		RecommendButtonLabel.text		= hd.DID_RCMD ? MainDataManager.instance.paragraphData.GetParagraphByGuid("U9hdXkEB", "추천됨") : MainDataManager.instance.paragraphData.GetParagraphByGuid("0fLJ2cNn", "영웅추천");
 		
 		NoCommentLayer.SetActive(hd.COMMENT_LIST.Count == 0);
 		CommentLayer.SetActive(hd.COMMENT_LIST.Count > 0);
 		
-		CommentCountLabel.text			= MainDataManager.Instance.paragraphData.GetParagraphByGuid("F82M8l9m", "총 의견 수 - _CNT_건").Replace("_CNT_", hd.COMMENT_CNT.ToString("n0"));
+		CommentCountLabel.text			= MainDataManager.instance.paragraphData.GetParagraphByGuid("F82M8l9m", "총 의견 수 - _CNT_건").Replace("_CNT_", hd.COMMENT_CNT.ToString("n0"));
 		
 		if(hd.COMMENT_LIST.Count > 0) {
 			NGUITools.DestroyChildren(CommentGrid);
@@ -126,11 +126,11 @@ public class HandbookController : MonoBehaviour {
 		BestCommentLevelLabel.text		= string.Format("Lv{0}", cmt.ACCOUNT_LV.ToString());
 		BestCommentContentLabel.text	= cmt.COMMENT;
 		BestCommentRecommentCountLabel.text	= cmt.RCMD_CNT.ToString("n0");
-		BestCommentRecommendButtonLabel.text	= cmt.DID_RCMD ? MainDataManager.Instance.paragraphData.GetParagraphByGuid("U9hdXkEB", "추천됨") : MainDataManager.Instance.paragraphData.GetParagraphByGuid("uUp67cQo", "추천");
+		BestCommentRecommendButtonLabel.text	= cmt.DID_RCMD ? MainDataManager.instance.paragraphData.GetParagraphByGuid("U9hdXkEB", "추천됨") : MainDataManager.instance.paragraphData.GetParagraphByGuid("uUp67cQo", "추천");
 	}
 	
 	void setHeroInfo(int hero_idx) {
-		var hero	= MainDataManager.Instance.myHeroManager.getHero(hero_idx);
+		var hero	= MainDataManager.instance.myHeroManager.getHero(hero_idx);
 		
 		if(FrameSprite != null) {
 			ImageResource.Instance.Set(FrameSprite, hero);
@@ -156,18 +156,18 @@ public class HandbookController : MonoBehaviour {
 	void recommend() {
 		if(target_type != string.Empty && target_key != 0) {
 			if(handbook.DID_RCMD) {
-				MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("c6qJtoVH", "이미 추천한 항목입니다."));
+				MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("c6qJtoVH", "이미 추천한 항목입니다."));
 				return;
 			}
-			MainDataManager.Instance.handbookManager.recommend(target_type, target_key, delegate (ActionStateNoTokenRoot r) {
+			MainDataManager.instance.handbookManager.recommend(target_type, target_key, delegate (ActionStateNoTokenRoot r) {
 				if(r.RESULT) {
 					handbook.RCMD_CNT++;
 					handbook.DID_RCMD	= true;
 					RecommendCountLabel.text = handbook.RCMD_CNT.ToString("n0");
-					MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("Nt4EuUHl", "추천 되었습니다."));
+					MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("Nt4EuUHl", "추천 되었습니다."));
 				}
 				else {
-					MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("M9qWTAZG", "추천 중 문제가 있었습니다."));
+					MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("M9qWTAZG", "추천 중 문제가 있었습니다."));
 				}
 			});
 		}
@@ -175,30 +175,30 @@ public class HandbookController : MonoBehaviour {
 	
 	void comment() {
 		string cmt	= CommentInputLabel.text.Trim();
-		if(cmt == string.Empty || cmt == MainDataManager.Instance.paragraphData.GetParagraphByGuid("wxqvENHe", "영웅에 대한 의견을 남겨 주세요(_MAX_LENGTH_자)").Replace("_MAX_LENGTH_", MAX_COMMENT_LENGTH.ToString())) {
-			MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("MLB5NElj", "내용을 입력해 주세요."));
+		if(cmt == string.Empty || cmt == MainDataManager.instance.paragraphData.GetParagraphByGuid("wxqvENHe", "영웅에 대한 의견을 남겨 주세요(_MAX_LENGTH_자)").Replace("_MAX_LENGTH_", MAX_COMMENT_LENGTH.ToString())) {
+			MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("MLB5NElj", "내용을 입력해 주세요."));
 			return;
 		}
 		
 		if(cmt.Length > MAX_COMMENT_LENGTH) {
-			MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("2m6kmWHc", "의견은 _MAX_LENGTH_자 이내로 남겨주세요.").Replace("_MAX_LENGTH_", MAX_COMMENT_LENGTH.ToString()));
+			MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("2m6kmWHc", "의견은 _MAX_LENGTH_자 이내로 남겨주세요.").Replace("_MAX_LENGTH_", MAX_COMMENT_LENGTH.ToString()));
 			return;
 		}
 		
 		cmt	= A.NiceWordFilter.ReplaceProhibiteWords(cmt, "□");
 
 		if(target_type != string.Empty && target_key != 0) {
-			MainDataManager.Instance.handbookManager.comment(target_type, target_key, cmt, delegate (ActionStateNoTokenRoot r) {
+			MainDataManager.instance.handbookManager.comment(target_type, target_key, cmt, delegate (ActionStateNoTokenRoot r) {
 				if(r.RESULT) {
-					CommentInputLabel.text	= MainDataManager.Instance.paragraphData.GetParagraphByGuid("wxqvENHe", "영웅에 대한 의견을 남겨 주세요(_MAX_LENGTH_자)").Replace("_MAX_LENGTH_", MAX_COMMENT_LENGTH.ToString());
+					CommentInputLabel.text	= MainDataManager.instance.paragraphData.GetParagraphByGuid("wxqvENHe", "영웅에 대한 의견을 남겨 주세요(_MAX_LENGTH_자)").Replace("_MAX_LENGTH_", MAX_COMMENT_LENGTH.ToString());
 					
 					// 업데이트 요청
-					MainDataManager.Instance.handbookManager.getHandbook(target_type, target_key, setHandbook);
+					MainDataManager.instance.handbookManager.getHandbook(target_type, target_key, setHandbook);
 						
-					MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("82ikB8Ux", "의견을 남겼습니다."));
+					MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("82ikB8Ux", "의견을 남겼습니다."));
 				}
 				else {
-					MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("2D7jxzcD", "의견을 남기는 도중 문제가 있었습니다."));
+					MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("2D7jxzcD", "의견을 남기는 도중 문제가 있었습니다."));
 				}
 			});
 		}
@@ -207,19 +207,19 @@ public class HandbookController : MonoBehaviour {
 	void recommendBestComment() {
 		if(bestComment != null) {
 			if(bestComment.DID_RCMD) {
-				MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("c6qJtoVH", "이미 추천한 항목입니다."));
+				MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("c6qJtoVH", "이미 추천한 항목입니다."));
 				return;
 			}
 			
-			MainDataManager.Instance.handbookManager.recommend("COMMENT", bestComment.CMT_SEQ, delegate (ActionStateNoTokenRoot r) {
+			MainDataManager.instance.handbookManager.recommend("COMMENT", bestComment.CMT_SEQ, delegate (ActionStateNoTokenRoot r) {
 				if(r.RESULT) {
 					bestComment.RCMD_CNT++;
 					bestComment.DID_RCMD	= true;
 					setBestComment(bestComment);
-					MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("Nt4EuUHl", "추천 되었습니다."));
+					MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("Nt4EuUHl", "추천 되었습니다."));
 				}
 				else {
-					MainViewController.ToastAlert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("M9qWTAZG", "추천 중 문제가 있었습니다."));
+					MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("M9qWTAZG", "추천 중 문제가 있었습니다."));
 				}
 			});
 		}
@@ -257,7 +257,7 @@ public class HandbookController : MonoBehaviour {
 			}
 		}
 		
-		MainDataManager.Instance.handbookManager.getHandbook(target_type, target_key, cur_page, setHandbook);
+		MainDataManager.instance.handbookManager.getHandbook(target_type, target_key, cur_page, setHandbook);
 	}
 
 }

@@ -11,19 +11,19 @@ public class HeroBookCategoryController : MonoBehaviour {
 	public void setCategory(int job_type) {
 		JobResource.Instance.Set(jobIconSprite, job_type);
 		
-		string category	= MainDataManager.Instance.paragraphData.GetParagraphByGuid("rsGzYklt", "방어계열");
+		string category	= MainDataManager.instance.paragraphData.GetParagraphByGuid("rsGzYklt", "방어계열");
 		switch(job_type) {
 		case 2:
-			category	= MainDataManager.Instance.paragraphData.GetParagraphByGuid("oQRwFcx1", "타격계열");
+			category	= MainDataManager.instance.paragraphData.GetParagraphByGuid("oQRwFcx1", "타격계열");
 			break;
 		case 3:
-			category	= MainDataManager.Instance.paragraphData.GetParagraphByGuid("HbRWudib", "원거리계열");
+			category	= MainDataManager.instance.paragraphData.GetParagraphByGuid("HbRWudib", "원거리계열");
 			break;
 		case 4:
-			category	= MainDataManager.Instance.paragraphData.GetParagraphByGuid("YsDItU1E", "마법계열");
+			category	= MainDataManager.instance.paragraphData.GetParagraphByGuid("YsDItU1E", "마법계열");
 			break;
 		case 5:
-			category	= MainDataManager.Instance.paragraphData.GetParagraphByGuid("NQA4GmFO", "회복계열");
+			category	= MainDataManager.instance.paragraphData.GetParagraphByGuid("NQA4GmFO", "회복계열");
 			break;
 		}
 		categoryLabel.text	= category;

@@ -76,10 +76,10 @@ public class HeroJobChangeInfoController : MonoBehaviour {
 		
 		if(focusLayer.activeSelf) {
 			if(arrowUpLayer != null) {
-				JobInfo myJob	= MainDataManager.Instance.jobData.getJob(job_idx);
-				JobInfo job1	= MainDataManager.Instance.jobData.getJob(myJob.NEXT_JOB_1);
-				JobInfo job2	= MainDataManager.Instance.jobData.getJob(myJob.NEXT_JOB_2);
-				JobInfo job3	= MainDataManager.Instance.jobData.getJob(myJob.NEXT_JOB_3);
+				JobInfo myJob	= MainDataManager.instance.jobData.getJob(job_idx);
+				JobInfo job1	= MainDataManager.instance.jobData.getJob(myJob.NEXT_JOB_1);
+				JobInfo job2	= MainDataManager.instance.jobData.getJob(myJob.NEXT_JOB_2);
+				JobInfo job3	= MainDataManager.instance.jobData.getJob(myJob.NEXT_JOB_3);
 				
 				if(job1 == null && job2 == null && job3 == null) {
 					return;

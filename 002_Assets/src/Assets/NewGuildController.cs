@@ -12,7 +12,7 @@ public class NewGuildController : MonoBehaviour {
 		}
 		
 		guildNameInput.text	= string.Empty;
-		CreateCostLabel.text	= string.Format("{0:#,0}", MainDataManager.Instance.serverConfig.guildCreateGoldCost);
+		CreateCostLabel.text	= string.Format("{0:#,0}", MainDataManager.instance.serverConfig.guildCreateGoldCost);
 	}
 	
 	public static int GetStringLength(string s)
@@ -41,7 +41,7 @@ public class NewGuildController : MonoBehaviour {
 		}
 		
 		if(emblem == string.Empty) {
-			UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("LGxerLLc", "길드 엠블럼을 선택하세요."));
+			UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.instance.paragraphData.GetParagraphByGuid("LGxerLLc", "길드 엠블럼을 선택하세요."));
 			return;
 		}
 		
@@ -49,56 +49,56 @@ public class NewGuildController : MonoBehaviour {
 		string guildName	= guildNameInput.text.Trim();
 
 		if(guildName == string.Empty) {
-			UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("uK41cD6f", "길드 이름을 입력하세요."));
+			UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.instance.paragraphData.GetParagraphByGuid("uK41cD6f", "길드 이름을 입력하세요."));
 			return;
 		}
 		
 		// 길드 이름 최대 길이 계산
 		if(GetStringLength(guildName) > 14) {
-			UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("vQ3eDaLX", "길드 이름은 최대 한글 7자, 영어 14자까지 가능합니다."));
+			UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.instance.paragraphData.GetParagraphByGuid("vQ3eDaLX", "길드 이름은 최대 한글 7자, 영어 14자까지 가능합니다."));
 			return;
 		}
 		
 		// 유저 정보
-		A.UserInfo user	= MainDataManager.Instance.userManager.GetMyUser();
+		A.UserInfo user	= MainDataManager.instance.userManager.GetMyUser();
 		
 		// 창설 골드 확인
-		int createGold	= MainDataManager.Instance.serverConfig.guildCreateGoldCost;
+		int createGold	= MainDataManager.instance.serverConfig.guildCreateGoldCost;
 		
 		// 보유 골드 확인
 		if(user.GOLD < createGold) {
-			UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("pkuoBg5N", "길드 창설을 위한 골드가 부족합니다."));
+			UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.instance.paragraphData.GetParagraphByGuid("pkuoBg5N", "길드 창설을 위한 골드가 부족합니다."));
 			return;
 		}
 		
-		UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MainDataManager.Instance.paragraphData.GetParagraphByGuid("UC2EmFiM", "_GOLD_골드를 사용하여 [_GUILD_NAME_] 길드를 생성하시겠습니까?").Replace("_GOLD_", createGold.ToString()).Replace("_GUILD_NAME_", guildName), delegate () {
-				MainDataManager.Instance.guildManager.makeGuild(emblem, guildName, cbMakeGuild);
+		UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MainDataManager.instance.paragraphData.GetParagraphByGuid("UC2EmFiM", "_GOLD_골드를 사용하여 [_GUILD_NAME_] 길드를 생성하시겠습니까?").Replace("_GOLD_", createGold.ToString()).Replace("_GUILD_NAME_", guildName), delegate () {
+				MainDataManager.instance.guildManager.makeGuild(emblem, guildName, cbMakeGuild);
 			});
 	}
 	
 	void cbMakeGuild(A.ActionStateNoTokenRoot ret) {
 		if(ret.RESULT) {
 			this.gameObject.SetActive(false);
-			MainDataManager.Instance.userManager.GuildBadgeOff(A.MainJson.BadgeType.GUILD_REG);
+			MainDataManager.instance.userManager.GuildBadgeOff(A.MainJson.BadgeType.GUILD_REG);
 			MyGuildLayer.SendMessage("LoadGuildInfo");
 		}
 		else {
 			if(ret.RESULT_CODE == "EXIST_SAME_GUILD") {
-				UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("CHAcUMvZ", "같은 이름의 길드가 이미 존재합니다. 다른 이름을 입력하세요."));
+				UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.instance.paragraphData.GetParagraphByGuid("CHAcUMvZ", "같은 이름의 길드가 이미 존재합니다. 다른 이름을 입력하세요."));
 			}
 			else if(ret.RESULT_CODE == "E_GUILD_NO_NAME") {
-				UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("uK41cD6f", "길드 이름을 입력하세요."));
+				UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.instance.paragraphData.GetParagraphByGuid("uK41cD6f", "길드 이름을 입력하세요."));
 			}
 			else if(ret.RESULT_CODE == "E_GUILD_PROHIBITE") {
-				UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("V2nVRztR", "길드 이름에 금칙어가 포함되어 있습니다. 다른 이름을 입력하세요."));
+				UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.instance.paragraphData.GetParagraphByGuid("V2nVRztR", "길드 이름에 금칙어가 포함되어 있습니다. 다른 이름을 입력하세요."));
 			}
 			else {
-				UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.Instance.paragraphData.GetParagraphByGuid("Za9D9pdH", "길드 생성 중 오류가 발생했습니다. 잠시후 다시 시도하세요."));
+				UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MainDataManager.instance.paragraphData.GetParagraphByGuid("Za9D9pdH", "길드 생성 중 오류가 발생했습니다. 잠시후 다시 시도하세요."));
 			}
 		}
 	}
 	
 	void cbLoadGuildInfo(A.GuildInfoNeo guildInfo) {
-		MainDataManager.Instance.guildManager.setGuild(guildInfo);
+		MainDataManager.instance.guildManager.setGuild(guildInfo);
 	}
 }

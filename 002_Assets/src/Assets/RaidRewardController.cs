@@ -52,7 +52,7 @@ public class RaidRewardController : MonoBehaviour {
             heroSprite.gameObject.SetActive(true);
             itemSprite.gameObject.SetActive(false);
 
-            UnitInfo unit = MainDataManager.getInstance().getUnitInfo(reward.REWARD_VALUE);
+            UnitInfo unit = MainDataManager.instance.getUnitInfo(reward.REWARD_VALUE);
             heroSprite.spriteName = unit.SPRITE_NAME;
 
             int rank = (reward.REWARD_CNT > 0) ? reward.REWARD_CNT : unit.RANK;
@@ -73,7 +73,7 @@ public class RaidRewardController : MonoBehaviour {
             heroSprite.gameObject.SetActive(false);
             itemSprite.gameObject.SetActive(true);
 
-            Item item = MainDataManager.getInstance().getItem(reward.REWARD_VALUE);
+            Item item = MainDataManager.instance.getItem(reward.REWARD_VALUE);
             itemSprite.spriteName = item.getIconImageName();
             setRank(item.RANK);
 
@@ -92,7 +92,7 @@ public class RaidRewardController : MonoBehaviour {
             heroSprite.gameObject.SetActive(false);
             itemSprite.gameObject.SetActive(true);
 
-            Essence essence = MainDataManager.getInstance().getEssence(reward.REWARD_VALUE);
+            Essence essence = MainDataManager.instance.getEssence(reward.REWARD_VALUE);
             itemSprite.spriteName = essence.getIconImageName();
             setRank(essence.RANK);
 
@@ -111,7 +111,7 @@ public class RaidRewardController : MonoBehaviour {
             heroSprite.gameObject.SetActive(false);
             itemSprite.gameObject.SetActive(true);
 
-            Accessory accessory = MainDataManager.getInstance().getAccessory(reward.REWARD_VALUE);
+            Accessory accessory = MainDataManager.instance.getAccessory(reward.REWARD_VALUE);
             itemSprite.spriteName = accessory.getIconImageName();
             setRank(accessory.GRADE);
 
@@ -128,7 +128,7 @@ public class RaidRewardController : MonoBehaviour {
         {
             ResourceLayer.SetActive(true);
 
-            SummonInfo summon = MainDataManager.getInstance().getSummon(reward.REWARD_VALUE);
+            SummonInfo summon = MainDataManager.instance.getSummon(reward.REWARD_VALUE);
             ResourceSprite.spriteName = summon.getIconImageName();
             ResourceLabel.text = "";
 

@@ -17,7 +17,7 @@ public class RecipeDropLocationController : MonoBehaviour {
     {
         if (recipe_src.SRC_TYPE == "ITEM")
         {
-            Item item = MainDataManager.getInstance().getItem(recipe_src.SRC_IDX);
+            Item item = MainDataManager.instance.getItem(recipe_src.SRC_IDX);
             NameLabel.text = item.NAME;
             MaterialSprite.spriteName = item.getIconImageName();
             DescLabel.text = "";
@@ -27,7 +27,7 @@ public class RecipeDropLocationController : MonoBehaviour {
 
         if (recipe_src.SRC_TYPE == "ACCESSORY")
         {
-            Accessory accessory = MainDataManager.getInstance().getAccessory(recipe_src.SRC_IDX);
+            Accessory accessory = MainDataManager.instance.getAccessory(recipe_src.SRC_IDX);
             NameLabel.text = accessory.NAME;
             MaterialSprite.spriteName = accessory.getIconImageName();
             DescLabel.text = "";
@@ -37,7 +37,7 @@ public class RecipeDropLocationController : MonoBehaviour {
 
         if (recipe_src.SRC_TYPE == "ESSENCE")
         {
-            Essence essence = MainDataManager.getInstance().getEssence(recipe_src.SRC_IDX);
+            Essence essence = MainDataManager.instance.getEssence(recipe_src.SRC_IDX);
             NameLabel.text = essence.NAME;
             MaterialSprite.spriteName = essence.getIconImageName();
             DescLabel.text = essence.DESCRIPTION;

@@ -27,7 +27,7 @@ public class RewardEquipInfoController : MonoBehaviour {
 
     public void setItem(RewardData reward)
     {
-        Item item = MainDataManager.getInstance().getItem(reward.REWARD_VALUE);
+        Item item = MainDataManager.instance.getItem(reward.REWARD_VALUE);
         EquipIconSprite.spriteName = item.getIconImageName();
         EquipNameLabel.text = item.NAME;
         RankSlider.sliderValue = item.RANK / 7.0f;
@@ -111,7 +111,7 @@ public class RewardEquipInfoController : MonoBehaviour {
 
     public void setAccessory(RewardData reward)
     {
-        Accessory accessory = MainDataManager.getInstance().getAccessory(reward.REWARD_VALUE);
+        Accessory accessory = MainDataManager.instance.getAccessory(reward.REWARD_VALUE);
 		EquipNameLabel.text = accessory.NAME;
         RankSlider.sliderValue = accessory.GRADE / 7.0f;
         EquipIconSprite.spriteName = accessory.getIconImageName();

@@ -8,7 +8,7 @@ public class RewardEssenceInfoController : MonoBehaviour {
 
     public void setReward(RewardData reward)
     {
-        Essence essence = MainDataManager.getInstance().getEssence(reward.REWARD_VALUE);
+        Essence essence = MainDataManager.instance.getEssence(reward.REWARD_VALUE);
         NameLabel.text = essence.NAME;
         EssenceSprite.spriteName = essence.getIconImageName();
         DescLabel.text = essence.DESCRIPTION;

@@ -12,7 +12,7 @@ public class RewardHeroInfoController : MonoBehaviour {
 
     public void setReward(RewardData reward)
     {
-        UnitInfo unit = MainDataManager.getInstance().getUnitInfo(reward.REWARD_VALUE);
+        UnitInfo unit = MainDataManager.instance.getUnitInfo(reward.REWARD_VALUE);
 
         if (reward.JOB_IDX > 0)
         {

@@ -19,27 +19,27 @@ public class SDKConfig : MonoBehaviour
 
 	private void updateButtonStatus ()
 	{
-		A.UserLoginInfo tPB = MainDataManager.gff().gmq();
+		A.UserLoginInfo tPB = MainDataManager.GetEquipCharManager().gmq();
 		if (tPB != null)
 		{
 			Util.GameExtensions.SetActiveSafe(this.btnMessageOn, tPB.IS_LINE_MESSAGE_ON);
 			Util.GameExtensions.SetActiveSafe(this.btnMessageOff, tPB.IS_LINE_MESSAGE_ON != true);
 		}
 
-		Util.GameExtensions.SetActiveSafe(this.btnLineLogin, A.FX.chm && MainDataManager.gfp().mLoginType == 1);
+		Util.GameExtensions.SetActiveSafe(this.btnLineLogin, A.FX.chm && MainDataManager.GetFirebaseManager().mLoginType == 1);
 	}
 
 	public void setMessageOnOff (string on_off)
 	{
 		bool is_on = on_off.ToUpper() == "ON";
-		A.UserLoginInfo ui = MainDataManager.gff().gmq();
+		A.UserLoginInfo ui = MainDataManager.GetEquipCharManager().gmq();
 
 		if (is_on && ui.LINE_MESSAGE_YN == "Y")
 			return;
 		if (!is_on && ui.LINE_MESSAGE_YN != "Y")
 			return;
 
-		MainDataManager.gff().B(is_on, (A.VLB r) =>
+		MainDataManager.GetEquipCharManager().B(is_on, (A.VLB r) =>
 		{
 			if (r.RESULT == false)
 				return;
@@ -50,6 +50,6 @@ public class SDKConfig : MonoBehaviour
 
 	public void LoginWithLine ()
 	{
-		MainDataManager.gfp().B(handler : null, isSilentMode : false);
+		MainDataManager.GetFirebaseManager().B(handler : null, isSilentMode : false);
 	}
 }

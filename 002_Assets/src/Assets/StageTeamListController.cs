@@ -16,7 +16,7 @@ public class StageTeamListController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		MainDataManager.getInstance().setListener(DataListenerGroups.BOTTUN_S0202,gameObject,new DataListenerGroups.ButtonDataHandler(setTeam));
+		MainDataManager.instance.setListener(DataListenerGroups.BOTTUN_S0202,gameObject,new DataListenerGroups.ButtonDataHandler(setTeam));
 	}
 
 	void OnEnable() {
@@ -38,7 +38,7 @@ public class StageTeamListController : MonoBehaviour {
 
 		cardDic = new Dictionary<long, InfiniteCardController>();
 
-		List<UnitInfo> UnitList = MainDataManager.getInstance().getStageUnits();
+		List<UnitInfo> UnitList = MainDataManager.instance.getStageUnits();
 
         UnitList.Sort((first, second) => first.CompareToInTeam(second));
 		
@@ -74,7 +74,7 @@ public class StageTeamListController : MonoBehaviour {
 	
 	private void setTeam() {
 		initSelectedList();
-		List<UnitInfo> dp_units = MainDataManager.getInstance().getDpUnits();
+		List<UnitInfo> dp_units = MainDataManager.instance.getDpUnits();
 
         foreach (KeyValuePair<long, InfiniteCardController> kvp in cardDic) 
 		{
@@ -129,17 +129,17 @@ public class StageTeamListController : MonoBehaviour {
 		}
 		else if (find) 
 		{
-			MainDataManager.getInstance().removeUnit(unit_seq, (ret) =>
+			MainDataManager.instance.removeUnit(unit_seq, (ret) =>
 			{
 			});
 		}
 		else if (idx > -1)
 		{
-			UnitInfo oldUnit = MainDataManager.getInstance().getCurUnitInfo(unit_seq);
+			UnitInfo oldUnit = MainDataManager.instance.getCurUnitInfo(unit_seq);
 			UnitInfo unit = new UnitInfo();
 			unit.POSITION = idx + 1;
 			
-			MainDataManager.getInstance().changeCurUnitInfo(oldUnit, unit);
+			MainDataManager.instance.changeCurUnitInfo(oldUnit, unit);
 		}
 	}
 

@@ -19,8 +19,8 @@ public class TicketUseEventController : MonoBehaviour {
         uae = null;
 		Utility.destroyChildren(TicketGrid);
 		
-		MainDataManager.getInstance().requestEventData("TICKET_USE", new System.Action<CarnivalEventData>(setTicketUseRewardList));
-		MainDataManager.getInstance().requestEventData("TICKET_USE", new System.Action<TicketUseEventInfo>(setUserTicketUseEvent));
+		MainDataManager.instance.requestEventData("TICKET_USE", new System.Action<CarnivalEventData>(setTicketUseRewardList));
+		MainDataManager.instance.requestEventData("TICKET_USE", new System.Action<TicketUseEventInfo>(setUserTicketUseEvent));
 	}
 
 	private void setTicketUseRewardList(CarnivalEventData car){

@@ -153,7 +153,7 @@ public class UserItem : BLB
         set
         {
             this.item_idx = value;
-            this.item = MainDataManager.gfn().ghb( this.item_idx );
+            this.item = MainDataManager.GetStageManager().ghb( this.item_idx );
         }
     }
     public bool EQUIPED
@@ -162,7 +162,7 @@ public class UserItem : BLB
         {
             if ( this.OWNER_UNIT_SEQ > 0L )
             {
-                if ( MainDataManager.gfg().glv( this.OWNER_UNIT_SEQ ) != null )
+                if ( MainDataManager.GetBattleManager().glv( this.OWNER_UNIT_SEQ ) != null )
                 {
                     return true;
                 }
@@ -174,7 +174,7 @@ public class UserItem : BLB
     {
         get
         {
-            float expMax = MainDataManager.gfn().C( RANK );
+            float expMax = MainDataManager.GetStageManager().C( RANK );
             int expPermil = (int)((float)EXP / expMax * 1000f);
             return (float)expPermil / 10f;
         }

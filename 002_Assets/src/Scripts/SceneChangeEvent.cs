@@ -17,7 +17,7 @@ public class SceneChangeEvent : MonoBehaviour
 	public void ChangeScene(string scene)
 	{
 		gameObject.transform.parent.gameObject.SetActive(false);
-		MainDataManager.GetInstance().SetReservedSceneName(scene);
+		MainDataManager.instance.SetReservedSceneName(scene);
 		MainDataManager.ChangeScene("LoadingScene");
 	}
 

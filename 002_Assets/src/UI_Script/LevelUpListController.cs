@@ -57,7 +57,7 @@ public class LevelUpListController : MonoBehaviour
 		selectedUnit = null;
 
 		clearUnits();
-		MainDataManager.Instance.unit_levelup_exp(cbUnitLevelupExp);
+		MainDataManager.instance.unit_levelup_exp(cbUnitLevelupExp);
 		}
 
 		void cbUnitLevelupExp(Dictionary<string, int> expMap)
@@ -73,14 +73,14 @@ public class LevelUpListController : MonoBehaviour
 
 		private void setGoldLabel ()
 		{
-				GoldLabel.text = string.Format("{0:#,0}", MainDataManager.Instance.getUseBuildResource());
+				GoldLabel.text = string.Format("{0:#,0}", MainDataManager.instance.getUseBuildResource());
 		}
 
 		private void drawGrowList ()
 		{
 				cardDic = new Dictionary<int, GameObject>();
 
-				List<USER_ESSENCE> lue = MainDataManager.Instance.use_essence_list();
+				List<USER_ESSENCE> lue = MainDataManager.instance.use_essence_list();
 
 				foreach (USER_ESSENCE ue in lue)
 				{
@@ -121,8 +121,8 @@ public class LevelUpListController : MonoBehaviour
 
 		void setSelectUnitInfo()
 		{
-				long hn = MainDataManager.Instance.getSelectHeroNo();
-				UnitInfo ui = MainDataManager.Instance.getUnitData(hn);
+				long hn = MainDataManager.instance.getSelectHeroNo();
+				UnitInfo ui = MainDataManager.instance.getUnitData(hn);
 
 				SelectUnitLevelLabel.text = ui.LEVEL.ToString();
 				SelectUnitLevelExpPercLabel.text = ui.EXP_PERC + "%";
@@ -164,8 +164,8 @@ public class LevelUpListController : MonoBehaviour
 
 		void setLevelChangeInfo()
 		{
-				long hn = MainDataManager.Instance.getSelectHeroNo();
-				UnitInfo ui = MainDataManager.Instance.getUnitData(hn);
+				long hn = MainDataManager.instance.getSelectHeroNo();
+				UnitInfo ui = MainDataManager.instance.getUnitData(hn);
 
 				StrengthLabel.text = ui.STRENGTH.ToString();
 				StaminaLabel.text = ui.STAMINA.ToString();
@@ -174,7 +174,7 @@ public class LevelUpListController : MonoBehaviour
 
 
 				UnitInfo tmpUnitInfo = new UnitInfo();
-				MainDataManager.Instance.copyUnit(tmpUnitInfo, ui);
+				MainDataManager.instance.copyUnit(tmpUnitInfo, ui);
 				if(ui.LEVEL < ui.HERO.HERO_LV_MAX )
 				{
 						tmpUnitInfo.LEVEL = tmpUnitInfo.LEVEL + 1;
@@ -189,8 +189,8 @@ public class LevelUpListController : MonoBehaviour
 
 		void setSelectUnitInfoUpdate()
 		{
-				long hn = MainDataManager.Instance.getSelectHeroNo();
-				UnitInfo ui = MainDataManager.Instance.getUnitData(hn);
+				long hn = MainDataManager.instance.getSelectHeroNo();
+				UnitInfo ui = MainDataManager.instance.getUnitData(hn);
 
 				SelectUnitLevelLabel.text = ui.LEVEL.ToString();
 				SelectUnitLevelExpPercLabel.text = ui.EXP_PERC + "%";
@@ -235,8 +235,8 @@ public class LevelUpListController : MonoBehaviour
 		}
 
 		private void endLevelUpLayer(){
-				long hn = MainDataManager.Instance.getSelectHeroNo();
-				UnitInfo ui = MainDataManager.Instance.getUnitData(hn);
+				long hn = MainDataManager.instance.getSelectHeroNo();
+				UnitInfo ui = MainDataManager.instance.getUnitData(hn);
 				gameObject.transform.parent.SendMessage("setLevelInfo",ui);
 				GoldCostLabel.text = "0";
 		}
@@ -260,10 +260,10 @@ public class LevelUpListController : MonoBehaviour
 
 				if (ue.CNT > 0){
 						doing=true;
-						long hn = MainDataManager.Instance.getSelectHeroNo();
-						MainDataManager.Instance.unit_levelup_exp(hn,ue.ESSENCE_IDX,1,(EssenceResult ret)=> {
-								MainDataManager.Instance.addUnitData(ret.UNIT);
-								MainDataManager.Instance.modify_use_essence(ret.USER_ESSENCE);
+						long hn = MainDataManager.instance.getSelectHeroNo();
+						MainDataManager.instance.unit_levelup_exp(hn,ue.ESSENCE_IDX,1,(EssenceResult ret)=> {
+								MainDataManager.instance.addUnitData(ret.UNIT);
+								MainDataManager.instance.modify_use_essence(ret.USER_ESSENCE);
 								setSelectUnitInfoUpdate();
 								setLevelChangeInfo();
 								cardDic[ret.USER_ESSENCE.ESSENCE_IDX].SendMessage("setUserEssence",ret.USER_ESSENCE);
@@ -296,10 +296,10 @@ public class LevelUpListController : MonoBehaviour
 				}
 
 				if(continue_ess.CNT > 0){
-						long hn = MainDataManager.Instance.getSelectHeroNo();
-						UnitInfo ui = MainDataManager.Instance.getUnitData(hn);
+						long hn = MainDataManager.instance.getSelectHeroNo();
+						UnitInfo ui = MainDataManager.instance.getUnitData(hn);
 						tempUnit = new UnitInfo();
-						MainDataManager.Instance.copyUnit(tempUnit,ui);
+						MainDataManager.instance.copyUnit(tempUnit,ui);
 						use_cnt = 0;
 						_startUnitExp();
 				}
@@ -326,10 +326,10 @@ public class LevelUpListController : MonoBehaviour
 
 		void tempCalc ()
 		{
-				long hn = MainDataManager.Instance.getSelectHeroNo();
-				UnitInfo base_ui = MainDataManager.Instance.getUnitData(hn);
+				long hn = MainDataManager.instance.getSelectHeroNo();
+				UnitInfo base_ui = MainDataManager.instance.getUnitData(hn);
 				UnitInfo ui = new UnitInfo();
-				MainDataManager.Instance.copyUnit(ui,base_ui);
+				MainDataManager.instance.copyUnit(ui,base_ui);
 				var ea = use_cnt * expMap[continue_ess.get_ESSENCE_MSTR_IDX().ToString()];
 				ui.ADD_EXP(ea);
 
@@ -383,8 +383,8 @@ public class LevelUpListController : MonoBehaviour
 										return;
 								}
 								doing = true;
-								long hn = MainDataManager.Instance.getSelectHeroNo();
-								MainDataManager.Instance.unit_levelup_exp(hn,continue_ess.ESSENCE_IDX,use_cnt,cbAddUnitExp);
+								long hn = MainDataManager.instance.getSelectHeroNo();
+								MainDataManager.instance.unit_levelup_exp(hn,continue_ess.ESSENCE_IDX,use_cnt,cbAddUnitExp);
 								use_cnt=0;
 						}	
 				}
@@ -393,8 +393,8 @@ public class LevelUpListController : MonoBehaviour
 		void cbAddUnitExp (EssenceResult ret)
 		{
 				if ( ret.RESULT ) {
-						MainDataManager.Instance.addUnitData (ret.UNIT);
-						MainDataManager.Instance.modify_use_essence (ret.USER_ESSENCE);
+						MainDataManager.instance.addUnitData (ret.UNIT);
+						MainDataManager.instance.modify_use_essence (ret.USER_ESSENCE);
 						setSelectUnitInfoUpdate ();
 						cardDic [ret.USER_ESSENCE.ESSENCE_IDX].SendMessage ("setUserEssence", ret.USER_ESSENCE);
 						doing = false;

@@ -23,7 +23,7 @@ public partial class LockedUnitListController : MonoBehaviour
 		{
 		drawUnitList ();
 
-				MainDataManager.Instance.addListener(MainDataManager.ListenType.HERO_LIST, this.gameObject, UpdateList);	
+				MainDataManager.instance.addListener(MainDataManager.ListenType.HERO_LIST, this.gameObject, UpdateList);	
 		}
 
 		void OnEnable ()
@@ -62,7 +62,7 @@ public partial class LockedUnitListController : MonoBehaviour
 				clearUnits ();
 
 				Dictionary<int,bool> myHeroDic = new Dictionary<int,bool> ();
-				List<UnitInfo> fuis = MainDataManager.Instance.getUnitInfoList ();
+				List<UnitInfo> fuis = MainDataManager.instance.getUnitInfoList ();
 				foreach (UnitInfo ui in fuis) {
 						myHeroDic [ui.HERO_IDX] = true;
 				}
@@ -76,7 +76,7 @@ public partial class LockedUnitListController : MonoBehaviour
 
 				unitCardMap = new Dictionary<int, UnitCardController>();
 
-				List<HERO> fuis = MainDataManager.Instance.getHeroMstrList ();
+				List<HERO> fuis = MainDataManager.instance.getHeroMstrList ();
 
 				for (int i = 0; i < fuis.Count; ++i) {
 						if (!myHeroDic.ContainsKey (fuis [i].HERO_IDX)) {

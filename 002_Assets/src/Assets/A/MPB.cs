@@ -22,7 +22,7 @@ namespace A
 		{
 			get {
 				if ( grade == null ) {
-					grade = MainDataManager.gfn().ght(TRAINING_SLOT);
+					grade = MainDataManager.GetStageManager().ght(TRAINING_SLOT);
 				}
 				if ( grade != null ) {
 					var baseExp = grade.EXP;

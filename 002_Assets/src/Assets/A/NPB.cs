@@ -12,7 +12,7 @@ namespace A
 		{
 			get
 			{
-				float expMax = MainDataManager.gfn().C(this.GRADE);
+				float expMax = MainDataManager.GetStageManager().C(this.GRADE);
 				int expPermil = (int)( (float)EXP / expMax * 1000f );
 				return (float)expPermil / 10f;
 			}
@@ -63,7 +63,7 @@ namespace A
 			{
 				if ( this.OWNER_UNIT_SEQ > 0L )
 				{
-					if ( MainDataManager.gfg().glv( OWNER_UNIT_SEQ ) != null )
+					if ( MainDataManager.GetBattleManager().glv( OWNER_UNIT_SEQ ) != null )
 					{
 						return true;
 					}
@@ -76,7 +76,7 @@ namespace A
 		{
 			get
 			{
-				return MainDataManager.gfn().B( ACCESSORY_IDX, LEVEL );
+				return MainDataManager.GetStageManager().B( ACCESSORY_IDX, LEVEL );
 			}
 		}
 
@@ -84,13 +84,13 @@ namespace A
 		{
 			get
 			{
-				return MainDataManager.gfn().C( ACCESSORY_IDX, LEVEL );
+				return MainDataManager.GetStageManager().C( ACCESSORY_IDX, LEVEL );
 			}
 		}
 
 		public string GetStatValue(int AddedLevel)
 		{
-			return MainDataManager.gfn().C( ACCESSORY_IDX, LEVEL + AddedLevel );
+			return MainDataManager.GetStageManager().C( ACCESSORY_IDX, LEVEL + AddedLevel );
 		}
 
 		public string SPRITE_NAME
@@ -211,7 +211,7 @@ namespace A
 		{
 			get {
 				if ( grade == null ) {
-					grade = MainDataManager.gfn().ghg( ACCESSORY_IDX );
+					grade = MainDataManager.GetStageManager().ghg( ACCESSORY_IDX );
 				}
 				return grade;
 			}

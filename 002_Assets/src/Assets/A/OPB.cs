@@ -10,7 +10,7 @@ namespace A
 		{
 			get
 			{
-				float expMax = MainDataManager.gfn().D( ACCOUNT_LV );
+				float expMax = MainDataManager.GetStageManager().D( ACCOUNT_LV );
 				int expPermil = (int)((float)ACCOUNT_EXP / expMax * 1000f);
 				return (float)expPermil / 10f;
 			}

@@ -10,7 +10,7 @@ namespace A
 		{
 			get
 			{
-				var achieveInfo = MainDataManager.gfn().B( this.ACHIEVEMENT_IDX );
+				var achieveInfo = MainDataManager.GetStageManager().B( this.ACHIEVEMENT_IDX );
 				return achieveInfo;
 			}
 		}

@@ -13,7 +13,7 @@ namespace A
 		{
 			get
 			{
-				VMB essenceInfo = MainDataManager.gfn().ghi( ESSENCE_IDX );
+				VMB essenceInfo = MainDataManager.GetStageManager().ghi( ESSENCE_IDX );
 				if ( essenceInfo != null )
 				{
 					return essenceInfo.RANK;
@@ -26,7 +26,7 @@ namespace A
 		{
 			get
 			{
-				VMB essenceInfo = MainDataManager.gfn().ghi( ESSENCE_IDX );
+				VMB essenceInfo = MainDataManager.GetStageManager().ghi( ESSENCE_IDX );
 				if ( essenceInfo != null )
 				{
 					return essenceInfo.NAME;
@@ -39,7 +39,7 @@ namespace A
 		{
 			get
 			{
-				VMB essenceInfo = MainDataManager.gfn().ghi( ESSENCE_IDX );
+				VMB essenceInfo = MainDataManager.GetStageManager().ghi( ESSENCE_IDX );
 				if ( essenceInfo != null )
 				{
 					return essenceInfo.B;
@@ -83,7 +83,7 @@ namespace A
 		{
 			get
 			{
-				VMB essenceInfo = MainDataManager.gfn().ghi( ESSENCE_IDX );
+				VMB essenceInfo = MainDataManager.GetStageManager().ghi( ESSENCE_IDX );
 				return essenceInfo;
 			}
 		}

@@ -391,7 +391,7 @@ namespace A
 
 		public static bool C()
 		{
-			var inspectRoot = MainDataManager.gfq().gik("EX_DEVICE_MODEL_LIST");
+			var inspectRoot = MainDataManager.GetDefineManager().gik("EX_DEVICE_MODEL_LIST");
 			if (!string.IsNullOrEmpty(inspectRoot))
 			{
 				var exsistModels = inspectRoot.Split(';');

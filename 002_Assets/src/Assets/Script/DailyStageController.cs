@@ -35,7 +35,7 @@ public class DailyStageController : MonoBehaviour
 		this.setActiveStage();
 		if (this.RewardGrid != null)
 		{
-			List<RewardInfo> list = MainDataManager.dataInstance.getDailyStageReward(stageInfo.STAGE_SEQ);
+			List<RewardInfo> list = MainDataManager.instance.getDailyStageReward(stageInfo.STAGE_SEQ);
 			Dictionary<string, RewardInfo> dictionary = new Dictionary<string, RewardInfo>();
 			using (List<RewardInfo>.Enumerator enumerator = list.GetEnumerator())
 			{
@@ -59,7 +59,7 @@ public class DailyStageController : MonoBehaviour
 					gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 					if (current2.Value.REWARD_TYPE == "HERO")
 					{
-						HeroInfo heroInfo = MainDataManager.dataInstance.getHeroInfo(current2.Value.REWARD_VALUE);
+						HeroInfo heroInfo = MainDataManager.instance.getHeroInfo(current2.Value.REWARD_VALUE);
 						gameObject.transform.FindChild("Icon_Hero").GetComponent<UISprite>().spriteName = heroInfo.ICON_NAME;
 						gameObject.transform.FindChild("Icon_Hero").gameObject.SetActive(true);
 						gameObject.transform.FindChild("Icon_Equipment").gameObject.SetActive(false);
@@ -67,7 +67,7 @@ public class DailyStageController : MonoBehaviour
 					}
 					else if (current2.Value.REWARD_TYPE == "ITEM")
 					{
-						Item itemInfo = MainDataManager.dataInstance.getItemInfo(current2.Value.REWARD_VALUE);
+						Item itemInfo = MainDataManager.instance.getItemInfo(current2.Value.REWARD_VALUE);
 						gameObject.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = itemInfo.ICON_NAME;
 						gameObject.transform.FindChild("Icon_Equipment").gameObject.SetActive(true);
 						gameObject.transform.FindChild("Icon_Hero").gameObject.SetActive(false);
@@ -75,7 +75,7 @@ public class DailyStageController : MonoBehaviour
 					}
 					else if (current2.Value.REWARD_TYPE == "ACCESSORY")
 					{
-						AccessoryInfo accessoryInfo = MainDataManager.dataInstance.getAccessoryInfo(current2.Value.REWARD_VALUE);
+						AccessoryInfo accessoryInfo = MainDataManager.instance.getAccessoryInfo(current2.Value.REWARD_VALUE);
 						gameObject.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = accessoryInfo.ICON_NAME;
 						gameObject.transform.FindChild("Icon_Equipment").gameObject.SetActive(true);
 						gameObject.transform.FindChild("Icon_Hero").gameObject.SetActive(false);
@@ -83,7 +83,7 @@ public class DailyStageController : MonoBehaviour
 					}
 					else if (current2.Value.REWARD_TYPE == "ESSENCE")
 					{
-						EssenceInfo essenceInfo = MainDataManager.dataInstance.getEssenceInfo(current2.Value.REWARD_VALUE);
+						EssenceInfo essenceInfo = MainDataManager.instance.getEssenceInfo(current2.Value.REWARD_VALUE);
 						gameObject.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = essenceInfo.ICON_NAME;
 						gameObject.transform.FindChild("Icon_Equipment").gameObject.SetActive(true);
 						gameObject.transform.FindChild("Icon_Hero").gameObject.SetActive(false);
@@ -114,7 +114,7 @@ public class DailyStageController : MonoBehaviour
 
 	private void setActiveStage()
 	{
-		bool flag = MainDataManager.dataInstance.isValidContents("STAGE", this.stageInfo.STAGE);
+		bool flag = MainDataManager.instance.isValidContents("STAGE", this.stageInfo.STAGE);
 		if (flag)
 		{
 			this.LockObject.SetActive(false);
@@ -132,10 +132,10 @@ public class DailyStageController : MonoBehaviour
 	public void displayStageInfo()
 	{
 		MainDataManager.stageInstance.getAllStageInfo(false);
-		bool flag = MainDataManager.dataInstance.isValidContents("STAGE", this.stageInfo.STAGE);
+		bool flag = MainDataManager.instance.isValidContents("STAGE", this.stageInfo.STAGE);
 		if (!flag)
 		{
-			ContentsOpenConditionInfo contentsOpenCondition = MainDataManager.dataInstance.getContentsOpenCondition("STAGE", this.stageInfo.STAGE);
+			ContentsOpenConditionInfo contentsOpenCondition = MainDataManager.instance.getContentsOpenCondition("STAGE", this.stageInfo.STAGE);
 			if (contentsOpenCondition.CHECK_TYPE == "STAGE")
 			{
 				StageInfo stageInfo = MainDataManager.stageInstance.getStageInfo(contentsOpenCondition.LEVEL - 1);

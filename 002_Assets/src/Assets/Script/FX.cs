@@ -345,7 +345,7 @@ namespace A
             String msg = null;
             if (response.status == 0)
             {
-                global::MainDataManager.gff().B(MEB.VBB.C);
+                global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
                 XB error = response.RstMsg.get_C("error");
                 msg = error.get_C("statusMessage").get_D();
                 if (string.IsNullOrEmpty(msg))
@@ -507,10 +507,10 @@ namespace A
             {
                 if (this.mLoginType == 1) // LINE only
                 {
-                    if (global::MainDataManager.gfn() != null)
+                    if (global::MainDataManager.GetStageManager() != null)
                     {
                         //일단 UNIT정보 없이 날라가게 한다...
-                        global::MainDataManager.gfn().B(OnUnitListLoaded);
+                        global::MainDataManager.GetStageManager().B(OnUnitListLoaded);
                     }
                     else
                     {
@@ -579,7 +579,7 @@ namespace A
             var usersResponse = (AC)response.RstMsg.get_C("userList");
             XB total = response.RstMsg.get_C("total");
 
-            MainDataManager.gfi().B(usersResponse, total.get_J());
+            MainDataManager.GetFriendManager().B(usersResponse, total.get_J());
         }
 
         public void E(int page, int pageSize)
@@ -598,7 +598,7 @@ namespace A
 
         private void LoadMessageSettings()
         {
-            string msgLang = global::MainDataManager.gfq().gik("LINE_MSG_AVAIL_LANG");
+            string msgLang = global::MainDataManager.GetDefineManager().gik("LINE_MSG_AVAIL_LANG");
             if (!string.IsNullOrEmpty(msgLang))
             {
                 string[] langArray = msgLang.Split(',');
@@ -608,20 +608,20 @@ namespace A
                 }
             }
 
-            string defaultLang = global::MainDataManager.gfq().gik("LINE_MSG_DEFAULT_LANG");
+            string defaultLang = global::MainDataManager.GetDefineManager().gik("LINE_MSG_DEFAULT_LANG");
             if (!string.IsNullOrEmpty(defaultLang))
             {
                 defaultMessageLanguage = defaultLang;
             }
 
-            string inviteMsgTemplateId = global::MainDataManager.gfq().gik("LINE_MSG_TEMPLATE_INVITE");
+            string inviteMsgTemplateId = global::MainDataManager.GetDefineManager().gik("LINE_MSG_TEMPLATE_INVITE");
 
             if (!string.IsNullOrEmpty(inviteMsgTemplateId))
             {
                 inviteTemplateId = inviteMsgTemplateId;
             }
 
-            string giftMsgTemplateId = global::MainDataManager.gfq().gik("LINE_MSG_TEMPLATE_GIFT");
+            string giftMsgTemplateId = global::MainDataManager.GetDefineManager().gik("LINE_MSG_TEMPLATE_GIFT");
             if (!string.IsNullOrEmpty(giftMsgTemplateId))
             {
                 giftTemplateId = giftMsgTemplateId;
@@ -864,7 +864,7 @@ namespace A
 
                 if (result.RESULT_CODE == "E_LINE_VERIFY_003")
                 {
-                    global::MainDataManager.gfp().C(global::MainDataManager.K);
+                    global::MainDataManager.GetFirebaseManager().C(global::MainDataManager.K);
                 }
                 else if (result.RESULT_CODE == "E_LINE_VERIFY_003_1")
                 {
@@ -920,9 +920,9 @@ namespace A
             mDisplayName = null;
             PlayerPrefsUtil.DeleteKey("USERSEQ", true);
             PlayerPrefsUtil.DeleteKey("FIRST_LOGIN", true);
-            if (MainDataManager.gff() != null)
+            if (MainDataManager.GetEquipCharManager() != null)
             {
-                MainDataManager.gff().P();
+                MainDataManager.GetEquipCharManager().P();
             }
             this.logoutCallback = onLoggedOut;
 
@@ -1113,7 +1113,7 @@ namespace A
             else if ((termKey == "HELP_GACHA_DESC"))
                 { name = "ガチャ情報を見る"; }
 
-            termKey = global::MainDataManager.gfq().gik(termKey);
+            termKey = global::MainDataManager.GetDefineManager().gik(termKey);
             var parameters = new Dictionary<string, object>();
             parameters.Add("category", "terms");
             parameters.Add("termId", termKey);
@@ -1142,7 +1142,7 @@ namespace A
             { name = "ガチャ情報を見る"; }
 
             helpKey = helpKey + "_AOS";
-            helpKey = global::MainDataManager.gfq().gik(helpKey);
+            helpKey = global::MainDataManager.GetDefineManager().gik(helpKey);
             var parameters = new Dictionary<string, object>();
             parameters.Add("category", "help");
             parameters.Add("termId", helpKey);

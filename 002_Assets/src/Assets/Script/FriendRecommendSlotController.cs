@@ -45,7 +45,7 @@ public partial class FriendRecommendSlotController : MonoBehaviour
 		}
 		if (this.latestLoginTimeLabel != null)
 		{
-			int num = MainDataManager.gfi().calcLatestLogin(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
+			int num = MainDataManager.GetFriendManager().calcLatestLogin(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
 			this.latestLoginTimeLabel.text = ((num <= 0) ? A.MR.B("최종 접속 오늘") : A.MR.B("최종 접속 _DAYS_일 전").Replace("_DAYS_", num.ToString()));
 		}
 
@@ -79,14 +79,14 @@ public partial class FriendRecommendSlotController : MonoBehaviour
 
 	public void visitFriendLobby()
 	{
-		MainDataManager.gfi().setTargetUser(this.fr.FR_USER_SEQ);
-		MainDataManager.gfi().setRoute("KAKAO_FR_LIST");
-		MainDataManager.gfj().requestGetDefenceTeam(this.fr.FR_USER_SEQ, new A.EU.LS(this.showDefenceTeam));
+		MainDataManager.GetFriendManager().setTargetUser(this.fr.FR_USER_SEQ);
+		MainDataManager.GetFriendManager().setRoute("KAKAO_FR_LIST");
+		MainDataManager.GetLeagueManager().requestGetDefenceTeam(this.fr.FR_USER_SEQ, new A.EU.LS(this.showDefenceTeam));
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList)
 	{
-		MainDataManager.gfj().setTeams("WORLDMAP_BUDDY");
+		MainDataManager.GetLeagueManager().setTeams("WORLDMAP_BUDDY");
 		MainDataManager.gotoScene("LoadingScene");
 	}
 
@@ -101,7 +101,7 @@ public partial class FriendRecommendSlotController : MonoBehaviour
 		{
 			this.isProcessingRequestFriend = true;
 			this.request_fr_user_seq = this.fr.FR_USER_SEQ;
-			MainDataManager.gfi().requestFriend(this.request_fr_user_seq, new A.MV.SU(this.cbRequestFriend));
+			MainDataManager.GetFriendManager().requestFriend(this.request_fr_user_seq, new A.MV.SU(this.cbRequestFriend));
 		}
 	}
 
@@ -117,7 +117,7 @@ public partial class FriendRecommendSlotController : MonoBehaviour
 			this.requestFriendDone();
 			if (result.RESULT_CODE == "ALREADY_BOTH")
 			{
-				MainDataManager.gfi().getFriendStatus(new A.MV.QU(this.cbGetNewFriendStatus));
+				MainDataManager.GetFriendManager().getFriendStatus(new A.MV.QU(this.cbGetNewFriendStatus));
 			}
 		}
 		else if (result.RESULT_CODE == "E_FRIEND_MAX_INGAME_FRIEND_COUNT")

@@ -71,7 +71,7 @@ public partial class FriendSlotController : MonoBehaviour
 			this.leaguePointLabel.text = friend.LEAGUE_POINT.ToString();
 		}
 
-		int num = MainDataManager.gfi().calcLatestLogin(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
+		int num = MainDataManager.GetFriendManager().calcLatestLogin(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
 		if (this.latestLoginTimeLabel != null)
 		{
 			this.latestLoginTimeLabel.text = ((num <= 0) ? A.MR.B("최종 접속 오늘") : A.MR.B("최종 접속 _DAYS_일 전").Replace("_DAYS_", num.ToString()));
@@ -210,20 +210,20 @@ public partial class FriendSlotController : MonoBehaviour
 
 	public void checkBattleStatus()
 	{
-		MainDataManager.gfi().getFriendInfo(this.fr.FR_USER_SEQ, new System.Action<A.ANB>(this.setStatus));
+		MainDataManager.GetFriendManager().getFriendInfo(this.fr.FR_USER_SEQ, new System.Action<A.ANB>(this.setStatus));
 	}
 
 	public void visitFriendLobby()
 	{
-		MainDataManager.gfi().setTargetUser(this.fr.FR_USER_SEQ);
-		MainDataManager.gfi().setRoute("KAKAO_FR_LIST");
+		MainDataManager.GetFriendManager().setTargetUser(this.fr.FR_USER_SEQ);
+		MainDataManager.GetFriendManager().setRoute("KAKAO_FR_LIST");
 		long uSER_SEQ = this.fr.FR_USER_SEQ;
-		MainDataManager.gfj().requestGetDefenceTeam(uSER_SEQ, new A.EU.LS(this.showDefenceTeam));
+		MainDataManager.GetLeagueManager().requestGetDefenceTeam(uSER_SEQ, new A.EU.LS(this.showDefenceTeam));
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList)
 	{
-		MainDataManager.gfj().setTeams("WORLDMAP_BUDDY");
+		MainDataManager.GetLeagueManager().setTeams("WORLDMAP_BUDDY");
 		MainDataManager.gotoScene("LoadingScene");
 	}
 
@@ -253,7 +253,7 @@ public partial class FriendSlotController : MonoBehaviour
 
 	private void _releaseFriend()
 	{
-		MainDataManager.gfi().releaseFriend(this.fr.FR_USER_SEQ, "RELEASE", new A.MV.SU(this.cbReleaseFriend));
+		MainDataManager.GetFriendManager().releaseFriend(this.fr.FR_USER_SEQ, "RELEASE", new A.MV.SU(this.cbReleaseFriend));
 	}
 
 	private void cbReleaseFriend(A.VLB result)
@@ -299,7 +299,7 @@ public partial class FriendSlotController : MonoBehaviour
 
 	public void giftTicket()
 	{
-		MainDataManager.gfi().addPendingQueue(base.gameObject, this.fr, "F_PT", 1);
+		MainDataManager.GetFriendManager().addPendingQueue(base.gameObject, this.fr, "F_PT", 1);
 		this._sendGift();
 	}
 
@@ -329,7 +329,7 @@ public partial class FriendSlotController : MonoBehaviour
 
 	private void _wakeUp()
 	{
-		MainDataManager.gfi().addPendingQueue(base.gameObject, this.fr);
+		MainDataManager.GetFriendManager().addPendingQueue(base.gameObject, this.fr);
 		this._sendWakeUp();
 	}
 

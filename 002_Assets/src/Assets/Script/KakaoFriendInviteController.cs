@@ -21,8 +21,8 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	void Start()
 	{
-		MainDataManager.gfi ().setCallBack (A.MV.IU.C, gameObject, new A.MV.JU(drawFriends));
-		MainDataManager.gfi ().setCallBack (A.MV.IU.D, gameObject, new A.MV.JU(refreshInviteStatus));
+		MainDataManager.GetFriendManager ().setCallBack (A.MV.IU.C, gameObject, new A.MV.JU(drawFriends));
+		MainDataManager.GetFriendManager ().setCallBack (A.MV.IU.D, gameObject, new A.MV.JU(refreshInviteStatus));
 
 		if (dragPanel == null) {
 			dragPanel = lineFriendGrid.transform.parent.GetComponent<UIDraggablePanel> ();
@@ -34,9 +34,9 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	void OnEnable()
 	{
-		A.UserLoginInfo mr = MainDataManager.gff().getMRM();
+		A.UserLoginInfo mr = MainDataManager.GetEquipCharManager().getMRM();
 
-		if (mr.HAS_EXTERNAL == "N" || MainDataManager.gfp().mLoginType != 0)
+		if (mr.HAS_EXTERNAL == "N" || MainDataManager.GetFirebaseManager().mLoginType != 0)
 		{
 			Util.GameExtensions.SetActiveSafe(lineLoginButton, true);
 			MainViewController.ToastAlert(A.MR.B("LINE 로그인이 필요합니다."));
@@ -44,7 +44,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 		}
 
 		Util.GameExtensions.SetActiveSafe(lineLoginButton, false);
-		MainDataManager.gfi().getInvitedList(delegate(List<string> invitedList)
+		MainDataManager.GetFriendManager().getInvitedList(delegate(List<string> invitedList)
 		{
 			setInviteStatus();
 			showLineFriends(1);
@@ -82,7 +82,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	private void drawFriends()
 	{
-		A.UserLoginInfo mr = MainDataManager.gff().getMRM();
+		A.UserLoginInfo mr = MainDataManager.GetEquipCharManager().getMRM();
 		// kakao 연결 X
 		if (mr.HAS_EXTERNAL == "N")
 		{
@@ -91,7 +91,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 			return;
 		}
 
-		List<A.ANB>  allFriendList = MainDataManager.gfi().getInvitedList();
+		List<A.ANB>  allFriendList = MainDataManager.GetFriendManager().getInvitedList();
 		if (allFriendList == null)
 		{
 			page--;
@@ -159,7 +159,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	private void drawRewardList()
 	{
-		List<A.RNB> rEWARD_INFOList = MainDataManager.gfn().getInviteRewardInfoList();
+		List<A.RNB> rEWARD_INFOList = MainDataManager.GetStageManager().getInviteRewardInfoList();
 		if (rEWARD_INFOList.Count == 0)
 		{
 			return;
@@ -183,7 +183,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	public void LoginWithLine()
 	{
-		MainDataManager.gfp().loginWithKakao(null, false);
+		MainDataManager.GetFirebaseManager().loginWithKakao(null, false);
 	}
 
 	private void setInviteStatus()
@@ -193,12 +193,12 @@ public class KakaoFriendInviteController : MonoBehaviour
 			string text = A.MR.B("초대 현황: _CURRENT_/_MAX_");
 			int num = 0;
 			int num2 = 0;
-			List<A.RNB> rEWARD_INFOList = MainDataManager.gfn().getInviteRewardInfoList();
+			List<A.RNB> rEWARD_INFOList = MainDataManager.GetStageManager().getInviteRewardInfoList();
 			foreach (A.RNB current in rEWARD_INFOList)
 			{
 				num2 = Mathf.Max(current.INVITE_CNT, num2);
 			}
-			num = MainDataManager.gfi().getInviteCountCache();
+			num = MainDataManager.GetFriendManager().getInviteCountCache();
 			string text2 = (num <= num2) ? Mathf.Min(num, num2).ToString() : (num2 + "+");
 			inviteStatusLabel.text = text.Replace("_CURRENT_", text2).Replace("_MAX_", num2.ToString("n0"));
 		}
@@ -206,7 +206,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	public void refreshInviteStatus()
 	{
-		MainDataManager.gfi().getInvitedList(delegate(List<string> invitedList)
+		MainDataManager.GetFriendManager().getInvitedList(delegate(List<string> invitedList)
 		{
 			setInviteStatus();
 		});

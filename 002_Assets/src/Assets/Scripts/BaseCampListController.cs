@@ -9,16 +9,16 @@ public class BaseCampListController : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        MainDataManager.getInstance().addNetWorkCompleteCallBackStack(Protocol.BEFORE_REQUEST, this.gameObject,  new RedrawCalllBack(redrawUserCampList));
+        MainDataManager.instance.addNetWorkCompleteCallBackStack(Protocol.BEFORE_REQUEST, this.gameObject,  new RedrawCalllBack(redrawUserCampList));
     }
 
     void OnEnable()
     {
-        this.setBaseCampList(MainDataManager.getInstance().getAllBaseCampList());
+        this.setBaseCampList(MainDataManager.instance.getAllBaseCampList());
     }
     private void redrawUserCampList()
     {
-        MainDataManager.getInstance().requestALLBaseCampInfo(updateBaseCampList);
+        MainDataManager.instance.requestALLBaseCampInfo(updateBaseCampList);
     }
 
     private void setBaseCampList(List<BaseCampInfo> list)

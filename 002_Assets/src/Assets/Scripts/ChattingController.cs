@@ -74,7 +74,7 @@ public class ChattingController : MonoBehaviour {
 
     public void enterChannelMsg()   // 채널 입장시 바로 채널명 표시
     {
-        global::User user = MainDataManager.gff().gmq();
+        global::User user = MainDataManager.GetEquipCharManager().gmq();
         string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
         global::PushMessage msg = new global::PushMessage();
         msg.message = "[46B438]Enter Channel : " + location + "[-]";
@@ -144,7 +144,7 @@ public class ChattingController : MonoBehaviour {
         if (msg.type == "MESSAGE_CNT")
         {
             int cnt = Convert.ToInt32(msg.message);
-            MainDataManager.gff().C(cnt);
+            MainDataManager.GetEquipCharManager().C(cnt);
         }
 
         if (msg.type == "PACKAGE_PURCHASE")
@@ -154,17 +154,17 @@ public class ChattingController : MonoBehaviour {
 
         if (msg.type == "EVENT_DONE")
         {
-            MainDataManager.gff().B(MainDataManager.JBB.I);
+            MainDataManager.GetEquipCharManager().B(MainDataManager.JBB.I);
         }
 
         if(msg.type == "USER_RESOURCE")
         {
-            MainDataManager.gff().B(MainDataManager.JBB.C);
+            MainDataManager.GetEquipCharManager().B(MainDataManager.JBB.C);
         }
 
         if(msg.type == "USER_ACCOUNT_PT")
         {
-            MainDataManager.gff().B(MainDataManager.JBB.C);
+            MainDataManager.GetEquipCharManager().B(MainDataManager.JBB.C);
             int userAccount = Convert.ToInt32(msg.message);
             MainViewController.ToastAlert(LocalizationManager.B("회원 포인트 +" + userAccount));
         }
@@ -178,7 +178,7 @@ public class ChattingController : MonoBehaviour {
 
     private void purchase(global::Notice msg)
     {
-        MainDataManager.gff().B(MainDataManager.JBB.G);
+        MainDataManager.GetEquipCharManager().B(MainDataManager.JBB.G);
 
         GameObject btn = MyUtils.B("01_Lobby/01_TopRight/Buttons/01_Button_Mail");
         if(btn != null) {
@@ -192,17 +192,17 @@ public class ChattingController : MonoBehaviour {
     }
     private void quest_check(global::Notice msg)
     {
-        MainDataManager.gff().LB(msg.message); //퀘스트 업데이트 여부 확인
+        MainDataManager.GetEquipCharManager().LB(msg.message); //퀘스트 업데이트 여부 확인
     }
 
     private void achievement_check(global::Notice msg)
     {
-        MainDataManager.gff().W(msg.message);
+        MainDataManager.GetEquipCharManager().W(msg.message);
     }
 
     private void team_power(global::Notice msg)
     {
-        MainDataManager.gff().goz(Convert.ToInt32(msg.message));
+        MainDataManager.GetEquipCharManager().goz(Convert.ToInt32(msg.message));
     }
 
 
@@ -231,10 +231,10 @@ public class ChattingController : MonoBehaviour {
             int stage_num = Convert.ToInt32(stage);
             int theme = Convert.ToInt32(invitedInfo["theme"]);
             
-            Player_Stage stageInfo = MainDataManager.gfh().B(theme, stage_num);
+            Player_Stage stageInfo = MainDataManager.GetQuestManager().B(theme, stage_num);
             
             
-            MainDataManager.gfh().B("BOSS", ret => {
+            MainDataManager.GetQuestManager().B("BOSS", ret => {
                 string msg_confirm = LocalizationManager.B("_SEND_USER_NAME_님께서 [_STAGE_NAME_] 보스를 같이 잡고 싶어합니다.\n티켓 _TICKET_COST_장을 소모합니다. 합류하시겠습니까?");
 
                 if(ret.RESULT) {
@@ -255,7 +255,7 @@ public class ChattingController : MonoBehaviour {
     private void sendResponseInvite(global::Notice msg)
     {
         if(BattleScript.instance != null) {
-            global::User user = MainDataManager.gff().gmq();
+            global::User user = MainDataManager.GetEquipCharManager().gmq();
 
             global::Notice cancelMsg = new global::Notice();
 
@@ -266,7 +266,7 @@ public class ChattingController : MonoBehaviour {
 
             MyAsyncTCPClient.instance().sendMessageCommon<global::Notice>(cancelMsg);
         } else {
-            global::User user = MainDataManager.gff().gmq();
+            global::User user = MainDataManager.GetEquipCharManager().gmq();
 
             global::Notice cancelMsg = new global::Notice();
 
@@ -281,7 +281,7 @@ public class ChattingController : MonoBehaviour {
 
     private void sendNotEnterDungeon()
     {   // 초대 받고 입장하지 않은 경우 전달
-        global::User user = MainDataManager.gff().gmq();
+        global::User user = MainDataManager.GetEquipCharManager().gmq();
         
         global::Notice notEnterMsg = new global::Notice();
         
@@ -295,7 +295,7 @@ public class ChattingController : MonoBehaviour {
 
     void _cancel()
     {   // 초대 카드 클릭시 입장하지 않는 경우
-        global::User user = MainDataManager.gff().gmq();
+        global::User user = MainDataManager.GetEquipCharManager().gmq();
 
         global::Notice cancelMsg = new global::Notice();
 
@@ -309,7 +309,7 @@ public class ChattingController : MonoBehaviour {
 
     void goBoss()
     {   // 보스를 가기 위해 응답을 보냄
-        global::User user = MainDataManager.gff().gmq();
+        global::User user = MainDataManager.GetEquipCharManager().gmq();
 
         global::Notice cancelMsg = new global::Notice();
 
@@ -347,7 +347,7 @@ public class ChattingController : MonoBehaviour {
 
         boss_battle_id = invitedInfo["battle_id"];
         
-        List<global::Boss> themeList = MainDataManager.gfh().G();
+        List<global::Boss> themeList = MainDataManager.GetQuestManager().G();
         foreach(global::Boss boss in themeList) {
             if(boss.THEME.ToString().Equals(invitedInfo["theme"])) {
                 bossTheme = boss;
@@ -355,7 +355,7 @@ public class ChattingController : MonoBehaviour {
             }
         }
         
-        bossStage = MainDataManager.gfh().B(bossTheme.THEME, Convert.ToInt32(invitedInfo["stage"]));
+        bossStage = MainDataManager.GetQuestManager().B(bossTheme.THEME, Convert.ToInt32(invitedInfo["stage"]));
         enterBossNow();
     }
 
@@ -364,14 +364,14 @@ public class ChattingController : MonoBehaviour {
         MenuController menu = GameObject.Find("00_Common").GetComponent<MenuController>();
         menu.setBossLayer();
         CommonBase.gbq("THEME", bossTheme.THEME, false);
-        MainDataManager.gfh().B(bossTheme);
+        MainDataManager.GetQuestManager().B(bossTheme);
         MyUtils.B("Camera/02_10_Boss").SendMessage("showBossInfo");
         TimeChecker.B(this, new Action(openInvitePopup), 0.3f);
     }
 
     private void openInvitePopup()
     {
-        MainDataManager.gfj().C(boss_battle_id);
+        MainDataManager.GetLeagueManager().C(boss_battle_id);
         MyUtils.B("Camera/02_10_Boss/02_BossDungeonInfo").SendMessage("setInvitedPopup", bossStage);
     }
 
@@ -431,15 +431,15 @@ public class ChattingController : MonoBehaviour {
 
     public void SendCompoundHeroMessage(int hero_idx)
     {
-        UnitInfo unit = MainDataManager.gfn().ggz(hero_idx);
+        UnitInfo unit = MainDataManager.GetStageManager().ggz(hero_idx);
         
         if (unit.RANK < 5)
             return;
 
-        User user = MainDataManager.gff().gmq();
+        User user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
         string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
-        msg.channel = MainDataManager.gff().gmq().LOCATION + "__" + location;
+        msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "HERO_COMPOUND";
         msg.hero_idx = hero_idx.ToString();
@@ -457,7 +457,7 @@ public class ChattingController : MonoBehaviour {
 
     public void SendSummonHeroMessage(int hero_idx, int rank)
     {
-        UnitInfo unit = MainDataManager.gfn().ggz(hero_idx);
+        UnitInfo unit = MainDataManager.GetStageManager().ggz(hero_idx);
 
         if (unit.HERO.RARE == 3)
         {                            
@@ -468,10 +468,10 @@ public class ChattingController : MonoBehaviour {
         if (unit.HERO.RARE < 2)
             return;
 
-        User user = MainDataManager.gff().gmq();
+        User user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
         string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
-        msg.channel = MainDataManager.gff().gmq().LOCATION + "__" + location;
+        msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "HERO_SUMMON";
         msg.hero_idx = hero_idx.ToString();
@@ -483,16 +483,16 @@ public class ChattingController : MonoBehaviour {
 
     public void SendSummonItemMessage(int item_idx)
     {
-        Item item = MainDataManager.gfn().ghb(item_idx);
+        Item item = MainDataManager.GetStageManager().ghb(item_idx);
 
         // 5성 이상 아이템
         if (item.RANK < 5)
             return;
 
-        User user = MainDataManager.gff().gmq();
+        User user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
         string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
-        msg.channel = MainDataManager.gff().gmq().LOCATION + "__" + location;
+        msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "ITEM_SUMMON";
         msg.item_idx = item_idx.ToString();
@@ -510,16 +510,16 @@ public class ChattingController : MonoBehaviour {
 
     public void SendSummonHeroItemMessage(int item_idx)
     {
-        Item item = MainDataManager.gfn().ghb(item_idx);
+        Item item = MainDataManager.GetStageManager().ghb(item_idx);
 
         // 5성 이상 아이템
         if (item.RANK < 5)
             return;
 
-        User user = MainDataManager.gff().gmq();
+        User user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
         string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
-        msg.channel = MainDataManager.gff().gmq().LOCATION + "__" + location;
+        msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "HERO_ITEM_SUMMON";
         msg.item_idx = item_idx.ToString();
@@ -537,15 +537,15 @@ public class ChattingController : MonoBehaviour {
 
     public void SendSummonAccessoryMessage(int accessory_idx)
     {
-        MagicBook magicBook = MainDataManager.gfn().ghg(accessory_idx);
+        MagicBook magicBook = MainDataManager.GetStageManager().ghg(accessory_idx);
 
         if (magicBook.GRADE < 3)
             return;
 
-        User user = MainDataManager.gff().gmq();
+        User user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
         string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
-        msg.channel = MainDataManager.gff().gmq().LOCATION + "__" + location;
+        msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "ACCESSORY_SUMMON";
         msg.item_idx = accessory_idx.ToString();
@@ -563,16 +563,16 @@ public class ChattingController : MonoBehaviour {
 
     public void SendBossItemMessage(int item_idx)
     {
-        Item item = MainDataManager.gfn().ghb(item_idx);
+        Item item = MainDataManager.GetStageManager().ghb(item_idx);
 
         // 4성 이상 아이템
         if (item.RANK < 4)
             return;
 
-        User user = MainDataManager.gff().gmq();
+        User user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
         string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
-        msg.channel = MainDataManager.gff().gmq().LOCATION + "__" + location;
+        msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "BOSS_ITEM";
         msg.item_idx = item_idx.ToString();

@@ -4,7 +4,7 @@ public class CouponDPController : MonoBehaviour
 {
 	void Start ()
 	{
-	    string adsOpenState = MainDataManager.gfq().gik("AOS_COUPON_DP");
+	    string adsOpenState = MainDataManager.GetDefineManager().gik("AOS_COUPON_DP");
         gameObject.SetActive(adsOpenState == "Y");
 	}
 }

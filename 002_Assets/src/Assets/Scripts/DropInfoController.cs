@@ -21,7 +21,7 @@ public class DropInfoController : MonoBehaviour
         {
             detail_info = this.gameObject.transform.FindChild("Stage").gameObject;
 
-            Player_Theme themeInfo = MainDataManager.gff().gon(drop_info.DROP_PARENT_IDX);
+            Player_Theme themeInfo = MainDataManager.GetEquipCharManager().gon(drop_info.DROP_PARENT_IDX);
             if (themeInfo != null && themeInfo.STAGE >= drop_info.DROP_IDX)
             {
                 setLockLayer(false);
@@ -31,19 +31,19 @@ public class DropInfoController : MonoBehaviour
         {
             detail_info = this.gameObject.transform.FindChild("Stage").gameObject;
 
-            bool dungeon_enter = MainDataManager.gfn().gie("STAGE", drop_info.DROP_IDX);
+            bool dungeon_enter = MainDataManager.GetStageManager().gie("STAGE", drop_info.DROP_IDX);
             setLockLayer(!(dungeon_enter && drop_info.ENTERABLE));
         }
         if (drop_info.DROP_TYPE == global::FIB.BLACK_MARKET || drop_info.DROP_TYPE == global::FIB.BADGE_MARKET)
         {
-            if ((drop_info.DROP_TYPE == global::FIB.BLACK_MARKET && !MainDataManager.gfn().gie("MARKET", 1)) ||
-                (drop_info.DROP_TYPE == global::FIB.BADGE_MARKET && !MainDataManager.gfn().gie("L_MARKET", 1)))
+            if ((drop_info.DROP_TYPE == global::FIB.BLACK_MARKET && !MainDataManager.GetStageManager().gie("MARKET", 1)) ||
+                (drop_info.DROP_TYPE == global::FIB.BADGE_MARKET && !MainDataManager.GetStageManager().gie("L_MARKET", 1)))
             {
                 setLockLayer(true);
             }
             else
             {
-                bool isVisible = MainDataManager.gff().B(drop_info.DROP_TYPE, drop_info.DROP_ITEM_TYPE, drop_info.DROP_ITEM_IDX);
+                bool isVisible = MainDataManager.GetEquipCharManager().B(drop_info.DROP_TYPE, drop_info.DROP_ITEM_TYPE, drop_info.DROP_ITEM_IDX);
                 setLockLayer(!isVisible || false);
             }
 
@@ -54,7 +54,7 @@ public class DropInfoController : MonoBehaviour
         {
             detail_info = this.gameObject.transform.FindChild("Boss").gameObject;
 
-            bool dungeon_enter = MainDataManager.gfn().gie("STAGE", drop_info.DROP_IDX);
+            bool dungeon_enter = MainDataManager.GetStageManager().gie("STAGE", drop_info.DROP_IDX);
             setLockLayer(!dungeon_enter);
         }
 
@@ -62,7 +62,7 @@ public class DropInfoController : MonoBehaviour
         {
             detail_info = this.gameObject.transform.FindChild("Infinite").gameObject;
 
-            bool dungeon_enter = MainDataManager.gfn().gie("INFINITE", 20000);
+            bool dungeon_enter = MainDataManager.GetStageManager().gie("INFINITE", 20000);
             setLockLayer(!dungeon_enter);
         }
 
@@ -70,7 +70,7 @@ public class DropInfoController : MonoBehaviour
         {
             detail_info = this.gameObject.transform.FindChild("League").gameObject;
 
-            bool dungeon_enter = MainDataManager.gfn().gie("ARENA", 1);
+            bool dungeon_enter = MainDataManager.GetStageManager().gie("ARENA", 1);
             setLockLayer(!dungeon_enter);
         }
 
@@ -110,12 +110,12 @@ public class DropInfoController : MonoBehaviour
     {
         if(drop_info.DROP_TYPE == "STAGE_REWARD") {
 
-            Player_Theme themeInfo = MainDataManager.gff().gon(drop_info.DROP_PARENT_IDX);
+            Player_Theme themeInfo = MainDataManager.GetEquipCharManager().gon(drop_info.DROP_PARENT_IDX);
             if (themeInfo != null && themeInfo.STAGE >= drop_info.DROP_IDX)
             {
-                int last_stage = MainDataManager.gfo().gjm();
+                int last_stage = MainDataManager.GetToolManager().gjm();
                 if(last_stage == -1)
-                    MainDataManager.gfo().B(new Action<int>(_checkGuide));
+                    MainDataManager.GetToolManager().B(new Action<int>(_checkGuide));
                 else
                     _checkGuide(last_stage);
 
@@ -124,7 +124,7 @@ public class DropInfoController : MonoBehaviour
 
         if (drop_info.DROP_TYPE == "DAILY_STAGE_REWARD")
         {
-            bool dungeon_enter = MainDataManager.gfn().gie("STAGE", drop_info.DROP_IDX);
+            bool dungeon_enter = MainDataManager.GetStageManager().gie("STAGE", drop_info.DROP_IDX);
             if (dungeon_enter && drop_info.ENTERABLE)
             {
                 GameObject dungeonInfo = (GameObject)Instantiate(Resources.Load("Popup/Popup_DailyStageInfo", typeof(GameObject)));
@@ -134,18 +134,18 @@ public class DropInfoController : MonoBehaviour
                 DailyStageInfoController controller = dungeonInfo.GetComponent<DailyStageInfoController>();
                 dungeonInfo.SetActive(true);
 
-                Player_Stage stageInfo = MainDataManager.gfh().git(drop_info.DROP_IDX);
+                Player_Stage stageInfo = MainDataManager.GetQuestManager().git(drop_info.DROP_IDX);
 
-                MainDataManager.gfh().C(stageInfo.B());
+                MainDataManager.GetQuestManager().C(stageInfo.B());
 
-                PlayerTryCount tryCntInfo = MainDataManager.gff().gou("DAILYCOUNT", stageInfo.B().THEME);
+                PlayerTryCount tryCntInfo = MainDataManager.GetEquipCharManager().gou("DAILYCOUNT", stageInfo.B().THEME);
 
                 controller.setStageInfo(stageInfo);
                 controller.setTryCntInfo(tryCntInfo);
                 controller.setTeamButton(false);
                 controller.setDropTargetInfo(this.drop_info);
 
-                MainDataManager.gfh().B(true);
+                MainDataManager.GetQuestManager().B(true);
 
 
             }
@@ -153,12 +153,12 @@ public class DropInfoController : MonoBehaviour
 
         if (drop_info.DROP_TYPE == global::FIB.BADGE_MARKET || drop_info.DROP_TYPE == global::FIB.BLACK_MARKET)
         {
-            if ((drop_info.DROP_TYPE == global::FIB.BLACK_MARKET && !MainDataManager.gfn().gie("MARKET", 1)) ||
-                (drop_info.DROP_TYPE == global::FIB.BADGE_MARKET && !MainDataManager.gfn().gie("L_MARKET", 1)))
+            if ((drop_info.DROP_TYPE == global::FIB.BLACK_MARKET && !MainDataManager.GetStageManager().gie("MARKET", 1)) ||
+                (drop_info.DROP_TYPE == global::FIB.BADGE_MARKET && !MainDataManager.GetStageManager().gie("L_MARKET", 1)))
             {
                 return;
             }
-            bool isVisible = MainDataManager.gff().B(drop_info.DROP_TYPE, drop_info.DROP_ITEM_TYPE, drop_info.DROP_ITEM_IDX);
+            bool isVisible = MainDataManager.GetEquipCharManager().B(drop_info.DROP_TYPE, drop_info.DROP_ITEM_TYPE, drop_info.DROP_ITEM_IDX);
             
             MenuController menu = GameObject.Find("00_Common").GetComponent<MenuController>();
             if(menu != null && isVisible) {
@@ -168,13 +168,13 @@ public class DropInfoController : MonoBehaviour
 
         if (drop_info.DROP_TYPE == "BOSS_REWARD")
         {
-            bool dungeon_enter = MainDataManager.gfn().gie("STAGE", drop_info.DROP_IDX);
+            bool dungeon_enter = MainDataManager.GetStageManager().gie("STAGE", drop_info.DROP_IDX);
 
             if (dungeon_enter)
             {
-                Player_Stage stageInfo = MainDataManager.gfh().git(drop_info.DROP_IDX);
+                Player_Stage stageInfo = MainDataManager.GetQuestManager().git(drop_info.DROP_IDX);
 
-                MainDataManager.gfh().C(stageInfo);
+                MainDataManager.GetQuestManager().C(stageInfo);
                 GameObject.Find("00_Common").GetComponent<MenuController>().setBossLayer();
             }
             else
@@ -210,7 +210,7 @@ public class DropInfoController : MonoBehaviour
     {
         int stage_index = drop_info.DROP_IDX;
         if(last_stage < stage_index) {
-            List<global::Guide> guideList = MainDataManager.gfn().ghx(stage_index);
+            List<global::Guide> guideList = MainDataManager.GetStageManager().ghx(stage_index);
 
             bool hasPrefab = false;
             foreach(global::Guide guide in guideList) {
@@ -236,15 +236,15 @@ public class DropInfoController : MonoBehaviour
         StageInfoController controller = stageInfo.GetComponent<StageInfoController>();
         stageInfo.SetActive(true);
 
-        Player_Stage stage = MainDataManager.gfh().git(drop_info.DROP_IDX);
-        MainDataManager.gff().B(stage.THEME, ret => {
-            Player_Info playerInfo = MainDataManager.gff().B(stage.THEME, stage.STAGE);
+        Player_Stage stage = MainDataManager.GetQuestManager().git(drop_info.DROP_IDX);
+        MainDataManager.GetEquipCharManager().B(stage.THEME, ret => {
+            Player_Info playerInfo = MainDataManager.GetEquipCharManager().B(stage.THEME, stage.STAGE);
 
             controller.setStageInfo(stage, playerInfo);
             controller.setTeamButton(false);
             controller.setDropTargetInfo(this.drop_info);
 
-            MainDataManager.gfh().B(true);
+            MainDataManager.GetQuestManager().B(true);
         });
     }
 }

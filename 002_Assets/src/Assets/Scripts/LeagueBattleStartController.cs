@@ -42,7 +42,7 @@ public class LeagueBattleStartController : MonoBehaviour
 
         int search_price = (search_cost == 0 && searchCostLabel != null) ? System.Convert.ToInt32(searchCostLabel.text) : search_cost;
 
-        UserInfo user_info = MainDataManager.getDataInstance().getUserInfo();
+        UserInfo user_info = MainDataManager.instance.getUserInfo();
 
         bool bShield = false;
         if (bCheckShield)
@@ -147,8 +147,8 @@ public class LeagueBattleStartController : MonoBehaviour
         }
         else
         {
-            MainDataManager.getDataInstance().checkPVPKey(PVPKeyData.STEP.USE);
-            MainDataManager.getDataInstance().checkPVPKey(PVPKeyData.STEP.REQUEST);
+            MainDataManager.instance.checkPVPKey(PVPKeyData.STEP.USE);
+            MainDataManager.instance.checkPVPKey(PVPKeyData.STEP.REQUEST);
             setLeagueTarget();
         }
     }
@@ -194,7 +194,7 @@ public class LeagueBattleStartController : MonoBehaviour
 
             MainDataManager.getBattleInstance().setLeagueTargetInfo(leagueTarget);
 
-            MainDataManager.getInstance().getOtherBaseCamp(leagueTarget.USER_SEQ, setBaseCamp);
+            MainDataManager.instance.getOtherBaseCamp(leagueTarget.USER_SEQ, setBaseCamp);
         }
     }
 
@@ -202,8 +202,8 @@ public class LeagueBattleStartController : MonoBehaviour
     {
         if (result.RESULT == true)// 전투시작
         {
-            MainDataManager.getDataInstance().checkPVPKey(PVPKeyData.STEP.USE);
-            MainDataManager.getDataInstance().checkPVPKey(PVPKeyData.STEP.REQUEST);
+            MainDataManager.instance.checkPVPKey(PVPKeyData.STEP.USE);
+            MainDataManager.instance.checkPVPKey(PVPKeyData.STEP.REQUEST);
 
             setLeagueTarget();
         }
@@ -348,7 +348,7 @@ public class LeagueBattleStartController : MonoBehaviour
 
         MainDataManager.getBattleInstance().setLeagueTargetInfo(leagueTarget);
 
-        MainDataManager.getInstance().getOtherBaseCamp(leagueTarget.USER_SEQ, setBaseCamp);
+        MainDataManager.instance.getOtherBaseCamp(leagueTarget.USER_SEQ, setBaseCamp);
     }
 
 

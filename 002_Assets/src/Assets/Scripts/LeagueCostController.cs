@@ -11,7 +11,7 @@ public class LeagueCostController : MonoBehaviour {
 
     private void setCost()
     {
-        UserInfo userInfo = MainDataManager.getDataInstance().getUserInfo();
+        UserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         costLabel.text = userInfo.GOLD_COST + "";
     }

@@ -18,7 +18,7 @@ public class AttackUserController : MonoBehaviour
     {
         GameObject userdataMgr = GameObject.Find("UserInfoDataManager");
 		if( userdataMgr != null){
-			userDataMgr = MainDataManager.gff();
+			userDataMgr = MainDataManager.GetEquipCharManager();
             this.setAttackUserImg();
 		}
     }

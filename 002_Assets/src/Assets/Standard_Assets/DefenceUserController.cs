@@ -13,7 +13,7 @@ public class DefenceUserController : MonoBehaviour {
 	EU battleDataMgr;
 
 	void Start() {
-		battleDataMgr = MainDataManager.gfj();
+		battleDataMgr = MainDataManager.GetLeagueManager();
 		setDefenceUserImg();
 	}
 

@@ -12,13 +12,13 @@ public class HelperController : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        battleDataMgr = MainDataManager.gfj();
+        battleDataMgr = MainDataManager.GetLeagueManager();
         setHelperImg();
     }
 
     public void setHelperImg()
     {
-         UnitInfo castLegendInfo=MainDataManager.gfj().gce();
+         UnitInfo castLegendInfo=MainDataManager.GetLeagueManager().gce();
          if (castLegendInfo != null && castLegendInfo.IS_LEGEND)
          {
              if (legendSprite == null)

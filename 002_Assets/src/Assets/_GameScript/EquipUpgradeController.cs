@@ -32,7 +32,7 @@ public class EquipUpgradeController : MonoBehaviour
 
     void Start()
     {
-        MainDataManager.getInstance().addListener(MainDataManager.EventType.GOLD_CHAGE, this.gameObject, setGoldLabel);
+        MainDataManager.instance.addListener(MainDataManager.EventType.GOLD_CHAGE, this.gameObject, setGoldLabel);
     }
 
     public void setUpgradeSrcItem(UserItem user_item)
@@ -43,14 +43,14 @@ public class EquipUpgradeController : MonoBehaviour
 
         this.UpSrcEquipSprite.spriteName = user_item.SPRITE_NAME;
         this.UpSrcRankSlider.sliderValue = user_item.RANK / 7f;
-        MainDataManager.getInstance().getDropList("ITEM", user_item.ITEM_IDX, user_item.USER_ITEM_SEQ);
+        MainDataManager.instance.getDropList("ITEM", user_item.ITEM_IDX, user_item.USER_ITEM_SEQ);
         if (user_item.EQUIPED == true)
         {
             this.owner_unit_seq = user_item.OWNER_UNIT_SEQ;
         }
 
         this.selected_idx = 0;
-        this.recipe_list = MainDataManager.getInstance().getRecipe("ITEM", user_item.ITEM_IDX);
+        this.recipe_list = MainDataManager.instance.getRecipe("ITEM", user_item.ITEM_IDX);
         this.setRecipeList();
     }
 
@@ -62,9 +62,9 @@ public class EquipUpgradeController : MonoBehaviour
 
         this.UpSrcEquipSprite.spriteName = user_acc.SPRITE_NAME;
         this.UpSrcRankSlider.sliderValue = user_acc.RANK / 7f;
-        MainDataManager.getInstance().getDropList("ACCESSORY", user_acc.ACCESSORY_IDX, user_acc.USER_ACCESSORY_SEQ);
+        MainDataManager.instance.getDropList("ACCESSORY", user_acc.ACCESSORY_IDX, user_acc.USER_ACCESSORY_SEQ);
         this.selected_idx = 0;
-        this.recipe_list = MainDataManager.getInstance().getRecipe("ACCESSORY", user_acc.ACCESSORY_IDX);
+        this.recipe_list = MainDataManager.instance.getRecipe("ACCESSORY", user_acc.ACCESSORY_IDX);
         if (user_acc.EQUIPED == true)
         {
             this.owner_unit_seq = user_acc.OWNER_UNIT_SEQ;
@@ -119,7 +119,7 @@ public class EquipUpgradeController : MonoBehaviour
 
         if (recipe_type == "ITEM")
         {
-            Item result_item = MainDataManager.getInstance().getMasterItem(result_idx);
+            Item result_item = MainDataManager.instance.getMasterItem(result_idx);
 
             this.Material1Controller.setMaterial(recipe.RECIPE_SRC1, recipe.RECIPE_SRC1 != null && recipe.RECIPE_SRC1.SRC_TYPE == "ITEM" && recipe.RECIPE_SRC1.SRC_IDX == this.user_item.ITEM_IDX);
             this.Material2Controller.setMaterial(recipe.RECIPE_SRC2, recipe.RECIPE_SRC2 != null && recipe.RECIPE_SRC2.SRC_TYPE == "ITEM" && recipe.RECIPE_SRC2.SRC_IDX == this.user_item.ITEM_IDX);
@@ -129,7 +129,7 @@ public class EquipUpgradeController : MonoBehaviour
 
         if (recipe_type == "ACCESSORY")
         {
-            Accessory result_acc = MainDataManager.getInstance().getMasterAccessory(result_idx);
+            Accessory result_acc = MainDataManager.instance.getMasterAccessory(result_idx);
 
             this.Material1Controller.setMaterial(recipe.RECIPE_SRC1, recipe.RECIPE_SRC1 != null && recipe.RECIPE_SRC1.SRC_TYPE == "ACCESSORY" && recipe.RECIPE_SRC1.SRC_IDX == this.user_acc.ACCESSORY_IDX);
             this.Material2Controller.setMaterial(recipe.RECIPE_SRC2, recipe.RECIPE_SRC2 != null && recipe.RECIPE_SRC2.SRC_TYPE == "ACCESSORY" && recipe.RECIPE_SRC2.SRC_IDX == this.user_acc.ACCESSORY_IDX);
@@ -146,7 +146,7 @@ public class EquipUpgradeController : MonoBehaviour
     }
 
     void setGoldLabel(){
-        SystemData system_data = MainDataManager.getInstance().system_data;
+        SystemData system_data = MainDataManager.instance.system_data;
         this.OwnGoldLabel.text = string.Format("{0:#,0}", system_data.GOLD);
     }
 
@@ -185,7 +185,7 @@ public class EquipUpgradeController : MonoBehaviour
             return;
         }
 
-        SystemData system_data = MainDataManager.getInstance().system_data;
+        SystemData system_data = MainDataManager.instance.system_data;
         if (selectedRecipe.COST_TYPE == "GOLD")
         {
             if (system_data.GOLD < selectedRecipe.COST)
@@ -222,7 +222,7 @@ public class EquipUpgradeController : MonoBehaviour
             }
         }
 
-        int item_inven_count = MainDataManager.getInstance().getInvenMax();
+        int item_inven_count = MainDataManager.instance.getInvenMax();
 
         if (system_data.ITEM_COUNT > item_inven_count - 1)
         {
@@ -253,7 +253,7 @@ public class EquipUpgradeController : MonoBehaviour
 
         Effect.GetComponent<Animation>().Play();
 
-        MainDataManager.getInstance().doRecipe(recipe.RECIPE_IDX, true, cbDoRecipe);
+        MainDataManager.instance.doRecipe(recipe.RECIPE_IDX, true, cbDoRecipe);
     }
 
     private void cbDoRecipe(RetDoRecipe ret)
@@ -262,22 +262,22 @@ public class EquipUpgradeController : MonoBehaviour
         {
             Effect.SendMessage("setRecipeEnd");
 
-            MainDataManager.getInstance().sendEvent(MainDataManager.EventType.INVEN_CHAGE);
+            MainDataManager.instance.sendEvent(MainDataManager.EventType.INVEN_CHAGE);
 
-            string recipeType = MainDataManager.getInstance().getLastRecipeResultType();
+            string recipeType = MainDataManager.instance.getLastRecipeResultType();
 
             if (recipeType == "ITEM")
             {
-                long result_equip_seq = MainDataManager.getInstance().getLastDoItemRecipeResultEquipSeq();
+                long result_equip_seq = MainDataManager.instance.getLastDoItemRecipeResultEquipSeq();
                 long sel_unit_seq = owner_unit_seq;
                 TDebug.Trace("RESULT_EQUIP_SEQ : " + result_equip_seq);
                 TDebug.Trace("sel_unit_seq : " + sel_unit_seq);
-                UserItem result_item = MainDataManager.getInstance().getDoItemRecipeResultEquipInfo(result_equip_seq);
+                UserItem result_item = MainDataManager.instance.getDoItemRecipeResultEquipInfo(result_equip_seq);
 
-                UnitInfo cur_unit_info = MainDataManager.getInstance().getUnitInfoByUnitSeq(sel_unit_seq);
+                UnitInfo cur_unit_info = MainDataManager.instance.getUnitInfoByUnitSeq(sel_unit_seq);
                 if (cur_unit_info != null && result_item.RANK <= cur_unit_info.RANK)
                 {
-                    MainDataManager.getInstance().setEquipChange(result_equip_seq, sel_unit_seq, slot_idx,
+                    MainDataManager.instance.setEquipChange(result_equip_seq, sel_unit_seq, slot_idx,
                         delegate (RetValue ret1)
                         {
                             if (UnityEngine.GameObject.Find("04_Team") != null)
@@ -287,12 +287,12 @@ public class EquipUpgradeController : MonoBehaviour
                             }
                             if (GameObject.Find("06_01_Inventory") != null)
                             {
-                                result_item = MainDataManager.getInstance().getDoItemRecipeResultEquipInfo(result_equip_seq);
+                                result_item = MainDataManager.instance.getDoItemRecipeResultEquipInfo(result_equip_seq);
                                 SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_01_Inventory/Left/Info_Equipment").SendMessage("setUserItem", result_item);
                             }
                             if (GameObject.Find("06_New_Inventory") != null)
                             {
-                                result_item = MainDataManager.getInstance().getDoItemRecipeResultEquipInfo(result_equip_seq);
+                                result_item = MainDataManager.instance.getDoItemRecipeResultEquipInfo(result_equip_seq);
                                 SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserItem", result_item);
                             }
                         }
@@ -311,7 +311,7 @@ public class EquipUpgradeController : MonoBehaviour
                     }
                     if (GameObject.Find("06_New_Inventory") != null)
                     {
-                        result_item = MainDataManager.getInstance().getDoItemRecipeResultEquipInfo(result_equip_seq);
+                        result_item = MainDataManager.instance.getDoItemRecipeResultEquipInfo(result_equip_seq);
                         SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserItem", result_item);
                     }
                 }
@@ -319,14 +319,14 @@ public class EquipUpgradeController : MonoBehaviour
 
             if (recipeType == "ACCESSORY")
             {
-                long result_equip_seq = MainDataManager.getInstance().getLastDoItemRecipeResultEquipSeq();
+                long result_equip_seq = MainDataManager.instance.getLastDoItemRecipeResultEquipSeq();
                 long sel_unit_seq = owner_unit_seq;
-                UserAccessory result_acc = MainDataManager.getInstance().getDoItemRecipeResultAccessoryInfo(result_equip_seq);
+                UserAccessory result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
 
-                UnitInfo cur_unit_info = MainDataManager.getInstance().getUnitInfoByUnitSeq(sel_unit_seq);
+                UnitInfo cur_unit_info = MainDataManager.instance.getUnitInfoByUnitSeq(sel_unit_seq);
                 if (cur_unit_info != null && result_acc.RANK <= cur_unit_info.RANK)
                 {
-                    MainDataManager.getInstance().setAccessoryChange(result_equip_seq, sel_unit_seq, UnitInfo.SLOT_ACCESSORY,
+                    MainDataManager.instance.setAccessoryChange(result_equip_seq, sel_unit_seq, UnitInfo.SLOT_ACCESSORY,
                         delegate (RetValue ret1)
                         {
                             if (UnityEngine.GameObject.Find("04_Team") != null)
@@ -336,12 +336,12 @@ public class EquipUpgradeController : MonoBehaviour
                             }
                             if (GameObject.Find("06_01_Inventory") != null)
                             {
-                                result_acc = MainDataManager.getInstance().getDoItemRecipeResultAccessoryInfo(result_equip_seq);
+                                result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
                                 SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_01_Inventory/Left/Info_Equipment").SendMessage("setUserAccessory", result_acc);
                             }
                             if (GameObject.Find("06_New_Inventory") != null)
                             {
-                                result_acc = MainDataManager.getInstance().getDoItemRecipeResultAccessoryInfo(result_equip_seq);
+                                result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
                                 SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserAccessory", result_acc);
                             }
                         }
@@ -360,7 +360,7 @@ public class EquipUpgradeController : MonoBehaviour
                     }
                     if (GameObject.Find("06_New_Inventory") != null)
                     {
-                        result_acc = MainDataManager.getInstance().getDoItemRecipeResultAccessoryInfo(result_equip_seq);
+                        result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
                         SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserAccessory", result_acc);
                     }
                 }

@@ -21,26 +21,26 @@ public class CheckSelectMatchController : MonoBehaviour {
 	
 	private void checkLeagueNew() {
 		bool isNew = false;
-		var league = MainDataManager.GetInstance().getLeague("LEAGUE");
+		var league = MainDataManager.instance.getLeague("LEAGUE");
 		if (league != null) {
-			isNew = MainDataManager.GetInstance().isJoin(league);
+			isNew = MainDataManager.instance.isJoin(league);
 		}
 		
 		leagueNewIconObject.SetActive(isNew);
 	}
 	
 	private void checkArenaNew() {
-		if (!MainDataManager.GetInstance().isArenaEnable() || MainDataManager.GetInstance().getArenaOpenRule().STRING_VALUE == "NEVER") {
+		if (!MainDataManager.instance.isArenaEnable() || MainDataManager.instance.getArenaOpenRule().STRING_VALUE == "NEVER") {
 			arenaNewIconObject.SetActive(false);
 			return;
 		}
 		
-		if (MainDataManager.GetInstance().getArenaOpenTerm() < 0) {
+		if (MainDataManager.instance.getArenaOpenTerm() < 0) {
 			arenaNewIconObject.SetActive(true);
 			return;
 		}
 		
-		TimeSpan remainSpan = new TimeSpan(0, 0, 0, MainDataManager.GetInstance().getArenaOpenTerm(), 0) - (DateTime.Now - MainDataManager.GetInstance().getArenaStartTime());
+		TimeSpan remainSpan = new TimeSpan(0, 0, 0, MainDataManager.instance.getArenaOpenTerm(), 0) - (DateTime.Now - MainDataManager.instance.getArenaStartTime());
 		
 		if (remainSpan.Days < 0 || remainSpan.Hours < 0 || remainSpan.Minutes < 0 || remainSpan.Seconds < 0) {
 			arenaNewIconObject.SetActive(true);

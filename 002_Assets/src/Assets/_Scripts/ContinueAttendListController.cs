@@ -11,8 +11,8 @@ public class ContinueAttendListController : MonoBehaviour {
 	private User_Attend uae = null;
 
 	void Start () {
-		MainDataManager.GetInstance().add(Protocol.CHANGE.INBOX_RECIEVE, gameObject, new Protocol.CHANGE.Callback( () => {
-			MainDataManager.GetInstance().getAttendInfo(setUserAttendEvent);
+		MainDataManager.instance.add(Protocol.CHANGE.INBOX_RECIEVE, gameObject, new Protocol.CHANGE.Callback( () => {
+			MainDataManager.instance.getAttendInfo(setUserAttendEvent);
 		}));
 	}
 
@@ -21,15 +21,15 @@ public class ContinueAttendListController : MonoBehaviour {
 		slotDic = null;
 		uae = null;
 		CommonFunction.setEnableButtons(AttendGrid, false);
-		MainDataManager.GetInstance().getNormalAttendRewardList(setAttendRewardList);
-		MainDataManager.GetInstance().getAttendInfo(setUserAttendEvent);
+		MainDataManager.instance.getNormalAttendRewardList(setAttendRewardList);
+		MainDataManager.instance.getAttendInfo(setUserAttendEvent);
 	}
 
 	void OnDisable ()
 	{
-		if (MainDataManager.GetInstance().isPenddingAchievement())
+		if (MainDataManager.instance.isPenddingAchievement())
 		{
-			MainDataManager.GetInstance().setPenddingAchievement (false);
+			MainDataManager.instance.setPenddingAchievement (false);
 			Debug.LogWarning("QUEST");
 			GameObject.Find("00_Common").SendMessage("showQuestPopup");
 			GameObject.Find ("99_PopUp/03_Center_PopUp").SendMessage("DelayCheckAchievement");

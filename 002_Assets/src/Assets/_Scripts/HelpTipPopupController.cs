@@ -6,7 +6,7 @@ public class HelpTipPopupController : MonoBehaviour {
 	public UILabel DescLabel;
 	
 	public void setHelpTipKey(string key) {
-		Helptip ht = MainDataManager.GetInstance().getHelptip(key);
+		Helptip ht = MainDataManager.instance.getHelptip(key);
 		
 		if (ht != null) {
 			TitleLabel.text = ht.TITLE.Localize();

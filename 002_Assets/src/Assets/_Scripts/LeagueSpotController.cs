@@ -23,12 +23,12 @@ public class LeagueSpotController : MonoBehaviour {
 	}
 
 	public void _buySpot() {
-		MainDataManager.GetInstance().purchaseStore("Payment");
+		MainDataManager.instance.purchaseStore("Payment");
 	}
 
 	private void _buySpotEnd(Result ret) {
 		if (ret.RESULT) {
-			MainDataManager.GetInstance().clearCache(Protocol.CACHE.GM_JSON);
+			MainDataManager.instance.clearCache(Protocol.CACHE.GM_JSON);
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert("구매하신 상품들이 메시지로 발송되었습니다.".Localize(), closePopup);
 		} else {
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert("구매 중 오류가 발생했습니다.".Localize(), closePopup);
@@ -36,7 +36,7 @@ public class LeagueSpotController : MonoBehaviour {
 	}
 
 	public void showSpot() {
-		product_seq = MainDataManager.GetInstance().getMainData().getArenaEnterKind("LEAGUE");
+		product_seq = MainDataManager.instance.getMainData().getArenaEnterKind("LEAGUE");
 		string config_key = "PURCHASE_SRP_LEAGUE_" + product_seq + "_" ;
 		config_key += "AOS";
 		config_key += "_IMG";
@@ -46,7 +46,7 @@ public class LeagueSpotController : MonoBehaviour {
 	private void _showProduct(datalib.ResGetConfig.CONFIG_ROW result) {
 		string url = result.STRING_VALUE;
 		if (!string.IsNullOrEmpty(url)) {
-			product = MainDataManager.GetInstance().getStoreProduct(store_seq, product_seq);
+			product = MainDataManager.instance.getStoreProduct(store_seq, product_seq);
 			CommonFunction.changeWWWTexture(imageTexture, url, true);
 			gameObject.SetActive(true);
 		}

@@ -32,7 +32,7 @@ public class LogCheckController : MonoBehaviour {
 	}
 
 	private void checkLoginReady() {
-		MainDataManager.GetInstance().getServerNextLoginReadyTime(cbLoginReady);
+		MainDataManager.instance.getServerNextLoginReadyTime(cbLoginReady);
 	}
 
 	public void cbLoginReady(int expire_sec) {
@@ -69,10 +69,10 @@ public class LogCheckController : MonoBehaviour {
 	public void checkLog() {
 		stopLoginReady();
 
-		MainDataManager.GetInstance().getFindBattleLog(showList);
-		MainDataManager.GetInstance().getBeHelpedLog(showHelp);
+		MainDataManager.instance.getFindBattleLog(showList);
+		MainDataManager.instance.getBeHelpedLog(showHelp);
 
-		long userSeq = MainDataManager.GetInstance().getMainData().USER_SEQ;
+		long userSeq = MainDataManager.instance.getMainData().USER_SEQ;
 		int value = PlayerPrefs.GetInt("TUTORIAL_" + userSeq);
 		if (value == -99) {
 			checkAttend();
@@ -82,8 +82,8 @@ public class LogCheckController : MonoBehaviour {
 	public void showList(List<AttackLog> leagueList) {
 		if (GameObject.Find("NoDefenceLog") == null) {
 			if (leagueList.Count > 0) {
-				MainDataManager.GetInstance().setFindBattleLogData(leagueList);
-				MainDataManager.GetInstance().getUserLeagueInfoMap(cbGetUserLeagueInfo);
+				MainDataManager.instance.setFindBattleLogData(leagueList);
+				MainDataManager.instance.getUserLeagueInfoMap(cbGetUserLeagueInfo);
 			}
 
 		}
@@ -117,7 +117,7 @@ public class LogCheckController : MonoBehaviour {
 	
 	public void setLastLogin() {
 		if (is1 && is2) {
-			MainDataManager.GetInstance().setLastLogin(firstLogin);
+			MainDataManager.instance.setLastLogin(firstLogin);
 		}
 	}
 	
@@ -134,7 +134,7 @@ public class LogCheckController : MonoBehaviour {
 	}
 	
 	public void checkAttend() {
-		MainDataManager.GetInstance().getAttendInfo("EVENT", _checkEventAttend);
+		MainDataManager.instance.getAttendInfo("EVENT", _checkEventAttend);
 	}
 
 	/**
@@ -181,13 +181,13 @@ public class LogCheckController : MonoBehaviour {
 	public void checkNormalAttend()
 	{
 		is_manual_check_attend = false;
-		MainDataManager.GetInstance().getAttendInfo("NORMAL", _checkAttend);
+		MainDataManager.instance.getAttendInfo("NORMAL", _checkAttend);
 	}
 
 	private void checkManualAttend() {
 		if (check_block) return;
 		is_manual_check_attend = true;
-		MainDataManager.GetInstance().getAttendInfo("NORMAL", _checkAttend);
+		MainDataManager.instance.getAttendInfo("NORMAL", _checkAttend);
 		check_block = true;
 		Utils.DelayCallUnityThread(this, () => { check_block = false; }, 1f);
 

@@ -36,7 +36,7 @@ public class MonsterPopupController : MonoBehaviour {
 	}
 	
 	public void sellHero() {
-		MainDataManager.GetInstance().getSellHeroInfo(unit.UNIT_SEQ, _sellHero);
+		MainDataManager.instance.getSellHeroInfo(unit.UNIT_SEQ, _sellHero);
 	}
 	
 	public void _sellHero(SellHeroInfo_BR br) {
@@ -44,7 +44,7 @@ public class MonsterPopupController : MonoBehaviour {
 	}
 
 	public void doSellHero() {
-		MainDataManager.GetInstance().sellHero(unit.UNIT_SEQ, selledHero);
+		MainDataManager.instance.sellHero(unit.UNIT_SEQ, selledHero);
 	}
 
 	public void selledHero(Result ret) {

@@ -82,7 +82,7 @@ namespace A
                         this.Notify(BaseCampEvent.MyBaseCampChanged);
                     }
                     this.Refresh(RefreshTarget.List);
-                    MainDataManager.gff().B(MEB.VBB.C);
+                    MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
                 }
             }, null);
         }
@@ -111,7 +111,7 @@ namespace A
             if (c.RESULT)
             {
                 this.RequestUpdatedBaseCamp(c.RESULT_CODE, callback);
-                MainDataManager.gff().B(MEB.VBB.C);
+                MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
             }
         }
 
@@ -244,7 +244,7 @@ namespace A
             {
                 this.Refresh(RefreshTarget.MyBaseCamp);
                 this.Refresh(RefreshTarget.List);
-                MainDataManager.gff().B(MEB.VBB.C);
+                MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
             }
         }
 

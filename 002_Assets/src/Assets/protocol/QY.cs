@@ -163,7 +163,7 @@ public sealed class QY:FU{
 		string battleHash;
 		using (SHA1 sha = SHA1.Create())
 		{
-			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + global::MainDataManager.gfj().gdc()));
+			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + global::MainDataManager.GetLeagueManager().gdc()));
 			battleHash = GameExtensions.ToHex(hash);
 		}
 		
@@ -172,12 +172,12 @@ public sealed class QY:FU{
 		request.B("stage", stage);
 		request.B("alive_myunit_cnt", aliveCount);
 		request.B("clear_time", clearTime);
-		request.C("battle_id", global::MainDataManager.gfj().gdc());
+		request.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 		request.C("battle_id2", battleHash);
 		request.C("ct", ct);
 		request.B("grade", grade);
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
-		request.B<string> (delegate(string response){GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();global::MainDataManager.gff().B(MEB.VBB.G);}, 2f);
+		request.B<string> (delegate(string response){GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.GetEquipCharManager().M();global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);}, 2f);
 			callback(ParseBattleEnd(response));},delegate(string response){TO.C(response);this.RetryStageVictory(theme,stage,grade,aliveCount,clearTime,ct,callback);});
 	}
 	private void RetryStageVictory(int theme, int stage, int grade, int aliveCount, int clearTime, string ct, VX callback)
@@ -185,7 +185,7 @@ public sealed class QY:FU{
 		string battleHash;
 		using (SHA1 sha = SHA1.Create())
 		{
-			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + global::MainDataManager.gfj().gdc()));
+			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + global::MainDataManager.GetLeagueManager().gdc()));
 			battleHash = GameExtensions.ToHex(hash);
 		}
 		QP request = new QP("battle/stage_victory2");
@@ -193,16 +193,16 @@ public sealed class QY:FU{
 		request.B("stage", stage);
 		request.B("alive_myunit_cnt", aliveCount);
 		request.B("clear_time", clearTime);
-		request.C("battle_id", global::MainDataManager.gfj().gdc());
+		request.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 		request.C("battle_id2", battleHash);
 		request.C("ct", ct);
 		request.B("grade", grade);
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
 		request.B<string> (delegate(string response){
-			GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);
-			global::MainDataManager.gff().B(MEB.VBB.G);callback(ParseBattleEnd(response));},delegate(string response){
-			GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);
-			global::MainDataManager.gff().B(MEB.VBB.G);callback(ParseBattleEnd(response));});
+			GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.GetEquipCharManager().M();}, 2f);
+			global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);callback(ParseBattleEnd(response));},delegate(string response){
+			GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.GetEquipCharManager().M();}, 2f);
+			global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);callback(ParseBattleEnd(response));});
 	}
 	
 	
@@ -211,7 +211,7 @@ public sealed class QY:FU{
 		QP request = new QP("battle/raid_stage");
 		request.B("stage", stage);
 		request.C("use_gem", useGem?"Y":"N");
-		request.B<string> (delegate(string response) {GLB raid = JsonMapper.ToObject<GLB> (response);global::MainDataManager.gff().B(MEB.VBB.D);global::MainDataManager.gff().B(MEB.VBB.C);global::MainDataManager.gff().B(MEB.VBB.G);
+		request.B<string> (delegate(string response) {GLB raid = JsonMapper.ToObject<GLB> (response);global::MainDataManager.GetEquipCharManager().B(MEB.VBB.D);global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 			bool hasHero = false;
 			bool hasItem = false;
 			bool hasAccessory = false;
@@ -231,11 +231,11 @@ public sealed class QY:FU{
 					hasAccessory = true;
 			}
 			if(hasHero)
-				global::MainDataManager.gfg().B(delegate(VLB refreshed) {});
+				global::MainDataManager.GetBattleManager().B(delegate(VLB refreshed) {});
 			if(hasItem)
-				global::MainDataManager.gfg().C(delegate(VLB refreshed) {});
+				global::MainDataManager.GetBattleManager().C(delegate(VLB refreshed) {});
 			if(hasAccessory)
-				global::MainDataManager.gfg().D(delegate(VLB refreshed) {});
+				global::MainDataManager.GetBattleManager().D(delegate(VLB refreshed) {});
 			callback(raid);
 	}, null);
 
@@ -246,10 +246,10 @@ public sealed class QY:FU{
 		
 		if(result.IS_REFRESH_TRY_CNT)
 		{
-			global::MainDataManager.gff().B(MEB.VBB.H);
+			global::MainDataManager.GetEquipCharManager().B(MEB.VBB.H);
 		}
 		
-		global::MainDataManager.gff().Z();
+		global::MainDataManager.GetEquipCharManager().Z();
 		
 		return result;
 	}
@@ -259,7 +259,7 @@ public sealed class QY:FU{
 		string battleHash;
 		using (SHA1 sha = SHA1.Create())
 		{
-			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + "_" + killCount + global::MainDataManager.gfj().gdc()));
+			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + "_" + killCount + global::MainDataManager.GetLeagueManager().gdc()));
 			battleHash = GameExtensions.ToHex(hash);
 		}
 		
@@ -268,11 +268,11 @@ public sealed class QY:FU{
 		request.B("stage", stage);
 		request.B("grade", grade);
 		request.B("clear_time", clearTime);
-		request.C("battle_id", global::MainDataManager.gfj().gdc());
+		request.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 		request.C("battle_id2", battleHash);
 		request.B("alpha", HK.ftw(global::BattleScript.instance.Q()));
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
-		request.B<string> (delegate(string response){global::MainDataManager.gfg().B(delegate(VLB refreshed) {});global::MainDataManager.gff().B(MEB.VBB.G);callback(this.gip(response));}, delegate(string response){TO.C(response);this.C(theme,stage,grade,clearTime,killCount,callback);});
+		request.B<string> (delegate(string response){global::MainDataManager.GetBattleManager().B(delegate(VLB refreshed) {});global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);callback(this.gip(response));}, delegate(string response){TO.C(response);this.C(theme,stage,grade,clearTime,killCount,callback);});
 	}
 	
 	public void C(int theme, int stage, int grade, int clearTime, int killCount, YX callback)
@@ -280,7 +280,7 @@ public sealed class QY:FU{
 		string battleHash;
 		using (SHA1 sha = SHA1.Create())
 		{
-			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + "_" + killCount + global::MainDataManager.gfj().gdc()));
+			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + grade + "_" + killCount + global::MainDataManager.GetLeagueManager().gdc()));
 			battleHash = GameExtensions.ToHex(hash);
 		}
 		
@@ -289,19 +289,19 @@ public sealed class QY:FU{
 		request.B("stage", stage);
 		request.B("grade", grade);
 		request.B("clear_time", clearTime);
-		request.C("battle_id", global::MainDataManager.gfj().gdc());
+		request.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 		request.C("battle_id2", battleHash);
 		request.B("alpha", HK.ftw(global::BattleScript.instance.Q()));
 		request.C("bsd", HK.B(global::BattleScript.instance.Q()));
-		request.B<string> (delegate(string response){global::MainDataManager.gfg().B(delegate(VLB refreshed) {});global::MainDataManager.gff().B(MEB.VBB.G);callback(this.gip(response));}, delegate(string response){global::MainDataManager.gfg().B(delegate(VLB refreshed) {});global::MainDataManager.gff().B(MEB.VBB.G);callback(this.gip(response));});
+		request.B<string> (delegate(string response){global::MainDataManager.GetBattleManager().B(delegate(VLB refreshed) {});global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);callback(this.gip(response));}, delegate(string response){global::MainDataManager.GetBattleManager().B(delegate(VLB refreshed) {});global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);callback(this.gip(response));});
 	}
 
 	public KLB gip(string json)
 	{
-		global::MainDataManager.gfj().G(string.Empty);
+		global::MainDataManager.GetLeagueManager().G(string.Empty);
 		KLB result = JsonMapper.ToObject<KLB>(json);
 		
-		MNB infinite = global::MainDataManager.gff().gms();
+		MNB infinite = global::MainDataManager.GetEquipCharManager().gms();
 		infinite.RESET_AT = result.RESET_AT;
 		infinite.MAX_KILL = result.MAX_KILL;
 		
@@ -314,7 +314,7 @@ public sealed class QY:FU{
 		string battleHash;
 		using (SHA1 sha = SHA1.Create())
 		{
-			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + global::MainDataManager.gfj().gdc()));
+			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + global::MainDataManager.GetLeagueManager().gdc()));
 			battleHash = GameExtensions.ToHex(hash);
 		}
 		
@@ -323,7 +323,7 @@ public sealed class QY:FU{
 		request.B("stage", stage);
 		request.B("wave", wave);
 		request.B("clear_time", clearTime);
-		request.C("battle_id", global::MainDataManager.gfj().gdc());
+		request.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 		request.C("battle_id2", battleHash);
 		request.C("ct", ct);
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
@@ -334,7 +334,7 @@ public sealed class QY:FU{
 		string battleHash;
 		using (SHA1 sha = SHA1.Create())
 		{
-			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + global::MainDataManager.gfj().gdc()));
+			byte[] hash = sha.ComputeHash(System.Text.Encoding.UTF8.GetBytes("SQ" + global::MainDataManager.GetLeagueManager().gdc()));
 			battleHash = GameExtensions.ToHex(hash);
 		}
 		
@@ -343,11 +343,11 @@ public sealed class QY:FU{
 		request.B("stage", stage);
 		request.B("wave", wave);
 		request.B("clear_time", clearTime);
-		request.C("battle_id", global::MainDataManager.gfj().gdc());
+		request.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 		request.C("battle_id2", battleHash);
 		request.C("ct", ct);
 		request.C("bsd", HK.B(global::BattleScript.instance.Q()));
-		request.B<string> (delegate(string response){GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);callback(this.ParseBattleEnd(response));}, delegate(string response){GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();}, 2f);callback(this.ParseBattleEnd(response));});
+		request.B<string> (delegate(string response){GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.GetEquipCharManager().M();}, 2f);callback(this.ParseBattleEnd(response));}, delegate(string response){GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.GetEquipCharManager().M();}, 2f);callback(this.ParseBattleEnd(response));});
 	}
 
 	public bool gis(int key)
@@ -649,10 +649,10 @@ public sealed class QY:FU{
 			if (string.IsNullOrEmpty(state.RESET_TYPE))
 				continue;
  
-			ResetTimeInfo reset = global::MainDataManager.gff().gnb(state.RESET_TYPE);
+			ResetTimeInfo reset = global::MainDataManager.GetEquipCharManager().gnb(state.RESET_TYPE);
 			if (reset == null || reset.GetRemainingTime().TotalSeconds < 0.0)
 			{
-				global::MainDataManager.gff().J();
+				global::MainDataManager.GetEquipCharManager().J();
 				needsReload = true;
 				break;
 			}

@@ -52,8 +52,8 @@ public class RuneSettingController : MonoBehaviour {
 		RuneListController rlc  = RR.B ("99_PopUp/03_Center_PopUp/Popup_Rune/RuneList").GetComponent<RuneListController> ();
 		rlc.setTutorialList ();
 
-		int master_rune_idx = MainDataManager.gfl().gjj ();
-		RuneInfo master_rune = MainDataManager.gfl().gjh(master_rune_idx);
+		int master_rune_idx = MainDataManager.GetSpecialCharManager().gjj ();
+		RuneInfo master_rune = MainDataManager.GetSpecialCharManager().gjh(master_rune_idx);
 		runeDescLabel.text = MR.B (runeDescLabel.text).Replace ("_RUNE_NAME_", master_rune.NAME);
 
 		tutorialLayers [0].SetActive (false);

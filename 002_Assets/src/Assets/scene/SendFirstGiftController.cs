@@ -4,7 +4,7 @@ public class SendFirstGiftController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		MainDataManager.gfo ().C (_next);
+		MainDataManager.GetToolManager ().C (_next);
 	}
 
 	void _next(VLB result ){

@@ -18,9 +18,9 @@ public partial class TutorialController : MonoBehaviour {
 	void OnEnable () {
 		if(!MainDataManager.is_started){
 			if(FX.chm){
-				if(MainDataManager.gfp().mLoginType != LCK.DDB){
+				if(MainDataManager.GetFirebaseManager().mLoginType != LCK.DDB){
 					PlayerPrefsUtil.SetInt ("CHECK_LEAD_LINE", 1, true);
-					MainDataManager.gfp().B(() =>
+					MainDataManager.GetFirebaseManager().B(() =>
 					{
 						PlayerPrefsUtil.DeleteKey ("CHECK_LEAD_LINE", true);
 						checkTutorial();
@@ -47,8 +47,8 @@ public partial class TutorialController : MonoBehaviour {
 			return;
 		}
 
-		if(MainDataManager.gfo() != null){
-			MainDataManager.gfo ().B (doTutorial);
+		if(MainDataManager.GetToolManager() != null){
+			MainDataManager.GetToolManager ().B (doTutorial);
 		}else{
 			GameExtensions.InvokeDelayed (this, checkTutorial, 1f);
 		}
@@ -61,9 +61,9 @@ public partial class TutorialController : MonoBehaviour {
 		nowTutorial = tutorial;
 		if(tutorial.MAIN_TUTO_IDX == 0){
 			if(tutorial.SUB_TUTO_IDX == -10){
-				long uSEQ = MainDataManager.gff().gmq().USER_SEQ;
+				long uSEQ = MainDataManager.GetEquipCharManager().gmq().USER_SEQ;
 				PlayerPrefsUtil.SetInt ("TUTORIAL_" + uSEQ , 1, false);
-				MainDataManager.gfo().C(0, 1, "DOING", (r) =>{
+				MainDataManager.GetToolManager().C(0, 1, "DOING", (r) =>{
 				});
 				tutorial.SUB_TUTO_IDX = 1;
 			}
@@ -87,12 +87,12 @@ public partial class TutorialController : MonoBehaviour {
 		if(is_t){
 			is_t = false;
 			// CHECK BUTTON
-			MainDataManager.gfo().C(nowTutorial.MAIN_TUTO_IDX, nowTutorial.NEXT_TUTO_IDX, doTutorial);
+			MainDataManager.GetToolManager().C(nowTutorial.MAIN_TUTO_IDX, nowTutorial.NEXT_TUTO_IDX, doTutorial);
 			if(nowTutorial.NEXT_TUTO_IDX == -99){
 				GameObject lastTutorial =  FindChild(gameObject, nowTutorial.MAIN_TUTO_IDX + "");
 				if(lastTutorial != null){
 					Destroy(lastTutorial);
-					MainDataManager.gfo().gjk ();
+					MainDataManager.GetToolManager().gjk ();
 				}
 
 				checkTutorial2 ();
@@ -102,17 +102,17 @@ public partial class TutorialController : MonoBehaviour {
 	}
 
 	public void endTutorial(){
-		MainDataManager.gfo ().B (nowTutorial.MAIN_TUTO_IDX, (result) => {
+		MainDataManager.GetToolManager ().B (nowTutorial.MAIN_TUTO_IDX, (result) => {
 			GameObject lastTutorial =  FindChild(gameObject, nowTutorial.MAIN_TUTO_IDX + "");
 			if(lastTutorial != null){
 				Destroy( lastTutorial );
-				MainDataManager.gfo ().gjk ();
+				MainDataManager.GetToolManager ().gjk ();
 			}
 		});
 	}
 
 	void checkTutorial2(){
-		long uSEQ = MainDataManager.gff ().gmq().USER_SEQ;
+		long uSEQ = MainDataManager.GetEquipCharManager ().gmq().USER_SEQ;
 		int tuto = 0;
 		if(nowTutorial != null){
 			tuto = nowTutorial.SUB_TUTO_IDX;
@@ -134,7 +134,7 @@ public partial class TutorialController : MonoBehaviour {
 			oldManager.SendMessage ("DestoryThis");
 		}
 
-		long uSEQ = MainDataManager.gff ().gmq().USER_SEQ;
+		long uSEQ = MainDataManager.GetEquipCharManager ().gmq().USER_SEQ;
 		int tuto = PlayerPrefsUtil.GetInt ( "TUTORIAL_" + uSEQ );
 		if(tuto < 0){
 			return;

@@ -8,7 +8,7 @@ public class UserNameDisplayController : MonoBehaviour {
 	void OnEnable () {
 		if(userNameLabel != null){
 			string text = MR.B ("[208000]_NAME_[-]님 이군요.");
-			UserLoginInfo user = MainDataManager.gff ().gmq();
+			UserLoginInfo user = MainDataManager.GetEquipCharManager ().gmq();
 			userNameLabel.text = text.Replace("_NAME_", user.USER_NAME);
 		}
 	}

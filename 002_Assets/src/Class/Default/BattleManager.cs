@@ -64,7 +64,7 @@ namespace A
 					request.battleId = ahh;
 					request.authToken = BR.gbh();
 					request.autoJobSkill = false;
-					request.runeSkillIndex = MainDataManager.gfl().gjj();
+					request.runeSkillIndex = MainDataManager.GetSpecialCharManager().gjj();
 					string json = JsonMapper.ToJson(request);
 					socket.B('I', GameExtensions.ToUtf8Bytes(json));
 					if (resultSender != null)
@@ -102,11 +102,11 @@ namespace A
 							{
 								if (ahi)
 								{
-									MainDataManager.gfj().N();
+									MainDataManager.GetLeagueManager().N();
 								}
 								else
 								{
-									MainDataManager.gfj().M();
+									MainDataManager.GetLeagueManager().M();
 								}
 							}
 							else

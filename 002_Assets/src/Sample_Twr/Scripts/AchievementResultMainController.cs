@@ -33,7 +33,7 @@ public class AchievementResultMainController : MonoBehaviour
     public void setAchievement(UserAchievement user_achiev)
     {
         this.param_ua = user_achiev;
-        MainDataManager.gff().B(user_achiev);
+        MainDataManager.GetEquipCharManager().B(user_achiev);
         this.show = true;
         if (this.done_list == null)
         {
@@ -60,7 +60,7 @@ public class AchievementResultMainController : MonoBehaviour
 
     public void drawDone()
     {
-        UserAchievement pending = MainDataManager.gff().gmz();
+        UserAchievement pending = MainDataManager.GetEquipCharManager().gmz();
         if (pending != null)
         {
             if ((object)this.param_ua != (object)pending)
@@ -96,7 +96,7 @@ public class AchievementResultMainController : MonoBehaviour
                 }
             }
             this.user_achiev = this.done_list[num];
-            this.achievement = MainDataManager.gfn().B(this.user_achiev.ACHIEVEMENT_IDX);
+            this.achievement = MainDataManager.GetStageManager().B(this.user_achiev.ACHIEVEMENT_IDX);
             this.done_list.RemoveAt(num);
             this.Type1Layer.SetActive(false);
             this.Type2Layer.SetActive(false);
@@ -166,9 +166,9 @@ public class AchievementResultMainController : MonoBehaviour
         if (this.didGetReward)
             return;
         this.didGetReward = true;
-        MainDataManager.gff().B(this.user_achiev.USER_ACHIEV_SEQ, new Action<VLB>(ret =>
+        MainDataManager.GetEquipCharManager().B(this.user_achiev.USER_ACHIEV_SEQ, new Action<VLB>(ret =>
         {
-            List<CMB> achievements = MainDataManager.gfn().ggv(this.user_achiev.ACHIEVEMENT_IDX);
+            List<CMB> achievements = MainDataManager.GetStageManager().ggv(this.user_achiev.ACHIEVEMENT_IDX);
             if (show_toast && achievements != null)
             {
                 string empty = string.Empty;
@@ -187,7 +187,7 @@ public class AchievementResultMainController : MonoBehaviour
                     }
                 }
             }
-            MainDataManager.gff().X(this.user_achiev.TYPE);
+            MainDataManager.GetEquipCharManager().X(this.user_achiev.TYPE);
             this.closePop();
         }));
     }
@@ -215,7 +215,7 @@ public class AchievementResultMainController : MonoBehaviour
 
     public void checkElitePlayed()
     {
-        UserStageInfo wpb = MainDataManager.gff().B(1000, 1000);
+        UserStageInfo wpb = MainDataManager.GetEquipCharManager().B(1000, 1000);
         if (wpb != null && wpb.STATUS != "ACTIVE")
         {
             TO.B((object)"Elite played!");

@@ -50,7 +50,7 @@ public class AttendController : MonoBehaviour
         resourceLayer.SetActive(true);
         if (attend_reward.REWARD_TYPE == "SUMMON")
         {
-            SummonInfo summon = MainDataManager.gfn().ghr(attend_reward.REWARD_VALUE);
+            SummonInfo summon = MainDataManager.GetStageManager().ghr(attend_reward.REWARD_VALUE);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Sprite").spriteName = summon.SpriteName;
@@ -59,7 +59,7 @@ public class AttendController : MonoBehaviour
         else if (attend_reward.REWARD_TYPE.Equals("HERO"))
         {
             rewardValue1 = attend_reward.REWARD_VALUE;
-            unitInfo = MainDataManager.gfn().ggz(rewardValue1);
+            unitInfo = MainDataManager.GetStageManager().ggz(rewardValue1);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
             SR.C(GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Frame"), unitInfo);
@@ -71,7 +71,7 @@ public class AttendController : MonoBehaviour
         else if (attend_reward.REWARD_TYPE.Equals("ITEM"))
         {
             rewardValue2 = attend_reward.REWARD_VALUE;
-            item = MainDataManager.gfn().ghb(rewardValue2);
+            item = MainDataManager.GetStageManager().ghb(rewardValue2);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = item.NAME;
@@ -81,7 +81,7 @@ public class AttendController : MonoBehaviour
         else if (attend_reward.REWARD_TYPE.Equals("ACCESSORY"))
         {
             rewardValue3 = attend_reward.REWARD_VALUE;
-            accessory = MainDataManager.gfn().ghg(rewardValue3);
+            accessory = MainDataManager.GetStageManager().ghg(rewardValue3);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = accessory.NAME;
@@ -91,7 +91,7 @@ public class AttendController : MonoBehaviour
         else if (attend_reward.REWARD_TYPE.Equals("ESSENCE"))
         {
             rewardValue4 = attend_reward.REWARD_VALUE;
-            essence = MainDataManager.gfn().ghi(rewardValue4);
+            essence = MainDataManager.GetStageManager().ghi(rewardValue4);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = essence.NAME;

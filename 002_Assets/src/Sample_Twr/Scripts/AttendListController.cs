@@ -30,7 +30,7 @@ public class AttendListController : MonoBehaviour
 
     private void showFirstQuest()
     {
-        MainDataManager.gfo().B(false);
+        MainDataManager.GetToolManager().B(false);
         TO.C((object)"QUEST");
         RR.B("00_Common").SendMessage("showQuestPopup");
         RR.B("99_PopUp/03_Center_PopUp").SendMessage("DelayCheckAchievement");
@@ -41,7 +41,7 @@ public class AttendListController : MonoBehaviour
         this.ca = ca;
         if ((UnityEngine.Object)this.bannerTexture != (UnityEngine.Object)null)
         {
-            HMB attendInfo = MainDataManager.gfn().ggq(this.AttendType);
+            HMB attendInfo = MainDataManager.GetStageManager().ggq(this.AttendType);
             string url = string.Empty;
             string bTranslateLang = MR.B();
             switch (bTranslateLang)
@@ -69,7 +69,7 @@ public class AttendListController : MonoBehaviour
 
     private void setAttendList()
     {
-        HMB attendInfo = MainDataManager.gfn().ggq(this.AttendType);
+        HMB attendInfo = MainDataManager.GetStageManager().ggq(this.AttendType);
         if (attendInfo == null)
         {
             return;

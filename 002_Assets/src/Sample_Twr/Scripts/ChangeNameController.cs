@@ -25,14 +25,14 @@ public class ChangeNameController : MonoBehaviour
             MainViewController.ToastAlert("변경 이름을 최대 범위 안에서 입력해 주세요.");
         }
         else
-            MainDataManager.gff().E(text, new System.Action<VLB>(this.cbChangeUserName));
+            MainDataManager.GetEquipCharManager().E(text, new System.Action<VLB>(this.cbChangeUserName));
     }
 
     private void cbChangeUserName(VLB result)
     {
         if (result.RESULT)
         {
-            MainDataManager.gff().B(MEB.VBB.B);
+            MainDataManager.GetEquipCharManager().B(MEB.VBB.B);
             MainViewController.ToastAlert("이름 변경을 완료하였습니다.");
             this.gameObject.SetActive(false);
         }

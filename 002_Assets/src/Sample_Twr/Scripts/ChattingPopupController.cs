@@ -24,12 +24,12 @@ public class ChattingPopupController : MonoBehaviour
 
     private void setTab()
     {
-        this.PartyTabLayer.SetActive(MainDataManager.gfj().cdd != string.Empty);
-        if (MainDataManager.gfj().cdd != string.Empty)
+        this.PartyTabLayer.SetActive(MainDataManager.GetLeagueManager().cdd != string.Empty);
+        if (MainDataManager.GetLeagueManager().cdd != string.Empty)
         {
-            if (this.b_battle_id != MainDataManager.gfj().cdd)
+            if (this.b_battle_id != MainDataManager.GetLeagueManager().cdd)
             {
-                this.b_battle_id = MainDataManager.gfj().cdd;
+                this.b_battle_id = MainDataManager.GetLeagueManager().cdd;
                 this.gameObject.transform.parent.SendMessage("setPartyChatting");
             }
         }

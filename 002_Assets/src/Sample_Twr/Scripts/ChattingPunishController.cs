@@ -13,7 +13,7 @@ public class ChattingPunishController : MonoBehaviour
     {
         this.normalLayer.SetActive(true);
         this.punishLayer.SetActive(false);
-        UserLoginInfo punishInfo = MainDataManager.gff().gmq();
+        UserLoginInfo punishInfo = MainDataManager.GetEquipCharManager().gmq();
         if (punishInfo.PUNISH_TYPE == "CHATTING")
         {
             DateTime dateTime1 = DateTime.Parse(punishInfo.PUNISH_END_AT);
@@ -37,11 +37,11 @@ public class ChattingPunishController : MonoBehaviour
 
     private void setGuildBtn()
     {
-        DNB guildInfo = MainDataManager.gfr().gep();
+        DNB guildInfo = MainDataManager.GetDropManager().gep();
         if (guildInfo != null && guildInfo.GUILD_SEQ > 0L)
         {
             GameObject.Find("ChattingManager").SendMessage("setGuildChannel", (object)guildInfo.GUILD_SEQ);
-            MainDataManager.gfr().B(new Action<GNB>(this.setGuildUserInfo));
+            MainDataManager.GetDropManager().B(new Action<GNB>(this.setGuildUserInfo));
         }
         else
             this.setGuildBtnDisable();

@@ -11,7 +11,7 @@ public class CheckHeroInventoryController : MonoBehaviour
 
     private void Start()
     {
-        this.extendCountLabel.text = MR.B("_EXTEND_CNT_ 칸 확장").Replace("_EXTEND_CNT_", MainDataManager.gfn().cjf.heroBagExtendCount.ToString());
+        this.extendCountLabel.text = MR.B("_EXTEND_CNT_ 칸 확장").Replace("_EXTEND_CNT_", MainDataManager.GetStageManager().cjf.heroBagExtendCount.ToString());
     }
 
     private void OnEnable()
@@ -56,7 +56,7 @@ public class CheckHeroInventoryController : MonoBehaviour
 
     public void extendHeroInventory()
     {
-        MainDataManager.gff().C(new MEB.ZBB(this._extendHeroInventory));
+        MainDataManager.GetEquipCharManager().C(new MEB.ZBB(this._extendHeroInventory));
     }
 
     private void _extendHeroInventory(VLB rest)

@@ -11,7 +11,7 @@ public class CheckItemInventoryController : MonoBehaviour
 
     private void Start()
     {
-        this.extendCountLabel.text = MR.B("_EXTEND_CNT_ 칸 확장").Replace("_EXTEND_CNT_", MainDataManager.gfn().cjf.itemBagExtendCount.ToString());
+        this.extendCountLabel.text = MR.B("_EXTEND_CNT_ 칸 확장").Replace("_EXTEND_CNT_", MainDataManager.GetStageManager().cjf.itemBagExtendCount.ToString());
     }
 
     private void OnEnable()
@@ -56,7 +56,7 @@ public class CheckItemInventoryController : MonoBehaviour
 
     public void extendItemInventory()
     {
-        MainDataManager.gff().D(new MEB.ZBB(this._extendItemInventory));
+        MainDataManager.GetEquipCharManager().D(new MEB.ZBB(this._extendItemInventory));
     }
 
     private void _extendItemInventory(VLB rest)

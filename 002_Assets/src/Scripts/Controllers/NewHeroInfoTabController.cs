@@ -101,7 +101,7 @@ public class NewHeroInfoTabController : MonoBehaviour {
 			return;
 		}
 
-		int foodCount = MainDataManager.gff().gob();;
+		int foodCount = MainDataManager.GetEquipCharManager().gob();;
 		if (foodCount == 0) {
 			MainViewController.ToastAlert(MR.B("성장재료를 모두 소비했습니다."));
 			return;
@@ -113,7 +113,7 @@ public class NewHeroInfoTabController : MonoBehaviour {
 
     public void setBuildUpLayer()
     {
-        UserTraining s_data = MainDataManager.gfg().glx(unit.UNIT_SEQ);
+        UserTraining s_data = MainDataManager.GetBattleManager().glx(unit.UNIT_SEQ);
         if (s_data != null)
         {
             MainViewController.ToastAlert(MR.B("훈련 중에는 이용할 수 없습니다."));
@@ -126,7 +126,7 @@ public class NewHeroInfoTabController : MonoBehaviour {
             return;
         }
 
-        if (MainDataManager.gfg().gmb() == 0)
+        if (MainDataManager.GetBattleManager().gmb() == 0)
         {
             MainViewController.ToastAlert(MR.B("강화 재료 영웅이 없습니다."));
             return;
@@ -136,20 +136,20 @@ public class NewHeroInfoTabController : MonoBehaviour {
 	}
 
 	public void setRankUpLayer() {
-        UserTraining s_data = MainDataManager.gfg().glx(unit.UNIT_SEQ);
+        UserTraining s_data = MainDataManager.GetBattleManager().glx(unit.UNIT_SEQ);
         if (s_data != null)
         {
             MainViewController.ToastAlert(MR.B("훈련 중에는 이용할 수 없습니다."));
             return;
         }
 
-        if (unit.RANK >= MainDataManager.gfg().B())
+        if (unit.RANK >= MainDataManager.GetBattleManager().B())
         {
             MainViewController.ToastAlert(MR.B("각성 준비 중"));
             return;
         }
 
-        if (unit.RANK >= MainDataManager.gfg().B())
+        if (unit.RANK >= MainDataManager.GetBattleManager().B())
         {
             MainViewController.ToastAlert(MR.B("최대 진화 등급의 영웅입니다."));
             return;

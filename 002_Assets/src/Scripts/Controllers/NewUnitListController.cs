@@ -15,8 +15,8 @@ public partial class NewUnitListController : MonoBehaviour {
 	void Start() {
 		drawUnitList();
 
-		MainDataManager.gfg().B(TBB.HZ.C, gameObject, UpdateList);
-		MainDataManager.gfg().B(TBB.HZ.J, gameObject, UpdateList);
+		MainDataManager.GetBattleManager().B(TBB.HZ.C, gameObject, UpdateList);
+		MainDataManager.GetBattleManager().B(TBB.HZ.J, gameObject, UpdateList);
 	}
 
 	void OnEnable() {
@@ -27,7 +27,7 @@ public partial class NewUnitListController : MonoBehaviour {
 
 	void UpdateList() {
         TO.C("Update!!! UpdateList!!!");
-        List<UnitInfo> unitList = MainDataManager.gfg().gkp();
+        List<UnitInfo> unitList = MainDataManager.GetBattleManager().gkp();
 		foreach (UnitInfo unitInfo in unitList) {
 			UnitCardController unitCardController = unitCardMap[unitInfo.HERO_IDX];
 			unitCardController.updateUnit(unitInfo);
@@ -45,14 +45,14 @@ public partial class NewUnitListController : MonoBehaviour {
 	void drawUnitList() {
 		clearUnits();
 
-		List<KNB> heroList = MainDataManager.gfn().ggb();
+		List<KNB> heroList = MainDataManager.GetStageManager().ggb();
 		unitCardMap = new Dictionary<int, UnitCardController>();
 
 		foreach (KNB hero in heroList) {
 			makeUnitCard(hero);
 		}
 
-		List<UnitInfo> unitList = MainDataManager.gfg().gkp();
+		List<UnitInfo> unitList = MainDataManager.GetBattleManager().gkp();
 		foreach (UnitInfo unitInfo in unitList) {
 			UnitCardController unitCardController = unitCardMap[unitInfo.HERO_IDX];
 			unitCardController.setUnit(unitInfo);
@@ -65,8 +65,8 @@ public partial class NewUnitListController : MonoBehaviour {
 
     void setCountLabel()
     {
-        List<UnitInfo> unitList = MainDataManager.gfg().gkp();
-        List<KNB> heroList = MainDataManager.gfn().ggb();
+        List<UnitInfo> unitList = MainDataManager.GetBattleManager().gkp();
+        List<KNB> heroList = MainDataManager.GetStageManager().ggb();
         HeroCountLabel.text = unitList.Count + "/" + heroList.Count;
     }
 

@@ -18,7 +18,7 @@ public class PositionChangeController : MonoBehaviour {
 	}
 	
 	void Start() {
-		unitDataMgr = MainDataManager.gfg();
+		unitDataMgr = MainDataManager.GetBattleManager();
 		unitDataMgr.B(TBB.HZ.D, gameObject, listUpdate);
 	}
 	

@@ -27,7 +27,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 		clearUnits();
 		drawMonsterList();
 
-        MainDataManager.gff().B(WBB.B, gameObject, setGoldLabel);  // 골드량에 변경이 있을 시 골드 라벨을 갱신한다.
+        MainDataManager.GetEquipCharManager().B(WBB.B, gameObject, setGoldLabel);  // 골드량에 변경이 있을 시 골드 라벨을 갱신한다.
 	}
 	
 	void OnEnable() {
@@ -44,18 +44,18 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 
     // 강화비용의 라벨에 영향을 주지는 않음
     void setGoldLabel(){
-        GoldLabel.text = string.Format("{0:#,0}",MainDataManager.gff().gns());
+        GoldLabel.text = string.Format("{0:#,0}",MainDataManager.GetEquipCharManager().gns());
     }
 
     void rearrangeList() {
 		if (MonsterSlotDic == null) { return; }
-		List<UnitInfo> unitList = MainDataManager.gfg().glf();
+		List<UnitInfo> unitList = MainDataManager.GetBattleManager().glf();
 		
 		Dictionary<long, GameObject> newMonsterSlotDic = new Dictionary<long, GameObject>();
 		List<GameObject> newMonsterSlotList = new List<GameObject>();
 		List<UnitInfo> addMonsterList = new List<UnitInfo>();
 		
-		long rank_unit_seq = MainDataManager.gfg().gll(); // 진화대상자
+		long rank_unit_seq = MainDataManager.GetBattleManager().gll(); // 진화대상자
 		
 		foreach (UnitInfo monster in unitList) {
 			long idx = monster.UNIT_SEQ;
@@ -116,7 +116,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
     }
 
 	void drawMonsterList() {
-		List<UnitInfo> unitList = MainDataManager.gfg().glf();
+		List<UnitInfo> unitList = MainDataManager.GetBattleManager().glf();
 		TO.B(unitList.Count);
 		
 		MonsterSlotList = new List<GameObject>();
@@ -188,27 +188,27 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 			more = true;
 			return;
 		}
-		long unit_seq = MainDataManager.gfg().gll(); // 진화대상자
+		long unit_seq = MainDataManager.GetBattleManager().gll(); // 진화대상자
 		List<long> material_unit_seqs = new List<long>();
 		
 		foreach (KeyValuePair<long, GameObject> item in SelectedSlotDic) {
 			material_unit_seqs.Add(item.Key);
 		}
 		
-		MainDataManager.gfg().C(unit_seq, material_unit_seqs, cbRankUpExpUnit);		
+		MainDataManager.GetBattleManager().C(unit_seq, material_unit_seqs, cbRankUpExpUnit);		
 	}
 	
 	void cbRankUpExpUnit(UnitInfo cbEnchantUnit) {
 
-		long unit_seq = MainDataManager.gfg().gll(); // 진화대상자
-		UnitInfo targetUnit = MainDataManager.gfg().glv(unit_seq);
+		long unit_seq = MainDataManager.GetBattleManager().gll(); // 진화대상자
+		UnitInfo targetUnit = MainDataManager.GetBattleManager().glv(unit_seq);
 
 		cbEnchantUnit.RANK = targetUnit.RANK + cbEnchantUnit.RANK;
 
 		RankIconSprite.spriteName = "Icon_Star_0" + cbEnchantUnit.RANK;
 
 
-		if (targetUnit.RANK >= MainDataManager.gfg().B())
+		if (targetUnit.RANK >= MainDataManager.GetBattleManager().B())
         {
 			RankupExpPercLabel.text = string.Empty;
 			RankupExpSlider.sliderValue = 0;
@@ -228,8 +228,8 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 	}
 
 	void endRankUpLayer() {
-		long unit_seq = MainDataManager.gfg().gll(); // 진화대상자
-		UnitInfo targetUnit = MainDataManager.gfg().glv(unit_seq);
+		long unit_seq = MainDataManager.GetBattleManager().gll(); // 진화대상자
+		UnitInfo targetUnit = MainDataManager.GetBattleManager().glv(unit_seq);
 		
 		gameObject.transform.parent.SendMessage("setRankInfo", targetUnit);
 
@@ -253,7 +253,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 			return;
 		}
 
-		UserInfo userInfo = MainDataManager.gff().gmp();
+		UserInfo userInfo = MainDataManager.GetEquipCharManager().gmp();
 		if (userInfo.GOLD < cost) {
 			GameObject.Find("00_Common")
 				.GetComponent<MainViewController>()
@@ -263,19 +263,19 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 			return;
 		}
 		
-		long unit_seq = MainDataManager.gfg().gll(); // 강화대상자
+		long unit_seq = MainDataManager.GetBattleManager().gll(); // 강화대상자
 		List<long> material_unit_seqs = new List<long>();
 		
 		foreach (KeyValuePair<long, GameObject> item in SelectedSlotDic) {
 			material_unit_seqs.Add(item.Key);
 		}
 		
-		MainDataManager.gfg().D(unit_seq, material_unit_seqs, cbRankUpUnit);
+		MainDataManager.GetBattleManager().D(unit_seq, material_unit_seqs, cbRankUpUnit);
 	}
 	
 	void cbRankUpUnit(VLB ret) {
 		if (ret.RESULT) {
-			MainDataManager.gfg().B(cbLoadList);
+			MainDataManager.GetBattleManager().B(cbLoadList);
 		} else {
 			loading = false;
 		}

@@ -12,7 +12,7 @@ public class RecipeListController : MonoBehaviour {
 	public void setRecipeList(UnitInfo unit, int slot_idx) {
 		GameExtensions.DestroyChildren(RecipeItemGrid);
 		
-		List<Item> itemList = MainDataManager.gfn().B(unit, slot_idx);
+		List<Item> itemList = MainDataManager.GetStageManager().B(unit, slot_idx);
 		
 		foreach (Item item in itemList) {
 			GameObject obj = (GameObject)Instantiate(RecipeItemPrefab);

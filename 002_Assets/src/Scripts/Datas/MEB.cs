@@ -721,13 +721,13 @@ using LitJson2;
       if (result.RESULT) {
 
         if (result.REWARD_TYPE.Equals("HERO")) {
-          global::MainDataManager.gfg().B(TBB.GZ.B);
+          global::MainDataManager.GetBattleManager().B(TBB.GZ.B);
         }
         else if (result.REWARD_TYPE.Equals("ITEM")) {
-          global::MainDataManager.gfg().B(TBB.GZ.E);
+          global::MainDataManager.GetBattleManager().B(TBB.GZ.E);
         }
         else if (result.REWARD_TYPE.Equals("ACCESSORY")) {
-          global::MainDataManager.gfg().B(TBB.GZ.G);
+          global::MainDataManager.GetBattleManager().B(TBB.GZ.G);
         }
         else if (result.REWARD_TYPE.Equals("ESSENCE")) {
           this.U();
@@ -783,15 +783,15 @@ using LitJson2;
       }
 
       if (hasHero) {
-        global::MainDataManager.gfg().B(TBB.GZ.B);
+        global::MainDataManager.GetBattleManager().B(TBB.GZ.B);
       }
 
       if (hasItem) {
-        global::MainDataManager.gfg().B(TBB.GZ.E);
+        global::MainDataManager.GetBattleManager().B(TBB.GZ.E);
       }
 
       if (hasAccessory) {
-        global::MainDataManager.gfg().B(TBB.GZ.G);
+        global::MainDataManager.GetBattleManager().B(TBB.GZ.G);
       }
 
       if (hasEssence) {
@@ -869,7 +869,7 @@ using LitJson2;
     private VLB ParseBuyHero(string response) {
       VLB result = JsonMapper.ToObject<VLB>(response);
       this.B(VBB.C);
-      global::MainDataManager.gfg().B(TBB.GZ.B);
+      global::MainDataManager.GetBattleManager().B(TBB.GZ.B);
       return result;
     }
 
@@ -895,7 +895,7 @@ using LitJson2;
     private VLB ParseBuyItem(string response) {
       VLB result = JsonMapper.ToObject<VLB>(response);
       this.B(VBB.C);
-      global::MainDataManager.gfg().B(TBB.GZ.E);
+      global::MainDataManager.GetBattleManager().B(TBB.GZ.E);
       return result;
     }
 
@@ -921,10 +921,10 @@ using LitJson2;
 
         result.RESULT_MSG = MR.B(message);
 
-        if (global::MainDataManager.gff().gmw() == "Payment") {
+        if (global::MainDataManager.GetEquipCharManager().gmw() == "Payment") {
 
           this.B(VBB.B);
-          global::MainDataManager.gff().DB("Payment");
+          global::MainDataManager.GetEquipCharManager().DB("Payment");
         }
         this.B(VBB.C);
       }
@@ -1095,15 +1095,15 @@ using LitJson2;
       RankRewardResult result = JsonMapper.ToObject<RankRewardResult>(response);
 
       if (result.REWARD_TYPE.Equals("HERO")) {
-        global::MainDataManager.gfg().B(new Action<VLB>(delegate(VLB a) {
+        global::MainDataManager.GetBattleManager().B(new Action<VLB>(delegate(VLB a) {
         }));
       }
       else if (result.REWARD_TYPE.Equals("ITEM")) {
-        global::MainDataManager.gfg().C(new Action<VLB>(delegate(VLB a) {
+        global::MainDataManager.GetBattleManager().C(new Action<VLB>(delegate(VLB a) {
         }));
       }
       else if (result.REWARD_TYPE.Equals("ACCESSORY")) {
-        global::MainDataManager.gfg().D(new Action<VLB>(delegate(VLB a) {
+        global::MainDataManager.GetBattleManager().D(new Action<VLB>(delegate(VLB a) {
         }));
       }
       else if (result.REWARD_TYPE.Equals("ESSENCE")) {
@@ -1586,7 +1586,7 @@ using LitJson2;
 
     public int god() {
       int total = 0;
-      List<global::UnitInfo> units = global::MainDataManager.gfg().gmd();
+      List<global::UnitInfo> units = global::MainDataManager.GetBattleManager().gmd();
       foreach (var unit in units) {
         total += unit.POWER;
       }
@@ -1647,7 +1647,7 @@ using LitJson2;
         this.BuildMarketList(this.markets[marketType], callback);
         return;
       }
-      global::MainDataManager.gff().J();
+      global::MainDataManager.GetEquipCharManager().J();
       QP request = new QP("market/load_user_market");
       request.C("market_type", marketType);
       request.B(new YO.VO(delegate(string a) {
@@ -1662,7 +1662,7 @@ using LitJson2;
 
         int productIdx = market.PRODUCT_IDX_ARR[i];
         if (productIdx != 0) {
-          MarketProductInfo product = global::MainDataManager.gfn().gih(market.MARKET_TYPE, productIdx);
+          MarketProductInfo product = global::MainDataManager.GetStageManager().gih(market.MARKET_TYPE, productIdx);
           if (product != null) {
             product.IS_SOLD = market.PRODUCT_SOLD_YN_ARR[i] == "Y";
             result.Add(product);
@@ -1716,19 +1716,19 @@ using LitJson2;
           }
           this.B(MEB.VBB.C);
 
-          MarketProductInfo product = global::MainDataManager.gfn().gih(marketType, productIdx);
+          MarketProductInfo product = global::MainDataManager.GetStageManager().gih(marketType, productIdx);
           switch (product.SELL_TYPE) {
             case "ESSENCE":
               this.U();
               break;
             case "ITEM":
-              global::MainDataManager.gfg().B(TBB.GZ.E);
+              global::MainDataManager.GetBattleManager().B(TBB.GZ.E);
               break;
             case "ACCESSORY":
-              global::MainDataManager.gfg().B(TBB.GZ.G);
+              global::MainDataManager.GetBattleManager().B(TBB.GZ.G);
               break;
             case "HERO":
-              global::MainDataManager.gfg().B(TBB.GZ.B);
+              global::MainDataManager.GetBattleManager().B(TBB.GZ.B);
               break;
             default:
               break;
@@ -1751,7 +1751,7 @@ using LitJson2;
 
       for (int i = 0; i < MarketInfo.MAX_ITEM_COUNT; i++) {
         int productIdx = this.markets[marketType].PRODUCT_IDX_ARR[i];
-        MarketProductInfo product = global::MainDataManager.gfn().gih(marketType, productIdx);
+        MarketProductInfo product = global::MainDataManager.GetStageManager().gih(marketType, productIdx);
         if (product != null) {
           if (product.SELL_TYPE == sellType && product.SELL_IDX == sellIdx) {
             found = true;
@@ -2197,7 +2197,7 @@ using LitJson2;
           PlayerPrefsUtil.SetString("LANG_TYPE", langType, false, true);
           this.userInfo.LANG_TYPE = langType;
           if (reloadResources) {
-            global::MainDataManager.gfn().B(new Action<VLB>(delegate(VLB loaded) {
+            global::MainDataManager.GetStageManager().B(new Action<VLB>(delegate(VLB loaded) {
               callback(result);
               global::WorldmapDisplayController.DestroyWorld();
               global::MainDataManager.H("Start");

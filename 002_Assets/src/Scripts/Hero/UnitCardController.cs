@@ -134,7 +134,7 @@ public class UnitCardController : MonoBehaviour {
 	{
 		if (TrainingInfoLayer != null)
 		{
-			TrainingData mpb = MainDataManager.Instance.getTrainingData(unit.UNIT_SEQ);
+			TrainingData mpb = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
 			TrainingInfoLayer.SetActive(mpb != null);
 			
 			if(TrainingDisableLayer != null)
@@ -340,7 +340,7 @@ public class UnitCardController : MonoBehaviour {
 
 	void selectRankupSrc()
 	{	
-		TrainingData mpb = MainDataManager.Instance.getTrainingData(unit.UNIT_SEQ);
+		TrainingData mpb = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
 		if (mpb != null)
 		{
 			MainViewController.ToastAlert(LanguageManager.Instance.getText("훈련 중인 영웅은 진화 재료로 사용할 수 없습니다."));
@@ -362,7 +362,7 @@ public class UnitCardController : MonoBehaviour {
 
 	void selectBuildupSrc2()
 	{	
-		TrainingData mpb = MainDataManager.Instance.getTrainingData(unit.UNIT_SEQ);
+		TrainingData mpb = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
 		if (mpb != null)
 		{
 			MainViewController.ToastAlert(LanguageManager.Instance.getText("훈련 중인 영웅은 강화 재료로 사용할 수 없습니다."));

@@ -12,7 +12,7 @@ public class UnitCountController : MonoBehaviour {
 	// Use this for initialization
 	void Start () 
 	{
-		MainDataManager.Instance.AddEventHandler(MDTYPE.UNIT_OWNED, base.gameObject, setHeroCount);
+		MainDataManager.instance.AddEventHandler(MDTYPE.UNIT_OWNED, base.gameObject, setHeroCount);
 		MainDataManager.UserInstance.AddEventHandler(UDTYPE.USER_DATA, base.gameObject, setHeroCount);
 		MainDataManager.UserInstance.AddEventHandler(UDTYPE.TEAM_POWER, base.gameObject, setTeamPowerLabel);
 
@@ -26,7 +26,7 @@ public class UnitCountController : MonoBehaviour {
 
 	void setHeroCount()
 	{
-		List<UnitInfo> List = MainDataManager.Instance.getUnitOwnedList();
+		List<UnitInfo> List = MainDataManager.instance.getUnitOwnedList();
 		
 		UserData vpb = MainDataManager.UserInstance.getUserData ();
 		

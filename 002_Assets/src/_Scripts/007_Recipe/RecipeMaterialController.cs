@@ -21,8 +21,8 @@ public class RecipeMaterialController : MonoBehaviour
 
 	private void Start()
 	{
-		MainDataManager.getInstance().StartEvent(MainDataManager._EVENT_TYPE.ITEM_LIST, base.gameObject, new MainDataManager._eventHandler(this.updateMyCount));
-		MainDataManager.getInstance().StartEvent(MainDataManager._EVENT_TYPE.ITEM_INFO, base.gameObject, new MainDataManager._eventHandler(this.updateMyCount));
+		MainDataManager.instance.StartEvent(MainDataManager._EVENT_TYPE.ITEM_LIST, base.gameObject, new MainDataManager._eventHandler(this.updateMyCount));
+		MainDataManager.instance.StartEvent(MainDataManager._EVENT_TYPE.ITEM_INFO, base.gameObject, new MainDataManager._eventHandler(this.updateMyCount));
 		MainDataManager.getMakeUnitInstance().StartEvent(MakeUnitMaterialManager._EVENT_TYPE.MATERIAL_RESULT, base.gameObject, new MakeUnitMaterialManager._eventHandler(this.updateMyCount));
 	}
 
@@ -45,10 +45,10 @@ public class RecipeMaterialController : MonoBehaviour
 			base.gameObject.SetActive(true);
 			if (material.SRC_TYPE == "ITEM")
 			{
-				Item item = MainDataManager.getDataInstance().getItem(material.SRC_IDX);
+				Item item = MainDataManager.instance.getItem(material.SRC_IDX);
 				this.MaterialSprite.spriteName = item.SPRITE_NAME;
-				int own_cnt = MainDataManager.getInstance().getOwnMaterialCount(item.ITEM_IDX);
-				int my_cnt = MainDataManager.getInstance().getMyMaterialCount(item.ITEM_IDX);
+				int own_cnt = MainDataManager.instance.getOwnMaterialCount(item.ITEM_IDX);
+				int my_cnt = MainDataManager.instance.getMyMaterialCount(item.ITEM_IDX);
 				int add_cnt = own_cnt - my_cnt;
 				if (this.OwnCntLabel != null)
 				{
@@ -93,10 +93,10 @@ public class RecipeMaterialController : MonoBehaviour
 			}
 			if (material.SRC_TYPE == "ACCESSORY")
 			{
-				ACCESSORY accessory = MainDataManager.getDataInstance().getAccessory(material.SRC_IDX);
+				ACCESSORY accessory = MainDataManager.instance.getAccessory(material.SRC_IDX);
 				this.MaterialSprite.spriteName = accessory.SPRITE_NAME;
-				int own_cnt2 = MainDataManager.getInstance().getOwnMaterialCountAccessory(material.SRC_IDX);
-				int my_cnt2 = MainDataManager.getInstance().getMyMaterialCountAccessory(material.SRC_IDX);
+				int own_cnt2 = MainDataManager.instance.getOwnMaterialCountAccessory(material.SRC_IDX);
+				int my_cnt2 = MainDataManager.instance.getMyMaterialCountAccessory(material.SRC_IDX);
 				int add_cnt2 = own_cnt2 - my_cnt2;
 				if (this.OwnCntLabel != null)
 				{
@@ -141,7 +141,7 @@ public class RecipeMaterialController : MonoBehaviour
 			}
 			if (material.SRC_TYPE == "ESSENCE")
 			{
-				ESSENCE essence = MainDataManager.getDataInstance().getEssence(material.SRC_IDX);
+				ESSENCE essence = MainDataManager.instance.getEssence(material.SRC_IDX);
 				this.MaterialSprite.spriteName = essence.SPRITE_NAME;
 				int own_cnt3 = MainDataManager.getMakeUnitInstance().getOwnEssenceData(essence.ESSENCE_IDX).CNT;
 				if (this.OwnCntLabel != null)

@@ -155,31 +155,31 @@ public class TeamUnitCardController : MonoBehaviour
 	{
 		if (this.myUnit.JOB_TYPE == 10)
 		{
-			MainDataManager.getInstance().selectStripUnit(0L);
+			MainDataManager.instance.selectStripUnit(0L);
 		}
 		else
 		{
-			MainDataManager.getInstance().selectStripUnit(this.myUnit.UNIT_SEQ);
+			MainDataManager.instance.selectStripUnit(this.myUnit.UNIT_SEQ);
 		}
 	}
 
 	public void showDetail()
 	{
-		MainDataManager.getInstance().showDetailInfo(this.myUnit.UNIT_SEQ);
+		MainDataManager.instance.showDetailInfo(this.myUnit.UNIT_SEQ);
 	}
 
 	private void selectMember()
 	{
 		if (base.gameObject.transform.parent.FindChild("SELECT_POSITION").gameObject.activeSelf)
 		{
-			UnitInfo selectUnitInfo = MainDataManager.getInstance().getSelectUnitInfo();
+			UnitInfo selectUnitInfo = MainDataManager.instance.getSelectUnitInfo();
 			UnitInfo unitInfo = this.myUnit;
 			if (unitInfo == null)
 			{
 				unitInfo = new UnitInfo();
 				unitInfo.POSITION = this.position;
 			}
-			MainDataManager.getInstance().Convert(selectUnitInfo, unitInfo);
+			MainDataManager.instance.Convert(selectUnitInfo, unitInfo);
 		}
 		else if (this.myUnit != null)
 		{

@@ -32,7 +32,7 @@ public class TeamUnitController : MonoBehaviour
 	{
 		this.selectPositionLayer.SetActive(show);
 		this.selectPositionLayer.transform.eulerAngles = new Vector3(0f, 0f, 0f);
-		UnitInfo selectUnitInfo = MainDataManager.getInstance().getSelectUnitInfo();
+		UnitInfo selectUnitInfo = MainDataManager.instance.getSelectUnitInfo();
 		if (selectUnitInfo == null)
 		{
 			return;

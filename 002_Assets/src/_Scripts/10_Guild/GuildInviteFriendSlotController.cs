@@ -39,7 +39,7 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 			friendNameLabel.text = friend.USER_NAME;
 
 		if(latestLoginTimeLabel != null) {
-			int diffDay = MainDataManager.Instance().getDiffDays(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
+			int diffDay = MainDataManager.instance.getDiffDays(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
 			latestLoginTimeLabel.text = diffDay > 0 ? MR.t ("최종 접속 _DAYS_일 전").Replace("_DAYS_", diffDay.ToString()) : MR.t ("최종 접속 오늘");
 		}
 
@@ -54,20 +54,20 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 	}
 
 	public void visitFriendLobby() {
-		MainDataManager.Instance().loadTeam(fr.FR_USER_SEQ);
-		MainDataManager.Instance().setFromScene("GUILD");
+		MainDataManager.instance.loadTeam(fr.FR_USER_SEQ);
+		MainDataManager.instance.setFromScene("GUILD");
 		long memberUserSeq = fr.FR_USER_SEQ;
-		MainDataManager.Instance().getFriendDefenceTeam(memberUserSeq, showDefenceTeam);
+		MainDataManager.instance.getFriendDefenceTeam(memberUserSeq, showDefenceTeam);
 	}
 	
 	public void showDefenceTeam(List<UnitInfo> defenceList) {
-		MainDataManager.Instance().setToSceneName("WORLDMAP_BUDDY");
+		MainDataManager.instance.setToSceneName("WORLDMAP_BUDDY");
 		MainDataManager.ChangeScene("LoadingScene");
 	}
 	
 	public void inviteGuild() {
-		Guild guildInfo = MainDataManager.Instance().getMyGuildWithNotifyData();
-		User userData = MainDataManager.Instance ().getUserData ();
+		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+		User userData = MainDataManager.instance.getUserData ();
 		if (guildInfo.MASTER_USER_SEQ != userData.USER_SEQ) {
 			GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (MR.t ("_USER_NAME_님을 길드마스터에게 초대 요청 하시겠습니까?").Replace ("_USER_NAME_", fr.USER_NAME), _inviteGuild);
 		} else {
@@ -76,8 +76,8 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 	}
 
 	private void _inviteGuild() {
-		Guild guildInfo = MainDataManager.Instance().getMyGuildWithNotifyData();
-		MainDataManager.Instance().inviteGuild(guildInfo.GUILD_SEQ, fr.FR_USER_SEQ, cbInviteGuild);
+		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+		MainDataManager.instance.inviteGuild(guildInfo.GUILD_SEQ, fr.FR_USER_SEQ, cbInviteGuild);
 	}
 	
 	private void cbInviteGuild(Result result) {
@@ -85,8 +85,8 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 			if(btnInviteOn != null) btnInviteOn.SetActive(false);
 			if(btnInviteAlready != null) btnInviteAlready.SetActive(true);
 			
-			Guild guildInfo = MainDataManager.Instance().getMyGuildWithNotifyData();
-			User userData = MainDataManager.Instance ().getUserData ();
+			Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+			User userData = MainDataManager.instance.getUserData ();
 			if (guildInfo.MASTER_USER_SEQ != userData.USER_SEQ) {
 				MainViewController.ToastAlert (MR.t ("길드 마스터에게 초대 요청을 완료하였습니다."));
 			} else {

@@ -51,8 +51,8 @@ public class GuildInviteReqListController : MonoBehaviour {
 	}
 
 	private void loadGuildReqMemberCnt() {
-		Guild guildInfo = MainDataManager.Instance().getMyGuildWithNotifyData();
-		MainDataManager.Instance().getGuildRequestMemberCount(guildInfo.GUILD_SEQ, cbLoadInviteRequestMemberCnt);
+		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+		MainDataManager.instance.getGuildRequestMemberCount(guildInfo.GUILD_SEQ, cbLoadInviteRequestMemberCnt);
 	}
 
 	private void loadGuildReqMemberList() {
@@ -61,8 +61,8 @@ public class GuildInviteReqListController : MonoBehaviour {
 		page += pageAdd;
 		pageAdd = 0;
 
-		Guild guildInfo = MainDataManager.Instance().getMyGuildWithNotifyData();
-		MainDataManager.Instance().getGuildRequestMemberList(guildInfo.GUILD_SEQ, page, cbLoadRequestMemberList);
+		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+		MainDataManager.instance.getGuildRequestMemberList(guildInfo.GUILD_SEQ, page, cbLoadRequestMemberList);
 
 		PageLabel.text = page + "/" + maxPage;
 	}

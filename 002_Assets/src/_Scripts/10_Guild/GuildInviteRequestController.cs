@@ -31,24 +31,24 @@ public class GuildInviteRequestController : MonoBehaviour {
 		MR.instance.setImageTexture(UserImgTexture, memberInfo.IMG_URL, true);
 		UserNameLabel.text = memberInfo.USER_NAME;
 		HonorLabel.text = memberInfo.HONOR.ToString();
-		int diffDay = MainDataManager.Instance().getDiffDays(memberInfo.CURRENT_AT, memberInfo.LAST_LOGIN_AT);
+		int diffDay = MainDataManager.instance.getDiffDays(memberInfo.CURRENT_AT, memberInfo.LAST_LOGIN_AT);
 		LastLoginLabel.text = diffDay > 0 ? MR.t ("최종 접속 _DAYS_일 전").Replace("_DAYS_", diffDay.ToString()) : MR.t ("최종 접속 오늘");
 		InviteUserNameLabel.text = "초대 : " + memberInfo.INVITE_USER_NAME;
 
-		Guild guildInfo = MainDataManager.Instance().getMyGuildWithNotifyData();
-		User userData = MainDataManager.Instance ().getUserData ();
+		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+		User userData = MainDataManager.instance.getUserData ();
 		
 		RejectLayer.SetActive(guildInfo.MASTER_USER_SEQ == userData.USER_SEQ);
 		AcceptLayer.SetActive(guildInfo.MASTER_USER_SEQ == userData.USER_SEQ);	
 		
 		if(VisitBtnLayer != null) {
-			VisitBtnLayer.SetActive(memberInfo.USER_SEQ == MainDataManager.Instance().getUserData().USER_SEQ ? false : true);
+			VisitBtnLayer.SetActive(memberInfo.USER_SEQ == MainDataManager.instance.getUserData().USER_SEQ ? false : true);
 		}
 	}
 	
 	private void rejectApply() {
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MR.t("[_USER_NAME_]님의 길드 초대 요청을 거절 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
-			MainDataManager.Instance().rejectInviteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _rejectApply);
+			MainDataManager.instance.rejectInviteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _rejectApply);
 		});
 	}
 	
@@ -64,7 +64,7 @@ public class GuildInviteRequestController : MonoBehaviour {
 	
 	private void acceptApply() {
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MR.t("[_USER_NAME_]님의 길드 초대를 허용 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
-			MainDataManager.Instance().acceptInviteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _acceptApply);
+			MainDataManager.instance.acceptInviteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _acceptApply);
 		});
 	}
 	
@@ -80,14 +80,14 @@ public class GuildInviteRequestController : MonoBehaviour {
 	}
 
 	private void visitMemberLobby() {
-		MainDataManager.Instance().loadTeam(memberInfo.USER_SEQ);
-		MainDataManager.Instance().setFromScene("GUILD");
+		MainDataManager.instance.loadTeam(memberInfo.USER_SEQ);
+		MainDataManager.instance.setFromScene("GUILD");
 		long memberUserSeq = memberInfo.USER_SEQ;
-		MainDataManager.Instance().getFriendDefenceTeam(memberUserSeq, showDefenceTeam);
+		MainDataManager.instance.getFriendDefenceTeam(memberUserSeq, showDefenceTeam);
 	}
 	
 	public void showDefenceTeam(List<UnitInfo> defenceList) {
-		MainDataManager.Instance().setToSceneName("WORLDMAP_BUDDY");
+		MainDataManager.instance.setToSceneName("WORLDMAP_BUDDY");
 		MainDataManager.ChangeScene("LoadingScene");
 	}
 

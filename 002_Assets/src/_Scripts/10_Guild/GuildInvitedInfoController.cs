@@ -23,14 +23,14 @@ public class GuildInvitedInfoController : MonoBehaviour
 		MasterNameLabel.text = MR.t("마스터 : _MASTER_NAME_").Replace("_MASTER_NAME_", guildInfo.MASTER_NAME);
 		InviterNameLabel.text = MR.t("초대 : _INVITER_NAME_").Replace("_INVITER_NAME_", guildInfo.INVITER_NAME);
 
-		int diffDay = MainDataManager.Instance().getDiffDays(guildInfo.CURRENT_AT, guildInfo.INVITE_AT);
+		int diffDay = MainDataManager.instance.getDiffDays(guildInfo.CURRENT_AT, guildInfo.INVITE_AT);
 		diffDay = 7 - diffDay;
 		LeftDayLabel.text = diffDay > 0 ? MR.t ("만료 : _DAYS_일 전").Replace("_DAYS_", diffDay.ToString()) : MR.t ("만료 : 오늘");
 	}
 
 	private void rejectInvite() {
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm("[" + guildInfo.GUILD_NAME + "] " + MR.t("길드 가입 요청을 거절하시겠습니까?"), delegate() {
-			MainDataManager.Instance().rejectInvitedGuild(guildInfo.GUILD_SEQ, _rejectInvite);
+			MainDataManager.instance.rejectInvitedGuild(guildInfo.GUILD_SEQ, _rejectInvite);
 		});
 	}
 
@@ -42,17 +42,17 @@ public class GuildInvitedInfoController : MonoBehaviour
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("서버 작업 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
 		}
 
-		MainDataManager.Instance().getInvitedGuild();
+		MainDataManager.instance.getInvitedGuild();
 	}
 
 	private void acceptInvite() {
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm("[" + guildInfo.GUILD_NAME + "] " +  MR.t("길드 가입 요청을 수락하시겠습니까?"), delegate() {
-			MainDataManager.Instance().acceptInvitedGuild(guildInfo.GUILD_SEQ, _acceptInvite);
+			MainDataManager.instance.acceptInvitedGuild(guildInfo.GUILD_SEQ, _acceptInvite);
 		});
 	}
 
 	private void _acceptInvite(Result ret) {
-		MainDataManager.Instance().getInvitedGuild();
+		MainDataManager.instance.getInvitedGuild();
 	
 		if(ret.RESULT) {
 			GameObject.Find("10_Guild/Popup_InvitedGuild").SetActive(false);

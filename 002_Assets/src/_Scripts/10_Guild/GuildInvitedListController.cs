@@ -17,7 +17,7 @@ public class GuildInvitedListController : MonoBehaviour
 	}
 
 	private void loadInvitedList() {
-		MainDataManager.Instance().loadInvitedGuild(setGuildList);
+		MainDataManager.instance.loadInvitedGuild(setGuildList);
 	}
 
 	void setGuildList(List<InviteGuild> list) {

@@ -74,7 +74,7 @@ namespace A
 			{
 				return;
 			}
-			string mID = global::MainDataManager.gfp().mID;
+			string mID = global::MainDataManager.GetFirebaseManager().mID;
 			TO.B("TA - setUser " + mID);
 			int num = Toast.Analytics.GameAnalytics.setUserId(mID, useCampaign);
 		}

@@ -28,10 +28,10 @@ namespace A
 				TO.B("GM init failed");
 				return;
 			}
-			this.userId = global::MainDataManager.gfp().mID;
+			this.userId = global::MainDataManager.GetFirebaseManager().mID;
 			Growthy.Growthy.UserLoginType loginType = Growthy.Growthy.UserLoginType.None;
-			TO.B("mLoginType: " + global::MainDataManager.gfp().mLoginType + " / mID: " + this.userId);
-			switch ((FX.EX)global::MainDataManager.gfp().mLoginType)
+			TO.B("mLoginType: " + global::MainDataManager.GetFirebaseManager().mLoginType + " / mID: " + this.userId);
+			switch ((FX.EX)global::MainDataManager.GetFirebaseManager().mLoginType)
 			{
 			case FX.EX.B:
 				loginType = Growthy.Growthy.UserLoginType.Kakao;

@@ -79,12 +79,12 @@ public class FriendInviterListController : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if (MainDataManager.gfi().checDupleTouch("INVITER"))
+		if (MainDataManager.GetFriendManager().checDupleTouch("INVITER"))
 		{
-			MainDataManager.gfi().setTouchEnd("INVITER");
+			MainDataManager.GetFriendManager().setTouchEnd("INVITER");
 			InitUserInfoDataManager();
 		}
-		if (MainDataManager.gfi().checDupleTouch("INGAME"))
+		if (MainDataManager.GetFriendManager().checDupleTouch("INGAME"))
 		{
 			InitUserInfoDataManager();
 		}
@@ -93,7 +93,7 @@ public class FriendInviterListController : MonoBehaviour
 
 	private void InitUserInfoDataManager()
 	{
-		MainDataManager.gfi().sendKakaoFriendGetIngamRequestList(setFriendList);
+		MainDataManager.GetFriendManager().sendKakaoFriendGetIngamRequestList(setFriendList);
 	}
 
 	public void setTotalLabel(int changed, FriendDataInfo fr)

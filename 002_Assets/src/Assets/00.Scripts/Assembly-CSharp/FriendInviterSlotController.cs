@@ -42,7 +42,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 		}
 		if (latestLoginTimeLabel != null)
 		{
-			int num = MainDataManager.gfi().getDateCount(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
+			int num = MainDataManager.GetFriendManager().getDateCount(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
 			latestLoginTimeLabel.text = ((num <= 0) ? TextMgr.GetStr("최종 접속 오늘") : TextMgr.GetStr("최종 접속 _DAYS_일 전").Replace("_DAYS_", num.ToString()));
 		}
 		url = friend.IMG_URL;
@@ -73,15 +73,15 @@ public partial class FriendInviterSlotController : MonoBehaviour
 
 	public void visitFriendLobby()
 	{
-		MainDataManager.gfi().setFriendUserSeq(fr.FR_USER_SEQ);
-		MainDataManager.gfi().preScene = "KAKAO_FR_LIST";
+		MainDataManager.GetFriendManager().setFriendUserSeq(fr.FR_USER_SEQ);
+		MainDataManager.GetFriendManager().preScene = "KAKAO_FR_LIST";
 		long friendUserSeq = fr.FR_USER_SEQ;
-		MainDataManager.gfj().sendPlayerFriendMyIngamDefenceRequest(friendUserSeq, showDefenceTeam);
+		MainDataManager.GetLeagueManager().sendPlayerFriendMyIngamDefenceRequest(friendUserSeq, showDefenceTeam);
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList)
 	{
-		MainDataManager.gfj().setWorldModeType("WORLDMAP_BUDDY");
+		MainDataManager.GetLeagueManager().setWorldModeType("WORLDMAP_BUDDY");
 		MainDataManager.LoadScene("LoadingScene");
 	}
 
@@ -95,7 +95,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 		if (!isProcessingAcceptFriend)
 		{
 			isProcessingAcceptFriend = true;
-			MainDataManager.gfi().reqKakaoFriendRequestAccept(fr.FR_USER_SEQ, cbRequestFriend);
+			MainDataManager.GetFriendManager().reqKakaoFriendRequestAccept(fr.FR_USER_SEQ, cbRequestFriend);
 		}
 	}
 
@@ -108,7 +108,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 			base.gameObject.SetActive(false);
 			repositionGrid();
 			changeInviterCount();
-			MainDataManager.gfi().requestFriendStatusSelect(cbGetNewFriendStatus);
+			MainDataManager.GetFriendManager().requestFriendStatusSelect(cbGetNewFriendStatus);
 		}
 		else if (result.RESULT_CODE == "E_FRIEND_MAX_INGAME_FRIEND_COUNT")
 		{
@@ -141,7 +141,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 
 	private void _rejectFriend()
 	{
-		MainDataManager.gfi().reqKakaoFriendRequestAccept(fr.FR_USER_SEQ, "REJECT", cbReleaseFriend);
+		MainDataManager.GetFriendManager().reqKakaoFriendRequestAccept(fr.FR_USER_SEQ, "REJECT", cbReleaseFriend);
 	}
 
 	private void cbReleaseFriend(KakaoFriendResp result)

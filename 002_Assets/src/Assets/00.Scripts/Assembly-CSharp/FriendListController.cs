@@ -76,19 +76,19 @@ public partial class FriendListController : MonoBehaviour
 
 	private void OnEnable()
 	{
-		if (MainDataManager.gfi().checDupleTouch("INGAME") || GameObject.Find("00_Common").GetComponent<MenuController>().ShopLayer.activeSelf)
+		if (MainDataManager.GetFriendManager().checDupleTouch("INGAME") || GameObject.Find("00_Common").GetComponent<MenuController>().ShopLayer.activeSelf)
 		{
-			MainDataManager.gfi().setTouchEnd("INGAME");
+			MainDataManager.GetFriendManager().setTouchEnd("INGAME");
 			refreshFriendList(true);
 		}
 		else
 		{
 			refreshFriendList(false);
 		}
-		MainDataManager.OpenInfo openInfo = MainDataManager.gff().findOpenInfoByContType("DAILY_00");
+		MainDataManager.OpenInfo openInfo = MainDataManager.GetEquipCharManager().findOpenInfoByContType("DAILY_00");
 		if (openInfo != null && openInfo.remainTime().TotalSeconds < 0.0)
 		{
-			MainDataManager.gff().myConnectRecordDaily();
+			MainDataManager.GetEquipCharManager().myConnectRecordDaily();
 			initSendGiftBtn();
 		}
 		initPosition();
@@ -136,7 +136,7 @@ public partial class FriendListController : MonoBehaviour
 	{
 		if (friendList == null)
 		{
-			friendList = (GameObject.Find("00_Common").GetComponent<MenuController>().ShopLayer.activeSelf ? MainDataManager.gfi().playerKakaoFriendList : MainDataManager.gfi().ingameFriendList);
+			friendList = (GameObject.Find("00_Common").GetComponent<MenuController>().ShopLayer.activeSelf ? MainDataManager.GetFriendManager().playerKakaoFriendList : MainDataManager.GetFriendManager().ingameFriendList);
 		}
 		return friendList;
 	}
@@ -199,7 +199,7 @@ public partial class FriendListController : MonoBehaviour
 		if (isLoadData)
 		{
 			friendList = null;
-			MainDataManager.gfi().sendKaKaoFriendGetIngameFriendList(setFriendList);
+			MainDataManager.GetFriendManager().sendKaKaoFriendGetIngameFriendList(setFriendList);
 		}
 		else
 		{
@@ -263,7 +263,7 @@ public partial class FriendListController : MonoBehaviour
 		int status = localKakaoMessageResp.status;
 		if (status != 0)
 		{
-			string text = MainDataManager.gfi().localKakaoMsgStatusMsg(status);
+			string text = MainDataManager.GetFriendManager().localKakaoMsgStatusMsg(status);
 			MainViewController.ToastAlert(text);
 		}
 		else
@@ -274,7 +274,7 @@ public partial class FriendListController : MonoBehaviour
 
 	public void sendGift()
 	{
-		MainDataManager.gfi().reqKakaoFriendSendGift(cbSendGiftResult);
+		MainDataManager.GetFriendManager().reqKakaoFriendSendGift(cbSendGiftResult);
 	}
 
 	private void cbSendGiftResult(KakaoFriendResp result)
@@ -294,17 +294,17 @@ public partial class FriendListController : MonoBehaviour
 		else
 		{
 			str = "[" + result.RESULT_CODE + "] " + TextMgr.GetStr("선물 전송 중 오류가 발생했습니다.");
-			MainDataManager.gfi().getMyBuddyInfo().getBuddyParentObj().GetComponent<FriendSlotController>().setGiftOnButton(true);
+			MainDataManager.GetFriendManager().getMyBuddyInfo().getBuddyParentObj().GetComponent<FriendSlotController>().setGiftOnButton(true);
 		}
 		MainViewController.ToastAlert(str);
 	}
 
 	private void setSentGift()
 	{
-		MainDataManager.gfi().getMyBuddyInfo().getBuddyParentObj().GetComponent<FriendSlotController>()
+		MainDataManager.GetFriendManager().getMyBuddyInfo().getBuddyParentObj().GetComponent<FriendSlotController>()
 			.setButtonAlready();
-		long friendUserSeq = MainDataManager.gfi().getMyBuddyInfo().fr.FR_USER_SEQ;
-		List<FriendDataInfo> playerKakaoFriendList = MainDataManager.gfi().playerKakaoFriendList;
+		long friendUserSeq = MainDataManager.GetFriendManager().getMyBuddyInfo().fr.FR_USER_SEQ;
+		List<FriendDataInfo> playerKakaoFriendList = MainDataManager.GetFriendManager().playerKakaoFriendList;
 		foreach (FriendDataInfo item in playerKakaoFriendList)
 		{
 			if (item.FR_USER_SEQ == friendUserSeq)
@@ -312,6 +312,6 @@ public partial class FriendListController : MonoBehaviour
 				item.SENT_GIFT = 1;
 			}
 		}
-		MainDataManager.gfi().setKakaoFriendList(playerKakaoFriendList);
+		MainDataManager.GetFriendManager().setKakaoFriendList(playerKakaoFriendList);
 	}
 }

@@ -33,7 +33,7 @@ public class FriendRecommendListController : MonoBehaviour
 	private void InitUserInfoDataManager()
 	{
 		friendType = "RECOMMEND";
-		MainDataManager.gfi().sendKakaoFriendRecommendUserListGet(setFirstList);
+		MainDataManager.GetFriendManager().sendKakaoFriendRecommendUserListGet(setFirstList);
 	}
 
 	public void setTotalLabel(int changed)
@@ -123,7 +123,7 @@ public class FriendRecommendListController : MonoBehaviour
 
 	private void setSearchList(string text)
 	{
-		MainDataManager.gfi().sendKakaoFriendSearchUserList(text, _setSearchList);
+		MainDataManager.GetFriendManager().sendKakaoFriendSearchUserList(text, _setSearchList);
 	}
 
 	private void _setSearchList(List<FriendDataInfo> searchList)

@@ -69,7 +69,7 @@ namespace A
 			this.friends = JsonMapper.ToObject<System.Collections.Generic.List<A.ANB>>(json);
 			this.B(this.friends);
 			FX.chs.D(this.friends.Count);
-			if (FX.chm && global::MainDataManager.gfp().mLoginType == 0)
+			if (FX.chm && global::MainDataManager.GetFirebaseManager().mLoginType == 0)
 			{
 				this.lineGameFriends = null;
 				this.lineInviteFriends = null;
@@ -386,11 +386,11 @@ namespace A
 			VLB vLB = JsonMapper.ToObject<VLB>(json);
 			if (vLB.RESULT && FX.chm)
 			{
-				UserLoginInfo settings = global::MainDataManager.gff().gmq();
-				if (global::MainDataManager.gfi().gdz().fr.ROUTE == "LINE")
+				UserLoginInfo settings = global::MainDataManager.GetEquipCharManager().gmq();
+				if (global::MainDataManager.GetFriendManager().gdz().fr.ROUTE == "LINE")
 				{
 					System.Collections.Generic.List<A.ANB> gameFriends = this.gem();
-					long friendUserSeq = global::MainDataManager.gfi().gdz().fr.FR_USER_SEQ;
+					long friendUserSeq = global::MainDataManager.GetFriendManager().gdz().fr.FR_USER_SEQ;
 					for (int i = 0; i < gameFriends.Count; i++)
 					{
 						if (gameFriends[i].FR_USER_SEQ == friendUserSeq)
@@ -403,16 +403,16 @@ namespace A
 				if (settings.IS_LINE_MESSAGE_ON)
 				{
 
-					if (global::MainDataManager.gfi().gdz().fr.ROUTE == "LINE")
+					if (global::MainDataManager.GetFriendManager().gdz().fr.ROUTE == "LINE")
 					{
-						string lineId = global::MainDataManager.gfi().gdz().fr.LINE_ID;
+						string lineId = global::MainDataManager.GetFriendManager().gdz().fr.LINE_ID;
 						if (!string.IsNullOrEmpty(lineId))
 						{
 							System.Collections.Generic.List<string> list = new System.Collections.Generic.List<string>
 							{
 								lineId
 							};
-							global::MainDataManager.gfp().C(list);
+							global::MainDataManager.GetFirebaseManager().C(list);
 						}
 					}
 				}
@@ -513,7 +513,7 @@ namespace A
 		public void B(A.ANB friend, System.Action<VLB> callback)
 		{
 			global::MainViewController.forceLoadingStart();
-			UserLoginInfo settings = global::MainDataManager.gff().gmq();
+			UserLoginInfo settings = global::MainDataManager.GetEquipCharManager().gmq();
 			if (!settings.IS_LINE_MESSAGE_ON)
 			{
 				VLB vLB = new VLB();
@@ -543,7 +543,7 @@ namespace A
 						{
 							List<string> list = new System.Collections.Generic.List<string>();
 							list.Add(friend.LINE_ID);
-							global::MainDataManager.gfp().B(list);
+							global::MainDataManager.GetFirebaseManager().B(list);
 						}
 						this.NotifyListeners(A.MV.IU.D);
 					}
@@ -564,7 +564,7 @@ namespace A
 			if (this.lineGameFriends == null)
 			{
 				this.currentPage = 1;
-				global::MainDataManager.gfp().E(this.currentPage, this.pageSize);
+				global::MainDataManager.GetFirebaseManager().E(this.currentPage, this.pageSize);
 			}
 			else
 			{
@@ -592,7 +592,7 @@ namespace A
 				if (this.currentPage * this.pageSize < totalCount)
 				{
 					this.currentPage++;
-					global::MainDataManager.gfp().E(this.currentPage, this.pageSize);
+					global::MainDataManager.GetFirebaseManager().E(this.currentPage, this.pageSize);
 					return;
 				}
 			}
@@ -626,7 +626,7 @@ namespace A
 			if (this.lineInviteFriends == null)
 			{
 				this.currentPage = 1;
-				global::MainDataManager.gfp().D(this.currentPage, this.pageSize);
+				global::MainDataManager.GetFirebaseManager().D(this.currentPage, this.pageSize);
 			}
 			else
 			{

@@ -67,7 +67,7 @@ public class AchievInfoController : MonoBehaviour {
 
 	public void getReward(){
 		if (this.user_achiev.STATUS.Equals("REWARD_DONE")) {
-			MainDataManager.getInstance().requestAchievementReward(this.user_achiev.USER_ACHIEV_SEQ, delegate(RewardResult ret){
+			MainDataManager.instance.requestAchievementReward(this.user_achiev.USER_ACHIEV_SEQ, delegate(RewardResult ret){
 				List<AchievementData> nextAchievList = MainDataManager.getGameData().getNextAchievements(this.user_achiev.ACHIEVEMENT_IDX);
 				if (nextAchievList == null) {
 					MainViewController.ToastAlert(Res.getStringForKey("업적을 완료했습니다."));
@@ -82,7 +82,7 @@ public class AchievInfoController : MonoBehaviour {
 					}
 					MainViewController.ToastAlert(Res.getStringForKey("다음 업적[_NEXT_ACHIEV_]을 진행합니다.").Replace("_NEXT_ACHIEV_", nextAchievTitle));
 				}
-				MainDataManager.getInstance().refreshAchievements(this.user_achiev.TYPE);
+				MainDataManager.instance.refreshAchievements(this.user_achiev.TYPE);
 				
 			});
 		}

@@ -9,7 +9,7 @@ public class AchievListController : MonoBehaviour {
 
 	private void Start ()
 	{
-		MainDataManager.getInstance().registerAchievementListener(MainDataManager.ACHIEVEMENT_EVENT.STATUS_CHANGED_POPUP, gameObject, delegate
+		MainDataManager.instance.registerAchievementListener(MainDataManager.ACHIEVEMENT_EVENT.STATUS_CHANGED_POPUP, gameObject, delegate
 		{
 			loadAchievements();
 		});
@@ -17,16 +17,16 @@ public class AchievListController : MonoBehaviour {
 
 	private void OnEnable ()
 	{
-		bool hasCompletedAchievements = MainDataManager.getInstance().isAchievementChanged(achievementType);
+		bool hasCompletedAchievements = MainDataManager.instance.isAchievementChanged(achievementType);
 		if (hasCompletedAchievements == true) {
-			MainDataManager.getInstance().refreshAchievements(achievementType);
+			MainDataManager.instance.refreshAchievements(achievementType);
 		} else {
 			loadAchievements ();
 		}
 	}
 
 	public void loadAchievements(){
-		List<UserAchievement> userAchievementList = MainDataManager.getInstance().getUserAchievements(achievementType);
+		List<UserAchievement> userAchievementList = MainDataManager.instance.getUserAchievements(achievementType);
 		UIGridUtil.Reposition (slotGrid);
 		{
 			var achievementList = userAchievementList;

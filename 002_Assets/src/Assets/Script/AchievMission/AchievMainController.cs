@@ -43,12 +43,12 @@ public class AchievMainController : MonoBehaviour {
 			type = "DAILY_MISSION";
 		}
 
-		MainDataManager.getInstance().requestReceiveAllRewards(type, delegate(RewardResult ret){
+		MainDataManager.instance.requestReceiveAllRewards(type, delegate(RewardResult ret){
 			this._getReward(ret);
 		});
 	}
 
 	public void _getReward(RewardResult ret){
-		MainDataManager.getInstance().requestAchievements(MainDataManager.REQUEST_TYPE_GET_ACHIEVEMENT.MISSION_REWARD_POPUP);
+		MainDataManager.instance.requestAchievements(MainDataManager.REQUEST_TYPE_GET_ACHIEVEMENT.MISSION_REWARD_POPUP);
 	}
 }

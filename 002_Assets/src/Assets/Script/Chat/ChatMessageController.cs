@@ -38,13 +38,13 @@ public class ChatMessageController : MonoBehaviour {
 		if(BattleScript.instance != null)
 			return;
 		
-		UserProfile userInfo = MainDataManager.getInstance().CreateUserInfo();
+		UserProfile userInfo = MainDataManager.instance.CreateUserInfo();
 		long user_seq = Convert.ToInt64(this.msg.user_seq);
 
 		if (userInfo.USER_SEQ == user_seq || user_seq == 0) {
 			return;
 		}else{
-			MainDataManager.getInstance().requestUserInfo(user_seq, delegate(UserProfile cUserInfo){
+			MainDataManager.instance.requestUserInfo(user_seq, delegate(UserProfile cUserInfo){
 				this._showUserInfo(cUserInfo);
 			});
 		}

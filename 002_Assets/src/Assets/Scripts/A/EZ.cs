@@ -82,8 +82,8 @@ namespace A {
     }
     private VLB ParseFirstHeroResult(string a) {
       VLB b = JsonMapper.ToObject<VLB>(a);
-      MainDataManager.gfg().B(TBB.GZ.B);
-      MainDataManager.gfg().B(TBB.GZ.C);
+      MainDataManager.GetBattleManager().B(TBB.GZ.B);
+      MainDataManager.GetBattleManager().B(TBB.GZ.C);
       return b;
     }
     public void C() {

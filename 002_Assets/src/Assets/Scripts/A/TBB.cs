@@ -823,7 +823,7 @@ namespace A{
 		}
 		private void OnUpgrade( string response ){
 			B( TBB.GZ.B );
-			global::MainDataManager.gff().B( MEB.VBB.C );
+			global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 		}
 		public void B( long targetSeq, long sourceSeq, TBB.SZ onDone ){
 			QP request = new QP( "unit/enchant_unit" );
@@ -831,7 +831,7 @@ namespace A{
 			request.B( "src_unit_seq", sourceSeq );
 			request.B( new YO.VO( delegate( string response ){
 				VLB result = gkh( response );
-				global::MainDataManager.gff().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 				B( TBB.GZ.B );
 				onDone( result );
 			} ), delegate( string error ){
@@ -863,9 +863,9 @@ namespace A{
 		private global::UnitInfo OnCompound( long targetSeq, long sourceSeq, string response ){
 			global::UnitInfo unitInfo = LitJson2.JsonMapper.ToObject<global::UnitInfo>( response );
 			if( unitInfo.UNIT_SEQ > 0L ){
-				global::MainDataManager.gfg().B( TBB.GZ.B );
+				global::MainDataManager.GetBattleManager().B( TBB.GZ.B );
 			}
-			global::MainDataManager.gff().B( MEB.VBB.C );
+			global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 			return unitInfo;
 		}
 		public void B( long targetSeq, List<long> sourceSeqs, System.Action<VLB> onDone ){
@@ -924,7 +924,7 @@ namespace A{
 			request.B( "target_unit_seq", targetSeq );
 			request.B( "src_unit_seq", sourceSeqs );
 			request.B<VLB>( delegate( VLB result ){
-				global::MainDataManager.gff().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 				onDone( result );
 			}, null );
 		}
@@ -941,7 +941,7 @@ namespace A{
 			request.B( "target_unit_seq", targetSeq );
 			request.B( "src_unit_seq", sourceSeqs );
 			request.B<VLB>( delegate( VLB result ){
-				global::MainDataManager.gff().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 				onDone( result );
 			}, null );
 		}
@@ -958,7 +958,7 @@ namespace A{
 			request.B( "target_unit_seq", targetSeq );
 			request.B( "src_unit_seq", sourceSeqs );
 			request.B( new YO.VO( delegate( string response ){
-				global::MainDataManager.gff().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 				VLB result = LitJson2.JsonMapper.ToObject<VLB>( response );
 				onDone( result );
 			} ), null );
@@ -1049,7 +1049,7 @@ namespace A{
 		}
 		private void OnItemUpgrade( string response ){
 			B( TBB.GZ.E );
-			global::MainDataManager.gff().B( MEB.VBB.C );
+			global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 		}
 		public void B( long targetItemSeq, List<long> sourceItemSeqs ){
 			QP request = new QP( "item/upgrade" );
@@ -1140,8 +1140,8 @@ namespace A{
 		public void B( List<int> heroIdxs, TBB.KZ onDone ){
 			List<KNB> heroes = new List<KNB>();
 			foreach( int heroIdx in heroIdxs ){
-				KNB hero = global::MainDataManager.gfn().ghw( heroIdx );
-				SNB job = global::MainDataManager.gfm().gey( hero.START_JOB_IDX );
+				KNB hero = global::MainDataManager.GetStageManager().ghw( heroIdx );
+				SNB job = global::MainDataManager.GetCharManager().gey( hero.START_JOB_IDX );
 				hero.STAMINA += job.JOB_STAMINA;
 				hero.STRENGTH += job.JOB_STRENGTH;
 				hero.INTELLIGENCE += job.JOB_INTELLIGENCE;
@@ -1543,7 +1543,7 @@ namespace A{
 					B( onDone );
 				}
 				onDone( result );
-				global::MainDataManager.gff().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 			} ), null );
 		}
 		public void H( long userItemSeq, System.Action<VLB> onDone ){
@@ -1596,7 +1596,7 @@ namespace A{
 			QP request = new QP( "item/sell_item" );
 			request.B( "user_item_seq", userItemSeq );
 			request.B( new YO.VO( delegate( string response ){
-				global::MainDataManager.gff().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 				RefreshItems();
 				VLB result = LitJson2.JsonMapper.ToObject<VLB>( response );
 				onDone( result );
@@ -1608,14 +1608,14 @@ namespace A{
 			request.B( new YO.VO( R ), null );
 		}
 		public void R( string response ){
-			global::MainDataManager.gff().B( MEB.VBB.C );
+			global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 			RefreshItems();
 		}
 		public void K( long accessorySeq, System.Action<VLB> onDone ){
 			QP request = new QP( "accessory/sell_accessory" );
 			request.B( "user_accessory_seq", accessorySeq );
 			request.B( new YO.VO( delegate( string response ){
-				global::MainDataManager.gff().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 				RefreshAccessories();
 				VLB result = LitJson2.JsonMapper.ToObject<VLB>( response );
 				onDone( result );
@@ -1626,8 +1626,8 @@ namespace A{
 			request.B( "essence_idx", essenceIdx );
 			request.B( "essence_cnt", essenceCount );
 			request.B( new YO.VO( delegate( string response ){
-				global::MainDataManager.gff().B( MEB.VBB.C );
-				global::MainDataManager.gff().G( onDone );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().G( onDone );
 			} ), null );
 		}
 		public void C( global::UserItem userItem ){
@@ -1719,23 +1719,23 @@ namespace A{
 			}
 			request.C<VLB>( delegate( VLB result ){
 				if( result.RESULT ){
-					RecipeInfo recipe = global::MainDataManager.gfn().ghj( recipeIdx );
+					RecipeInfo recipe = global::MainDataManager.GetStageManager().ghj( recipeIdx );
 					recipeResultType = recipe.RECIPE_TYPE;
 					recipeResultSeq = result.LONG_VALUE;
-					global::MainDataManager.gff().B( MEB.VBB.C );
+					global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 					if( recipe.RECIPE_TYPE == "ITEM" ){
-						global::MainDataManager.gff().G( delegate( VLB userResult ){
+						global::MainDataManager.GetEquipCharManager().G( delegate( VLB userResult ){
 							C( delegate( VLB listResult ){
-								global::MainDataManager.gfg().S( "ITEM_" + recipeResultSeq );
+								global::MainDataManager.GetBattleManager().S( "ITEM_" + recipeResultSeq );
 								Notify( TBB.HZ.O );
 								onDone( result );
 							} );
 						} );
 					}
 					if( recipe.RECIPE_TYPE == "ACCESSORY" ){
-						global::MainDataManager.gff().G( delegate( VLB userResult ){
+						global::MainDataManager.GetEquipCharManager().G( delegate( VLB userResult ){
 							D( delegate( VLB listResult ){
-								global::MainDataManager.gfg().S( "ACC_" + recipeResultSeq );
+								global::MainDataManager.GetBattleManager().S( "ACC_" + recipeResultSeq );
 								Notify( TBB.HZ.O );
 								onDone( result );
 							} );
@@ -1838,7 +1838,7 @@ namespace A{
 			QP request = new QP( "unit/exchange_apt" );
 			request.B( "seq_list", unitSeqs );
 			request.B<VLB>( delegate( VLB result ){
-				global::MainDataManager.gff().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 				B( onDone );
 			}, null );
 		}
@@ -1848,14 +1848,14 @@ namespace A{
 			if( exponent < 0 ){
 				return 0;
 			}
-			return ( int )Mathf.Pow( 2f, ( float )exponent ) * global::MainDataManager.gfn().cjf.exchangeAPTPerRank;
+			return ( int )Mathf.Pow( 2f, ( float )exponent ) * global::MainDataManager.GetStageManager().cjf.exchangeAPTPerRank;
 		}
 		public void H( List<long> itemSeqs, List<long> accessorySeqs, System.Action<VLB> onDone ){
 			QP request = new QP( "item/sell_equip_list" );
 			request.B( "item_list", itemSeqs );
 			request.B( "acc_list", accessorySeqs );
 			request.B( new YO.VO( delegate( string response ){
-				global::MainDataManager.gff().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 				if( itemSeqs.Count > 0 ){
 					RefreshItems();
 				}
@@ -1873,7 +1873,7 @@ namespace A{
 			request.B( "item_list", itemSeqs );
 			request.B( "acc_list", accessorySeqs );
 			request.B( new YO.VO( delegate( string response ){
-				global::MainDataManager.gff().B( MEB.VBB.C );
+				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 				VLB result = LitJson2.JsonMapper.ToObject<VLB>( response );
 				if( itemSeqs.Count > 0 || type == "ITEM" ){
 					C( delegate( VLB itemResult ){
@@ -1917,11 +1917,11 @@ namespace A{
 			cpw = MR.B( "상태이상저항" );
 		}
 		private void OnItemUpgradeDone( string response ){
-			global::MainDataManager.gff().B( MEB.VBB.C );
+			global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 			RefreshItems();
 		}
 		private void OnAccessoryUpgradeDone( string response ){
-			global::MainDataManager.gff().B( MEB.VBB.C );
+			global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 			RefreshAccessories();
 		}
 		private void OnItemEquip( string response ){

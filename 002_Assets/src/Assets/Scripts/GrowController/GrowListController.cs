@@ -14,7 +14,7 @@ public class GrowListController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		MainDataManager.getInstance ().addExpCallback (cbUnitLevelupExp);
+		MainDataManager.instance.addExpCallback (cbUnitLevelupExp);
 	}
 
 	void OnEnable() {

@@ -29,7 +29,7 @@ public class AllAccessoryListController : MonoBehaviour {
 	}
 	
 	void drawAllItems () {
-		accList = MainDataManager.getInstance().getAllAccData();
+		accList = MainDataManager.instance.getAllAccData();
 		accBookDic = new Dictionary<int, ItemBookInfoController>();
 		accList.Sort((acc1, acc2) => {
 			
@@ -128,7 +128,7 @@ public class AllAccessoryListController : MonoBehaviour {
 
 	IEnumerator loadAllMyAcc(){
 		categoryController.setZero();
-		Dictionary<int, string> lists = MainDataManager.getInstance().getMyAllNewAccList();
+		Dictionary<int, string> lists = MainDataManager.instance.getMyAllNewAccList();
 		foreach(KeyValuePair<int, string> keyValue in lists)
 		{
 			checkAcc(keyValue);
@@ -138,7 +138,7 @@ public class AllAccessoryListController : MonoBehaviour {
 	}
 	public void checkAcc(KeyValuePair<int, string> keyValue){
 		int idx = keyValue.Key;
-		Dictionary<int, string> lists = MainDataManager.getInstance().getMyAllNewCheckAcc();
+		Dictionary<int, string> lists = MainDataManager.instance.getMyAllNewCheckAcc();
 		if(accBookDic.ContainsKey(idx)){
 			accBookDic[idx].setMine();
 			if(lists.ContainsKey(idx)){

@@ -37,7 +37,7 @@ public class AllItemListController : MonoBehaviour {
 	}
 	
 	void drawAllItems () {
-		itemList = MainDataManager.getInstance().getAllItemData(slot);
+		itemList = MainDataManager.instance.getAllItemData(slot);
 		itemBookDic = new Dictionary<int, ItemBookInfoController>();
 		itemBookCateDic = new Dictionary<int, ItemBookCategoryController>();
 		itemList.Sort((item1, item2) => {
@@ -136,7 +136,7 @@ public class AllItemListController : MonoBehaviour {
 
 	IEnumerator loadAllMyItem ()
 	{
-		Dictionary<int, string> lists = MainDataManager.getInstance().getMyAllNewItemList();
+		Dictionary<int, string> lists = MainDataManager.instance.getMyAllNewItemList();
 		foreach(KeyValuePair<int, string> keyValue in lists)
 		{
 			checkItem(keyValue);
@@ -147,7 +147,7 @@ public class AllItemListController : MonoBehaviour {
 	}
 	public void checkItem(KeyValuePair<int, string> keyValue){
 		int idx = keyValue.Key;
-		Dictionary<int, string> lists = MainDataManager.getInstance().getMyAllNewCheckItem();
+		Dictionary<int, string> lists = MainDataManager.instance.getMyAllNewCheckItem();
 		if(itemBookDic.ContainsKey(idx)){
 			itemBookDic[idx].setMine();
 			if(lists.ContainsKey(idx)){
@@ -207,7 +207,7 @@ public class AllItemListController : MonoBehaviour {
 	public GameObject DrawParentLayer;
 	Dictionary<int, ItemBookInfoController> accBookDic;
 	void drawAllAcc () {
-		accList = MainDataManager.getInstance().getAllAccData();
+		accList = MainDataManager.instance.getAllAccData();
 		accBookDic = new Dictionary<int, ItemBookInfoController>();
 		accList.Sort((acc1, acc2) => {
 			
@@ -299,7 +299,7 @@ public class AllItemListController : MonoBehaviour {
 	}
 	IEnumerator loadAllMyAcc(){
 		categoryController.setZero();
-		Dictionary<int, string> lists = MainDataManager.getInstance().getMyAllNewAccList();
+		Dictionary<int, string> lists = MainDataManager.instance.getMyAllNewAccList();
 		foreach(KeyValuePair<int, string> keyValue in lists)
 		{
 			checkAcc(keyValue);
@@ -309,7 +309,7 @@ public class AllItemListController : MonoBehaviour {
 	}
 	public void checkAcc(KeyValuePair<int, string> keyValue){
 		int idx = keyValue.Key;
-		Dictionary<int, string> lists = MainDataManager.getInstance().getMyAllNewCheckAcc();
+		Dictionary<int, string> lists = MainDataManager.instance.getMyAllNewCheckAcc();
 		if(accBookDic.ContainsKey(idx)){
 			accBookDic[idx].setMine();
 			if(lists.ContainsKey(idx)){

@@ -48,17 +48,17 @@ public class UnitEquipInfoController : MonoBehaviour
 
 	void Start ()
 	{
-		MainDataManager.GetInstance().AddEventListener<MainEvent>(MainEvent.UPDATE_USER_ITEM, gameObject, delegate
+		MainDataManager.instance.AddEventListener<MainEvent>(MainEvent.UPDATE_USER_ITEM, gameObject, delegate
 		{
 			setOwnItems();
 		});
 
-		MainDataManager.GetInstance().AddEventListener<MainEvent>(MainEvent.UPDATE_USER_EQUIP, gameObject, delegate
+		MainDataManager.instance.AddEventListener<MainEvent>(MainEvent.UPDATE_USER_EQUIP, gameObject, delegate
 		{
 			setOwnAccs();
 		});
 
-		MainDataManager.GetInstance().AddEventListener<MainEvent>(MainEvent.UPDATE_RECIPE, gameObject, delegate
+		MainDataManager.instance.AddEventListener<MainEvent>(MainEvent.UPDATE_RECIPE, gameObject, delegate
 		{
 			if(gameObject.activeInHierarchy)
 				endRecipe();
@@ -137,7 +137,7 @@ public class UnitEquipInfoController : MonoBehaviour
 		CommonUtil.SetJobName (JobTypeIconSprite, user_item.JOB_TYPE);
 		JobTypeLabel.text = CommonUtil.GetJobName (user_item.JOB_TYPE, user_item.SLOT);
 		OwnHeroSprite.spriteName = unit.SPRITE_NAME;
-		BuildUpBtnLayer.SetActive (MainDataManager.GetInstance ().GetItemsUpgradeList ("ITEM", user_item.ITEM_IDX).Count > 0);
+		BuildUpBtnLayer.SetActive (MainDataManager.instance.GetItemsUpgradeList ("ITEM", user_item.ITEM_IDX).Count > 0);
 		setIconStatus();
 
 		setItemOptions();
@@ -234,7 +234,7 @@ public class UnitEquipInfoController : MonoBehaviour
 	{
 		clearGrid (OwnItemGrid);
 
-		List<UserItem> own_item_list = MainDataManager.GetInstance().GetOtherJobItemList(unit, slot_idx);
+		List<UserItem> own_item_list = MainDataManager.instance.GetOtherJobItemList(unit, slot_idx);
 		own_item_list.Sort((UserItem i1, UserItem i2) => ("ITEM_" + (10 - i1.RANK) + "_" + (50 - i1.LEVEL) ).CompareTo( "ITEM_" + (10 - i2.RANK) + "_" + (50 - i2.LEVEL)) );
 
 		int item_idx = 0;
@@ -256,15 +256,15 @@ public class UnitEquipInfoController : MonoBehaviour
 
 	private void endRecipe()
 	{
-		string recipe = MainDataManager.GetInstance().GetCurrentRecipe ();
-		long targetSeq = MainDataManager.GetInstance().GetCurrentRecipeTargetSeq();
-		RecipeData recipeData = MainDataManager.GetInstance().GetCurrentRecipeData();
-		MainDataManager.GetInstance().SetCurrentRecipeData(null);
-		MainDataManager.GetInstance().ClearCurrentRecipeData();
+		string recipe = MainDataManager.instance.GetCurrentRecipe ();
+		long targetSeq = MainDataManager.instance.GetCurrentRecipeTargetSeq();
+		RecipeData recipeData = MainDataManager.instance.GetCurrentRecipeData();
+		MainDataManager.instance.SetCurrentRecipeData(null);
+		MainDataManager.instance.ClearCurrentRecipeData();
 
 		if(recipe == "ITEM")
 		{
-			UserItem targetUserEquip = MainDataManager.GetInstance().GetUserItem((long)targetSeq);
+			UserItem targetUserEquip = MainDataManager.instance.GetUserItem((long)targetSeq);
 
 			if(recipeData != null)
 			{
@@ -274,7 +274,7 @@ public class UnitEquipInfoController : MonoBehaviour
 					{
 						if(targetUserEquip.RANK <= unit.RANK)
 						{
-							MainDataManager.GetInstance().ITEM_EQUIP_C002(targetUserEquip.USER_ITEM_SEQ, unit.UNIT_SEQ, slot_idx, cbEquipItem);
+							MainDataManager.instance.ITEM_EQUIP_C002(targetUserEquip.USER_ITEM_SEQ, unit.UNIT_SEQ, slot_idx, cbEquipItem);
 						}
 					}
 				}
@@ -285,7 +285,7 @@ public class UnitEquipInfoController : MonoBehaviour
 
 		if(recipe == "ACCESSORY")
 		{
-			EquipBox targetUserAcc = MainDataManager.GetInstance().GetUserAccessory((long)targetSeq);
+			EquipBox targetUserAcc = MainDataManager.instance.GetUserAccessory((long)targetSeq);
 			
 			if(recipeData != null && targetUserAcc.ACCESSORY_IDX == recipeData.RESULT_IDX)
 			{
@@ -293,7 +293,7 @@ public class UnitEquipInfoController : MonoBehaviour
 				{
 					if(targetUserAcc.RANK <= unit.RANK)
 					{
-						MainDataManager.GetInstance().ACCESSORY_EQUIP_C002(targetUserAcc.USER_ACCESSORY_SEQ, unit.UNIT_SEQ, 5, cbEquipAcc);
+						MainDataManager.instance.ACCESSORY_EQUIP_C002(targetUserAcc.USER_ACCESSORY_SEQ, unit.UNIT_SEQ, 5, cbEquipAcc);
 					}
 				}
 			}
@@ -306,7 +306,7 @@ public class UnitEquipInfoController : MonoBehaviour
 		int recipe_idx = 0;
 		clearGrid (RecipeItemGrid);
 
-		List<Item> item_list = MainDataManager.GetInstance().GetItemRecipeList(unit, slot_idx);
+		List<Item> item_list = MainDataManager.instance.GetItemRecipeList(unit, slot_idx);
 		foreach(Item i in item_list)
 		{
 			recipe_idx++;
@@ -334,12 +334,12 @@ public class UnitEquipInfoController : MonoBehaviour
 	{
 		if(target_user_item != null)
 		{
-			MainDataManager.GetInstance().ITEM_EQUIP_C002(target_user_item.USER_ITEM_SEQ, unit.UNIT_SEQ, slot_idx, cbEquipItem);
+			MainDataManager.instance.ITEM_EQUIP_C002(target_user_item.USER_ITEM_SEQ, unit.UNIT_SEQ, slot_idx, cbEquipItem);
 		}
 
 		if(target_user_acc != null)
 		{
-			MainDataManager.GetInstance().ACCESSORY_EQUIP_C002(target_user_acc.USER_ACCESSORY_SEQ, unit.UNIT_SEQ, 5, cbEquipAcc);
+			MainDataManager.instance.ACCESSORY_EQUIP_C002(target_user_acc.USER_ACCESSORY_SEQ, unit.UNIT_SEQ, 5, cbEquipAcc);
 		}
 	}
 
@@ -369,12 +369,12 @@ public class UnitEquipInfoController : MonoBehaviour
 	{
 		if(user_item != null)
 		{
-			MainDataManager.GetInstance().ITEM_EQUIP_C001(user_item.USER_ITEM_SEQ, cbEquipItem);
+			MainDataManager.instance.ITEM_EQUIP_C001(user_item.USER_ITEM_SEQ, cbEquipItem);
 		}
 
 		if(user_acc != null)
 		{
-			MainDataManager.GetInstance().ACCESSORY_EQUIP_C001(user_acc.USER_ACCESSORY_SEQ, cbEquipAcc);
+			MainDataManager.instance.ACCESSORY_EQUIP_C001(user_acc.USER_ACCESSORY_SEQ, cbEquipAcc);
 		}
 	}
 
@@ -429,7 +429,7 @@ public class UnitEquipInfoController : MonoBehaviour
 		JobTypeTable.gameObject.SetActive (false);
 		AccTypeLabel.gameObject.SetActive (true);
 		OwnHeroSprite.spriteName = unit.SPRITE_NAME;
-		BuildUpBtnLayer.SetActive (MainDataManager.GetInstance().GetItemsUpgradeList ("ACCESSORY", user_acc.ACCESSORY_IDX).Count > 0);
+		BuildUpBtnLayer.SetActive (MainDataManager.instance.GetItemsUpgradeList ("ACCESSORY", user_acc.ACCESSORY_IDX).Count > 0);
 		setAccIconStatus();
 		
 		setAccOptions();
@@ -469,7 +469,7 @@ public class UnitEquipInfoController : MonoBehaviour
 	{
 		clearGrid (OwnItemGrid);
 
-		List<EquipBox> own_item_list = MainDataManager.GetInstance().GetEquipBoxList(unit.RANK);
+		List<EquipBox> own_item_list = MainDataManager.instance.GetEquipBoxList(unit.RANK);
 		own_item_list.Sort((EquipBox i1, EquipBox i2) => ("ITEM_" + (10 - i1.RANK) + "_" + (50 - i1.LEVEL) ).CompareTo( "ITEM_" + (10 - i2.RANK) + "_" + (50 - i2.LEVEL)) );
 
 		int item_idx = 0;
@@ -496,7 +496,7 @@ public class UnitEquipInfoController : MonoBehaviour
 		int recipe_idx = 0;
 		clearGrid (RecipeItemGrid);
 
-		var item_list = MainDataManager.GetInstance().GetItemsUpgradeList(unit);
+		var item_list = MainDataManager.instance.GetItemsUpgradeList(unit);
 		foreach(var i in item_list)
 		{
 			recipe_idx++;

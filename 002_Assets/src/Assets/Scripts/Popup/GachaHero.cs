@@ -35,8 +35,8 @@ public class GachaHero : MonoBehaviour {
 	private GameObject Summon10Layer;
 
 	void Start(){
-		MainDataManager.getInstance().AddEventListener(MainDataManager.EVENT_TYPE.UPDATE_RESOURCE,this.gameObject,updateResource);
-		MainDataManager.getInstance().AddEventListener(MainDataManager.EVENT_TYPE.UPDATE_VIP,this.gameObject,updateVipBonus);
+		MainDataManager.instance.AddEventListener(MainDataManager.EVENT_TYPE.UPDATE_RESOURCE,this.gameObject,updateResource);
+		MainDataManager.instance.AddEventListener(MainDataManager.EVENT_TYPE.UPDATE_VIP,this.gameObject,updateVipBonus);
 	}
 	void OnEnable(){
 		is_tutorial = GameObject.Find("TutorialManager") != null;
@@ -62,7 +62,7 @@ public class GachaHero : MonoBehaviour {
 	}
 	public void setSummonProduct(SAVData summon_prd){
 		this.summonProduct = summon_prd;
-		summonType = MainDataManager.getInstance().getSummonType(this.summonProduct.SUMMON_TYPE);
+		summonType = MainDataManager.instance.getSummonType(this.summonProduct.SUMMON_TYPE);
 
 		setGachaType();
 
@@ -99,7 +99,7 @@ public class GachaHero : MonoBehaviour {
 		}
 
 		if(this.summonProduct.COST_TYPE == "F_PT"){
-			ClientProperty c = MainDataManager.getInstance().getClientProperty();
+			ClientProperty c = MainDataManager.instance.getClientProperty();
 			this.DescLabel.text = this.summonProduct.DESCRIPTION.Replace("_F_PT_",string.Format("{0:n0}", c.F_PT));
 		}
 
@@ -152,18 +152,18 @@ public class GachaHero : MonoBehaviour {
 
 	private void updateResource(){
 		if(this.summonProduct.COST_TYPE == "F_PT"){
-			ClientProperty c = MainDataManager.getInstance().getClientProperty();
+			ClientProperty c = MainDataManager.instance.getClientProperty();
 			this.DescLabel.text = this.summonProduct.DESCRIPTION.Replace("_F_PT_",string.Format("{0:n0}", c.F_PT));
 		}
 	}
 
 	private void updateVipBonus(){
 		if(VIPBonusLabel != null){
-			MyInfo myinfo = MainDataManager.getInstance().getMyInfo();
+			MyInfo myinfo = MainDataManager.instance.getMyInfo();
 
 			int bonus = 0;
 			if(myinfo.VIP_LV > 0){
-				Dictionary<string, ShopVip> dic = MainDataManager.getInstance().getShopVipList(myinfo.VIP_LV);
+				Dictionary<string, ShopVip> dic = MainDataManager.instance.getShopVipList(myinfo.VIP_LV);
 				if(dic != null){
 					ShopVip v = dic["POINTSUMMON_0"];
 					bonus = v.INT_VALUE;
@@ -227,15 +227,15 @@ public class GachaHero : MonoBehaviour {
 
 		// 캐쉬초기화.
 		is_load_summon = true;
-		MainDataManager.getInstance().reset_summon_cache();
-		MainDataManager.getInstance().getSummonProduct(this.target_key,cbLoadSummonProduct);
+		MainDataManager.instance.reset_summon_cache();
+		MainDataManager.instance.getSummonProduct(this.target_key,cbLoadSummonProduct);
 
 	}
 	private void cbLoadSummonProduct(SAVData summon_prd){
 		if(summonProduct.RESET_TRY_CNT_AT == summon_prd.RESET_TRY_CNT_AT){
 
 			StringUtil.executeAfter(this, ()=>{
-				MainDataManager.getInstance().getSummonProduct(this.target_key,cbLoadSummonProduct);
+				MainDataManager.instance.getSummonProduct(this.target_key,cbLoadSummonProduct);
 			},1.0f);
 		}else{
 			setSummonProduct(summon_prd);
@@ -297,7 +297,7 @@ public class GachaHero : MonoBehaviour {
 		}
 
 		if(!is_free && !is_tutorial){
-			ClientProperty client_prppo = MainDataManager.getInstance().getClientProperty();
+			ClientProperty client_prppo = MainDataManager.instance.getClientProperty();
 
 			int left_pay_resource = client_prppo.getProperty(this.summonProduct.COST_TYPE);
 
@@ -336,14 +336,14 @@ public class GachaHero : MonoBehaviour {
 	
 	public void _doSummon(){
 		checkBags(()=>{
-			MainDataManager.getInstance().doSummon(this.target_key,this.is_free,is_tutorial,setSummonResult);
+			MainDataManager.instance.doSummon(this.target_key,this.is_free,is_tutorial,setSummonResult);
 		},1);
 
 	}
 
 	private void checkHeroInventoryCondition(int size, System.Action<bool> cb){
-		ClientProperty c = MainDataManager.getInstance().getClientProperty();
-		List<UnitInfo> uList = MainDataManager.getInstance().getHeroInventory();
+		ClientProperty c = MainDataManager.instance.getClientProperty();
+		List<UnitInfo> uList = MainDataManager.instance.getHeroInventory();
 		
 		if(gachaType == GachaType.ALL || 
 		   gachaType == GachaType.HERO){
@@ -361,8 +361,8 @@ public class GachaHero : MonoBehaviour {
 	}
 	
 	private void checkItemInventoryCondition(int size, System.Action<bool> cb){
-		ClientProperty c = MainDataManager.getInstance().getClientProperty();
-		int inven_count = MainDataManager.getInstance().getItemInventoryCount();
+		ClientProperty c = MainDataManager.instance.getClientProperty();
+		int inven_count = MainDataManager.instance.getItemInventoryCount();
 		
 		// 장비뽑기라면.
 		if(gachaType == GachaType.ALL || 
@@ -389,7 +389,7 @@ public class GachaHero : MonoBehaviour {
 			return;
 		}
 
-		ClientProperty client_prppo = MainDataManager.getInstance().getClientProperty();
+		ClientProperty client_prppo = MainDataManager.instance.getClientProperty();
 		
 		int left_pay_resource = client_prppo.getProperty(this.summonProduct.COST_TYPE);
 		
@@ -404,15 +404,15 @@ public class GachaHero : MonoBehaviour {
 		                                  this.summonProduct.PACK_COST,
 		                                  this.summonProduct.PACK_NUMBER);
 		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (msg, 
-		                                                                           ()=>{checkBags(()=>{MainDataManager.getInstance().doSummonPack(this.target_key,setSummonPackResult);},this.summonProduct.PACK_NUMBER);}
+		                                                                           ()=>{checkBags(()=>{MainDataManager.instance.doSummonPack(this.target_key,setSummonPackResult);},this.summonProduct.PACK_NUMBER);}
 		);
 	}
 
 	private void checkBags(System.Action cb, int size){
-		ClientProperty c = MainDataManager.getInstance().getClientProperty();
+		ClientProperty c = MainDataManager.instance.getClientProperty();
 		
 		if(gachaType == GachaType.HERO || gachaType == GachaType.ALL){
-			List<UnitInfo> uList = MainDataManager.getInstance().getHeroInventory();
+			List<UnitInfo> uList = MainDataManager.instance.getHeroInventory();
 			if(uList.Count + size > c.UNIT_COUNT){
 				GameObject.Find ("00_Common").GetComponent<MainViewController> ().showCheckHeroInvenPopup(null,
 					null, 
@@ -422,7 +422,7 @@ public class GachaHero : MonoBehaviour {
 		}
 		
 		if(gachaType == GachaType.ITEM || gachaType == GachaType.ALL){
-			int inven_count = MainDataManager.getInstance().getItemInventoryCount();
+			int inven_count = MainDataManager.instance.getItemInventoryCount();
 			if(inven_count+size > c.ITEM_COUNT){
 				GameObject.Find ("00_Common").GetComponent<MainViewController> ().showCheckItemInvenPopup(null,
 					null, 
@@ -445,7 +445,7 @@ public class GachaHero : MonoBehaviour {
 		}
 
 		this.is_tutorial = false;
-		MainDataManager.getInstance().getSummonProduct(this.target_key,setSummonProduct);
+		MainDataManager.instance.getSummonProduct(this.target_key,setSummonProduct);
 		MainViewController.doSummon(summon, this.summonProduct.COST_TYPE, (is_free)?0:this.summonProduct.COST);
 	}
 	private void setSummonPackResult(SummonResult[] summon){
@@ -464,7 +464,7 @@ public class GachaHero : MonoBehaviour {
 			this.Summon10Layer.name = "RESULT_GACHA";
 		}
 
-		MainDataManager.getInstance().getSummonProduct(this.target_key,setSummonProduct);
+		MainDataManager.instance.getSummonProduct(this.target_key,setSummonProduct);
 	}
 
 	private void setSafeActive(GameObject go, bool flag){

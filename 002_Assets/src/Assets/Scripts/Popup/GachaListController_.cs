@@ -16,7 +16,7 @@ public class GachaListController : MonoBehaviour {
 	}
 	
 	void drawProduct(){
-		summonPrdList = MainDataManager.getInstance().getSummonList();
+		summonPrdList = MainDataManager.instance.getSummonList();
 		if(summonPrdList == null)
 			return;
 		if(gachaPrefab == null)

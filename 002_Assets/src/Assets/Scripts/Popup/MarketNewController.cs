@@ -30,12 +30,12 @@ public class MarketNewController : MonoBehaviour {
 		bool is_open = false;
 		switch(this.marketType){
 		case MarketType.BADGE_MARKET:
-			sb = MainDataManager.getInstance().getStoreBasicInfo(StoreBasicInfo.BADGE_MARKET);
-			is_open = MainDataManager.getInstance().isLevelOpen("L_MARKET",1);
+			sb = MainDataManager.instance.getStoreBasicInfo(StoreBasicInfo.BADGE_MARKET);
+			is_open = MainDataManager.instance.isLevelOpen("L_MARKET",1);
 			break;
 		case MarketType.BLACK_MARKET:
-			sb = MainDataManager.getInstance().getStoreBasicInfo(StoreBasicInfo.BLACK_MARKET);
-			is_open = MainDataManager.getInstance().isLevelOpen("MARKET",1);
+			sb = MainDataManager.instance.getStoreBasicInfo(StoreBasicInfo.BLACK_MARKET);
+			is_open = MainDataManager.instance.isLevelOpen("MARKET",1);
 			break;
 		}
 
@@ -62,7 +62,7 @@ public class MarketNewController : MonoBehaviour {
 
 				string storeKey = (marketType == MarketType.BADGE_MARKET)?StoreBasicInfo.BADGE_MARKET:StoreBasicInfo.BLACK_MARKET;
 				
-				MainDataManager.getInstance().resetStoreProduct(storeKey,(List<StoreProduct> list)=>{
+				MainDataManager.instance.resetStoreProduct(storeKey,(List<StoreProduct> list)=>{
 				});
 			}
 		}else{

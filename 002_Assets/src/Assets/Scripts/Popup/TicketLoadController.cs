@@ -7,8 +7,8 @@ public class TicketLoadController : MonoBehaviour {
 	public GameObject[] slotList2;
 
 	void OnEnable(){
-		MainDataManager.getInstance().getTicketInfo(setResult);
-		MainDataManager.getInstance().getExternalTicketInfo(setResult2);
+		MainDataManager.instance.getTicketInfo(setResult);
+		MainDataManager.instance.getExternalTicketInfo(setResult2);
 	}
 
 	void OnDisable(){

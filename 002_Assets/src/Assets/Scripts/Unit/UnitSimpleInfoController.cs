@@ -20,7 +20,7 @@ public class UnitSimpleInfoController : MonoBehaviour {
 	}
 
 	void Start () {
-		unitDataMgr = MainDataManager.singleton;
+		unitDataMgr = MainDataManager.instance;
 	}
 
 	void Update () {

@@ -27,7 +27,7 @@ public class UnitItemInfoController : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 		
-		MainDataManager.getInstance().bindObserver(DataObserver.Type.UNIT_ITEM_MANAGE, this.gameObject, doneUpdate);
+		MainDataManager.instance.bindObserver(DataObserver.Type.UNIT_ITEM_MANAGE, this.gameObject, doneUpdate);
 
 	}
 
@@ -67,7 +67,7 @@ public class UnitItemInfoController : MonoBehaviour
 	}
 
 	public void unitUpdate () {
-		setUnit (MainDataManager.getInstance ().getUnitInfo (unit.UNIT_SEQ));
+		setUnit (MainDataManager.instance.getUnitInfo (unit.UNIT_SEQ));
 	}
 
 	private void clearBeforeUnitItem(UserItem newItem) {

@@ -16,7 +16,7 @@ public class UnitItemListController : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		MainDataManager.getInstance().bindObserver(DataObserver.Type.UNIT_ITEM_MANAGE, this.gameObject, endPointer);
+		MainDataManager.instance.bindObserver(DataObserver.Type.UNIT_ITEM_MANAGE, this.gameObject, endPointer);
 	}
 
 	void OnEnable()
@@ -31,7 +31,7 @@ public class UnitItemListController : MonoBehaviour
 		drawIndex = 0;
 		unitItemList = new List<UnitItemInfoController>();
 		
-		List<UnitInfo> unitList = MainDataManager.getInstance().getUnitList();
+		List<UnitInfo> unitList = MainDataManager.instance.getUnitList();
 		
 		unitList.Sort((UnitInfo first, UnitInfo second) => {	return first.CompareTo(second); } );
 		
@@ -65,7 +65,7 @@ public class UnitItemListController : MonoBehaviour
 	}
 	
 	public void setSelectView(UserItem userItem) {
-		MainDataManager.getInstance().setSelectItem(userItem.USER_ITEM_SEQ);
+		MainDataManager.instance.setSelectItem(userItem.USER_ITEM_SEQ);
 		
 		foreach(UnitItemInfoController uitem in unitItemList) {
 			uitem.setSelectView();

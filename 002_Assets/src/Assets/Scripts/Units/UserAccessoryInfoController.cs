@@ -29,7 +29,7 @@ public class UserAccessoryInfoController : MonoBehaviour {
 
 	void setUserAccessoryInfo() {
 
-		long accSeq = MainDataManager.getInstance().getSelectedUserAccessorySeq();
+		long accSeq = MainDataManager.instance.getSelectedUserAccessorySeq();
 		
 		if(accSeq == 0) {
 			if(accessoryInfoLayer != null) accessoryInfoLayer.SetActive(false);
@@ -38,7 +38,7 @@ public class UserAccessoryInfoController : MonoBehaviour {
 			if(accessoryInfoLayer != null) accessoryInfoLayer.SetActive(true);
 		}
 
-		UserAccessory accessory = MainDataManager.getInstance().getUserAccessoryBySeq(accSeq);
+		UserAccessory accessory = MainDataManager.instance.getUserAccessoryBySeq(accSeq);
 		accessoryNameLabel.text = accessory.NAME;
 		accessoryLevelLabel.text = "" + accessory.LEVEL;
 		RankSlider.sliderValue = (float) accessory.RANK/7f;

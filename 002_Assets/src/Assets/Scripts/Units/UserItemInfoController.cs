@@ -22,7 +22,7 @@ public class UserItemInfoController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		unitDataMgr = MainDataManager.getInstance();
+		unitDataMgr = MainDataManager.instance;
 	}
 
 	void OnEnable() {

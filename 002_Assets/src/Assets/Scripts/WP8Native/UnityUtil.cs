@@ -18,7 +18,7 @@ namespace A
 
 		public static void B (UISprite texture, int monsterID)
 		{
-			KNB munit = MainDataManager.gfn().ghw(monsterID);
+			KNB munit = MainDataManager.GetStageManager().ghw(monsterID);
 			C(texture, munit);
 		}
 		public static void C (UISprite texture, UnitInfo unit)
@@ -46,7 +46,7 @@ namespace A
 			if (hpSlider == null) {
 				return;
 			}
-			KNB munit = MainDataManager.gfn().ghw(monsterID);
+			KNB munit = MainDataManager.GetStageManager().ghw(monsterID);
 			hpSlider.foreground.gameObject.GetComponent<UISprite> ().spriteName = munit.E;
 		}
 

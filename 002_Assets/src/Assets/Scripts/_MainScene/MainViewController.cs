@@ -360,8 +360,8 @@ public partial class MainViewController : MonoBehaviour {
 
 	public void showHeroInvenExtendPopup()
 	{
-		UserInfo heroBag = MainDataManager.gff().gmp ();
-		if (heroBag.UNIT_COUNT >= MainDataManager.gfn().cjf.heroBagMaxCount) {
+		UserInfo heroBag = MainDataManager.GetEquipCharManager().gmp ();
+		if (heroBag.UNIT_COUNT >= MainDataManager.GetStageManager().cjf.heroBagMaxCount) {
 			MainViewController.ToastAlert(MR.B("더 이상 확장할 수 없습니다."));
 			return;
 		}
@@ -371,8 +371,8 @@ public partial class MainViewController : MonoBehaviour {
 
 	public void showItemInvenExtendPopup()
 	{
-		UserInfo itemBagInfo = MainDataManager.gff().gmp ();
-		if (itemBagInfo.ITEM_COUNT >= MainDataManager.gfn().cjf.itemBagMaxCount) {
+		UserInfo itemBagInfo = MainDataManager.GetEquipCharManager().gmp ();
+		if (itemBagInfo.ITEM_COUNT >= MainDataManager.GetStageManager().cjf.itemBagMaxCount) {
 			MainViewController.ToastAlert(MR.B("더 이상 확장할 수 없습니다."));
 			return;
 		}
@@ -488,13 +488,13 @@ public partial class MainViewController : MonoBehaviour {
 	}
 
 	public void enterArena() {
-		bool is_open = MainDataManager.gfn().gie("LEAGUE", 1);
+		bool is_open = MainDataManager.GetStageManager().gie("LEAGUE", 1);
 		if(is_open) {
 			GameObject.Find ("00_Common").GetComponent<MenuController>().setLeagueLayer ();
 		} else {
-			ContentOpenInfo check = MainDataManager.gfn().gif("LEAGUE", 1);
+			ContentOpenInfo check = MainDataManager.GetStageManager().gif("LEAGUE", 1);
 			if(check.CHECK_TYPE == "STAGE") {
-				StageInfo smb = MainDataManager.gfh().git(check.LEVEL-1);
+				StageInfo smb = MainDataManager.GetQuestManager().git(check.LEVEL-1);
 				if(smb != null)
 					MainViewController.ToastAlert(MR.B("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", smb.STAGE_NAME));
 			} else {
@@ -557,11 +557,11 @@ public partial class MainViewController : MonoBehaviour {
 	}
 
 	public void showTerm(string term_id) {
-		MainDataManager.gfp().O(term_id);
+		MainDataManager.GetFirebaseManager().O(term_id);
 	}
 
 	public void showHelp2(string help_id) {
-		TO.C(help_id + "  " + MainDataManager.gfq().gik(help_id));
-		MainDataManager.gfp().P(help_id);
+		TO.C(help_id + "  " + MainDataManager.GetDefineManager().gik(help_id));
+		MainDataManager.GetFirebaseManager().P(help_id);
 	}
 }

@@ -73,15 +73,15 @@ public class DailyStageInfoController : MonoBehaviour {
     string helper_type = SelectHelperController.FRIEND;
 
     void Start() {
-        MainDataManager.Inst().bindEvent(DataMng<EM.AssetType>.DATA_EVENT.UPDATE, gameObject, SetUserBaseCamp);
-        MainDataManager.Inst().timerBindEvent(DataMng<DATA.TimerType>.DATA_EVENT.UPDATE_TIMER, gameObject, checkTryCnt);
-        MainDataManager.Inst().heroBindEvent(DataMng<UnitType>.DATA_EVENT.UPDATE, gameObject, setTeamPower);
+        MainDataManager.instance.bindEvent(DataMng<EM.AssetType>.DATA_EVENT.UPDATE, gameObject, SetUserBaseCamp);
+        MainDataManager.instance.timerBindEvent(DataMng<DATA.TimerType>.DATA_EVENT.UPDATE_TIMER, gameObject, checkTryCnt);
+        MainDataManager.instance.heroBindEvent(DataMng<UnitType>.DATA_EVENT.UPDATE, gameObject, setTeamPower);
 
         getFriends();
     }
 
     void OnEnable() {
-        MainDataManager.Inst().timerChangeType(string.Empty);
+        MainDataManager.instance.timerChangeType(string.Empty);
 
         setTeamPower();
     }
@@ -172,7 +172,7 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     private void setStageMonster() {
-        MainDataManager.Inst().getWaveInfoWithWaveNo(stageInfo.STAGE, delegate (List<List<UnitInfo>> wave_list) {
+        MainDataManager.instance.getWaveInfoWithWaveNo(stageInfo.STAGE, delegate (List<List<UnitInfo>> wave_list) {
             Dictionary<int, UnitInfo> dicStageMonster = new Dictionary<int, UnitInfo>();
             int power = 0;
             UnitInfo bossMonster = null;
@@ -224,7 +224,7 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     void checkTryCnt() {
-        dailyTryCntInfo = MainDataManager.Inst().getDailycount(TIMER_TYPE.DAILYCOUNT, stageInfo.THEME);
+        dailyTryCntInfo = MainDataManager.instance.getDailycount(TIMER_TYPE.DAILYCOUNT, stageInfo.THEME);
         setTryCntInfo(dailyTryCntInfo);
     }
 
@@ -270,7 +270,7 @@ public class DailyStageInfoController : MonoBehaviour {
         hasHero = false;
         hasItem = false;
 
-        List<REWARD> _rewardList = MainDataManager.Inst().getPossibleRewardList(stageInfo.STAGE_SEQ);
+        List<REWARD> _rewardList = MainDataManager.instance.getPossibleRewardList(stageInfo.STAGE_SEQ);
 
         foreach (REWARD _reward in _rewardList) {
             REWARD reward = new REWARD();
@@ -376,9 +376,9 @@ public class DailyStageInfoController : MonoBehaviour {
         checkInventoryCondition();
     }
     public void _startBattle2() {
-        MainDataManager.Inst().setCanBack(true);
+        MainDataManager.instance.setCanBack(true);
 
-        PLAYER_BASIC playerInfo = MainDataManager.Inst().getPlayer();
+        PLAYER_BASIC playerInfo = MainDataManager.instance.getPlayer();
         if (dailyTryCntInfo.TRY_CNT >= dailyTryCntInfo.MAX_TRY_CNT) {
             if (playerInfo.GEM < stageInfo.GEM_COST) {
                 MainViewController.ToastAlert(LocalizeMng.Inst().TR("보석이 부족합니다."));
@@ -407,8 +407,8 @@ public class DailyStageInfoController : MonoBehaviour {
     void checkInventoryCondition() {
         GameObject.Find("00_Common").GetComponent<MainViewController>().hideAlert();
 
-        PLAYER_BASIC player = MainDataManager.Inst().getPlayer();
-        List<UnitInfo> userHeroList = MainDataManager.Inst().getUserHeroList();
+        PLAYER_BASIC player = MainDataManager.instance.getPlayer();
+        List<UnitInfo> userHeroList = MainDataManager.instance.getUserHeroList();
         if (hasHero) {
             if (userHeroList.Count + 1 > player.UNIT_COUNT) {
                 showHeroInvenAlert();
@@ -431,8 +431,8 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     void checkItemInventoryCondition() {
-        PLAYER_BASIC player = MainDataManager.Inst().getPlayer();
-        int itemCnt = MainDataManager.Inst().getItemCount();
+        PLAYER_BASIC player = MainDataManager.instance.getPlayer();
+        int itemCnt = MainDataManager.instance.getItemCount();
         if (hasItem) {
             if (itemCnt + 1 >= player.ITEM_COUNT ) {
                 showItemInvenAlert();
@@ -470,9 +470,9 @@ public class DailyStageInfoController : MonoBehaviour {
         next();
     }
     public void _startBattle() {
-        MainDataManager.Inst().setCanBack(true);
+        MainDataManager.instance.setCanBack(true);
         
-        PLAYER_BASIC playerInfo = MainDataManager.Inst().getPlayer();
+        PLAYER_BASIC playerInfo = MainDataManager.instance.getPlayer();
         if (dailyTryCntInfo.TRY_CNT >= dailyTryCntInfo.MAX_TRY_CNT) {
             if (playerInfo.GEM < stageInfo.GEM_COST) {
                 MainViewController.ToastAlert(LocalizeMng.Inst().TR("보석이 부족합니다."));
@@ -496,7 +496,7 @@ public class DailyStageInfoController : MonoBehaviour {
 
     void useSideKick() {
         string currencyType = CurrencyMng.GOLD;
-        int currencyValue = MainDataManager.Inst().csf.sidekickUseGold;
+        int currencyValue = MainDataManager.instance.csf.sidekickUseGold;
 
 
         if (!CurrencyMng.HasEnough(currencyType, currencyValue)) {
@@ -504,13 +504,13 @@ public class DailyStageInfoController : MonoBehaviour {
             return;
         }
 
-        MainDataManager.Inst().GetSideKickReward(helperController.getHelper().USER_SEQ, cbSidekickReward);
+        MainDataManager.instance.GetSideKickReward(helperController.getHelper().USER_SEQ, cbSidekickReward);
     }
 
     void cbSidekickReward(GET_SIDE_KICK_REWARD result) {
         if (result.RESULT) {
             //보상
-            MainDataManager.Inst().usedSideKick(helperController.getHelper());
+            MainDataManager.instance.usedSideKick(helperController.getHelper());
 
             cb_startBattle();
         } else {
@@ -520,12 +520,12 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     void cb_startBattle() {
-        MainDataManager.Inst().setBattleType(BattleType.stage);
+        MainDataManager.instance.setBattleType(BattleType.stage);
 
-        MainDataManager.Inst().setHelperCharacter(helperController.getHelper());
-        MainDataManager.Inst().setBattleHelper(helperController.getHelper());
+        MainDataManager.instance.setHelperCharacter(helperController.getHelper());
+        MainDataManager.instance.setBattleHelper(helperController.getHelper());
 
-        MainDataManager.Inst().setTeamInfo(stageInfo.THEME, stageInfo.STAGE, __startBatle);
+        MainDataManager.instance.setTeamInfo(stageInfo.THEME, stageInfo.STAGE, __startBatle);
 
         helperController.initHelper();
     }
@@ -534,14 +534,14 @@ public class DailyStageInfoController : MonoBehaviour {
         CRI.Inst().congratForTF("BATTLE_STAGE", stageInfo.STAGE);
         CRI.Inst().congratForTF("BATTLE_THEME", stageInfo.THEME);
 
-        MainDataManager.Inst().setStageInfo(stageInfo.THEME, stageInfo.STAGE, _startBattle);
+        MainDataManager.instance.setStageInfo(stageInfo.THEME, stageInfo.STAGE, _startBattle);
     }
 
     void _startBattle(ENTER_STAGE_RESULT result) {
         buddyLayer.SetActive(false);
         if (result.RESULT) {
-            MainDataManager.Inst().setBackStage(result.RESULT_CODE);
-            MainDataManager.Inst().setBackMenu(EM.MainMenuType.DUNGEON);
+            MainDataManager.instance.setBackStage(result.RESULT_CODE);
+            MainDataManager.instance.setBackMenu(EM.MainMenuType.DUNGEON);
             GameObject.Find("SceneManager").SendMessage("ChangeScene");
         } else {
             string str = "";
@@ -592,15 +592,15 @@ public class DailyStageInfoController : MonoBehaviour {
 
     void setTeamPower() {
         if (teamPowerLabel != null) {
-            teamPowerLabel.text = MainDataManager.Inst().getTeamTotalPower().ToString("n0");
+            teamPowerLabel.text = MainDataManager.instance.getTeamTotalPower().ToString("n0");
         }
 
         SetHeroIcon();
     }
 
     void SetHeroIcon() {
-        HeroNewIconLayer.SetActive(MainDataManager.Inst().hasHeroEnhanceUpgradable());
-        SkillUPLayer.SetActive(MainDataManager.Inst().hasHeroEnhanceUpgradable());
+        HeroNewIconLayer.SetActive(MainDataManager.instance.hasHeroEnhanceUpgradable());
+        SkillUPLayer.SetActive(MainDataManager.instance.hasHeroEnhanceUpgradable());
     }
 
     public void getFriends() {

@@ -79,8 +79,8 @@ public class BossDungeonStartController : MonoBehaviour
     {
         dragPanel = RewardGrid.transform.parent.GetComponent<UIDraggablePanel>();
 
-        MainDataManager.sharedInstance().Subscribe(CommonCode.BOSS_TRY_CNT_RESPONSE, gameObject, bossTryCnt);
-        MainDataManager.sharedInstance().Subscribe(CommonCode.HERO_ALL_LIST, gameObject, SetHeroIcon);
+        MainDataManager.instance.Subscribe(CommonCode.BOSS_TRY_CNT_RESPONSE, gameObject, bossTryCnt);
+        MainDataManager.instance.Subscribe(CommonCode.HERO_ALL_LIST, gameObject, SetHeroIcon);
     }
 
     void Update()
@@ -101,13 +101,13 @@ public class BossDungeonStartController : MonoBehaviour
         {
             prevBossBtnLayer.GetComponent<UICheckbox>().isChecked = true;
 
-            bossTheme = MainDataManager.sharedInstance().getCurrentBossTheme();
-            bossList = MainDataManager.sharedInstance().getStageListByTheme(bossTheme.THEME);
+            bossTheme = MainDataManager.instance.getCurrentBossTheme();
+            bossList = MainDataManager.instance.getStageListByTheme(bossTheme.THEME);
             selectedIndex = 0;
             setNextButton();
         }
 
-        StageInfo clearedStageInfo = MainDataManager.sharedInstance().getBossClearedStageInfo();
+        StageInfo clearedStageInfo = MainDataManager.instance.getBossClearedStageInfo();
         if (clearedStageInfo != null)
         {
             if (clearedStageInfo.STAGE != bossList[selectedIndex].STAGE)
@@ -122,10 +122,10 @@ public class BossDungeonStartController : MonoBehaviour
                 }
             }
 
-            MainDataManager.sharedInstance().setBossClearedStageInfo(null);
+            MainDataManager.instance.setBossClearedStageInfo(null);
         }
 
-        MainDataManager.sharedInstance().isStageFreeTry(bossTheme.THEME, delegate(PSPDefaultInfo ret)
+        MainDataManager.instance.isStageFreeTry(bossTheme.THEME, delegate(PSPDefaultInfo ret)
         {
             setStageInfo();
 
@@ -195,21 +195,21 @@ public class BossDungeonStartController : MonoBehaviour
         }
 
         stageInfo = bossList[selectedIndex];
-        MainDataManager.sharedInstance().setCurrentSelectedStageInformation(stageInfo);
+        MainDataManager.instance.setCurrentSelectedStageInformation(stageInfo);
         bossTryCnt();
 
-        PSBStageClearInfo clearInfo = MainDataManager.sharedInstance().getStageClearInformation(stageInfo.THEME, stageInfo.STAGE - 1);
+        PSBStageClearInfo clearInfo = MainDataManager.instance.getStageClearInformation(stageInfo.THEME, stageInfo.STAGE - 1);
         setCost("TICKET", stageInfo.TICKET_COST);
 
 
-        bool ret = MainDataManager.sharedInstance().isAbleOpenContent("STAGE", stageInfo.STAGE);
+        bool ret = MainDataManager.instance.isAbleOpenContent("STAGE", stageInfo.STAGE);
         if (ret == false)
         {
-            PSAOpenCondition openhCondition = MainDataManager.sharedInstance().getContentOpenCondition("STAGE", stageInfo.STAGE);
+            PSAOpenCondition openhCondition = MainDataManager.instance.getContentOpenCondition("STAGE", stageInfo.STAGE);
             string warngning_msg = string.Empty;
             if (openhCondition.CHECK_TYPE == "STAGE")
             {
-                StageInfo condtionStageInfo = MainDataManager.sharedInstance().getBossStageInfoByStageCode(openhCondition.LEVEL - 1);
+                StageInfo condtionStageInfo = MainDataManager.instance.getBossStageInfoByStageCode(openhCondition.LEVEL - 1);
                 if (condtionStageInfo != null)
                     warngning_msg = StringUtil.GetLocalizedString("스테이지 [_STAGE_NAME_] 클리어 필요").Replace("_STAGE_NAME_", condtionStageInfo.STAGE_NAME);
             }
@@ -231,7 +231,7 @@ public class BossDungeonStartController : MonoBehaviour
 
         loadStageReward();
 
-        MainDataManager.sharedInstance().setStageInformation(stageInfo.STAGE, _setStageInfo);
+        MainDataManager.instance.setStageInformation(stageInfo.STAGE, _setStageInfo);
     }
 
     private void _setStageInfo(List<List<UnitInfo>> unitWaveList)
@@ -270,7 +270,7 @@ public class BossDungeonStartController : MonoBehaviour
 
     public void loadStageReward()
     {
-        List<MPStageReward> stageRewardList = MainDataManager.sharedInstance().getStageRewardInfo(stageInfo.STAGE);
+        List<MPStageReward> stageRewardList = MainDataManager.instance.getStageRewardInfo(stageInfo.STAGE);
 
         List<PSAStageReward> rewardList = new List<PSAStageReward>();
         foreach (MPStageReward mpReward in stageRewardList)
@@ -463,7 +463,7 @@ public class BossDungeonStartController : MonoBehaviour
 
     public void _startBattle()
     {
-        PSPUserInfo userInfo = MainDataManager.sharedInstance().getUserInfo();
+        PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         if (bossTryCntInfo.TRY_CNT >= bossTryCntInfo.MAX_TRY_CNT)
         {
@@ -485,9 +485,9 @@ public class BossDungeonStartController : MonoBehaviour
         UE.GoodsCheck.SetKeyValue("BATTLE_STAGE", stageInfo.STAGE, false);
         UE.GoodsCheck.SetKeyValue("BATTLE_THEME", stageInfo.THEME, false);
 
-        MainDataManager.sharedInstance().setBattleType(BattleType.dungeon_boss);
-        MainDataManager.sharedInstance().setSelectedUnitInfo(null);
-        MainDataManager.sharedInstance().setCurrentSpawnPosInfo(stageInfo.THEME, stageInfo.STAGE, _cbStartBattle);
+        MainDataManager.instance.setBattleType(BattleType.dungeon_boss);
+        MainDataManager.instance.setSelectedUnitInfo(null);
+        MainDataManager.instance.setCurrentSpawnPosInfo(stageInfo.THEME, stageInfo.STAGE, _cbStartBattle);
     }
 
     private void _cbStartBattle()
@@ -502,7 +502,7 @@ public class BossDungeonStartController : MonoBehaviour
 
     public void __startBattle()
     {
-        MainDataManager.sharedInstance().changeSelectStage(stageInfo.THEME, stageInfo.STAGE, _startBattle);
+        MainDataManager.instance.changeSelectStage(stageInfo.THEME, stageInfo.STAGE, _startBattle);
     }
 
     public void StartBattle1()
@@ -512,7 +512,7 @@ public class BossDungeonStartController : MonoBehaviour
 
     public void __startBattle1()
     {
-        MainDataManager.sharedInstance().isStageFreeTry(stageInfo.THEME, stageInfo.STAGE, _startBattle);
+        MainDataManager.instance.isStageFreeTry(stageInfo.THEME, stageInfo.STAGE, _startBattle);
     }
 
     private void _startBattle(PSPDefaultInfo result)
@@ -523,9 +523,9 @@ public class BossDungeonStartController : MonoBehaviour
             return;
         }
 
-        MainDataManager.sharedInstance().setBattleRoomId(result.RESULT_CODE);
+        MainDataManager.instance.setBattleRoomId(result.RESULT_CODE);
 
-        MainDataManager.sharedInstance().clearCachedData(CachedDataType.BATTLE);
+        MainDataManager.instance.clearCachedData(CachedDataType.BATTLE);
 
         fastPopup.SetActive(false);
         invitePopup.SetActive(false);
@@ -543,7 +543,7 @@ public class BossDungeonStartController : MonoBehaviour
             return;
         }
 
-        bossTryCntInfo = MainDataManager.sharedInstance().getBossTryCount("BOSSCOUNT", stageInfo.STAGE);
+        bossTryCntInfo = MainDataManager.instance.getBossTryCount("BOSSCOUNT", stageInfo.STAGE);
         if (bossTryCntInfo == null)
         {
             return;
@@ -599,8 +599,8 @@ public class BossDungeonStartController : MonoBehaviour
 
     private void SetHeroIcon()
     {
-        HeroNewIconLayer.SetActive(MainDataManager.sharedInstance().isNew());
-        SkillUpLayer.SetActive(MainDataManager.sharedInstance().isNew());
+        HeroNewIconLayer.SetActive(MainDataManager.instance.isNew());
+        SkillUpLayer.SetActive(MainDataManager.instance.isNew());
     }
 
 }

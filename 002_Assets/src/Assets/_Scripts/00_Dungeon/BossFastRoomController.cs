@@ -123,7 +123,7 @@ public class BossFastRoomController : MonoBehaviour
 
     public void exitRoom()
     {
-        PSPUserInfo userInfo = MainDataManager.sharedInstance().getUserInfo();
+        PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         MWing.MPrivateMessage privateMsg = new MWing.MPrivateMessage();
         privateMsg.battle_id = battle_id;
@@ -133,7 +133,7 @@ public class BossFastRoomController : MonoBehaviour
 
         MWing.instance.privateMessage<MWing.MPrivateMessage>(privateMsg);
 
-        MainDataManager.sharedInstance().setBossRoomId(string.Empty);
+        MainDataManager.instance.setBossRoomId(string.Empty);
 
         closePop();
     }
@@ -165,7 +165,7 @@ public class BossFastRoomController : MonoBehaviour
     {
         DebugUtil.Log("SEND ROOM REQUEST");
 
-        PSPUserInfo userInfo = MainDataManager.sharedInstance().getUserInfo();
+        PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         MWing.MPrivateMessage privateMsg = new MWing.MPrivateMessage();
         privateMsg.type = "ROOM_REQUEST";
@@ -180,7 +180,7 @@ public class BossFastRoomController : MonoBehaviour
         DebugUtil.Log("SEND ROOM INFO!");
         room_info_received = true;
 
-        PSPUserInfo userInfo = MainDataManager.sharedInstance().getUserInfo();
+        PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         MWing.MPrivateMessage privateMsg = new MWing.MPrivateMessage();
         privateMsg.type = "ROOM_INFO";
@@ -191,7 +191,7 @@ public class BossFastRoomController : MonoBehaviour
 
         MWing.instance.privateMessage<MWing.MPrivateMessage>(privateMsg);
 
-        MainDataManager.sharedInstance().setBossRoomId(battle_id);
+        MainDataManager.instance.setBossRoomId(battle_id);
     }
 
     public class RoomInfo
@@ -227,7 +227,7 @@ public class BossFastRoomController : MonoBehaviour
 
     public void StartBattle()
     {
-        PSPUserInfo userInfo = MainDataManager.sharedInstance().getUserInfo();
+        PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         MWing.MPrivateMessage privateMsg = new MWing.MPrivateMessage();
         privateMsg.type = "ROOM_START";
@@ -240,7 +240,7 @@ public class BossFastRoomController : MonoBehaviour
 
     public void _StartBattle()
     {
-        MainDataManager.sharedInstance().setBossBattleRoomId(this.battle_id);
+        MainDataManager.instance.setBossBattleRoomId(this.battle_id);
 
         bossDungeonStartController.StartBattle();
     }

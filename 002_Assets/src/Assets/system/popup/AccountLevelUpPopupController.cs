@@ -36,7 +36,7 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 	}
 
 	public void setLevelUpInfo(){
-		UserAccount accountInfo = MainDataManager.gff().gmn();
+		UserAccount accountInfo = MainDataManager.GetEquipCharManager().gmn();
 		PrevLvLabel.text = (accountInfo.ACCOUNT_LV - 1) + "";
 		NextLvLabel.text = "" + accountInfo.ACCOUNT_LV;
 
@@ -51,7 +51,7 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 	}
 
 	private void setOpenGrid(int level){
-		List<ContentOpenInfo> openList = MainDataManager.gfn().ghm(level);
+		List<ContentOpenInfo> openList = MainDataManager.GetStageManager().ghm(level);
 		bool needUpdate = false;
 
 		clearGrid(Grid);
@@ -74,12 +74,12 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 
 			if("THEME" == open.OPEN_TYPE){
 				needUpdate = true;
-				ThemeInfo theme = MainDataManager.gfh().D(open.OPEN_VALUE);
+				ThemeInfo theme = MainDataManager.GetQuestManager().D(open.OPEN_VALUE);
 				text = MR.B ("_THEME_NAME_ 테마가 열렸습니다.").Replace ("_THEME_NAME_", theme.TITLE);
 			}
 
 			if("STAGE" == open.OPEN_TYPE){
-				StageInfo stage = MainDataManager.gfh().git(open.OPEN_VALUE);
+				StageInfo stage = MainDataManager.GetQuestManager().git(open.OPEN_VALUE);
 				text = MR.B("_STAGE_NAME_ 스테이지가 열렸습니다.").Replace("_STAGE_NAME_", stage.STAGE_NAME);
 			}
 			
@@ -109,12 +109,12 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 		}
 
 		if(needUpdate){
-			MainDataManager.gff().B(USER_INFO.THEME_CAPACITY);
+			MainDataManager.GetEquipCharManager().B(USER_INFO.THEME_CAPACITY);
 		}
 	}
 
 	private void setRewardGrid(int level){
-		List<LevelRewardInfo> rewardList = MainDataManager.gfn().ggw(level);
+		List<LevelRewardInfo> rewardList = MainDataManager.GetStageManager().ggw(level);
 
 		if(0 != rewardList.Count){
 			GameObject rewardTitleObj = (GameObject) Instantiate(RewardPrefab_Title);

@@ -44,7 +44,7 @@ namespace A
 		}
 		public static bool B(string key, int value)
 		{
-			UserInfo userBasicInfo = MainDataManager.gff().gmp();
+			UserInfo userBasicInfo = MainDataManager.GetEquipCharManager().gmp();
 			bool bCheck = false;
 
 			switch (key)

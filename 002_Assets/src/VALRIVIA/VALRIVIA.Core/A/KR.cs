@@ -29,8 +29,8 @@ namespace A
 			if (spr == null)
 				return;
 
-			var job = MainDataManager.gfm().gey(jobCode);
-			var skill = MainDataManager.gfm().B(job.ACTIVE_SKILL_IDX);
+			var job = MainDataManager.GetCharManager().gey(jobCode);
+			var skill = MainDataManager.GetCharManager().B(job.ACTIVE_SKILL_IDX);
 			if (spr.atlas.GetSprite(skill.SPRITE_NAME) != null)
 			{
 				spr.spriteName = skill.SPRITE_NAME;
@@ -95,8 +95,8 @@ namespace A
 			if (spr == null)
 				return;
 
-			var job = MainDataManager.gfm().gey(jobCode);
-			var skill = MainDataManager.gfm().C(job.PASSIVE_SKILL_IDX);
+			var job = MainDataManager.GetCharManager().gey(jobCode);
+			var skill = MainDataManager.GetCharManager().C(job.PASSIVE_SKILL_IDX);
 			if (spr.atlas.GetSprite(skill.SPRITE_NAME) != null)
 			{
 				spr.spriteName = skill.SPRITE_NAME;
@@ -234,7 +234,7 @@ namespace A
 
 		public static void B(UISprite spr_1, UISprite spr_2, int talentCode)
 		{
-			var talentInfo = MainDataManager.gfl().B(talentCode);
+			var talentInfo = MainDataManager.GetSpecialCharManager().B(talentCode);
 
 			if (talentCode == 0)
 			{
@@ -254,9 +254,9 @@ namespace A
 
 		public static bool B(UnitInfo unit)
 		{
-			var nextJob_1 = MainDataManager.gfm().gey(unit.JOB.NEXT_JOB_1);
-			var nextJob_2 = MainDataManager.gfm().gey(unit.JOB.NEXT_JOB_2);
-			var nextJob_3 = MainDataManager.gfm().gey(unit.JOB.NEXT_JOB_3);
+			var nextJob_1 = MainDataManager.GetCharManager().gey(unit.JOB.NEXT_JOB_1);
+			var nextJob_2 = MainDataManager.GetCharManager().gey(unit.JOB.NEXT_JOB_2);
+			var nextJob_3 = MainDataManager.GetCharManager().gey(unit.JOB.NEXT_JOB_3);
 
 			if (nextJob_1 != null)
 			{
@@ -296,9 +296,9 @@ namespace A
 
 		public static bool C(UnitInfo unit)
 		{
-			var nextJob_1 = MainDataManager.gfm().gey(unit.JOB.NEXT_JOB_1);
-			var nextJob_2 = MainDataManager.gfm().gey(unit.JOB.NEXT_JOB_2);
-			var nextJob_3 = MainDataManager.gfm().gey(unit.JOB.NEXT_JOB_3);
+			var nextJob_1 = MainDataManager.GetCharManager().gey(unit.JOB.NEXT_JOB_1);
+			var nextJob_2 = MainDataManager.GetCharManager().gey(unit.JOB.NEXT_JOB_2);
+			var nextJob_3 = MainDataManager.GetCharManager().gey(unit.JOB.NEXT_JOB_3);
 
 			if (nextJob_1 != null)
 			{
@@ -306,7 +306,7 @@ namespace A
 				{
 					if (nextJob_1.REQUIRE_HERO_LEVEL <= unit.LEVEL)
 					{
-						if (MainDataManager.gff().gox(nextJob_1.REQUIRE_ESSENCE_IDX) >= nextJob_1.REQUIRE_ESSENCE_CNT)
+						if (MainDataManager.GetEquipCharManager().gox(nextJob_1.REQUIRE_ESSENCE_IDX) >= nextJob_1.REQUIRE_ESSENCE_CNT)
 						{
 							return true;
 						}
@@ -320,7 +320,7 @@ namespace A
 				{
 					if (nextJob_2.REQUIRE_HERO_LEVEL <= unit.LEVEL)
 					{
-						if (MainDataManager.gff().gox(nextJob_2.REQUIRE_ESSENCE_IDX) >= nextJob_2.REQUIRE_ESSENCE_CNT)
+						if (MainDataManager.GetEquipCharManager().gox(nextJob_2.REQUIRE_ESSENCE_IDX) >= nextJob_2.REQUIRE_ESSENCE_CNT)
 						{
 							return true;
 						}
@@ -334,7 +334,7 @@ namespace A
 				{
 					if (nextJob_3.REQUIRE_HERO_LEVEL <= unit.LEVEL)
 					{
-						if (MainDataManager.gff().gox(nextJob_3.REQUIRE_ESSENCE_IDX) >= nextJob_3.REQUIRE_ESSENCE_CNT)
+						if (MainDataManager.GetEquipCharManager().gox(nextJob_3.REQUIRE_ESSENCE_IDX) >= nextJob_3.REQUIRE_ESSENCE_CNT)
 						{
 							return true;
 						}

@@ -21,7 +21,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 	
 	// Use this for initialization
 	void Start () {
-		MainDataManager.gfi().B(A.MV.IU.B, gameObject, new A.MV.JU(drawFriends));
+		MainDataManager.GetFriendManager().B(A.MV.IU.B, gameObject, new A.MV.JU(drawFriends));
 		
 		if(dragPanel==null)
 		{		
@@ -32,12 +32,12 @@ public partial class KakaoFriendListController : MonoBehaviour
 	
 	void OnEnable()
 	{
-		SpecialOfferBundle m_SpecialOfferBundle = MainDataManager.gff().gnb("DAILY_00");
+		SpecialOfferBundle m_SpecialOfferBundle = MainDataManager.GetEquipCharManager().gnb("DAILY_00");
 		if(m_SpecialOfferBundle != null)
 		{
 			if(m_SpecialOfferBundle.B().TotalSeconds < 0)
 			{
-				MainDataManager.gff().J();
+				MainDataManager.GetEquipCharManager().J();
 			}
 		}
 		initSendGiftBtn();
@@ -45,9 +45,9 @@ public partial class KakaoFriendListController : MonoBehaviour
 	
 	private void setTab()
 	{
-		UserStatus us = MainDataManager.gff().gmq();	
+		UserStatus us = MainDataManager.GetEquipCharManager().gmq();	
 		
-		if(us.HAS_EXTERNAL != "N" && MainDataManager.gfp().mLoginType != 0)
+		if(us.HAS_EXTERNAL != "N" && MainDataManager.GetFirebaseManager().mLoginType != 0)
 		{
 			setStatusLabel();
 			
@@ -106,7 +106,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 	
 	void drawFriends() 
 	{				
-		List<FriendDetailInfo> originalefl = MainDataManager.gfi().gem();
+		List<FriendDetailInfo> originalefl = MainDataManager.GetFriendManager().gem();
 		
 		if(originalefl==null)
 		{
@@ -157,7 +157,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 		
 	public void sendGift()
 	{
-		MainDataManager.gfi().B(new A.MV.SU(cbSendGiftResult)); 
+		MainDataManager.GetFriendManager().B(new A.MV.SU(cbSendGiftResult)); 
 	}
 	
 	void cbSendGiftResult(SFReturnBox result) 
@@ -180,7 +180,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 			msg = "[" + result.RESULT_CODE + "] " + TextContainer.B("선물 전송 중 오류가 발생했습니다.");  
 			
 			// restore btn
-			MainDataManager.gfi().gdz().gpw().GetComponent<FriendSlotController>().setGiftOnButton(true);						
+			MainDataManager.GetFriendManager().gdz().gpw().GetComponent<FriendSlotController>().setGiftOnButton(true);						
 		}
 		
 		MainViewController.ToastAlert(msg);
@@ -189,11 +189,11 @@ public partial class KakaoFriendListController : MonoBehaviour
 	void setSentGift()
 	{
 		// set gift button disable
-		MainDataManager.gfi().gdz().gpw().GetComponent<FriendSlotController>().setButtonAlready();
+		MainDataManager.GetFriendManager().gdz().gpw().GetComponent<FriendSlotController>().setButtonAlready();
 		
 		// set selected game user setSentGift
-		long user_seq = MainDataManager.gfi().gdz().fr.FR_USER_SEQ;		
-		List<FriendDetailInfo> el = MainDataManager.gfi().gdw();
+		long user_seq = MainDataManager.GetFriendManager().gdz().fr.FR_USER_SEQ;		
+		List<FriendDetailInfo> el = MainDataManager.GetFriendManager().gdw();
 		foreach(FriendDetailInfo f in el)
 		{
 			if(f.FR_USER_SEQ == user_seq)
@@ -202,12 +202,12 @@ public partial class KakaoFriendListController : MonoBehaviour
 			}
 		}	
 		
-		MainDataManager.gfi().B(el);
+		MainDataManager.GetFriendManager().B(el);
 	}
 	
 	public void LoginWithLine()
 	{
-		MainDataManager.gfp().B(null, false);
+		MainDataManager.GetFirebaseManager().B(null, false);
 	}
 	
 	private void setStatusLabel()
@@ -217,7 +217,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 			string status = TextContainer.B("_CNT_명의 LINE 친구가 있습니다.");  
 			int cnt = 0;
 			
-			List<FriendDetailInfo> fl = MainDataManager.gfi().gem();
+			List<FriendDetailInfo> fl = MainDataManager.GetFriendManager().gem();
 			cnt = fl == null ? 0 : fl.Count;						
 			
 			statusLabel.text = status.Replace("_CNT_", cnt.ToString("n0"));

@@ -20,7 +20,7 @@ public class KakaoFriendSlotController : MonoBehaviour {
 						
         drawProfileImage();
 
-        EZValueControl.B(btnInvite, !MainDataManager.gfi().geo(fi.LINE_ID));
+        EZValueControl.B(btnInvite, !MainDataManager.GetFriendManager().geo(fi.LINE_ID));
     }
 		   
     /// <summary>
@@ -41,7 +41,7 @@ public class KakaoFriendSlotController : MonoBehaviour {
 			
     private void sendInviteMessage()
     {			
-		if(MainDataManager.gfi().geo(friendInfo.LINE_ID))
+		if(MainDataManager.GetFriendManager().geo(friendInfo.LINE_ID))
 		{
 			return;
 		}			
@@ -51,7 +51,7 @@ public class KakaoFriendSlotController : MonoBehaviour {
 			delegate() {
 				
 				EZValueControl.B(btnInvite, false);										
-				MainDataManager.gfi().B(friendInfo, cbSendInviteMessage);
+				MainDataManager.GetFriendManager().B(friendInfo, cbSendInviteMessage);
 		} );
     }	
 	

@@ -4,7 +4,7 @@ public class WorldSceneController : MonoBehaviour {
 	
 	private void returnToWorld()
 	{
-		MainDataManager.gfj().I("FROM_WORLDMAP_BUDDY");
+		MainDataManager.GetLeagueManager().I("FROM_WORLDMAP_BUDDY");
 		MainDataManager.H("LoadingScene");
 	}
 }

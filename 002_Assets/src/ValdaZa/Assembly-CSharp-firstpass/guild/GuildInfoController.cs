@@ -51,7 +51,7 @@ public class GuildInfoController : MonoBehaviour
 	private void loadGuildInfo()
 	{
 		TODO.B("loadGuildInfo at GuildInfoController");
-		MainDataManager.gfr().B(setGuildInfo);
+		MainDataManager.GetDropManager().B(setGuildInfo);
 	}
 	
 	/// <summary>
@@ -69,7 +69,7 @@ public class GuildInfoController : MonoBehaviour
 		gi = guildInfo;
 		
 		// 맵파일 갱신
-		MainDataManager.gfr().B(guildInfo);
+		MainDataManager.GetDropManager().B(guildInfo);
 		
 		EmblemSprite.spriteName = "GuildEmblem_" + guildInfo.EMBLEM;
 		
@@ -83,7 +83,7 @@ public class GuildInfoController : MonoBehaviour
 		setGuildSkillLevel(guildInfo);
 		MasterNameLabel.text = TextContainer.B("마스터 : _MASTER_NAME_").Replace("_MASTER_NAME_", guildInfo.MASTER_NAME);		
 		
-		UserStatus user_status = MainDataManager.gff().gmq();
+		UserStatus user_status = MainDataManager.GetEquipCharManager().gmq();
 		
 		// 길마일 경우 공지사항 변경 가능
 		if(user_status.USER_SEQ == guildInfo.MASTER_USER_SEQ)
@@ -106,7 +106,7 @@ public class GuildInfoController : MonoBehaviour
 		}
 		
 		// 가입 신청 방법 : 길마만 설정 가능
-		if(guildInfo.MASTER_USER_SEQ == MainDataManager.gff().gmq().USER_SEQ)		
+		if(guildInfo.MASTER_USER_SEQ == MainDataManager.GetEquipCharManager().gmq().USER_SEQ)		
 		{
 			requestTypeLayer.SetActive(true);			
 			setRequestType(guildInfo);
@@ -154,7 +154,7 @@ public class GuildInfoController : MonoBehaviour
 	// 공지시항 수정
 	public void SubmitNotice()
 	{
-		DNB gi = MainDataManager.gfr().gep();
+		DNB gi = MainDataManager.GetDropManager().gep();
 		
 		string new_noti = NoticeInput.text;
 		
@@ -163,7 +163,7 @@ public class GuildInfoController : MonoBehaviour
 			GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
 				TextContainer.B("[_NOTICE_]를 새로운 공지로 등록하시겠습니까?").Replace("_NOTICE_", new_noti), 
 				delegate() {
-					MainDataManager.gfr().B(gi.GUILD_SEQ, new_noti, cbSubmitNotice);
+					MainDataManager.GetDropManager().B(gi.GUILD_SEQ, new_noti, cbSubmitNotice);
 				},
 				delegate() {
 					NoticeInput.text = gi.MAIN_NOTICE;
@@ -202,13 +202,13 @@ public class GuildInfoController : MonoBehaviour
 	
 	private void updateRequestType(string request_type)
 	{
-		DNB guildInfo = MainDataManager.gfr().gep();
+		DNB guildInfo = MainDataManager.GetDropManager().gep();
 		
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
 			TextContainer.B("길드 가입 신청 방법을 변경하시겠습니까?"),
 			delegate() {
 				requestType = request_type;
-				MainDataManager.gfr().C(guildInfo.GUILD_SEQ, requestType, this.cbSetRequestType);
+				MainDataManager.GetDropManager().C(guildInfo.GUILD_SEQ, requestType, this.cbSetRequestType);
 			},
 			delegate() {
 				setRequestType(guildInfo);
@@ -219,13 +219,13 @@ public class GuildInfoController : MonoBehaviour
 	
 	public void cbSetRequestType(SFReturnBox result)
 	{
-		DNB guildInfo = MainDataManager.gfr().gep();
+		DNB guildInfo = MainDataManager.GetDropManager().gep();
 		
 		if(result.RESULT)
 		{
 			guildInfo.REQUEST_TYPE = requestType;
 			
-			MainDataManager.gfr().B(guildInfo);
+			MainDataManager.GetDropManager().B(guildInfo);
 			
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(TextContainer.B("길드 가입 신청 방법을 변경하였습니다."));						
 		}

@@ -81,7 +81,7 @@ public class GuildInviteFriendController : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		if(MainDataManager.gfi().gel("INGAME"))
+		if(MainDataManager.GetFriendManager().gel("INGAME"))
 		{
 			// user clicked from battle scene btn
 			refreshFriendList(true);	
@@ -96,8 +96,8 @@ public class GuildInviteFriendController : MonoBehaviour {
 	
 	private void loadToInviteFriendList()
 	{
-		DNB gi = MainDataManager.gfr().gep();
-		MainDataManager.gfr().B(gi.GUILD_SEQ, page + pageAdd, setFriendList);
+		DNB gi = MainDataManager.GetDropManager().gep();
+		MainDataManager.GetDropManager().B(gi.GUILD_SEQ, page + pageAdd, setFriendList);
 	}
 	
 	private void setFriendList(List<FriendDetailInfo> friendList)
@@ -155,7 +155,7 @@ public class GuildInviteFriendController : MonoBehaviour {
 		if(isLoadData)
 		{
 			// load data from cache, data will be updated and then call loadToInviteFriendList
-			MainDataManager.gfi().B(loadToInviteFriendList);// No Params.	
+			MainDataManager.GetFriendManager().B(loadToInviteFriendList);// No Params.	
 		}
 		else
 		{
@@ -242,7 +242,7 @@ public class GuildInviteFriendController : MonoBehaviour {
 		
 	private void setSearchList(string text)
 	{	
-		MainDataManager.gfi().B(text, false, _setSearchList); 		
+		MainDataManager.GetFriendManager().B(text, false, _setSearchList); 		
 	}
 	
 	private void _setSearchList(List<FriendDetailInfo> searchList)

@@ -18,7 +18,7 @@ public class EssenceListController : MonoBehaviour {
 	}
 
 	void drawItemList() {
-		userEssenceList = MainDataManager.gff().gmu();
+		userEssenceList = MainDataManager.GetEquipCharManager().gmu();
 		GameExtensions.DestroyChildren(slotGrid);
 		for (int i=0;i<userEssenceList.Count;i++) {
 			UserEssence userEssence = userEssenceList[i];

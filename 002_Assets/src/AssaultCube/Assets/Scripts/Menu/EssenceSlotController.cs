@@ -6,7 +6,7 @@ public class EssenceSlotController : MonoBehaviour {
 	public UILabel EssenceCntLabel;
 	public UISlider RankSlider;
 	public void setUserEssence(UserEssence ue) {
-		VMB essence = MainDataManager.gfn().ghi(ue.ESSENCE_IDX);
+		VMB essence = MainDataManager.GetStageManager().ghi(ue.ESSENCE_IDX);
 		EssenceSprite.spriteName = "Essence_"+essence.ICON;
 		EssenceNameLabel.text = essence.NAME;
 		EssenceCntLabel.text = "("+ue.CNT.ToString()+")";

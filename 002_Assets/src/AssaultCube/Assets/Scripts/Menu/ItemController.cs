@@ -49,7 +49,7 @@ public class ItemController : MonoBehaviour {
 
 	void Start () {
 		start = true;
-		unitDataMgr = MainDataManager.gfg();
+		unitDataMgr = MainDataManager.GetBattleManager();
 	}
 
 	void Update() {
@@ -216,7 +216,7 @@ public class ItemController : MonoBehaviour {
 
 	public void showOwnerInfo() {
 		if (userItem.OWNER_UNIT_SEQ == 0) return;
-		MainDataManager.gfg().E(userItem.OWNER_UNIT_SEQ);
+		MainDataManager.GetBattleManager().E(userItem.OWNER_UNIT_SEQ);
 	}
 
 	

@@ -23,7 +23,7 @@ public class ItemDetailInfoController : MonoBehaviour {
 		IconSprite.spriteName = item.get_B();
 		setItemOptions();
 		if (DropLocCtrl != null) DropLocCtrl.setData("ITEM", item.ITEM_IDX);
-		recipe = MainDataManager.gfn().gia("ITEM", item.ITEM_IDX);
+		recipe = MainDataManager.GetStageManager().gia("ITEM", item.ITEM_IDX);
 		
 		setRecipeBtn();
 	}
@@ -36,7 +36,7 @@ public class ItemDetailInfoController : MonoBehaviour {
 		IconSprite.spriteName = acc.get_D();
 		setAccOptions();
 		if (DropLocCtrl != null) DropLocCtrl.setData("ACCESSORY", acc.ACCESSORY_IDX);
-		recipe = MainDataManager.gfn().gia("ACCESSORY", acc.ACCESSORY_IDX);
+		recipe = MainDataManager.GetStageManager().gia("ACCESSORY", acc.ACCESSORY_IDX);
 		setRecipeBtn();
 	}
 

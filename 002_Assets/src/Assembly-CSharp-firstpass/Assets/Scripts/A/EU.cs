@@ -179,7 +179,7 @@ namespace A
 				this.rewardHelperSeq = unit.USER_SEQ;
 				if (unit.IS_LEGEND)
 				{
-					this.rewardHelperSeq = global::MainDataManager.gff().gmn().USER_SEQ;
+					this.rewardHelperSeq = global::MainDataManager.GetEquipCharManager().gmn().USER_SEQ;
 				}
 			}
 			else
@@ -231,7 +231,7 @@ namespace A
 			}
 			else
 			{
-				list = global::MainDataManager.gfg().gmd();
+				list = global::MainDataManager.GetBattleManager().gmd();
 			}
 			this.attackUnits = new System.Collections.Generic.List<global::UnitInfo>();
 			this.originalAttackUnits = new System.Collections.Generic.List<global::UnitInfo>();
@@ -243,8 +243,8 @@ namespace A
 					global::UnitInfo current = enumerator.Current;
 					global::UnitInfo unitInfo = new global::UnitInfo();
 					global::UnitInfo unitInfo2 = new global::UnitInfo();
-					global::MainDataManager.gfg().C(unitInfo2, current);
-					global::MainDataManager.gfg().C(unitInfo, current);
+					global::MainDataManager.GetBattleManager().C(unitInfo2, current);
+					global::MainDataManager.GetBattleManager().C(unitInfo, current);
 					this.originalAttackUnits.Add(unitInfo2);
 					this.attackUnits.Add(unitInfo);
 				}
@@ -291,7 +291,7 @@ namespace A
 		public void C(int theme, int stage, System.Action callback)
 		{
 			TO.B("SET STAGE!! : " + stage);
-			global::MainDataManager.gfh().B(stage, delegate(System.Collections.Generic.List<System.Collections.Generic.List<global::UnitInfo>> groups)
+			global::MainDataManager.GetQuestManager().B(stage, delegate(System.Collections.Generic.List<System.Collections.Generic.List<global::UnitInfo>> groups)
 			{
 				this.enemyUnitGroups = groups;
 				callback.Invoke();
@@ -427,7 +427,7 @@ namespace A
 		{
 			using (System.Security.Cryptography.SHA1 sha1 = System.Security.Cryptography.SHA1.Create())
 			{
-				byte[] hashBytes = sha1.ComputeHash(System.Text.Encoding.UTF8.GetBytes(prefix + global::MainDataManager.gfj().gdc()));
+				byte[] hashBytes = sha1.ComputeHash(System.Text.Encoding.UTF8.GetBytes(prefix + global::MainDataManager.GetLeagueManager().gdc()));
 				return GameExtensions.ToHex(hashBytes);
 			}
 		}
@@ -437,7 +437,7 @@ namespace A
 			string hash = CreateBattleHash("SQ");
 			StageInfo stage = gcn();
 			QP q = new QP("battle/get_boss_result");
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("boss_battle_id", bossBattleId);
 			q.B("stage", stage.STAGE);
@@ -446,7 +446,7 @@ namespace A
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
 			q.B<string>(delegate(string data)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.G);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 				callback.Invoke(ParseBossResult(data));
 			}, delegate(string error)
 			{
@@ -459,7 +459,7 @@ namespace A
 			string hash = CreateBattleHash("SQ");
 			StageInfo stage = gcn();
 			QP q = new QP("battle/get_boss_result2");
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("boss_battle_id", bossBattleId);
 			q.B("stage", stage.STAGE);
@@ -468,11 +468,11 @@ namespace A
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
 			q.B<string>(delegate(string data)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.G);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 				callback.Invoke(ParseBossResult(data));
 			}, delegate(string error)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.G);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 				callback.Invoke(ParseBossResult(error));
 			});
 		}
@@ -482,7 +482,7 @@ namespace A
 			string hash = CreateBattleHash("SQ");
 			StageInfo stage = gcn();
 			QP q = new QP("battle/get_new_boss_result");
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("boss_battle_id", bossBattleId);
 			q.B("stage", stage.STAGE);
@@ -503,7 +503,7 @@ namespace A
 			string hash = CreateBattleHash("SQ");
 			StageInfo stage = gcn();
 			QP q = new QP("battle/get_boss_result2");
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("boss_battle_id", bossBattleId);
 			q.B("stage", stage.STAGE);
@@ -521,7 +521,7 @@ namespace A
 
 		private JLB ParseBossResult(string data)
 		{
-			global::MainDataManager.gff().B(MEB.VBB.H);
+			global::MainDataManager.GetEquipCharManager().B(MEB.VBB.H);
 			JLB result = LitJson2.JsonMapper.ToObject<JLB>(data);
 			return result;
 		}
@@ -629,23 +629,23 @@ namespace A
 		{
 			QP q = new QP("battle/get_stage_reward");
 			q.C("reward_seq", reward.REWARD_SEQ.ToString());
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.B(new YO.VO(delegate(string data)
 			{
 				callback.Invoke(ParseStageReward(data));
 				if (reward.REWARD_TYPE.Equals("HERO"))
 				{
-					global::MainDataManager.gfg().B(TBB.GZ.B);
+					global::MainDataManager.GetBattleManager().B(TBB.GZ.B);
 				}
 				else if (reward.REWARD_TYPE.Equals("ITEM"))
 				{
-					global::MainDataManager.gfg().B(TBB.GZ.E);
+					global::MainDataManager.GetBattleManager().B(TBB.GZ.E);
 				}
 				else if (reward.REWARD_TYPE.Equals("ESSENCE"))
 				{
-					global::MainDataManager.gff().U();
+					global::MainDataManager.GetEquipCharManager().U();
 				}
-				global::MainDataManager.gff().B(MEB.VBB.C);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 			}), null);
 		}
 
@@ -658,31 +658,31 @@ namespace A
 		{
 			QP q = new QP("battle/get_stage_reward_with_gem");
 			q.C("reward_seq", reward.REWARD_SEQ.ToString());
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.B(new YO.VO(delegate(string data)
 			{
 				callback.Invoke(ParseStageReward(data));
 				if (reward.REWARD_TYPE.Equals("HERO"))
 				{
-					global::MainDataManager.gfg().B(TBB.GZ.B);
+					global::MainDataManager.GetBattleManager().B(TBB.GZ.B);
 				}
 				else if (reward.REWARD_TYPE.Equals("ITEM"))
 				{
-					global::MainDataManager.gfg().B(TBB.GZ.E);
+					global::MainDataManager.GetBattleManager().B(TBB.GZ.E);
 				}
 				else if (reward.REWARD_TYPE.Equals("ESSENCE"))
 				{
-					global::MainDataManager.gff().U();
+					global::MainDataManager.GetEquipCharManager().U();
 				}
 				TO.C("ResourceUpdate");
-				global::MainDataManager.gff().B(MEB.VBB.C);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 			}), null);
 		}
 
 		public void gdp()
 		{
 			QP q = new QP("battle/end_battle_info");
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.B(new YO.VO(OnEndBattleInfo), null);
 		}
 
@@ -742,7 +742,7 @@ namespace A
 				while (enumerator.MoveNext())
 				{
 					System.Collections.Generic.KeyValuePair<int, int> current = enumerator.Current;
-					global::UnitInfo unitInfo = global::MainDataManager.gfn().ggz(current.Key);
+					global::UnitInfo unitInfo = global::MainDataManager.GetStageManager().ggz(current.Key);
 					unitInfo.JOB_IDX = current.Value;
 					unitInfo.ACTIVE_SKILL_IDX = unitInfo.JOB.ACTIVE_SKILL_IDX;
 					this.attackUnitList.Add(unitInfo);
@@ -752,7 +752,7 @@ namespace A
 			{
 				enumerator.Dispose();
 			}
-			global::MainDataManager.gfs().B(global::MainDataManager.gff().gmq().USER_SEQ, delegate(UserBaseCamp info)
+			global::MainDataManager.GetUnionSkillManager().B(global::MainDataManager.GetEquipCharManager().gmq().USER_SEQ, delegate(UserBaseCamp info)
 			{
 				this.battleUserInfo = info;
 				callback();
@@ -762,7 +762,7 @@ namespace A
 		private void OnAttackUnitList(string data, EU.KS callback)
 		{
 			this.attackUnitList = LitJson2.JsonMapper.ToObject<System.Collections.Generic.List<global::UnitInfo>>(data);
-			global::MainDataManager.gfs().B(global::MainDataManager.gff().gmq().USER_SEQ, delegate(UserBaseCamp info)
+			global::MainDataManager.GetUnionSkillManager().B(global::MainDataManager.GetEquipCharManager().gmq().USER_SEQ, delegate(UserBaseCamp info)
 			{
 				this.battleUserInfo = info;
 				callback();
@@ -796,7 +796,7 @@ namespace A
 				while (enumerator.MoveNext())
 				{
 					System.Collections.Generic.KeyValuePair<int, int> current = enumerator.Current;
-					global::UnitInfo unitInfo = global::MainDataManager.gfn().ggz(current.Key);
+					global::UnitInfo unitInfo = global::MainDataManager.GetStageManager().ggz(current.Key);
 					unitInfo.JOB_IDX = current.Value;
 					unitInfo.ACTIVE_SKILL_IDX = unitInfo.JOB.ACTIVE_SKILL_IDX;
 					list.Add(unitInfo);
@@ -818,7 +818,7 @@ namespace A
 				while (enumerator.MoveNext())
 				{
 					System.Collections.Generic.KeyValuePair<int, int> current = enumerator.Current;
-					global::UnitInfo unitInfo = global::MainDataManager.gfn().ggz(current.Key);
+					global::UnitInfo unitInfo = global::MainDataManager.GetStageManager().ggz(current.Key);
 					unitInfo.JOB_IDX = current.Value;
 					unitInfo.LEVEL = 30;
 					unitInfo.ACTIVE_SKILL_IDX = unitInfo.JOB.ACTIVE_SKILL_IDX;
@@ -894,7 +894,7 @@ namespace A
 				{
 					if (refreshResources)
 					{
-						global::MainDataManager.gff().B(MEB.VBB.H);
+						global::MainDataManager.GetEquipCharManager().B(MEB.VBB.H);
 					}
 					SendBattleEndMessage(aNB.LOGIN_READY_USER_SEQ);
 				}
@@ -1003,13 +1003,13 @@ namespace A
 			q.B("target_user_seq", targetUserSeq);
 			q.B("grade", grade);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
 			q.B<string>(delegate(string data)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.G);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 				callback.Invoke(ParseBattleResult(data));
 			}, delegate(string error)
 			{
@@ -1024,17 +1024,17 @@ namespace A
 			q.B("target_user_seq", targetUserSeq);
 			q.B("grade", grade);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
 			q.B<string>(delegate(string data)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.G);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 				callback.Invoke(ParseBattleResult(data));
 			}, delegate(string error)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.G);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 				callback.Invoke(ParseBattleResult(error));
 			});
 		}
@@ -1051,7 +1051,7 @@ namespace A
 			q.B("target_user_seq", targetUserSeq);
 			q.B("grade", grade);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
@@ -1071,7 +1071,7 @@ namespace A
 			q.B("target_user_seq", targetUserSeq);
 			q.B("grade", grade);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
@@ -1096,17 +1096,17 @@ namespace A
 			q.B("target_user_seq", targetUserSeq);
 			q.B("grade", grade);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
-			if (global::MainDataManager.gfj().gdf())
+			if (global::MainDataManager.GetLeagueManager().gdf())
 			{
 				q.C("is_realtime", "1");
 			}
 			q.B<string>(delegate(string data)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.G);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 				callback.Invoke(ParseArenaResult(data));
 			}, delegate(string error)
 			{
@@ -1121,21 +1121,21 @@ namespace A
 			q.B("target_user_seq", targetUserSeq);
 			q.B("grade", grade);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
-			if (global::MainDataManager.gfj().gdf())
+			if (global::MainDataManager.GetLeagueManager().gdf())
 			{
 				q.C("is_realtime", "1");
 			}
 			q.B<string>(delegate(string data)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.G);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 				callback.Invoke(ParseArenaResult(data));
 			}, delegate(string error)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.G);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 				callback.Invoke(ParseArenaResult(error));
 			});
 		}
@@ -1151,7 +1151,7 @@ namespace A
 		private HLB ParseBattleResult(string data)
 		{
 			HLB hLB = LitJson2.JsonMapper.ToObject<HLB>(data);
-			global::MainDataManager.gfj().G(string.Empty);
+			global::MainDataManager.GetLeagueManager().G(string.Empty);
 			if (hLB.LOGIN_READY_USER_SEQ != 0L)
 			{
 				SendBattleEndMessage(hLB.LOGIN_READY_USER_SEQ);
@@ -1164,10 +1164,10 @@ namespace A
 		private ILB ParseArenaResult(string data)
 		{
 			ILB iLB = LitJson2.JsonMapper.ToObject<ILB>(data);
-			global::MainDataManager.gfj().G(string.Empty);
+			global::MainDataManager.GetLeagueManager().G(string.Empty);
 			this.lastOpponentSeq = this.opponent.USER_SEQ;
 			B((ANB)null);
-			global::MainDataManager.gfj().D(false);
+			global::MainDataManager.GetLeagueManager().D(false);
 			return iLB;
 		}
 
@@ -1190,7 +1190,7 @@ namespace A
 			q.B("alive_helper_cnt", this.aliveHelperCount);
 			q.B("alive_enemy_cnt", this.aliveEnemyCount);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
@@ -1213,7 +1213,7 @@ namespace A
 			q.B("alive_helper_cnt", this.aliveHelperCount);
 			q.B("alive_enemy_cnt", this.aliveEnemyCount);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
@@ -1241,7 +1241,7 @@ namespace A
 			q.B("alive_helper_cnt", this.aliveHelperCount);
 			q.B("alive_enemy_cnt", this.aliveEnemyCount);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
@@ -1263,7 +1263,7 @@ namespace A
 			q.B("alive_helper_cnt", this.aliveHelperCount);
 			q.B("alive_enemy_cnt", this.aliveEnemyCount);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
@@ -1290,11 +1290,11 @@ namespace A
 			q.B("alive_helper_cnt", this.aliveHelperCount);
 			q.B("alive_enemy_cnt", this.aliveEnemyCount);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
-			if (global::MainDataManager.gfj().gdf())
+			if (global::MainDataManager.GetLeagueManager().gdf())
 			{
 				q.C("is_realtime", "1");
 			}
@@ -1317,11 +1317,11 @@ namespace A
 			q.B("alive_helper_cnt", this.aliveHelperCount);
 			q.B("alive_enemy_cnt", this.aliveEnemyCount);
 			q.B("clear_time", clearTime);
-			q.C("battle_id", global::MainDataManager.gfj().gdc());
+			q.C("battle_id", global::MainDataManager.GetLeagueManager().gdc());
 			q.C("battle_id2", hash);
 			q.C("ct", ct);
 			q.C("bsd", HK.B(global::BattleScript.instance.Q()));
-			if (global::MainDataManager.gfj().gdf())
+			if (global::MainDataManager.GetLeagueManager().gdf())
 			{
 				q.C("is_realtime", "1");
 			}
@@ -1458,13 +1458,13 @@ namespace A
 			{
 				SendBattleEndMessage(vLB.LONG_VALUE);
 			}
-			global::MainDataManager.gff().B(MEB.VBB.H);
+			global::MainDataManager.GetEquipCharManager().B(MEB.VBB.H);
 			B((ANB)null);
 		}
 
 		private void SendBattleEndMessage(long targetUserSeq)
 		{
-			UserLoginInfo gmq = global::MainDataManager.gff().gmq();
+			UserLoginInfo gmq = global::MainDataManager.GetEquipCharManager().gmq();
 			BR.PQ data = new BR.PQ();
 			data.from = gmq.USER_SEQ.ToString();
 			data.to = targetUserSeq.ToString();
@@ -1573,7 +1573,7 @@ namespace A
 		public void C(EU.MS callback)
 		{
 			QP q = new QP("battle/cancel_arena");
-			q.B("target_user_seq", global::MainDataManager.gfj().gck().USER_SEQ);
+			q.B("target_user_seq", global::MainDataManager.GetLeagueManager().gck().USER_SEQ);
 			q.B(new YO.VO(delegate(string data)
 			{
 				callback(ParseCancelArena(data));
@@ -1616,7 +1616,7 @@ namespace A
 
 		private static void OnEndBattleInfo(string data)
 		{
-			global::MainDataManager.gfj().G(string.Empty);
+			global::MainDataManager.GetLeagueManager().G(string.Empty);
 		}
 
 		private static void OnCheckLeagueExit(string data)
@@ -1624,7 +1624,7 @@ namespace A
 			VLB vLB = LitJson2.JsonMapper.ToObject<VLB>(data);
 			if (vLB.RESULT)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.C);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 			}
 		}
 
@@ -1638,7 +1638,7 @@ namespace A
 
 		private static void OnStartRevenge(string data)
 		{
-			global::MainDataManager.gff().B(MEB.VBB.C);
+			global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 		}
 
 		private void OnCancelLeague(string data)
@@ -1648,21 +1648,21 @@ namespace A
 
 		private static void OnOpponentDisconnected()
 		{
-			global::MainDataManager.gfj().C(new EU.MS(OnCancelArena));
+			global::MainDataManager.GetLeagueManager().C(new EU.MS(OnCancelArena));
 		}
 
 		private static void OnConnectionClosed()
 		{
-			global::MainDataManager.gfj().B(new System.Action<VLB>(OnCancelBoss));
+			global::MainDataManager.GetLeagueManager().B(new System.Action<VLB>(OnCancelBoss));
 		}
 
 		private static void OnCancelArena(VLB result)
 		{
 			if (result.RESULT)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.C);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 			}
-			global::MainDataManager.gfj().I("BATTLE");
+			global::MainDataManager.GetLeagueManager().I("BATTLE");
 			global::MainDataManager.H("LoadingScene");
 		}
 
@@ -1670,9 +1670,9 @@ namespace A
 		{
 			if (result.RESULT)
 			{
-				global::MainDataManager.gff().B(MEB.VBB.C);
+				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 			}
-			global::MainDataManager.gfj().I("BATTLE");
+			global::MainDataManager.GetLeagueManager().I("BATTLE");
 			global::MainDataManager.H("LoadingScene");
 		}
 	}

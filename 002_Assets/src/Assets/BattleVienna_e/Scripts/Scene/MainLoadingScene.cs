@@ -16,12 +16,12 @@ public class MainLoadingScene : MonoBehaviour
 
     void Awake()
     {
-        if(MainDataManager.instance == null || (MainDataManager.gff()) == null)
+        if(MainDataManager.instance == null || (MainDataManager.GetEquipCharManager()) == null)
         {
             return;
         }
         
-        MainDataManager.gff().P();
+        MainDataManager.GetEquipCharManager().P();
     }
 	
 	void Start()
@@ -60,7 +60,7 @@ public class MainLoadingScene : MonoBehaviour
 		bool useGooglePlayService = true;
 		if (useGooglePlayService)
 		{
-			if (!MainDataManager.gfe())
+			if (!MainDataManager.IsDevelopmentServer())
 			{
 				Application.LoadLevelAdditiveAsync("MainLoadingScene_dev");
 				return;

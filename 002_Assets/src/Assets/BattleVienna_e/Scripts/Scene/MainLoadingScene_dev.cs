@@ -56,12 +56,12 @@ public class MainLoadingScene_dev : MonoBehaviour
 
     void Awake()
     {
-    	if(MainDataManager.instance == null || (MainDataManager.gff()) == null)
+    	if(MainDataManager.instance == null || (MainDataManager.GetEquipCharManager()) == null)
         {
     		return;
     	}
 
-    	MainDataManager.gff().P();
+    	MainDataManager.GetEquipCharManager().P();
     }
 
     void Start()

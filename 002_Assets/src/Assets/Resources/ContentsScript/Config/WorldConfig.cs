@@ -47,7 +47,7 @@ public class WorldBgmConfig : BgmConfig
         }
 
         state = State.NONE;
-        long userSeq = MainDataManager.gff().gmq().USER_SEQ;
+        long userSeq = MainDataManager.GetEquipCharManager().gmq().USER_SEQ;
         int tutorialStep = PlayerPrefsUtil.GetInt("TUTORIAL_" + userSeq);
         if (tutorialStep != -99 && tutorialStep < tutorialLimit)
         {
@@ -63,7 +63,7 @@ public class WorldBgmConfig : BgmConfig
 	{
         if(isTutorialCheck)
         {
-            long userSeq = MainDataManager.gff().gmq().USER_SEQ;
+            long userSeq = MainDataManager.GetEquipCharManager().gmq().USER_SEQ;
             int tutorialStep = PlayerPrefsUtil.GetInt("TUTORIAL_" + userSeq);
             if(tutorialResult != tutorialStep)
             {

@@ -121,7 +121,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
     private void displayResultBuddyWin(BattleResult br)
     {
 
-        MainDataManager.Instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
+        MainDataManager.instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
 
 
         setLayer(false);
@@ -139,7 +139,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
         
         MainDataManager.GetLeagueDataMgr().RequestEntry(LeagueDataManager.RequestType.COLOSSEUM_INFO);
 
-        MainDataManager.Instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
+        MainDataManager.instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
 
 
         setLayer(true);

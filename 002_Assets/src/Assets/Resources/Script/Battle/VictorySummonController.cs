@@ -110,7 +110,7 @@ public class VictorySummonController : MonoBehaviour {
 	
 	void oneMoreSummon()
 	{
-		AssetInfo assetInfo = MainDataManager.Instance.GetAssetInfo();
+		AssetInfo assetInfo = MainDataManager.instance.GetAssetInfo();
 		int summonCost = MainDataManager.GetTableDataMgr().config.onemoreSummonValue;
 		int type = MainDataManager.GetTableDataMgr().config.onemoreSummonType;
 		

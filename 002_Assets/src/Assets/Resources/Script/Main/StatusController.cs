@@ -6,7 +6,7 @@ public class StatusController : MonoBehaviour
 
 	void OnEnable()
 	{
-		MainDataManager.Instance.SetMyViewStatus (status);
+		MainDataManager.instance.SetMyViewStatus (status);
 		
 		if (status == "LOBBY")
 		{
@@ -16,7 +16,7 @@ public class StatusController : MonoBehaviour
 
 		if( GameObject.Find("World") != null){
 			
-			if ( MainDataManager.Instance.GetLoginUser() !=  null )
+			if ( MainDataManager.instance.GetLoginUser() !=  null )
 			{
 				checkVipLv ();
 			}
@@ -24,7 +24,7 @@ public class StatusController : MonoBehaviour
 	}
 
 	void Start(){
-		MainDataManager.Instance.AddAttribute ( UserDataManager.EventType.GET_TITLE_USER, this.gameObject, checkVipLv );
+		MainDataManager.instance.AddAttribute ( UserDataManager.EventType.GET_TITLE_USER, this.gameObject, checkVipLv );
 	}
 
 		
@@ -42,7 +42,7 @@ public class StatusController : MonoBehaviour
 			return ;
 		}
 		
-		int titanUserVipLv = MainDataManager.Instance.GetLoginUser ().VIP_LV;
+		int titanUserVipLv = MainDataManager.instance.GetLoginUser ().VIP_LV;
 		
 		if ( CommonManager.getFromPlayerPrefs( "VIPLV", -1, false ) == -1 || titanUserVipLv == 0 )
 		{
@@ -53,7 +53,7 @@ public class StatusController : MonoBehaviour
 			
 			if ( localPrefVipLv != titanUserVipLv )
 			{
-				MainDataManager.Instance.RequestEntry ( UserDataManager.RequestType.VIP_AWARD );
+				MainDataManager.instance.RequestEntry ( UserDataManager.RequestType.VIP_AWARD );
 				
 				GameObject.Find("00_Common").GetComponent<MainViewController>().vipLevelup(localPrefVipLv, titanUserVipLv);
 				

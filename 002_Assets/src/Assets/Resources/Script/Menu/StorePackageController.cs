@@ -61,16 +61,16 @@ public class StorePackageController : MonoBehaviour
 	
 	public void _buyProduct()
 	{
-		this.product = MainDataManager.Instance.GetBuyInfo(this.product_idx);
+		this.product = MainDataManager.instance.GetBuyInfo(this.product_idx);
 		
-		MainDataManager.Instance.RequestPayment("Payment");
+		MainDataManager.instance.RequestPayment("Payment");
 	}
 	
 	private void _buyProductEnd( RequestResult result )
 	{
 		if ( result.RESULT ) 
 		{
-			MainDataManager.Instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
+			MainDataManager.instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
 
 			string append = "";
 			if (!string.IsNullOrEmpty(result.RESULT_MSG))

@@ -49,7 +49,7 @@ public class MembershipRewardController : MonoBehaviour
 	void setLevelOpenGrid()
 	{
 		GameExtensions.DestroyChildren(LevelOpenGrid);
-		List<ContentOpenInfo> list = MainDataManager.gfn().ghm(level);
+		List<ContentOpenInfo> list = MainDataManager.GetStageManager().ghm(level);
 		int idx = 0;
 		EmptyOpenLayer.SetActive(list.Count==0);
 		foreach(var uee in list)
@@ -71,7 +71,7 @@ public class MembershipRewardController : MonoBehaviour
 	void setRewardGrid()
 	{
 		GameExtensions.DestroyChildren(RewardGrid);
-		List<LevelRewardInfo> list = MainDataManager.gfn().ggw(level);
+		List<LevelRewardInfo> list = MainDataManager.GetStageManager().ggw(level);
 		int idx = 0;
 		foreach(var uee in list)
 		{

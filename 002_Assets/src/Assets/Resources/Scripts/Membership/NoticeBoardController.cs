@@ -14,12 +14,12 @@ public class NoticeBoardController : MonoBehaviour
 	
 	public void ShowBoard()
 	{
-		MainDataManager.gfp().J();
+		MainDataManager.GetFirebaseManager().J();
 	}
 	
 
 	public void ShowHelp()
 	{
-		MainDataManager.gfp().K();
+		MainDataManager.GetFirebaseManager().K();
 	}
 }

@@ -23,7 +23,7 @@ public class TrainingGrowListController : MonoBehaviour
 	{
 		GameExtensions.DestroyChildren(GrowGrid);
 		cardDic = new Dictionary<int, GameObject>();
-		List<UserEssence> list = MainDataManager.gff().gnt();
+		List<UserEssence> list = MainDataManager.GetEquipCharManager().gnt();
 		foreach(UserEssence ssb in list)
 		{
 			makeMonsterCard(ssb);
@@ -46,7 +46,7 @@ public class TrainingGrowListController : MonoBehaviour
 	
 	void selectGrow(int idx)
 	{
-		MainDataManager.gff().H(idx);
+		MainDataManager.GetEquipCharManager().H(idx);
 		foreach(var pair in cardDic)
 		{
 			pair.Value.SendMessage("setChecked", pair.Key == idx);
@@ -61,7 +61,7 @@ public class TrainingGrowListController : MonoBehaviour
 		else
 			selected_idx = idx;
 		
-		MainDataManager.gff().I(selected_idx);
+		MainDataManager.GetEquipCharManager().I(selected_idx);
 		foreach(var pair in cardDic)
 		{
 			pair.Value.SendMessage("setChecked", pair.Key == selected_idx);

@@ -37,7 +37,7 @@ public class TrainingHeroListController : MonoBehaviour
 		}
 
 		List<UnitInfo> unitList = null;
-		unitList = MainDataManager.gfg().gls();
+		unitList = MainDataManager.GetBattleManager().gls();
 		
 		Dictionary<long, bool> inUnitMap = new Dictionary<long, bool>();
 		foreach (var unit in unitList)
@@ -106,7 +106,7 @@ public class TrainingHeroListController : MonoBehaviour
 		GameExtensions.DestroyChildren(UnitGrid);
 		unitCardMap = new Dictionary<long, UnitCardController>();
 		List<UnitInfo> unitList = null;
-		unitList = MainDataManager.gfg().gls();
+		unitList = MainDataManager.GetBattleManager().gls();
 
 		unitList.Sort(UnitInfo.CompareToType0);
 

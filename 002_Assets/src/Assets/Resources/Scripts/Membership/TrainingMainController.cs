@@ -14,7 +14,7 @@ public class TrainingMainController : MonoBehaviour
 	Dictionary<int, GameObject> trainingSlotDic;
 	void Start () 
 	{
-		MainDataManager.gfg().B(cbUnitLevelupExp);
+		MainDataManager.GetBattleManager().B(cbUnitLevelupExp);
 	}
 
 	void cbUnitLevelupExp(Dictionary<string, int> expMap)
@@ -27,7 +27,7 @@ public class TrainingMainController : MonoBehaviour
 	{
 		if(trainingSlotDic != null)
 		{
-			List<LevelOpenInfo> trainingSlotList = MainDataManager.gfn().ggm();
+			List<LevelOpenInfo> trainingSlotList = MainDataManager.GetStageManager().ggm();
 			foreach(var ts in trainingSlotList)
 			{
 				trainingSlotDic[ts.IDX].SendMessage("setTrainingSlot", ts);
@@ -41,7 +41,7 @@ public class TrainingMainController : MonoBehaviour
     {
 		GameExtensions.DestroyChildren (Grid);
 		trainingSlotDic = new Dictionary<int, GameObject>();
-		List<LevelOpenInfo> trainingSlotList = MainDataManager.gfn().ggm();
+		List<LevelOpenInfo> trainingSlotList = MainDataManager.GetStageManager().ggm();
 		foreach(var ts in trainingSlotList)
 		{
 			GameObject slot = GameObject.Instantiate(Prefab) as GameObject;
@@ -67,14 +67,14 @@ public class TrainingMainController : MonoBehaviour
 	public void endTraining(int training_slot)
 	{
 		this.training_slot = training_slot;
-		MainDataManager.gfg().B(training_slot, delegate(UserTraining ut) {
+		MainDataManager.GetBattleManager().B(training_slot, delegate(UserTraining ut) {
 			trainingSlotDic[ut.TRAINING_SLOT].SendMessage("reloadInfo");
 		});
 	}
 
 	public void setTrainingSlot(UnitInfo unit)
 	{
-		MainDataManager.gfg().B(training_slot, unit.UNIT_SEQ, delegate(UserTraining ut) {
+		MainDataManager.GetBattleManager().B(training_slot, unit.UNIT_SEQ, delegate(UserTraining ut) {
 			trainingSlotDic[ut.TRAINING_SLOT].SendMessage("reloadInfo");
 			HeroListLayer.SetActive(false);
 		});
@@ -82,9 +82,9 @@ public class TrainingMainController : MonoBehaviour
 
 	public void openTrainingSlot(int training_slot_idx)
 	{
-		MainDataManager.gfg().C(training_slot_idx, delegate(UserTraining ut) {
+		MainDataManager.GetBattleManager().C(training_slot_idx, delegate(UserTraining ut) {
 			trainingSlotDic[ut.TRAINING_SLOT].SendMessage("reloadInfo");
-			MainDataManager.gff().B( MEB.VBB.C );
+			MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 		});
 	}
 }

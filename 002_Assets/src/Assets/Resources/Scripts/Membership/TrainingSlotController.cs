@@ -58,7 +58,7 @@ public class TrainingSlotController : MonoBehaviour
 	
 		if(training_slot.OPEN_TYPE == "ACCOUNT_LV")
 		{
-			UserAccount om = MainDataManager.gff().gmn();
+			UserAccount om = MainDataManager.GetEquipCharManager().gmn();
 			if(om.ACCOUNT_LV >= training_slot.OPEN_VALUE)
 			{
 				setLayer(OpenLayer);
@@ -71,7 +71,7 @@ public class TrainingSlotController : MonoBehaviour
         VIPLayer.SetActive(training_slot.OPEN_TYPE == "VIP_LV");
         if (training_slot.OPEN_TYPE == "VIP_LV")
         {
-            UserAccount om = MainDataManager.gff().gmn();
+            UserAccount om = MainDataManager.GetEquipCharManager().gmn();
             if (om.VIP_LV >= training_slot.OPEN_VALUE)
             {
                 setLayer(OpenLayer);
@@ -90,7 +90,7 @@ public class TrainingSlotController : MonoBehaviour
             CostLabel.text = training_slot.OPEN_VALUE.ToString();
             LockedDescLabel.text = MR.B("열기");
 
-			UserTraining mpb = MainDataManager.gfg().glc(training_slot.IDX);
+			UserTraining mpb = MainDataManager.GetBattleManager().glc(training_slot.IDX);
 			if (mpb != null)
 			{
 				setLayer(OpenLayer);
@@ -107,14 +107,14 @@ public class TrainingSlotController : MonoBehaviour
 	{
 		set_hero = false;
 		
-		UserTraining mpb = MainDataManager.gfg().glc(training_slot.IDX);
+		UserTraining mpb = MainDataManager.GetBattleManager().glc(training_slot.IDX);
 		unit = null;
 		if(mpb != null)
 		if(mpb.UNIT_SEQ > 0)
 		{
 			set_hero = true;
 			setLayer(TrainingLayer);
-			unit = MainDataManager.gfg().glv(mpb.UNIT_SEQ);
+			unit = MainDataManager.GetBattleManager().glv(mpb.UNIT_SEQ);
 			HeroHeadSprite.spriteName = unit.SPRITE_NAME;
 			HeroNameLabel.text = unit.HERO_NAME;
 			KR.B(JobTypeSprite, unit.JOB_TYPE);
@@ -137,7 +137,7 @@ public class TrainingSlotController : MonoBehaviour
 
 	void clickTraining()
 	{
-		int ess_idx = MainDataManager.gff().gor();
+		int ess_idx = MainDataManager.GetEquipCharManager().gor();
 		if(0 < ess_idx)
 		{
 			selectUnit();
@@ -157,7 +157,7 @@ public class TrainingSlotController : MonoBehaviour
 				transform.parent.parent.parent.gameObject.SendMessage("showHeroList", training_slot.IDX);
 			else if(training_slot.OPEN_TYPE == "GEM")
 			{
-				UserInfo om = MainDataManager.gff().gmp();
+				UserInfo om = MainDataManager.GetEquipCharManager().gmp();
 				if(om.GEM < training_slot.OPEN_VALUE)
 					MainViewController.ToastAlert(MR.B("보석이 부족합니다."));
 				else
@@ -193,18 +193,18 @@ public class TrainingSlotController : MonoBehaviour
 			return;
 		doing = true;
 		
-		int essence_idx = MainDataManager.gff().gor();
-		UserEssence ue = MainDataManager.gff().goy(essence_idx);
+		int essence_idx = MainDataManager.GetEquipCharManager().gor();
+		UserEssence ue = MainDataManager.GetEquipCharManager().goy(essence_idx);
 		if(0 < ue.CNT)
 		{
 			UseCountLabel.text = "X 1";
-			MainDataManager.gfg ().B(unit.UNIT_SEQ, essence_idx, 1, delegate(EssenceResult ret) {
-				MainDataManager.gfg ().B (ret.UNIT);
-				MainDataManager.gff ().B (ret.USER_ESSENCE);
+			MainDataManager.GetBattleManager ().B(unit.UNIT_SEQ, essence_idx, 1, delegate(EssenceResult ret) {
+				MainDataManager.GetBattleManager ().B (ret.UNIT);
+				MainDataManager.GetEquipCharManager ().B (ret.USER_ESSENCE);
 				setUpdate();
 
 				UseCountLabel.text = string.Empty;
-				UserEssence ue2 = MainDataManager.gff().goq(essence_idx);
+				UserEssence ue2 = MainDataManager.GetEquipCharManager().goq(essence_idx);
 				GameObject.Find ("Content_PC/21_Popup/P_Training/Tab_Grow").GetComponent<TrainingGrowListController>().setUserEssence(ue2);
 				doing = false;
 			});
@@ -233,7 +233,7 @@ public class TrainingSlotController : MonoBehaviour
 	{
 		if(unit == null)
 			return;
-		int essence_idx = MainDataManager.gff().gor();
+		int essence_idx = MainDataManager.GetEquipCharManager().gor();
 		if(essence_idx == 0)
 			return;
 		TO.C("startExp : ");
@@ -259,14 +259,14 @@ public class TrainingSlotController : MonoBehaviour
 	UnitInfo tempUnit;
 	void _startExp()
 	{
-		int essence_idx = MainDataManager.gff().gor();
-		UserEssence ue = MainDataManager.gff().goq(essence_idx);
+		int essence_idx = MainDataManager.GetEquipCharManager().gor();
+		UserEssence ue = MainDataManager.GetEquipCharManager().goq(essence_idx);
 		if(ue.ESSENCE.TYPE != 3)
 			return;
 		
-		UnitInfo herounit = MainDataManager.gfg().glv(unit.UNIT_SEQ);
+		UnitInfo herounit = MainDataManager.GetBattleManager().glv(unit.UNIT_SEQ);
 		tempUnit = new UnitInfo();
-		MainDataManager.gfg().C(tempUnit, herounit);
+		MainDataManager.GetBattleManager().C(tempUnit, herounit);
 
 		use_cnt = 0;
 		send = false;
@@ -277,7 +277,7 @@ public class TrainingSlotController : MonoBehaviour
 	{
 		if(unit == null)
 			return;
-		int essence_idx = MainDataManager.gff().gor();
+		int essence_idx = MainDataManager.GetEquipCharManager().gor();
 		if(essence_idx == 0)
 			return;
 		TO.C("endExp : ");
@@ -295,8 +295,8 @@ public class TrainingSlotController : MonoBehaviour
 			return;
 		}
 		
-		int essence_idx = MainDataManager.gff().gor();
-		UserEssence ue = MainDataManager.gff().goy(essence_idx);
+		int essence_idx = MainDataManager.GetEquipCharManager().gor();
+		UserEssence ue = MainDataManager.GetEquipCharManager().goy(essence_idx);
 		if(ue.CNT - use_cnt > 0)
 		{
 			if(continue_exp)
@@ -317,12 +317,12 @@ public class TrainingSlotController : MonoBehaviour
 
 	void tempCalc()
 	{
-		UnitInfo herounit = MainDataManager.gfg().glv(unit.UNIT_SEQ);
+		UnitInfo herounit = MainDataManager.GetBattleManager().glv(unit.UNIT_SEQ);
 		UnitInfo new_tempUnit = new UnitInfo();
-		MainDataManager.gfg().C(new_tempUnit, herounit);
+		MainDataManager.GetBattleManager().C(new_tempUnit, herounit);
 		
-		int essence_idx = MainDataManager.gff().gor();
-		UserEssence ue = MainDataManager.gff().goy(essence_idx);
+		int essence_idx = MainDataManager.GetEquipCharManager().gor();
+		UserEssence ue = MainDataManager.GetEquipCharManager().goy(essence_idx);
 		TO.C("new_tempUnit : "+new_tempUnit.LEVEL+"   "+use_cnt);
 		TO.C(expMap);
 		TO.C("continue_ess.RANK : "+ue.RANK);
@@ -356,8 +356,8 @@ public class TrainingSlotController : MonoBehaviour
 	
 	void sendExp()
 	{
-		int essence_idx = MainDataManager.gff().gor();
-		UserEssence ue = MainDataManager.gff().goy(essence_idx);
+		int essence_idx = MainDataManager.GetEquipCharManager().gor();
+		UserEssence ue = MainDataManager.GetEquipCharManager().goy(essence_idx);
 		if(ue.CNT - use_cnt >= 0)
 		{
 			if(0 < use_cnt)
@@ -366,7 +366,7 @@ public class TrainingSlotController : MonoBehaviour
 					return;
 				doing = true;
 				
-				MainDataManager.gfg ().B(unit.UNIT_SEQ, ue.ESSENCE_IDX, use_cnt, cbContinueAddUnitExp);
+				MainDataManager.GetBattleManager ().B(unit.UNIT_SEQ, ue.ESSENCE_IDX, use_cnt, cbContinueAddUnitExp);
 			}
 		}
 	}
@@ -375,8 +375,8 @@ public class TrainingSlotController : MonoBehaviour
 		UseCountLabel.text = string.Empty;
 		if(ret.RESULT)
 		{
-			MainDataManager.gfg ().B (ret.UNIT);
-			MainDataManager.gff ().B (ret.USER_ESSENCE);
+			MainDataManager.GetBattleManager ().B (ret.UNIT);
+			MainDataManager.GetEquipCharManager ().B (ret.USER_ESSENCE);
 			
 			setHeroInfo();
 			continue_exp = false;

@@ -30,8 +30,8 @@ public class ShopBtnNewController : MonoBehaviour
     private bool checkMarket(string market_type)
     {
         string market_sn = (market_type == MarketInfo.BADGE_MARKET) ? "L_MARKET" : (market_type == MarketInfo.POINT_MARKET) ? "POINTMARKET" : "MARKET";
-        bool enter = MainDataManager.gfn().gie(market_sn, 1);
-        MarketInfo market = MainDataManager.gff().gnq(market_type);
+        bool enter = MainDataManager.GetStageManager().gie(market_sn, 1);
+        MarketInfo market = MainDataManager.GetEquipCharManager().gnq(market_type);
 
         if (enter)
         {
@@ -44,7 +44,7 @@ public class ShopBtnNewController : MonoBehaviour
                     if (!is_reload)
                     {
                         is_reload = true;
-                        MainDataManager.gff().B(market_type, (List<MarketProductInfo> list) => { });
+                        MainDataManager.GetEquipCharManager().B(market_type, (List<MarketProductInfo> list) => { });
                     }
                     else
                         is_reload = true;

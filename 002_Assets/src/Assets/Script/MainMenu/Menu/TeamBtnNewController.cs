@@ -9,7 +9,7 @@ public class TeamBtnNewController : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        MainDataManager.gfg().B(A.TBB.HZ.C, gameObject, new A.TBB.IZ(checkNew));
+        MainDataManager.GetBattleManager().B(A.TBB.HZ.C, gameObject, new A.TBB.IZ(checkNew));
 	}
 
     void OnEnable()
@@ -24,7 +24,7 @@ public class TeamBtnNewController : MonoBehaviour
 
     private void checkNew()
     {
-        List<UnitInfo> units = MainDataManager.gfg().gkp();
+        List<UnitInfo> units = MainDataManager.GetBattleManager().gkp();
 
         foreach (UnitInfo unit in units)
         {

@@ -55,7 +55,7 @@ public class InvenEquipInfoController : MonoBehaviour
 	void Start()
 	{
 		dragPanel = ItemOptionGrid.transform.parent.GetComponent<UIDraggablePanel>();
-		MainDataManager.getInstance().setListener(eEventType.Inven, gameObject, new MainDataManager.EventCallBackDelegate(setItemCount));
+		MainDataManager.instance.setListener(eEventType.Inven, gameObject, new MainDataManager.EventCallBackDelegate(setItemCount));
 		setItemCount();
 		MainDataManager.getInstance2().setListener(eEventType.EquipInfo, gameObject, ()=>{
 			setEquipItemInfo();
@@ -131,7 +131,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		if( user_item == null || user_item.USER_ITEM_SEQ == 0 )
 			return;
 
-		user_item = MainDataManager.getInstance ().getUserItemBySeq (user_item.USER_ITEM_SEQ);
+		user_item = MainDataManager.instance.getUserItemBySeq (user_item.USER_ITEM_SEQ);
 
 		if( user_item == null || user_item.USER_ITEM_SEQ == 0)
 		{
@@ -152,7 +152,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		JobTypeLabel.text = U.GetJobTypeName(user_item.JOB_TYPE,user_item.SLOT);
 
 		long unit_seq = user_item.OWNER_UNIT_SEQ;
-		unit = MainDataManager.getInstance().getUnitBySeq(unit_seq);
+		unit = MainDataManager.instance.getUnitBySeq(unit_seq);
 
 		if( unit != null)
 		{
@@ -385,7 +385,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		if( user_acc == null || user_acc.USER_ACCESSORY_SEQ == 0 )
 			return;
 
-		user_acc = MainDataManager.getInstance ().getUserAccessoryBySeq (user_acc.USER_ACCESSORY_SEQ);
+		user_acc = MainDataManager.instance.getUserAccessoryBySeq (user_acc.USER_ACCESSORY_SEQ);
 
 		if( user_acc == null || user_acc.USER_ACCESSORY_SEQ == 0)
 		{
@@ -405,7 +405,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		JobTypeLabel.text = "장신구".Localize();
 
 		long unit_seq = user_acc.OWNER_UNIT_SEQ;
-		unit = MainDataManager.getInstance().getUnitBySeq(unit_seq);
+		unit = MainDataManager.instance.getUnitBySeq(unit_seq);
 
 		if( unit != null)
 		{
@@ -473,9 +473,9 @@ public class InvenEquipInfoController : MonoBehaviour
 	private void clearEquip()
 	{
 		if( user_item != null)
-			MainDataManager.getInstance().user.ItemEquipUserItemClear(user_item.USER_ITEM_SEQ, cbClearItem);
+			MainDataManager.instance.user.ItemEquipUserItemClear(user_item.USER_ITEM_SEQ, cbClearItem);
 		if( user_acc != null)
-			MainDataManager.getInstance().user.AccessoryEquipClear(user_acc.USER_ACCESSORY_SEQ, cbClearAcc);
+			MainDataManager.instance.user.AccessoryEquipClear(user_acc.USER_ACCESSORY_SEQ, cbClearAcc);
 	}
 
 	private void cbClearItem(ReturnValue ret)
@@ -483,7 +483,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		if( ret.RESULT )
 		{
 			long user_item_seq = user_item.USER_ITEM_SEQ;
-			user_item = MainDataManager.getInstance().getUserItemBySeq(user_item_seq);
+			user_item = MainDataManager.instance.getUserItemBySeq(user_item_seq);
 			setUserItem(user_item);
 			resetUnitEquip();
 			MainDataManager.getInstance2().callEvent(eCallEventType.RefreshEquip);
@@ -497,7 +497,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		if( ret.RESULT )
 		{
 			long user_acc_seq = user_acc.USER_ACCESSORY_SEQ;
-			user_acc = MainDataManager.getInstance().getUserAccessoryBySeq(user_acc_seq);
+			user_acc = MainDataManager.instance.getUserAccessoryBySeq(user_acc_seq);
 			setUserAccessory(user_acc);
 			resetUnitEquip();
 			MainDataManager.getInstance2().callEvent(eCallEventType.RefreshEquip);
@@ -580,8 +580,8 @@ public class InvenEquipInfoController : MonoBehaviour
 
 	void setItemCount()
 	{
-		int my_item_count = MainDataManager.getInstance().getUserItemCount();
-		UserCount uc = MainDataManager.getInstance().user.getCount();
+		int my_item_count = MainDataManager.instance.getUserItemCount();
+		UserCount uc = MainDataManager.instance.user.getCount();
 		if( ItemCountLabel != null)
 			ItemCountLabel.text = my_item_count + " / " + uc.ITEM_COUNT;
 
@@ -615,7 +615,7 @@ public class InvenEquipInfoController : MonoBehaviour
 			bool equiped = false;
 			if( user_item.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.getInstance().getUnitBySeq(user_item.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_item.OWNER_UNIT_SEQ);
 				if( ui != null && ui.UNIT_SEQ > 0)
 				{
 					equiped = true;
@@ -634,7 +634,7 @@ public class InvenEquipInfoController : MonoBehaviour
 			bool equiped = false;
 			if( user_acc.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.getInstance().getUnitBySeq(user_acc.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_acc.OWNER_UNIT_SEQ);
 				if( ui != null && ui.UNIT_SEQ > 0)
 				{
 					equiped = true;
@@ -652,7 +652,7 @@ public class InvenEquipInfoController : MonoBehaviour
 
 	public void doSellItem()
 	{
-		MainDataManager.getInstance().user.SellItem(user_item.USER_ITEM_SEQ, _cbDoSellItem);
+		MainDataManager.instance.user.SellItem(user_item.USER_ITEM_SEQ, _cbDoSellItem);
 	}
 
 	public void _cbDoSellItem(ReturnValue ret)
@@ -662,7 +662,7 @@ public class InvenEquipInfoController : MonoBehaviour
 
 	public void doSellAcc()
 	{
-		MainDataManager.getInstance().user.SellNewAccessory(user_acc.USER_ACCESSORY_SEQ, _cbDoSellIAcc);
+		MainDataManager.instance.user.SellNewAccessory(user_acc.USER_ACCESSORY_SEQ, _cbDoSellIAcc);
 	}
 
 	public void _cbDoSellIAcc(ReturnValue ret)
@@ -682,10 +682,10 @@ public class InvenEquipInfoController : MonoBehaviour
 		{
 			if( user_item.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.getInstance().getUnitBySeq(user_item.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_item.OWNER_UNIT_SEQ);
 				if( ui != null)
 				{
-					MainDataManager.getInstance().user.ItemUnequip(ui.UNIT_SEQ);
+					MainDataManager.instance.user.ItemUnequip(ui.UNIT_SEQ);
 				}
 			}
 			EquipUpgradeLayer.GetComponent<EquipUpgradeController>().setUpgradeSrcItem(user_item);
@@ -694,10 +694,10 @@ public class InvenEquipInfoController : MonoBehaviour
 		{
 			if( user_acc.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.getInstance().getUnitBySeq(user_acc.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_acc.OWNER_UNIT_SEQ);
 				if( ui != null)
 				{
-					MainDataManager.getInstance().user.ItemUnequip(ui.UNIT_SEQ);
+					MainDataManager.instance.user.ItemUnequip(ui.UNIT_SEQ);
 				}
 			}
 			EquipUpgradeLayer.GetComponent<EquipUpgradeController>().setUpgradeSrcAccessory(user_acc);

@@ -20,7 +20,7 @@ namespace A
             {
                 return target;
             }
-            string json = MainDataManager.gfn().ghu(this.dataKey);
+            string json = MainDataManager.GetStageManager().ghu(this.dataKey);
             target = LitJson2.JsonMapper.ToObject<T>(json);
             this.cachedReference = new WeakReference(target);
             return target;

@@ -9,7 +9,7 @@ namespace A
 		{
 			get
 			{
-				SNB job = MainDataManager.gfm().gey(this.START_JOB_IDX);
+				SNB job = MainDataManager.GetCharManager().gey(this.START_JOB_IDX);
 				if (job == null)
 				{
 					return 0;
@@ -22,7 +22,7 @@ namespace A
 		{
 			get
 			{
-				SNB result = MainDataManager.gfm().gey(this.START_JOB_IDX);
+				SNB result = MainDataManager.GetCharManager().gey(this.START_JOB_IDX);
 				return result;
 			}
 		}
@@ -31,7 +31,7 @@ namespace A
 		{
 			get
 			{
-				SNB job = MainDataManager.gfm().gey(this.START_JOB_IDX);
+				SNB job = MainDataManager.GetCharManager().gey(this.START_JOB_IDX);
 				return job.JOB_NAME;
 			}
 		}
@@ -40,7 +40,7 @@ namespace A
 		{
 			get
 			{
-				SNB job = MainDataManager.gfm().gey(this.START_JOB_IDX);
+				SNB job = MainDataManager.GetCharManager().gey(this.START_JOB_IDX);
 				return job.ACTIVE_SKILL_IDX;
 			}
 		}
@@ -49,7 +49,7 @@ namespace A
 		{
 			get
 			{
-				SNB job = MainDataManager.gfm().gey(this.START_JOB_IDX);
+				SNB job = MainDataManager.GetCharManager().gey(this.START_JOB_IDX);
 				return job.PASSIVE_SKILL_IDX;
 			}
 		}

@@ -12,17 +12,17 @@ namespace A
 			{
 				if (this.EQUIP_TYPE == "ITEM")
 				{
-					Item item = MainDataManager.gfn().ghb(this.EQUIP_IDX);
+					Item item = MainDataManager.GetStageManager().ghb(this.EQUIP_IDX);
 					return item.B;
 				}
 				if (this.EQUIP_TYPE == "ESSENCE")
 				{
-					VMB essence = MainDataManager.gfn().ghi(this.EQUIP_IDX);
+					VMB essence = MainDataManager.GetStageManager().ghi(this.EQUIP_IDX);
 					return essence.B;
 				}
 				if (this.EQUIP_TYPE == "ACCESSORY")
 				{
-					BMB accessory = MainDataManager.gfn().ghg(this.EQUIP_IDX);
+					BMB accessory = MainDataManager.GetStageManager().ghg(this.EQUIP_IDX);
 					return accessory.D;
 				}
 				return string.Empty;

@@ -20,10 +20,10 @@ public class JobChangeController : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		unitDataMgr = MainDataManager.gfg();
+		unitDataMgr = MainDataManager.GetBattleManager();
 		unitDataMgr.B(TBB.HZ.K, gameObject, initJobChange );
 		
-		jobSkillDataMgr = MainDataManager.gfm();
+		jobSkillDataMgr = MainDataManager.GetCharManager();
 
 	}
 	

@@ -39,7 +39,7 @@ public class JobChangeScreenController : MonoBehaviour {
 	public void setUnit(UnitInfo unit, int jobIdx) {
 		
 		UnitInfo unit2 = new UnitInfo();
-		MainDataManager.gfg().C(unit2, unit);
+		MainDataManager.GetBattleManager().C(unit2, unit);
 		unit2.JOB_IDX = jobIdx;
 		HL heroInfoUnit1 = IconFactory.getInstance().getUnitCharacter(unit, unit1Layer, true);
 		HL heroInfoUnit2 = IconFactory.getInstance().getUnitCharacter(unit2, unit2Layer, true);
@@ -49,8 +49,8 @@ public class JobChangeScreenController : MonoBehaviour {
 		prevIntelligenceLabel.text = unit.INTELLIGENCE.ToString();
 		prevAgilityLabel.text = unit.AGILITY.ToString();
 		
-		SNB jobData = MainDataManager.gfm().gey(unit.JOB_IDX);
-		SNB nextJobData = MainDataManager.gfm().gey(jobIdx);
+		SNB jobData = MainDataManager.GetCharManager().gey(unit.JOB_IDX);
+		SNB nextJobData = MainDataManager.GetCharManager().gey(jobIdx);
 		
 		nextStaminaLabel.text = (unit.STAMINA + (nextJobData.JOB_STAMINA - jobData.JOB_STAMINA)).ToString();
 		nextStrengthLabel.text = (unit.STRENGTH + (nextJobData.JOB_STRENGTH - jobData.JOB_STRENGTH)).ToString();
@@ -67,11 +67,11 @@ public class JobChangeScreenController : MonoBehaviour {
 		rankSlider.sliderValue = (float)unit.RANK / 7;
 		nameLabel.text = unit.HERO_NAME;
 		
-		XNB activeSkill = MainDataManager.gfm().B(nextJobData.ACTIVE_SKILL_IDX);
+		XNB activeSkill = MainDataManager.GetCharManager().B(nextJobData.ACTIVE_SKILL_IDX);
 		IconFactory.getInstance().setSkillIconWithJobType(ActiveSkillIconSprite, activeSkill, unit.JOB_TYPE);
 		ActiveSkillNameLabel.text = activeSkill.SKILL_NAME;
 		
-		XNB passiveSkill = MainDataManager.gfm().C(nextJobData.PASSIVE_SKILL_IDX);
+		XNB passiveSkill = MainDataManager.GetCharManager().C(nextJobData.PASSIVE_SKILL_IDX);
 		IconFactory.getInstance().setSkillIconWithJobType(PassiveSkillIconSprite, passiveSkill, unit.JOB_TYPE);
 		PassiveSkillNameLabel.text = passiveSkill.SKILL_NAME;
 		

@@ -43,8 +43,8 @@ public class JobDescriptionController : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		unitDataMgr = MainDataManager.gfg();
-		jobSkillDataMgr = MainDataManager.gfm();
+		unitDataMgr = MainDataManager.GetBattleManager();
+		jobSkillDataMgr = MainDataManager.GetCharManager();
 	}
 	
 	public UnitInfo getUnit() {
@@ -84,7 +84,7 @@ public class JobDescriptionController : MonoBehaviour {
 			
 		}
 		else if(unit.LEVEL >= job.REQUIRE_HERO_RANK) {
-			MainDataManager.gfm().B(unit.UNIT_SEQ, job.JOB_IDX, setJobCost);
+			MainDataManager.GetCharManager().B(unit.UNIT_SEQ, job.JOB_IDX, setJobCost);
 		} 
 		else {
 			jobChangeBtnLayer.SetActive(false);
@@ -110,7 +110,7 @@ public class JobDescriptionController : MonoBehaviour {
 	}
 	
 	private void setJobSkillInfo(int jobSkillIdx) {
-		XNB sInfo = MainDataManager.gfm().B(jobSkillIdx);
+		XNB sInfo = MainDataManager.GetCharManager().B(jobSkillIdx);
 		if(sInfo.SKILL_IDX == 0) {
 			jobSKillIconSprite.gameObject.SetActive(false);
 			jobSkillNameLabel.text = LocalizeManager.getInstance().Get("기술없음");
@@ -124,13 +124,13 @@ public class JobDescriptionController : MonoBehaviour {
 	
 	public void changeJob() {
 		
-		int gold = MainDataManager.gff().gns();
+		int gold = MainDataManager.GetEquipCharManager().gns();
 		if(gold >= chg_gold)
 		{
 			long u = unitDataMgr.gll();
 			bUnit = new UnitInfo();
-			UnitInfo unit = MainDataManager.gfg().glv(u);
-			MainDataManager.gfg().C(bUnit, unit);
+			UnitInfo unit = MainDataManager.GetBattleManager().glv(u);
+			MainDataManager.GetBattleManager().C(bUnit, unit);
 			jobSkillDataMgr.B(u, job.JOB_IDX, cbChangeJob);
 		}
 		else
@@ -145,8 +145,8 @@ public class JobDescriptionController : MonoBehaviour {
 		tuto_cb = cb;
 		long u = unitDataMgr.gll();
 		bUnit = new UnitInfo();
-		UnitInfo unit = MainDataManager.gfg().glv(u);
-		MainDataManager.gfg().C(bUnit, unit);
+		UnitInfo unit = MainDataManager.GetBattleManager().glv(u);
+		MainDataManager.GetBattleManager().C(bUnit, unit);
 		jobSkillDataMgr.C(u, job.JOB_IDX, cbChangeJob2);
 	}
 	

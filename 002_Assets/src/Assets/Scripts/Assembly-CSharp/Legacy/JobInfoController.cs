@@ -28,7 +28,7 @@ public class JobInfoController : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		unitDataMgr = MainDataManager.gfg();
+		unitDataMgr = MainDataManager.GetBattleManager();
 
 	}
 	

@@ -100,7 +100,7 @@ public class UnitForLevelupController : MonoBehaviour {
 	
 	private void setUpdate() 
 	{
-		UnitInfo unit = MainDataManager.gfg().glv(this.unit.UNIT_SEQ);
+		UnitInfo unit = MainDataManager.GetBattleManager().glv(this.unit.UNIT_SEQ);
 		if(unit.LEVEL > this.unit.LEVEL) {
 			GameObject p = (GameObject)Instantiate(LevelUpEffectPrefab);
 			p.transform.parent = HeroLevelLabel.gameObject.transform;
@@ -137,21 +137,21 @@ public class UnitForLevelupController : MonoBehaviour {
 		if(doing)
 			return;
 		doing = true;
-		int essence_idx = MainDataManager.gff().gol();
-		UserEssence essence = MainDataManager.gff().goy(essence_idx);
+		int essence_idx = MainDataManager.GetEquipCharManager().gol();
+		UserEssence essence = MainDataManager.GetEquipCharManager().goy(essence_idx);
 		if(essence.CNT > 0)
 		{
 			UseCountLabel.text = "X1";
 			UseCountLabel.text = "";
-			MainDataManager.gfg().B(unit.UNIT_SEQ, essence_idx, 1, (EssenceResult ret) => {
+			MainDataManager.GetBattleManager().B(unit.UNIT_SEQ, essence_idx, 1, (EssenceResult ret) => {
 				doing = false;
-				MainDataManager.gfg().B(ret.UNIT);
-				MainDataManager.gff().B(ret.USER_ESSENCE);
+				MainDataManager.GetBattleManager().B(ret.UNIT);
+				MainDataManager.GetEquipCharManager().B(ret.USER_ESSENCE);
 				
 				setUpdate();
 				UseCountLabel.text = "";
 				
-				UserEssence d = MainDataManager.gff().goq(essence_idx);
+				UserEssence d = MainDataManager.GetEquipCharManager().goq(essence_idx);
 				
 				// 모든 성장 재료창 갱신해 주기
 				GameObject o = GameObject.Find("Camera/06_01_Inventory/Left/Info_Grow");
@@ -201,15 +201,15 @@ public class UnitForLevelupController : MonoBehaviour {
 	
 	private void _startExp() {
 		
-		int essence_idx = MainDataManager.gff().gol();
+		int essence_idx = MainDataManager.GetEquipCharManager().gol();
 		
-		UserEssence essence = MainDataManager.gff().goq(essence_idx);
+		UserEssence essence = MainDataManager.GetEquipCharManager().goq(essence_idx);
 		
 		if(essence.ESSENCE.TYPE != 3) return;
 		
-		UnitInfo unit = MainDataManager.gfg().glv(this.unit.UNIT_SEQ);
+		UnitInfo unit = MainDataManager.GetBattleManager().glv(this.unit.UNIT_SEQ);
 		tempUnit = new UnitInfo();
-		MainDataManager.gfg().C(tempUnit, unit);
+		MainDataManager.GetBattleManager().C(tempUnit, unit);
 		
 		use_cnt = 0;
 		send = false;
@@ -226,8 +226,8 @@ public class UnitForLevelupController : MonoBehaviour {
 			sendExp();
 			return;
 		}
-		int essence_idx = MainDataManager.gff().gol();
-		UserEssence essence = MainDataManager.gff().goy(essence_idx);
+		int essence_idx = MainDataManager.GetEquipCharManager().gol();
+		UserEssence essence = MainDataManager.GetEquipCharManager().goy(essence_idx);
 		
 		if(essence.CNT - use_cnt > 0) {
 			if(continue_exp)
@@ -252,12 +252,12 @@ public class UnitForLevelupController : MonoBehaviour {
 	}
 	
 	private void tempCalc() {
-		UnitInfo unit = MainDataManager.gfg().glv(this.unit.UNIT_SEQ);
+		UnitInfo unit = MainDataManager.GetBattleManager().glv(this.unit.UNIT_SEQ);
 		UnitInfo tempUnit = new UnitInfo();
-		MainDataManager.gfg().C(tempUnit, unit);
+		MainDataManager.GetBattleManager().C(tempUnit, unit);
 		
-		int essence_idx = MainDataManager.gff().gol();
-		UserEssence essence = MainDataManager.gff().goy(essence_idx);
+		int essence_idx = MainDataManager.GetEquipCharManager().gol();
+		UserEssence essence = MainDataManager.GetEquipCharManager().goy(essence_idx);
 		
 		tempUnit.ADD_EXP(use_cnt * expMap[essence.RANK.ToString()]);
 		
@@ -290,14 +290,14 @@ public class UnitForLevelupController : MonoBehaviour {
 	}
 	
 	private void sendExp() {
-		int essence_idx = MainDataManager.gff().gol();
-		UserEssence essence = MainDataManager.gff().goy(essence_idx);
+		int essence_idx = MainDataManager.GetEquipCharManager().gol();
+		UserEssence essence = MainDataManager.GetEquipCharManager().goy(essence_idx);
 		if(essence.CNT - use_cnt >= 0) {
 			if(use_cnt > 0) {
 				if(doing)
 					return;
 				doing = true;
-				MainDataManager.gfg().B(unit.UNIT_SEQ, essence.ESSENCE_IDX, use_cnt, cbContinueAddUnitExp);
+				MainDataManager.GetBattleManager().B(unit.UNIT_SEQ, essence.ESSENCE_IDX, use_cnt, cbContinueAddUnitExp);
 			}
 		}
 	}
@@ -311,15 +311,15 @@ public class UnitForLevelupController : MonoBehaviour {
 			doing = false;
 			
 			MainViewController.ToastAlert(LocalizeManager.getInstance().Get("영웅 성장 중 오류가 발생했습니다."));
-			UnitInfo unit = MainDataManager.gfg().glv(this.unit.UNIT_SEQ);
+			UnitInfo unit = MainDataManager.GetBattleManager().glv(this.unit.UNIT_SEQ);
 			setUnit(unit);
 			return;
 		}
-		MainDataManager.gfg().B(ret.UNIT);
-		MainDataManager.gff().B(ret.USER_ESSENCE);
+		MainDataManager.GetBattleManager().B(ret.UNIT);
+		MainDataManager.GetEquipCharManager().B(ret.USER_ESSENCE);
 		
-		int essence_idx = MainDataManager.gff().gol();
-		UserEssence essence = MainDataManager.gff().goy(essence_idx);
+		int essence_idx = MainDataManager.GetEquipCharManager().gol();
+		UserEssence essence = MainDataManager.GetEquipCharManager().goy(essence_idx);
 		
 		GameObject.Find("Camera/06_New_Inventory/02_Main/03_Grow/Info_Grow").GetComponent<GrowListController>().setUserEssence(essence);
 		

@@ -43,7 +43,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 
 			if(ResetBtnLayer!=null){
 				ResetBtnLayer.SetActive(unit.TALENT_LV>0);
-				ResetCostLabel.text = (MainDataManager.singleton.gameData.skillResetCost * unit.TALENT_LV).ToString();
+				ResetCostLabel.text = (MainDataManager.instance.gameData.skillResetCost * unit.TALENT_LV).ToString();
 			}
 		}
 		if(SkillMaxPointLabel!=null){
@@ -134,7 +134,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 
 			if(ResetBtnLayer!=null){
 				ResetBtnLayer.SetActive(lv>0);
-				ResetCostLabel.text = (MainDataManager.singleton.gameData.skillResetCost * lv).ToString();
+				ResetCostLabel.text = (MainDataManager.instance.gameData.skillResetCost * lv).ToString();
 			}
 		}
 
@@ -200,7 +200,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 
 	void setCost(){
 		if (CostLayer != null) {
-			int cost = MainDataManager.singleton.gameData.skillUpCost;
+			int cost = MainDataManager.instance.gameData.skillUpCost;
 			CostLayer.SetActive(cost>0);
 			CostLabel.text = cost.ToString ("n0");
 		}

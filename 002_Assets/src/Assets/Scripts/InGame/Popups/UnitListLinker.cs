@@ -60,7 +60,7 @@ public class UnitListLinker : MonoBehaviour {
 	}
 
 	public void setActiveUnitRank(long seq){
-		UnitInfo selU = MainDataManager.singleton.getUnitInfo (seq);
+		UnitInfo selU = MainDataManager.instance.getUnitInfo (seq);
 
 		List<SlotController> unitSlots = mainUnitListController.getSlotControllers();
 		foreach(SlotController unitSlot in unitSlots){

@@ -70,19 +70,19 @@ public class StageInfoController : MonoBehaviour {
 
     void Start () {
         // 베이스 캠프 정보 세팅
-        MainDataManager.gfs().B(ProtocolBody.SET_USER_CAMP, base.gameObject, new ProtocolBody.callbackFunc(SetUserBaseCamp));
-        MainDataManager.gff().B(DataManager.SignalCode.SIGNAL_SET_RAID_INFO, base.gameObject, new DataManager.callbackFuncDontUsed(SetRaidInfo));
-        MainDataManager.gff().B(DataManager.SignalCode.SIGNAL_SET_START_INFO, base.gameObject, new DataManager.callbackFuncDontUsed(SetStartInfo));
-        MainDataManager.gfg().B(UnitDataManager.SignalCode.SIGNAL_TEAM_POWER_CHANGE, base.gameObject, new UnitDataManager.callbackFuncDontUsed(setTeamPower));
+        MainDataManager.GetUnionSkillManager().B(ProtocolBody.SET_USER_CAMP, base.gameObject, new ProtocolBody.callbackFunc(SetUserBaseCamp));
+        MainDataManager.GetEquipCharManager().B(DataManager.SignalCode.SIGNAL_SET_RAID_INFO, base.gameObject, new DataManager.callbackFuncDontUsed(SetRaidInfo));
+        MainDataManager.GetEquipCharManager().B(DataManager.SignalCode.SIGNAL_SET_START_INFO, base.gameObject, new DataManager.callbackFuncDontUsed(SetStartInfo));
+        MainDataManager.GetBattleManager().B(UnitDataManager.SignalCode.SIGNAL_TEAM_POWER_CHANGE, base.gameObject, new UnitDataManager.callbackFuncDontUsed(setTeamPower));
         getFriends();
     }
     void OnEnable() {
-        string type = MainDataManager.gff().goc();
+        string type = MainDataManager.GetEquipCharManager().goc();
 
         if (type == "STAGE") {
-            var stageInfo_ = MainDataManager.gfh().git(MainDataManager.gff().goh());
-            MainDataManager.gff().B(stageInfo_.THEME, (ret) => {
-                var userStageInfo_ = MainDataManager.gff().B(stageInfo_.THEME, stageInfo_.STAGE);
+            var stageInfo_ = MainDataManager.GetQuestManager().git(MainDataManager.GetEquipCharManager().goh());
+            MainDataManager.GetEquipCharManager().B(stageInfo_.THEME, (ret) => {
+                var userStageInfo_ = MainDataManager.GetEquipCharManager().B(stageInfo_.THEME, stageInfo_.STAGE);
 
                 setStageInfo(stageInfo_, userStageInfo_);
             });
@@ -98,7 +98,7 @@ public class StageInfoController : MonoBehaviour {
             GameObject.Find ("00_Common").GetComponent<MenuController>().setLobbyLayerInit();
         }
 
-        MainDataManager.gff().IB(string.Empty);
+        MainDataManager.GetEquipCharManager().IB(string.Empty);
         
         if( GameObject.Find( "TutorialManager" ) != null )
         {
@@ -186,7 +186,7 @@ public class StageInfoController : MonoBehaviour {
 
         bool isEnable = true;
         if (themeInfo.THEME_TYPE == "ELITE" && userStageInfo != null) {
-            USER_THEME t = MainDataManager.gff ().gon (themeInfo.PRE_THEME);
+            USER_THEME t = MainDataManager.GetEquipCharManager ().gon (themeInfo.PRE_THEME);
             isEnable = t.IS_CLEAR;
         }
         
@@ -199,7 +199,7 @@ public class StageInfoController : MonoBehaviour {
         }
         else {
             EliteDisableButton.SetActive (true);
-            META_THEME theme = MainDataManager.gfh().C(themeInfo.PRE_THEME);
+            META_THEME theme = MainDataManager.GetQuestManager().C(themeInfo.PRE_THEME);
             
             EliteDisableButton.transform.Find("Label").GetComponent<UILabel>().text = MR.B("일반 던전[_NAME_]을 완료하세요").Replace("_NAME_", theme.TITLE);
             
@@ -246,7 +246,7 @@ public class StageInfoController : MonoBehaviour {
     }
     
     private void SetStartInfo() {
-        userStageInfo = MainDataManager.gff ().B (stageInfo.THEME, stageInfo.STAGE);
+        userStageInfo = MainDataManager.GetEquipCharManager ().B (stageInfo.THEME, stageInfo.STAGE);
         
         if (stageInfo.MAX_TRY_CNT > 0) {
             int tryCnt = (userStageInfo == null) ? 0 : userStageInfo.TRY_CNT;
@@ -258,7 +258,7 @@ public class StageInfoController : MonoBehaviour {
     }
 
 	private void setStageMonster(){
-		MainDataManager.gfh().B(stageInfo.STAGE, (wave_list) => {
+		MainDataManager.GetQuestManager().B(stageInfo.STAGE, (wave_list) => {
             Dictionary<int, UnitInfo> unitMap = new Dictionary<int, UnitInfo>();
 
             int totalPower = 0;
@@ -312,7 +312,7 @@ public class StageInfoController : MonoBehaviour {
     public void setRewardList() {
         List<MemberInfo> rewardList = new List<MemberInfo>();
 
-        List<META_REWARD> rewards = MainDataManager.gfn ().ghk (stageInfo.STAGE_SEQ);
+        List<META_REWARD> rewards = MainDataManager.GetStageManager ().ghk (stageInfo.STAGE_SEQ);
 
         foreach (META_REWARD mr in rewards) {
             if (mr.GRADE == 5) {
@@ -393,14 +393,14 @@ public class StageInfoController : MonoBehaviour {
     }
 
     public void StartBattleBuddy () {
-        userStageInfo = MainDataManager.gff().B (stageInfo.THEME, stageInfo.STAGE);
+        userStageInfo = MainDataManager.GetEquipCharManager().B (stageInfo.THEME, stageInfo.STAGE);
 
         //일반 던젼이 아니고, 일일 입장 제한이 있고, 일일 입장을 모두 사용했을 경우. 
         if (stageInfo.MAX_TRY_CNT > 0) {
             if (stageInfo.MAX_TRY_CNT <= userStageInfo.TRY_CNT) {
                 //VIP 체크.
-                USER_MONEY um = MainDataManager.gff().gmn();
-                Dictionary<string, META_BUY_INFO> buyInfo = MainDataManager.gfn().ghn(um.VIP_LV);
+                USER_MONEY um = MainDataManager.GetEquipCharManager().gmn();
+                Dictionary<string, META_BUY_INFO> buyInfo = MainDataManager.GetStageManager().ghn(um.VIP_LV);
                 
                 int totalReset = 0;
                 if (buyInfo != null && buyInfo.ContainsKey("ELITERESET_0")) {
@@ -422,7 +422,7 @@ public class StageInfoController : MonoBehaviour {
     }
     
     public void _friendStartBattle () {
-        USER_MONEY um = MainDataManager.gff ().gmp ();
+        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
         if (um.TICKET < stageInfo.TICKET_COST) {
             MainViewController.ToastAlert(MR.B("티켓이 부족합니다."));
             return;
@@ -431,14 +431,14 @@ public class StageInfoController : MonoBehaviour {
     }
     
     public void StartBattle() {
-        userStageInfo = MainDataManager.gff().B (stageInfo.THEME, stageInfo.STAGE);
+        userStageInfo = MainDataManager.GetEquipCharManager().B (stageInfo.THEME, stageInfo.STAGE);
 
         //일반 던젼이 아니고, 일일 입장 제한이 있고, 일일 입장을 모두 사용했을 경우. 
         if (stageInfo.MAX_TRY_CNT > 0) {
             if (stageInfo.MAX_TRY_CNT <= userStageInfo.TRY_CNT) {
                 //VIP 체크.
-                USER_MONEY um = MainDataManager.gff().gmn();
-                Dictionary<string, META_BUY_INFO> buyInfo = MainDataManager.gfn().ghn(um.VIP_LV);
+                USER_MONEY um = MainDataManager.GetEquipCharManager().gmn();
+                Dictionary<string, META_BUY_INFO> buyInfo = MainDataManager.GetStageManager().ghn(um.VIP_LV);
 
                 int totalReset = 0;
                 int usedGem = 0;
@@ -452,7 +452,7 @@ public class StageInfoController : MonoBehaviour {
                     GameObject.Find ("00_Common").GetComponent<MainViewController>().confirm( MR.B("_GEM_ 보석을 사용하여 도전 기회를 리셋하시겠습니까?").Replace ("_GEM_", "20"), DoEnter );
                 }
                 else {
-                    int nextCheckVipLv = MainDataManager.gfn().B("ELITERESET_0", usedGem, um.VIP_LV);
+                    int nextCheckVipLv = MainDataManager.GetStageManager().B("ELITERESET_0", usedGem, um.VIP_LV);
                     string vipMsg = MR.B("오늘의 도전 기회를 모두 사용했습니다. ");
                     
                     string nextVipMsg = "";
@@ -470,8 +470,8 @@ public class StageInfoController : MonoBehaviour {
     }
 
     private void checkInventoryCondition() {
-        USER_MONEY um = MainDataManager.gff ().gmp ();
-        List<UnitInfo> sendUnits = MainDataManager.gfg().gls();
+        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        List<UnitInfo> sendUnits = MainDataManager.GetBattleManager().gls();
 
         if (sendUnits.Count + 1 >= um.UNIT_COUNT) {
             showHeroInvenAlert();
@@ -492,8 +492,8 @@ public class StageInfoController : MonoBehaviour {
     }
     
     void checkItemInventoryCondition() {
-        USER_MONEY um = MainDataManager.gff ().gmp ();
-        int userItemCount = MainDataManager.gfg().M();
+        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        int userItemCount = MainDataManager.GetBattleManager().M();
 
         if (userItemCount + 1 >= um.ITEM_COUNT) {
             showItemInvenAlert();
@@ -514,7 +514,7 @@ public class StageInfoController : MonoBehaviour {
     }
 
     public void _startBattle() {
-        USER_MONEY um = MainDataManager.gff ().gmp ();
+        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
         if (um.TICKET < stageInfo.TICKET_COST) {
             MainViewController.ToastAlert(MR.B("티켓이 부족합니다."));
             return;
@@ -535,13 +535,13 @@ public class StageInfoController : MonoBehaviour {
 
 	private void useSideKick() {
 		string type = "GOLD";
-		int cnt = MainDataManager.gfn().cjf.sidekickUseGold;
+		int cnt = MainDataManager.GetStageManager().cjf.sidekickUseGold;
 		if(!Cost.currencyCheckAlert(type, cnt)){
 			MainViewController.ToastAlert(Cost.currencyCheckAlert(type));
 			return;
 		}
 
-		MainDataManager.gfj().B(helperController.getHelper().USER_SEQ, cbSidekickReward);
+		MainDataManager.GetLeagueManager().B(helperController.getHelper().USER_SEQ, cbSidekickReward);
 	}
 
 	private void cbSidekickReward(RESULT_M result) {
@@ -550,16 +550,16 @@ public class StageInfoController : MonoBehaviour {
 			return;
 		}
 
-		MainDataManager.gfg().D(helperController.getHelper());
+		MainDataManager.GetBattleManager().D(helperController.getHelper());
 		cb_startBattle();
 	}
     
     private void cb_startBattle() {
-        MainDataManager.gfj().B(ProtocolSender.BattleType.stage);
-        MainDataManager.gfj().C(helperController.getHelper());
-        MainDataManager.gfj().B(helperController.getHelper());
+        MainDataManager.GetLeagueManager().B(ProtocolSender.BattleType.stage);
+        MainDataManager.GetLeagueManager().C(helperController.getHelper());
+        MainDataManager.GetLeagueManager().B(helperController.getHelper());
 
-		MainDataManager.gfj().C(stageInfo.THEME, stageInfo.STAGE, __startBatle);
+		MainDataManager.GetLeagueManager().C(stageInfo.THEME, stageInfo.STAGE, __startBatle);
         
         // 버디 선택 지움.
         helperController.initHelper();
@@ -569,7 +569,7 @@ public class StageInfoController : MonoBehaviour {
 		Common.saveIntValue("BATTLE_STAGE", stageInfo.STAGE, false);
 		Common.saveIntValue("BATTLE_THEME", stageInfo.THEME, false);
         
-        MainDataManager.gfh().D (stageInfo.THEME, stageInfo.STAGE, _startBattle);
+        MainDataManager.GetQuestManager().D (stageInfo.THEME, stageInfo.STAGE, _startBattle);
     }
 
     void _startBattle(RESULT_M result) {
@@ -581,8 +581,8 @@ public class StageInfoController : MonoBehaviour {
             return;
         }
         
-        MainDataManager.gfj().G(result.RESULT_CODE);
-        MainDataManager.gff().B(DataManager.SignalCode.CHANGE_SCENE_BTN);
+        MainDataManager.GetLeagueManager().G(result.RESULT_CODE);
+        MainDataManager.GetEquipCharManager().B(DataManager.SignalCode.CHANGE_SCENE_BTN);
         GameObject.Find("SceneManager").SendMessage("ChangeScene");
     }
 
@@ -624,7 +624,7 @@ public class StageInfoController : MonoBehaviour {
 
     private void startRaid() {
 
-        userStageInfo = MainDataManager.gff ().B (stageInfo.THEME, stageInfo.STAGE);
+        userStageInfo = MainDataManager.GetEquipCharManager ().B (stageInfo.THEME, stageInfo.STAGE);
         
         //일반 던젼이 아니고, 일일 입장 제한이 있고, 일일 입장을 모두 사용했을 경우. 
         if (stageInfo.MAX_TRY_CNT > 0) {
@@ -639,7 +639,7 @@ public class StageInfoController : MonoBehaviour {
             return;
         }
         
-        USER_MONEY um = MainDataManager.gff ().gmp ();
+        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
         if (um.TICKET < stageInfo.TICKET_COST) {
             MainViewController.ToastAlert(MR.B("모험 티켓이 부족합니다."));
             return;
@@ -651,7 +651,7 @@ public class StageInfoController : MonoBehaviour {
 
     private void _startRaid() {
 
-        USER_BUY_ITEM ubi = MainDataManager.gff ().gmv ();
+        USER_BUY_ITEM ubi = MainDataManager.GetEquipCharManager ().gmv ();
         if (ubi.CNT >= stageInfo.RAID_TICKET_COST) {
             GameObject popup = (GameObject)GameObject.Instantiate(Resources.Load("Popup/Popup_RaidResult", typeof(GameObject)));
             popup.transform.parent = this.gameObject.transform;
@@ -660,7 +660,7 @@ public class StageInfoController : MonoBehaviour {
             popup.GetComponent<RaidResultController> ().setRaidStageInfo(stageInfo, false);
         }
         else {
-            USER_MONEY um = MainDataManager.gff ().gmn ();
+            USER_MONEY um = MainDataManager.GetEquipCharManager ().gmn ();
             if (um.VIP_LV > 0) {
                 GameObject.Find ("00_Common").GetComponent<MainViewController>().confirm( MR.B("소탕 티켓이 부족합니다. 보석 1개를 사용하여 소탕을 시작하시겠습니까?"), ()=>{
                     GameObject popup = (GameObject)GameObject.Instantiate(Resources.Load("Popup/Popup_RaidResult", typeof(GameObject)));
@@ -678,23 +678,23 @@ public class StageInfoController : MonoBehaviour {
 
     private void setTeamPower() {
         if (teamPowerLabel != null) {
-            teamPowerLabel.text = MainDataManager.gff ().god().ToString("n0");
+            teamPowerLabel.text = MainDataManager.GetEquipCharManager ().god().ToString("n0");
         }        
         SetHeroIcon();
     }
 
     private void SetHeroIcon() {
-        HeroNewIconLayer.SetActive(MainDataManager.gfg ().gkc ());
-        SkillUPLayer.SetActive(MainDataManager.gfg ().gkc ());
+        HeroNewIconLayer.SetActive(MainDataManager.GetBattleManager ().gkc ());
+        SkillUPLayer.SetActive(MainDataManager.GetBattleManager ().gkc ());
     }
     
     private void checkGuide() {        
         if (stageInfo == null)
             return;
         
-        int last_guide_stage = MainDataManager.gfo ().gjm ();
+        int last_guide_stage = MainDataManager.GetToolManager ().gjm ();
         if (last_guide_stage == -1) {
-            MainDataManager.gfo().B((_last_guide_stage) => {
+            MainDataManager.GetToolManager().B((_last_guide_stage) => {
                 _checkGuide(_last_guide_stage);
             });
         }
@@ -710,7 +710,7 @@ public class StageInfoController : MonoBehaviour {
         
         // 3-9. 가이드가 필요한 가이드 추출 및 튜토리얼 생성
         if (userStageInfo == null) {
-            userStageInfo = MainDataManager.gff ().B (stageInfo.THEME, stageInfo.STAGE);
+            userStageInfo = MainDataManager.GetEquipCharManager ().B (stageInfo.THEME, stageInfo.STAGE);
         }
         
         if (userStageInfo != null) {
@@ -719,7 +719,7 @@ public class StageInfoController : MonoBehaviour {
             if (notCalearYn)
             {
                 System.Action needGuide = null;
-                List<CTRL_OPEN> openCtrls = MainDataManager.gfn().ghx(stageInfo.STAGE);
+                List<CTRL_OPEN> openCtrls = MainDataManager.GetStageManager().ghx(stageInfo.STAGE);
                 
                 foreach (CTRL_OPEN ctrlOpen in openCtrls)
                 {
@@ -767,7 +767,7 @@ public class StageInfoController : MonoBehaviour {
                 }
                 
                 if (levelOpen != null) {
-                    MainDataManager.gfo().B(stageInfo.STAGE, levelOpen.REL_PREFAB);
+                    MainDataManager.GetToolManager().B(stageInfo.STAGE, levelOpen.REL_PREFAB);
                 }
                 
                 if (needGuide != null)
@@ -779,7 +779,7 @@ public class StageInfoController : MonoBehaviour {
     }
     
     private void checkSkillUp() {
-        var units = MainDataManager.gfg ().gmd ();
+        var units = MainDataManager.GetBattleManager ().gmd ();
         foreach (UnitInfo ui in units) {
             if (ui.LEFT_SKILL_POINT > 0) {
                 loadGuide ();
@@ -789,8 +789,8 @@ public class StageInfoController : MonoBehaviour {
     }
     
     private void checkJobChange() {
-        USER_MONEY um = MainDataManager.gff ().gmp ();
-        var units = MainDataManager.gfg ().gmd ();
+        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        var units = MainDataManager.GetBattleManager ().gmd ();
         foreach (UnitInfo ui in units) {
             if (stageInfo.THEME < 2) {
                 if (ui.RANK >= 2 && ui.LEVEL < 10 && ui.JOB.TIER < 2) {  //랭크업에서 넘어가는 케이스면 바로 튜토 열어준다.
@@ -811,7 +811,7 @@ public class StageInfoController : MonoBehaviour {
     private void checkEquip() {
         var isNotFull = true;
         var touchEquip = false;
-        var equips = MainDataManager.gfg().gjq();
+        var equips = MainDataManager.GetBattleManager().gjq();
         
         foreach (var equip in equips) {
             if (equip.OWNER_UNIT_SEQ != 0) {
@@ -820,7 +820,7 @@ public class StageInfoController : MonoBehaviour {
             }
 
             if (!touchEquip) {
-                List<UnitInfo> units = MainDataManager.gfg().gmd();
+                List<UnitInfo> units = MainDataManager.GetBattleManager().gmd();
                 foreach (UnitInfo unit in units) {
                     if (EquipmentDataManager.validationEquip(unit, equip)) {
                         touchEquip = true;
@@ -836,7 +836,7 @@ public class StageInfoController : MonoBehaviour {
     }
 
     private void checkCamp() {
-        var rpi = MainDataManager.gfs ().gcb ();
+        var rpi = MainDataManager.GetUnionSkillManager ().gcb ();
         if (rpi.STATUS != "INSTALLED") {
             loadGuide ();
         }
@@ -851,7 +851,7 @@ public class StageInfoController : MonoBehaviour {
     
     private void checkRankUp() {
         bool notEmptyRankUp = false;
-        List<UnitInfo> units = MainDataManager.gfg().gmd();
+        List<UnitInfo> units = MainDataManager.GetBattleManager().gmd();
         foreach (UnitInfo unit in units) {
             if (unit.BUILDUP_PT == unit.BUILDUP_PT_MAX && unit.RANK == 2) {
                 notEmptyRankUp = true;
@@ -859,7 +859,7 @@ public class StageInfoController : MonoBehaviour {
             }
         }
         
-        List<UnitInfo> rankUpUnits = MainDataManager.gfg ().gls();
+        List<UnitInfo> rankUpUnits = MainDataManager.GetBattleManager ().gls();
         List<UnitInfo> rUU = rankUpUnits.FindAll(delegate(UnitInfo monster) {
             return monster.ATTACK_TEAM == 0 && monster.HERO.RARE == 0 && monster.RANK == 2;
         });
@@ -906,11 +906,11 @@ public class StageInfoController : MonoBehaviour {
 	}
     
     void doEliteEnter () {
-        USER_MONEY um = MainDataManager.gff ().gmp ();
+        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
         if(um.GEM >= 20) {
-            MainDataManager.gfh().B(stageInfo.STAGE, (us) => {
+            MainDataManager.GetQuestManager().B(stageInfo.STAGE, (us) => {
                 userStageInfo = us;
-                MainDataManager.gff().B(stageInfo.STAGE, us);
+                MainDataManager.GetEquipCharManager().B(stageInfo.STAGE, us);
                 SetStartInfo ();
             });
         }
@@ -920,11 +920,11 @@ public class StageInfoController : MonoBehaviour {
     }
     
     void DoEnter () {
-        USER_MONEY um = MainDataManager.gff ().gmp ();
+        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
         if(um.GEM >= 20) {
-            MainDataManager.gfh().B(stageInfo.STAGE, (us) => {
+            MainDataManager.GetQuestManager().B(stageInfo.STAGE, (us) => {
                 userStageInfo = us;
-                MainDataManager.gff().B(stageInfo.STAGE, us);
+                MainDataManager.GetEquipCharManager().B(stageInfo.STAGE, us);
                 SetStartInfo ();
             });
         }

@@ -40,11 +40,11 @@ public class MarketController : MonoBehaviour {
 		}
 		
 		if(market_type != string.Empty)
-			MainDataManager.gff().B(market_type, drawProductList);
+			MainDataManager.GetEquipCharManager().B(market_type, drawProductList);
 	}
 
 	private void drawProductList(List<MarketProductInfo> product_list) {
-		marketInfo = MainDataManager.gff().gnq(market_type);
+		marketInfo = MainDataManager.GetEquipCharManager().gnq(market_type);
 
 		if(RefreshCostLabel != null)
 			RefreshCostLabel.text = marketInfo.REFRESH_COST.ToString("n0");
@@ -72,7 +72,7 @@ public class MarketController : MonoBehaviour {
 		started = true;
 		
 		if(marketInfo.IS_NEW) {
-			MainDataManager.gff().GB(market_type);
+			MainDataManager.GetEquipCharManager().GB(market_type);
 		}
 
 		ProductGrid.Reposition ();
@@ -104,7 +104,7 @@ public class MarketController : MonoBehaviour {
 							is_reload = true;
 							clearGrid();
 							ExpiredAtLabel.text = MR.B("Loading...");
-							MainDataManager.gff().B(market_type, drawProductList);
+							MainDataManager.GetEquipCharManager().B(market_type, drawProductList);
 						}
 					}
 				} else {
@@ -143,7 +143,7 @@ public class MarketController : MonoBehaviour {
 		}
 
 		if(flag) {
-			MainDataManager.gff().C(market_type, drawProductList);
+			MainDataManager.GetEquipCharManager().C(market_type, drawProductList);
 		}
 	}
 
@@ -153,6 +153,6 @@ public class MarketController : MonoBehaviour {
 			MainViewController.ToastAlert (JR.B(marketInfo.REFRESH_COST_TYPE));
 			return;
 		}
-		MainDataManager.gff().C(market_type, drawProductList);
+		MainDataManager.GetEquipCharManager().C(market_type, drawProductList);
 	}
 }

@@ -16,13 +16,13 @@ public class InvenEquipListController : MonoBehaviour {
 	List<GameObject> slot_list;
 
 	void Start () {
-		MainDataManager.Instance.get (MainDataManager.MESSAGE_LIST.MEQUIP_UPDATE, gameObject, () => {
+		MainDataManager.instance.get (MainDataManager.MESSAGE_LIST.MEQUIP_UPDATE, gameObject, () => {
 			update_list();
 		});
-		MainDataManager.Instance.get (MainDataManager.MESSAGE_LIST.MACC_UPDATE, gameObject, () => {
+		MainDataManager.instance.get (MainDataManager.MESSAGE_LIST.MACC_UPDATE, gameObject, () => {
 			update_acc_list();
 		});
-		MainDataManager.Instance.get (MainDataManager.MESSAGE_LIST.MAKETRESET, gameObject, () => {
+		MainDataManager.instance.get (MainDataManager.MESSAGE_LIST.MAKETRESET, gameObject, () => {
 			setRecipeEnd();
 		});
 	}
@@ -32,7 +32,7 @@ public class InvenEquipListController : MonoBehaviour {
 	}
 
 	void update_list() {
-		long prev_select = MainDataManager.Instance.selected_user_equip_item_seq;
+		long prev_select = MainDataManager.instance.selected_user_equip_item_seq;
 
 		if(selected_tab_idx!=4) {
 			drawEquipItemList(prev_select);
@@ -40,7 +40,7 @@ public class InvenEquipListController : MonoBehaviour {
 	}
 
 	void update_acc_list() {
-		long prev_select = MainDataManager.Instance.selected_acc_seq;
+		long prev_select = MainDataManager.instance.selected_acc_seq;
 		if(selected_tab_idx==4) {
 			drawEquipAccList(prev_select);
 		}
@@ -58,7 +58,7 @@ public class InvenEquipListController : MonoBehaviour {
 
 		int type_idx=selected_tab_idx+1;
 
-		List<UserItem> item_list = MainDataManager.Instance.getUserItemListByType(type_idx);
+		List<UserItem> item_list = MainDataManager.instance.getUserItemListByType(type_idx);
 		item_list.Sort (delegate(UserItem item1, UserItem item2) {
 			return item1.CompareTo(item2, order_idx);
 		});
@@ -130,7 +130,7 @@ public class InvenEquipListController : MonoBehaviour {
 		
 		slot_list = new List<GameObject>();
 		
-		List<UserAccessory> item_list = MainDataManager.Instance.userAccessoryList;
+		List<UserAccessory> item_list = MainDataManager.instance.userAccessoryList;
 		item_list.Sort (delegate(UserAccessory acc1, UserAccessory acc2) {
 			return acc1.CompareTo(acc2, order_idx);
 		});
@@ -320,20 +320,20 @@ public class InvenEquipListController : MonoBehaviour {
 	void setRecipeEnd() {
 		if (gameObject.activeInHierarchy == false) return;
 
-		string type = MainDataManager.Instance.selected_mat_type;
-		long seq    = MainDataManager.Instance.selected_mat_seq;
+		string type = MainDataManager.instance.selected_mat_type;
+		long seq    = MainDataManager.instance.selected_mat_seq;
 
-		MainDataManager.Instance.closeEquipAccessory();
+		MainDataManager.instance.closeEquipAccessory();
 
 		if (type == "ITEM") {
-			UserItem item = MainDataManager.Instance.getUserItem (seq);
+			UserItem item = MainDataManager.instance.getUserItem (seq);
 			setItemEmpty (item);
 			foreach (GameObject slot in slot_list) {
 				slot.GetComponent<UserEquipMiniInfoController>().setChecked(type, seq);
 			}
 		}
 		if (type == "ACCESSORY") {
-			UserAccessory acc = MainDataManager.Instance.getUserAccessory (seq);
+			UserAccessory acc = MainDataManager.instance.getUserAccessory (seq);
 			setAccEmpty(acc);
 			foreach (GameObject slot in slot_list) {
 				slot.GetComponent<UserEquipMiniInfoController>().setChecked(type, seq);

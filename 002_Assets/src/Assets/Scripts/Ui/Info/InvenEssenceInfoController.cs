@@ -31,7 +31,7 @@ public class InvenEssenceInfoController : MonoBehaviour {
 			EmptyLayer.SetActive (true);
 			ItemLayer.SetActive (false);
 		} else {
-			MainDataManager.Instance.getExpRankEssenceByUserExp(ess.ESSENCE_IDX);
+			MainDataManager.instance.getExpRankEssenceByUserExp(ess.ESSENCE_IDX);
 
 			EmptyLayer.SetActive (false);
 			ItemLayer.SetActive (true);

@@ -43,7 +43,7 @@ public class InvenEssenceListController : MonoBehaviour {
 	}
 
 	void Start () {
-		MainDataManager.Instance.get (MainDataManager.MESSAGE_LIST.MESSENCE_UPDATE, gameObject, loadEssenceList);
+		MainDataManager.instance.get (MainDataManager.MESSAGE_LIST.MESSENCE_UPDATE, gameObject, loadEssenceList);
 	}
 	
 	void loadEssenceList() {
@@ -63,13 +63,13 @@ public class InvenEssenceListController : MonoBehaviour {
 			selected_idx = 0;
 		} else {
 			selected_idx = selEss.ESSENCE_IDX;
-			selEss = MainDataManager.Instance.getUserEssence(selected_idx);
+			selEss = MainDataManager.instance.getUserEssence(selected_idx);
 			if(selEss == null || selEss.CNT == 0) {
 				selected_idx = 0;
 			}
 		}
 
-		List<Essence> essList = MainDataManager.Instance.getUserEssenceList ();
+		List<Essence> essList = MainDataManager.instance.getUserEssenceList ();
 
 		slot_list = new List<GameObject>();
 		essDic = new Dictionary<int, EssenceMiniSlotController> ();

@@ -14,15 +14,15 @@ public class ItemToHeroListController : MonoBehaviour {
 	}
 
 	void drawHeroList() {
-		sel_item_seq = MainDataManager.Instance.selected_user_equip_item_seq;
+		sel_item_seq = MainDataManager.instance.selected_user_equip_item_seq;
 		sel_acc_seq = 0;
 
-		UserItem item = MainDataManager.Instance.getUserItem (sel_item_seq);
+		UserItem item = MainDataManager.instance.getUserItem (sel_item_seq);
 
 		slot = item.SLOT;
 
 		List<UnitInfo> unit_list = null;
-		unit_list = MainDataManager.Instance.getUnitList (item.JOB_TYPE, item.RANK, 1);
+		unit_list = MainDataManager.instance.getUnitList (item.JOB_TYPE, item.RANK, 1);
 
 		clearUnits();
 		foreach (UnitInfo unit in unit_list) {
@@ -39,12 +39,12 @@ public class ItemToHeroListController : MonoBehaviour {
 	}
 	
 	void drawHeroListAcc() {
-		sel_acc_seq = MainDataManager.Instance.selected_acc_seq;
+		sel_acc_seq = MainDataManager.instance.selected_acc_seq;
 		sel_item_seq = 0;
-		UserAccessory item = MainDataManager.Instance.getUserAccessory (sel_acc_seq);
+		UserAccessory item = MainDataManager.instance.getUserAccessory (sel_acc_seq);
 		
 		List<UnitInfo> unit_list = null;
-		unit_list = MainDataManager.Instance.getUnitListByAcc (item.ACCESSORY_IDX);
+		unit_list = MainDataManager.instance.getUnitListByAcc (item.ACCESSORY_IDX);
 		
 		slot = 5;
 		
@@ -72,16 +72,16 @@ public class ItemToHeroListController : MonoBehaviour {
 
 	void selectUnit(long unit_seq) {
 		if (sel_item_seq != 0) {
-			MainDataManager.Instance.requestEquipItem(sel_item_seq, unit_seq, slot, cbSelectUnit);
+			MainDataManager.instance.requestEquipItem(sel_item_seq, unit_seq, slot, cbSelectUnit);
 		}
 		if (sel_acc_seq != 0) {
-			MainDataManager.Instance.requestEquipAcc (sel_acc_seq, unit_seq, slot, cbSelectUnit);
+			MainDataManager.instance.requestEquipAcc (sel_acc_seq, unit_seq, slot, cbSelectUnit);
 		}
 	}
 
 	void cbSelectUnit(PktMsgType pkt) {
 		RR.FindGameObject ("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
-		MainDataManager.Instance.refreshWaitingCount(MainDataManager.WAITING_LIST.UNIT_EQUIP);
+		MainDataManager.instance.refreshWaitingCount(MainDataManager.WAITING_LIST.UNIT_EQUIP);
 
 		closePopup ();
 	}

@@ -14,7 +14,7 @@ public partial class LevelHeroListController : MonoBehaviour {
 	void OnEnable() {
 		SortPopup1List.selection = MR.getString("전체");
 		SortPopup2List.selection = MR.getString("레벨 낮은 순");
-		MainDataManager.Instance.requestGetUnitLevelupExp (cbUnitLevelupExp);
+		MainDataManager.instance.requestGetUnitLevelupExp (cbUnitLevelupExp);
 	}
 	
 	void cbUnitLevelupExp(Dictionary<string, int> expMap) {
@@ -28,7 +28,7 @@ public partial class LevelHeroListController : MonoBehaviour {
 
 		unitCardMap = new Dictionary<long, UnitForLevelupController>();
 
-		List<UnitInfo> list = MainDataManager.Instance.getUnitListByIndex ();
+		List<UnitInfo> list = MainDataManager.instance.getUnitListByIndex ();
 		int total_count = 0;
 		
 		foreach (UnitInfo unit in list) {

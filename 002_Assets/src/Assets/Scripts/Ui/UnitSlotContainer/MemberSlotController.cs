@@ -277,7 +277,7 @@ public class MemberSlotController : MonoBehaviour
         if (levelMaxLayer != null)
         {
 			int hero_idx = myUnit.HERO_IDX;
-			if( MainDataManager.gfg().B(hero_idx) )
+			if( MainDataManager.GetBattleManager().B(hero_idx) )
             {
 				levelMaxLayer.SetActive(true);
             }
@@ -293,7 +293,7 @@ public class MemberSlotController : MonoBehaviour
         if (MaxRankerLayer == null)
             return;
 
-        if (myUnit.RANK == MainDataManager.gfg().B())
+        if (myUnit.RANK == MainDataManager.GetBattleManager().B())
         {
             MaxRankerLayer.SetActive(true);
         }
@@ -639,11 +639,11 @@ public class MemberSlotController : MonoBehaviour
         BaseDebug.log("myUnit.JOB_TYPE : " + myUnit.JOB_TYPE);
         if (myUnit.JOB_TYPE==10)
         {
-            MainDataManager.gfg().D(0);
+            MainDataManager.GetBattleManager().D(0);
         }
         else
         {
-            MainDataManager.gfg().D(myUnit.UNIT_SEQ);
+            MainDataManager.GetBattleManager().D(myUnit.UNIT_SEQ);
         }
     }
 
@@ -654,7 +654,7 @@ public class MemberSlotController : MonoBehaviour
 
     public void showDetail()
     {
-        MainDataManager.gfg().E(myUnit.UNIT_SEQ);
+        MainDataManager.GetBattleManager().E(myUnit.UNIT_SEQ);
     }
 
 	public void showUnitInfo()

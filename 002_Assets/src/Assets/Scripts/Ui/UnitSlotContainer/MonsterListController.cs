@@ -28,7 +28,7 @@ public partial class MonsterListController : MonoBehaviour
     {
         if (MonsterSlotDic == null)
             return; 
-        List<UnitInfo> monsterList = MainDataManager.gfg().glf();
+        List<UnitInfo> monsterList = MainDataManager.GetBattleManager().glf();
 
         Dictionary<long, GameObject> newSlotDic = new Dictionary<long, GameObject>();
         List<GameObject> newSlotList = new List<GameObject>();
@@ -80,7 +80,7 @@ public partial class MonsterListController : MonoBehaviour
 
     private void drawMonsterList()
     {
-        List<UnitInfo> monsterList = MainDataManager.gfg().glf();
+        List<UnitInfo> monsterList = MainDataManager.GetBattleManager().glf();
         BaseDebug.log(monsterList.Count);
 
         MonsterSlotList = new List<GameObject>();
@@ -96,8 +96,8 @@ public partial class MonsterListController : MonoBehaviour
 
     private void setMonsterCountLabel()
     {
-        UserInfo cur_spec = MainDataManager.gff().gmp();
-        List<UnitInfo> monsterList = MainDataManager.gfg().glf();
+        UserInfo cur_spec = MainDataManager.GetEquipCharManager().gmp();
+        List<UnitInfo> monsterList = MainDataManager.GetBattleManager().glf();
 
         MonsterCountLabel.text = monsterList.Count + "/" + cur_spec.UNIT_COUNT;
     }

@@ -11,7 +11,7 @@ public class NewBossController : MonoBehaviour
 
 	public void setBossInfo(int theme)
 	{
-		List<ThemeInfo> themeInfoList = MainDataManager.gfh().G();
+		List<ThemeInfo> themeInfoList = MainDataManager.GetQuestManager().G();
 		ThemeInfo themeInfo = null;
 		foreach (ThemeInfo item in themeInfoList)
 		{
@@ -23,8 +23,8 @@ public class NewBossController : MonoBehaviour
 		if (themeInfo != null)
 		{
 			descLabel.text = Localization.Get("_MONSTER_NAME_ 발견!").Replace("_MONSTER_NAME_", themeInfo.TITLE);
-			List<StageInfo> list = MainDataManager.gfh().giv(themeInfo.THEME);
-			MainDataManager.gfh().B(list[0].STAGE, delegate(List<List<UnitInfo>> unitWaveList)
+			List<StageInfo> list = MainDataManager.GetQuestManager().giv(themeInfo.THEME);
+			MainDataManager.GetQuestManager().B(list[0].STAGE, delegate(List<List<UnitInfo>> unitWaveList)
 			{
 				UnitInfo unitInfo = null;
 				foreach (List<UnitInfo> item2 in unitWaveList)

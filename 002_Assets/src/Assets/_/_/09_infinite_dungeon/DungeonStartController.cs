@@ -36,7 +36,7 @@ public class DungeonStartController : MonoBehaviour
 	private void Start()
 	{
 		initInfiniteDungeon();
-		MainDataManager.gff().B(Protocol_NAME.INFINITE_RESET, base.gameObject, checkInfiniteResetCount);
+		MainDataManager.GetEquipCharManager().B(Protocol_NAME.INFINITE_RESET, base.gameObject, checkInfiniteResetCount);
 	}
 
 	private void OnEnable()
@@ -92,12 +92,12 @@ public class DungeonStartController : MonoBehaviour
 
 	private void initInfiniteDungeon()
 	{
-		List<ThemeInfo> themeInfoList = MainDataManager.gfh().E();
+		List<ThemeInfo> themeInfoList = MainDataManager.GetQuestManager().E();
 		ThemeInfo cur_theme_info = themeInfoList[0];
 		CDebug.PlayerPrefsSetInt("THEME", 20000);
-		MainDataManager.gfh().giu(20000);
-		MainDataManager.gfh().B(cur_theme_info);
-		stageInfo = MainDataManager.gfh().B(20000, 20000);
+		MainDataManager.GetQuestManager().giu(20000);
+		MainDataManager.GetQuestManager().B(cur_theme_info);
+		stageInfo = MainDataManager.GetQuestManager().B(20000, 20000);
 		if (is_free)
 		{
 			ticketCostLabel.text = "0";
@@ -131,7 +131,7 @@ public class DungeonStartController : MonoBehaviour
 			MainViewController.ToastAlert(Localization.Get("무한던전에서 사용할 영웅을 선택하세요"));
 			return;
 		}
-		UserResourceInfo userResourceInfo = MainDataManager.gff().gmp();
+		UserResourceInfo userResourceInfo = MainDataManager.GetEquipCharManager().gmp();
 		if (userResourceInfo.TICKET < stageInfo.TICKET_COST)
 		{
 			MainViewController.ToastAlert(Localization.Get("티켓이 부족합니다."));
@@ -144,14 +144,14 @@ public class DungeonStartController : MonoBehaviour
 
 	public void _startBattle()
 	{
-		MainDataManager.gfj().B(BattleType.dungeon_infinite);
-		MainDataManager.gfj().C(null);
-		MainDataManager.gfj().C(20000, 20000, _cbStartBattle);
+		MainDataManager.GetLeagueManager().B(BattleType.dungeon_infinite);
+		MainDataManager.GetLeagueManager().C(null);
+		MainDataManager.GetLeagueManager().C(20000, 20000, _cbStartBattle);
 	}
 
 	private void _cbStartBattle()
 	{
-		MainDataManager.gfh().B(20000, 20000, _startBattle);
+		MainDataManager.GetQuestManager().B(20000, 20000, _startBattle);
 	}
 
 	private void _startBattle(InfiniteKillCntInfo result)
@@ -159,11 +159,11 @@ public class DungeonStartController : MonoBehaviour
 		if (result.RESULT)
 		{
 			List<long> infiniteUnitList = heroListController.getInfiniteUnitList();
-			MainDataManager.gfg().B(infiniteUnitList, delegate
+			MainDataManager.GetBattleManager().B(infiniteUnitList, delegate
 			{
-				MainDataManager.gfj().G(result.RESULT_CODE);
-				MainDataManager.gfj().B(result.MAX_KILL);
-				MainDataManager.gff().B(Protocol_NAME.USER_RESOURCE_LOAD);
+				MainDataManager.GetLeagueManager().G(result.RESULT_CODE);
+				MainDataManager.GetLeagueManager().B(result.MAX_KILL);
+				MainDataManager.GetEquipCharManager().B(Protocol_NAME.USER_RESOURCE_LOAD);
 				SceneManager.SendMessage("ChangeScene");
 			});
 		}
@@ -201,7 +201,7 @@ public class DungeonStartController : MonoBehaviour
 
 	private void setMyKillCnt()
 	{
-		MainDataManager.gff().B(_setMyKillCnt);
+		MainDataManager.GetEquipCharManager().B(_setMyKillCnt);
 		heroListController.initSelectedList();
 	}
 
@@ -210,7 +210,7 @@ public class DungeonStartController : MonoBehaviour
 		this.kill = kill;
 		if (kill.IS_RELOAD_UNIT)
 		{
-			MainDataManager.gfg().B(Protocol_NAME.USER_UNIT_LOAD);
+			MainDataManager.GetBattleManager().B(Protocol_NAME.USER_UNIT_LOAD);
 		}
 		killCountLabel.text = kill.MAX_KILL.ToString();
 		rewardListController.setRewardPassed(kill.MAX_KILL);
@@ -239,7 +239,7 @@ public class DungeonStartController : MonoBehaviour
 
 	private void checkInfiniteResetCount()
 	{
-		infiniteTryCntInfo = MainDataManager.gff().gnr("INFINITERESET");
+		infiniteTryCntInfo = MainDataManager.GetEquipCharManager().gnr("INFINITERESET");
 		if (infiniteTryCntInfo == null)
 		{
 			return;
@@ -257,15 +257,15 @@ public class DungeonStartController : MonoBehaviour
 			MainViewController.ToastAlert(Localization.Get("오늘 부활 횟수를 모두 사용하였습니다."));
 			return;
 		}
-		int unitCount = MainDataManager.gfg().gmk();
-		int cost = MainDataManager.gfn().cjf.infiniteResetCost * unitCount;
+		int unitCount = MainDataManager.GetBattleManager().gmk();
+		int cost = MainDataManager.GetStageManager().cjf.infiniteResetCost * unitCount;
 		if (unitCount == 0)
 		{
 			MainViewController.ToastAlert(Localization.Get("부활 가능한 영웅이 없습니다."));
 			return;
 		}
 		string costTypeName = null;
-		switch (MainDataManager.gfn().cjf.infiniteResetCostType)
+		switch (MainDataManager.GetStageManager().cjf.infiniteResetCostType)
 		{
 		case "GEM":
 			costTypeName = "보석";
@@ -280,9 +280,9 @@ public class DungeonStartController : MonoBehaviour
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localization.Get("_COST_TYPE_ _COST_개를 사용하여 영웅들을 모두 부활시키시겠습니까?\n오늘 가능(_CNT_/_MAX_)").Replace("_COST_TYPE_", Localization.Get(costTypeName)).Replace("_COST_", cost.ToString()).Replace("_CNT_", remainCnt)
 			.Replace("_MAX_", maxCnt), delegate
 		{
-			if (!Protocol.sendCheckEnoughAssets(MainDataManager.gfn().cjf.infiniteResetCostType, cost))
+			if (!Protocol.sendCheckEnoughAssets(MainDataManager.GetStageManager().cjf.infiniteResetCostType, cost))
 			{
-				switch (MainDataManager.gfn().cjf.infiniteResetCostType)
+				switch (MainDataManager.GetStageManager().cjf.infiniteResetCostType)
 				{
 				case "GEM":
 					MainViewController.ToastAlert(Localization.Get("보석이 부족합니다"));
@@ -294,7 +294,7 @@ public class DungeonStartController : MonoBehaviour
 			}
 			else
 			{
-				MainDataManager.gff().H(cbResetInfinite);
+				MainDataManager.GetEquipCharManager().H(cbResetInfinite);
 			}
 		});
 	}
@@ -304,9 +304,9 @@ public class DungeonStartController : MonoBehaviour
 		if (result.RESULT)
 		{
 			checkInfiniteResetCount();
-			MainDataManager.gff().B(Protocol_NAME.USER_RESOURCE_LOAD);
-			MainDataManager.gff().B(Protocol_NAME.INFINITE_TRY_CNT_INFO_LOAD);
-			MainDataManager.gfg().B(delegate
+			MainDataManager.GetEquipCharManager().B(Protocol_NAME.USER_RESOURCE_LOAD);
+			MainDataManager.GetEquipCharManager().B(Protocol_NAME.INFINITE_TRY_CNT_INFO_LOAD);
+			MainDataManager.GetBattleManager().B(delegate
 			{
 				MainViewController.ToastAlert(Localization.Get("모든 영웅이 부활하였습니다."));
 			});

@@ -26,7 +26,7 @@ public class PartyUserController : MonoBehaviour
 		BlankSlotLayer.SetActive(false);
 		base.gameObject.SetActive(true);
 		CDebug.Log("user_seq : " + user_seq);
-		MainDataManager.gff().B(Convert.ToInt64(user_seq), _setUserInfo);
+		MainDataManager.GetEquipCharManager().B(Convert.ToInt64(user_seq), _setUserInfo);
 	}
 
 	public string getUser()

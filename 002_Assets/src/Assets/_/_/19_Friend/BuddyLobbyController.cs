@@ -64,18 +64,18 @@ public class BuddyLobbyController : MonoBehaviour
 
 	private void loadFriendInfo()
 	{
-		fr_user_seq = MainDataManager.gfi().gdy();
+		fr_user_seq = MainDataManager.GetFriendManager().gdy();
 		if (fr_user_seq == 0L)
 		{
 			fr_user_seq = 1L;
 		}
-		MainDataManager.gfi().B(fr_user_seq, _setUserResource);
-		MainDataManager.gff().B(fr_user_seq, _setUserInfo);
-		MainDataManager.gfi().B(fr_user_seq, setContinueLabel);
-		MainDataManager.gfs().B(fr_user_seq, setUserBasecamp);
-		MainDataManager.gfi().B(fr_user_seq, getFriendRelation);
+		MainDataManager.GetFriendManager().B(fr_user_seq, _setUserResource);
+		MainDataManager.GetEquipCharManager().B(fr_user_seq, _setUserInfo);
+		MainDataManager.GetFriendManager().B(fr_user_seq, setContinueLabel);
+		MainDataManager.GetUnionSkillManager().B(fr_user_seq, setUserBasecamp);
+		MainDataManager.GetFriendManager().B(fr_user_seq, getFriendRelation);
 		GuildLayer.SetActive(false);
-		MainDataManager.gfi().B(fr_user_seq, setGuildInfo);
+		MainDataManager.GetFriendManager().B(fr_user_seq, setGuildInfo);
 	}
 
 	private void setGuildInfo(GuildInfo gi)
@@ -96,7 +96,7 @@ public class BuddyLobbyController : MonoBehaviour
 	private void getFriendRelation(FriendInfo friendInfo)
 	{
 		fr = friendInfo;
-		if (!(fr_user_seq == MainDataManager.gff().gmq().USER_SEQ) && !friendInfo.STATUS.Equals("REQUEST"))
+		if (!(fr_user_seq == MainDataManager.GetEquipCharManager().gmq().USER_SEQ) && !friendInfo.STATUS.Equals("REQUEST"))
 		{
 			if (friendInfo.USER_SEQ == 0L || friendInfo.STATUS.Equals("RELEASE"))
 			{
@@ -167,8 +167,8 @@ public class BuddyLobbyController : MonoBehaviour
 	private void _sendFPT()
 	{
 		FPTButton.SetActive(false);
-		MainDataManager.gfi().B(base.gameObject, fr, "F_PT", 1);
-		MainDataManager.gfi().B(cbSendGiftResult);
+		MainDataManager.GetFriendManager().B(base.gameObject, fr, "F_PT", 1);
+		MainDataManager.GetFriendManager().B(cbSendGiftResult);
 	}
 
 	private void cbSendGiftResult(APIResultCode result)
@@ -196,8 +196,8 @@ public class BuddyLobbyController : MonoBehaviour
 	private void setSentGift()
 	{
 		setGiftButton(true);
-		long frUserSeq = MainDataManager.gfi().gdz().fr.FR_USER_SEQ;
-		List<FriendInfo> myFriendList = MainDataManager.gfi().gdw();
+		long frUserSeq = MainDataManager.GetFriendManager().gdz().fr.FR_USER_SEQ;
+		List<FriendInfo> myFriendList = MainDataManager.GetFriendManager().gdw();
 		foreach (FriendInfo item in myFriendList)
 		{
 			if (item.FR_USER_SEQ == frUserSeq)
@@ -205,7 +205,7 @@ public class BuddyLobbyController : MonoBehaviour
 				item.SENT_GIFT = 1;
 			}
 		}
-		MainDataManager.gfi().B(myFriendList);
+		MainDataManager.GetFriendManager().B(myFriendList);
 	}
 
 	private void setGiftButton(bool is_done)
@@ -263,7 +263,7 @@ public class BuddyLobbyController : MonoBehaviour
 
 	public void setUserBasecamp(UserBaseCampInfo userBaseCamp)
 	{
-		BaseCampInfo baseCampInfo = MainDataManager.gfn().ghd(userBaseCamp.BASE_CAMP_IDX);
+		BaseCampInfo baseCampInfo = MainDataManager.GetStageManager().ghd(userBaseCamp.BASE_CAMP_IDX);
 		if (baseCampLevelLabel != null)
 		{
 			baseCampLevelLabel.text = string.Concat(userBaseCamp.LEVEL);
@@ -290,7 +290,7 @@ public class BuddyLobbyController : MonoBehaviour
 		}
 		process_friend_type = "REQUEST";
 		btnInvite.SetActive(false);
-		MainDataManager.gfi().B(fr_user_seq, cbRequestFriend);
+		MainDataManager.GetFriendManager().B(fr_user_seq, cbRequestFriend);
 	}
 
 	private void cbRequestFriend(APIResultCode result)
@@ -305,7 +305,7 @@ public class BuddyLobbyController : MonoBehaviour
 			else
 			{
 				msg = Localization.Get("친구 수락을 완료하였습니다.");
-				MainDataManager.gfi().B(cbGetNewFriendStatus);
+				MainDataManager.GetFriendManager().B(cbGetNewFriendStatus);
 				setBattleButton(false);
 				setGiftButton(false);
 			}
@@ -358,7 +358,7 @@ public class BuddyLobbyController : MonoBehaviour
 		}
 		process_friend_type = "ACCEPT";
 		btnAccept.SetActive(false);
-		MainDataManager.gfi().B(fr_user_seq, cbRequestFriend);
+		MainDataManager.GetFriendManager().B(fr_user_seq, cbRequestFriend);
 	}
 
 	private void cbInitTeamPower(APIResultCode result)

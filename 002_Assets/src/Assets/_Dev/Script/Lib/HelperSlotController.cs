@@ -56,7 +56,7 @@ public class HelperSlotController : MonoBehaviour
 			case "SIDEKICK":
 				if (this.CostGoldLabel != null)
 				{
-					this.CostGoldLabel.text = MainDataManager.getInstance().INGAME_CONTENTS.sidekickUseGold.ToString();
+					this.CostGoldLabel.text = MainDataManager.instance.INGAME_CONTENTS.sidekickUseGold.ToString();
 				}
 				if (this.CostObject != null)
 				{

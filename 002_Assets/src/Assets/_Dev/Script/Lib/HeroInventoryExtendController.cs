@@ -7,8 +7,8 @@ public class HeroInventoryExtendController : MonoBehaviour
 	// Use this for initialization
 	private void Start()
 	{
-		descLabel.text = Message.getMsg("영웅 가방 __CNT__칸을 확장하시겠습니까?").Replace("__CNT__", MainDataManager.getInstance().INGAME_CONTENTS.heroBagExtendCount.ToString());
-		extendLabel.text = string.Format("x{0}", MainDataManager.getInstance().INGAME_CONTENTS.heroBagExtendCount);
+		descLabel.text = Message.getMsg("영웅 가방 __CNT__칸을 확장하시겠습니까?").Replace("__CNT__", MainDataManager.instance.INGAME_CONTENTS.heroBagExtendCount.ToString());
+		extendLabel.text = string.Format("x{0}", MainDataManager.instance.INGAME_CONTENTS.heroBagExtendCount);
 	}
 
 	private void OnEnable()
@@ -19,7 +19,7 @@ public class HeroInventoryExtendController : MonoBehaviour
 		extendGemLabel.text = string.Format("{0:n0}", gem);
 		bagCountLabel.text = Message.getMsg("(현재 _COUNT_/최대 _COUNTMAX_)")
 		  .Replace("_COUNT_", us.UNIT_COUNT.ToString())
-		  .Replace("_COUNTMAX_", MainDataManager.getInstance().INGAME_CONTENTS.heroBagMaxCount.ToString());
+		  .Replace("_COUNTMAX_", MainDataManager.instance.INGAME_CONTENTS.heroBagMaxCount.ToString());
 	}
 
 	public UILabel extendGemLabel;
@@ -48,7 +48,7 @@ public class HeroInventoryExtendController : MonoBehaviour
 	{
 		MainDataManager.PL.UserProfile.HERO_BAG_EXTEND_COST = safeInt(rest.RESULT_CODE);
 
-		MainViewController.ToastAlert(Message.getMsg("영웅 가방을 _EXTEND_CNT_칸 확장하였습니다.").Replace("_EXTEND_CNT_", MainDataManager.getInstance().INGAME_CONTENTS.heroBagExtendCount.ToString()));
+		MainViewController.ToastAlert(Message.getMsg("영웅 가방을 _EXTEND_CNT_칸 확장하였습니다.").Replace("_EXTEND_CNT_", MainDataManager.instance.INGAME_CONTENTS.heroBagExtendCount.ToString()));
 
 		_closePop();
 

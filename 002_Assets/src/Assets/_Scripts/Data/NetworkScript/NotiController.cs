@@ -201,13 +201,13 @@ public class NotiController : MonoBehaviour {
 
 	public void _loadLobbyNotice(){
 
-		if (MainDataManager.GetMainDataManager ().IsShowEvent) {
-			MainDataManager.GetMainDataManager ().IsShowEvent = false;
+		if (MainDataManager.instance.IsShowEvent) {
+			MainDataManager.instance.IsShowEvent = false;
 		}
 
 		is_first_check = true;
 
-		MainDataManager.GetMainDataManager ().GetNoticeLobby ("LOBBY",_loading);
+		MainDataManager.instance.GetNoticeLobby ("LOBBY",_loading);
 	}
 	public void _loading(List<ULB> list){
 		dpPopupList = new List<ULB>();
@@ -243,7 +243,7 @@ public class NotiController : MonoBehaviour {
 	public void goNotice(){
 		BTN_startDisplayPopup();
 		
-		MainDataManager.GetMainDataManager().GoNotice(notice_id);
+		MainDataManager.instance.GoNotice(notice_id);
 	}
 	
 	void _startDisplayPopup () {
@@ -349,8 +349,8 @@ public class NotiController : MonoBehaviour {
 	}
 
 	private void showFirstQuest(){
-		if ( MainDataManager.GetMainDataManager ().ShowFirstQuest) {
-			MainDataManager.GetMainDataManager ().ShowFirstQuest = false;
+		if ( MainDataManager.instance.ShowFirstQuest) {
+			MainDataManager.instance.ShowFirstQuest = false;
 			CachedObjectFinder.Find ("00_Common").SendMessage ("showQuestPopup");
 			CachedObjectFinder.Find ("99_PopUp/03_Center_PopUp").SendMessage ("DelayCheckAchievement");
 		} else {

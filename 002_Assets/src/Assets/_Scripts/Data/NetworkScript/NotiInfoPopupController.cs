@@ -79,6 +79,6 @@ public class NotiInfoPopupController : MonoBehaviour {
 
 	public void goNotice(){
 		close(); 
-		MainDataManager.GetMainDataManager().GoNotice(notice_id);
+		MainDataManager.instance.GoNotice(notice_id);
 	}
 }

@@ -68,8 +68,8 @@ public class JobChangeTreeController : MonoBehaviour
 			if (changeType == "UNIT")
 			{
 				this.is_unit = true;
-				long sel_unit_no = MainDataManager.gfg().gll();
-				UnitInfo unitInfo = MainDataManager.gfg().glv(sel_unit_no);
+				long sel_unit_no = MainDataManager.GetBattleManager().gll();
+				UnitInfo unitInfo = MainDataManager.GetBattleManager().glv(sel_unit_no);
 				if (unitInfo != null)
 				{
 					this.setFirstHero(unitInfo, unitInfo.JOB_IDX);
@@ -79,7 +79,7 @@ public class JobChangeTreeController : MonoBehaviour
 			{
 				this.is_unit = false;
 				int heroIdx = PlayerPrefs.GetInt("JOB_CHANGE_HERO");
-				UnitInfo unitInfo2 = MainDataManager.gfn().ggz(heroIdx);
+				UnitInfo unitInfo2 = MainDataManager.GetStageManager().ggz(heroIdx);
 				if (unitInfo2 != null)
 				{
 					this.setFirstHero(unitInfo2, unitInfo2.JOB_IDX);
@@ -95,7 +95,7 @@ public class JobChangeTreeController : MonoBehaviour
 		this.jobIdxList = new List<int>();
 		this.unit = new UnitInfo();
 		this.job_unit = job_unit;
-		MainDataManager.gfg().C(this.unit, job_unit);
+		MainDataManager.GetBattleManager().C(this.unit, job_unit);
 		this.initJobChange(job_idx);
 		this.setJobInfo(job_idx);
 		this.TreeAllController.setUnit(job_unit);
@@ -116,10 +116,10 @@ public class JobChangeTreeController : MonoBehaviour
 
 	private void initJobChange(int job_idx)
 	{
-		A.SNB currentJob = MainDataManager.gfm().gey(job_idx);
-		A.SNB nextJob1 = MainDataManager.gfm().gey(currentJob.NEXT_JOB_1);
-		A.SNB nextJob2 = MainDataManager.gfm().gey(currentJob.NEXT_JOB_2);
-		A.SNB nextJob3 = MainDataManager.gfm().gey(currentJob.NEXT_JOB_3);
+		A.SNB currentJob = MainDataManager.GetCharManager().gey(job_idx);
+		A.SNB nextJob1 = MainDataManager.GetCharManager().gey(currentJob.NEXT_JOB_1);
+		A.SNB nextJob2 = MainDataManager.GetCharManager().gey(currentJob.NEXT_JOB_2);
+		A.SNB nextJob3 = MainDataManager.GetCharManager().gey(currentJob.NEXT_JOB_3);
 		if (nextJob1 != null)
 		{
 			if (nextJob1.OPEN_YN == "N")
@@ -205,7 +205,7 @@ public class JobChangeTreeController : MonoBehaviour
 
 	public void setJobInfo(int job_idx)
 	{
-		this.job = MainDataManager.gfm().gey(job_idx);
+		this.job = MainDataManager.GetCharManager().gey(job_idx);
 		this.sel_job_idx = job_idx;
 		this.TierLabel.text = "TIER " + this.job.TIER;
 		this.JobNameLabel.text = this.job.JOB_NAME;
@@ -226,8 +226,8 @@ public class JobChangeTreeController : MonoBehaviour
 		this.RankLayer.SetActive(true);
 		if (this.job.REQUIRE_ESSENCE_IDX > 0 && this.job.REQUIRE_ESSENCE_CNT > 0)
 		{
-			A.VMB essence = MainDataManager.gfn().ghi(this.job.REQUIRE_ESSENCE_IDX);
-			int oriCnt = MainDataManager.gff().gox(this.job.REQUIRE_ESSENCE_IDX);
+			A.VMB essence = MainDataManager.GetStageManager().ghi(this.job.REQUIRE_ESSENCE_IDX);
+			int oriCnt = MainDataManager.GetEquipCharManager().gox(this.job.REQUIRE_ESSENCE_IDX);
 			this.RequireEssenceLayer.SetActive(true);
 			this.RequireEssenceSprite.spriteName = essence.get_B();
 			this.RequireEssenceCntLabel.text = "/" + this.job.REQUIRE_ESSENCE_CNT;
@@ -277,10 +277,10 @@ public class JobChangeTreeController : MonoBehaviour
 		}
 		if (this.start_job_idx != job_idx)
 		{
-			A.SNB startJob = MainDataManager.gfm().gey(this.start_job_idx);
+			A.SNB startJob = MainDataManager.GetCharManager().gey(this.start_job_idx);
 			if (startJob.NEXT_JOB_1 == job_idx || startJob.NEXT_JOB_2 == job_idx || startJob.NEXT_JOB_3 == job_idx)
 			{
-				A.SNB nextJob = MainDataManager.gfm().gey(job_idx);
+				A.SNB nextJob = MainDataManager.GetCharManager().gey(job_idx);
 				if (nextJob.OPEN_YN == "N")
 				{
 					return;
@@ -288,7 +288,7 @@ public class JobChangeTreeController : MonoBehaviour
 				bool isEssence;
 				if (nextJob.REQUIRE_ESSENCE_IDX > 0 && nextJob.REQUIRE_ESSENCE_CNT > 0)
 				{
-					int oriCnt = MainDataManager.gff().gox(this.job.REQUIRE_ESSENCE_IDX);
+					int oriCnt = MainDataManager.GetEquipCharManager().gox(this.job.REQUIRE_ESSENCE_IDX);
 					isEssence = (oriCnt >= nextJob.REQUIRE_ESSENCE_CNT);
 				}
 				else
@@ -301,7 +301,7 @@ public class JobChangeTreeController : MonoBehaviour
 					{
 						if (nextJob.OPEN_YN == "Y" && isEssence)
 						{
-							MainDataManager.gfm().B(this.job_unit.UNIT_SEQ, job_idx, delegate(int gold)
+							MainDataManager.GetCharManager().B(this.job_unit.UNIT_SEQ, job_idx, delegate(int gold)
 							{
 								this.chg_gold = gold;
 								this.jobChangeCostLabel.text = string.Format("{0:#,0}", gold);
@@ -316,13 +316,13 @@ public class JobChangeTreeController : MonoBehaviour
 		}
 		else if (this.unit.HERO_TYPE == "HERO")
 		{
-			A.SNB currentJob = MainDataManager.gfm().gey(this.start_job_idx);
+			A.SNB currentJob = MainDataManager.GetCharManager().gey(this.start_job_idx);
 			if (currentJob.NEXT_JOB_1 == 0 && currentJob.NEXT_JOB_2 == 0 && currentJob.NEXT_JOB_3 == 0)
 			{
 				this.RequireEssenceLayer.SetActive(false);
 				this.LevelLayer.SetActive(false);
 				this.RankLayer.SetActive(false);
-				this.jobResetCostLabel.text = MainDataManager.gfn().cjf.jobResetCost.ToString("n0");
+				this.jobResetCostLabel.text = MainDataManager.GetStageManager().cjf.jobResetCost.ToString("n0");
 				this.ResetBtnLayer.SetActive(true);
 			}
 			else
@@ -350,8 +350,8 @@ public class JobChangeTreeController : MonoBehaviour
 
 	private void setActiveSkillInfo(int jobIndex)
 	{
-		A.SNB jobInfo = MainDataManager.gfm().gey(jobIndex);
-		A.XNB skill = MainDataManager.gfm().B(jobInfo.ACTIVE_SKILL_IDX);
+		A.SNB jobInfo = MainDataManager.GetCharManager().gey(jobIndex);
+		A.XNB skill = MainDataManager.GetCharManager().B(jobInfo.ACTIVE_SKILL_IDX);
 		KR.C(this.ActiveSKillIconSprite, jobIndex);
 		if (skill.SKILL_IDX == 0)
 		{
@@ -367,8 +367,8 @@ public class JobChangeTreeController : MonoBehaviour
 
 	private void setPassiveSkillInfo(int jobIndex)
 	{
-		A.SNB jobInfo = MainDataManager.gfm().gey(jobIndex);
-		A.XNB skill = MainDataManager.gfm().C(jobInfo.PASSIVE_SKILL_IDX);
+		A.SNB jobInfo = MainDataManager.GetCharManager().gey(jobIndex);
+		A.XNB skill = MainDataManager.GetCharManager().C(jobInfo.PASSIVE_SKILL_IDX);
 		KR.D(this.PassiveSKillIconSprite, jobIndex);
 		this.passive_skill_idx = jobInfo.PASSIVE_SKILL_IDX;
 		if (skill.SKILL_IDX == 0)
@@ -394,11 +394,11 @@ public class JobChangeTreeController : MonoBehaviour
 			MainViewController.ToastAlert(JR.B("GOLD"));
 			return;
 		}
-		long sel_unit_no = MainDataManager.gfg().gll();
+		long sel_unit_no = MainDataManager.GetBattleManager().gll();
 		this.bUnit = new UnitInfo();
-		UnitInfo unitInfo = MainDataManager.gfg().glv(sel_unit_no);
-		MainDataManager.gfg().C(this.bUnit, unitInfo);
-		MainDataManager.gfm().B(sel_unit_no, this.job.JOB_IDX, new System.Action<VLB>(this.cbChangeJob));
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().glv(sel_unit_no);
+		MainDataManager.GetBattleManager().C(this.bUnit, unitInfo);
+		MainDataManager.GetCharManager().B(sel_unit_no, this.job.JOB_IDX, new System.Action<VLB>(this.cbChangeJob));
 	}
 
 	public void instantChangeJob()
@@ -410,11 +410,11 @@ public class JobChangeTreeController : MonoBehaviour
 	public void changeJob2(System.Action cb)
 	{
 		this.tuto_cb = cb;
-		long sel_unit_no = MainDataManager.gfg().gll();
+		long sel_unit_no = MainDataManager.GetBattleManager().gll();
 		this.bUnit = new UnitInfo();
-		UnitInfo unitInfo = MainDataManager.gfg().glv(sel_unit_no);
-		MainDataManager.gfg().C(this.bUnit, unitInfo);
-		MainDataManager.gfm().C(sel_unit_no, this.job.JOB_IDX, new System.Action<VLB>(this.cbChangeJob2));
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().glv(sel_unit_no);
+		MainDataManager.GetBattleManager().C(this.bUnit, unitInfo);
+		MainDataManager.GetCharManager().C(sel_unit_no, this.job.JOB_IDX, new System.Action<VLB>(this.cbChangeJob2));
 	}
 
 	public void cbChangeJob(VLB ret)
@@ -423,14 +423,14 @@ public class JobChangeTreeController : MonoBehaviour
 		{
 			GameObject original = (GameObject)Object.Instantiate(Resources.Load("Screen/Screen_Jobchange", typeof(GameObject)));
 			original.GetComponent<JobChangeScreenController>().setUnit(this.bUnit, this.job.JOB_IDX);
-			MainDataManager.gfg().B(new System.Action<VLB>(this.cbLoadUnits));
+			MainDataManager.GetBattleManager().B(new System.Action<VLB>(this.cbLoadUnits));
 		}
 		else if (!ret.RESULT)
 		{
 			if (ret.RESULT_CODE == "NET_ERROR")
 			{
-				long no = MainDataManager.gfg().gll();
-				MainDataManager.gfg().B(no, new System.Action<UnitInfo>(this.cbReloadUnit));
+				long no = MainDataManager.GetBattleManager().gll();
+				MainDataManager.GetBattleManager().B(no, new System.Action<UnitInfo>(this.cbReloadUnit));
 			}
 		}
 	}
@@ -455,7 +455,7 @@ public class JobChangeTreeController : MonoBehaviour
 		this.skillInfoLayer.transform.localScale = new Vector3(1f, 1f, 1f);
 		SkillInfoController component = this.skillInfoLayer.GetComponent<SkillInfoController>();
 		UnitInfo unitInfo = new UnitInfo();
-		MainDataManager.gfg().C(unitInfo, this.unit);
+		MainDataManager.GetBattleManager().C(unitInfo, this.unit);
 		unitInfo.JOB_IDX = this.sel_job_idx;
 		unitInfo.ACTIVE_SKILL_IDX = unitInfo.JOB.ACTIVE_SKILL_IDX;
 		unitInfo.ACTIVE_SKILL_LV = 1;
@@ -470,7 +470,7 @@ public class JobChangeTreeController : MonoBehaviour
 		this.skillInfoLayer.transform.localScale = new Vector3(1f, 1f, 1f);
 		SkillInfoController component = this.skillInfoLayer.GetComponent<SkillInfoController>();
 		UnitInfo unitInfo = new UnitInfo();
-		MainDataManager.gfg().C(unitInfo, this.unit);
+		MainDataManager.GetBattleManager().C(unitInfo, this.unit);
 		unitInfo.JOB_IDX = this.sel_job_idx;
 		component.setUnitPassiveSkillInfo(this.passive_skill_idx, 1, unitInfo);
 	}
@@ -501,7 +501,7 @@ public class JobChangeTreeController : MonoBehaviour
 
 	private void resetJob()
 	{
-		int cost = MainDataManager.gfn().cjf.jobResetCost;
+		int cost = MainDataManager.GetStageManager().cjf.jobResetCost;
 		string text = MR.B("보석 _CNT_개를 사용하여 직업을 초기 직업으로 리셋하겠습니까?").Replace("_CNT_", cost.ToString());
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(text, delegate
 		{
@@ -510,7 +510,7 @@ public class JobChangeTreeController : MonoBehaviour
 				MainViewController.ToastAlert(MR.B("보석이 부족합니다."));
 				return;
 			}
-			MainDataManager.gfm().B(this.unit.UNIT_SEQ, new System.Action<VLB>(this.cbResetJob));
+			MainDataManager.GetCharManager().B(this.unit.UNIT_SEQ, new System.Action<VLB>(this.cbResetJob));
 		});
 	}
 
@@ -537,21 +537,21 @@ public class JobChangeTreeController : MonoBehaviour
 			MainViewController.ToastAlert(JR.B("GEM"));
 			return;
 		}
-		long sel_unit_no = MainDataManager.gfg().gll();
+		long sel_unit_no = MainDataManager.GetBattleManager().gll();
 		this.bUnit = new UnitInfo();
-		UnitInfo unitInfo = MainDataManager.gfg().glv(sel_unit_no);
-		MainDataManager.gfg().C(this.bUnit, unitInfo);
-		MainDataManager.gfm().D(sel_unit_no, this.job.JOB_IDX, new System.Action<VLB>(this.cbChangeJob));
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().glv(sel_unit_no);
+		MainDataManager.GetBattleManager().C(this.bUnit, unitInfo);
+		MainDataManager.GetCharManager().D(sel_unit_no, this.job.JOB_IDX, new System.Action<VLB>(this.cbChangeJob));
 	}
 
 	private void cbReloadUnit(UnitInfo unitInfo)
 	{
-		MainDataManager.gff().B(MEB.VBB.C);
+		MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 		if (unitInfo.JOB_IDX == this.job.JOB_IDX)
 		{
 			GameObject original = (GameObject)Object.Instantiate(Resources.Load("Screen/Screen_Jobchange", typeof(GameObject)));
 			original.GetComponent<JobChangeScreenController>().setUnit(this.bUnit, this.job.JOB_IDX);
-			MainDataManager.gfg().B(new System.Action<VLB>(this.cbLoadUnits));
+			MainDataManager.GetBattleManager().B(new System.Action<VLB>(this.cbLoadUnits));
 		}
 	}
 }

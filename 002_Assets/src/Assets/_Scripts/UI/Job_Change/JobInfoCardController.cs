@@ -28,7 +28,7 @@ public class JobInfoCardController : MonoBehaviour
 	public void setCardInfo(int hero_idx, int job_idx)
 	{
 		this.job_idx = job_idx;
-		UnitInfo unitInfo = MainDataManager.gfn().ggz(hero_idx);
+		UnitInfo unitInfo = MainDataManager.GetStageManager().ggz(hero_idx);
 		unitInfo.JOB_IDX = job_idx;
 		KR.B(this.JobIconSprite, unitInfo.JOB_TYPE);
 		this.JobNameLabel.text = unitInfo.JOB_NAME;

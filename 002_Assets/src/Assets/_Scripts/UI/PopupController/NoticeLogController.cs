@@ -11,7 +11,7 @@ public class NoticeLogController : MonoBehaviour {
 
 		GameObject.Find ("00_Common").GetComponent<MainViewController> ().enterArena ();
 
-		bool isPlaying = MainDataManager.GetMainDataManager().IsLeaguePlaying(LeagueRuleManager.GetCurrentLeagueType());
+		bool isPlaying = MainDataManager.instance.IsLeaguePlaying(LeagueRuleManager.GetCurrentLeagueType());
 		if (isPlaying) {
 			StartCoroutine(tab());
 		}

@@ -7,7 +7,7 @@ public class PurchaseInfoPopupController : MonoBehaviour {
 	public UILabel FreeGoldLabel;
 
 	void OnEnable (){
-		MainDataManager.GetMainDataManager().PurchaseInfo(setPurchaseInfo);
+		MainDataManager.instance.PurchaseInfo(setPurchaseInfo);
 	}
 
 	private void setPurchaseInfo(PurchaseInfo purchase_info){

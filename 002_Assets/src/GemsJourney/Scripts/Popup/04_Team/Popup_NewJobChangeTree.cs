@@ -61,7 +61,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
     }
 
 	void Start() {
-        MainDataManager.getInstance().addEventListener(EventIDManager.UNIT_CHANGED, gameObject, new VoidCallBack(reloadInfo));
+        MainDataManager.instance.addEventListener(EventIDManager.UNIT_CHANGED, gameObject, new VoidCallBack(reloadInfo));
     }
 
     void startLoad() {
@@ -72,8 +72,8 @@ public class NewJobChangeTreeController : MonoBehaviour {
                 is_unit = true;
 
                 //해당 유닛 정보 셋팅
-                long index = MainDataManager.getInstance().getLeaderSeq();
-                UnitInfo unitInfo = MainDataManager.getInstance().getUnitInfo(index);
+                long index = MainDataManager.instance.getLeaderSeq();
+                UnitInfo unitInfo = MainDataManager.instance.getUnitInfo(index);
 
                 if (unitInfo != null) {
                     setFirstHero(unitInfo, unitInfo.JOB_IDX);
@@ -94,7 +94,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
         start_job_idx = job_idx;
 		unit = new UnitInfo();
 		this.job_unit = job_unit;
-		MainDataManager.getInstance().cloneUnitInfo (unit, job_unit);
+		MainDataManager.instance.cloneUnitInfo (unit, job_unit);
 
 		initJobChange(job_idx);
 		setJobInfo(job_idx);
@@ -144,7 +144,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
 
 		if (job.REQUIRE_ESSENCE_IDX > 0 && job.REQUIRE_ESSENCE_CNT > 0) {
 			ESSENCE_BASE essence = DataManager.getInstance().getBaseEssenceData(job.REQUIRE_ESSENCE_IDX);
-			int count = MainDataManager.getInstance().getMaterialCount(job.REQUIRE_ESSENCE_IDX);
+			int count = MainDataManager.instance.getMaterialCount(job.REQUIRE_ESSENCE_IDX);
 			
 			RequireEssenceLayer.SetActive(true);
 			RequireEssenceSprite.spriteName = essence.ICON;
@@ -194,7 +194,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
                 //정예 획득 조건을 만족하면 계산하면 true, 못하면 false
 				bool essence_possible = false;
 				if (select_job.REQUIRE_ESSENCE_IDX > 0 && select_job.REQUIRE_ESSENCE_CNT > 0) {
-					int count = MainDataManager.getInstance().getMaterialCount(job.REQUIRE_ESSENCE_IDX);
+					int count = MainDataManager.instance.getMaterialCount(job.REQUIRE_ESSENCE_IDX);
 					essence_possible = count >= select_job.REQUIRE_ESSENCE_CNT;
 				} else {
 					essence_possible = true;
@@ -298,7 +298,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
 		skillInfoLayer.transform.localScale = new Vector3(1f, 1f, 1f);
 		SkillInfoController skillController = skillInfoLayer.GetComponent<SkillInfoController>();
 		UnitInfo new_unit = new UnitInfo();
-		MainDataManager.getInstance().cloneUnitInfo(new_unit, unit);
+		MainDataManager.instance.cloneUnitInfo(new_unit, unit);
 		new_unit.JOB_IDX = sel_job_idx;
 		new_unit.ACTIVE_SKILL_IDX = new_unit.JOB.ACTIVE_SKILL_IDX;
 		new_unit.ACTIVE_SKILL_LV = 1;
@@ -312,7 +312,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
 		skillInfoLayer.transform.localScale = new Vector3(1f, 1f, 1f);
 		SkillInfoController skillController = skillInfoLayer.GetComponent<SkillInfoController>();
 		UnitInfo new_unit = new UnitInfo();
-		MainDataManager.getInstance().cloneUnitInfo(new_unit, unit);
+		MainDataManager.instance.cloneUnitInfo(new_unit, unit);
 		new_unit.JOB_IDX = sel_job_idx;
 		skillController.setUnitPassiveSkillInfo(passive_skill_idx, 1, new_unit);
 	}
@@ -347,7 +347,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
                 MainViewController.ToastAlert(StringManager.getString("보석이 부족합니다."));
                 return;
             }
-            MainDataManager.getInstance().getHeroJobResetHttp(unit.UNIT_SEQ, cbResetJob);
+            MainDataManager.instance.getHeroJobResetHttp(unit.UNIT_SEQ, cbResetJob);
         });
     }
 
@@ -369,15 +369,15 @@ public class NewJobChangeTreeController : MonoBehaviour {
 			MainViewController.ToastAlert(DataManager.getInstance().getCommonString("GEM"));
 			return;
 		}
-		long index = MainDataManager.getInstance().getLeaderSeq();
+		long index = MainDataManager.instance.getLeaderSeq();
         bUnit = new UnitInfo();
-        UnitInfo unitInfo = MainDataManager.getInstance().getUnitInfo(index);
-        MainDataManager.getInstance().cloneUnitInfo(bUnit, unitInfo);
-        MainDataManager.getInstance().getSkipJobChangeApi(index, job.JOB_IDX, cbChangeJob);
+        UnitInfo unitInfo = MainDataManager.instance.getUnitInfo(index);
+        MainDataManager.instance.cloneUnitInfo(bUnit, unitInfo);
+        MainDataManager.instance.getSkipJobChangeApi(index, job.JOB_IDX, cbChangeJob);
     }
 	
 	public void changeJob() {
-        MAP_TRAIN train = MainDataManager.getInstance().getUnitTraininInfo(unit.UNIT_SEQ);
+        MAP_TRAIN train = MainDataManager.instance.getUnitTraininInfo(unit.UNIT_SEQ);
 
         if (train != null) {
             MainViewController.ToastAlert(StringManager.getString("훈련 중에는 이용할 수 없습니다."));
@@ -389,15 +389,15 @@ public class NewJobChangeTreeController : MonoBehaviour {
             return;
         }
 
-        long leaderSeq = MainDataManager.getInstance().getLeaderSeq();
+        long leaderSeq = MainDataManager.instance.getLeaderSeq();
         bUnit = new UnitInfo();
-        UnitInfo unitInfo1 = MainDataManager.getInstance().getUnitInfo(leaderSeq);
-        MainDataManager.getInstance().cloneUnitInfo(bUnit, unitInfo1);
+        UnitInfo unitInfo1 = MainDataManager.instance.getUnitInfo(leaderSeq);
+        MainDataManager.instance.cloneUnitInfo(bUnit, unitInfo1);
 
         if (checkQuest() == true) {
-            MainDataManager.getInstance().getDragonCostNoneHttp(leaderSeq, job.JOB_IDX, cbChangeJob);
+            MainDataManager.instance.getDragonCostNoneHttp(leaderSeq, job.JOB_IDX, cbChangeJob);
         } else {
-            MainDataManager.getInstance().getDragonCostHttp(leaderSeq, job.JOB_IDX, cbChangeJob);
+            MainDataManager.instance.getDragonCostHttp(leaderSeq, job.JOB_IDX, cbChangeJob);
         }
     }
 
@@ -423,22 +423,22 @@ public class NewJobChangeTreeController : MonoBehaviour {
 
     public void changeJob2(System.Action cb) {
         tuto_cb = cb;
-        long leaderSeq = MainDataManager.getInstance().getLeaderSeq();
+        long leaderSeq = MainDataManager.instance.getLeaderSeq();
         bUnit = new UnitInfo();
-        UnitInfo unitInfo = MainDataManager.getInstance().getUnitInfo(leaderSeq);
-        MainDataManager.getInstance().cloneUnitInfo(bUnit, unitInfo);
-        MainDataManager.getInstance().getDragonCostNoneHttp(leaderSeq, job.JOB_IDX, cbChangeJob2);
+        UnitInfo unitInfo = MainDataManager.instance.getUnitInfo(leaderSeq);
+        MainDataManager.instance.cloneUnitInfo(bUnit, unitInfo);
+        MainDataManager.instance.getDragonCostNoneHttp(leaderSeq, job.JOB_IDX, cbChangeJob2);
     }
 
     public void cbChangeJob(ResultApi ret) {
         if (ret.RESULT) {
             GameObject ob = Instantiate(Resources.Load("Screen/Screen_Jobchange", typeof(GameObject))) as GameObject;
             ob.GetComponent<JobChangeScreenController>().setUnit(bUnit, job.JOB_IDX);
-            MainDataManager.getInstance().getRefreshUnitsAllHttp(new System.Action<ResultApi>(cbLoadUnits));
+            MainDataManager.instance.getRefreshUnitsAllHttp(new System.Action<ResultApi>(cbLoadUnits));
         } else {
             if (!ret.RESULT && ret.RESULT_CODE == "NET_ERROR") {
-                long index = MainDataManager.getInstance().getLeaderSeq();
-                MainDataManager.getInstance().getAbilityUnitHttp(index, new System.Action<UnitInfo>(cbAbilityUnit));
+                long index = MainDataManager.instance.getLeaderSeq();
+                MainDataManager.instance.getAbilityUnitHttp(index, new System.Action<UnitInfo>(cbAbilityUnit));
             } else {
                 MainViewController.ToastAlert(StringManager.getString("처리 중 오류가 발생하였습니다."));
             }
@@ -456,11 +456,11 @@ public class NewJobChangeTreeController : MonoBehaviour {
     }
 
     void cbAbilityUnit(UnitInfo unitInfo) {
-        MainDataManager.getInstance().dispatchEvent(EventTypeManager.REFRESH_UNITS);
+        MainDataManager.instance.dispatchEvent(EventTypeManager.REFRESH_UNITS);
         if (unitInfo.JOB_IDX == job.JOB_IDX) {
             GameObject ob = Instantiate(Resources.Load("Screen/Screen_Jobchange", typeof(GameObject))) as GameObject;
             ob.GetComponent<JobChangeScreenController>().setUnit(bUnit, job.JOB_IDX);
-            MainDataManager.getInstance().getRefreshUnitsAllHttp(new System.Action<ResultApi>(cbLoadUnits));
+            MainDataManager.instance.getRefreshUnitsAllHttp(new System.Action<ResultApi>(cbLoadUnits));
         }
     }
 

@@ -9,7 +9,7 @@ public class LoginController : MonoBehaviour {
 
 		MainDataManager.Set("STATUS", "");
 		UnityExtensions.SetActiveSafe(loginSdkObject, false);
-        MainDataManager.GetSdkPlugin().Init( afterInit );
+        MainDataManager.GetFirebaseManager().Init( afterInit );
     }
 
 	void Update()
@@ -49,7 +49,7 @@ public class LoginController : MonoBehaviour {
 
 		setLoadingBarVisible (withoutView);
 
-		MainDataManager.GetSdkPlugin().Login(loginSdkObject, LoginGame, ()=>
+		MainDataManager.GetFirebaseManager().Login(loginSdkObject, LoginGame, ()=>
         {
             LoginSDK(false);
         },
@@ -59,17 +59,17 @@ public class LoginController : MonoBehaviour {
 	private void LoginGame() {
 		setLoadingBarVisible (true);
 
-		NetConfig.hostURL = MainDataManager.GetSdkPlugin().ServerUrl + "/s/";
+		NetConfig.hostURL = MainDataManager.GetFirebaseManager().ServerUrl + "/s/";
 
-		if( !string.IsNullOrEmpty(MainDataManager.GetSdkPlugin().mVerifyToken) ) {
-            MainDataManager.Set("ACCESS_TOKEN", MainDataManager.GetSdkPlugin().mVerifyToken);
+		if( !string.IsNullOrEmpty(MainDataManager.GetFirebaseManager().mVerifyToken) ) {
+            MainDataManager.Set("ACCESS_TOKEN", MainDataManager.GetFirebaseManager().mVerifyToken);
         }
 		
-		if ( !string.IsNullOrEmpty(MainDataManager.GetSdkPlugin().mProfile) )
+		if ( !string.IsNullOrEmpty(MainDataManager.GetFirebaseManager().mProfile) )
 		{
-            MainDataManager.Set("PROFILE", MathLib.Base64Decode( MainDataManager.GetSdkPlugin().mProfile , "□") );
+            MainDataManager.Set("PROFILE", MathLib.Base64Decode( MainDataManager.GetFirebaseManager().mProfile , "□") );
 		}
-        MainDataManager.Set("LOGIN_TYPE", MainDataManager.GetSdkPlugin().mLoginType.ToString());
+        MainDataManager.Set("LOGIN_TYPE", MainDataManager.GetFirebaseManager().mLoginType.ToString());
 
         if (gameObject.GetComponent<IDChecker>() == null)
         {
@@ -113,7 +113,7 @@ public class LoginController : MonoBehaviour {
 			if(withoutDeleteAuth){
 				LoginSDK();
 			}else{
-				MainDataManager.GetSdkPlugin().deleteAuthCredit( LoginSDK );
+				MainDataManager.GetFirebaseManager().deleteAuthCredit( LoginSDK );
 			}
         }
 

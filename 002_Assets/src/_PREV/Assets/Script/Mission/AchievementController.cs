@@ -21,12 +21,12 @@ public class AchievementController : MonoBehaviour
     {
         if(!bossCheck)
         {
-            if(MainDataManager.gfh().gjc()>0)
+            if(MainDataManager.GetQuestManager().gjc()>0)
             {
                 if(!newBossLayer.gameObject.activeSelf)
                 {
                     bossCheck = true;
-                    newBossLayer.setBossInfo(MainDataManager.gfh().gjc()-1);
+                    newBossLayer.setBossInfo(MainDataManager.GetQuestManager().gjc()-1);
                 }
             }
         }
@@ -36,19 +36,19 @@ public class AchievementController : MonoBehaviour
             if(!newCampLayer.gameObject.activeSelf)
             {
                 MainDataManager.instance.openNewTheme = false;
-                List<UserBaseCamp> camps = MainDataManager.gfs().gcc();
+                List<UserBaseCamp> camps = MainDataManager.GetUnionSkillManager().gcc();
                 foreach (UserBaseCamp camp in camps)
                 {
-                    if (MainDataManager.gfh().gjc() > 2)
+                    if (MainDataManager.GetQuestManager().gjc() > 2)
                     {
-                        if (camp.BASE_CAMP_IDX == MainDataManager.gfh().gjc() - 1)
+                        if (camp.BASE_CAMP_IDX == MainDataManager.GetQuestManager().gjc() - 1)
                         {
                             newCampLayer.gameObject.SetActive(true);
                             newCampLayer.setBaseCampInfo(camp);
                         }
                     }
                 }
-                MainDataManager.gfh().gix(0);
+                MainDataManager.GetQuestManager().gix(0);
             }
         }
         

@@ -32,16 +32,16 @@ public class AchievementResult3Controller : MonoBehaviour
     {
         rewardBtnLayer.SetActive(true);
 
-        achievement = MainDataManager.gfn().B(user_achiev.ACHIEVEMENT_IDX);
+        achievement = MainDataManager.GetStageManager().B(user_achiev.ACHIEVEMENT_IDX);
 
         subTitleLabel.text = achievement.SUB_TITLE;
 
         int base_camp_idx = achievement.GOAL-1;
-        StageInfo baseCamp = MainDataManager.gfh().git(base_camp_idx);
-        ThemeInfo theme = MainDataManager.gfh().C(baseCamp.THEME);
-        ThemeInfo pre_theme = MainDataManager.gfh().C(baseCamp.GetTheme().PRE_THEME);
+        StageInfo baseCamp = MainDataManager.GetQuestManager().git(base_camp_idx);
+        ThemeInfo theme = MainDataManager.GetQuestManager().C(baseCamp.THEME);
+        ThemeInfo pre_theme = MainDataManager.GetQuestManager().C(baseCamp.GetTheme().PRE_THEME);
 
-        ThemeInfo next_theme = MainDataManager.gfh().C(baseCamp.THEME+1);
+        ThemeInfo next_theme = MainDataManager.GetQuestManager().C(baseCamp.THEME+1);
         if(next_theme == null)
         {
             NextLayer.SetActive(false);

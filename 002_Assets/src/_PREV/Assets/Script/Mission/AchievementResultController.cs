@@ -25,7 +25,7 @@ public class AchievementResultController : MonoBehaviour
         if (rewardBtnLayer != null)
             rewardBtnLayer.SetActive(true);
 
-        achievement = MainDataManager.gfn().B(user_achiev.ACHIEVEMENT_IDX);
+        achievement = MainDataManager.GetStageManager().B(user_achiev.ACHIEVEMENT_IDX);
 
         titleLabel.text = achievement.TITLE;
         subTitleLabel.text = achievement.SUB_TITLE;

@@ -22,8 +22,8 @@ public partial class MyUnitListController : MonoBehaviour {
 	void Start() {
 		drawUnitList();
 
-		MainDataManager.gfg().B(TBB.HZ.C, gameObject, UpdateList);
-		MainDataManager.gfg().B(TBB.HZ.J, gameObject, UpdateList);
+		MainDataManager.GetBattleManager().B(TBB.HZ.C, gameObject, UpdateList);
+		MainDataManager.GetBattleManager().B(TBB.HZ.J, gameObject, UpdateList);
 	}
 
 	void OnEnable() {
@@ -46,9 +46,9 @@ public partial class MyUnitListController : MonoBehaviour {
 		List<UnitInfo> unitList = null;
 
 		if (is_hero_list) {
-			unitList = MainDataManager.gfg().gkp();
+			unitList = MainDataManager.GetBattleManager().gkp();
 		} else {
-			unitList = MainDataManager.gfg().glk();
+			unitList = MainDataManager.GetBattleManager().glk();
 		}
 
 		Dictionary<long, bool> current_map = new Dictionary<long, bool> ();
@@ -116,9 +116,9 @@ public partial class MyUnitListController : MonoBehaviour {
 		List<UnitInfo> unitList = null;
 
 		if (is_hero_list) {
-			unitList = MainDataManager.gfg().gkp();
+			unitList = MainDataManager.GetBattleManager().gkp();
 		} else {
-			unitList = MainDataManager.gfg().glk();
+			unitList = MainDataManager.GetBattleManager().glk();
 		}
 		unitList.Sort(UnitInfo.CompareToType0);
 

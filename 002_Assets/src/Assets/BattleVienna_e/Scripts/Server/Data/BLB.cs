@@ -502,12 +502,12 @@ namespace A
 
 		public string B
 		{
-		    get { return MainDataManager.gfn().B(ACCESSORY_IDX, 1); }
+		    get { return MainDataManager.GetStageManager().B(ACCESSORY_IDX, 1); }
 		}
 
 		public string C
 		{
-            get { return MainDataManager.gfn().C(ACCESSORY_IDX, 1); }
+            get { return MainDataManager.GetStageManager().C(ACCESSORY_IDX, 1); }
 		}
 
 		public string D

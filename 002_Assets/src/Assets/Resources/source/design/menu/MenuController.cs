@@ -61,15 +61,15 @@ public class MenuController : MonoBehaviour
 
 	void Start()
 	{
-		SharedPrefsObject_GAME sharedPrefsObject_GAME = MainDataManager.Instance.getSharedPrefsObject_GAME();
+		SharedPrefsObject_GAME sharedPrefsObject_GAME = MainDataManager.instance.getSharedPrefsObject_GAME();
 		bool flag = MR.getLanguageCode() != sharedPrefsObject_GAME.LANG_TYPE;
 		if (flag)
 		{
-			MainDataManager.Instance.updateSharedPreference(MR.getLanguageCode(), delegate(GAME_PARAM r)
+			MainDataManager.instance.updateSharedPreference(MR.getLanguageCode(), delegate(GAME_PARAM r)
 			{
 			}, false);
 		}
-		MainDataManager.Instance.resetUnitTeam();
+		MainDataManager.instance.resetUnitTeam();
 		bool flag2 = this.menuStack == null;
 		if (flag2)
 		{
@@ -182,7 +182,7 @@ public class MenuController : MonoBehaviour
 				lobby_type = 1;
 			}
 			MainDataManager.lobby_type = (MainDataManager.LOBBY_TYPE)lobby_type;
-			string text = MainDataManager.Instance.getStaticOption("CONTENTS_OPEN_BY");
+			string text = MainDataManager.instance.getStaticOption("CONTENTS_OPEN_BY");
 			switch (text)
 			{
 			case "QUEST":
@@ -276,7 +276,7 @@ public class MenuController : MonoBehaviour
 
 	public void setLeagueLayer()
 	{
-		bool flag = MainDataManager.Instance.checkOpenContents("LEAGUE", 1);
+		bool flag = MainDataManager.instance.checkOpenContents("LEAGUE", 1);
 		if (flag)
 		{
 			this.setGameLayer(this.LeagueLayer, new MenuController.MenuFunction(this.setLeagueLayer));
@@ -284,11 +284,11 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			OpenContentsOption openContentsOption = MainDataManager.Instance.getPossibleContentsOption("LEAGUE", 1);
+			OpenContentsOption openContentsOption = MainDataManager.instance.getPossibleContentsOption("LEAGUE", 1);
 			bool flag2 = openContentsOption.CHECK_TYPE == "STAGE";
 			if (flag2)
 			{
-				vo.Stage stageByKey = MainDataManager.Instance.tableManager.getStage(openContentsOption.LEVEL - 1);
+				vo.Stage stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
@@ -329,7 +329,7 @@ public class MenuController : MonoBehaviour
 
 	public void setBossLayer()
 	{
-		bool flag = MainDataManager.Instance.checkOpenContents("STAGE", 10001);
+		bool flag = MainDataManager.instance.checkOpenContents("STAGE", 10001);
 		if (flag)
 		{
 			this.setGameLayer(this.BossLayer, new MenuController.MenuFunction(this.setBossLayer));
@@ -337,11 +337,11 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			OpenContentsOption openContentsOption = MainDataManager.Instance.getPossibleContentsOption("STAGE", 10001);
+			OpenContentsOption openContentsOption = MainDataManager.instance.getPossibleContentsOption("STAGE", 10001);
 			bool flag2 = openContentsOption.CHECK_TYPE == "STAGE";
 			if (flag2)
 			{
-				vo.Stage stageByKey = MainDataManager.Instance.tableManager.getStage(openContentsOption.LEVEL - 1);
+				vo.Stage stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
@@ -357,7 +357,7 @@ public class MenuController : MonoBehaviour
 
 	public void setInfiniteLayer()
 	{
-		bool flag = MainDataManager.Instance.checkOpenContents("INFINITE", 20000);
+		bool flag = MainDataManager.instance.checkOpenContents("INFINITE", 20000);
 		if (flag)
 		{
 			this.setGameLayer(this.InfiniteLayer, new MenuController.MenuFunction(this.setInfiniteLayer));
@@ -365,11 +365,11 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			OpenContentsOption openContentsOption = MainDataManager.Instance.getPossibleContentsOption("INFINITE", 20000);
+			OpenContentsOption openContentsOption = MainDataManager.instance.getPossibleContentsOption("INFINITE", 20000);
 			bool flag2 = openContentsOption.CHECK_TYPE == "STAGE";
 			if (flag2)
 			{
-				vo.Stage stageByKey = MainDataManager.Instance.tableManager.getStage(openContentsOption.LEVEL);
+				vo.Stage stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL);
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
@@ -385,7 +385,7 @@ public class MenuController : MonoBehaviour
 
 	public void setDailyLayer()
 	{
-		bool flag = MainDataManager.Instance.checkOpenContents("STAGE", 5000);
+		bool flag = MainDataManager.instance.checkOpenContents("STAGE", 5000);
 		if (flag)
 		{
 			this.setGameLayer(this.DailyLayer, new MenuController.MenuFunction(this.setDailyLayer));
@@ -393,11 +393,11 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			OpenContentsOption openContentsOption = MainDataManager.Instance.getPossibleContentsOption("STAGE", 5000);
+			OpenContentsOption openContentsOption = MainDataManager.instance.getPossibleContentsOption("STAGE", 5000);
 			bool flag2 = openContentsOption.CHECK_TYPE == "STAGE";
 			if (flag2)
 			{
-				vo.Stage stageByKey = MainDataManager.Instance.tableManager.getStage(openContentsOption.LEVEL - 1);
+				vo.Stage stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
@@ -535,11 +535,11 @@ public class MenuController : MonoBehaviour
 
 	public void setStage(int stage_seq, bool change_menu_stack)
 	{
-		vo.Stage stage = MainDataManager.Instance.tableManager.getStage(stage_seq);
-		Theme themeByTheme = MainDataManager.Instance.tableManager.getThemeByTheme(stage.THEME);
-		MainDataManager.Instance.setStageTheme(themeByTheme);
-		MainDataManager.Instance.setStage(stage);
-		MainDataManager.Instance.isAdventureStage(themeByTheme.THEME_TYPE != "ELITE");
+		vo.Stage stage = MainDataManager.instance.tableManager.getStage(stage_seq);
+		Theme themeByTheme = MainDataManager.instance.tableManager.getThemeByTheme(stage.THEME);
+		MainDataManager.instance.setStageTheme(themeByTheme);
+		MainDataManager.instance.setStage(stage);
+		MainDataManager.instance.isAdventureStage(themeByTheme.THEME_TYPE != "ELITE");
 		bool flag = themeByTheme.THEME_TYPE == "DAILY_DUNGEON";
 		if (flag)
 		{
@@ -594,7 +594,7 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			MainDataManager.Instance.popupManager.closePopup(string.Empty);
+			MainDataManager.instance.popupManager.closePopup(string.Empty);
 			this.menuStack.RemoveAt(this.menuStack.Count - 1);
 			MenuController.MenuFunction menuFunction = this.menuStack[this.menuStack.Count - 1];
 			this.menuStack.RemoveAt(this.menuStack.Count - 1);
@@ -616,7 +616,7 @@ public class MenuController : MonoBehaviour
 
 	public void setCampLayer()
 	{
-		bool flag = MainDataManager.Instance.checkOpenContents("CAMP_INSTALL", 1);
+		bool flag = MainDataManager.instance.checkOpenContents("CAMP_INSTALL", 1);
 		if (flag)
 		{
 			this.setGameLayer(this.CampLayer, new MenuController.MenuFunction(this.setCampLayer));
@@ -624,11 +624,11 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			OpenContentsOption openContentsOption = MainDataManager.Instance.getPossibleContentsOption("CAMP_INSTALL", 1);
+			OpenContentsOption openContentsOption = MainDataManager.instance.getPossibleContentsOption("CAMP_INSTALL", 1);
 			bool flag2 = openContentsOption.CHECK_TYPE == "STAGE";
 			if (flag2)
 			{
-				vo.Stage stageByKey = MainDataManager.Instance.tableManager.getStage(openContentsOption.LEVEL - 1);
+				vo.Stage stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{

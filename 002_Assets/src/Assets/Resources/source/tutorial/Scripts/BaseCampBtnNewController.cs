@@ -9,9 +9,9 @@ public class BaseCampBtnNewController : MonoBehaviour
 
 	private void Start()
 	{
-		MainDataManager.Instance.AddNetworkLockAction(MainDataManager.LOCK_TYPE.BASECAMP, this.gameObject, new MainDataManager.LOCK_ACTION(this.checkNew));
-		MainDataManager.Instance.baseCampDataManager.AddLockAction(BaseCampDataManager.LOCK_TYPE.ALL, this.gameObject, new BaseCampDataManager.LOCK_ACTION(this.checkNew));
-		MainDataManager.Instance.baseCampDataManager.AddLockAction(BaseCampDataManager.LOCK_TYPE.REALTIME, this.gameObject, new BaseCampDataManager.LOCK_ACTION(this.checkNew));
+		MainDataManager.instance.AddNetworkLockAction(MainDataManager.LOCK_TYPE.BASECAMP, this.gameObject, new MainDataManager.LOCK_ACTION(this.checkNew));
+		MainDataManager.instance.baseCampDataManager.AddLockAction(BaseCampDataManager.LOCK_TYPE.ALL, this.gameObject, new BaseCampDataManager.LOCK_ACTION(this.checkNew));
+		MainDataManager.instance.baseCampDataManager.AddLockAction(BaseCampDataManager.LOCK_TYPE.REALTIME, this.gameObject, new BaseCampDataManager.LOCK_ACTION(this.checkNew));
 	}
 
 	private void OnEnable()
@@ -34,19 +34,19 @@ public class BaseCampBtnNewController : MonoBehaviour
 
 	private bool isNew()
 	{
-		List<MyDefenderData> myDefenderDataList = MainDataManager.Instance.baseCampDataManager.getMyDefenderDataList();
+		List<MyDefenderData> myDefenderDataList = MainDataManager.instance.baseCampDataManager.getMyDefenderDataList();
 		bool flag = myDefenderDataList == null;
 		if (flag)
 		{
 			return true;
 		}
-		GameInfo gameInfo = MainDataManager.Instance.getGameInfo();
+		GameInfo gameInfo = MainDataManager.instance.getGameInfo();
 		foreach (MyDefenderData current in myDefenderDataList)
 		{
 			bool flag2 = current.LEVEL < gameInfo.ACCOUNT_LV;
 			if (flag2)
 			{
-				DefenderSystem defenderSystem = MainDataManager.Instance.getDefenderSystem(current.BASE_CAMP_IDX);
+				DefenderSystem defenderSystem = MainDataManager.instance.getDefenderSystem(current.BASE_CAMP_IDX);
 				bool flag3 = defenderSystem != null && defenderSystem.IS_CLEAR;
 				if (flag3)
 				{
@@ -59,7 +59,7 @@ public class BaseCampBtnNewController : MonoBehaviour
 
 	private bool isNewReclaim()
 	{
-		MyDefenderData mainDefenderData = MainDataManager.Instance.baseCampDataManager.getMainDefenderData();
+		MyDefenderData mainDefenderData = MainDataManager.instance.baseCampDataManager.getMainDefenderData();
 		bool isNullData = mainDefenderData.IsNullData;
 		bool result;
 		if (isNullData)
@@ -68,7 +68,7 @@ public class BaseCampBtnNewController : MonoBehaviour
 		}
 		else
 		{
-			List<MyDefenderData> myDefenderDataList = MainDataManager.Instance.baseCampDataManager.getMyDefenderDataList();
+			List<MyDefenderData> myDefenderDataList = MainDataManager.instance.baseCampDataManager.getMyDefenderDataList();
 			bool flag = myDefenderDataList == null;
 			if (flag)
 			{

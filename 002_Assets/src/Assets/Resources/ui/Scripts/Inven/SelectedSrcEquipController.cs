@@ -11,7 +11,7 @@ public class SelectedSrcEquipController : MonoBehaviour {
 		this.user_item_seq = user_item_seq;
 		this.user_acc_seq = 0;
 		
-		UserItem ui = MainDataManager.getInstance().getUserItem(user_item_seq);
+		UserItem ui = MainDataManager.instance.getUserItem(user_item_seq);
 		EquipIconSprite.spriteName = ui.SPRITE_NAME;
 	}
 	
@@ -29,7 +29,7 @@ public class SelectedSrcEquipController : MonoBehaviour {
 		this.user_item_seq=0;
 		this.user_acc_seq=user_acc_seq;
 		
-		UserAcc ua = MainDataManager.getInstance().getUserAcc(user_acc_seq);
+		UserAcc ua = MainDataManager.instance.getUserAcc(user_acc_seq);
 		EquipIconSprite.spriteName = ua.SPRITE_NAME;
 	}
 }

@@ -18,8 +18,8 @@ public partial class SellEquipListController : MonoBehaviour {
 	int sell_cost;
 	// Use this for initialization
 	void Start () {
-		MainDataManager.getInstance().addListener(MainDataManager.SIGNAL.USER_ACC_CHANGED, gameObject, drawItemList2);
-		MainDataManager.getInstance().addListener(MainDataManager.SIGNAL.USER_ITEM_CHANGED, gameObject, drawItemList2);
+		MainDataManager.instance.addListener(MainDataManager.SIGNAL.USER_ACC_CHANGED, gameObject, drawItemList2);
+		MainDataManager.instance.addListener(MainDataManager.SIGNAL.USER_ITEM_CHANGED, gameObject, drawItemList2);
 	}
 
 	//1번이라도 켜지면 항시 업데이트
@@ -42,7 +42,7 @@ public partial class SellEquipListController : MonoBehaviour {
 
 		Bundle.clear(EquipGrid);
 
-		List<UserEquip> invenList = MainDataManager.getInstance().getEquipInvenList();
+		List<UserEquip> invenList = MainDataManager.instance.getEquipInvenList();
 
 		foreach(UserEquip userEquip in invenList){
 			GameObject em = (GameObject)Instantiate(EquipPrefab);
@@ -97,7 +97,7 @@ public partial class SellEquipListController : MonoBehaviour {
 				owner_unit_seq = ue.user_acc.OWNER_UNIT_SEQ;
 			}
 			if(owner_unit_seq>0){
-				UnitInfo unit = MainDataManager.getInstance().getUnitInfoFromUnitSeq(owner_unit_seq);
+				UnitInfo unit = MainDataManager.instance.getUnitInfoFromUnitSeq(owner_unit_seq);
 				if(unit!=null && unit.UNIT_SEQ > 0){
 					have_equiped = true;
 				}
@@ -111,7 +111,7 @@ public partial class SellEquipListController : MonoBehaviour {
 		UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(msg,
 		                                                                                 delegate() {
 			
-			MainDataManager.getInstance().sellInvenEquip(item_list, acc_list, delegate (STAGE_CLEAR_RETURN ret) {
+			MainDataManager.instance.sellInvenEquip(item_list, acc_list, delegate (STAGE_CLEAR_RETURN ret) {
 				SellCostLabel.text = "0";
 				MainViewController.ToastAlert(_Global.ment("_COST_골드를 획득했습니다.").Replace("_COST_",string.Format("{0:#,0}", ret.INT_VALUE)));
 			});

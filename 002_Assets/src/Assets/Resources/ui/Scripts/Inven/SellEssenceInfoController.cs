@@ -16,7 +16,7 @@ public class SellEssenceInfoController : MonoBehaviour {
 	public void setUserEssence(EssencePakage ess){
 		ess_info = ess;
 
-		MainDataManager.getInstance().getSellEssenceInfoISellingPrice(ess_info.ESSENCE_IDX,
+		MainDataManager.instance.getSellEssenceInfoISellingPrice(ess_info.ESSENCE_IDX,
 		                                                                     delegate (SellEssence cost) {
 												this.cost = cost;
 		});
@@ -73,7 +73,7 @@ public class SellEssenceInfoController : MonoBehaviour {
 		UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
 			_Global.ment("_COST_골드에 판매하시겠습니까?").Replace("_COST_",cost+""),
 			delegate() {
-				MainDataManager.getInstance().sellEssence(ess_info.ESSENCE_IDX, cnt, _sellEssence);
+				MainDataManager.instance.sellEssence(ess_info.ESSENCE_IDX, cnt, _sellEssence);
 			});
 	}
 	

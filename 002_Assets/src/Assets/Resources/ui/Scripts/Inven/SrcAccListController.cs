@@ -15,7 +15,7 @@ public class SrcAccListController : MonoBehaviour {
 	UserAcc upgraded_user_acc;
 	// Use this for initialization
 	void Start () {
-		MainDataManager.getInstance().addListener(MainDataManager.SIGNAL.USER_ACC_CHANGED, gameObject, drawItemList2);
+		MainDataManager.instance.addListener(MainDataManager.SIGNAL.USER_ACC_CHANGED, gameObject, drawItemList2);
 	}
 	
 	
@@ -39,12 +39,12 @@ public class SrcAccListController : MonoBehaviour {
 
 	
 	void _drawItemList(){
-		sel_acc_seq = MainDataManager.getInstance().selected_src_acc_seq;
-		UserAcc sel_acc = MainDataManager.getInstance().getUserAcc(sel_acc_seq);
+		sel_acc_seq = MainDataManager.instance.selected_src_acc_seq;
+		UserAcc sel_acc = MainDataManager.instance.getUserAcc(sel_acc_seq);
 
 		SelectedList = new List<long>();
 		
-		List<UserAcc> list = MainDataManager.getInstance().getSrcAccList(sel_acc);
+		List<UserAcc> list = MainDataManager.instance.getSrcAccList(sel_acc);
 		
 		clearUnits(EquipGrid);
 		clearUnits(SelectedEquipGrid);
@@ -72,12 +72,12 @@ public class SrcAccListController : MonoBehaviour {
 	}
 
 	void getUpgradeCost(){
-		long user_acc_seq = MainDataManager.getInstance().selected_src_acc_seq;
+		long user_acc_seq = MainDataManager.instance.selected_src_acc_seq;
 		if(SelectedList.Count == 0){
-			UserAcc ua = MainDataManager.getInstance().getUserAcc(user_acc_seq);
+			UserAcc ua = MainDataManager.instance.getUserAcc(user_acc_seq);
 			cbUpgradeCost(ua);
 		}else{
-			MainDataManager.getInstance().getUpgradeCostAccessory(user_acc_seq, SelectedList, cbUpgradeCost);
+			MainDataManager.instance.getUpgradeCostAccessory(user_acc_seq, SelectedList, cbUpgradeCost);
 		}
 	}
 
@@ -91,11 +91,11 @@ public class SrcAccListController : MonoBehaviour {
 			MainViewController.ToastAlert(_Global.ment("성장 재료 아이템을 선택해주세요."));
 			return;
 		}
-		if(upgraded_user_acc.UPGRADE_COST > MainDataManager.getInstance().player_info.GOLD){
+		if(upgraded_user_acc.UPGRADE_COST > MainDataManager.instance.player_info.GOLD){
 			MainViewController.ToastAlert(_Global.ment("골드가 부족합니다."));
 			return;
 		}
-		long user_acc_seq = MainDataManager.getInstance().selected_src_acc_seq;
-		MainDataManager.getInstance().updateUserAccessory(user_acc_seq, SelectedList);
+		long user_acc_seq = MainDataManager.instance.selected_src_acc_seq;
+		MainDataManager.instance.updateUserAccessory(user_acc_seq, SelectedList);
 	}
 }

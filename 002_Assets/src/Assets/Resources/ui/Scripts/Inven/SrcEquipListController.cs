@@ -15,7 +15,7 @@ public class SrcEquipListController : MonoBehaviour {
 	UserItem upgraded_user_item;
 	// Use this for initialization
 	void Start () {
-		MainDataManager.getInstance().addListener(MainDataManager.SIGNAL.USER_ITEM_CHANGED, gameObject, drawItemList2);
+		MainDataManager.instance.addListener(MainDataManager.SIGNAL.USER_ITEM_CHANGED, gameObject, drawItemList2);
 	}
 
 	//잡으면 캔슬 시키기. 뒤로가기에서
@@ -39,12 +39,12 @@ public class SrcEquipListController : MonoBehaviour {
 	}
 	
 	void _drawItemList(){
-		sel_item_seq = MainDataManager.getInstance().selected_src_item_seq;
-		UserItem sel_equip = MainDataManager.getInstance().getUserItem(sel_item_seq);
+		sel_item_seq = MainDataManager.instance.selected_src_item_seq;
+		UserItem sel_equip = MainDataManager.instance.getUserItem(sel_item_seq);
 
 		SelectedList = new List<long>();
 
-		List<UserItem> list = MainDataManager.getInstance().getSrcEquipList(sel_equip);
+		List<UserItem> list = MainDataManager.instance.getSrcEquipList(sel_equip);
 
 		clearUnits(EquipGrid);
 		clearUnits(SelectedEquipGrid);
@@ -71,12 +71,12 @@ public class SrcEquipListController : MonoBehaviour {
 	}
 
 	void getUpgradeCost(){
-		long user_item_seq = MainDataManager.getInstance().selected_src_item_seq;
+		long user_item_seq = MainDataManager.instance.selected_src_item_seq;
 		if(SelectedList.Count == 0){
-			UserItem ui = MainDataManager.getInstance().getUserItem(user_item_seq);
+			UserItem ui = MainDataManager.instance.getUserItem(user_item_seq);
 			cbUpgradeCost(ui);
 		}else{
-			MainDataManager.getInstance().getUpgradeCostItem(user_item_seq, SelectedList, cbUpgradeCost);
+			MainDataManager.instance.getUpgradeCostItem(user_item_seq, SelectedList, cbUpgradeCost);
 		}
 	}
 
@@ -90,11 +90,11 @@ public class SrcEquipListController : MonoBehaviour {
 			MainViewController.ToastAlert(_Global.ment("성장 재료 아이템을 선택해주세요."));
 			return;
 		}
-		if(upgraded_user_item.UPGRADE_COST > MainDataManager.getInstance().player_info.GOLD){
+		if(upgraded_user_item.UPGRADE_COST > MainDataManager.instance.player_info.GOLD){
 			MainViewController.ToastAlert(_Global.ment("골드가 부족합니다."));
 			return;
 		}
-		long user_item_seq = MainDataManager.getInstance().selected_src_item_seq;
-		MainDataManager.getInstance().updateUserItem(user_item_seq, SelectedList);
+		long user_item_seq = MainDataManager.instance.selected_src_item_seq;
+		MainDataManager.instance.updateUserItem(user_item_seq, SelectedList);
 	}
 }

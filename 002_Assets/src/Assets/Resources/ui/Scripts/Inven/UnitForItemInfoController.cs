@@ -25,8 +25,8 @@ public class UnitForItemInfoController : MonoBehaviour {
 	void setUnit(UnitInfo unit){
 		this.unit = unit;
 		
-		MainDataManager.getInstance().reloadUnit(unit.UNIT_SEQ);
-		this.unit = MainDataManager.getInstance().getUnitInfoFromUnitSeq(unit.UNIT_SEQ);
+		MainDataManager.instance.reloadUnit(unit.UNIT_SEQ);
+		this.unit = MainDataManager.instance.getUnitInfoFromUnitSeq(unit.UNIT_SEQ);
 		
 		HeroIconSprite.spriteName = unit.SPRITE_NAME;
 		

@@ -34,7 +34,7 @@ public class ItemInfoPopupController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		MainDataManager.getInstance().AddEvent(DATA_EVENT_TYPE.USER_INFO, gameObject, new MainDataManager.OnEvent(itemUpdate));					
+		MainDataManager.instance.AddEvent(DATA_EVENT_TYPE.USER_INFO, gameObject, new MainDataManager.OnEvent(itemUpdate));					
 	}
 
 	void OnDisable () {
@@ -64,7 +64,7 @@ public class ItemInfoPopupController : MonoBehaviour {
 		this.rankSlider.sliderValue = productItem.RANK/7.0f;
 		this.itemImageSprite.spriteName = this.fillZero(productItem.ICON);
 		if(itemLeagueSprite != null){
-			this.itemLeagueSprite.spriteName = MainDataManager.getInstance().getLeagueInfo(productItem.REQUIRE_LEAGUE_IDX).LEAGUE_IMG;
+			this.itemLeagueSprite.spriteName = MainDataManager.instance.getLeagueInfo(productItem.REQUIRE_LEAGUE_IDX).LEAGUE_IMG;
 		}
 		this.setStat(this.staminaLabel, this.staminaSprite, productItem.STAMINA);
 		this.setStat(this.strengthLabel, this.strengthSprite, productItem.STRENGTH);
@@ -112,7 +112,7 @@ public class ItemInfoPopupController : MonoBehaviour {
 		Debug.Log("ITEM POPUP : setItemInfo UserItem");
 		showType = "USER_ITEM";
 		this.userItem = userItem;
-		MainDataManager.getInstance().setUserItem(userItem.USER_ITEM_SEQ);
+		MainDataManager.instance.setUserItem(userItem.USER_ITEM_SEQ);
 		this.itemNameLabel.text = this.userItem.NAME;
 		this.itemLevelLabel.text = userItem.LEVEL+string.Empty;
 		if(itemExpLabel != null){
@@ -139,7 +139,7 @@ public class ItemInfoPopupController : MonoBehaviour {
 		Debug.Log("ITEM POPUP : setVisitUserItem");
 		showType = "V_USER_ITEM";
 		
-		UserItem userItem = MainDataManager.getInstance().getVisitUserItem();
+		UserItem userItem = MainDataManager.instance.getVisitUserItem();
 		
 		this.itemNameLabel.text = userItem.NAME;
 		this.itemLevelLabel.text = userItem.LEVEL+string.Empty;
@@ -198,8 +198,8 @@ public class ItemInfoPopupController : MonoBehaviour {
 	/// 아이템 구매
 	/// </summary>
 	public void buyItem() {
-		MainQuestInfo userInfo = MainDataManager.getInstance().getQuestMainMenuInfo();
-		int itemCount = MainDataManager.getInstance().getUserItemCount();
+		MainQuestInfo userInfo = MainDataManager.instance.getQuestMainMenuInfo();
+		int itemCount = MainDataManager.instance.getUserItemCount();
 		if(itemCount >= userInfo.ITEM_COUNT){
 			GameObject.Find("00_Common").GetComponent<MainViewController>().showNoItemInvenPopup();
 			return;
@@ -239,7 +239,7 @@ public class ItemInfoPopupController : MonoBehaviour {
 	}
 
 	public void _buyItem(){
-		MainDataManager.getInstance().buyItem(this.productItem.PRODUCT_ITEM_SEQ, _buyItem);
+		MainDataManager.instance.buyItem(this.productItem.PRODUCT_ITEM_SEQ, _buyItem);
 	}
 
 	public void _buyItem(BuyItemResult result) {					
@@ -265,12 +265,12 @@ public class ItemInfoPopupController : MonoBehaviour {
 	/// 장비 가방 업그래이드 레이어를 보여줌
 	/// </summary>
 	public void setInventoryUpgradeLayer(){
-		MainDataManager.getInstance().setSelectedBagItemInfo(this.userItem);
+		MainDataManager.instance.setSelectedBagItemInfo(this.userItem);
 		GameObject.Find("00_Common").GetComponent<MenuController>().setInventoryUpgradeLayer();
 	}
 	
 	public void sellItem() {
-		MainDataManager.getInstance().confirmSellUserItem(userItem.USER_ITEM_SEQ, _sellItem);
+		MainDataManager.instance.confirmSellUserItem(userItem.USER_ITEM_SEQ, _sellItem);
 	}
 
 	public void _sellItem(SellUserItemResult br){
@@ -290,8 +290,8 @@ public class ItemInfoPopupController : MonoBehaviour {
 	public void itemUpdate() {
 		if (this.userItem != null) {
 			if(this.showType == "USER_ITEM"){
-				long userItemSeq = MainDataManager.getInstance().getUserItemSeq();
-				UserItem uint1 = MainDataManager.getInstance().getUserItem(userItemSeq);
+				long userItemSeq = MainDataManager.instance.getUserItemSeq();
+				UserItem uint1 = MainDataManager.instance.getUserItem(userItemSeq);
 				setItemInfo(uint1);
 			}
 		}

@@ -15,34 +15,34 @@ public class ItemInventoryExtendController : MonoBehaviour {
 	public UILabel bagCountLabel;
 
 	void Start(){
-		this.descLabel.text = MultiLang.getInstance().get("장비 가방 __CNT__칸을 확장하시겠습니까?").Replace("__CNT__", MainDataManager.getInstance().configInfo.itemBagExtendCount.ToString());
-		this.extendLabel.text = "x" + MainDataManager.getInstance().configInfo.itemBagExtendCount;
+		this.descLabel.text = MultiLang.getInstance().get("장비 가방 __CNT__칸을 확장하시겠습니까?").Replace("__CNT__", MainDataManager.instance.configInfo.itemBagExtendCount.ToString());
+		this.extendLabel.text = "x" + MainDataManager.instance.configInfo.itemBagExtendCount;
 	}
 
 	void OnEnable () {
-		MainQuestInfo userInfo = MainDataManager.getInstance().getQuestMainMenuInfo();
+		MainQuestInfo userInfo = MainDataManager.instance.getQuestMainMenuInfo();
 		int costValue = userInfo.ITEM_BAG_EXTEND_COST;
 		this.costLabel.text = string.Format("{0:n0}", costValue);
-		this.bagCountLabel.text = MultiLang.getInstance().get("(현재 _COUNT_/최대 _COUNTMAX_)").Replace("_COUNT_", userInfo.ITEM_COUNT.ToString()).Replace("_COUNTMAX_", MainDataManager.getInstance().configInfo.itemBagMaxCount.ToString()); 
+		this.bagCountLabel.text = MultiLang.getInstance().get("(현재 _COUNT_/최대 _COUNTMAX_)").Replace("_COUNT_", userInfo.ITEM_COUNT.ToString()).Replace("_COUNTMAX_", MainDataManager.instance.configInfo.itemBagMaxCount.ToString()); 
 	}
 
 	public void extendItemInventory(){
 
-		MainQuestInfo userInfo = MainDataManager.getInstance().getQuestMainMenuInfo();
+		MainQuestInfo userInfo = MainDataManager.instance.getQuestMainMenuInfo();
 		int costValue = userInfo.ITEM_BAG_EXTEND_COST;
 		
 		if(!Cost.hasItem(ITEM_CODE.GEM, costValue)){			
 			MainViewController.ToastAlert(MultiLang.getInstance().get(Cost.getMsg(ITEM_CODE.GEM)));
 		}else {
-			MainDataManager.getInstance().buyItemBag(_extendItemInventory);
+			MainDataManager.instance.buyItemBag(_extendItemInventory);
 		}
 	}
 
 	private void _extendItemInventory(BuyItemResult rest){
-		MainQuestInfo userInfo = MainDataManager.getInstance().getQuestMainMenuInfo();
+		MainQuestInfo userInfo = MainDataManager.instance.getQuestMainMenuInfo();
 		
 		userInfo.ITEM_BAG_EXTEND_COST = safeInt(rest.RESULT_CODE);
-		MainViewController.ToastAlert(MultiLang.getInstance().get("장비 가방을 _EXTEND_CNT_칸 확장하였습니다.").Replace("_EXTEND_CNT_",MainDataManager.getInstance().configInfo.itemBagExtendCount.ToString()));
+		MainViewController.ToastAlert(MultiLang.getInstance().get("장비 가방을 _EXTEND_CNT_칸 확장하였습니다.").Replace("_EXTEND_CNT_",MainDataManager.instance.configInfo.itemBagExtendCount.ToString()));
 		this._closePop();
 	}
 

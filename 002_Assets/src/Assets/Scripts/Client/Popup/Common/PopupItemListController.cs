@@ -41,15 +41,15 @@ public class ItemListController : MonoBehaviour {
 	}	
 
 	void Start () {
-		MainDataManager.getInstance().AddEvent(DATA_EVENT_TYPE.USER_INFO, gameObject, new MainDataManager.OnEvent(setItemList));
-		MainDataManager.getInstance().AddEvent(DATA_EVENT_TYPE.PARTY_INFO, gameObject, new MainDataManager.OnEvent(setItemCount));	
+		MainDataManager.instance.AddEvent(DATA_EVENT_TYPE.USER_INFO, gameObject, new MainDataManager.OnEvent(setItemList));
+		MainDataManager.instance.AddEvent(DATA_EVENT_TYPE.PARTY_INFO, gameObject, new MainDataManager.OnEvent(setItemCount));	
 	}
 	
 	private void setItemList(){
 
 		if(is_show){
 
-			userItemList = MainDataManager.getInstance().getUserItemList();
+			userItemList = MainDataManager.instance.getUserItemList();
 			this.gameObject.SetActive(userItemList.Count > 0);		
 			this.setItemCount();
 			
@@ -60,7 +60,7 @@ public class ItemListController : MonoBehaviour {
 	}
 
 	public void setItemCount(){
-		MainQuestInfo userInfo = MainDataManager.getInstance().getQuestMainMenuInfo();
+		MainQuestInfo userInfo = MainDataManager.instance.getQuestMainMenuInfo();
 		int itemBagMaxCount = userInfo.ITEM_COUNT;
 		int itemCount = userItemList.Count;
 		this.itemCountLabel.text = itemCount+"/"+itemBagMaxCount;
@@ -171,7 +171,7 @@ public class ItemListController : MonoBehaviour {
 		UserItem item = itemSlotCtrl.getUserItem();
 		if(item.OWNER_UNIT_SEQ > 0){
 			//장착중인 아이템이면
-			UnitInfo unitInfo = MainDataManager.getInstance().getUserInfo(item.OWNER_UNIT_SEQ);
+			UnitInfo unitInfo = MainDataManager.instance.getUserInfo(item.OWNER_UNIT_SEQ);
 			if(unitInfo != null){
 				itemSlotCtrl.gameObject.SetActive(false);
 				return false;
@@ -294,7 +294,7 @@ public class ItemListController : MonoBehaviour {
 	/// 아이템 강화.(index , 강화하기 버튼 클릭)
 	/// </summary>
 	public void upgradeItem(UserItem userItem) {
-		MainDataManager.getInstance().setSelectedBagItemInfo(userItem);
+		MainDataManager.instance.setSelectedBagItemInfo(userItem);
 		menuController.setInventoryUpgradeLayer();
 	}
 
@@ -307,7 +307,7 @@ public class ItemListController : MonoBehaviour {
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MultiLang.getInstance().get("아이템을 선택하세요."));
 			return;
 		} else {
-			MainDataManager.getInstance().setSelectedBagItemInfo(userItem);					
+			MainDataManager.instance.setSelectedBagItemInfo(userItem);					
 			menuController.setInventoryUpgradeLayer();
 		}
 	}
@@ -316,7 +316,7 @@ public class ItemListController : MonoBehaviour {
 	/// 판매하기 버튼 index
 	/// </summary>
 	public void sellItem(UserItem userItem) {
-		MainDataManager.getInstance().confirmSellUserItem(userItem.USER_ITEM_SEQ, _sellItem);
+		MainDataManager.instance.confirmSellUserItem(userItem.USER_ITEM_SEQ, _sellItem);
 	}
 
 	public void sellItem() {

@@ -20,7 +20,7 @@ public class SkillInfoController : MonoBehaviour
 
     void OnEnable()
     {
-        List<UnitInfo> unitList = MainDataManager.GetInstance().GetUnitList();
+        List<UnitInfo> unitList = MainDataManager.instance.GetUnitList();
         setUnitActiveSkillInfo(unitList[0]);
     }
 

@@ -29,7 +29,7 @@ public class MainUnitListController : UnitListController
 	// Use this for initialization
 	void Start ()
 	{
-		unitDataMgr = MainDataManager.getInstance ();
+		unitDataMgr = MainDataManager.instance;
 		
 		unitDataMgr.addListener (Define.MainMessage.UNIT_LIST_UPDATED, gameObject, unitListUpdated);
 		drawSlot ();

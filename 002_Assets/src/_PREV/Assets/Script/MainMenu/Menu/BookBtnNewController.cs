@@ -20,7 +20,7 @@ public class BookBtnNewController : MonoBehaviour
     private void _checkNew()
     {
         started = true;
-        NewIconLayer.SetActive((MainDataManager.gfg().gko().Count > 0) ||(MainDataManager.gfg().glr().Count >0));
+        NewIconLayer.SetActive((MainDataManager.GetBattleManager().gko().Count > 0) ||(MainDataManager.GetBattleManager().glr().Count >0));
     }
 
     void clearNew()

@@ -27,10 +27,10 @@ public class BuddyBtnNewController : MonoBehaviour
         {
             started = true;
             lastCheck = DateTime.Now;
-            MainDataManager.gfi().B(new A.MV.QU(setNewFriendStatus));
+            MainDataManager.GetFriendManager().B(new A.MV.QU(setNewFriendStatus));
         }
         else
-            setNewFriendStatus(MainDataManager.gfi().gel("ANY"));
+            setNewFriendStatus(MainDataManager.GetFriendManager().gel("ANY"));
     }
 
     private void setNewFriendStatus(bool result)

@@ -12,7 +12,7 @@ public class BuddyInviterBtnNewController : MonoBehaviour
 
     private void _checkNew()
     {
-        NewIconLayer.SetActive(MainDataManager.gfi().gel("INVITER"));
+        NewIconLayer.SetActive(MainDataManager.GetFriendManager().gel("INVITER"));
     }
 
     void clearNew()

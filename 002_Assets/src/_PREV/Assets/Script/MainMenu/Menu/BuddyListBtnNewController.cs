@@ -12,7 +12,7 @@ public class BuddyListBtnNewController : MonoBehaviour
 
     public void checkNew()
     {
-        NewIconLayer.SetActive(MainDataManager.gfi().gel("INGAME"));
+        NewIconLayer.SetActive(MainDataManager.GetFriendManager().gel("INGAME"));
     }
 
     void clearNew()

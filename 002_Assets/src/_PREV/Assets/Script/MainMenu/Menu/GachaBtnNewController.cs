@@ -22,7 +22,7 @@ public class GachaBtnNewController : MonoBehaviour
         if (NewIconLayer == null)
             return;
 
-        List<SummonProductInfo> gachas = MainDataManager.gff().gmr();
+        List<SummonProductInfo> gachas = MainDataManager.GetEquipCharManager().gmr();
 
         foreach (SummonProductInfo gp in gachas)
         {

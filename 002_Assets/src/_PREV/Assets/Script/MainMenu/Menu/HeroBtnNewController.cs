@@ -6,7 +6,7 @@ public class HeroBtnNewController : MonoBehaviour
 
     void Start()
     {
-        MainDataManager.gfg().B(A.TBB.HZ.C, gameObject, new A.TBB.IZ(checkNew));
+        MainDataManager.GetBattleManager().B(A.TBB.HZ.C, gameObject, new A.TBB.IZ(checkNew));
     }
 
     void OnEnable()
@@ -16,6 +16,6 @@ public class HeroBtnNewController : MonoBehaviour
 
     private void checkNew()
     {
-        CountLabel.text = MainDataManager.gfg().glq().ToString();
+        CountLabel.text = MainDataManager.GetBattleManager().glq().ToString();
     }
 }

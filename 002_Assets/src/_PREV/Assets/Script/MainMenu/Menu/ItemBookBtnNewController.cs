@@ -12,7 +12,7 @@ public class ItemBookBtnNewController : MonoBehaviour
 
     private void _checkNew()
     {
-        NewIconLayer.SetActive(MainDataManager.gfg().glr().Count>0);
+        NewIconLayer.SetActive(MainDataManager.GetBattleManager().glr().Count>0);
     }
 
     void clearNew()

@@ -8,8 +8,8 @@ public class ItemBtnNewController : MonoBehaviour
 	// Use this for initialization
 	void Start () 
     {
-        MainDataManager.gfg().B(A.TBB.HZ.H, gameObject, new A.TBB.IZ(_checkNew));
-        MainDataManager.gfg().B(A.TBB.HZ.N, gameObject, new A.TBB.IZ(_checkNew));
+        MainDataManager.GetBattleManager().B(A.TBB.HZ.H, gameObject, new A.TBB.IZ(_checkNew));
+        MainDataManager.GetBattleManager().B(A.TBB.HZ.N, gameObject, new A.TBB.IZ(_checkNew));
 	}
 
     void OnEnable()

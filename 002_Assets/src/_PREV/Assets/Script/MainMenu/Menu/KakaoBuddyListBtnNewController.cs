@@ -13,8 +13,8 @@ public class KakaoBuddyListBtnNewController : MonoBehaviour
 
     public void checkNew()
     {
-        TO.B("NEW IEMS : " + MainDataManager.gfi().gel("KAKAO"));
-        NewIconLayer.SetActive(MainDataManager.gfi().gel("KAKAO"));
+        TO.B("NEW IEMS : " + MainDataManager.GetFriendManager().gel("KAKAO"));
+        NewIconLayer.SetActive(MainDataManager.GetFriendManager().gel("KAKAO"));
     }
 
     void clearNew()

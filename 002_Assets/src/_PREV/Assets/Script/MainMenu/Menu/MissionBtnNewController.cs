@@ -12,13 +12,13 @@ public class MissionBtnNewController : MonoBehaviour {
 
     void Start()
     {
-        MainDataManager.gff().B(A.MEB.WBB.M, gameObject, new A.MEB.YBB(checkNew));
+        MainDataManager.GetEquipCharManager().B(A.MEB.WBB.M, gameObject, new A.MEB.YBB(checkNew));
     }
 
     public void checkNew()
     {
         bool isNew = false;
-        foreach (UserAchievement t in MainDataManager.gff().gnp("ACHIEVEMENT"))
+        foreach (UserAchievement t in MainDataManager.GetEquipCharManager().gnp("ACHIEVEMENT"))
         {
             if (t.STATUS == "REWARD_DONE")
             {
@@ -28,7 +28,7 @@ public class MissionBtnNewController : MonoBehaviour {
 
         if (!isNew)
         {
-            foreach (UserAchievement t in MainDataManager.gff().gnp("DAILY_MISSION"))
+            foreach (UserAchievement t in MainDataManager.GetEquipCharManager().gnp("DAILY_MISSION"))
             {
                 if (t.STATUS == "REWARD_DONE")
                 {

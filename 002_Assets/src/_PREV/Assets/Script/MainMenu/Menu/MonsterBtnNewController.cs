@@ -6,7 +6,7 @@ public class MonsterBtnNewController : MonoBehaviour
 
     void Start()
     {
-        MainDataManager.gfg().B(A.TBB.HZ.C, gameObject, new A.TBB.IZ(checkNew));
+        MainDataManager.GetBattleManager().B(A.TBB.HZ.C, gameObject, new A.TBB.IZ(checkNew));
     }
 
     void OnEnable()
@@ -16,6 +16,6 @@ public class MonsterBtnNewController : MonoBehaviour
 
     private void checkNew()
     {
-        CountLabel.text = (MainDataManager.gfg().gmf() + MainDataManager.gfg().gmi()).ToString();
+        CountLabel.text = (MainDataManager.GetBattleManager().gmf() + MainDataManager.GetBattleManager().gmi()).ToString();
     }
 }

@@ -13,7 +13,7 @@ public class UserItemBtnNewController : MonoBehaviour
 
     void Start()
     {
-        MainDataManager.gfg().B(A.TBB.HZ.H, gameObject, new A.TBB.IZ(_checkNew));
+        MainDataManager.GetBattleManager().B(A.TBB.HZ.H, gameObject, new A.TBB.IZ(_checkNew));
     }
 
     IEnumerator checkNew()

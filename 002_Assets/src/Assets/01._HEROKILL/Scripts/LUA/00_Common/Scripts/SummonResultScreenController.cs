@@ -85,7 +85,7 @@ public class SummonResultScreenController : MonoBehaviour
     private void setHeroInfo()
     {
         this.HeroLayer.SetActive(true);
-        KNB heroInfo = MainDataManager.gfn().ghw(this.summon.REWARD_VALUE);
+        KNB heroInfo = MainDataManager.GetStageManager().ghw(this.summon.REWARD_VALUE);
         KR.B(this.HeroJobIconSprite, heroInfo.get_B());
         this.HeroJobLabel.text = heroInfo.get_B();
         this.HeroNameLabel.text = heroInfo.HERO_NAME;
@@ -104,14 +104,14 @@ public class SummonResultScreenController : MonoBehaviour
         }
         this.HeroJobTable.repositionNow = true;
         this.HeroRankSlider.sliderValue = (float)this.summon.REWARD_RANK / 7f;
-        UnitInfo unitInfo = MainDataManager.gfn().ggz(this.summon.REWARD_VALUE);
+        UnitInfo unitInfo = MainDataManager.GetStageManager().ggz(this.summon.REWARD_VALUE);
         HL unitView = SR.B(unitInfo, this.UnitLayer, true);
     }
 
     private void setItemInfo()
     {
         this.ItemLayer.SetActive(true);
-        Item itemInfoByKey = MainDataManager.gfn().ghb(this.summon.REWARD_VALUE);
+        Item itemInfoByKey = MainDataManager.GetStageManager().ghb(this.summon.REWARD_VALUE);
         this.EquipIconSprite.spriteName = itemInfoByKey.get_B();
         this.EquipRankSlider.sliderValue = (float)itemInfoByKey.RANK / 7f;
         this.EquipNameLabel.text = itemInfoByKey.NAME;
@@ -126,7 +126,7 @@ public class SummonResultScreenController : MonoBehaviour
     private void setAccessoryInfo()
     {
         this.ItemLayer.SetActive(true);
-        BMB accessoryInfo = MainDataManager.gfn().ghg(this.summon.REWARD_VALUE);
+        BMB accessoryInfo = MainDataManager.GetStageManager().ghg(this.summon.REWARD_VALUE);
         this.EquipIconSprite.spriteName = accessoryInfo.get_D();
         this.EquipRankSlider.sliderValue = (float)accessoryInfo.GRADE / 7f;
         this.EquipNameLabel.text = accessoryInfo.NAME;
@@ -139,7 +139,7 @@ public class SummonResultScreenController : MonoBehaviour
     private void setEssenceInfo()
     {
         this.ItemLayer.SetActive(true);
-        VMB essenceInfo = MainDataManager.gfn().ghi(this.summon.REWARD_VALUE);
+        VMB essenceInfo = MainDataManager.GetStageManager().ghi(this.summon.REWARD_VALUE);
         this.EquipIconSprite.spriteName = essenceInfo.get_B();
         this.EquipRankSlider.sliderValue = (float)essenceInfo.RANK / 7f;
         this.EquipNameLabel.text = essenceInfo.NAME;

@@ -18,7 +18,7 @@ public class TutorialBattleStartController : MonoBehaviour
     private void Start()
     {
         GameObject.Find("TutorialManager").SendMessage("setNextTutorial", this.nextTutoLayer);
-        this.stageInfo = MainDataManager.gfh().git(TutorialBattleStartController.TUTORIAL_STAGE_IDX);
+        this.stageInfo = MainDataManager.GetQuestManager().git(TutorialBattleStartController.TUTORIAL_STAGE_IDX);
     }
 
     private void Update()
@@ -34,22 +34,22 @@ public class TutorialBattleStartController : MonoBehaviour
     {
         PlayerPrefsUtil.SetInt("BATTLE_STAGE", this.stageInfo.STAGE, false);
         PlayerPrefsUtil.SetInt("BATTLE_THEME", this.stageInfo.THEME, false);
-        MainDataManager.gfj().B(EU.BattleType.tutorial);
-        MainDataManager.gfj().B(null, true);
-        MainDataManager.gfj().B(null);
-        MainDataManager.gfj().C(this.stageInfo.THEME, this.stageInfo.STAGE, new Action(this.__startBattle));
+        MainDataManager.GetLeagueManager().B(EU.BattleType.tutorial);
+        MainDataManager.GetLeagueManager().B(null, true);
+        MainDataManager.GetLeagueManager().B(null);
+        MainDataManager.GetLeagueManager().C(this.stageInfo.THEME, this.stageInfo.STAGE, new Action(this.__startBattle));
     }
 
     private void __startBattle()
     {
-        MainDataManager.gfh().D(this.stageInfo.THEME, this.stageInfo.STAGE, new QY.TX(this._startBattle));
+        MainDataManager.GetQuestManager().D(this.stageInfo.THEME, this.stageInfo.STAGE, new QY.TX(this._startBattle));
     }
 
     private void _startBattle(VLB result)
     {
         if (result.RESULT)
         {
-            MainDataManager.gfj().G(result.RESULT_CODE);
+            MainDataManager.GetLeagueManager().G(result.RESULT_CODE);
             GameObject.Find("SceneManager").SendMessage("ChangeScene");
             GameExtensions.InvokeDelayed(this, delegate
 			{

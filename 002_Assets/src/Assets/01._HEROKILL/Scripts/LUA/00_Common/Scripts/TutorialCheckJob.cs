@@ -33,7 +33,7 @@ public class TutorialCheckJob : MonoBehaviour
 
     private void checkJob()
     {
-        UnitInfo unitInfo = MainDataManager.gfg().gla(this.hero_idx);
+        UnitInfo unitInfo = MainDataManager.GetBattleManager().gla(this.hero_idx);
         if (unitInfo.JOB_IDX == this.job_idx)
         {
             GameObject.Find("TutorialManager").SendMessage("setNextTutorial", this.hasJobNextTutoLayer);

@@ -30,7 +30,7 @@ public class TutorialCheckResourceController : MonoBehaviour
 
     private void doCheck()
     {
-        UserInfo resources = MainDataManager.gff().gmp();
+        UserInfo resources = MainDataManager.GetEquipCharManager().gmp();
         bool flag = false;
         if (this.check == TutorialCheckResourceController.CheckType.GOLD)
         {

@@ -33,7 +33,7 @@ public class TutorialCheckTeamSetting : MonoBehaviour
 
     private void checkTeamSetting()
     {
-        List<UnitInfo> teamData = MainDataManager.gfg().gmd();
+        List<UnitInfo> teamData = MainDataManager.GetBattleManager().gmd();
         bool flag = false;
         foreach (UnitInfo unit in teamData)
         {

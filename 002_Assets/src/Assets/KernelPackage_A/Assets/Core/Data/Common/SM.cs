@@ -271,7 +271,7 @@ namespace A
 				{
 					continue;
 				}
-				this.ApplySkill(passiveSkill, KYB.C(passive.skillLevel), MainDataManager.gfm().C(KYB.C(passive.skillIndex)).SUBTITLE);
+				this.ApplySkill(passiveSkill, KYB.C(passive.skillLevel), MainDataManager.GetCharManager().C(KYB.C(passive.skillIndex)).SUBTITLE);
 			}
 			foreach (WK accessory in this.acu.accessories)
 			{

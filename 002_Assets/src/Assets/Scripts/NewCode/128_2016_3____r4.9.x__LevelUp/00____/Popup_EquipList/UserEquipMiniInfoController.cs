@@ -53,7 +53,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 	public void setUserItem(UserItem item, bool equip_first = true)
 	{
 		this.user_item = item;
-		UnitInfo unitInfo = MainDataManager.gfg().glv(item.OWNER_UNIT_SEQ);
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().glv(item.OWNER_UNIT_SEQ);
 		if (unitInfo != null && unitInfo.UNIT_SEQ > 0L)
 		{
 			this.HeroLayer.SetActive(true);
@@ -163,7 +163,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 	public void setUserAccessory(UserAccessory acc, bool equip_first = true)
 	{
 		this.user_acc = acc;
-		UnitInfo unitInfo = MainDataManager.gfg().glv(acc.OWNER_UNIT_SEQ);
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().glv(acc.OWNER_UNIT_SEQ);
 		if (unitInfo != null && unitInfo.UNIT_SEQ > 0L)
 		{
 			this.HeroLayer.SetActive(true);
@@ -308,10 +308,10 @@ public class UserEquipMiniInfoController : MonoBehaviour
 
 	public void equipToUnit()
 	{
-		long num = MainDataManager.gfg().gll();
+		long num = MainDataManager.GetBattleManager().gll();
 		if (this.user_item != null)
 		{
-			MainDataManager.gfg().B(this.user_item.USER_ITEM_SEQ, num, this.user_item.SLOT, delegate(VLB ret)
+			MainDataManager.GetBattleManager().B(this.user_item.USER_ITEM_SEQ, num, this.user_item.SLOT, delegate(VLB ret)
 			{
 				RR.B("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
 				RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
@@ -319,7 +319,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 		}
 		if (this.user_acc != null)
 		{
-			MainDataManager.gfg().C(this.user_acc.USER_ACCESSORY_SEQ, num, 5, delegate(VLB ret)
+			MainDataManager.GetBattleManager().C(this.user_acc.USER_ACCESSORY_SEQ, num, 5, delegate(VLB ret)
 			{
 				RR.B("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
 				RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");

@@ -46,7 +46,7 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 		this.EquipLevelLabel.text = "LV " + user_item.LEVEL;
 		this.EquipExpPercLabel.text = user_item.ITEM_EXP_PERC + "%";
 		this.EquipExpSlider.sliderValue = (float)user_item.ITEM_EXP_PERC / 100f;
-		UnitInfo unitInfo = MainDataManager.gfg().glv(user_item.OWNER_UNIT_SEQ);
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().glv(user_item.OWNER_UNIT_SEQ);
 		if (unitInfo != null && unitInfo.UNIT_SEQ > 0L)
 		{
 			this.OwnHeroLayer.SetActive(true);
@@ -145,7 +145,7 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 		this.EquipLevelLabel.text = "LV " + this.user_acc.LEVEL;
 		this.EquipExpPercLabel.text = string.Empty;
 		this.EquipExpSlider.sliderValue = 0f;
-		UnitInfo unitInfo = MainDataManager.gfg().glv(this.user_acc.OWNER_UNIT_SEQ);
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().glv(this.user_acc.OWNER_UNIT_SEQ);
 		if (unitInfo != null && unitInfo.UNIT_SEQ > 0L)
 		{
 			this.OwnHeroLayer.SetActive(true);
@@ -162,7 +162,7 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 	{
 		this.clearOptions(this.ItemOptionGrid);
 		GameObject gameObject = UnityEngine.Object.Instantiate(this.AccOptionPrefab) as GameObject;
-		gameObject.transform.FindChild("Label").GetComponent<UILabel>().text = MainDataManager.gfn().B(this.user_acc.ACCESSORY_IDX, this.user_acc.LEVEL);
+		gameObject.transform.FindChild("Label").GetComponent<UILabel>().text = MainDataManager.GetStageManager().B(this.user_acc.ACCESSORY_IDX, this.user_acc.LEVEL);
 		gameObject.transform.parent = this.ItemOptionGrid.transform;
 		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 		gameObject.transform.localPosition = new Vector3(0f, 0f - (float)this.idx * this.ItemOptionGrid.cellHeight, -10f);
@@ -172,10 +172,10 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 
 	public void AddEquip()
 	{
-		long num = MainDataManager.gfg().gll();
+		long num = MainDataManager.GetBattleManager().gll();
 		if (this.user_item != null)
 		{
-			MainDataManager.gfg().B(this.user_item.USER_ITEM_SEQ, num, this.user_item.SLOT, delegate(VLB ret)
+			MainDataManager.GetBattleManager().B(this.user_item.USER_ITEM_SEQ, num, this.user_item.SLOT, delegate(VLB ret)
 			{
 				RR.B("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnitWithEquip", this.user_item.SLOT);
 				RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
@@ -185,7 +185,7 @@ public class UnitTargetEquipInfoController : MonoBehaviour
 		}
 		if (this.user_acc != null)
 		{
-			MainDataManager.gfg().C(this.user_acc.USER_ACCESSORY_SEQ, num, 5, delegate(VLB ret)
+			MainDataManager.GetBattleManager().C(this.user_acc.USER_ACCESSORY_SEQ, num, 5, delegate(VLB ret)
 			{
 				RR.B("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnitWithEquip", 5);
 				RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");

@@ -16,18 +16,18 @@ public class MyGuildController : MonoBehaviour {
 	}
 
 	private void LoadGuildInfo() {
-		MainDataManager.Instance.getMyGuild (this.cbLoadGuildInfo);
+		MainDataManager.instance.getMyGuild (this.cbLoadGuildInfo);
 	}
 	
 	private void cbLoadGuildInfo(DataGuild guildInfo) {
 		if (guildInfo.GUILD_SEQ == 0) {
 			// 길드 없음
-			MainDataManager.Instance.setMyGuild(null);
+			MainDataManager.instance.setMyGuild(null);
 			showNoGuild();
 		}
 		else {
 			// 길드 있음
-			MainDataManager.Instance.setMyGuild(guildInfo);
+			MainDataManager.instance.setMyGuild(guildInfo);
 			showGuildInfo();
 		}
 	}

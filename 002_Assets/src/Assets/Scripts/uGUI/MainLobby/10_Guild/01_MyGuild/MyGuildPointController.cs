@@ -27,8 +27,8 @@ public class MyGuildPointController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GoldDonationCostLabel.text = string.Format("{0:#,0}",MainDataManager.Instance.getFixedDataTable().guildDonateGold);
-		GemDonationCostLabel.text = MainDataManager.Instance.getFixedDataTable().guildDonateGem.ToString();
+		GoldDonationCostLabel.text = string.Format("{0:#,0}",MainDataManager.instance.getFixedDataTable().guildDonateGold);
+		GemDonationCostLabel.text = MainDataManager.instance.getFixedDataTable().guildDonateGem.ToString();
 	}
 
 	void OnEnable() {
@@ -36,12 +36,12 @@ public class MyGuildPointController : MonoBehaviour {
 	}
 
 	private void loadGuildPoint() {
-		MainDataManager.Instance.getMyGuildUserInfo (this.setGuildUserInfo);
+		MainDataManager.instance.getMyGuildUserInfo (this.setGuildUserInfo);
 	}
 	
 	private void setGuildUserInfo(DataMemberGuild guildUserInfo) {
 		this.guildUserInfo = guildUserInfo;
-		DataTableUser userInfo = MainDataManager.Instance.getUserTableInfo();
+		DataTableUser userInfo = MainDataManager.instance.getUserTableInfo();
 		
 		this.UserNameLabel.text = userInfo.USER_NAME;
 		
@@ -97,15 +97,15 @@ public class MyGuildPointController : MonoBehaviour {
 			return;
 		}
 		
-		DataUserAsset userAsset = MainDataManager.Instance.getUserAssetInfo ();
+		DataUserAsset userAsset = MainDataManager.instance.getUserAssetInfo ();
 
-		if (userAsset.GEM < MainDataManager.Instance.getFixedDataTable().guildDonateGem) {
+		if (userAsset.GEM < MainDataManager.instance.getFixedDataTable().guildDonateGem) {
 			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("기부하기 위한 보석이 부족합니다."));
 			return;
 		}
 		
-		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("보석 _GEM_개를 기부하시겠습니까?").Replace("_GEM_", MainDataManager.Instance.getFixedDataTable().guildDonateGem.ToString()), delegate() {
-			MainDataManager.Instance.memberGuildDonate (this.cbDonate);
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("보석 _GEM_개를 기부하시겠습니까?").Replace("_GEM_", MainDataManager.instance.getFixedDataTable().guildDonateGem.ToString()), delegate() {
+			MainDataManager.instance.memberGuildDonate (this.cbDonate);
 		});
 	}
 
@@ -120,20 +120,20 @@ public class MyGuildPointController : MonoBehaviour {
 			return;
 		}
 		
-		DataUserAsset userAsset = MainDataManager.Instance.getUserAssetInfo ();
+		DataUserAsset userAsset = MainDataManager.instance.getUserAssetInfo ();
 		
-		if (userAsset.GOLD < MainDataManager.Instance.getFixedDataTable().guildDonateGold) {
+		if (userAsset.GOLD < MainDataManager.instance.getFixedDataTable().guildDonateGold) {
 			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("기부하기 위한 골드가 부족합니다."));
 			return;
 		}
 		
-		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("_GOLD_골드를 기부하시겠습니까?").Replace("_GOLD_", string.Format("{0:#,0}",MainDataManager.Instance.getFixedDataTable().guildDonateGold)), delegate() {
-			MainDataManager.Instance.memberGuildDonateByGold (this.cbDonate);
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("_GOLD_골드를 기부하시겠습니까?").Replace("_GOLD_", string.Format("{0:#,0}",MainDataManager.instance.getFixedDataTable().guildDonateGold)), delegate() {
+			MainDataManager.instance.memberGuildDonateByGold (this.cbDonate);
 		});
 	}
 	
 	private void cbDonate(RetMsg ret) {
-		MainDataManager.Instance.getUserAsset ();
+		MainDataManager.instance.getUserAsset ();
 		
 		loadGuildPoint ();
 		this.gameObject.SendMessage ("loadGuildInfo");
@@ -144,7 +144,7 @@ public class MyGuildPointController : MonoBehaviour {
 	}
 
 	private void cancelApply() {
-		MainDataManager.Instance.memberGuildCancel (this._cancelApply);
+		MainDataManager.instance.memberGuildCancel (this._cancelApply);
 	}
 	
 	private void _cancelApply(RetMsg ret) {
@@ -159,7 +159,7 @@ public class MyGuildPointController : MonoBehaviour {
 
 	private void quitMember() {
 		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("길드에서 탈퇴하시겠습니까?"), delegate() {
-			MainDataManager.Instance.memberGuildQuit (this._quitMember);
+			MainDataManager.instance.memberGuildQuit (this._quitMember);
 		});
 	}
 	
@@ -180,7 +180,7 @@ public class MyGuildPointController : MonoBehaviour {
 
 	private void deleteGuild() {
 		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("현재 길드를 삭제 하시겠습니까?"), delegate() {
-			MainDataManager.Instance.deleteGuild (this._deleteGuild);
+			MainDataManager.instance.deleteGuild (this._deleteGuild);
 		});
 	}
 	

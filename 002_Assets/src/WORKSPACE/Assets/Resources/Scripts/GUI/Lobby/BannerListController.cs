@@ -15,7 +15,7 @@ public class BannerListController : MonoBehaviour {
 	
 	void drawList(){
 		GameExtensions.DestroyChildren(Grid);
-		List<MMB> list = MainDataManager.getInstance().getPackageProducts();
+		List<MMB> list = MainDataManager.instance.getPackageProducts();
       
 		d_cnt = 0;
 		MMB firstNoti = null;
@@ -38,7 +38,7 @@ public class BannerListController : MonoBehaviour {
 			}		
 		}		
 	
-		MainDataManager.getInstance().getNotifications("LOBBY", noti=>{
+		MainDataManager.instance.getNotifications("LOBBY", noti=>{
 			int cnt = 0;
 			foreach(ULB un in noti){
 				if(un.TYPE.Equals(ULB.MOVIE))

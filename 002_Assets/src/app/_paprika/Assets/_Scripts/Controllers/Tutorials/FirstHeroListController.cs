@@ -17,14 +17,14 @@ public class FirstHeroListController : MonoBehaviour {
 	#endregion
 	
 	void Start() {
-		MainDataManager.gfo().B(loadFirstHero);
+		MainDataManager.GetToolManager().B(loadFirstHero);
 	}
 	
 	#region 
 	private void loadFirstHero(List<KNB> first_hero_list) {
 		List<KNB> ret_list = new List<KNB>();
 		foreach (KNB tmp in first_hero_list) {
-			KNB kNB = MainDataManager.gfn().ghw(tmp.HERO_IDX);
+			KNB kNB = MainDataManager.GetStageManager().ghw(tmp.HERO_IDX);
 			kNB.RANK = tmp.RANK;
 			ret_list.Add(kNB);
 		}
@@ -127,7 +127,7 @@ public class FirstHeroListController : MonoBehaviour {
 	}
 	
 	private void chooseFirstHero() {
-		MainDataManager.gfo().B(0, 0, firstTutorialDone);
+		MainDataManager.GetToolManager().B(0, 0, firstTutorialDone);
 	}
 	
 	public void firstTutorialDone(VLB result) {

@@ -58,28 +58,28 @@ public class FirstJobChangeController : MonoBehaviour {
 	}
 	
 	private void checkUnit() {
-		long selectedHero_idx = MainDataManager.gfg().gll();
-		UnitInfo unitInfo = MainDataManager.gfg().glv(selectedHero_idx);
+		long selectedHero_idx = MainDataManager.GetBattleManager().gll();
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().glv(selectedHero_idx);
 		
 		int hero_level = unitInfo.LEVEL;
 		bool is_jobChange = false;
 		
-		SNB jobInfo = MainDataManager.gfm().gey(unitInfo.JOB_IDX);
+		SNB jobInfo = MainDataManager.GetCharManager().gey(unitInfo.JOB_IDX);
 		
 		if (jobInfo.NEXT_JOB_1 > 0) {
-			SNB next_jobInfo = MainDataManager.gfm().gey(jobInfo.NEXT_JOB_1);
+			SNB next_jobInfo = MainDataManager.GetCharManager().gey(jobInfo.NEXT_JOB_1);
 			if (next_jobInfo.REQUIRE_HERO_RANK <= hero_level) {
 				is_jobChange = true;
 			}
 		}
 		if (jobInfo.NEXT_JOB_2 > 0) {
-			SNB next_jobInfo = MainDataManager.gfm().gey(jobInfo.NEXT_JOB_2);
+			SNB next_jobInfo = MainDataManager.GetCharManager().gey(jobInfo.NEXT_JOB_2);
 			if (next_jobInfo.REQUIRE_HERO_RANK <= hero_level) {
 				is_jobChange = true;
 			}
 		}
 		if (jobInfo.NEXT_JOB_3 > 0) {
-			SNB next_jobInfo = MainDataManager.gfm().gey(jobInfo.NEXT_JOB_3);
+			SNB next_jobInfo = MainDataManager.GetCharManager().gey(jobInfo.NEXT_JOB_3);
 			if (next_jobInfo.REQUIRE_HERO_RANK <= hero_level) {
 				is_jobChange = true;
 			}

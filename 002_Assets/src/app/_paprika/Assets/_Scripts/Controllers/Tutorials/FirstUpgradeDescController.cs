@@ -33,13 +33,13 @@ public class FirstUpgradeDescController : MonoBehaviour {
 		} else {
 			if (no_grow_send) {
 				no_grow_send = false;
-				MainDataManager.gfo().B(showList);
+				MainDataManager.GetToolManager().B(showList);
 			}
 		}
 	}
 	
 	private void showList(VLB ret) {
-		MainDataManager.gfg().B(TBB.GZ.B);
+		MainDataManager.GetBattleManager().B(TBB.GZ.B);
 		firstUpController.showArthur();	
 	}
 	#endregion

@@ -19,7 +19,7 @@ public class GetUserNameController : MonoBehaviour {
 	#region MonoBehaviour Functions
 	
 	void Start () {
-		MainDataManager.gff().B(MEB.WBB.E, gameObject, gogoNext);
+		MainDataManager.GetEquipCharManager().B(MEB.WBB.E, gameObject, gogoNext);
 	}
 	
 	#endregion
@@ -59,10 +59,10 @@ public class GetUserNameController : MonoBehaviour {
 	public void _updateUserName() {
 		string name = nameInput.text;
 		
-		UserLoginInfo info = MainDataManager.gff().gmq();
+		UserLoginInfo info = MainDataManager.GetEquipCharManager().gmq();
 		info.USER_NAME = name;
 		
-		MainDataManager.gfo().B(name, next);
+		MainDataManager.GetToolManager().B(name, next);
 	}
 		
 	public void alertOk() {
@@ -108,7 +108,7 @@ public class GetUserNameController : MonoBehaviour {
 		}
 		nameUpdated = true;
 		
-		MainDataManager.gff().B(MEB.VBB.B);
+		MainDataManager.GetEquipCharManager().B(MEB.VBB.B);
 		
 	}
 	

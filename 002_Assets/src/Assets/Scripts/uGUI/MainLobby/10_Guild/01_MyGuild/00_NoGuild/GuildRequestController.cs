@@ -32,23 +32,23 @@ public class GuildRequestController : MonoBehaviour {
 		this.UserNameLabel.text = memberInfo.USER_NAME;
 		this.HonorLabel.text = memberInfo.HONOR.ToString();
 		
-		int lastLoginDays = MainDataManager.Instance.getDays(memberInfo.CURRENT_AT, memberInfo.LAST_LOGIN_AT);
+		int lastLoginDays = MainDataManager.instance.getDays(memberInfo.CURRENT_AT, memberInfo.LAST_LOGIN_AT);
 		this.LastLoginLabel.text = (lastLoginDays > 0) ? I2.Loc.ScriptLocalization.Get("최종 접속 _DAYS_일 전").Replace("_DAYS_",lastLoginDays.ToString()) : I2.Loc.ScriptLocalization.Get("최종 접속 오늘");
 		
-		DataGuild myGuild = MainDataManager.Instance.getMyGuild();
-		DataTableUser userInfo = MainDataManager.Instance.getUserTableInfo();
+		DataGuild myGuild = MainDataManager.instance.getMyGuild();
+		DataTableUser userInfo = MainDataManager.instance.getUserTableInfo();
 
 		this.RejectLayer.SetActive (myGuild.MASTER_USER_SEQ == userInfo.USER_SEQ);
 		this.AcceptLayer.SetActive (myGuild.MASTER_USER_SEQ == userInfo.USER_SEQ);
 
 		if (VisitBtnLayer != null) {
-			VisitBtnLayer.SetActive(memberInfo.USER_SEQ != MainDataManager.Instance.getUserTableInfo().USER_SEQ);
+			VisitBtnLayer.SetActive(memberInfo.USER_SEQ != MainDataManager.instance.getUserTableInfo().USER_SEQ);
 		}
 	}
 	
 	private void rejectApply() {
 		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("[_USER_NAME_]님의 길드 가입을 거절 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
-			MainDataManager.Instance.memberGuildReject (memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, this._rejectApply);
+			MainDataManager.instance.memberGuildReject (memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, this._rejectApply);
 		});
 	}
 	
@@ -64,7 +64,7 @@ public class GuildRequestController : MonoBehaviour {
 	
 	private void acceptApply() {
 		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("[_USER_NAME_]님의 길드 가입을 허용 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
-			MainDataManager.Instance.memberGuildAccept (memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, this._acceptApply);
+			MainDataManager.instance.memberGuildAccept (memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, this._acceptApply);
 		});
 	}
 	
@@ -82,13 +82,13 @@ public class GuildRequestController : MonoBehaviour {
 	}
 
 	private void visitMemberLobby() {
-		MainDataManager.Instance.setTargetUserSeq(memberInfo.USER_SEQ);
-		MainDataManager.Instance.setLobby("GUILD");
-		MainDataManager.Instance.getDefenceTeam(memberInfo.USER_SEQ, this.showDefenceTeam);
+		MainDataManager.instance.setTargetUserSeq(memberInfo.USER_SEQ);
+		MainDataManager.instance.setLobby("GUILD");
+		MainDataManager.instance.getDefenceTeam(memberInfo.USER_SEQ, this.showDefenceTeam);
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList){
-		MainDataManager.Instance.setBeforeScene("WORLDMAP_BUDDY");
+		MainDataManager.instance.setBeforeScene("WORLDMAP_BUDDY");
 		MainDataManager.DoNextSceneProcess ("LoadingScene");
 	}
 }

@@ -37,7 +37,7 @@ public class GuildSkillController : MonoBehaviour {
 		this.guild_info = guild_info;
 		this.guild_skill_seq = guild_skill_seq;
 
-		DataTableGuild tableGuild = MainDataManager.Instance.getTableGuild (guild_skill_seq);
+		DataTableGuild tableGuild = MainDataManager.instance.getTableGuild (guild_skill_seq);
 
 		int guild_skill_level = getGuildSkillLevel();
 		this.guildSkillLevel.text = guild_skill_level.ToString();
@@ -49,7 +49,7 @@ public class GuildSkillController : MonoBehaviour {
 		} else {
 			this.nextGuildSkillDesc.text = tableGuild.GUILD_SKILL_DESC.Replace("[POINT]", ((guild_skill_level + 1) * tableGuild.POINT_PER_LEVEL).ToString());
 
-			bool isMasterUser = guild_info.MASTER_USER_SEQ == MainDataManager.Instance.getUserTableInfo().USER_SEQ;
+			bool isMasterUser = guild_info.MASTER_USER_SEQ == MainDataManager.instance.getUserTableInfo().USER_SEQ;
 			int remain_point = guild_info.getRemainPoint();
 			
 			if (isMasterUser && is_possible_update_skill && remain_point > 0) {
@@ -64,7 +64,7 @@ public class GuildSkillController : MonoBehaviour {
 	}
 
 	private void showGuildSkillIcon() {
-		for (int i = 1; i <= MainDataManager.Instance.getGuildSkillCnt (); i++) {
+		for (int i = 1; i <= MainDataManager.instance.getGuildSkillCnt (); i++) {
 			GameObject icon_obj = null;
 			switch (i) {
 			case 1:
@@ -119,7 +119,7 @@ public class GuildSkillController : MonoBehaviour {
 
 	public void levelUpGuildSkill() {
 		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("길드 스킬을 레벨업하시겠습니까?"), delegate() {
-			MainDataManager.Instance.upgradeGuildSkill(guild_info.GUILD_SEQ, this.guild_skill_seq, this.cbLevelUpGuildSkill);
+			MainDataManager.instance.upgradeGuildSkill(guild_info.GUILD_SEQ, this.guild_skill_seq, this.cbLevelUpGuildSkill);
 		});
 	}
 
@@ -146,7 +146,7 @@ public class GuildSkillController : MonoBehaviour {
 					break;
 			}
 
-			MainDataManager.Instance.setMyGuild(guild_info);
+			MainDataManager.instance.setMyGuild(guild_info);
 			showGuildSkill (guild_info, guild_skill_seq, is_possible_update_skill);
 			
 			if (guildInfoLayer != null) {

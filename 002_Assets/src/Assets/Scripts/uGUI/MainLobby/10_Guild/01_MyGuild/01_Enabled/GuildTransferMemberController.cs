@@ -36,7 +36,7 @@ public class GuildTransferMemberController : MonoBehaviour {
 	
 	private void transferMaster() {
 		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("[_USER_NAME_]님에게 길드 마스터 권한을 이양하시겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
-			MainDataManager.Instance.transferGuildMaster (memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, this._transferMaster);
+			MainDataManager.instance.transferGuildMaster (memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, this._transferMaster);
 		});
 	}
 	
@@ -53,13 +53,13 @@ public class GuildTransferMemberController : MonoBehaviour {
 	}
 
 	private void visitMemberLobby() {
-		MainDataManager.Instance.setTargetUserSeq(memberInfo.USER_SEQ);
-		MainDataManager.Instance.setLobby("GUILD");
-		MainDataManager.Instance.getDefenceTeam(memberInfo.USER_SEQ, this.showDefenceTeam);
+		MainDataManager.instance.setTargetUserSeq(memberInfo.USER_SEQ);
+		MainDataManager.instance.setLobby("GUILD");
+		MainDataManager.instance.getDefenceTeam(memberInfo.USER_SEQ, this.showDefenceTeam);
 	}
 	
 	public void showDefenceTeam(List<UnitInfo> defenceList){
-		MainDataManager.Instance.setBeforeScene("WORLDMAP_BUDDY");
+		MainDataManager.instance.setBeforeScene("WORLDMAP_BUDDY");
 		MainDataManager.DoNextSceneProcess ("LoadingScene");
 	}
 }
