@@ -37,7 +37,7 @@ public class IDChecker : MonoBehaviour {
 
         if (!string.IsNullOrEmpty(userId))
             setServerList();
-        else if (!string.IsNullOrEmpty(MainDataManager.getSavedString("ACCESS_TOKEN")))
+        else if (!string.IsNullOrEmpty(MainDataManager.GetSetting("ACCESS_TOKEN")))
             setServerList();
         else
         {
@@ -68,7 +68,7 @@ public class IDChecker : MonoBehaviour {
     public void setServerId(int serverId)
     {
         GD.serve("SERVERID", serverId);
-        MainDataManager.instance.requestGameServerLogin(!MainDataManager.isTokenLogin() ? userId : null);
+        MainDataManager.instance.NetworkConnect(!MainDataManager.isTokenLogin() ? userId : null);
     }
 
 

@@ -14,20 +14,20 @@ public class MainDataManager : MonoBehaviour
 	public LGUnityBehavior LGBehavior;
 	public GameObject WorldObject;
 
-	private QuestManager questManager;
-	private SpecialCharManager specialCharManager;
-	private CharManager charManager;
-	private EquipCharManager equipCharManager;
-	private BattleManager battleManager;
-	private FriendManager friendManager;
-	private UserManager userManager;
-	private LeagueManager leagueManager;
+	private A.QY questManager;
+	private A.VY specialCharManager;
+	private A.ZV charManager;
+	private A.MEB equipCharManager;
+	private A.TBB battleManager;
+	private A.MV friendManager;
+	private A.PW userManager;
+	private A.EU leagueManager;
 	private StageManager stageManager;
-	private ToolManager toolManager;
-	private FirebaseManager firebaseManager;
-	private DefineManager defineManager;
-	private DropManager dropManager;
-	private UnionSkillManager unionSkillManager;
+	private A.EZ toolManager;
+	private A.FX firebaseManager;
+	private A.SX defineManager;
+	private A.PV dropManager;
+	private A.BaseCampManager unionSkillManager;
 	private HandbookDataManager handbookManager;
 	private NetworkManager.ConnectRequest _connectRequest;
 
@@ -82,8 +82,8 @@ public class MainDataManager : MonoBehaviour
 			_reconnect = new ReconnectInfo();
 		}
 		
-		FirebaseManager.adMobManager.InitialAd();
-		FirebaseManager.facebookShareManager.InitialAd();
+		A.FX.chr.B();
+		A.FX.chs.B();
 	}
 
 	public static string GetSetting(string key) {
@@ -100,6 +100,10 @@ public class MainDataManager : MonoBehaviour
 		}
 
 		return defaultValue; 
+	}
+
+	public static bool isTokenLogin() {
+		return !string.IsNullOrEmpty(GetSetting("ACCESS_TOKEN"));
 	}
 
 	public static void SetSettingWithSave(string key, string value) {
@@ -157,8 +161,8 @@ public class MainDataManager : MonoBehaviour
 	void OnApplicationPause(bool isPause)
 	{
 		if (!isPause) {
-			FirebaseManager.adMobManager.RefreshAppOpenAd ();
-			FirebaseManager.facebookShareManager.RefreshAppOpenAd ();
+			A.FX.chr.C ();
+			A.FX.chs.C ();
 
 			bool isConnectError = _reconnect.code != NetworkManager.ResultCode.NONE;
 			TimeSpan sleepTime = DateTime.Now - _socketResumeTime;
@@ -170,12 +174,12 @@ public class MainDataManager : MonoBehaviour
 				}
 			}
 
-			if (isConnectError && FirebaseManager.isLoginFirebase)
+			if (isConnectError && A.FX.chm)
 			{
 				if (!string.IsNullOrEmpty(GetFirebaseManager().mVerifyToken))
 				{
-					FirebaseManager.lineManager.ResetFocus();
-					GetFirebaseManager().SendRequestLineLoginCheck(OnReceiveLineLoginResult);
+					A.FX.cht.D();
+					GetFirebaseManager().B(OnReceiveLineLoginResult);
 				}
 				else
 				{
@@ -188,8 +192,8 @@ public class MainDataManager : MonoBehaviour
 			}
 
 		} else {
-			FirebaseManager.facebookShareManager.OnPause ();
-			FirebaseManager.lineManager.CheckFocus ();
+			A.FX.chs.D ();
+			A.FX.cht.E ();
 		}
 	}
 
@@ -669,12 +673,12 @@ public class MainDataManager : MonoBehaviour
 
 	public void StartSelectButtonDown()
 	{
-		instance.mainLoadingScene.ReadyToWork();
+		instance.mainLoadingScene.ChangeScene();
 	}
 
 	public static void StartSelect()
 	{
-		instance.mainLoadingScene.ReadyToWork();
+		instance.mainLoadingScene.ChangeScene();
 	}
 
 	public static void LoadLevel(string levelName) {
@@ -740,40 +744,40 @@ public class MainDataManager : MonoBehaviour
 		progress.Request(instance.stageManager.RequestLobbyData);
 
 		progress.Request(Language.Get("몬스터와 서번트들이 나타나는 중입니다."));
-		progress.Request(instance.questManager.RequestGetData);
+		progress.Request(instance.questManager.B);
 
 		progress.Request(Language.Get("영웅들이 깨어납니다."));
-		progress.Request(instance.specialCharManager.RequestGetData);
+		progress.Request(instance.specialCharManager.B);
 
 		progress.Request(Language.Get("전설의 영웅들이 소환됩니다."));
-		progress.Request(instance.charManager.RequestGetData);
+		progress.Request(instance.charManager.B);
 
 		progress.Request(Language.Get("영웅들이 나에게 응답하고 있습니다."));
-		progress.Request(instance.equipCharManager.RequestGetData);
+		progress.Request(instance.equipCharManager.B);
 		
 		progress.Request(Language.Get("나의 영웅들이 소환됩니다."));
-		progress.Request(instance.battleManager.RequestGetData);
+		progress.Request(instance.battleManager.B);
 
 		progress.Request(Language.Get("친구 정보를 받아옵니다."));
-		progress.Request(instance.friendManager.RequestGetData);
+		progress.Request(instance.friendManager.B);
 
 		progress.Request(Language.Get("리그 정보를 받아옵니다."));
-		progress.Request(instance.userManager.RequestGetData);
+		progress.Request(instance.userManager.B);
 
 		progress.Request(Language.Get("세팅 정보를 받아옵니다."));
-		progress.Request(instance.defineManager.RequestGetData);
+		progress.Request(instance.defineManager.B);
 
 		progress.Request(Language.Get("전투 정보를 받아옵니다."));
-		progress.Request(instance.leagueManager.RequestGetData);
+		progress.Request(instance.leagueManager.B);
 
 		progress.Request(string.Empty);
-		progress.Request(instance.toolManager.RequestToolData);
+		progress.Request(instance.toolManager.B);
 
 		progress.Request(string.Empty);
-		progress.Request(instance.dropManager.RequestGetData);
+		progress.Request(instance.dropManager.B);
 
 		progress.Request(string.Empty);
-		progress.Request(instance.unionSkillManager.RequestSkillList);
+		progress.Request(instance.unionSkillManager.LoadAll);
 		
 		progress.Run(GetDataCompleted);
 	}
@@ -785,13 +789,13 @@ public class MainDataManager : MonoBehaviour
 	//세팅 장면이 바뀔때 progress bar을 바꾸는 방식으로 이용하는 함수이다
 	public void SendMessageSetProgressBar(string comment){
 		if (instance.mainLoadingScene != null) {
-			instance.mainLoadingScene.setProBarText(comment);
+			instance.mainLoadingScene.setText(comment);
 		}
 	}
 
 	public static void SetProgressBarRatio(float value) {
 		if (instance.mainLoadingScene != null) {
-			instance.mainLoadingScene.SetProgressBar(value);
+			instance.mainLoadingScene.UpdateText(value);
 		} 
 	}
 
@@ -840,7 +844,7 @@ public class MainDataManager : MonoBehaviour
 					}
 					GameObject.Find("Center").GetComponent<MainViewController>().confirm(Language.Get("정말 종료하시겠습니까?"), 
 						delegate() {
-							GetFirebaseManager().QuitApplication();
+							GetFirebaseManager().P();
 					}, delegate() {
 						if( isTutorial ) {
 							NGUILockButton.setLock(true);
@@ -867,7 +871,7 @@ public class MainDataManager : MonoBehaviour
 				NGUILockButton.setLock(false);
 			}
 			GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Language.Get("정말 종료하시겠습니까?"), delegate() {
-				GetFirebaseManager().QuitApplication();
+				GetFirebaseManager().P();
 			}, delegate() {
 				if( isTutorial ) {
 					NGUILockButton.setLock(true);
@@ -891,35 +895,35 @@ public class MainDataManager : MonoBehaviour
 		QuitApplication();
 	}
 
-	public static EquipCharManager GetEquipCharManager() {
+	public static A.MEB GetEquipCharManager() {
 		return instance.equipCharManager;
 	}
 
-	public static BattleManager GetBattleManager() {
+	public static A.TBB GetBattleManager() {
 		return instance.battleManager;
 	}
 
-	public static QuestManager GetQuestManager() {
+	public static A.QY GetQuestManager() {
 		return instance.questManager;
 	}
 
-	public static FriendManager GetFriendManager() {
+	public static A.MV GetFriendManager() {
 		return instance.friendManager;
 	}
 
-	public static LeagueManager GetLeagueManager() {
+	public static A.EU GetLeagueManager() {
 		return instance.leagueManager;
 	}
 
-	public static UserManager GetUserManager() {
+	public static A.PW GetUserManager() {
 		return instance.userManager;
 	}
 
-	public static SpecialCharManager GetSpecialCharManager() {
+	public static A.VY GetSpecialCharManager() {
 		return instance.specialCharManager;
 	}
 
-	public static CharManager GetCharManager() {
+	public static A.ZV GetCharManager() {
 		return instance.charManager;
 	}
 
@@ -927,23 +931,23 @@ public class MainDataManager : MonoBehaviour
 		return instance.stageManager;
 	}
 
-	public static ToolManager GetToolManager() {
+	public static A.EZ GetToolManager() {
 		return instance.toolManager;
 	}
 	
-	public static FirebaseManager GetFirebaseManager() {
+	public static A.FX GetFirebaseManager() {
 		return instance.firebaseManager;
 	}
 	
-	public static DefineManager GetDefineManager() {
+	public static A.SX GetDefineManager() {
 		return instance.defineManager;
 	}
 
-	public static DropManager GetDropManager() {
+	public static A.PV GetDropManager() {
 		return instance.dropManager;
 	}
 	
-	public static UnionSkillManager GetUnionSkillManager() {
+	public static A.BaseCampManager GetUnionSkillManager() {
 		return instance.unionSkillManager;
 	}
 
@@ -952,42 +956,42 @@ public class MainDataManager : MonoBehaviour
 	}
 
 	private void InitQuestManager() {
-		QuestManager _instance = new QuestManager ();
+		A.QY _instance = new A.QY ();
 		instance.questManager = _instance;
 	}
 
 	private void InitSpecialCharManager() {
-		SpecialCharManager _instance = new SpecialCharManager ();
+		A.VY _instance = new A.VY ();
 		instance.specialCharManager = _instance;
 	}
 
 	private void InitCharManager() {
-		CharManager _instance = new CharManager ();
+		A.ZV _instance = new A.ZV ();
 		instance.charManager = _instance;
 	}
 	
 	private void InitEquipCharManager() {
-		EquipCharManager _instance = new EquipCharManager ();
+		A.MEB _instance = new A.MEB ();
 		instance.equipCharManager = _instance;
 	}
 
 	private void InitBattleManager() {
-		BattleManager _instance = new BattleManager ();
+		A.TBB _instance = new A.TBB ();
 		instance.battleManager = _instance;
 	}
 
 	private void InitFriendManager() {
-		FriendManager _instance = new FriendManager ();
+		A.MV _instance = new A.MV ();
 		instance.friendManager = _instance;
 	}
 
 	private void InitUserManager() {
-		UserManager _instance = new UserManager ();
+		A.PW _instance = new A.PW ();
 		instance.userManager = _instance;
 	}
 
 	private void InitLeagueManager() {
-		LeagueManager _instance = new LeagueManager ();
+		A.EU _instance = new A.EU ();
 		instance.leagueManager = _instance;
 	}
 
@@ -997,27 +1001,27 @@ public class MainDataManager : MonoBehaviour
 	}
 
 	private void InitToolManager() {
-		ToolManager _instance = new ToolManager ();
+		A.EZ _instance = new A.EZ ();
 		instance.toolManager = _instance;
 	}
 
 	private void InitFirebaseManager() {
-		FirebaseManager _instance = new FirebaseManager ();
+		A.FX _instance = new A.FX ();
 		instance.firebaseManager = _instance;
 	}
 
 	private void InitDefineManager() {
-		DefineManager _instance = new DefineManager ();
+		A.SX _instance = new A.SX ();
 		instance.defineManager = _instance;
 	}
 
 	private void InitDropManager() {
-		DropManager _instance = new DropManager ();
+		A.PV _instance = new A.PV ();
 		instance.dropManager = _instance;
 	}
 
 	private void InitUnionSkillManager() {
-		UnionSkillManager _instance = new UnionSkillManager ();
+		A.BaseCampManager _instance = new A.BaseCampManager ();
 		instance.unionSkillManager = _instance;
 	}
 
@@ -1055,7 +1059,7 @@ public class MainDataManager : MonoBehaviour
 	
 	public void SetMainLoadingScene(MainLoadingScene firstLoadingScene){
 		instance.mainLoadingScene = firstLoadingScene;
-		firstLoadingScene.SetLoadingStep (12);
+		firstLoadingScene.setmaxProgress (12);
 	}
 
 
@@ -1082,7 +1086,7 @@ public class MainDataManager : MonoBehaviour
 
 	// Login Callback
 
-	void OnReceiveLineLoginResult(LineLoginResult result)
+	void OnReceiveLineLoginResult(A.VLB result)
 	{
 		if (result.RESULT)
 		{
@@ -1090,7 +1094,7 @@ public class MainDataManager : MonoBehaviour
 		}
 		else if (result.RESULT_CODE == "E_LINE_VERIFY_003")
 		{
-			GetFirebaseManager().SendRequestLineLoginSwitchOpenApp(delegate() {
+			GetFirebaseManager().C(delegate() {
 				ShowLineGuideMessageBox();
 			});
 		}

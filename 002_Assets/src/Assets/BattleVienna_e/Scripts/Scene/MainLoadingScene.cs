@@ -43,7 +43,7 @@ public class MainLoadingScene : MonoBehaviour
 		A.BR.B(true);
 		// 로딩 바
 		LoadingBar.sliderValue = 0f;
-		MainDataManager.instance.B(this);
+		MainDataManager.instance.SetMainLoadingScene(this);
 		StartLoadingProcess();
 	}
 

@@ -10,7 +10,7 @@ public class GameEnterLayerController : MonoBehaviour
 		{
 			flag = true;
 			
-			MainDataManager.RequestSequentialUserData();
+			MainDataManager.StartSelect();
 			
 		}
 	}

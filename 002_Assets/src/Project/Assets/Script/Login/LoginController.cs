@@ -7,9 +7,9 @@ public class LoginController : MonoBehaviour {
 	
 	void Start() {
 
-		MainDataManager.Set("STATUS", "");
+		MainDataManager.SetSettingWithSave("STATUS", "");
 		UnityExtensions.SetActiveSafe(loginSdkObject, false);
-        MainDataManager.GetFirebaseManager().Init( afterInit );
+        MainDataManager.GetFirebaseManager().B( afterInit );
     }
 
 	void Update()
@@ -49,7 +49,7 @@ public class LoginController : MonoBehaviour {
 
 		setLoadingBarVisible (withoutView);
 
-		MainDataManager.GetFirebaseManager().Login(loginSdkObject, LoginGame, ()=>
+		MainDataManager.GetFirebaseManager().B(loginSdkObject, LoginGame, ()=>
         {
             LoginSDK(false);
         },
@@ -59,17 +59,17 @@ public class LoginController : MonoBehaviour {
 	private void LoginGame() {
 		setLoadingBarVisible (true);
 
-		NetConfig.hostURL = MainDataManager.GetFirebaseManager().ServerUrl + "/s/";
+		NetConfig.hostURL = MainDataManager.GetFirebaseManager().get_B() + "/s/";
 
 		if( !string.IsNullOrEmpty(MainDataManager.GetFirebaseManager().mVerifyToken) ) {
-            MainDataManager.Set("ACCESS_TOKEN", MainDataManager.GetFirebaseManager().mVerifyToken);
+            MainDataManager.SetSettingWithSave("ACCESS_TOKEN", MainDataManager.GetFirebaseManager().mVerifyToken);
         }
 		
 		if ( !string.IsNullOrEmpty(MainDataManager.GetFirebaseManager().mProfile) )
 		{
-            MainDataManager.Set("PROFILE", MathLib.Base64Decode( MainDataManager.GetFirebaseManager().mProfile , "□") );
+            MainDataManager.SetSettingWithSave("PROFILE", MathLib.Base64Decode( MainDataManager.GetFirebaseManager().mProfile , "□") );
 		}
-        MainDataManager.Set("LOGIN_TYPE", MainDataManager.GetFirebaseManager().mLoginType.ToString());
+        MainDataManager.SetSettingWithSave("LOGIN_TYPE", MainDataManager.GetFirebaseManager().mLoginType.ToString());
 
         if (gameObject.GetComponent<IDChecker>() == null)
         {
@@ -100,7 +100,7 @@ public class LoginController : MonoBehaviour {
 	}
 
 	public void retryLogin(bool withoutDeleteAuth = false){
-        MainDataManager.instance.PrepareRetryLogin();
+        MainDataManager.instance.ResetReconnectInfo();
 
         if (!BuildConfig.UseSdkLogin)
         {
@@ -113,7 +113,7 @@ public class LoginController : MonoBehaviour {
 			if(withoutDeleteAuth){
 				LoginSDK();
 			}else{
-				MainDataManager.GetFirebaseManager().deleteAuthCredit( LoginSDK );
+				MainDataManager.GetFirebaseManager().C( LoginSDK );
 			}
         }
 
