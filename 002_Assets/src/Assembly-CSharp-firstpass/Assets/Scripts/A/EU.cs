@@ -752,7 +752,7 @@ namespace A
 			{
 				enumerator.Dispose();
 			}
-			global::MainDataManager.GetUnionSkillManager().B(global::MainDataManager.GetEquipCharManager().gmq().USER_SEQ, delegate(UserBaseCamp info)
+			global::MainDataManager.GetUnionSkillManager().RequestBaseCamp(global::MainDataManager.GetEquipCharManager().gmq().USER_SEQ, delegate(UserBaseCamp info)
 			{
 				this.battleUserInfo = info;
 				callback();
@@ -762,7 +762,7 @@ namespace A
 		private void OnAttackUnitList(string data, EU.KS callback)
 		{
 			this.attackUnitList = LitJson2.JsonMapper.ToObject<System.Collections.Generic.List<global::UnitInfo>>(data);
-			global::MainDataManager.GetUnionSkillManager().B(global::MainDataManager.GetEquipCharManager().gmq().USER_SEQ, delegate(UserBaseCamp info)
+			global::MainDataManager.GetUnionSkillManager().RequestBaseCamp(global::MainDataManager.GetEquipCharManager().gmq().USER_SEQ, delegate(UserBaseCamp info)
 			{
 				this.battleUserInfo = info;
 				callback();

@@ -36,7 +36,7 @@ public class AchievementController : MonoBehaviour
             if(!newCampLayer.gameObject.activeSelf)
             {
                 MainDataManager.instance.openNewTheme = false;
-                List<UserBaseCamp> camps = MainDataManager.GetUnionSkillManager().gcc();
+                List<UserBaseCamp> camps = MainDataManager.GetUnionSkillManager().GetBaseCampList();
                 foreach (UserBaseCamp camp in camps)
                 {
                     if (MainDataManager.GetQuestManager().gjc() > 2)
