@@ -16,12 +16,12 @@ public class MainLoadingScene : MonoBehaviour
 
     void Awake()
     {
-        if(MainDataManager.instance == null || (MainDataManager.gff()) == null)
+        if(MainDataManager.instance == null || (MainDataManager.GetEquipCharManager()) == null)
         {
             return;
         }
         
-        MainDataManager.gff().P();
+        MainDataManager.GetEquipCharManager().P();
     }
 	
 	void Start()
@@ -43,7 +43,7 @@ public class MainLoadingScene : MonoBehaviour
 		A.BR.B(true);
 		// 로딩 바
 		LoadingBar.sliderValue = 0f;
-		MainDataManager.instance.B(this);
+		MainDataManager.instance.SetMainLoadingScene(this);
 		StartLoadingProcess();
 	}
 
@@ -60,7 +60,7 @@ public class MainLoadingScene : MonoBehaviour
 		bool useGooglePlayService = true;
 		if (useGooglePlayService)
 		{
-			if (!MainDataManager.gfe())
+			if (!MainDataManager.IsDevelopmentServer())
 			{
 				Application.LoadLevelAdditiveAsync("MainLoadingScene_dev");
 				return;
