@@ -112,6 +112,6 @@ public class AccEquipMiniSlotController : MonoBehaviour
 			return;
 		}
 		chk["RESULT"] = false;
-		GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("장신구를 착용할 수 없는 영웅입니다."));
+		GameObject.Find("00_Common").GetComponent<MainViewController>().alert(A.MR.B("장신구를 착용할 수 없는 영웅입니다."));
 	}
 }

@@ -123,7 +123,7 @@ public class AccEquipSlotController : MonoBehaviour
 	{
 		if (this.unit.HERO.RARE == 0)
 		{
-			MainViewController.ToastAlert(MR.B("몬스터는 장신구를 착용할 수 없습니다."));
+			MainViewController.ToastAlert(A.MR.B("몬스터는 장신구를 착용할 수 없습니다."));
 			return;
 		}
 		GameObject.Find("Camera/04_Team/99_Popup/Popup_Hero").GetComponent<UnitInfoController>().setUserAccessory();

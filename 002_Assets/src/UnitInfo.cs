@@ -226,7 +226,7 @@ public class UnitInfo : BLB
 		get
 		{	
 			if (own_hero.TALENT_IDX == 0) {
-				TO.C("hero : " + own_hero.HERO_IDX);
+				GameLog.Print("hero : " + own_hero.HERO_IDX);
 			}
 
 			return own_hero.TALENT_IDX;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using JsonObject = JsonFx.Json.JsonObject;
 using MsgPack.Serialization;
 using System;
+using GameCore;
 
 public class MarketPopupController : MonoBehaviour
 {
@@ -73,7 +74,7 @@ public class MarketPopupController : MonoBehaviour
       }
     }
 
-  GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm(Lang.get ("이 상품을 _COST_TYPE_ _COST_개로 구매하시겠습니까?").Replace ("_COST_TYPE_", Util.getCostTypeName(product.COST_TYPE)).Replace ("_COST_", string.Format ("{0:n0}", product.get_B ()))  , buyConfirm);
+  GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm(Localizer.Translate("이 상품을 _COST_TYPE_ _COST_개로 구매하시겠습니까?").Replace ("_COST_TYPE_", Util.getCostTypeName(product.COST_TYPE)).Replace ("_COST_", string.Format ("{0:n0}", product.get_B ()))  , buyConfirm);
   }
 
   public void close() {

@@ -2,6 +2,7 @@ using UnityEngine;
 using JsonObject = JsonFx.Json.JsonObject;
 using MsgPack.Serialization;
 using System;
+using GameCore;
 
 public class MarketPopupProductController : MonoBehaviour {
   public UISprite IconSprite;
@@ -104,10 +105,10 @@ public class MarketPopupProductController : MonoBehaviour {
   void drawItemOptions(Item i) {
     clearGrid (ItemOptionGrid);
 
-    drawStat1 (i.STRENGTH, Lang.get ("힘"));
-    drawStat1 (i.STAMINA, Lang.get ("체력"));
-    drawStat1 (i.INTELLIGENCE, Lang.get ("지능"));
-    drawStat1 (i.AGILITY, Lang.get ("민첩"));
+    drawStat1 (i.STRENGTH, Localizer.Translate("힘"));
+    drawStat1 (i.STAMINA, Localizer.Translate("체력"));
+    drawStat1 (i.INTELLIGENCE, Localizer.Translate("지능"));
+    drawStat1 (i.AGILITY, Localizer.Translate("민첩"));
 
     drawStat2 (item => {return item.S_HP;}, item => {return item.NM_HP;}, i);
     drawStat2 (item => {return item.S_PATT;}, item => {return item.NM_PATT;}, i);

@@ -2,6 +2,7 @@ using UnityEngine;
 using JsonObject = JsonFx.Json.JsonObject;
 using MsgPack.Serialization;
 using System;
+using GameCore;
 
 public class MenuAdventureInitializer : MonoBehaviour
 {
@@ -94,7 +95,7 @@ public class MenuAdventureInitializer : MonoBehaviour
       NormalBtnLayer.GetComponent<UICheckbox> ().isChecked = true;
 
       PassConditionBin.PassCondition cond = MainDataManager.instance.getPassConditionInfo ("THEME", theme.PRE_THEME);
-      MainViewController.ToastAlert (Lang.get ("계정LV _LEVEL_이상 입장 가능합니다.").Replace ("_LEVEL_", cond.LEVEL.ToString ()));
+      MainViewController.ToastAlert (Localizer.Translate("계정LV _LEVEL_이상 입장 가능합니다.").Replace ("_LEVEL_", cond.LEVEL.ToString ()));
       return;
     }
 

@@ -101,7 +101,7 @@ namespace A
 			SNB snb = this.gey(jobIdx);
 			if (snb == null)
 			{
-				TO.C("job : " + jobIdx);
+				GameLog.Print("job : " + jobIdx);
 				return list;
 			}
 			list.Add(snb);

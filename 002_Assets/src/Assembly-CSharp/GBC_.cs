@@ -364,7 +364,7 @@ namespace A
             {
                 if (this.qi == 0)
                 {
-                    TO.C("druation error !! : " + this.qi);
+                    GameLog.Print("druation error !! : " + this.qi);
                     this.G = this.qh;
                 }
                 else

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class OpponentCampInfoController : MonoBehaviour
 {
@@ -16,7 +17,7 @@ public class OpponentCampInfoController : MonoBehaviour
 	{
 		BaseCampDB.BaseCampDetailDB baseCampDetailDB = MainDataManager.instance.getBaseCampDetailDB(userBaseCamp.BASE_CAMP_IDX);
 		this.CampLevelLabel.text = userBaseCamp.LEVEL.ToString();
-		this.DescriptionLabel.text = ((!userBaseCamp.IS_BUILD) ? TextLocalizer.Get("[ff0000]캠프를 설치하세요.[-]") : baseCampDetailDB.getCampDesc(userBaseCamp.LEVEL));
+		this.DescriptionLabel.text = ((!userBaseCamp.IS_BUILD) ? Localizer.Translate("[ff0000]캠프를 설치하세요.[-]") : baseCampDetailDB.getCampDesc(userBaseCamp.LEVEL));
 		this.CampThumbnailSprite.spriteName = "Basecamp_" + baseCampDetailDB.THUMB_SPRITE_NAME;
 		if (!userBaseCamp.IS_BUILD)
 		{

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using GameCore;
 
 public class PlayTimeEventController : MonoBehaviour
 {
@@ -54,7 +55,7 @@ public class PlayTimeEventController : MonoBehaviour
 	private void setUserTicketUseEvent(EventInfo.EventRewardStatus uae)
 	{
 		int usePlayTIme = GamePlayTimeController.getUsePlayTIme();
-		this.PlayTimeLabel.text = usePlayTIme + TextLocalizer.Get("분");
+		this.PlayTimeLabel.text = usePlayTIme + Localizer.Translate("분");
 		this.uae = uae;
 		this.setUserInfo();
 	}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class PopupJobChangeMaterialController : MonoBehaviour
 {
@@ -18,7 +19,7 @@ public class PopupJobChangeMaterialController : MonoBehaviour
 		this.NameLabel.text = jobEssenceDB.NAME;
 		this.EssenceSprite.spriteName = jobEssenceDB.SPRITE_NAME;
 		this.DescLabel.text = jobEssenceDB.DESCRIPTION;
-		this.TypeLabel.text = ((jobEssenceDB.TYPE != 1) ? TextLocalizer.Get("전직재료") : TextLocalizer.Get("장비제작재료"));
+		this.TypeLabel.text = ((jobEssenceDB.TYPE != 1) ? Localizer.Translate("전직재료") : Localizer.Translate("장비제작재료"));
 		this.DropLocCtrl.setData("ESSENCE", reward.REWARD_VALUE);
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class RecipeDropLocationController : MonoBehaviour {
     public UILabel NameLabel;
@@ -41,7 +42,7 @@ public class RecipeDropLocationController : MonoBehaviour {
             NameLabel.text = essence.NAME;
             MaterialSprite.spriteName = essence.getIconImageName();
             DescLabel.text = essence.DESCRIPTION;
-            TypeLabel.text = (essence.TYPE == 1) ? Localization.Get("장비제작재료") : Localization.Get("전직재료");
+            TypeLabel.text = (essence.TYPE == 1) ? Localizer.Translate("장비제작재료") : Localizer.Translate("전직재료");
             DropLocCtrl.setData("ESSENCE", recipe_src.SRC_IDX);
         }
     }

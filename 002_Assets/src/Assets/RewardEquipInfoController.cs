@@ -1,4 +1,6 @@
 using UnityEngine;
+using GameCore;
+using Util;
 
 public class RewardEquipInfoController : MonoBehaviour {
     public UISprite EquipIconSprite;
@@ -43,16 +45,16 @@ public class RewardEquipInfoController : MonoBehaviour {
     private void clearOptions(UIGrid grid)
     {
         idx = 0;
-        Utility.destroyChildren(grid);
+        GameExtensions.DestroyChildren(grid);
     }
 
     private void setItemOptions(Item item)
     {
         clearOptions(ItemOptionGrid);
-        drawStat1(item.STRENGTH, Localization.Get("힘"));
-        drawStat1(item.STAMINA, Localization.Get("체력"));
-        drawStat1(item.INTELLIGENCE, Localization.Get("지능"));
-        drawStat1(item.AGILITY, Localization.Get("민첩"));
+        drawStat1(item.STRENGTH, Localizer.Translate("힘"));
+        drawStat1(item.STAMINA, Localizer.Translate("체력"));
+        drawStat1(item.INTELLIGENCE, Localizer.Translate("지능"));
+        drawStat1(item.AGILITY, Localizer.Translate("민첩"));
         
         drawStat2(item.S_HP, item.NM_HP);
         drawStat2(item.S_PATT, item.NM_PATT);
@@ -71,7 +73,7 @@ public class RewardEquipInfoController : MonoBehaviour {
         drawStat2(item.S_REGISTCC, item.NM_REGISTCC);
         drawStat2(item.S_REGISTDISEASE, item.NM_REGISTDISEASE);
 
-        Utility.doDelayMethod(this, () =>
+        GameExtensions.InvokeDelayed(this, () =>
                               {
             ItemOptionGrid.Reposition();
         }, 0.2f);
@@ -137,6 +139,6 @@ public class RewardEquipInfoController : MonoBehaviour {
     private void clearGrid(UIGrid grid)
     {
         idx = 0;
-        Utility.destroyChildren(grid);
+        GameExtensions.DestroyChildren(grid);
     }
 }

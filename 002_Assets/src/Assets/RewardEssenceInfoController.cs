@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class RewardEssenceInfoController : MonoBehaviour {
     public UILabel NameLabel;
@@ -12,6 +13,6 @@ public class RewardEssenceInfoController : MonoBehaviour {
         NameLabel.text = essence.NAME;
         EssenceSprite.spriteName = essence.getIconImageName();
         DescLabel.text = essence.DESCRIPTION;
-        TypeLabel.text = (essence.TYPE == 1) ? Localization.Get("장비제작재료") : Localization.Get("전직재료");
+        TypeLabel.text = (essence.TYPE == 1) ? Localizer.Translate("장비제작재료") : Localizer.Translate("전직재료");
     }
 }

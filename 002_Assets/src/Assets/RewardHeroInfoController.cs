@@ -1,4 +1,5 @@
 using UnityEngine;
+using Util;
 
 public class RewardHeroInfoController : MonoBehaviour {
     public UILabel HeroNameLabel;
@@ -38,7 +39,7 @@ public class RewardHeroInfoController : MonoBehaviour {
         waitUnit.ACTIVE_SKILL_IDX = unit.ACTIVE_SKILL_IDX;
         waitUnit.LEVEL = waitUnit.HERO.START_LV;
 
-        Utility.destroyChildren(UnitLayer);
+        GameExtensions.DestroyChildren(UnitLayer);
         
         Utility.createUnitWaitGameObject(waitUnit, UnitLayer, true, new Vector3(100, 100, 1), new Vector3(0, -80, 0));
     }

@@ -1,4 +1,6 @@
 using UnityEngine;
+using A;
+using GameCore;
 
 public class StageCampInfoController : MonoBehaviour {
 
@@ -18,16 +20,16 @@ public class StageCampInfoController : MonoBehaviour {
 
 		GameObject baseCampObj = baseCampInfo.getObject();
 
-		DescriptionLabel.text = Localization.Get(baseCampInfo.getDescription());
+		DescriptionLabel.text = Localizer.Translate(baseCampInfo.getDescription());
 
-        if (Utility.getChild(baseCampObj, "ProgressBar/Background") != null)
+        if (RR.B(baseCampObj, "ProgressBar/Background") != null)
         {
-            CampThumbnailSprite.spriteName = Utility.getChild(baseCampObj, "ProgressBar/Background").GetComponent<UISprite>().spriteName;
+            CampThumbnailSprite.spriteName = RR.B(baseCampObj, "ProgressBar/Background").GetComponent<UISprite>().spriteName;
         }
 
-        if (Utility.getChild(baseCampObj, "Thumb") != null)
+        if (RR.B(baseCampObj, "Thumb") != null)
         {
-            CampThumbnailSprite.spriteName = Utility.getChild(baseCampObj, "Thumb").GetComponent<UISprite>().spriteName;
+            CampThumbnailSprite.spriteName = RR.B(baseCampObj, "Thumb").GetComponent<UISprite>().spriteName;
         }
 
     }

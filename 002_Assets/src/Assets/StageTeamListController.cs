@@ -1,6 +1,8 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using GameCore;
+using Util;
 
 public class StageTeamListController : MonoBehaviour {
 	public UIGrid HeroGrid;
@@ -24,7 +26,7 @@ public class StageTeamListController : MonoBehaviour {
             AllCheckbox.isChecked = true;
         }
 
-        Utility.doDelayMethod(this, () =>
+        GameExtensions.InvokeDelayed(this, () =>
         {
             drawList();
         }, 0.1f);
@@ -93,7 +95,7 @@ public class StageTeamListController : MonoBehaviour {
 	}
 
 	private void clearUnits() {
-		Utility.destroyChildren(HeroGrid);
+		GameExtensions.DestroyChildren(HeroGrid);
 	}
 
 
@@ -125,7 +127,7 @@ public class StageTeamListController : MonoBehaviour {
 		}
 
 		if (find && cnt == 1) {
-			MainViewController.ToastAlert(Localization.Get("적어도 한 명 이상의 영웅이 팀에 배치되어야 합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("적어도 한 명 이상의 영웅이 팀에 배치되어야 합니다."));
 		}
 		else if (find) 
 		{

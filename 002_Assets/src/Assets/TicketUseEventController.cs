@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using System.Collections.Generic;
+using Util;
 
 
 public class TicketUseEventController : MonoBehaviour {
@@ -17,7 +18,7 @@ public class TicketUseEventController : MonoBehaviour {
 	void OnEnable(){
 		slotDic = null;
         uae = null;
-		Utility.destroyChildren(TicketGrid);
+		GameExtensions.DestroyChildren(TicketGrid);
 		
 		MainDataManager.getInstance().requestEventData("TICKET_USE", new System.Action<CarnivalEventData>(setTicketUseRewardList));
 		MainDataManager.getInstance().requestEventData("TICKET_USE", new System.Action<TicketUseEventInfo>(setUserTicketUseEvent));

@@ -6,6 +6,8 @@ namespace GameCore
 	using System.Security.Cryptography;
 	using System.Text;
 	using UnityEngine;
+	using A;
+	using Util;
 
 	public static class Localizer
 	{
@@ -27,15 +29,15 @@ namespace GameCore
 		public static void Initialize()
 		{
 			dict = new Dictionary<string, string>();
-			string szLocale = LocaleUtil.GetLocaleType();
+			string szLocale = MR.B();
 			List<string> listTypes = new List<string>(locales);
 			locale_idx = listTypes.IndexOf(szLocale);
 			GameLog.Print("locale idx: " + locale_idx);
 			GameLog.Print("locale type: " + szLocale);
 			if (locale_idx == -1)
 			{
-				PlayerPrefsUtil.SetString("LANG_TYPE", LocaleUtil.DEFAULT_LOCALE, false, false);
-				locale_idx = listTypes.IndexOf(LocaleUtil.DEFAULT_LOCALE);
+				PlayerPrefsUtil.SetString("LANG_TYPE", MR.aoy, false, false);
+				locale_idx = listTypes.IndexOf(MR.aoy);
 			}
 
 			LangPack langPack = MainDataManager.instance == null ? null : MainDataManager.GetLangPack();
@@ -59,7 +61,7 @@ namespace GameCore
 					return;
 				}
 
-				langEntries = JsonMapper.ToObject<Localizer.Localize[]>(ByteUtil.ToUtf8String(textAsset.bytes));
+				langEntries = JsonMapper.ToObject<Localizer.Localize[]>(GameExtensions.ToUtf8String(textAsset.bytes));
 			}
 
 			foreach (Localizer.Localize localize in langEntries)
@@ -96,7 +98,7 @@ namespace GameCore
 					return;
 				}
 
-				langEntries = JsonMapper.ToObject<Localizer.Localize[]>(ByteUtil.ToUtf8String(textAsset.bytes));
+				langEntries = JsonMapper.ToObject<Localizer.Localize[]>(GameExtensions.ToUtf8String(textAsset.bytes));
 			}
 
 			foreach (Localizer.Localize localize in langEntries)
@@ -122,7 +124,7 @@ namespace GameCore
 			using (SHA1 m = SHA1.Create())
 			{
 				byte[] hashValue = m.ComputeHash(Encoding.UTF8.GetBytes(src));
-				return ByteUtil.ToHexString(hashValue);
+				return GameExtensions.ToHex(hashValue);
 			}
 		}
 
@@ -156,7 +158,7 @@ namespace GameCore
 			try
 			{
 				byte[] hashValue = m.ComputeHash(Encoding.UTF8.GetBytes(defaultValue));
-				string _key = ByteUtil.ToHexString(hashValue);
+				string _key = GameExtensions.ToHex(hashValue);
 				return GetString(_key, defaultValue);
 			}
 			finally

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using A;
+using GameCore;
 
 public class NewResultVictoryController : MonoBehaviour
 {
@@ -344,7 +345,7 @@ public class NewResultVictoryController : MonoBehaviour
 		StageInfo stageInfo = MainDataManager.CommonDataMgr().GetStage(num);
 		if (stageInfo == null)
 		{
-			MainViewController.ToastAlert(TextLocalizer.Get("다음 모험 정보가 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("다음 모험 정보가 없습니다."));
 			return;
 		}
 		bool flag = MainDataManager.GameDataMgr().checkAccountLevelCondition("THEME", stageInfo.THEME);
@@ -370,7 +371,7 @@ public class NewResultVictoryController : MonoBehaviour
 		else
 		{
 			AccountLevelInfo accountLevelInfo = MainDataManager.GameDataMgr().GetAccountLevelInfo("THEME", stageInfo.THEME);
-			MainViewController.ToastAlert(TextLocalizer.Get("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", accountLevelInfo.LEVEL.ToString()), base.gameObject);
+			MainViewController.ToastAlert(Localizer.Translate("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", accountLevelInfo.LEVEL.ToString()), base.gameObject);
 		}
 	}
 

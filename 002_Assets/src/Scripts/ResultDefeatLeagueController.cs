@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using GameCore;
 
 public class ResultDefeatLeagueController : MonoBehaviour
 {
@@ -49,10 +50,10 @@ public class ResultDefeatLeagueController : MonoBehaviour
 	private void battleEnd()
 	{
 		this.wave = this.battleDataMgr.GetMyWave();
-		DebugUtil.Log("WAVE : " + this.wave);
+		GameLog.Print("WAVE : " + this.wave);
 		this.grade = 0;
 		this.leagueBattleEnd();
-		string text = TextLocalizer.Get(this.defenctUserLabel.text);
+		string text = Localizer.Translate(this.defenctUserLabel.text);
 		ACCOUNTINFO_ARENA_SEARCH aNENA_SEARCH_RESULT = MainDataManager.BattleMgr().getANENA_SEARCH_RESULT();
 		text = text.Replace("_NAME_", aNENA_SEARCH_RESULT.USER_NAME);
 		this.defenctUserLabel.text = text;

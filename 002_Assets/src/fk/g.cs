@@ -12,7 +12,7 @@ namespace A
             foreach (GSB entry in job.E())
             {
                 JSB exportAction = entry as JSB;
-                TO.B(exportAction != null);
+                GameLog.Print(exportAction != null);
                 var handler = B(exportAction, scene, context) as EH;
                 if (handler != null)
                 {
@@ -125,8 +125,8 @@ namespace A
             {
                 return new LH(scene, (HSB<PSB>)action, context);
             }
-            TO.B(action is ISB<EYB>);
-            TO.C("No Handler ExportAction: " + action);
+            GameLog.Print(action is ISB<EYB>);
+            GameLog.Print("No Handler ExportAction: " + action);
             return null;
         }
 
@@ -272,7 +272,7 @@ namespace A
             {
                 return new KE(owner, scene, ((HSB<VSB>)buff).B(), target, context);
             }
-            TO.C("No Handler CreateBuff: " + buff);
+            GameLog.Print("No Handler CreateBuff: " + buff);
             return null;
         }
     }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using GameCore;
 public class BaseCampInfoController : MonoBehaviour {
 
 	public UISprite baseCampThumbSprite;
@@ -221,7 +222,7 @@ public class BaseCampInfoController : MonoBehaviour {
 
 					THEME_OUT themeInfo = MainDataManager.getThemeData().getBasicTheme(userBaseCamp.BASE_CAMP_IDX);
 
-					this.lockedLabel.text = LanguageManager.getText( this.lockedLabel.text ).Replace( "_THEME_", themeInfo.TITLE );
+					this.lockedLabel.text = Localizer.Translate( this.lockedLabel.text ).Replace( "_THEME_", themeInfo.TITLE );
 					this.LockedLayer.SetActive(true);
 					this.NormalLayer.SetActive (false);
 				}

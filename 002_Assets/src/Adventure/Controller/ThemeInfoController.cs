@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class ThemeInfoController : MonoBehaviour {
 	public GameObject lockedTheme;
@@ -85,7 +86,7 @@ public class ThemeInfoController : MonoBehaviour {
 		MainDataManager.stage.setEntranceAdventure(true);
 
 		// goto adventure
-		ObjectFinder.Find("Camera/02_01_Adventure").SendMessage("showStageList");
+		RR.B("Camera/02_01_Adventure").SendMessage("showStageList");
 	}
 
 	public void _enterTheme(PKTNS_NCL_STAGE_CHECK ret){
@@ -93,6 +94,6 @@ public class ThemeInfoController : MonoBehaviour {
 		MainDataManager.stage.setEntranceAdventure(true);
 		
 		// goto adventure
-		ObjectFinder.Find("Camera/02_01_Adventure").SendMessage("showStageList");
+		RR.B("Camera/02_01_Adventure").SendMessage("showStageList");
 	}
 }

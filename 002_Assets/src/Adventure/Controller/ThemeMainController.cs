@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Util;
 
 public class ThemeMainController : MonoBehaviour {
 	// 속도 조절
@@ -62,7 +63,7 @@ public class ThemeMainController : MonoBehaviour {
 		// 속도 지정
 		moveTime = 0.0f;
 		// 바로 설정
-		UIUtil.ExecuteLater(this, delegate() {
+		GameExtensions.InvokeDelayed(this, delegate() {
 			themeLayer.transform.localPosition = new Vector3(leftMax, themeLayer.transform.localPosition.y, themeLayer.transform.localPosition.z);
 			themeLayer.GetComponent<UIPanel>().clipRange = new Vector4(leftMax * -1, themeLayer.GetComponent<UIPanel>().clipRange.y, viewScreenWidth, 0f);
 			

@@ -283,7 +283,7 @@ namespace A
 			var endIndex = pem.IndexOf("\n-");
 			var base64KeyString = pem.Substring(startIndex, endIndex - startIndex);
 			base64KeyString = base64KeyString.Replace("\n", string.Empty).Replace("\r", string.Empty);
-			TO.B(base64KeyString);
+			GameLog.Print(base64KeyString);
 			var bytes = System.Convert.FromBase64String(base64KeyString);
 
 			return bytes;

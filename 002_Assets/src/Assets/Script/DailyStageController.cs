@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using A;
+using GameCore;
 
 public class DailyStageController : MonoBehaviour
 {
@@ -141,12 +142,12 @@ public class DailyStageController : MonoBehaviour
 				StageInfo stageInfo = MainDataManager.stageInstance.getStageInfo(contentsOpenCondition.LEVEL - 1);
 				if (stageInfo != null)
 				{
-					MainViewController.ToastAlert(MLocalize.GetText("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageInfo.STAGE_NAME));
+					MainViewController.ToastAlert(Localizer.Translate("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageInfo.STAGE_NAME));
 				}
 			}
 			else
 			{
-				MainViewController.ToastAlert(MLocalize.GetText("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", contentsOpenCondition.LEVEL.ToString()));
+				MainViewController.ToastAlert(Localizer.Translate("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", contentsOpenCondition.LEVEL.ToString()));
 			}
 		}
 		else
@@ -154,7 +155,7 @@ public class DailyStageController : MonoBehaviour
 			DailyStageMainController component = GameObjectUtil.Find("02_30_Daily/02_StageListPopup/01_Stage").GetComponent<DailyStageMainController>();
 			if (!component.is_pass_cooltime)
 			{
-				MainViewController.ToastAlert(MLocalize.GetText("입장 대기 시간이 남아 있습니다."));
+				MainViewController.ToastAlert(Localizer.Translate("입장 대기 시간이 남아 있습니다."));
 			}
 			else
 			{

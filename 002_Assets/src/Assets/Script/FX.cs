@@ -121,7 +121,7 @@ namespace A
         public void B(Action onInitialized)
         {
             LC.B(false);
-            TO.B("initSDK");
+            GameLog.Print("initSDK");
             var parameters = new Dictionary<string, object>();
             parameters.Add("appId", "YOUR_APP_ID");
             parameters.Add("configKey", "YOUR_CONFIG_KEY");
@@ -143,7 +143,7 @@ namespace A
 
         private void OnInitResult(XC response)
         {
-            TO.B("addListener");
+            GameLog.Print("addListener");
             var lb = MainDataManager.instance.LGBehavior;
             if (response.status != 0) { return; }
             lb.onGameStart = this.OnGameStart;
@@ -168,17 +168,17 @@ namespace A
         #region callback
         public void C(string json)
         {
-            TO.B("callback onGameStart");
+            GameLog.Print("callback onGameStart");
             XC responseModel = this.ParseResponse(json);
 
             if (responseModel.status == 0)
             {
-                TO.B("Success!! serviceId:" + responseModel.serviceId);
+                GameLog.Print("Success!! serviceId:" + responseModel.serviceId);
                 // login
                 if (responseModel.command == 100 || responseModel.command == 101)
                 {
                     this.mVerifyToken = XB.Y(responseModel.RstMsg.get_C("verifyToken"));
-                    TO.B("<<Login>>mVerifyToken received");
+                    GameLog.Print("<<Login>>mVerifyToken received");
                     int parsedLoginType = -1;
                     if (Int32.TryParse(XB.Y(responseModel.RstMsg.get_C("loginType")), out parsedLoginType))
                     {
@@ -206,7 +206,7 @@ namespace A
                     XB address = responseModel.RstMsg.get_C("serverAddress");
                     if (XB.S(address, null))
                     {
-                        TO.B("serverADDR: " + address.ToString());
+                        GameLog.Print("serverADDR: " + address.ToString());
                         this.set_B(XB.Y(address.get_C("GAMESERVER_ADDRESS")));
                     }
 
@@ -233,13 +233,13 @@ namespace A
 
         public void D(string json)
         {
-            TO.B("callback onGamePause :" + json);
+            GameLog.Print("callback onGamePause :" + json);
             this.isPaused = true;
         }
 
         public void E(string json)
         {
-            TO.B("callback onGameResume :" + json);
+            GameLog.Print("callback onGameResume :" + json);
             if (this.isPaused)
             {
                 this.M();
@@ -250,7 +250,7 @@ namespace A
         public void G(string json)
         {
             System.Threading.Thread.Sleep(1000);
-            TO.B("callback onGameRestart :" + json);
+            GameLog.Print("callback onGameRestart :" + json);
 
             XC response = this.ParseResponse(json);
             if (response.status != 0)
@@ -315,7 +315,7 @@ namespace A
 
         public void H(string json)
         {
-            TO.B("callback onGameExit :" + json);
+            GameLog.Print("callback onGameExit :" + json);
             XC response = this.ParseResponse(json);
             if (response.status != 0)
             {
@@ -327,7 +327,7 @@ namespace A
         }
         public void I(string json)
         {
-            TO.B("callback onNoticeResult :" + json);
+            GameLog.Print("callback onNoticeResult :" + json);
         }
 
         public void J(string json)
@@ -340,7 +340,7 @@ namespace A
                 purchaseFinishedCallback = null;
             }
 
-            TO.B("callback onInAppBillingResult :" + json);
+            GameLog.Print("callback onInAppBillingResult :" + json);
             var response = ParseResponse(json);
             String msg = null;
             if (response.status == 0)
@@ -378,7 +378,7 @@ namespace A
 
         public void K(string json)
         {
-            TO.B("callback reverseCallbackFromCore :" + json);
+            GameLog.Print("callback reverseCallbackFromCore :" + json);
             XC response = this.ParseResponse(json);
             if (response.serviceId == "getMyGameFriends")
             {
@@ -395,15 +395,15 @@ namespace A
 
         private void HandleResponse(string json, Action<XC> onResponse = null)
         {
-            TO.B("callback!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!! :" + json);
+            GameLog.Print("callback!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!!! :" + json);
             this.isAuthError = false;
             XC _responseModel = this.ParseResponse(json);
 
             if (_responseModel.status == 0)
             {
 
-                TO.B("Success!! serviceId:" + _responseModel.serviceId);
-                TO.B("responseModel.RstMsg :" + _responseModel.RstMsg.ToString());
+                GameLog.Print("Success!! serviceId:" + _responseModel.serviceId);
+                GameLog.Print("responseModel.RstMsg :" + _responseModel.RstMsg.ToString());
 
                 if (_responseModel.serviceId == "init")
                 {
@@ -886,7 +886,7 @@ namespace A
         {
             String reservationOrderId = paymentOrderResult.STRING_VALUE; //예약 요청 아이디
             int reservationStatus = paymentOrderResult.INT_VALUE; //예약결과 = 1 , 반려 = 0
-            TO.B("reservationOrderId : " + reservationOrderId + " ::: reservationStatus : " + reservationStatus);
+            GameLog.Print("reservationOrderId : " + reservationOrderId + " ::: reservationStatus : " + reservationStatus);
             string transactionId = "inAppBill" + random.Next(0, 100000000).ToString();
             var parameters = new Dictionary<string, object>();
             parameters.Add("txid", transactionId);
@@ -903,7 +903,7 @@ namespace A
             requestModel.serviceId = "doInAppPurchase";
             requestModel.transactionId = transactionId;
             requestModel.request = this.ToJson(parameters);
-            TO.B("sDataModel.request : " + requestModel.request);
+            GameLog.Print("sDataModel.request : " + requestModel.request);
 
             lb.callNative(OnInAppPurchaseResponse, requestModel);
         }

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using GameCore;
 
 public class PackagePurchaseSlotController : MonoBehaviour
 {
@@ -47,10 +48,10 @@ public class PackagePurchaseSlotController : MonoBehaviour
 			switch (this.product.PRODUCT_TYPE)
 			{
 			case "FLATRATE":
-				MainViewController.ToastAlert(MLocalize.GetText("마지막 보상 이전에 재구매 하실 수 없습니다."));
+				MainViewController.ToastAlert(Localizer.Translate("마지막 보상 이전에 재구매 하실 수 없습니다."));
 				break;
 			case "PACKAGE":
-				MainViewController.ToastAlert(MLocalize.GetText("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));
+				MainViewController.ToastAlert(Localizer.Translate("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));
 				break;
 			}
 		}
@@ -70,7 +71,7 @@ public class PackagePurchaseSlotController : MonoBehaviour
 			{
 				gameObject.GetComponent<MessageCheckController>().checkMessageCount();
 			}
-			MainViewController.ToastAlert(MLocalize.GetText("구매를 완료했습니다.\n편지함을 확인해 주세요."));
+			MainViewController.ToastAlert(Localizer.Translate("구매를 완료했습니다.\n편지함을 확인해 주세요."));
 			if (this.popupPayment != null)
 			{
 				this.popupPayment.SetActive(false);
@@ -81,10 +82,10 @@ public class PackagePurchaseSlotController : MonoBehaviour
 			switch (result.RESULT_CODE)
 			{
 			case "HAS_VALID_FLAT_RATE_PRODUCT":
-				MainViewController.ToastAlert(MLocalize.GetText("마지막 보상 이전에 재구매 하실 수 없습니다."));
+				MainViewController.ToastAlert(Localizer.Translate("마지막 보상 이전에 재구매 하실 수 없습니다."));
 				break;
 			case "PACKAGE_PRODUCT_TERM":
-				MainViewController.ToastAlert(MLocalize.GetText("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));
+				MainViewController.ToastAlert(Localizer.Translate("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));
 				break;
 			default:
 				MainViewController.ToastAlert(result.RESULT_CODE);
@@ -109,15 +110,15 @@ public class PackagePurchaseSlotController : MonoBehaviour
 		{
 			if (timeSpan.Days > 0)
 			{
-				str = MLocalize.GetText("_DAYS_일 남음").Replace("_DAYS_", timeSpan.Days.ToString());
+				str = Localizer.Translate("_DAYS_일 남음").Replace("_DAYS_", timeSpan.Days.ToString());
 			}
 			else if (timeSpan.Hours > 0)
 			{
-				str = MLocalize.GetText("_HOURS_시간 남음").Replace("_HOURS_", timeSpan.Hours.ToString());
+				str = Localizer.Translate("_HOURS_시간 남음").Replace("_HOURS_", timeSpan.Hours.ToString());
 			}
 			else
 			{
-				str = MLocalize.GetText("_MINS_분 남음").Replace("_MINS_", timeSpan.Minutes.ToString());
+				str = Localizer.Translate("_MINS_분 남음").Replace("_MINS_", timeSpan.Minutes.ToString());
 			}
 			this.repaymentLabel.text = str;
 		}

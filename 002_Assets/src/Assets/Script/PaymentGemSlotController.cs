@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using GameCore;
 
 public class PaymentGemSlotController : MonoBehaviour
 {
@@ -39,7 +40,7 @@ public class PaymentGemSlotController : MonoBehaviour
 
 	public void purchase()
 	{
-		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MLocalize.GetText("보석 _VALUE_개를 구매하시겠습니까?").Replace("_VALUE_", string.Format("{0:#,0}", this.product.PRODUCT_VALUE)), new MainViewController.confirmCallBack(this._purchase));
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localizer.Translate("보석 _VALUE_개를 구매하시겠습니까?").Replace("_VALUE_", string.Format("{0:#,0}", this.product.PRODUCT_VALUE)), new MainViewController.confirmCallBack(this._purchase));
 	}
 
 	public void _purchase()
@@ -63,17 +64,17 @@ public class PaymentGemSlotController : MonoBehaviour
 			{
 				gameObject.GetComponent<MessageCheckController>().checkMessageCount();
 			}
-			MainViewController.ToastAlert(MLocalize.GetText("구매를 완료했습니다.\n편지함을 확인해 주세요."));
+			MainViewController.ToastAlert(Localizer.Translate("구매를 완료했습니다.\n편지함을 확인해 주세요."));
 		}
 		else
 		{
 			switch (result.RESULT_CODE)
 			{
 			case "HAS_VALID_FLAT_RATE_PRODUCT":
-				MainViewController.ToastAlert(MLocalize.GetText("마지막 보상 이전에 재구매 하실 수 없습니다."));
+				MainViewController.ToastAlert(Localizer.Translate("마지막 보상 이전에 재구매 하실 수 없습니다."));
 				break;
 			case "PACKAGE_PRODUCT_TERM":
-				MainViewController.ToastAlert(MLocalize.GetText("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));
+				MainViewController.ToastAlert(Localizer.Translate("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));
 				break;
 			default:
 				MainViewController.ToastAlert(result.RESULT_CODE);

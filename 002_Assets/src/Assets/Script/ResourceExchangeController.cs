@@ -1,5 +1,7 @@
 using System;
 using UnityEngine;
+using GameCore;
+using Util;
 
 public class ResourceExchangeController : MonoBehaviour
 {
@@ -47,12 +49,12 @@ public class ResourceExchangeController : MonoBehaviour
 			if (this.resource_type == this.ResourceExInfo.RESOURCE_TYPE && this.ResourceExInfo.COUNT <= this.ResourceExInfo.MAX_COUNT)
 			{
 				this.CostLabel.text = string.Format("{0:n0}", this.ResourceExInfo.PAYMENT_VALUE);
-				this.TitleLabel.text = string.Format(MLocalize.GetText("{0}을(를) 구입하시겠습니까?\n(오늘 구입가능: {1})"), Util.getResourceStr(this.ResourceExInfo.RESOURCE_TYPE), this.ResourceExInfo.MAX_COUNT - (this.ResourceExInfo.COUNT - 1));
+				this.TitleLabel.text = string.Format(Localizer.Translate("{0}을(를) 구입하시겠습니까?\n(오늘 구입가능: {1})"), Util.getResourceStr(this.ResourceExInfo.RESOURCE_TYPE), this.ResourceExInfo.MAX_COUNT - (this.ResourceExInfo.COUNT - 1));
 			}
 			else
 			{
 				this.CostLabel.text = "-";
-				this.TitleLabel.text = MLocalize.GetText("오늘 구입할 수 있는 횟수를 모두 사용하셨습니다.");
+				this.TitleLabel.text = Localizer.Translate("오늘 구입할 수 있는 횟수를 모두 사용하셨습니다.");
 			}
 		}
 	}
@@ -61,12 +63,12 @@ public class ResourceExchangeController : MonoBehaviour
 	{
 		if (this.CostLabel.text == "-")
 		{
-			MainViewController.ToastAlert(MLocalize.GetText("오늘은 더 이상 구입할 수 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("오늘은 더 이상 구입할 수 없습니다."));
 			return;
 		}
 		if (!Util.compareCurrency(this.ResourceExInfo.PAYMENT_TYPE, this.ResourceExInfo.PAYMENT_VALUE))
 		{
-			MainViewController.ToastAlert(MLocalize.GetText("구입비용이 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("구입비용이 부족합니다."));
 			return;
 		}
 		MainDataManager.instance.exchangeResource(this.ResourceExInfo, new Action<ResultInfo>(this.cbExchangeResource));
@@ -76,12 +78,12 @@ public class ResourceExchangeController : MonoBehaviour
 	{
 		if (!r.RESULT)
 		{
-			MainViewController.ToastAlert(MLocalize.GetText("구매 중 오류가 발생하였습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("구매 중 오류가 발생하였습니다."));
 		}
 		else
 		{
-			MainViewController.ToastAlert(MLocalize.GetText("구매에 성공하였습니다."));
-			Utility.InvokeDelayed(this, delegate
+			MainViewController.ToastAlert(Localizer.Translate("구매에 성공하였습니다."));
+			GameExtensions.InvokeDelayed(this, delegate
 			{
 				this.gameObject.SetActive(false);
 			}, 0.2f);

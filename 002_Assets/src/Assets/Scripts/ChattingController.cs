@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using LitJson2;
+using A;
 
 public class ChattingController : MonoBehaviour {
     public WorldmapChattingController worldmapChattingController;
@@ -99,7 +100,7 @@ public class ChattingController : MonoBehaviour {
             PushMessage pmsg = new PushMessage();
             pmsg.type = "NOTICE";
 
-            string converted_message = LocalizationManager.C(msg.message);
+            string converted_message = MR.C(msg.message);
 
             if(string.IsNullOrEmpty(converted_message)) {
                 return;
@@ -112,7 +113,7 @@ public class ChattingController : MonoBehaviour {
                 GM_NoticeLayer.SetActive(false);
             }), 10);
 
-            pmsg.message = LocalizationManager.B("*공지* ") + converted_message;
+            pmsg.message = MR.B("*공지* ") + converted_message;
 
             messageListener(pmsg);
 
@@ -120,7 +121,7 @@ public class ChattingController : MonoBehaviour {
         }
 
         if(msg.type == "KICK") {
-            msg.message = LocalizationManager.C(msg.message);
+            msg.message = MR.C(msg.message);
             kickUser(msg);
 
         }
@@ -166,13 +167,13 @@ public class ChattingController : MonoBehaviour {
         {
             MainDataManager.gff().B(MainDataManager.JBB.C);
             int userAccount = Convert.ToInt32(msg.message);
-            MainViewController.ToastAlert(LocalizationManager.B("회원 포인트 +" + userAccount));
+            MainViewController.ToastAlert(MR.B("회원 포인트 +" + userAccount));
         }
     }
 
     private void kickUser(global::Notice msg)
     {
-        string message = (string.IsNullOrEmpty(msg.message)) ? LocalizationManager.B("운영자에 의해 게임이 종료됩니다.") : msg.message;
+        string message = (string.IsNullOrEmpty(msg.message)) ? MR.B("운영자에 의해 게임이 종료됩니다.") : msg.message;
         MainViewController.AlertError(message, MainDataManager.N, 0f);
     }
 
@@ -180,12 +181,12 @@ public class ChattingController : MonoBehaviour {
     {
         MainDataManager.gff().B(MainDataManager.JBB.G);
 
-        GameObject btn = MyUtils.B("01_Lobby/01_TopRight/Buttons/01_Button_Mail");
+        GameObject btn = RR.B("01_Lobby/01_TopRight/Buttons/01_Button_Mail");
         if(btn != null) {
             btn.GetComponent<MessageCheckController>().setNewIcon(1);
         }
 
-        GameObject topright_btn = MyUtils.B("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
+        GameObject topright_btn = RR.B("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
         if(topright_btn != null) {
             topright_btn.GetComponent<MessageCheckController>().setNewIcon(1);
         }
@@ -235,10 +236,10 @@ public class ChattingController : MonoBehaviour {
             
             
             MainDataManager.gfh().B("BOSS", ret => {
-                string msg_confirm = LocalizationManager.B("_SEND_USER_NAME_님께서 [_STAGE_NAME_] 보스를 같이 잡고 싶어합니다.\n티켓 _TICKET_COST_장을 소모합니다. 합류하시겠습니까?");
+                string msg_confirm = MR.B("_SEND_USER_NAME_님께서 [_STAGE_NAME_] 보스를 같이 잡고 싶어합니다.\n티켓 _TICKET_COST_장을 소모합니다. 합류하시겠습니까?");
 
                 if(ret.RESULT) {
-                    msg_confirm = LocalizationManager.B("_SEND_USER_NAME_님께서 [_STAGE_NAME_] 보스를 같이 잡고 싶어합니다.\n입장 무료 이벤트 중입니다. 합류하시겠습니까?");
+                    msg_confirm = MR.B("_SEND_USER_NAME_님께서 [_STAGE_NAME_] 보스를 같이 잡고 싶어합니다.\n입장 무료 이벤트 중입니다. 합류하시겠습니까?");
                     msg_confirm = msg_confirm.Replace("_SEND_USER_NAME_", sender)
                                           .Replace("_STAGE_NAME_", stage_name);
                 } else {
@@ -326,12 +327,12 @@ public class ChattingController : MonoBehaviour {
     {
         goBoss();   // 입장 정보를 전달
 
-        if(MyUtils.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite").activeSelf) {
-            MyUtils.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite").GetComponent<BossInviteRoomController>().exitRoom(enterRoom);
-        } else if(MyUtils.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invited").activeSelf) {
-            MyUtils.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invited").GetComponent<BossInvitedFastRoomController>().exitRoom(enterRoom);
-        } else if(MyUtils.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_QuickJoin").activeSelf) {
-            MyUtils.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_QuickJoin").GetComponent<BossFastRoomController>().exitRoom(enterRoom);
+        if(RR.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite").activeSelf) {
+            RR.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite").GetComponent<BossInviteRoomController>().exitRoom(enterRoom);
+        } else if(RR.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invited").activeSelf) {
+            RR.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invited").GetComponent<BossInvitedFastRoomController>().exitRoom(enterRoom);
+        } else if(RR.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_QuickJoin").activeSelf) {
+            RR.B("Camera/02_10_Boss/02_BossDungeonInfo/Popup_QuickJoin").GetComponent<BossFastRoomController>().exitRoom(enterRoom);
         } else {
             enterRoom();
         }
@@ -365,14 +366,14 @@ public class ChattingController : MonoBehaviour {
         menu.setBossLayer();
         CommonBase.gbq("THEME", bossTheme.THEME, false);
         MainDataManager.gfh().B(bossTheme);
-        MyUtils.B("Camera/02_10_Boss").SendMessage("showBossInfo");
+        RR.B("Camera/02_10_Boss").SendMessage("showBossInfo");
         TimeChecker.B(this, new Action(openInvitePopup), 0.3f);
     }
 
     private void openInvitePopup()
     {
         MainDataManager.gfj().C(boss_battle_id);
-        MyUtils.B("Camera/02_10_Boss/02_BossDungeonInfo").SendMessage("setInvitedPopup", bossStage);
+        RR.B("Camera/02_10_Boss/02_BossDungeonInfo").SendMessage("setInvitedPopup", bossStage);
     }
 
     private void sendMsgs()
@@ -420,7 +421,7 @@ public class ChattingController : MonoBehaviour {
         MyAsyncTCPClient client = MyAsyncTCPClient.instance();
 
         if(client == null) {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(LocalizationManager.B("socket 없다."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("socket 없다."));
             return;
         }
 

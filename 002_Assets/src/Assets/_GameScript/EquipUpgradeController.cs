@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using GameCore;
 
 public class EquipUpgradeController : MonoBehaviour
 {
@@ -181,7 +182,7 @@ public class EquipUpgradeController : MonoBehaviour
         bool canMakeMaterial2 = canMakeMaterial1 && Material2Controller.canMakeMaterial();
         if (canMakeMaterial1 == false || canMakeMaterial2 == false)
         {
-            MainViewController.ToastAlert(TextLocalizer.getText("장비 조합 재료가 부족합니다."));
+            MainViewController.ToastAlert(Localizer.Translate("장비 조합 재료가 부족합니다."));
             return;
         }
 
@@ -190,7 +191,7 @@ public class EquipUpgradeController : MonoBehaviour
         {
             if (system_data.GOLD < selectedRecipe.COST)
             {
-                MainViewController.ToastAlert(TextLocalizer.getText("장비 조합 비용이 부족합니다."));
+                MainViewController.ToastAlert(Localizer.Translate("장비 조합 비용이 부족합니다."));
                 return;
             }
         }
@@ -199,7 +200,7 @@ public class EquipUpgradeController : MonoBehaviour
         {
             if (system_data.GEM < selectedRecipe.COST)
             {
-                MainViewController.ToastAlert(TextLocalizer.getText("장비 조합 비용이 부족합니다."));
+                MainViewController.ToastAlert(Localizer.Translate("장비 조합 비용이 부족합니다."));
                 return;
             }
         }
@@ -208,7 +209,7 @@ public class EquipUpgradeController : MonoBehaviour
         {
             if (system_data.BADGE < selectedRecipe.COST)
             {
-                MainViewController.ToastAlert(TextLocalizer.getText("장비 조합 비용이 부족합니다."));
+                MainViewController.ToastAlert(Localizer.Translate("장비 조합 비용이 부족합니다."));
                 return;
             }
         }
@@ -217,7 +218,7 @@ public class EquipUpgradeController : MonoBehaviour
         {
             if (system_data.A_BADGE < selectedRecipe.COST)
             {
-                MainViewController.ToastAlert(TextLocalizer.getText("장비 조합 비용이 부족합니다."));
+                MainViewController.ToastAlert(Localizer.Translate("장비 조합 비용이 부족합니다."));
                 return;
             }
         }
@@ -370,7 +371,7 @@ public class EquipUpgradeController : MonoBehaviour
         {
             Effect.SendMessage("setRecipeEnd");
             Destroy(Effect);
-            MainViewController.ToastAlert(TextLocalizer.getText("장비 제작 중 오류가 발생했습니다."));
+            MainViewController.ToastAlert(Localizer.Translate("장비 제작 중 오류가 발생했습니다."));
         }
     }
 

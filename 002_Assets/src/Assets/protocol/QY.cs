@@ -178,7 +178,7 @@ public sealed class QY:FU{
 		request.B("grade", grade);
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
 		request.B<string> (delegate(string response){GameExtensions.InvokeDelayed(global::MainDataManager.instance, delegate {global::MainDataManager.gff().M();global::MainDataManager.gff().B(MEB.VBB.G);}, 2f);
-			callback(ParseBattleEnd(response));},delegate(string response){TO.C(response);this.RetryStageVictory(theme,stage,grade,aliveCount,clearTime,ct,callback);});
+			callback(ParseBattleEnd(response));},delegate(string response){GameLog.Print(response);this.RetryStageVictory(theme,stage,grade,aliveCount,clearTime,ct,callback);});
 	}
 	private void RetryStageVictory(int theme, int stage, int grade, int aliveCount, int clearTime, string ct, VX callback)
 	{		
@@ -272,7 +272,7 @@ public sealed class QY:FU{
 		request.C("battle_id2", battleHash);
 		request.B("alpha", HK.ftw(global::BattleScript.instance.Q()));
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
-		request.B<string> (delegate(string response){global::MainDataManager.gfg().B(delegate(VLB refreshed) {});global::MainDataManager.gff().B(MEB.VBB.G);callback(this.gip(response));}, delegate(string response){TO.C(response);this.C(theme,stage,grade,clearTime,killCount,callback);});
+		request.B<string> (delegate(string response){global::MainDataManager.gfg().B(delegate(VLB refreshed) {});global::MainDataManager.gff().B(MEB.VBB.G);callback(this.gip(response));}, delegate(string response){GameLog.Print(response);this.C(theme,stage,grade,clearTime,killCount,callback);});
 	}
 	
 	public void C(int theme, int stage, int grade, int clearTime, int killCount, YX callback)
@@ -327,7 +327,7 @@ public sealed class QY:FU{
 		request.C("battle_id2", battleHash);
 		request.C("ct", ct);
 		request.C("bsd",HK.B(global::BattleScript.instance.Q()));
-		request.B<string> (delegate(string response){callback(this.ParseBattleEnd(response));}, delegate(string response){TO.C(response);this.RetryStageDefeat(theme,stage,wave,clearTime,ct,callback);});
+		request.B<string> (delegate(string response){callback(this.ParseBattleEnd(response));}, delegate(string response){GameLog.Print(response);this.RetryStageDefeat(theme,stage,wave,clearTime,ct,callback);});
 	}
 	private void RetryStageDefeat(int theme, int stage, int wave, int clearTime, string ct, VX callback)
 	{		

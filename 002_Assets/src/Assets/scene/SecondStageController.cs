@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 using Util;
 
 public class SecondStageController : MonoBehaviour {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class SetCampController : MonoBehaviour {
 	public BaseCampInfoController campInfoController;

@@ -41,9 +41,9 @@ public partial class TutorialController : MonoBehaviour {
 	// 물어보자
 	public void checkTutorial(){
 		if(base.gameObject == null || !base.gameObject.activeSelf){
-			TO.B ("###############################");
-			TO.B ("ERROR 발생가능성 있는 부분");
-			TO.B ("###############################");
+			GameLog.Print("###############################");
+			GameLog.Print("ERROR 발생가능성 있는 부분");
+			GameLog.Print("###############################");
 			return;
 		}
 

@@ -28,7 +28,7 @@ public partial class WaitFullBurstController : MonoBehaviour {
 	}
 
 	void fullBurst(){
-		TO.B ("FULL");
+		GameLog.Print("FULL");
 		battleScript.ftc ().gak ();
 	}
 

@@ -29,7 +29,7 @@ public partial class WaitFullRuneController : MonoBehaviour {
 	}
 	
 	void fullBurst(){
-		TO.B ("============= fullBurst");
+		GameLog.Print("============= fullBurst");
 		battleScript.ftc ().gak ();
 	}
 	

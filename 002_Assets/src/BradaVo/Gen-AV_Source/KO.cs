@@ -123,7 +123,7 @@ namespace A
 
 		public SM SpawnReinforcement()
 		{
-			TO.B("############ ENTER REIN : ");
+			GameLog.Print("############ ENTER REIN : ");
 			if (this.ajz.Count == 0)
 			{
 				return null;

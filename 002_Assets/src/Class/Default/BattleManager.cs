@@ -45,15 +45,15 @@ namespace A
 		{
 			if (failed)
 			{
-				TO.B("RoomManager: Failed");
+				GameLog.Print("RoomManager: Failed");
 				return;
 			}
 			if (gameOver)
 			{
-				TO.B("RoomManager: GameOver");
+				GameLog.Print("RoomManager: GameOver");
 				return;
 			}
-			TO.B("Battle Server: " + ahf);
+			GameLog.Print("Battle Server: " + ahf);
 			RFB.gpo(ahf, delegate(RFB socket, RFB.NFB state, string message)
 			{
 				if (state == RFB.NFB.B)
@@ -163,13 +163,13 @@ namespace A
 											}
 											agz = true;
 											int readyValue = socket.gpp(5);
-											TO.B("Ready... " + readyValue);
+											GameLog.Print("Ready... " + readyValue);
 										}
 										else
 										{
 											if (type == 'F')
 											{
-												TO.B("RoomManager: closed by server");
+												GameLog.Print("RoomManager: closed by server");
 												closed = true;
 												socket.B();
 												return;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using UnityEngine;
+using GameCore;
 namespace A
 {
 	public sealed class QN
@@ -71,7 +72,7 @@ namespace A
 				throw new Exception("!!");
 			}
 			string text = Encoding.UTF8.GetString(bytes);
-			return KQ.C(text);
+			return Localizer.Translate(text);
 		}
 		public void B(out GameObject result)
 		{

@@ -218,7 +218,7 @@ public class AchievementResultMainController : MonoBehaviour
         UserStageInfo wpb = MainDataManager.gff().B(1000, 1000);
         if (wpb != null && wpb.STATUS != "ACTIVE")
         {
-            TO.B((object)"Elite played!");
+            GameLog.Print((object)"Elite played!");
         }
         else
         {

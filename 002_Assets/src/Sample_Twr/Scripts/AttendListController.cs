@@ -31,7 +31,7 @@ public class AttendListController : MonoBehaviour
     private void showFirstQuest()
     {
         MainDataManager.gfo().B(false);
-        TO.C((object)"QUEST");
+        GameLog.Print((object)"QUEST");
         RR.B("00_Common").SendMessage("showQuestPopup");
         RR.B("99_PopUp/03_Center_PopUp").SendMessage("DelayCheckAchievement");
     }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using GameCore;
 
 public class NewResultInfiniteDungeonController : MonoBehaviour {
 
@@ -74,7 +75,7 @@ public class NewResultInfiniteDungeonController : MonoBehaviour {
 		if(idi != null) {
 			nextRewardCtrl.setReward(idi);
 			string nextKill = (battleResult.RECEIVED_KILL + 20).ToString();
-			nextKillDescLabel.text = LocalizeManager.Get(nextKillDescLabel.text).Replace("_COUNT_", nextKill);
+			nextKillDescLabel.text = Localizer.Translate(nextKillDescLabel.text).Replace("_COUNT_", nextKill);
 		} else {
 			NextRewardLayer.SetActive(false);
 		}

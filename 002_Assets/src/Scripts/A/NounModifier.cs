@@ -537,7 +537,7 @@ namespace GameCore
 				}
 				if (socketEvent == SocketClient.SocketEvent.Disconnected)
 				{
-					this.resultHandler(ConnectResult.DISCONNECTED_IN_INITIALIZE, LocaleUtil.Localize("접속 끊김"));
+					this.resultHandler(ConnectResult.DISCONNECTED_IN_INITIALIZE, Localizer.Translate("접속 끊김"));
 					return;
 				}
 				if (socketEvent == SocketClient.SocketEvent.Timeout)

@@ -26,7 +26,7 @@ public partial class NewUnitListController : MonoBehaviour {
 	}
 
 	void UpdateList() {
-        TO.C("Update!!! UpdateList!!!");
+        GameLog.Print("Update!!! UpdateList!!!");
         List<UnitInfo> unitList = MainDataManager.gfg().gkp();
 		foreach (UnitInfo unitInfo in unitList) {
 			UnitCardController unitCardController = unitCardMap[unitInfo.HERO_IDX];

@@ -117,7 +117,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 
 	void drawMonsterList() {
 		List<UnitInfo> unitList = MainDataManager.gfg().glf();
-		TO.B(unitList.Count);
+		GameLog.Print(unitList.Count);
 		
 		MonsterSlotList = new List<GameObject>();
 		MonsterSlotDic = new Dictionary<long, GameObject>();

@@ -590,7 +590,7 @@ using LitJson2;
 
       Dictionary<int, UserStageInfo> stages;
       if (!this.userStages.TryGetValue(value.THEME, out stages)) {
-        TO.C("theme 에 해당하는 user_stage 없다");
+        GameLog.Print("theme 에 해당하는 user_stage 없다");
         return;
       }
 
@@ -1213,7 +1213,7 @@ using LitJson2;
     }
 
     public void B(Action<EMB> callback) {
-      TO.C("이거 나오면 에러");
+      GameLog.Print("이거 나오면 에러");
       QP request = new QP("achievement/done_cnt");
       request.C(callback, null);
     }
@@ -1434,7 +1434,7 @@ using LitJson2;
     }
 
     private void OnClientHash(string response) {
-      TO.B("cbClientHash // data : " + response);
+      GameLog.Print("cbClientHash // data : " + response);
     }
 
     public void U() {
@@ -2201,7 +2201,7 @@ using LitJson2;
               callback(result);
               global::WorldmapDisplayController.DestroyWorld();
               global::MainDataManager.H("Start");
-              TO.C("Load Start");
+              GameLog.Print("Load Start");
             }));
           }
           else {

@@ -26,7 +26,7 @@ namespace A
             }
             catch (Exception ex)
             {
-              TO.C(exp);
+              GameLog.Print(exp);
                 throw ex;
             }
         }

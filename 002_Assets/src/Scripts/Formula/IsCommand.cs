@@ -17,7 +17,7 @@ namespace A
             int opIndex = data.IndexOf('=');
             if (opIndex < 0)
             {
-                TO.C("Invalid Expression : " + data);
+                GameLog.Print("Invalid Expression : " + data);
                 return;
             }
 
@@ -26,7 +26,7 @@ namespace A
 
             if (key == null)
             {
-                TO.C("No Key Found : " + keyname);
+                GameLog.Print("No Key Found : " + keyname);
                 return;
             }
 

@@ -1,5 +1,7 @@
 using UnityEngine;
 using datalib;
+using A;
+using GameCore;
 
 public class UnitCardController : MonoBehaviour {
 
@@ -343,11 +345,11 @@ public class UnitCardController : MonoBehaviour {
 		TrainingData mpb = MainDataManager.Instance.getTrainingData(unit.UNIT_SEQ);
 		if (mpb != null)
 		{
-			MainViewController.ToastAlert(LanguageManager.Instance.getText("훈련 중인 영웅은 진화 재료로 사용할 수 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("훈련 중인 영웅은 진화 재료로 사용할 수 없습니다."));
 			return;
 		} 
 
-		UIManager.Instance.findGameObject("06_CompoundRankUpLayer").SendMessage ("selectSrc", unit.UNIT_SEQ);
+		RR.B("06_CompoundRankUpLayer").SendMessage ("selectSrc", unit.UNIT_SEQ);
 	}
 
 	public void selectCheck(bool selected)
@@ -357,7 +359,7 @@ public class UnitCardController : MonoBehaviour {
 
 	void selectBuildupSrc()
 	{	
-		UIManager.Instance.findGameObject("Popup_Hero/05_BuildUpLayer").SendMessage ("selectSrc", unit.UNIT_SEQ);
+		RR.B("Popup_Hero/05_BuildUpLayer").SendMessage ("selectSrc", unit.UNIT_SEQ);
 	}
 
 	void selectBuildupSrc2()
@@ -365,11 +367,11 @@ public class UnitCardController : MonoBehaviour {
 		TrainingData mpb = MainDataManager.Instance.getTrainingData(unit.UNIT_SEQ);
 		if (mpb != null)
 		{
-			MainViewController.ToastAlert(LanguageManager.Instance.getText("훈련 중인 영웅은 강화 재료로 사용할 수 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("훈련 중인 영웅은 강화 재료로 사용할 수 없습니다."));
 			return;
 		}
 
-		UIManager.Instance.findGameObject("Popup_Hero/05_BuildUpLayer").SendMessage ("selectSrc", unit.UNIT_SEQ);
+		RR.B("Popup_Hero/05_BuildUpLayer").SendMessage ("selectSrc", unit.UNIT_SEQ);
 	}
 
 	void setTrainingSlot()

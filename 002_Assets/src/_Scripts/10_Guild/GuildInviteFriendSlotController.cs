@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
+using A;
 
 public class GuildInviteFriendSlotController : MonoBehaviour
 {
@@ -40,7 +41,7 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 
 		if(latestLoginTimeLabel != null) {
 			int diffDay = MainDataManager.Instance().getDiffDays(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
-			latestLoginTimeLabel.text = diffDay > 0 ? MR.t ("최종 접속 _DAYS_일 전").Replace("_DAYS_", diffDay.ToString()) : MR.t ("최종 접속 오늘");
+			latestLoginTimeLabel.text = diffDay > 0 ? MR.B("최종 접속 _DAYS_일 전").Replace("_DAYS_", diffDay.ToString()) : MR.B("최종 접속 오늘");
 		}
 
 		url = friend.IMG_URL;
@@ -69,9 +70,9 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 		Guild guildInfo = MainDataManager.Instance().getMyGuildWithNotifyData();
 		User userData = MainDataManager.Instance ().getUserData ();
 		if (guildInfo.MASTER_USER_SEQ != userData.USER_SEQ) {
-			GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (MR.t ("_USER_NAME_님을 길드마스터에게 초대 요청 하시겠습니까?").Replace ("_USER_NAME_", fr.USER_NAME), _inviteGuild);
+			GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (MR.B("_USER_NAME_님을 길드마스터에게 초대 요청 하시겠습니까?").Replace ("_USER_NAME_", fr.USER_NAME), _inviteGuild);
 		} else {
-			GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (MR.t ("_USER_NAME_님을 길드에 초대하시겠습니까?").Replace ("_USER_NAME_", fr.USER_NAME), _inviteGuild);
+			GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (MR.B("_USER_NAME_님을 길드에 초대하시겠습니까?").Replace ("_USER_NAME_", fr.USER_NAME), _inviteGuild);
 		}
 	}
 
@@ -88,23 +89,23 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 			Guild guildInfo = MainDataManager.Instance().getMyGuildWithNotifyData();
 			User userData = MainDataManager.Instance ().getUserData ();
 			if (guildInfo.MASTER_USER_SEQ != userData.USER_SEQ) {
-				MainViewController.ToastAlert (MR.t ("길드 마스터에게 초대 요청을 완료하였습니다."));
+				MainViewController.ToastAlert (MR.B("길드 마스터에게 초대 요청을 완료하였습니다."));
 			} else {
-				MainViewController.ToastAlert (MR.t ("길드 초대를 완료하였습니다."));	
+				MainViewController.ToastAlert (MR.B("길드 초대를 완료하였습니다."));	
 			}
 		} else if(result.ALERT) {
 			string msg = string.Empty;
 			switch(result.RESULT_CODE) {
 				case "E_GUILD_DAILY_INVITE":
-					msg = MR.t("일일 친구 초대 횟수를 초과하였습니다.(최대 일 __CNT__회)").Replace("__CNT__", result.INT_VALUE.ToString());
+					msg = MR.B("일일 친구 초대 횟수를 초과하였습니다.(최대 일 __CNT__회)").Replace("__CNT__", result.INT_VALUE.ToString());
 					break;
 				case "E_GUILD_APPLIED":
-					msg = MR.t("이미 길드에 가입되었거나 가입 대기 중인 유저입니다.");
+					msg = MR.B("이미 길드에 가입되었거나 가입 대기 중인 유저입니다.");
 					break;
 			}
 			MainViewController.ToastAlert(msg);
 		} else {
-			MainViewController.ToastAlert(MR.t("길드 초대 중 오류가 발생했습니다."));
+			MainViewController.ToastAlert(MR.B("길드 초대 중 오류가 발생했습니다."));
 		}
 	}
 }

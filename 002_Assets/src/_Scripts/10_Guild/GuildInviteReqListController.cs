@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Util;
 
 public class GuildInviteReqListController : MonoBehaviour {
 
@@ -84,7 +85,7 @@ public class GuildInviteReqListController : MonoBehaviour {
 		}
 
 		YFStatic.ale = MainViewController.SetLoading();
-		MR.instance.lateCall (this, () => {
+		GameExtensions.InvokeDelayed(this, () => {
 			loadGuildReqMemberList();
 		}, 0.5f);
 	}
@@ -111,7 +112,7 @@ public class GuildInviteReqListController : MonoBehaviour {
 		has_next = memberList.Count > 50;
 		if(memberList.Count > 50) memberList.RemoveAt(50);
 
-		MR.instance.clearGrid(RequestGrid);
+		GameExtensions.DestroyChildren(RequestGrid);
 
 		if(memberList.Count == 0) {
 

@@ -1,6 +1,8 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
+using A;
+using Util;
 
 public class GuildInviteRequestController : MonoBehaviour {
 
@@ -32,7 +34,7 @@ public class GuildInviteRequestController : MonoBehaviour {
 		UserNameLabel.text = memberInfo.USER_NAME;
 		HonorLabel.text = memberInfo.HONOR.ToString();
 		int diffDay = MainDataManager.Instance().getDiffDays(memberInfo.CURRENT_AT, memberInfo.LAST_LOGIN_AT);
-		LastLoginLabel.text = diffDay > 0 ? MR.t ("최종 접속 _DAYS_일 전").Replace("_DAYS_", diffDay.ToString()) : MR.t ("최종 접속 오늘");
+		LastLoginLabel.text = diffDay > 0 ? MR.B("최종 접속 _DAYS_일 전").Replace("_DAYS_", diffDay.ToString()) : MR.B("최종 접속 오늘");
 		InviteUserNameLabel.text = "초대 : " + memberInfo.INVITE_USER_NAME;
 
 		Guild guildInfo = MainDataManager.Instance().getMyGuildWithNotifyData();
@@ -47,35 +49,35 @@ public class GuildInviteRequestController : MonoBehaviour {
 	}
 	
 	private void rejectApply() {
-		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MR.t("[_USER_NAME_]님의 길드 초대 요청을 거절 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MR.B("[_USER_NAME_]님의 길드 초대 요청을 거절 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
 			MainDataManager.Instance().rejectInviteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _rejectApply);
 		});
 	}
 	
 	private void _rejectApply(Result ret) {
 		if(ret.RESULT) {
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("[_USER_NAME_]님의 길드 초대 요청을 거절했습니다.").Replace("_USER_NAME_",memberInfo.USER_NAME), delegate() {
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("[_USER_NAME_]님의 길드 초대 요청을 거절했습니다.").Replace("_USER_NAME_",memberInfo.USER_NAME), delegate() {
 				reloadRequestList();
 			} ,0);
 		} else {
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("길드 초대 요청을 거절 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("길드 초대 요청을 거절 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
 		}
 	}
 	
 	private void acceptApply() {
-		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MR.t("[_USER_NAME_]님의 길드 초대를 허용 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MR.B("[_USER_NAME_]님의 길드 초대를 허용 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
 			MainDataManager.Instance().acceptInviteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _acceptApply);
 		});
 	}
 	
 	private void _acceptApply(Result ret) {
 		if(ret.RESULT) {
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("[_USER_NAME_]님의 길드 초대를 허용했습니다.").Replace("_USER_NAME_",memberInfo.USER_NAME), delegate() {		
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("[_USER_NAME_]님의 길드 초대를 허용했습니다.").Replace("_USER_NAME_",memberInfo.USER_NAME), delegate() {		
 				GameObject.Find("10_Guild/Popup_InviteRequest").SendMessage("loadGuildReqMemberCnt");
 				GameObject.Find("10_Guild/Popup_InviteRequest").SendMessage("loadGuildReqMemberList2");
 			},0);
 		} else {
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("길드 가입 처리 중 오류가 발생했습니다. 잠시 후 다시 이용해주세요."));
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("길드 가입 처리 중 오류가 발생했습니다. 잠시 후 다시 이용해주세요."));
 		}
 	}
 
@@ -93,6 +95,6 @@ public class GuildInviteRequestController : MonoBehaviour {
 
 	private void reloadRequestList() {
 		GameObject.Find("10_Guild/Popup_InviteRequest").SendMessage("loadGuildReqMemberCnt");
-		MR.instance.lateCall(this, () => GameObject.Find("10_Guild/Popup_InviteRequest").SendMessage("loadGuildReqMemberList2"), 0.5f);
+		GameExtensions.InvokeDelayed(this, () => GameObject.Find("10_Guild/Popup_InviteRequest").SendMessage("loadGuildReqMemberList2"), 0.5f);
 	}
 }

@@ -1,4 +1,5 @@
 using System.Collections;
+using Util;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -21,7 +22,7 @@ public class GuildInvitedListController : MonoBehaviour
 	}
 
 	void setGuildList(List<InviteGuild> list) {
-		MR.instance.clearGrid (GuildGrid);
+		GameExtensions.DestroyChildren(GuildGrid);
 		var coroutine = StartCoroutine(lateDraw(list));
 	}
 	

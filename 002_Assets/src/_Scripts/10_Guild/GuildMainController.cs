@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class GuildMainController : MonoBehaviour {
 
@@ -47,7 +48,7 @@ public class GuildMainController : MonoBehaviour {
 	}
 
 	private void findGuild() {
-		GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.t("길드 랭킹 메뉴에서 길드를 검색해보세요."), delegate() {
+		GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("길드 랭킹 메뉴에서 길드를 검색해보세요."), delegate() {
 			showGuildRanking();
 			GameObject.Find("10_Guild/Tab/04_Button_Ranking").GetComponent<UICheckbox>().isChecked = true;
 		}, 0);

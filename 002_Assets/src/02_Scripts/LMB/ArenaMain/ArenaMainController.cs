@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using GameCore;
 
 
 public class ArenaMainController : MonoBehaviour 
@@ -101,7 +102,7 @@ public class ArenaMainController : MonoBehaviour
 
 	private void setArenaRecord(LEAGUE_HISTORY_OUT result)
 	{
-		this.arenaBattleRecordLabel.text = result.V_CNT + LanguageManager.getText("승") + " " + result.D_CNT + LanguageManager.getText("패");
+		this.arenaBattleRecordLabel.text = result.V_CNT + Localizer.Translate("승") + " " + result.D_CNT + Localizer.Translate("패");
 		
 		this.arenaTotalVictoryCntLabel.text = result.TOT_V_CNT.ToString();
 
@@ -110,10 +111,10 @@ public class ArenaMainController : MonoBehaviour
 
 		this.initLeagueRewardAt(result.REWARD_LEFT_SEC, result.RANKING);
 		this.maxsecond = result.MAX_REWARD_LEFT_SEC;
-		this.rankLabel.text = LanguageManager.getText("_RANKING_ 위 (_RANKING_PERCENT_%)").Replace("_RANKING_PERCENT_", result.RANKING_PERCENT.ToString()).Replace("_RANKING_", result.RANKING.ToString());
-		this.arenaCurrentRankLabel.text = LanguageManager.getText("_RANKING_ 위").Replace("_RANKING_", result.RANKING.ToString());
+		this.rankLabel.text = Localizer.Translate("_RANKING_ 위 (_RANKING_PERCENT_%)").Replace("_RANKING_PERCENT_", result.RANKING_PERCENT.ToString()).Replace("_RANKING_", result.RANKING.ToString());
+		this.arenaCurrentRankLabel.text = Localizer.Translate("_RANKING_ 위").Replace("_RANKING_", result.RANKING.ToString());
 		if(result.BEST_RANK > 0)
-			this.arenaBestRankLabel.text = LanguageManager.getText("_RANKING_ 위").Replace("_RANKING_", result.BEST_RANK.ToString());
+			this.arenaBestRankLabel.text = Localizer.Translate("_RANKING_ 위").Replace("_RANKING_", result.BEST_RANK.ToString());
 
 		this.rank = result.RANKING;
 
@@ -148,11 +149,11 @@ public class ArenaMainController : MonoBehaviour
 			
 			if (remainSpan.Days == 0 && remainSpan.Hours == 0)
 			{
-				remain	 = LanguageManager.getText("_MINS_분 남음").Replace("_MINS_",remainSpan.Minutes.ToString());
+				remain	 = Localizer.Translate("_MINS_분 남음").Replace("_MINS_",remainSpan.Minutes.ToString());
 			}
 			else
 			{
-				remain = LanguageManager.getText("_HOURS_시간 _MINS_분 남음").Replace("_HOURS_",remainSpan.Hours.ToString()).Replace("_MINS_",remainSpan.Minutes.ToString());
+				remain = Localizer.Translate("_HOURS_시간 _MINS_분 남음").Replace("_HOURS_",remainSpan.Hours.ToString()).Replace("_MINS_",remainSpan.Minutes.ToString());
 			}
 			
 			this.arenaRewardRemainText.text = remain;
@@ -165,7 +166,7 @@ public class ArenaMainController : MonoBehaviour
 	private void setAvailableGetReward()
 	{
 		this.isReward = true;
-		this.arenaRewardRemainText.text = LanguageManager.getText("보상");
+		this.arenaRewardRemainText.text = Localizer.Translate("보상");
 		this.arenaRewardRemainProgressBar.sliderValue = 1.0f;
 
 		this.iconRewardNewObject.SetActive(this.isReward);
@@ -175,7 +176,7 @@ public class ArenaMainController : MonoBehaviour
 	{
 		if ( !this.isReward) 
 		{
-			MainViewController.ToastAlert(LanguageManager.getText("아직 보상 받을 수 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("아직 보상 받을 수 없습니다."));
 			return;
 		}
 
@@ -195,7 +196,7 @@ public class ArenaMainController : MonoBehaviour
 		{
 			MainDataManager.getLeagueBattleData().getLeagueHistory(this.cbGetUserLeagueInfo);
 
-			MainViewController.ToastAlert(LanguageManager.getText("보상 지급을 완료하였습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("보상 지급을 완료하였습니다."));
 
 			this.initLeagueRewardAt(result.INT_VALUE, 1);
 		}
@@ -221,7 +222,7 @@ public class ArenaMainController : MonoBehaviour
 					break;
 			}
 
-			MainViewController.ToastAlert(LanguageManager.getText(msg));
+			MainViewController.ToastAlert(Localizer.Translate(msg));
 		}
 
 		this.isDoneGetUserLeagueInfo = true;

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using GameCore;
 
 public class ArenaRealTimeController : MonoBehaviour {
 
@@ -86,21 +87,21 @@ public class ArenaRealTimeController : MonoBehaviour {
 
 	private void roomMessageListener ( RealTimeManager.DataStruct msg )
 	{
-		DebugUtil.Log ("Room Message : " + msg.stage); 
-		DebugUtil.Log ( msg ); 
+		GameLog.Print("Room Message : " + msg.stage); 
+		GameLog.Print( msg ); 
 	}
 
 	private void privateMessageListner ( RealTimeManager.PrivateStruct msg )
 	{ // 실시간 방에 들어간 이후 패킷들
 		this.isSendPacket = true;
-		DebugUtil.Log ("RECEIVE ARENA REAL TIME ROOM MSG: " + msg.type);
-		DebugUtil.Log ( msg ); 
+		GameLog.Print("RECEIVE ARENA REAL TIME ROOM MSG: " + msg.type);
+		GameLog.Print( msg ); 
 		if ( ! this.gameObject.activeSelf ) 
 			return;
 
 		if( msg.type == "ARENA_DISABLED" ) // 아레나의 대전 시간이 아닐때 받는 패킷.
 		{
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert( LanguageManager.getText("점검 시간 동안 아레나 대전 입장이 제한됩니다.\n불편을 드려 죄송합니다.") );
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert( Localizer.Translate("점검 시간 동안 아레나 대전 입장이 제한됩니다.\n불편을 드려 죄송합니다.") );
 
 			this.exitRoom (null);
 		}
@@ -174,7 +175,7 @@ public class ArenaRealTimeController : MonoBehaviour {
 	 * 방참여 요청하기 
 	 */
 	private void sendRoomRequest(){ //rtmsg패치
-		DebugUtil.Log ("SEND ROOM REQUEST");
+		GameLog.Print("SEND ROOM REQUEST");
 		
 		USER_BASE_OUT userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
@@ -190,7 +191,7 @@ public class ArenaRealTimeController : MonoBehaviour {
 	 * 방정보 요청에 보내기 
 	 */
 	private void sendRoomInfo( RealTimeManager.PrivateStruct msg ){ //rtmsg패치
-		DebugUtil.Log ("SEND ROOM INFO!");
+		GameLog.Print("SEND ROOM INFO!");
 		USER_BASE_OUT userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
 		RealTimeManager.DataStruct Datas = new RealTimeManager.DataStruct ();
@@ -207,15 +208,15 @@ public class ArenaRealTimeController : MonoBehaviour {
 	 * 현재 방정보  
 	 */
 	private void setRoomInfo( RealTimeManager.PrivateStruct msg ){ //rtmsg패치
-		DebugUtil.Log ("roomInfo : " + msg.message );
+		GameLog.Print("roomInfo : " + msg.message );
 		
 		RoomInfo roomInfo = LitJson2.JsonMapper.ToObject<RoomInfo>(msg.message);
 		
 		int i = 0;
-		DebugUtil.Log ("isOwner : " + isOwner);
+		GameLog.Print("isOwner : " + isOwner);
 
 		foreach (string seq in roomInfo.users) {
-			DebugUtil.Log ("idx : " + i + " // user_seq : " + seq);
+			GameLog.Print("idx : " + i + " // user_seq : " + seq);
 			
 			this.arenaUsers[i] = seq;	
 			i++;

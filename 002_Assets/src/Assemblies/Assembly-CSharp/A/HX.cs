@@ -23,14 +23,14 @@ namespace A
 			{
 				return;
 			}
-			TO.B("TA - ToastAnalytics Init 1.3.5");
+			GameLog.Print("TA - ToastAnalytics Init 1.3.5");
 			global::ProgramVersion programVersion = UnityEngine.Resources.Load("ver") as global::ProgramVersion;
 			string text = programVersion.model.B;
 			Toast.Analytics.GameAnalytics.setDebugMode(false);
 			int num = Toast.Analytics.GameAnalytics.initializeSdk(this.appKey, this.companyId, text, true);
 			if (num != 0)
 			{
-				TO.B("TA - ToastAnalytics Init FAILED (" + num + ")");
+				GameLog.Print("TA - ToastAnalytics Init FAILED (" + num + ")");
 				return;
 			}
 			this.isInitialized = true;
@@ -47,7 +47,7 @@ namespace A
 			{
 				return;
 			}
-			TO.B("TA - Start");
+			GameLog.Print("TA - Start");
 			int num = Toast.Analytics.GameAnalytics.traceActivation();
 		}
 
@@ -75,7 +75,7 @@ namespace A
 				return;
 			}
 			string mID = global::MainDataManager.gfp().mID;
-			TO.B("TA - setUser " + mID);
+			GameLog.Print("TA - setUser " + mID);
 			int num = Toast.Analytics.GameAnalytics.setUserId(mID, useCampaign);
 		}
 
@@ -102,7 +102,7 @@ namespace A
 			{
 				return;
 			}
-			TO.B("TA - levelUp " + level);
+			GameLog.Print("TA - levelUp " + level);
 			int num = Toast.Analytics.GameAnalytics.traceLevelUp(level);
 		}
 
@@ -116,7 +116,7 @@ namespace A
 			{
 				return;
 			}
-			TO.B("TA - friend " + friendCount);
+			GameLog.Print("TA - friend " + friendCount);
 			int num = Toast.Analytics.GameAnalytics.traceFriendCount(friendCount);
 		}
 	}

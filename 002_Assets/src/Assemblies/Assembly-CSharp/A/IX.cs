@@ -25,12 +25,12 @@ namespace A
 		{
 			if (!Growthy.Growthy.isInitialized())
 			{
-				TO.B("GM init failed");
+				GameLog.Print("GM init failed");
 				return;
 			}
 			this.userId = global::MainDataManager.gfp().mID;
 			Growthy.Growthy.UserLoginType loginType = Growthy.Growthy.UserLoginType.None;
-			TO.B("mLoginType: " + global::MainDataManager.gfp().mLoginType + " / mID: " + this.userId);
+			GameLog.Print("mLoginType: " + global::MainDataManager.gfp().mLoginType + " / mID: " + this.userId);
 			switch ((FX.EX)global::MainDataManager.gfp().mLoginType)
 			{
 			case FX.EX.B:

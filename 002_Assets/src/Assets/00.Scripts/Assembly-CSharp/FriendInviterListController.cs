@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using GameCore;
 
 public class FriendInviterListController : MonoBehaviour
 {
@@ -116,7 +117,7 @@ public class FriendInviterListController : MonoBehaviour
 		{
 			curPageFriendCount += changed;
 		}
-		totalLabel.text = TextMgr.GetStr("[FFFF6B]_FRIEND_CNT_[-]명이 나에게 친구신청을 했습니다.").Replace("_FRIEND_CNT_", friendCount.ToString());
+		totalLabel.text = Localizer.Translate("[FFFF6B]_FRIEND_CNT_[-]명이 나에게 친구신청을 했습니다.").Replace("_FRIEND_CNT_", friendCount.ToString());
 		if (changed == 0 || friendCount <= 0 || curPageFriendCount != 0)
 		{
 			return;

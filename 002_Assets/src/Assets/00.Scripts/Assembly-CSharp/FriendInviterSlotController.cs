@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using GameCore;
 
 public partial class FriendInviterSlotController : MonoBehaviour
 {
@@ -43,7 +44,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 		if (latestLoginTimeLabel != null)
 		{
 			int num = MainDataManager.gfi().getDateCount(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
-			latestLoginTimeLabel.text = ((num <= 0) ? TextMgr.GetStr("최종 접속 오늘") : TextMgr.GetStr("최종 접속 _DAYS_일 전").Replace("_DAYS_", num.ToString()));
+			latestLoginTimeLabel.text = ((num <= 0) ? Localizer.Translate("최종 접속 오늘") : Localizer.Translate("최종 접속 _DAYS_일 전").Replace("_DAYS_", num.ToString()));
 		}
 		url = friend.IMG_URL;
 		userImage.LoadImage(url);
@@ -87,7 +88,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 
 	public void acceptFriend()
 	{
-		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(TextMgr.GetStr("친구 수락 하시겠습니까?\n수락할 경우 내 사진이 해당 친구에게 보여집니다."), _acceptFriend);
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localizer.Translate("친구 수락 하시겠습니까?\n수락할 경우 내 사진이 해당 친구에게 보여집니다."), _acceptFriend);
 	}
 
 	private void _acceptFriend()
@@ -104,7 +105,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 		string text;
 		if (result.RESULT)
 		{
-			text = TextMgr.GetStr("친구 수락을 완료하였습니다.");
+			text = Localizer.Translate("친구 수락을 완료하였습니다.");
 			base.gameObject.SetActive(false);
 			repositionGrid();
 			changeInviterCount();
@@ -112,15 +113,15 @@ public partial class FriendInviterSlotController : MonoBehaviour
 		}
 		else if (result.RESULT_CODE == "E_FRIEND_MAX_INGAME_FRIEND_COUNT")
 		{
-			text = TextMgr.GetStr("더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)");
+			text = Localizer.Translate("더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)");
 		}
 		else if (result.RESULT_CODE == "E_FRIEND_MAX_INGAME_TARGET_FRIEND_COUNT")
 		{
-			text = TextMgr.GetStr("상대방이 더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)");
+			text = Localizer.Translate("상대방이 더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)");
 		}
 		else
 		{
-			text = TextMgr.GetStr("친구 수락 중 오류가 발생하였습니다.");
+			text = Localizer.Translate("친구 수락 중 오류가 발생하였습니다.");
 		}
 		isProcessingAcceptFriend = false;
 		MainViewController.ToastAlert(text);
@@ -136,7 +137,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 
 	public void rejectFriend()
 	{
-		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(TextMgr.GetStr("친구 요청을 거절하시겠습니까?"), _rejectFriend);
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localizer.Translate("친구 요청을 거절하시겠습니까?"), _rejectFriend);
 	}
 
 	private void _rejectFriend()
@@ -149,14 +150,14 @@ public partial class FriendInviterSlotController : MonoBehaviour
 		string text;
 		if (result.RESULT)
 		{
-			text = TextMgr.GetStr("친구 요청을 거절하였습니다.");
+			text = Localizer.Translate("친구 요청을 거절하였습니다.");
 			base.gameObject.SetActive(false);
 			repositionGrid();
 			changeInviterCount();
 		}
 		else
 		{
-			text = TextMgr.GetStr("친구 요청 거절 중 오류가 발생하였습니다.");
+			text = Localizer.Translate("친구 요청 거절 중 오류가 발생하였습니다.");
 		}
 		MainViewController.ToastAlert(text);
 	}

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using LitJson2;
 using UnityEngine;
+using GameCore;
 
 public partial class FriendListController : MonoBehaviour
 {
@@ -115,7 +116,7 @@ public partial class FriendListController : MonoBehaviour
 		}
 		if (totalLabel != null)
 		{
-			totalLabel.text = TextMgr.GetStr("총 [FFFF6B]_FRIEND_CNT_[-]명의 친구가 있습니다. (최대 50명)").Replace("_FRIEND_CNT_", friendCount.ToString());
+			totalLabel.text = Localizer.Translate("총 [FFFF6B]_FRIEND_CNT_[-]명의 친구가 있습니다. (최대 50명)").Replace("_FRIEND_CNT_", friendCount.ToString());
 		}
 		if (changed == 0 || friendCount <= 0 || curPageFriendCount != 0)
 		{
@@ -283,17 +284,17 @@ public partial class FriendListController : MonoBehaviour
 		string str = string.Empty;
 		if (result.RESULT)
 		{
-			str = TextMgr.GetStr("선물 전송을 완료하였습니다.");
+			str = Localizer.Translate("선물 전송을 완료하였습니다.");
 			setSentGift();
 		}
 		else if (result.RESULT_CODE == "E_FRIEND_ALREADY_RECEIVED_GIFT")
 		{
-			str = TextMgr.GetStr("이미 우정 포인트를 선물 한 친구입니다.");
+			str = Localizer.Translate("이미 우정 포인트를 선물 한 친구입니다.");
 			setSentGift();
 		}
 		else
 		{
-			str = "[" + result.RESULT_CODE + "] " + TextMgr.GetStr("선물 전송 중 오류가 발생했습니다.");
+			str = "[" + result.RESULT_CODE + "] " + Localizer.Translate("선물 전송 중 오류가 발생했습니다.");
 			MainDataManager.gfi().getMyBuddyInfo().getBuddyParentObj().GetComponent<FriendSlotController>().setGiftOnButton(true);
 		}
 		MainViewController.ToastAlert(str);

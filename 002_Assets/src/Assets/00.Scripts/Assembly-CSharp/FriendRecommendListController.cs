@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using GameCore;
 
 public class FriendRecommendListController : MonoBehaviour
 {
@@ -41,11 +42,11 @@ public class FriendRecommendListController : MonoBehaviour
 		friendCount += changed;
 		if (friendType == "RECOMMEND")
 		{
-			totalLabel.text = TextMgr.GetStr("_FRIEND_CNT_명의 친구를 추천합니다.").Replace("_FRIEND_CNT_", friendCount.ToString());
+			totalLabel.text = Localizer.Translate("_FRIEND_CNT_명의 친구를 추천합니다.").Replace("_FRIEND_CNT_", friendCount.ToString());
 		}
 		else
 		{
-			totalLabel.text = TextMgr.GetStr("_FRIEND_CNT_명의 친구가 검색되었습니다.").Replace("_FRIEND_CNT_", friendCount.ToString());
+			totalLabel.text = Localizer.Translate("_FRIEND_CNT_명의 친구가 검색되었습니다.").Replace("_FRIEND_CNT_", friendCount.ToString());
 		}
 	}
 

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using GameCore;
+using Util;
 
 public class BuildUpMonsterListController : MonoBehaviour {
 
@@ -47,13 +49,13 @@ public class BuildUpMonsterListController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		string str = TipLabel.text;
-		TipLabel.text = Global._(str).Replace("_B_R_", MainDataManager.instance.masterData.buildupGrowthRate.ToString());
+		TipLabel.text = Localizer.Translate(str).Replace("_B_R_", MainDataManager.instance.masterData.buildupGrowthRate.ToString());
 
 		MainDataManager.instance.AddObserveField(MainDataManager.PLAYER_INFO_FIELD.GOLD, gameObject, setGoldLabel);
 	}
 	
 	void OnEnable () {
-		SelectPopupList.selection = Global._("전체");
+		SelectPopupList.selection = Localizer.Translate("전체");
 		more = true;
 		loading = false;
 		MonsterSlotDic = null;
@@ -90,7 +92,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 
 		// 가이드
 		if(GameObject.Find("TutorialManager") != null) {
-			string gridOrder = CacheManager.Get("GuideGridOrder_BUILDUP");
+			string gridOrder = PlayerPrefsUtil.GetString("GuideGridOrder_BUILDUP");
 			if(!string.IsNullOrEmpty(gridOrder)) {
 				SortedList = getSortedListForGuide(gridOrder, MainDataManager.instance.unitList);
 			}
@@ -218,7 +220,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 	}
 
 	void clearUnits() {
-		Global.CleanupGrid(MonsterGrid);
+		GameExtensions.DestroyChildren(MonsterGrid);
 	}
 
 	void makeMonsterCard(UnitInfo monster) {
@@ -241,7 +243,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 				SelectedSlotDic[monster_unit_seq] = MonsterSlotDic[monster_unit_seq];
 				MonsterSlotDic[monster_unit_seq].SendMessage("selectCheck", true);
 			} else {
-				MainViewController.ToastAlert(Global._("더 이상 추가할 수 없습니다."));
+				MainViewController.ToastAlert(Localizer.Translate("더 이상 추가할 수 없습니다."));
 			}
 		}
 
@@ -256,7 +258,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 		UnitInfo selected_unit = MainDataManager.instance.getUnitInfo(selected_seq);
 
 		if(!more && SelectedSlotDic.Count == 0 && selected_unit.BUILDUP_PT >= selected_unit.BUILDUP_PT_MAX) {
-			MainViewController.ToastAlert(Global._("더 이상 추가할 수 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("더 이상 추가할 수 없습니다."));
 			return;
 		}
 
@@ -416,13 +418,13 @@ public class BuildUpMonsterListController : MonoBehaviour {
 		if(loading) return;
 
 		if(SelectedSlotDic.Count == 0) {
-			MainViewController.ToastAlert(Global._("강화에 사용할 재료를 선택하세요."));
+			MainViewController.ToastAlert(Localizer.Translate("강화에 사용할 재료를 선택하세요."));
 			return;
 		}
 
 		PlayerStatus status = MainDataManager.instance.playerStatus;
 		if(status.GOLD < cost) {
-			MainViewController.ToastAlert(Global._("강화 비용이 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("강화 비용이 부족합니다."));
 			return;
 		}
 
@@ -435,7 +437,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 		}
 
 		if(hasGoldOrSilver) {
-			GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Global._("강화 재료에 골드 또는 실버 영웅이 포함되어 있습니다. 계속하시겠습니까?"), _enchantUnit);
+			GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localizer.Translate("강화 재료에 골드 또는 실버 영웅이 포함되어 있습니다. 계속하시겠습니까?"), _enchantUnit);
 		} else {
 			_enchantUnit();
 		}
@@ -479,8 +481,8 @@ public class BuildUpMonsterListController : MonoBehaviour {
 		}
 
 		if(info.BUILDUP_PT >= info.BUILDUP_PT_MAX) {
-			Global.CallFuncAfter(this, () => {
-				MainViewController.ToastAlert(Global._("+5 강화를 완료했습니다."));
+			GameExtensions.InvokeDelayed(this, () => {
+				MainViewController.ToastAlert(Localizer.Translate("+5 강화를 완료했습니다."));
 				gameObject.transform.parent.SendMessage("initLayer");
 
 				checkRankupGuide();
@@ -490,13 +492,13 @@ public class BuildUpMonsterListController : MonoBehaviour {
 
 			int rare = -1;
 			string option = SelectPopupList.selection;
-			if(option == Global._("몬스터")) {
+			if(option == Localizer.Translate("몬스터")) {
 				rare = 0;
-			} else if(option == Global._("브론즈")) {
+			} else if(option == Localizer.Translate("브론즈")) {
 				rare = 1;
-			} else if(option == Global._("실버")) {
+			} else if(option == Localizer.Translate("실버")) {
 				rare = 2;
-			} else if(option == Global._("골드")) {
+			} else if(option == Localizer.Translate("골드")) {
 				rare = 3;
 			}
 			setOrder(rare);
@@ -505,13 +507,13 @@ public class BuildUpMonsterListController : MonoBehaviour {
 
 	void OnHeroTypeChange(string msg) {
 		int rare = -1;
-		if(msg == Global._("몬스터")) {
+		if(msg == Localizer.Translate("몬스터")) {
 			rare = 0;
-		} else if(msg == Global._("브론즈")) {
+		} else if(msg == Localizer.Translate("브론즈")) {
 			rare = 1;
-		} else if(msg == Global._("실버")) {
+		} else if(msg == Localizer.Translate("실버")) {
 			rare = 2;
-		} else if(msg == Global._("골드")) {
+		} else if(msg == Localizer.Translate("골드")) {
 			rare = 3;
 		}
 
@@ -546,8 +548,8 @@ public class BuildUpMonsterListController : MonoBehaviour {
 			return;
 		}
 
-		if(string.IsNullOrEmpty( CacheManager.Get("DID_BUILDUP_GUIDE") )) {
-			CacheManager.Set("DID_BUILDUP_GUIDE", "Y");
+		if(string.IsNullOrEmpty( PlayerPrefsUtil.GetString("DID_BUILDUP_GUIDE") )) {
+			PlayerPrefsUtil.SetString("DID_BUILDUP_GUIDE", "Y");
 			GameObject obj = (GameObject)Instantiate(Resources.Load("NewTutorial/Quest/UNIT_BUILDUP2", typeof(GameObject)));
 			obj.name = "TutorialManager";
 		}
@@ -558,9 +560,9 @@ public class BuildUpMonsterListController : MonoBehaviour {
 			return;
 		}
 
-		if(string.IsNullOrEmpty(CacheManager.Get("DID_RANKDUP_GUIDE"))) {
+		if(string.IsNullOrEmpty(PlayerPrefsUtil.GetString("DID_RANKDUP_GUIDE"))) {
 			// 1회만 보여 주기
-			CacheManager.Set("DID_RANKDUP_GUIDE", "Y");
+			PlayerPrefsUtil.SetString("DID_RANKDUP_GUIDE", "Y");
 
 			GameObject obj = (GameObject)Instantiate(Resources.Load("NewTutorial/Quest/UNIT_RANKUP2", typeof(GameObject)));
 			obj.name = "TutorialManager";

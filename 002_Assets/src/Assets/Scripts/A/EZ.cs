@@ -39,7 +39,7 @@ namespace A {
       return ;
     }
     private TutorialInfo ParseTutorial(string a) {
-      TO.B("data : " + a);
+      GameLog.Print("data : " + a);
       TutorialInfo b = JsonMapper.ToObject<TutorialInfo>(a);
       this.currentTutorial = b;
       return b;

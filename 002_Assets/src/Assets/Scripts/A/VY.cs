@@ -61,7 +61,7 @@ namespace A {
       if (this.talentMap.ContainsKey(a)) {
         return this.talentMap[a];
       }
-      TO.C("NO TALENT  : " + a);
+      GameLog.Print("NO TALENT  : " + a);
       return null;
     }
     private void OnRuneList(string a) {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Util;
 
 public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 
@@ -68,7 +69,7 @@ public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 				AccountLevelUpPopup.SetActive(true);
 			}
 		}
-		EUTIL.DelayMethod(this, new Action(delayGetBossResultObject), 1f);
+		GameExtensions.InvokeDelayed(this, new Action(delayGetBossResultObject), 1f);
 	}
 
 	private void setBossResult(BossResultInfo br) {
@@ -132,7 +133,7 @@ public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 			AccountLevelSlider.GetComponent<SliderFade>().ascSet(userAccount.AccountLevelExpPercent / 100f);
 		}
 		else {
-			EUTIL.DelayMethod(this,delegate(){
+			GameExtensions.InvokeDelayed(this,delegate(){
 				AccountLevelSlider.GetComponent<SliderFade>().oneIsZero = true;
 				AccountLevelSlider.GetComponent<SliderFade>().DelaySetValue(userAccount.AccountLevelExpPercent / 100f + (userAccount.ACCOUNT_LV - before_account_lv));
 			},1.5f);
@@ -146,7 +147,7 @@ public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 		}
 
 		if(ani) {
-			EUTIL.DelayMethod(this, new Action(getBossResult2), 2f);	
+			GameExtensions.InvokeDelayed(this, new Action(getBossResult2), 2f);	
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using Util;
 
 public class ResultDungeonBossVictoryController : MonoBehaviour {
 	public GameObject Step1Layer;
@@ -76,18 +77,18 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 		if(user2 != null) {
 			MainDataManager.UserManager().getOpponentInfo(user2.user_seq, _setUser2Info);
 		}
-		EUTIL.DelayMethod(this, new Action(showStep2), 2f);
+		GameExtensions.InvokeDelayed(this, new Action(showStep2), 2f);
 	}
 
 	private void _setUser1Info(UserDataInfo user1Info) {
 		UrlTexture.SetUrlTexture(User1Texture, user1Info.IMG_URL, true);
 		User1NameLabel.text = user1Info.USER_NAME;
-		EUTIL.DelayMethod(this, new Action(throwUser1Dice), 3f);
+		GameExtensions.InvokeDelayed(this, new Action(throwUser1Dice), 3f);
 	}
 	private void _setUser2Info(UserDataInfo user2Info) {
 		UrlTexture.SetUrlTexture(User2Texture, user2Info.IMG_URL, true);
 		User2NameLabel.text = user2Info.USER_NAME;
-		EUTIL.DelayMethod(this, new Action(throwUser2Dice), 3f);
+		GameExtensions.InvokeDelayed(this, new Action(throwUser2Dice), 3f);
 	}
 
 	private void showStep2() {
@@ -97,7 +98,7 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 		reward3Controller.setBossReward(battleResult.rewards[2]);
 		Step2Layer.SetActive(true);
 
-		EUTIL.DelayMethod(this, new Action(setRemainTime), 1f);
+		GameExtensions.InvokeDelayed(this, new Action(setRemainTime), 1f);
 	}
 
 	private void setRemainTime() {
@@ -106,7 +107,7 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 		
 		if(timeCnt > 0) {
 			RemainTimeLabel.text = (timeCnt-1)+"";
-			EUTIL.DelayMethod(this, new Action(setRemainTime), 1f);	
+			GameExtensions.InvokeDelayed(this, new Action(setRemainTime), 1f);	
 		}
 		else {
 			doDice();
@@ -115,12 +116,12 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 	
 	private void throwUser1Dice() {
 		bool isSucceed = User1DiceLayer.GetComponent<Animation>().Play();
-		EUTIL.DelayMethod(this, new Action(stopUser1), 0.7f);
+		GameExtensions.InvokeDelayed(this, new Action(stopUser1), 0.7f);
 	}
 
 	private void throwUser2Dice() {
 		bool isSucceed = User2DiceLayer.GetComponent<Animation>().Play();
-		EUTIL.DelayMethod(this, new Action(stopUser2), 0.7f);
+		GameExtensions.InvokeDelayed(this, new Action(stopUser2), 0.7f);
 	}
 
 	private void stopUser1() {
@@ -148,7 +149,7 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 
 		bool isSucceed = MyDiceLayer.GetComponent<Animation>().Play();
 		Step2BtnLayer.SetActive(false);
-		EUTIL.DelayMethod(this, new Action(stopMyDice), 0.7f);
+		GameExtensions.InvokeDelayed(this, new Action(stopMyDice), 0.7f);
 	}
 
 	private void setRewardResult(BossRewardResultInfo result) {

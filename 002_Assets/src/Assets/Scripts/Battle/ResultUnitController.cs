@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Util;
 
 public class ResultUnitController : MonoBehaviour {
 
@@ -48,7 +49,7 @@ public class ResultUnitController : MonoBehaviour {
 			cnt++;
 		}
 		gameObject.GetComponent<UIGrid>().Reposition();
-		EUTIL.DelayMethod(this, new System.Action(startBattleResultUnits), 1f);
+		GameExtensions.InvokeDelayed(this, new System.Action(startBattleResultUnits), 1f);
 	}
 	
 	void startBattleResultUnits() {

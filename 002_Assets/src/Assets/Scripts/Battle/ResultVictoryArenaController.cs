@@ -1,4 +1,5 @@
 using UnityEngine;
+using Util;
 
 public class ResultVictoryArenaController : MonoBehaviour {
 	BattleDataManager battleDataMgr;
@@ -24,7 +25,7 @@ public class ResultVictoryArenaController : MonoBehaviour {
 		InitDataManager();
 	}
 	void Start () {
-		EUTIL.DelayMethod(this, battleEnd, 0.2f);
+		GameExtensions.InvokeDelayed(this, battleEnd, 0.2f);
 	}
 
 	void InitDataManager()
@@ -87,7 +88,7 @@ public class ResultVictoryArenaController : MonoBehaviour {
 		setResultNumber(Honor, br.HONOR);
 		setResultNumber(A_Badge, br.A_BADGE);
 
-		EUTIL.DelayMethod(this, new System.Action(firstStep), 0.3f);
+		GameExtensions.InvokeDelayed(this, new System.Action(firstStep), 0.3f);
 	}
 	
 	void setContinueResult() {
@@ -119,7 +120,7 @@ public class ResultVictoryArenaController : MonoBehaviour {
 	{
 		continueVictoryLayer.SetActive(true);
 		setContinueResult();
-		EUTIL.DelayMethod(this, delegate() { btnLayer.SetActive(true); }, 0.3f);
+		GameExtensions.InvokeDelayed(this, delegate() { btnLayer.SetActive(true); }, 0.3f);
 	}
 		
 	public void ok()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using GameCore;
 
 public class UnitEquipInfoController : MonoBehaviour
 {
@@ -161,10 +162,10 @@ public class UnitEquipInfoController : MonoBehaviour
 	{
 		clearGrid(ItemOptionGrid);
 
-		drawStat1(user_item.STRENGTH, LocalizeUtil.GetLocalizedString("힘"));
-		drawStat1(user_item.STAMINA, LocalizeUtil.GetLocalizedString("체력"));
-		drawStat1(user_item.INTELLIGENCE, LocalizeUtil.GetLocalizedString("지능"));
-		drawStat1(user_item.AGILITY, LocalizeUtil.GetLocalizedString("민첩"));
+		drawStat1(user_item.STRENGTH, Localizer.Translate("힘"));
+		drawStat1(user_item.STAMINA, Localizer.Translate("체력"));
+		drawStat1(user_item.INTELLIGENCE, Localizer.Translate("지능"));
+		drawStat1(user_item.AGILITY, Localizer.Translate("민첩"));
 
 		drawStat2(item => item.S_HP, item => item.NM_HP);
 		drawStat2(item => item.S_PATT, item => item.NM_PATT);
@@ -528,7 +529,7 @@ public class UnitEquipInfoController : MonoBehaviour
 		{
 			if(user_item.RANK == unit.RANK)
 			{
-				MainViewController.ToastAlert (LocalizeUtil.GetLocalizedString("착용한 영웅의 등급이 낮아 업그레이드할 수 없습니다."));
+				MainViewController.ToastAlert (Localizer.Translate("착용한 영웅의 등급이 낮아 업그레이드할 수 없습니다."));
 				return;
 			}
 
@@ -549,7 +550,7 @@ public class UnitEquipInfoController : MonoBehaviour
 		{
 			if(user_acc.RANK == unit.RANK)
 			{
-				MainViewController.ToastAlert (LocalizeUtil.GetLocalizedString("착용한 영웅의 등급이 낮아 업그레이드할 수 없습니다."));
+				MainViewController.ToastAlert (Localizer.Translate("착용한 영웅의 등급이 낮아 업그레이드할 수 없습니다."));
 				return;
 			}
 			
@@ -576,7 +577,7 @@ public class UnitEquipInfoController : MonoBehaviour
 				LevelUpLayer.SetActive(true);
 				LevelUpLayer.SendMessage("setUserItem", user_item);
 			}else
-				MainViewController.ToastAlert (LocalizeUtil.GetLocalizedString("최대 성장 장비입니다."));
+				MainViewController.ToastAlert (Localizer.Translate("최대 성장 장비입니다."));
 		}
 
 		if(user_acc != null)
@@ -586,7 +587,7 @@ public class UnitEquipInfoController : MonoBehaviour
 				LevelUpLayer.SetActive(true);
 				LevelUpLayer.SendMessage("setUserAccessory", user_acc);
 			}else
-				MainViewController.ToastAlert (LocalizeUtil.GetLocalizedString("최대 성장 장신구입니다."));
+				MainViewController.ToastAlert (Localizer.Translate("최대 성장 장신구입니다."));
 		}
 	}
 }

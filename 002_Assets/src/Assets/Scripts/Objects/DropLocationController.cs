@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using GameCore;
 
 public class DropLocationController : MonoBehaviour {
 	public UIGrid LocationGrid;
@@ -192,7 +193,7 @@ public class DropLocationController : MonoBehaviour {
 		location.DROP_TYPE = "STORE_SUMMON";
 		location.DROP_TYPE_NAME = string.Empty;
 		location.THUMBNAIL = "icon_gacha2";
-		location.DROP1_NAME = MainUIManager.GetMainUIText ("뽑기");
+		location.DROP1_NAME = Localizer.Translate("뽑기");
 		CR.StoreSummonInfo store = MainDataManager.GetSummonStoreInfo (store_key);
 		if(store == null) {
 			return;
@@ -217,8 +218,8 @@ public class DropLocationController : MonoBehaviour {
 			location.DROP_TYPE = "INFINITE";
 			location.DROP_TYPE_NAME = string.Empty;
 			location.THUMBNAIL = "GuildEmblem_04";
-			location.DROP1_NAME = MainUIManager.GetMainUIText ("무한던전");
-			location.DROP2_NAME = MainUIManager.GetMainUIText ("무한던전 보상 뽑기권");
+			location.DROP1_NAME = Localizer.Translate("무한던전");
+			location.DROP2_NAME = Localizer.Translate("무한던전 보상 뽑기권");
 			location.DROP_IDX = stage.STAGE_SEQ;
 			
 			drop_list.Add (location);
@@ -234,8 +235,8 @@ public class DropLocationController : MonoBehaviour {
 			location.DROP_TYPE = "LEAGUE_REWARD";
 			location.DROP_TYPE_NAME = string.Empty;
 			location.THUMBNAIL = "Arena";
-			location.DROP1_NAME = MainUIManager.GetMainUIText ("아레나");
-			location.DROP2_NAME = MainUIManager.GetMainUIText ("아레나 보상");
+			location.DROP1_NAME = Localizer.Translate("아레나");
+			location.DROP2_NAME = Localizer.Translate("아레나 보상");
 			location.DROP_IDX = 0;
 			drop_list.Add (location);
 		}
@@ -253,8 +254,8 @@ public class DropLocationController : MonoBehaviour {
 			location.DROP_TYPE = "ACHIEVEMENT";
 			location.DROP_TYPE_NAME = string.Empty;
 			location.THUMBNAIL = "Icon_Archieve";
-			location.DROP1_NAME = MainUIManager.GetMainUIText ("업적");
-			location.DROP2_NAME = MainUIManager.GetMainUIText ("업적 보상 뽑기권");
+			location.DROP1_NAME = Localizer.Translate("업적");
+			location.DROP2_NAME = Localizer.Translate("업적 보상 뽑기권");
 			location.DROP_IDX = 0;
 			
 			drop_list.Add (location);
@@ -268,7 +269,7 @@ public class DropLocationController : MonoBehaviour {
 			location.DROP_TYPE = market_type;
 			location.DROP_TYPE_NAME = string.Empty;
 			location.THUMBNAIL = market_type == CR.GlobalConstantInfo.BADGE_MARKET ? "Icon_Shop2" : "Icon_Shop";
-			location.DROP1_NAME = market_type == CR.GlobalConstantInfo.BADGE_MARKET ? MainUIManager.GetMainUIText ("보스상점") : MainUIManager.GetMainUIText ("상점");
+			location.DROP1_NAME = market_type == CR.GlobalConstantInfo.BADGE_MARKET ? Localizer.Translate("보스상점") : Localizer.Translate("상점");
 			location.DROP2_NAME = string.Empty;
 			location.DROP_IDX = 0;
 			location.DROP_PARENT_IDX = 0;

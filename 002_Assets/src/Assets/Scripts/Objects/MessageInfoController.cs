@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using CT;
+using GameCore;
 
 public class MessageInfoController : MonoBehaviour {
 	public UILabel messageLabel;
@@ -23,18 +24,18 @@ public class MessageInfoController : MonoBehaviour {
 					string remainString = string.Empty;
 
 					if(remainTime.Days >= 365) {
-						remainString = MainUIManager.GetMainUIText ("기간 제한 없음");
+						remainString = Localizer.Translate("기간 제한 없음");
 					}
 					else if (remainTime.Days > 0) {
-						remainString = MainUIManager.GetMainUIText ("_DAYS_일 _HOURS_시간 남음");
+						remainString = Localizer.Translate("_DAYS_일 _HOURS_시간 남음");
 						remainString = remainString.Replace ("_DAYS_", remainTime.Days.ToString()).Replace ("_HOURS_", remainTime.Hours.ToString());
 					} 
 					else if (remainTime.Hours > 0) {
-						remainString = MainUIManager.GetMainUIText ("_HOURS_시간 _MINS_분 남음");
+						remainString = Localizer.Translate("_HOURS_시간 _MINS_분 남음");
 						remainString = remainString.Replace ("_HOURS_", remainTime.Hours.ToString()).Replace ("_MINS_", remainTime.Minutes.ToString());
 					} 
 					else {
-						remainString = MainUIManager.GetMainUIText ("_MINS_분 남음");
+						remainString = Localizer.Translate("_MINS_분 남음");
 						remainString = remainString.Replace ("_MINS_", remainTime.Minutes.ToString());
 					}
 					this.remainTimeLabel.text = remainString;
@@ -43,7 +44,7 @@ public class MessageInfoController : MonoBehaviour {
 		this.userLayer.SetActive (msg.FROM_USER_SEQ > 0);
 		if(msg.FROM_USER_SEQ < 0) {
 			this.adminFaceSprite.spriteName = (msg.FROM_USER_SEQ == -1) ? "NpcFace_Enji_2" : "NpcFace_Arthur";
-			this.senderNameLabel.text = (msg.FROM_USER_SEQ == -1) ? MainUIManager.GetMainUIText ("하이마스터 엔지") : MainUIManager.GetMainUIText ("아서");
+			this.senderNameLabel.text = (msg.FROM_USER_SEQ == -1) ? Localizer.Translate("하이마스터 엔지") : Localizer.Translate("아서");
 		} else {
 			// 이미지 설정
 			ProfileImageLoader.SetProfileTexture (this.userImgTexture, msg.IMG_URL, true);

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using CT;
+using GameCore;
 
 public class MessageListController : MonoBehaviour {
 	public string messageType = string.Empty;
@@ -105,7 +106,7 @@ public class MessageListController : MonoBehaviour {
 
 	private void setCount(ReturnValueInt ret) {
 		this.msg_cnt = ret.INT_VALUE;
-		CntLabel.text = MainUIManager.GetMainUIText ("총 _CNT_건").Replace ("_CNT_", ret.INT_VALUE.ToString());
+		CntLabel.text = Localizer.Translate("총 _CNT_건").Replace ("_CNT_", ret.INT_VALUE.ToString());
 		NewIconLayer.SetActive (msg_cnt > 0);
 		EmptyLayer.SetActive (msg_cnt == 0);
 	}

@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 
 using A;
+using Util;
 
 public class GachaHero : MonoBehaviour {
 	public UILabel ProductNameLabel;
@@ -71,7 +72,7 @@ public class GachaHero : MonoBehaviour {
 		DescLabel.text = this.summonProduct.DESCRIPTION;
 		CostLabel.text = string.Format("{0:n0}", this.summonProduct.COST);
 
-		StringUtil.SetObjActive(this.PackLayer, (this.summonProduct.PACK_NUMBER > 0));
+		GameExtensions.SetActiveSafe(this.PackLayer, (this.summonProduct.PACK_NUMBER > 0));
 		if(PackCostLabel != null){
 			if(this.summonProduct.PACK_COST > 0){
 				PackCostLabel.text = string.Format("{0:n0}", this.summonProduct.PACK_COST);
@@ -199,26 +200,26 @@ public class GachaHero : MonoBehaviour {
 
 				this.CostLabel.text = Util.L("지금 받기");
 
-				StringUtil.SetObjActive(NewIcon, true);
+				GameExtensions.SetActiveSafe(NewIcon, true);
 			}else{
 				TimeSpan tspan = (free_tspan < left_tspan)?free_tspan:left_tspan;
 				
 				this.next_free_at_str = string.Format("{0:D2}:{1:D2}:{2:D2}",Math.Max(0,tspan.Hours), Math.Max(0,tspan.Minutes), Math.Max(0,tspan.Seconds)); 
 				this.CostLabel.text = string.Format("{0:n0}", this.summonProduct.COST);
 
-				StringUtil.SetObjActive(NewIcon, false);
+				GameExtensions.SetActiveSafe(NewIcon, false);
 			}
 		}else{
 			this.next_free_at_str = string.Format("{0:D2}:{1:D2}:{2:D2}",Math.Max(0,left_tspan.Hours), Math.Max(0,left_tspan.Minutes), Math.Max(0,left_tspan.Seconds)); 
 			this.CostLabel.text = string.Format("{0:n0}", this.summonProduct.COST);
 
-			StringUtil.SetObjActive(NewIcon, false);
+			GameExtensions.SetActiveSafe(NewIcon, false);
 		}
 
 		if(left_tspan.TotalSeconds < 0){
 			loadSummonProduct();
 
-			StringUtil.SetObjActive(NewIcon, false);
+			GameExtensions.SetActiveSafe(NewIcon, false);
 		}
 		FreeCooltimeLabel.text = this.next_free_at_str;
 	}
@@ -234,7 +235,7 @@ public class GachaHero : MonoBehaviour {
 	private void cbLoadSummonProduct(SAVData summon_prd){
 		if(summonProduct.RESET_TRY_CNT_AT == summon_prd.RESET_TRY_CNT_AT){
 
-			StringUtil.executeAfter(this, ()=>{
+			GameExtensions.InvokeDelayed(this, ()=>{
 				MainDataManager.getInstance().getSummonProduct(this.target_key,cbLoadSummonProduct);
 			},1.0f);
 		}else{

@@ -14,8 +14,8 @@ namespace A
 		{
 			serverTime = GameExtensions.ToDateTime (time);
 			
-			TO.C ((object)time);
-			TO.C ((object)serverTime);
+			GameLog.Print((object)time);
+			GameLog.Print((object)serverTime);
 			clientTime = DateTime.Now;
 			timeDiff = serverTime - clientTime;
 		}

@@ -116,7 +116,7 @@ public class ToggleLayerUtil : MonoBehaviour
 				if (target != null) {
 					target.SetActive (!target.activeSelf);
 				} else {
-					TO.B ("############## TOGGLE TARGET LOST!!!! " + gameObject.name);
+					GameLog.Print("############## TOGGLE TARGET LOST!!!! " + gameObject.name);
 				}
 			}
 		} else if (action == ToggleAction.Show) {
@@ -124,7 +124,7 @@ public class ToggleLayerUtil : MonoBehaviour
 				if (target != null) {
 					target.SetActive (true);
 				} else {
-					TO.B ("############## TOGGLE TARGET LOST!!!! " + gameObject.name);
+					GameLog.Print("############## TOGGLE TARGET LOST!!!! " + gameObject.name);
 				}
 			}
 		} else if (action == ToggleAction.Hide) {
@@ -132,7 +132,7 @@ public class ToggleLayerUtil : MonoBehaviour
 				if (target != null) {
 					target.SetActive (false);
 				} else {
-					TO.B ("############## TOGGLE TARGET LOST!!!! " + gameObject.name);
+					GameLog.Print("############## TOGGLE TARGET LOST!!!! " + gameObject.name);
 				}
 			}
 		} else if (action == ToggleAction.Instantiate) {
@@ -144,7 +144,7 @@ public class ToggleLayerUtil : MonoBehaviour
 						clone.transform.position = new Vector3 (InstantiateParent.transform.position.x, InstantiateParent.transform.position.y, clone.transform.position.z);
 					}
 				} else {
-					TO.B ("############## TOGGLE TARGET LOST!!!! " + gameObject.name);
+					GameLog.Print("############## TOGGLE TARGET LOST!!!! " + gameObject.name);
 				}
 			}
 		}

@@ -425,7 +425,7 @@ public partial class MainViewController : MonoBehaviour {
 	}
 	
 	public void showSpotLayer() {
-        TO.C("Show Spot Layer ");
+        GameLog.Print("Show Spot Layer ");
 	}
 
 	public void closePaymentGemLayer(){
@@ -561,7 +561,7 @@ public partial class MainViewController : MonoBehaviour {
 	}
 
 	public void showHelp2(string help_id) {
-		TO.C(help_id + "  " + MainDataManager.gfq().gik(help_id));
+		GameLog.Print(help_id + "  " + MainDataManager.gfq().gik(help_id));
 		MainDataManager.gfp().P(help_id);
 	}
 }

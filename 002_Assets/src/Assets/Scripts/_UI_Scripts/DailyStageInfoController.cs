@@ -6,6 +6,7 @@ using DATA;
 using CHARACTER;
 using PVP;
 using ITEM;
+using GameCore;
 
 public class DailyStageInfoController : MonoBehaviour {
     public UILabel stageLabel;
@@ -101,7 +102,7 @@ public class DailyStageInfoController : MonoBehaviour {
             buddyDefaultPhotoObject.SetActive(true);
             buddyHeroHeadSprite.gameObject.SetActive(false);
             buddyTextLabel.gameObject.SetActive(false);
-            buddyTextLabel.text = LocalizeMng.Inst().TR("친구 영웅 추가");
+            buddyTextLabel.text = Localizer.Translate("친구 영웅 추가");
             buddyTextLabel.gameObject.SetActive(true);
         }
         else {
@@ -235,7 +236,7 @@ public class DailyStageInfoController : MonoBehaviour {
         tryCnt = tryCnt < 0 ? 0 : tryCnt;
 
         if (startBattleBtnLabel.text != null) {
-            startBattleBtnLabel.text = LocalizeMng.Inst().TR("입장") + "(" + tryCnt + @"/" + dailyTryCntInfo.MAX_TRY_CNT + @")";
+            startBattleBtnLabel.text = Localizer.Translate("입장") + "(" + tryCnt + @"/" + dailyTryCntInfo.MAX_TRY_CNT + @")";
             startBattleBtnLabel2.text = startBattleBtnLabel.text;
         }
         setCooltime();
@@ -254,7 +255,7 @@ public class DailyStageInfoController : MonoBehaviour {
                     coolTimeLabel2.text = coolTimeLabel.text;
                 } else {
                     is_pass_cooltime = true;
-                    coolTimeLabel.text = LocalizeMng.Inst().TR("입장가능");
+                    coolTimeLabel.text = Localizer.Translate("입장가능");
                     coolTimeLabel2.text = coolTimeLabel.text;
                 }
             }
@@ -369,7 +370,7 @@ public class DailyStageInfoController : MonoBehaviour {
     public void StartBattleBuddy() {
         next = _startBattle2;
         if (!is_pass_cooltime) {
-            MainViewController.ToastAlert(LocalizeMng.Inst().TR("입장 대기 시간이 남아 있습니다."));
+            MainViewController.ToastAlert(Localizer.Translate("입장 대기 시간이 남아 있습니다."));
             return;
         }
 
@@ -381,12 +382,12 @@ public class DailyStageInfoController : MonoBehaviour {
         PLAYER_BASIC playerInfo = MainDataManager.Inst().getPlayer();
         if (dailyTryCntInfo.TRY_CNT >= dailyTryCntInfo.MAX_TRY_CNT) {
             if (playerInfo.GEM < stageInfo.GEM_COST) {
-                MainViewController.ToastAlert(LocalizeMng.Inst().TR("보석이 부족합니다."));
+                MainViewController.ToastAlert(Localizer.Translate("보석이 부족합니다."));
                 return;
             }
         } else {
             if (playerInfo.TICKET < stageInfo.TICKET_COST) {
-                MainViewController.ToastAlert(LocalizeMng.Inst().TR("티켓이 부족합니다."));
+                MainViewController.ToastAlert(Localizer.Translate("티켓이 부족합니다."));
                 return;
             }
         }
@@ -397,7 +398,7 @@ public class DailyStageInfoController : MonoBehaviour {
     public void StartBattle() {   // 입장 버튼
         next = _startBattle;
         if (!is_pass_cooltime) {
-            MainViewController.ToastAlert(LocalizeMng.Inst().TR("입장 대기 시간이 남아 있습니다."));
+            MainViewController.ToastAlert(Localizer.Translate("입장 대기 시간이 남아 있습니다."));
             return;
         }
 
@@ -464,7 +465,7 @@ public class DailyStageInfoController : MonoBehaviour {
         }
 
         if (dailyTryCntInfo.TRY_CNT >= dailyTryCntInfo.MAX_TRY_CNT) {
-            MainViewController.ToastAlert(LocalizeMng.Inst().TR("오늘의 시도 횟수를 모두 사용하였습니다."));
+            MainViewController.ToastAlert(Localizer.Translate("오늘의 시도 횟수를 모두 사용하였습니다."));
             return;
         }
         next();
@@ -475,12 +476,12 @@ public class DailyStageInfoController : MonoBehaviour {
         PLAYER_BASIC playerInfo = MainDataManager.Inst().getPlayer();
         if (dailyTryCntInfo.TRY_CNT >= dailyTryCntInfo.MAX_TRY_CNT) {
             if (playerInfo.GEM < stageInfo.GEM_COST) {
-                MainViewController.ToastAlert(LocalizeMng.Inst().TR("보석이 부족합니다."));
+                MainViewController.ToastAlert(Localizer.Translate("보석이 부족합니다."));
                 return;
             }
         } else {
             if (playerInfo.TICKET < stageInfo.TICKET_COST) {
-                MainViewController.ToastAlert(LocalizeMng.Inst().TR("티켓이 부족합니다."));
+                MainViewController.ToastAlert(Localizer.Translate("티켓이 부족합니다."));
                 return;
             }
         }
@@ -515,7 +516,7 @@ public class DailyStageInfoController : MonoBehaviour {
             cb_startBattle();
         } else {
             //에러 
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(LocalizeMng.Inst().TR("친구를 데려가는 중 오류가 발생했습니다."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("친구를 데려가는 중 오류가 발생했습니다."));
         }
     }
 
@@ -553,7 +554,7 @@ public class DailyStageInfoController : MonoBehaviour {
                     str = "스테이지 진입시 오류가 발생했습니다. 티켓이 모자를 수 있습니다.";
                     break;
             }
-            MainViewController.ToastAlert(LocalizeMng.Inst().TR(str));
+            MainViewController.ToastAlert(Localizer.Translate(str));
         }
     }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using GameCore;
 
 public class BossDungeonStartController : MonoBehaviour
 {
@@ -211,11 +212,11 @@ public class BossDungeonStartController : MonoBehaviour
             {
                 StageInfo condtionStageInfo = MainDataManager.sharedInstance().getBossStageInfoByStageCode(openhCondition.LEVEL - 1);
                 if (condtionStageInfo != null)
-                    warngning_msg = StringUtil.GetLocalizedString("스테이지 [_STAGE_NAME_] 클리어 필요").Replace("_STAGE_NAME_", condtionStageInfo.STAGE_NAME);
+                    warngning_msg = Localizer.Translate("스테이지 [_STAGE_NAME_] 클리어 필요").Replace("_STAGE_NAME_", condtionStageInfo.STAGE_NAME);
             }
             else
             {
-                warngning_msg = StringUtil.GetLocalizedString("계정LV _LEVEL_이상").Replace("_LEVEL_", openhCondition.LEVEL.ToString());
+                warngning_msg = Localizer.Translate("계정LV _LEVEL_이상").Replace("_LEVEL_", openhCondition.LEVEL.ToString());
             }
 
             dpStartBtns(false, warngning_msg);
@@ -226,7 +227,7 @@ public class BossDungeonStartController : MonoBehaviour
         }
         else
         {
-            dpStartBtns(false, StringUtil.GetLocalizedString("이전 단계를 클리어하세요."));
+            dpStartBtns(false, Localizer.Translate("이전 단계를 클리어하세요."));
         }
 
         loadStageReward();
@@ -365,7 +366,7 @@ public class BossDungeonStartController : MonoBehaviour
     {
         if (is_pass_cooltime == false)
         {
-            MainViewController.ToastAlert(StringUtil.GetLocalizedString("입장 대기 시간이 남아 있습니다."));
+            MainViewController.ToastAlert(Localizer.Translate("입장 대기 시간이 남아 있습니다."));
             return;
         }
 
@@ -384,7 +385,7 @@ public class BossDungeonStartController : MonoBehaviour
     {
         if (is_pass_cooltime == false)
         {
-            MainViewController.ToastAlert(StringUtil.GetLocalizedString("입장 대기 시간이 남아 있습니다."));
+            MainViewController.ToastAlert(Localizer.Translate("입장 대기 시간이 남아 있습니다."));
             return;
         }
 
@@ -449,7 +450,7 @@ public class BossDungeonStartController : MonoBehaviour
 
         if (bossTryCntInfo.TRY_CNT >= bossTryCntInfo.MAX_TRY_CNT)
         {
-            string msg = StringUtil.GetLocalizedString("보석 __COUNT__개를 사용하여 입장하시겠습니까?");
+            string msg = Localizer.Translate("보석 __COUNT__개를 사용하여 입장하시겠습니까?");
             msg = msg.Replace("__COUNT__", stageInfo.GEM_COST.ToString());
 
             GameObject uiLayer = GameObject.Find("00_Common");
@@ -469,7 +470,7 @@ public class BossDungeonStartController : MonoBehaviour
         {
             if (userInfo.GEM < stageInfo.GEM_COST)
             {
-                MainViewController.ToastAlert(StringUtil.GetLocalizedString("보석이 부족합니다."));
+                MainViewController.ToastAlert(Localizer.Translate("보석이 부족합니다."));
                 return;
             }
         }
@@ -477,7 +478,7 @@ public class BossDungeonStartController : MonoBehaviour
         {
             if (userInfo.TICKET < stageInfo.TICKET_COST)
             {
-                MainViewController.ToastAlert(StringUtil.GetLocalizedString("티켓이 부족합니다."));
+                MainViewController.ToastAlert(Localizer.Translate("티켓이 부족합니다."));
                 return;
             }
         }
@@ -519,7 +520,7 @@ public class BossDungeonStartController : MonoBehaviour
     {
         if (result.RESULT == false)
         {
-            MainViewController.ToastAlert(StringUtil.GetLocalizedString("스테이지 진입시 오류가 발생했습니다. 티켓이 부족할 수 있습니다."));
+            MainViewController.ToastAlert(Localizer.Translate("스테이지 진입시 오류가 발생했습니다. 티켓이 부족할 수 있습니다."));
             return;
         }
 
@@ -554,7 +555,7 @@ public class BossDungeonStartController : MonoBehaviour
 
         if (todayCountLabel != null)
         {
-            todayCountLabel.text = (StringUtil.GetLocalizedString("오늘입장")) + " (" + remainTryCnt + "/" + bossTryCntInfo.MAX_TRY_CNT + ")";
+            todayCountLabel.text = (Localizer.Translate("오늘입장")) + " (" + remainTryCnt + "/" + bossTryCntInfo.MAX_TRY_CNT + ")";
         }
 
 
@@ -580,18 +581,18 @@ public class BossDungeonStartController : MonoBehaviour
                                                      tempTime.Hours,
                                                      tempTime.Minutes,
                                                      tempTime.Seconds);
-                        bossCoolTimeLabel.text = (StringUtil.GetLocalizedString("입장대기")) + " " + et;
+                        bossCoolTimeLabel.text = (Localizer.Translate("입장대기")) + " " + et;
                     }
                     else
                     {
                         is_pass_cooltime = true;
-                        bossCoolTimeLabel.text = (StringUtil.GetLocalizedString("입장가능"));
+                        bossCoolTimeLabel.text = (Localizer.Translate("입장가능"));
                     }
                 }
                 else
                 {
                     is_pass_cooltime = true;
-                    bossCoolTimeLabel.text = (StringUtil.GetLocalizedString("입장가능"));
+                    bossCoolTimeLabel.text = (Localizer.Translate("입장가능"));
                 }
             }
         }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using LitJson2;
 using UnityEngine;
 using A;
+using GameCore;
 
 
 public class BossFastRoomController : MonoBehaviour
@@ -52,7 +53,7 @@ public class BossFastRoomController : MonoBehaviour
                     if (gameObject.activeSelf)
                     {
                         GameObject.Find("00_Common").GetComponent<MainViewController>().alert(
-                            StringUtil.GetLocalizedString("방 정보를 받지 못했습니다."), BTN_exitRoom, 0f);
+                            Localizer.Translate("방 정보를 받지 못했습니다."), BTN_exitRoom, 0f);
                     }
                 }
             }
@@ -74,14 +75,14 @@ public class BossFastRoomController : MonoBehaviour
     private void roomMessageListener(MWing.MPrivateMessage msg)
     {
 
-        DebugUtil.Log("Room Message : " + msg.stage);
-        DebugUtil.Log(msg);
+        GameLog.Print("Room Message : " + msg.stage);
+        GameLog.Print(msg);
     }
 
     void privateMessageListner(MWing.PrivateMessageCallback msg)
     {
-        DebugUtil.Log("RECEIVE BOSS FAST ROOM MSG: " + msg.type);
-        DebugUtil.Log(msg);
+        GameLog.Print("RECEIVE BOSS FAST ROOM MSG: " + msg.type);
+        GameLog.Print(msg);
 
 
         if (this.gameObject.activeSelf == false)
@@ -92,7 +93,7 @@ public class BossFastRoomController : MonoBehaviour
         if (msg.type == "BOSS_DISABLED")
         {
             GameObject.Find("00_Common").GetComponent<MainViewController>().alert(
-                StringUtil.GetLocalizedString("점검 시간 동안 보스전 입장이 제한됩니다.\n불편을 드려 죄송합니다"));
+                Localizer.Translate("점검 시간 동안 보스전 입장이 제한됩니다.\n불편을 드려 죄송합니다"));
             this.BTN_exitRoom();
         }
 
@@ -163,7 +164,7 @@ public class BossFastRoomController : MonoBehaviour
     /// </summary>
     private void sendRoomRequest()
     {
-        DebugUtil.Log("SEND ROOM REQUEST");
+        GameLog.Print("SEND ROOM REQUEST");
 
         PSPUserInfo userInfo = MainDataManager.sharedInstance().getUserInfo();
 
@@ -177,7 +178,7 @@ public class BossFastRoomController : MonoBehaviour
 
     private void sendRoomInfo(MWing.PrivateMessageCallback msg)
     {
-        DebugUtil.Log("SEND ROOM INFO!");
+        GameLog.Print("SEND ROOM INFO!");
         room_info_received = true;
 
         PSPUserInfo userInfo = MainDataManager.sharedInstance().getUserInfo();
@@ -203,7 +204,7 @@ public class BossFastRoomController : MonoBehaviour
 
     private void setRoomInfo(MWing.PrivateMessageCallback msg)
     {
-        DebugUtil.Log("roomInfo : " + msg.message);
+        GameLog.Print("roomInfo : " + msg.message);
 
         RoomInfo roomInfo = JsonMapper.ToObject<RoomInfo>(msg.message);
 

@@ -124,7 +124,7 @@ public class AdminStageDataManager : MonoBehaviour
 
         string IPC00StringJson = JsonMapper.ToJson(IPC05ListDictionary);
 
-        TO.B(IPC00StringJson);
+        GameLog.Print(IPC00StringJson);
 
         SetStagePositionAsync(IPC00StringJson);
     }
@@ -141,7 +141,7 @@ public class AdminStageDataManager : MonoBehaviour
 
     private void SetStagePositionSuccessCallBack(string IPC01PIXJson)
     {
-        TO.B("BATTLE RESULT : " + IPC01PIXJson);
+        GameLog.Print("BATTLE RESULT : " + IPC01PIXJson);
     }
 
 

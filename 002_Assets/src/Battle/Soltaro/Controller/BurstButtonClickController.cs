@@ -1,4 +1,5 @@
 using UnityEngine;
+using Util;
 
 public partial class BurstButtonClickController : MonoBehaviour {
 	public GameObject guideLayer;
@@ -32,7 +33,7 @@ public partial class BurstButtonClickController : MonoBehaviour {
 		if (f) {
 			guideLayer.SetActive(false);			
 			team.burstStackLvChanged -= burstCheck;
-			UIUtil.ExecuteLater(this, delegate() {
+			GameExtensions.InvokeDelayed(this, delegate() {
 				gameObject.SendMessage("BTN_next");
 			}, 4.0f);
 		}		

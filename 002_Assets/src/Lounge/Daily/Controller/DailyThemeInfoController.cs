@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class DailyThemeInfoController : MonoBehaviour {
 	public GameObject lockedTheme;
@@ -38,6 +39,6 @@ public class DailyThemeInfoController : MonoBehaviour {
 		MainDataManager.stage.setSelectTheme(thisTheme);
 		
 		// goto adventure
-		ObjectFinder.Find("Camera/02_30_Daily").SendMessage("showStageList");
+		RR.B("Camera/02_30_Daily").SendMessage("showStageList");
 	}
 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Util;
 
 public class DailyThemeMainController : MonoBehaviour {
 	// 속도 조절
@@ -83,7 +84,7 @@ public class DailyThemeMainController : MonoBehaviour {
 		// 속도 지정
 		moveTime = 0.0f;
 		// 바로 설정
-		UIUtil.ExecuteLater(this, delegate() {
+		GameExtensions.InvokeDelayed(this, delegate() {
 			if(enter){
 				DailyThemeInfoController themeCtr = themeInfoDic[theme];
 				themeCtr.enterTheme();

@@ -8,6 +8,7 @@ using System.Security.Cryptography;
 using System.Text;
 
 using A;
+using GameCore;
 
 public sealed partial class WorldMap2 : TeamCommon
 {
@@ -404,7 +405,7 @@ public sealed partial class WorldMap2 : TeamCommon
 		}
 		else
 			resultMsg = resultCallback.error_msg;
-		MainViewController.ToastAlert (Localization.Get(resultMsg));
+		MainViewController.ToastAlert (Localizer.Translate(resultMsg));
 	}
 
 	private void OnUpdateSetting()

@@ -1,5 +1,6 @@
 using UnityEngine;
 using GameDB;
+using A;
 
 public class NewBaseCampInfoController : MonoBehaviour
 {
@@ -28,15 +29,15 @@ public class NewBaseCampInfoController : MonoBehaviour
 	{
 		if(check)
 		{
-			GameObject bossOpenLayer = UIFinder.getGameObject("Popup_AchievementDone/BossOpenLayer");
-			GameObject MessageLayer = UIFinder.getGameObject("Popup_AchievementDone/MessageLayer");
+			GameObject bossOpenLayer = RR.B("Popup_AchievementDone/BossOpenLayer");
+			GameObject MessageLayer = RR.B("Popup_AchievementDone/MessageLayer");
 			
 			if(!bossOpenLayer.activeSelf)
 			{
 				if(!MessageLayer.activeSelf)
 				{
 					
-					GameObject tutoObject = UIFinder.getGameObject ("90_Tutorial/2/10_ThemeOpenWait");
+					GameObject tutoObject = RR.B("90_Tutorial/2/10_ThemeOpenWait");
 					if (tutoObject != null)
 					{
 						check=false;
@@ -55,7 +56,7 @@ public class NewBaseCampInfoController : MonoBehaviour
 		MenuController menuController = GameObject.Find ("00_Common").GetComponent<MenuController> ();
 		menuController.setLobbyLayerInit ();
 		
-		UIFinder.getGameObject ("03_Center_PopUp/Popup_BaseCamp").SetActive(true);
+		RR.B("03_Center_PopUp/Popup_BaseCamp").SetActive(true);
 		
 		this.gameObject.SetActive(false);
 	}

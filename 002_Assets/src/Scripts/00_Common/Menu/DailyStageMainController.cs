@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using A;
 
 public class DailyStageMainController : MonoBehaviour {
 
@@ -79,7 +80,7 @@ public class DailyStageMainController : MonoBehaviour {
 
 			label_value = (label_value < 0)? 0 : label_value;
 
-			todayCountLabel.text = MR.LocalizeValue("오늘입장") + " (" + label_value + "/" + dailyTryCntInfo.MAX_TRY_CNT + ")";
+			todayCountLabel.text = MR.B("오늘입장") + " (" + label_value + "/" + dailyTryCntInfo.MAX_TRY_CNT + ")";
 		}
 
 		setCooltime();
@@ -162,7 +163,7 @@ public class DailyStageMainController : MonoBehaviour {
 				dailyCoolTimeLabel.text = rto_str;
 			}else{
 				is_pass_cooltime = true;
-				dailyCoolTimeLabel.text =  MR.LocalizeValue("입장가능");
+				dailyCoolTimeLabel.text =  MR.B("입장가능");
 			}
         }
     }

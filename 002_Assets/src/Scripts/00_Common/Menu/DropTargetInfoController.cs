@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class DropTargetInfoController : MonoBehaviour {
 	public UISprite EssenceSprite;
@@ -60,7 +61,7 @@ public class DropTargetInfoController : MonoBehaviour {
 		EssenceSprite.spriteName = essence.get_SPRITE_NAME();
 		int userHaveCount = MainDataManager.instance.get_user_essence(dt.IDX).CNT;
 		
-		CountLabel.text = MR.LocalizeValue("보유") + " : " + userHaveCount;
+		CountLabel.text = MR.B("보유") + " : " + userHaveCount;
 	}
 
 	private void showHeroInfo(DROP_TABLE dt)
@@ -75,7 +76,7 @@ public class DropTargetInfoController : MonoBehaviour {
 		
 		int userHaveCount = MainDataManager.instance.get_user_hero(dt.IDX);
 			
-		CountLabel.text = MR.LocalizeValue("보유") + " : " + userHaveCount;
+		CountLabel.text = MR.B("보유") + " : " + userHaveCount;
 	}
 
 	private void showItemInfo(DROP_TABLE dt)
@@ -90,7 +91,7 @@ public class DropTargetInfoController : MonoBehaviour {
 		
 		int userHaveCount = MainDataManager.instance.get_user_item(dt.IDX);
 		
-		CountLabel.text = MR.LocalizeValue("보유") + " : " + userHaveCount;
+		CountLabel.text = MR.B("보유") + " : " + userHaveCount;
 	}
 
 	private void showAccessoryInfo(DROP_TABLE dt)
@@ -105,6 +106,6 @@ public class DropTargetInfoController : MonoBehaviour {
 		
 		int userHaveCount = MainDataManager.instance.get_user_accessory(dt.IDX);
 		
-		CountLabel.text = MR.LocalizeValue("보유") + " : " + userHaveCount;
+		CountLabel.text = MR.B("보유") + " : " + userHaveCount;
 	}
 }

@@ -16,7 +16,7 @@ public class EssenceSimpleController : MonoBehaviour {
 		
 		this.gameObject.SetActive(true);
 
-		DebugUtil.debugLog("Essence_" + essence.ICON);
+		GameLog.Print("Essence_" + essence.ICON);
 		IconLayer.GetComponent<UISprite>().spriteName = essence.get_SPRITE_NAME();
 
 	}

@@ -18,7 +18,7 @@ public class RuneListController : MonoBehaviour {
 
 	private void setList()
 	{
-		DebugUtil.debugLog("SET RUNE LIST");
+		GameLog.Print("SET RUNE LIST");
 		clear();
 		runeObjList = new List<GameObject>();
 
@@ -41,7 +41,7 @@ public class RuneListController : MonoBehaviour {
 			runeCtrl.setRuneInfo(rune);
 		}
 
-		DebugUtil.debugLog("SET RUNE LIST END ");
+		GameLog.Print("SET RUNE LIST END ");
 	}
 
 	private void clear()
@@ -52,7 +52,7 @@ public class RuneListController : MonoBehaviour {
 
 	public void setTutorialList()
 	{
-		DebugUtil.debugLog("SET TUTORIAL RUNE");
+		GameLog.Print("SET TUTORIAL RUNE");
 
 		List<UnitInfo> friendList = MainDataManager.instance.get_cur_friend_list();
 
@@ -66,7 +66,7 @@ public class RuneListController : MonoBehaviour {
 			}
 		}
 
-		DebugUtil.debugLog("MIN INDEx : " + tiger_idx);
+		GameLog.Print("MIN INDEx : " + tiger_idx);
 
 		clear();
 		runeObjList = new List<GameObject>();
@@ -114,7 +114,7 @@ public class RuneListController : MonoBehaviour {
 
 		DelayUtil.delay(this, 0.4f, callback);
 
-		DebugUtil.debugLog("SET TUTORIAL RUNE");
+		GameLog.Print("SET TUTORIAL RUNE");
 	}
 
 }

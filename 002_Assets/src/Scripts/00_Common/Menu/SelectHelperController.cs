@@ -76,7 +76,7 @@ public class SelectHelperController : MonoBehaviour {
 	public void LoadFriendUnits()
 	{
 #if UNITY_EDITOR
-		DebugUtil.debugLog("loadFriendUnit");
+		GameLog.Print("loadFriendUnit");
 #endif
 		
 		MainDataManager.instance.GetFriendUnits(new MainDataManager._getUnitList(showFriendUnits));
@@ -85,7 +85,7 @@ public class SelectHelperController : MonoBehaviour {
 	public void LoadSidekickUnits()
 	{
 #if UNITY_EDITOR
-		DebugUtil.debugLog("loadSidekickUnit");
+		GameLog.Print("loadSidekickUnit");
 #endif
 		MainDataManager.instance.GetFriendSidekicks(new MainDataManager._getUnitList(showFriendUnits));
 	}
@@ -144,7 +144,7 @@ public class SelectHelperController : MonoBehaviour {
 	private void selectLegend()
 	{
 		helperUnit = MainDataManager.instance.GetLegendUnitById(legend_id);
-		DebugUtil.wtf("selectLegend![" + legend_id + "] " + helperUnit);
+		GameLog.Print("selectLegend![" + legend_id + "] " + helperUnit);
 
 		if(eh != null)
 		{

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using GameCore;
 
 public class LeagueBattleInfoController : MonoBehaviour
 {
@@ -169,7 +170,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 		timer = false;
 
 		if(uui.GEM < battleResult.LEAGUE_COST) {
-			MainViewController.ToastAlert(LocalizeManager.Get("리그 검색 비용이 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("리그 검색 비용이 부족합니다."));
 			trueTimer();
 			return;
 		}
@@ -196,7 +197,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 		if(leagueTarget.USER_SEQ == 0) {
 			waitTimeLabel.text = waitTime.ToString();
 			leagueTarget = new LeagueTarget();
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(LocalizeManager.Get("적당한 상대를 찾지 못했습니다.\n잠시 후 다시 시도해주세요."), BTN_worldmap, 0f);
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("적당한 상대를 찾지 못했습니다.\n잠시 후 다시 시도해주세요."), BTN_worldmap, 0f);
 		} else {
 			MainDataManager.UserInfoMgr().UpdateUserInfo(UserInfoManager.WhereCall.BATTLE_LEAGUE);
 			MainDataManager.BattleMgr().DefineTargetUserSeq(leagueTarget.USER_SEQ);

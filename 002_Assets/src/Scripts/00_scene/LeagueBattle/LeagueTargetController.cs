@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class LeagueTargetController : MonoBehaviour {
 
@@ -12,7 +13,7 @@ public class LeagueTargetController : MonoBehaviour {
 
 		if(battleMgr.CurrentBattleType == BattleCore.Data.BattleType.my_league || battleMgr.CurrentBattleType == BattleCore.Data.BattleType.revenge_league || battleMgr.CurrentBattleType == BattleCore.Data.BattleType.world_league) {
 			LeagueTarget lt = MainDataManager.BattleMgr().LeagueTarget;
-			userName.text = LocalizeManager.Get("[ffc800]_USER_NAME_[-]님과 대전합니다!").Replace("_USER_NAME_", lt.USER_NAME);
+			userName.text = Localizer.Translate("[ffc800]_USER_NAME_[-]님과 대전합니다!").Replace("_USER_NAME_", lt.USER_NAME);
 			NetworkManager.GetTexture(userImage, lt.IMG_URL, true);
 		}
 

@@ -1,3 +1,4 @@
+using GameCore;
 namespace A
 {
 	public static class JR
@@ -88,31 +89,31 @@ namespace A
 			switch (key)
 			{
 				case "GEM":
-					msg = A.KQ.C("보석이 부족합니다.");
+					msg = Localizer.Translate("보석이 부족합니다.");
 					break;
 				case "GOLD":
-					msg = A.KQ.C("골드가 부족합니다.");
+					msg = Localizer.Translate("골드가 부족합니다.");
 					break;
 				case "TICKET":
-					msg = A.KQ.C("티켓이 부족합니다.");
+					msg = Localizer.Translate("티켓이 부족합니다.");
 					break;
 				case "L_TICKET":
-					msg = A.KQ.C("리그티켓이 부족합니다.");
+					msg = Localizer.Translate("리그티켓이 부족합니다.");
 					break;
 				case "BADGE":
-					msg = A.KQ.C("대전훈장이 부족합니다.");
+					msg = Localizer.Translate("대전훈장이 부족합니다.");
 					break;
 				case "A_BADGE":
-					msg = A.KQ.C("아레나훈장이 부족합니다.");
+					msg = Localizer.Translate("아레나훈장이 부족합니다.");
 					break;
                 case "B_BADGE":
-					msg = A.KQ.C("보스훈장이 부족합니다.");
+					msg = Localizer.Translate("보스훈장이 부족합니다.");
 					break;
                 case "F_PT" :
-					msg = A.KQ.C("우정포인트가 부족합니다.");
+					msg = Localizer.Translate("우정포인트가 부족합니다.");
 					break;
                 case "A_PT" :
-					msg = A.KQ.C("회원포인트가 부족합니다.");
+					msg = Localizer.Translate("회원포인트가 부족합니다.");
 					break;
 			}
 
@@ -126,32 +127,32 @@ namespace A
 			switch (key)
 			{
 				case "GEM":
-					msg = A.KQ.C("보석");
+					msg = Localizer.Translate("보석");
 					break;
 				case "GOLD":
-					msg = A.KQ.C("골드");
+					msg = Localizer.Translate("골드");
 					break;
 				case "TICKET":
-					msg = A.KQ.C("티켓");
+					msg = Localizer.Translate("티켓");
 					break;
 				case "L_TICKET":
-					msg = A.KQ.C("리그티켓");
+					msg = Localizer.Translate("리그티켓");
 					break;
 				case "BADGE":
-					msg = A.KQ.C("대전훈장");
+					msg = Localizer.Translate("대전훈장");
 					break;
 				case "A_BADGE":
-					msg = A.KQ.C("아레나훈장");
+					msg = Localizer.Translate("아레나훈장");
 					break;
                 case "B_BADGE":
-					msg = A.KQ.C("보스훈장");
+					msg = Localizer.Translate("보스훈장");
 					break;
                 case "F_PT" :
-					msg =  A.KQ.C("우정포인트");
+					msg =  Localizer.Translate("우정포인트");
                     break;
 
                 case "A_PT" :
-					msg = A.KQ.C("회원포인트");
+					msg = Localizer.Translate("회원포인트");
 					break;
             }
 

@@ -1,5 +1,6 @@
 using LitJson2;
 using UnityEngine;
+using GameCore;
 
 namespace A
 {
@@ -139,19 +140,19 @@ namespace A
 			switch (type)
 			{
 				case 1:
-					msg = A.KQ.C("방어");
+					msg = Localizer.Translate("방어");
 					break;
 				case 2:
-					msg = A.KQ.C("타격");
+					msg = Localizer.Translate("타격");
 					break;
 				case 3:
-					msg = A.KQ.C("원거리");
+					msg = Localizer.Translate("원거리");
 					break;
 				case 4:
-					msg = A.KQ.C("마법");
+					msg = Localizer.Translate("마법");
 					break;
 				case 5:
-					msg = A.KQ.C("회복");
+					msg = Localizer.Translate("회복");
 					break;
 			}
 
@@ -165,41 +166,41 @@ namespace A
 			switch (type)
 			{
 				case 1:
-					msg = A.KQ.C("방어계열");
+					msg = Localizer.Translate("방어계열");
 					break;
 				case 2:
-					msg = A.KQ.C("타격계열");
+					msg = Localizer.Translate("타격계열");
 					break;
 				case 3:
-					msg = A.KQ.C("원거리계열");
+					msg = Localizer.Translate("원거리계열");
 					break;
 				case 4:
-					msg = A.KQ.C("마법계열");
+					msg = Localizer.Translate("마법계열");
 					break;
 				case 5:
-					msg = A.KQ.C("회복계열");
+					msg = Localizer.Translate("회복계열");
 					break;
 			}
 
 			switch (kind)
 			{
 				case 1:
-					msg += " " + A.KQ.C("무기");
+					msg += " " + Localizer.Translate("무기");
 					break;
 				case 2:
-					msg += " " + A.KQ.C("갑옷");
+					msg += " " + Localizer.Translate("갑옷");
 					break;
 				case 3:
-					msg += " " + A.KQ.C("신발");
+					msg += " " + Localizer.Translate("신발");
 					break;
 				case 4:
-					msg += " " + A.KQ.C("투구");
+					msg += " " + Localizer.Translate("투구");
 					break;
 				case 5:
-					msg = A.KQ.C("장신구");
+					msg = Localizer.Translate("장신구");
 					break;
 				case 6:
-					msg = A.KQ.C("영웅장비");
+					msg = Localizer.Translate("영웅장비");
 					break;
 			}
 
@@ -213,19 +214,19 @@ namespace A
 			switch (type)
 			{
 				case 1:
-					msg = A.KQ.C("방어계열");
+					msg = Localizer.Translate("방어계열");
 					break;
 				case 2:
-					msg = A.KQ.C("타격계열");
+					msg = Localizer.Translate("타격계열");
 					break;
 				case 3:
-					msg = A.KQ.C("원거리계열");
+					msg = Localizer.Translate("원거리계열");
 					break;
 				case 4:
-					msg = A.KQ.C("마법계열");
+					msg = Localizer.Translate("마법계열");
 					break;
 				case 5:
-					msg = A.KQ.C("회복계열");
+					msg = Localizer.Translate("회복계열");
 					break;
 			}
 
@@ -248,7 +249,7 @@ namespace A
 
 			if (spr_2 != null)
 			{
-				TO.C("탈렌트 요기 나오면 안댐");
+				GameLog.Print("탈렌트 요기 나오면 안댐");
 			}
 		}
 

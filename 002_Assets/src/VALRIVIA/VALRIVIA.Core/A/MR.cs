@@ -20,7 +20,7 @@ namespace A
         public static string aoy = "ja";
 		public static string B(string key)
 		{
-			string text = KQ.C(key);
+			string text = Localizer.Translate(key);
 			return text;
 		}
 

@@ -1,5 +1,6 @@
 using LitJson2;
 using UnityEngine;
+using GameCore;
 
 namespace A
 {
@@ -53,15 +54,15 @@ namespace A
 			int cho, joong, jong;
 			if (!B(targetChar, out cho, out joong, out jong))
 			{
-				return KQ.C("로");
+				return Localizer.Translate("로");
 			}
 
 			if (jong == 0 || jong == apc)
 			{
-				return KQ.C("로");
+				return Localizer.Translate("로");
 			}
 
-			return KQ.C("으로");
+			return Localizer.Translate("으로");
 		}
 
 		/// <summary>
@@ -78,15 +79,15 @@ namespace A
 			int cho, joong, jong;
 			if (!B(targetChar, out cho, out joong, out jong))
 			{
-				return KQ.C("가");
+				return Localizer.Translate("가");
 			}
 
 			if (jong == 0)
 			{
-				return KQ.C("가");
+				return Localizer.Translate("가");
 			}
 
-			return KQ.C("이");
+			return Localizer.Translate("이");
 		}
 
 		/// <summary>
@@ -103,15 +104,15 @@ namespace A
 			int cho, joong, jong;
 			if (!B(targetChar, out cho, out joong, out jong))
 			{
-				return KQ.C("를");
+				return Localizer.Translate("를");
 			}
 
 			if (jong == 0)
 			{
-				return KQ.C("를");
+				return Localizer.Translate("를");
 			}
 
-			return KQ.C("을");
+			return Localizer.Translate("을");
 		}
 	}
 }

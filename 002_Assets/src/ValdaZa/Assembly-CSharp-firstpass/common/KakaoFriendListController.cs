@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using LitJson2;
+using GameCore;
 
 public partial class KakaoFriendListController : MonoBehaviour
 {	
@@ -60,7 +61,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 		{
 			// turn on login button
 			EZValueControl.B(lineLoginButton, true);
-			MainViewController.ToastAlert(TextContainer.B("LINE 로그인이 필요합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("LINE 로그인이 필요합니다."));
 		}	
 	}
 	
@@ -167,17 +168,17 @@ public partial class KakaoFriendListController : MonoBehaviour
 		string msg = string.Empty; 
 		if(result.RESULT)
 		{
-			msg = TextContainer.B("선물 전송을 완료하였습니다.");
+			msg = Localizer.Translate("선물 전송을 완료하였습니다.");
 			setSentGift();
 		}
 		else if(result.RESULT_CODE == "E_FRIEND_ALREADY_RECEIVED_GIFT")
 		{
-			msg = TextContainer.B("이미 우정 포인트를 선물 한 친구입니다."); 
+			msg = Localizer.Translate("이미 우정 포인트를 선물 한 친구입니다."); 
 			setSentGift();
 		}
 		else
 		{
-			msg = "[" + result.RESULT_CODE + "] " + TextContainer.B("선물 전송 중 오류가 발생했습니다.");  
+			msg = "[" + result.RESULT_CODE + "] " + Localizer.Translate("선물 전송 중 오류가 발생했습니다.");  
 			
 			// restore btn
 			MainDataManager.gfi().gdz().gpw().GetComponent<FriendSlotController>().setGiftOnButton(true);						
@@ -214,7 +215,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 	{
 		if(statusLabel != null)
 		{
-			string status = TextContainer.B("_CNT_명의 LINE 친구가 있습니다.");  
+			string status = Localizer.Translate("_CNT_명의 LINE 친구가 있습니다.");  
 			int cnt = 0;
 			
 			List<FriendDetailInfo> fl = MainDataManager.gfi().gem();

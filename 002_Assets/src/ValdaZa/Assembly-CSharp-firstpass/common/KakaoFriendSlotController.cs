@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using GameCore;
 
 public class KakaoFriendSlotController : MonoBehaviour {
 	
@@ -47,7 +48,7 @@ public class KakaoFriendSlotController : MonoBehaviour {
 		}			
 		
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
-			TextContainer.B("LINE으로 초대 메시지가 발송됩니다. 초대하시겠습니까?"), 
+			Localizer.Translate("LINE으로 초대 메시지가 발송됩니다. 초대하시겠습니까?"), 
 			delegate() {
 				
 				EZValueControl.B(btnInvite, false);										
@@ -60,11 +61,11 @@ public class KakaoFriendSlotController : MonoBehaviour {
 		MainViewController.forceLoadingEnd();					
 		if(r.RESULT)
 		{			
-			string msg = TextContainer.B("_USER_NAME_님에게 초대 메시지를 전달했습니다.").Replace("_USER_NAME_", friendInfo.LINE_NICKNAME);
+			string msg = Localizer.Translate("_USER_NAME_님에게 초대 메시지를 전달했습니다.").Replace("_USER_NAME_", friendInfo.LINE_NICKNAME);
 			
 			if(r.INT_VALUE == 1)
 			{
-				msg += TextContainer.B("\n초대 보상이 우편으로 전송되었습니다.");
+				msg += Localizer.Translate("\n초대 보상이 우편으로 전송되었습니다.");
 			}
 			
 			MainViewController.ToastAlert(msg);

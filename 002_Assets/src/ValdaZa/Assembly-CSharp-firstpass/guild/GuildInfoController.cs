@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using GameCore;
 
 public class GuildInfoController : MonoBehaviour 
 {	
@@ -77,11 +78,11 @@ public class GuildInfoController : MonoBehaviour
 		GuildLevelLabel.text 		= guildInfo.LEVEL.ToString();
 		GuildExpSlider.sliderValue 	= guildInfo.EXP_PERC/100f;
 		GuildExpPercLabel.text		= guildInfo.EXP_PERC.ToString() + "%";
-		GuildPointLabel.text 		= TextContainer.B("_RANKING_위 (_POINT_점)").Replace("_RANKING_", guildInfo.RANKING.ToString()).Replace("_POINT_", guildInfo.POINT.ToString());
-		GuildMemberCntLabel.text 	= TextContainer.B("길드원(_MEMBER_CNT_ / 50)").Replace("_MEMBER_CNT_", guildInfo.MEMBER_CNT.ToString());
+		GuildPointLabel.text 		= Localizer.Translate("_RANKING_위 (_POINT_점)").Replace("_RANKING_", guildInfo.RANKING.ToString()).Replace("_POINT_", guildInfo.POINT.ToString());
+		GuildMemberCntLabel.text 	= Localizer.Translate("길드원(_MEMBER_CNT_ / 50)").Replace("_MEMBER_CNT_", guildInfo.MEMBER_CNT.ToString());
 		
 		setGuildSkillLevel(guildInfo);
-		MasterNameLabel.text = TextContainer.B("마스터 : _MASTER_NAME_").Replace("_MASTER_NAME_", guildInfo.MASTER_NAME);		
+		MasterNameLabel.text = Localizer.Translate("마스터 : _MASTER_NAME_").Replace("_MASTER_NAME_", guildInfo.MASTER_NAME);		
 		
 		UserStatus user_status = MainDataManager.gff().gmq();
 		
@@ -142,7 +143,7 @@ public class GuildInfoController : MonoBehaviour
 	
 	public void setGuildSkillLevel(DNB gi)
 	{
-		GuildRemainGuildSkillPointLabel.text 	= TextContainer.B("남은 POINT (_REMAIN_GUILD_SKILL_POINT_)").Replace("_REMAIN_GUILD_SKILL_POINT_", gi.B().ToString());
+		GuildRemainGuildSkillPointLabel.text 	= Localizer.Translate("남은 POINT (_REMAIN_GUILD_SKILL_POINT_)").Replace("_REMAIN_GUILD_SKILL_POINT_", gi.B().ToString());
 		SkillStageGoldLabel.text 			= gi.SKILL_STAGE_GOLD.ToString();
 		SkillGrowExpLabel.text 				= gi.SKILL_GROW_EXP.ToString();
 		SkillHpLabel.text 					= gi.SKILL_HP.ToString();
@@ -161,7 +162,7 @@ public class GuildInfoController : MonoBehaviour
 		if(gi.MAIN_NOTICE != new_noti)
 		{
 			GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
-				TextContainer.B("[_NOTICE_]를 새로운 공지로 등록하시겠습니까?").Replace("_NOTICE_", new_noti), 
+				Localizer.Translate("[_NOTICE_]를 새로운 공지로 등록하시겠습니까?").Replace("_NOTICE_", new_noti), 
 				delegate() {
 					MainDataManager.gfr().B(gi.GUILD_SEQ, new_noti, cbSubmitNotice);
 				},
@@ -176,17 +177,17 @@ public class GuildInfoController : MonoBehaviour
 	{	
 		if(ret.RESULT)
 		{
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(TextContainer.B("새로운 공지가 등록되었습니다."));
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("새로운 공지가 등록되었습니다."));
 			gi.MAIN_NOTICE = NoticeInput.text;
 		}
 		else if(ret.RESULT_CODE == "E_GUILD_PROHIBITE")
 		{
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(TextContainer.B("공지에 금칙어가 포함되어있습니다."));
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("공지에 금칙어가 포함되어있습니다."));
 			NoticeInput.text = gi.MAIN_NOTICE;
 		}
 		else
 		{
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(TextContainer.B("공지 등록 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("공지 등록 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
 		}
 	}
 	
@@ -205,7 +206,7 @@ public class GuildInfoController : MonoBehaviour
 		DNB guildInfo = MainDataManager.gfr().gep();
 		
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
-			TextContainer.B("길드 가입 신청 방법을 변경하시겠습니까?"),
+			Localizer.Translate("길드 가입 신청 방법을 변경하시겠습니까?"),
 			delegate() {
 				requestType = request_type;
 				MainDataManager.gfr().C(guildInfo.GUILD_SEQ, requestType, this.cbSetRequestType);
@@ -227,7 +228,7 @@ public class GuildInfoController : MonoBehaviour
 			
 			MainDataManager.gfr().B(guildInfo);
 			
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(TextContainer.B("길드 가입 신청 방법을 변경하였습니다."));						
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("길드 가입 신청 방법을 변경하였습니다."));						
 		}
 		else
 		{	
@@ -240,7 +241,7 @@ public class GuildInfoController : MonoBehaviour
 				break;
 			}
 			
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(TextContainer.B(msg));
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate(msg));
 			setRequestType(guildInfo);
 		}
 	}

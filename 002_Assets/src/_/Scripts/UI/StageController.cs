@@ -310,7 +310,7 @@ public class StageController : MonoBehaviour
 
 	public void showInfomation()
 	{
-		A.TO.B("SHOW : " + stageInfo.STAGE_SEQ + "  " + stageInfo.STAGE_NAME);
+		GameLog.Print("SHOW : " + stageInfo.STAGE_SEQ + "  " + stageInfo.STAGE_NAME);
 		Application.ExternalCall("showStageInfo", new object[] { stageInfo.STAGE_SEQ });
 	}
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using GameCore;
 
 public class UnitItemController : MonoBehaviour
 {
@@ -29,8 +30,8 @@ public class UnitItemController : MonoBehaviour
         firstTypeSelectLoad = false;
         firstSelectLoad = false;
 
-        list1.selection = Global.GetString("전체");
-        list2.selection = Global.GetString("등급 높은 순");
+        list1.selection = Localizer.Translate("전체");
+        list2.selection = Localizer.Translate("등급 높은 순");
 
         drawItemList();
     }
@@ -119,18 +120,18 @@ public class UnitItemController : MonoBehaviour
 	public void OnItemTypeChange(string mSelectedItem)
 	{
         mSelectedItem = mSelectedItem.Trim();
-        LSDebug.Log("mSelectedItem : [" + mSelectedItem + "] [" + Global.GetString("물리공격") + "]" );
+        LSDebug.Log("mSelectedItem : [" + mSelectedItem + "] [" + Localizer.Translate("물리공격") + "]" );
 
-		if (mSelectedItem.Equals(Global.GetString("물리공격"))) { //물리 공격
+		if (mSelectedItem.Equals(Localizer.Translate("물리공격"))) { //물리 공격
 			showItemType = 1;
 		}
-		else if (mSelectedItem.Equals(Global.GetString("마법공격"))) { //마법 공격
+		else if (mSelectedItem.Equals(Localizer.Translate("마법공격"))) { //마법 공격
 			showItemType = 2;
 		}
-		else if (mSelectedItem.Equals(Global.GetString("물리방어"))) { //물리 방어
+		else if (mSelectedItem.Equals(Localizer.Translate("물리방어"))) { //물리 방어
 			showItemType = 3;
 		}
-		else if (mSelectedItem.Equals(Global.GetString("마법방어"))) { //마법 방어
+		else if (mSelectedItem.Equals(Localizer.Translate("마법방어"))) { //마법 방어
 			showItemType = 4;
 		}
 		else { //"전체"
@@ -207,16 +208,16 @@ public class UnitItemController : MonoBehaviour
     public void OnOrderChange(string mSelectedItem)
     {
         int flag = 0;
-        if (mSelectedItem.Equals(Global.GetString("등급높은순")))  {//"등급높은순"
+        if (mSelectedItem.Equals(Localizer.Translate("등급높은순")))  {//"등급높은순"
             flag = 0;
         }
-        else if (mSelectedItem.Equals(Global.GetString("등급 낮은 순"))) { //"등급낮은순"
+        else if (mSelectedItem.Equals(Localizer.Translate("등급 낮은 순"))) { //"등급낮은순"
             flag = 1;
         }
-        else if (mSelectedItem.Equals(Global.GetString("레벨 높은 순"))){ //"레벨높은순"
+        else if (mSelectedItem.Equals(Localizer.Translate("레벨 높은 순"))){ //"레벨높은순"
             flag = 2;
         }
-        else if (mSelectedItem.Equals(Global.GetString("레벨 낮은 순"))){ //"레벨낮은순"
+        else if (mSelectedItem.Equals(Localizer.Translate("레벨 낮은 순"))){ //"레벨낮은순"
             flag = 3;
         }
         else {
@@ -389,7 +390,7 @@ public class UnitItemController : MonoBehaviour
         }
         else
         {
-            MainViewController.ToastAlert(Global.GetString("착용할 장비를 선택하세요."));
+            MainViewController.ToastAlert(Localizer.Translate("착용할 장비를 선택하세요."));
         }
 
     }

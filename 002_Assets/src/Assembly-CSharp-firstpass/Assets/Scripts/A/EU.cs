@@ -223,7 +223,7 @@ namespace A
 		public void B(global::UnitInfo helper, bool useDefaultUnits)
 		{
 			this.helperUnit = helper;
-			TO.B("$$$$$$$$$$$$$$$$$$$ setAttackTeam ###############");
+			GameLog.Print("$$$$$$$$$$$$$$$$$$$ setAttackTeam ###############");
 			System.Collections.Generic.List<global::UnitInfo> list;
 			if (useDefaultUnits)
 			{
@@ -290,7 +290,7 @@ namespace A
 
 		public void C(int theme, int stage, System.Action callback)
 		{
-			TO.B("SET STAGE!! : " + stage);
+			GameLog.Print("SET STAGE!! : " + stage);
 			global::MainDataManager.gfh().B(stage, delegate(System.Collections.Generic.List<System.Collections.Generic.List<global::UnitInfo>> groups)
 			{
 				this.enemyUnitGroups = groups;
@@ -548,7 +548,7 @@ namespace A
 
 		public void G(string id)
 		{
-			TO.B("SET BATTLE ID : " + id);
+			GameLog.Print("SET BATTLE ID : " + id);
 			this.battleId = id;
 		}
 
@@ -577,9 +577,9 @@ namespace A
 
 		public void E(long historySeq, long targetHistorySeq)
 		{
-			TO.B("UPLOAD BATTLE LOG : " + historySeq);
-			TO.B("UPLOAD TARGET BATTLE LOG : " + targetHistorySeq);
-			TO.B("battleLog : " + this.battleLog);
+			GameLog.Print("UPLOAD BATTLE LOG : " + historySeq);
+			GameLog.Print("UPLOAD TARGET BATTLE LOG : " + targetHistorySeq);
+			GameLog.Print("battleLog : " + this.battleLog);
 			if (historySeq > 0L && targetHistorySeq > 0L && this.battleLog != null)
 			{
 				UploadLeagueBattleLog(historySeq, targetHistorySeq);
@@ -674,7 +674,7 @@ namespace A
 				{
 					global::MainDataManager.gff().U();
 				}
-				TO.C("ResourceUpdate");
+				GameLog.Print("ResourceUpdate");
 				global::MainDataManager.gff().B(MEB.VBB.C);
 			}), null);
 		}
@@ -688,7 +688,7 @@ namespace A
 
 		public void gds()
 		{
-			TO.B("####################### CHECK LEAGUE EXIT ########################");
+			GameLog.Print("####################### CHECK LEAGUE EXIT ########################");
 			QP q = new QP("battle/check_league_exit");
 			q.B(new YO.VO(OnCheckLeagueExit), null);
 		}
@@ -864,7 +864,7 @@ namespace A
 		private ANB ParseOpponent(string data, bool refreshResources)
 		{
 			ANB aNB = null;
-			TO.B("data " + data);
+			GameLog.Print("data " + data);
 			VLB vLB = LitJson2.JsonMapper.ToObject<VLB>(data);
 			if (vLB.ALERT)
 			{
@@ -933,7 +933,7 @@ namespace A
 
 		private VLB ParsePayLeagueCost(string data)
 		{
-			TO.B("data " + data);
+			GameLog.Print("data " + data);
 			VLB result = LitJson2.JsonMapper.ToObject<VLB>(data);
 			return result;
 		}
@@ -986,7 +986,7 @@ namespace A
 
 		private FLB ParseBattleReward(string data)
 		{
-			TO.B("DATA : " + data);
+			GameLog.Print("DATA : " + data);
 			FLB result = LitJson2.JsonMapper.ToObject<FLB>(data);
 			return result;
 		}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using GameCore;
 
 public class EquipedItemInfoController : MonoBehaviour
 {
@@ -84,19 +85,19 @@ public class EquipedItemInfoController : MonoBehaviour
 	}
 	private void reload()
 	{
-		UIFinder.find("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
-		UIFinder.find("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
-		UIFinder.find("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
+		A.RR.B("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
+		A.RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
+		A.RR.B("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
 	}
 	private void reload2()
 	{
-		UIFinder.find("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit2");
-		UIFinder.find("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
-		UIFinder.find("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
+		A.RR.B("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit2");
+		A.RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
+		A.RR.B("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
 	}
 	public void showEquipInfo()
 	{
-		GameObject gameObject = UIFinder.find("Popup_Hero/09_EquipLayer/Popup_EquipInfo");
+		GameObject gameObject = A.RR.B("Popup_Hero/09_EquipLayer/Popup_EquipInfo");
 		gameObject.SetActive(true);
 		if (this.user_item != null)
 		{
@@ -109,7 +110,7 @@ public class EquipedItemInfoController : MonoBehaviour
 	}
 	public void closeEquipInfo()
 	{
-		GameObject gameObject = UIFinder.find("Popup_Hero/09_EquipLayer/Popup_EquipInfo");
+		GameObject gameObject = A.RR.B("Popup_Hero/09_EquipLayer/Popup_EquipInfo");
 		gameObject.SetActive(false);
 	}
 	public void equipUpgrade()
@@ -176,10 +177,10 @@ public class EquipedItemInfoController : MonoBehaviour
 	private void setItemOptions(UserItem ui)
 	{
 		this.clearGrid(this.StatGrid);
-		this.drawStat1(ui.STRENGTH, TextTable.get("힘"));
-		this.drawStat1(ui.STAMINA, TextTable.get("체력"));
-		this.drawStat1(ui.INTELLIGENCE, TextTable.get("지능"));
-		this.drawStat1(ui.AGILITY, TextTable.get("민첩"));
+		this.drawStat1(ui.STRENGTH, Localizer.Translate("힘"));
+		this.drawStat1(ui.STAMINA, Localizer.Translate("체력"));
+		this.drawStat1(ui.INTELLIGENCE, Localizer.Translate("지능"));
+		this.drawStat1(ui.AGILITY, Localizer.Translate("민첩"));
 		this.drawStat2((UserItem item) => item.S_HP, (UserItem item) => item.NM_HP);
 		this.drawStat2((UserItem item) => item.S_PATT, (UserItem item) => item.NM_PATT);
 		this.drawStat2((UserItem item) => item.S_MATT, (UserItem item) => item.NM_MATT);
@@ -201,10 +202,10 @@ public class EquipedItemInfoController : MonoBehaviour
 	private void setUpdateItemOptions(UserItem ui)
 	{
 		this.clearGrid(this.StatGrid);
-		this.drawUpdateStat1(this.user_item.STRENGTH, TextTable.get("힘"), ui.STRENGTH);
-		this.drawUpdateStat1(this.user_item.STAMINA, TextTable.get("체력"), ui.STAMINA);
-		this.drawUpdateStat1(this.user_item.INTELLIGENCE, TextTable.get("지능"), ui.INTELLIGENCE);
-		this.drawUpdateStat1(this.user_item.AGILITY, TextTable.get("민첩"), ui.AGILITY);
+		this.drawUpdateStat1(this.user_item.STRENGTH, Localizer.Translate("힘"), ui.STRENGTH);
+		this.drawUpdateStat1(this.user_item.STAMINA, Localizer.Translate("체력"), ui.STAMINA);
+		this.drawUpdateStat1(this.user_item.INTELLIGENCE, Localizer.Translate("지능"), ui.INTELLIGENCE);
+		this.drawUpdateStat1(this.user_item.AGILITY, Localizer.Translate("민첩"), ui.AGILITY);
 		this.drawStat2((UserItem item) => item.S_HP, (UserItem item) => item.NM_HP);
 		this.drawStat2((UserItem item) => item.S_PATT, (UserItem item) => item.NM_PATT);
 		this.drawStat2((UserItem item) => item.S_MATT, (UserItem item) => item.NM_MATT);

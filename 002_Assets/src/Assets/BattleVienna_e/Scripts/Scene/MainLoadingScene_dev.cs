@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class MainLoadingScene_dev : MonoBehaviour
 {
@@ -183,7 +184,7 @@ public class MainLoadingScene_dev : MonoBehaviour
 
 	public void LocKr()
 	{
-		A.KQ.B();
+		Localizer.Initialize();
         UIBFont.dynamicFont = krBFont;
         UIMFont.dynamicFont = krMFont;
 		UIPanel.FontTextureChanged();
@@ -191,7 +192,7 @@ public class MainLoadingScene_dev : MonoBehaviour
 
 	public void LocJa()
 	{
-		A.KQ.B();
+		Localizer.Initialize();
         UIBFont.dynamicFont = jaBFont;
         UIMFont.dynamicFont = jaMFont;
 		UIPanel.FontTextureChanged();

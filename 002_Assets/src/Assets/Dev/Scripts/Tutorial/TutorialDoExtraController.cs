@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using KBN;
+using GameCore;
 
 public class TutorialDoExtraController : MonoBehaviour {
 	
@@ -81,20 +82,20 @@ public class TutorialDoExtraController : MonoBehaviour {
     }
 
     private void setNameFormat() {
-        ConfigUtil.SetConfig("GuideNameFormat_" + extraValue, extraValue2, false, false);
+        PlayerPrefsUtil.SetString("GuideNameFormat_" + extraValue, extraValue2, false, false);
 
         goNext();
     }
 
     private void resetAllNameFormat() {
-        ConfigUtil.DeleteConfig("GuideNameFormat_UNIT", false);
-        ConfigUtil.DeleteConfig("GuideNameFormat_GROW", false);
-        ConfigUtil.DeleteConfig("GuideNameFormat_JOB", false);
-        ConfigUtil.DeleteConfig("GuideNameFormat_ITEM", false);
-        ConfigUtil.DeleteConfig("GuideNameFormat_INFINITE", false);
+        PlayerPrefsUtil.DeleteKey("GuideNameFormat_UNIT", false);
+        PlayerPrefsUtil.DeleteKey("GuideNameFormat_GROW", false);
+        PlayerPrefsUtil.DeleteKey("GuideNameFormat_JOB", false);
+        PlayerPrefsUtil.DeleteKey("GuideNameFormat_ITEM", false);
+        PlayerPrefsUtil.DeleteKey("GuideNameFormat_INFINITE", false);
 
-        ConfigUtil.DeleteConfig("GuideGridOrder_RANKUP", false);
-        ConfigUtil.DeleteConfig("GuideGridOrder_BUILDUP", false);
+        PlayerPrefsUtil.DeleteKey("GuideGridOrder_RANKUP", false);
+        PlayerPrefsUtil.DeleteKey("GuideGridOrder_BUILDUP", false);
 
         goNext();
     }
@@ -122,7 +123,7 @@ public class TutorialDoExtraController : MonoBehaviour {
                 UIGrid _grid = targetObj.GetComponent<UIGrid>();
 
                 if (_grid != null) {
-                    ConfigUtil.SetConfig("NGUIUnlockDrag", "Y", false, false);
+                    PlayerPrefsUtil.SetString("NGUIUnlockDrag", "Y", false, false);
 
                     // 지금 그리드가 비어있으면 약간 쉰다.
 
@@ -144,7 +145,7 @@ public class TutorialDoExtraController : MonoBehaviour {
                 }
             }
         } else {
-            ConfigUtil.DeleteConfig("NGUIUnlockDrag", false);
+            PlayerPrefsUtil.DeleteKey("NGUIUnlockDrag", false);
         }
 
         goNext();
@@ -214,7 +215,7 @@ public class TutorialDoExtraController : MonoBehaviour {
     }
 
     private void setGridOrder() {
-        ConfigUtil.SetConfig("GuideGridOrder_" + extraValue, extraValue2, false, false);
+        PlayerPrefsUtil.SetString("GuideGridOrder_" + extraValue, extraValue2, false, false);
         
         goNext();
     }

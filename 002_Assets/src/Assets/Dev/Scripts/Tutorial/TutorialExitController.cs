@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using KBN;
+using GameCore;
 
 public class TutorialExitController : MonoBehaviour {
 	
@@ -29,7 +30,7 @@ public class TutorialExitController : MonoBehaviour {
     public void ExitTutorial() {
         doExtra();
 
-        ConfigUtil.SetConfig("QuestGuide", "N", false, false);
+        PlayerPrefsUtil.SetString("QuestGuide", "N", false, false);
 
         GameObject.Find("TutorialManager").SendMessage("setEndTutorial", -99);
         GameObject.Find("TutorialManager").SendMessage("ForceNextTutorial");

@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using KBN;
+using GameCore;
 
 public class TutorialMailController : MonoBehaviour {
 
@@ -66,7 +67,7 @@ public class TutorialMailController : MonoBehaviour {
         if (r.RESULT) {
             go_lobby = true;
         } else {
-            MainViewController.ToastAlert(TextContainer.getText("튜토리얼 진행 중 오류 발생"));
+            MainViewController.ToastAlert(Localizer.Translate("튜토리얼 진행 중 오류 발생"));
         }
     }
 

@@ -185,7 +185,7 @@ public class TrainingSlotController : MonoBehaviour
 	{
 		if(unit == null)
 			return;
-		TO.C("selectUnit : ");
+		GameLog.Print("selectUnit : ");
 		
 		if(!check_scroll)
 			return;
@@ -236,7 +236,7 @@ public class TrainingSlotController : MonoBehaviour
 		int essence_idx = MainDataManager.gff().gor();
 		if(essence_idx == 0)
 			return;
-		TO.C("startExp : ");
+		GameLog.Print("startExp : ");
 		y = transform.parent.parent.localPosition.y;
 
 		GameExtensions.InvokeDelayed(this, checkStart, 0.5f);
@@ -280,7 +280,7 @@ public class TrainingSlotController : MonoBehaviour
 		int essence_idx = MainDataManager.gff().gor();
 		if(essence_idx == 0)
 			return;
-		TO.C("endExp : ");
+		GameLog.Print("endExp : ");
 		send = true;
 		continue_exp = false;
 	}
@@ -323,9 +323,9 @@ public class TrainingSlotController : MonoBehaviour
 		
 		int essence_idx = MainDataManager.gff().gor();
 		UserEssence ue = MainDataManager.gff().goy(essence_idx);
-		TO.C("new_tempUnit : "+new_tempUnit.LEVEL+"   "+use_cnt);
-		TO.C(expMap);
-		TO.C("continue_ess.RANK : "+ue.RANK);
+		GameLog.Print("new_tempUnit : "+new_tempUnit.LEVEL+"   "+use_cnt);
+		GameLog.Print(expMap);
+		GameLog.Print("continue_ess.RANK : "+ue.RANK);
 		new_tempUnit.ADD_EXP(use_cnt * (expMap[ue.RANK.ToString()]));
 
 		UnitLevelLabel.text = new_tempUnit.LEVEL.ToString();

@@ -488,7 +488,7 @@ public class InvenEquipInfoController : MonoBehaviour
 			resetUnitEquip();
 			MainDataManager.getInstance2().callEvent(eCallEventType.RefreshEquip);
 		}else{
-			TO.E("장비해제오류");
+			GameLog.Print("장비해제오류");
 		}
 	}
 
@@ -502,7 +502,7 @@ public class InvenEquipInfoController : MonoBehaviour
 			resetUnitEquip();
 			MainDataManager.getInstance2().callEvent(eCallEventType.RefreshEquip);
 		}else{
-			TO.E("장신구해제오류");
+			GameLog.Print("장신구해제오류");
 		}
 	}
 

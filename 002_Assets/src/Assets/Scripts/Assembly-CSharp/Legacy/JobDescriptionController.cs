@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using A;
+using GameCore;
 
 public class JobDescriptionController : MonoBehaviour {
 	
@@ -113,7 +114,7 @@ public class JobDescriptionController : MonoBehaviour {
 		XNB sInfo = MainDataManager.gfm().B(jobSkillIdx);
 		if(sInfo.SKILL_IDX == 0) {
 			jobSKillIconSprite.gameObject.SetActive(false);
-			jobSkillNameLabel.text = LocalizeManager.getInstance().Get("기술없음");
+			jobSkillNameLabel.text = Localizer.Translate("기술없음");
 		}
 		else {
 			jobSKillIconSprite.gameObject.SetActive(true);
@@ -135,7 +136,7 @@ public class JobDescriptionController : MonoBehaviour {
 		}
 		else
 		{
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(LocalizeManager.getInstance().Get("골드가 부족합니다."), 
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("골드가 부족합니다."), 
 				_closeThis
 			);
 		}

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using GameCore;
 
 public class UnitForLevelupController : MonoBehaviour {
 	
@@ -110,7 +111,7 @@ public class UnitForLevelupController : MonoBehaviour {
 		
 		if(unit.LEVEL == 30) {
 			
-			MainViewController.Alert(LocalizeManager.getInstance().Get("최대 성장 레벨입니다."));
+			MainViewController.Alert(Localizer.Translate("최대 성장 레벨입니다."));
 		}
 		
 		
@@ -174,7 +175,7 @@ public class UnitForLevelupController : MonoBehaviour {
 		}
 		else
 		{
-			MainViewController.ToastAlert(LocalizeManager.getInstance().Get("성장 보석이 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("성장 보석이 없습니다."));
 			doing = false;
 		}
 	}
@@ -246,7 +247,7 @@ public class UnitForLevelupController : MonoBehaviour {
 			send = true;
 			_startUnitExp();
 			
-			MainViewController.ToastAlert(LocalizeManager.getInstance().Get("성장재료를 모두 소비했습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("성장재료를 모두 소비했습니다."));
 		}
 		
 	}
@@ -281,7 +282,7 @@ public class UnitForLevelupController : MonoBehaviour {
 		this.tempUnit = tempUnit;
 		
 		if(tempUnit.LEVEL >= tempUnit.HERO.HERO_LV_MAX) {
-			MainViewController.Alert(LocalizeManager.getInstance().Get("최대 성장 레벨입니다."));
+			MainViewController.Alert(Localizer.Translate("최대 성장 레벨입니다."));
 			continue_exp = false;
 			send = true;
 		}
@@ -310,7 +311,7 @@ public class UnitForLevelupController : MonoBehaviour {
 			continue_exp = false;
 			doing = false;
 			
-			MainViewController.ToastAlert(LocalizeManager.getInstance().Get("영웅 성장 중 오류가 발생했습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("영웅 성장 중 오류가 발생했습니다."));
 			UnitInfo unit = MainDataManager.gfg().glv(this.unit.UNIT_SEQ);
 			setUnit(unit);
 			return;

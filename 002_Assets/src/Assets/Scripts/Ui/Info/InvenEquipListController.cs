@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using Util;
 
 public class InvenEquipListController : MonoBehaviour {
 
@@ -117,7 +118,7 @@ public class InvenEquipListController : MonoBehaviour {
 	void setItemEmpty(UserItem item) {
 		EmptyLayer.SetActive (item.USER_ITEM_SEQ == 0);
 
-		GameObject obj = RR.FindGameObject("Camera/06_01_Inventory/Left/Info_Equipment");
+		GameObject obj = RR.B("Camera/06_01_Inventory/Left/Info_Equipment");
 		if (obj != null) {
 			obj.GetComponent<InvenEquipInfoController> ().setUserItem (item);
 		}
@@ -190,14 +191,14 @@ public class InvenEquipListController : MonoBehaviour {
 	void setAccEmpty(UserAccessory acc) {
 		EmptyLayer.SetActive (acc.USER_ACCESSORY_SEQ == 0);
 		
-		GameObject obj = RR.FindGameObject("Camera/06_01_Inventory/Left/Info_Equipment");
+		GameObject obj = RR.B("Camera/06_01_Inventory/Left/Info_Equipment");
 		obj.GetComponent<InvenEquipInfoController> ().setUserAccessory (acc);
 	}
 	
 	// 장비 삭제
 	void clearEquips()
 	{
-		GFunc.clearChildren (EquipGrid);
+		GameExtensions.DestroyChildren(EquipGrid);
 	}
 
 	void setTabAll() {
@@ -249,15 +250,15 @@ public class InvenEquipListController : MonoBehaviour {
 
 	void OnJobTypeChange(string type) {
 		job_type = 0;
-		if (type == MR.getString ("방어계열"))
+		if (type == MR.B("방어계열"))
 			job_type = 1;
-		if (type == MR.getString ("타격계열"))
+		if (type == MR.B("타격계열"))
 			job_type = 2;
-		if (type == MR.getString ("원거리계열"))
+		if (type == MR.B("원거리계열"))
 			job_type = 3;
-		if (type == MR.getString ("마법계열"))
+		if (type == MR.B("마법계열"))
 			job_type = 4;
-		if (type == MR.getString ("회복계열"))
+		if (type == MR.B("회복계열"))
 			job_type = 5;
 
 		_OnJobTypeChange ();
@@ -288,14 +289,14 @@ public class InvenEquipListController : MonoBehaviour {
 	}
 
 	void OnOrderChange(string type) {
-		if (type == MR.getString ("등급 높은 순"))
+		if (type == MR.B("등급 높은 순"))
 			order_idx = 0;
-		if (type == MR.getString ("등급 낮은 순"))
+		if (type == MR.B("등급 낮은 순"))
 			order_idx = 1;
 		
-		if (type == MR.getString ("레벨 높은 순"))
+		if (type == MR.B("레벨 높은 순"))
 			order_idx = 2;
-		if (type == MR.getString ("레벨 낮은 순"))
+		if (type == MR.B("레벨 낮은 순"))
 			order_idx = 3;
 
 		_OnOrderChange ();

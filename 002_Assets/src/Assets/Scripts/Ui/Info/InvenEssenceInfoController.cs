@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class InvenEssenceInfoController : MonoBehaviour {
 
@@ -38,7 +39,7 @@ public class InvenEssenceInfoController : MonoBehaviour {
 			
 			NameLabel.text = ess.EssenceInfo.NAME;
 			EssenceSprite.spriteName = ess.EssenceInfo.SPRITE_NAME;
-			CountLabel.text = MR.getString ("보유") + " : " + ess.CNT;
+			CountLabel.text = MR.B("보유") + " : " + ess.CNT;
 			TypeLabel.text = ess.EssenceInfo.TypeName;
 
 			if (RankSlider != null) {

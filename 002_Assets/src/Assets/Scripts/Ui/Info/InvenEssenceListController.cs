@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
+using A;
+using Util;
 
 public class InvenEssenceListController : MonoBehaviour {
 
@@ -17,7 +19,7 @@ public class InvenEssenceListController : MonoBehaviour {
 	bool first = true;
 	
 	void OnEnable() {
-		GameObject obj = RR.FindGameObject ("06_01_Inventory");
+		GameObject obj = RR.B("06_01_Inventory");
 		if (obj != null) {
 			if (obj.activeSelf) {
 				ord = getOrder (Sort1PopupList.selection);
@@ -29,16 +31,16 @@ public class InvenEssenceListController : MonoBehaviour {
 		}
 	}
 	void setInitInfo() {
-		GameObject obj = RR.FindGameObject ("Camera/06_01_Inventory/Left/Info_Material");
+		GameObject obj = RR.B("Camera/06_01_Inventory/Left/Info_Material");
 		if (obj != null) {
-			InvenEssenceInfoController ctr = RR.FindGameObject ("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> ();
+			InvenEssenceInfoController ctr = RR.B("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> ();
 			Essence ess = ctr.getUserEssence ();
 			if (ess == null || ess.CNT == 0) {
 				ctr.setUserEssence (new Essence ());
 			}
 			drawEssenceList();
 		} else {
-			GFunc.setTimer(this, setInitInfo, 0.2f);
+			GameExtensions.InvokeDelayed(this, setInitInfo, 0.2f);
 		}
 	}
 
@@ -55,8 +57,8 @@ public class InvenEssenceListController : MonoBehaviour {
 		clearGrid ();
 
 		Essence selEss = null;
-		if (RR.FindGameObject ("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> () != null) {
-			selEss = RR.FindGameObject ("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> ().getUserEssence ();
+		if (RR.B("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> () != null) {
+			selEss = RR.B("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> ().getUserEssence ();
 		}
 
 		if (selEss == null || selEss.ESSENCE_IDX == 0) {
@@ -116,20 +118,20 @@ public class InvenEssenceListController : MonoBehaviour {
 
 		
 		if (first_idx == 0) {
-			RR.FindGameObject ("Camera/06_01_Inventory/Left/Info_Material").SendMessage ("setUserEssence", new Essence());
+			RR.B("Camera/06_01_Inventory/Left/Info_Material").SendMessage ("setUserEssence", new Essence());
 		} else if (first) {
-			GFunc.setTimer (this, () => {
+			GameExtensions.InvokeDelayed(this, () => {
 				if (first_slot != null) {
 					first_slot.GetComponent<UICheckbox> ().isChecked = true;
 				}
-				RR.FindGameObject ("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> ().setUserEssence (first_ess);
+				RR.B("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> ().setUserEssence (first_ess);
 			}, 0.2f);
 			first = false;
 		} else {
 			if (first_slot != null) {
 				first_slot.GetComponent<UICheckbox> ().isChecked = true;
 			}
-			RR.FindGameObject ("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> ().setUserEssence (first_ess);
+			RR.B("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> ().setUserEssence (first_ess);
 		}
 	}
 
@@ -141,7 +143,7 @@ public class InvenEssenceListController : MonoBehaviour {
 
 	void clearGrid()
 	{
-		GFunc.clearChildren (EssGrid);
+		GameExtensions.DestroyChildren(EssGrid);
 	}
 	
 	int ord = 0;
@@ -159,9 +161,9 @@ public class InvenEssenceListController : MonoBehaviour {
 	
 	int getOrder(string sel) {
 		int ret = 0;
-		if (sel == MR.getString ("등급 높은 순"))
+		if (sel == MR.B("등급 높은 순"))
 			ret = 0;
-		if (sel == MR.getString ("등급 낮은 순"))
+		if (sel == MR.B("등급 낮은 순"))
 			ret = 1;
 		return ret;
 	}

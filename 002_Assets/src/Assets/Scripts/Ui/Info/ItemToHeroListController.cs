@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
+using Util;
 
 public class ItemToHeroListController : MonoBehaviour {
 
@@ -35,7 +36,7 @@ public class ItemToHeroListController : MonoBehaviour {
 			obj.SendMessage ("setTargetSlot", slot);
 		}
 		GFunc.setScrollViewTop(HeroGrid);
-		GFunc.setTimer(this, HeroGrid.Reposition, 0.2f);
+		GameExtensions.InvokeDelayed(this, HeroGrid.Reposition, 0.2f);
 	}
 	
 	void drawHeroListAcc() {
@@ -59,11 +60,11 @@ public class ItemToHeroListController : MonoBehaviour {
 			obj.SendMessage ("setTargetSlot", slot);
 		}
 		GFunc.setScrollViewTop(HeroGrid);
-		GFunc.setTimer(this, HeroGrid.Reposition, 0.2f);
+		GameExtensions.InvokeDelayed(this, HeroGrid.Reposition, 0.2f);
 	}
 
 	void clearUnits() {
-		GFunc.clearChildren (HeroGrid);
+		GameExtensions.DestroyChildren(HeroGrid);
 	}
 
 	void closePopup() {
@@ -80,7 +81,7 @@ public class ItemToHeroListController : MonoBehaviour {
 	}
 
 	void cbSelectUnit(PktMsgType pkt) {
-		RR.FindGameObject ("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
+		RR.B("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
 		MainDataManager.Instance.refreshWaitingCount(MainDataManager.WAITING_LIST.UNIT_EQUIP);
 
 		closePopup ();

@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
+using A;
+using Util;
 
 public partial class LevelHeroListController : MonoBehaviour {
 	
@@ -12,8 +14,8 @@ public partial class LevelHeroListController : MonoBehaviour {
 	Dictionary<string, int> expMap;
 
 	void OnEnable() {
-		SortPopup1List.selection = MR.getString("전체");
-		SortPopup2List.selection = MR.getString("레벨 낮은 순");
+		SortPopup1List.selection = MR.B("전체");
+		SortPopup2List.selection = MR.B("레벨 낮은 순");
 		MainDataManager.Instance.requestGetUnitLevelupExp (cbUnitLevelupExp);
 	}
 	
@@ -24,7 +26,7 @@ public partial class LevelHeroListController : MonoBehaviour {
 	
 	Dictionary<long, UnitForLevelupController> unitCardMap;
 	void drawHeroList() {
-		GFunc.clearChildren (HeroGrid);
+		GameExtensions.DestroyChildren(HeroGrid);
 
 		unitCardMap = new Dictionary<long, UnitForLevelupController>();
 
@@ -47,14 +49,14 @@ public partial class LevelHeroListController : MonoBehaviour {
 			unitCardMap[unit.UNIT_SEQ] = obj.GetComponent<UnitForLevelupController>();
 		}
 
-		OnOrderChange (MR.getString ("레벨 낮은 순"));
+		OnOrderChange (MR.B("레벨 낮은 순"));
 
 		HeroGrid.Reposition ();
 		GFunc.setScrollViewTop (HeroGrid);
 	}
 
 	void closePopup() {
-		RR.FindGameObject ("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController>().checkGrowMaterialSize();
+		RR.B("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController>().checkGrowMaterialSize();
 		gameObject.SetActive (false);
 	}
 }

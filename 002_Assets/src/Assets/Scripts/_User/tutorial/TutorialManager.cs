@@ -201,7 +201,7 @@ public class TutorialManager : MonoBehaviour {
 				} else if (sInfoType.THEME_TYPE == "BOSS_DUNGEON") {
 					uiLayerPath = "World/Scene/UI Root (2D)/Camera/02_10_Boss";
 				}
-				GameObject ui_layer = GeneralUtil.searchChild (uiLayerPath);
+				GameObject ui_layer = A.RR.B(uiLayerPath);
 				if(ui_layer != null){
 					//parent 하위의 child는 최초에 inactiveInHierarchy상태 이기 때문에 parent기준에서 activeInHierarchy을 판별한다.
 					if(!ui_layer.activeInHierarchy){

@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class TutorialMenuController : MonoBehaviour {
     public GameObject fromLobbyNextTutorial;
@@ -18,7 +19,7 @@ public class TutorialMenuController : MonoBehaviour {
 		if(MainDataManager.lobby_type == MainDataManager.TW.New){
 			ui_path = LayerPathUtil.getNewPath(ui_path);
 		}
-        GameObject ui_layer = GeneralUtil.searchChild(ui_path);
+        GameObject ui_layer = RR.B(ui_path);
 
         if(ui_layer != null && ui_layer.activeSelf) {
             GameObject.Find("TutorialManager").SendMessage("setNextTutorial", fromLobbyNextTutorial);

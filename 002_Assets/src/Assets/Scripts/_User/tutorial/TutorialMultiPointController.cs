@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using A;
 
 public class TutorialMultiPointController : MonoBehaviour {
 
@@ -73,8 +74,8 @@ public class TutorialMultiPointController : MonoBehaviour {
                     GameObject target = GameObject.Find(tp.targetPath);
 
                     if(target != null) {
-                        if(GeneralUtil.searchChild(target, "FrameLayer/Selected") != null) {
-                            GeneralUtil.SetActiveGameObject(go, !GeneralUtil.searchChild(target, "FrameLayer/Selected").activeInHierarchy);
+                        if(RR.B(target, "FrameLayer/Selected") != null) {
+                            GeneralUtil.SetActiveGameObject(go, !RR.B(target, "FrameLayer/Selected").activeInHierarchy);
                         }
                     }
                 }
@@ -131,7 +132,7 @@ public class TutorialMultiPointController : MonoBehaviour {
             foreach(Transform tr in GeneralUtil.getChildList(go.transform)) {
                 setButton(tr.gameObject, Option.None);
 
-                GameObject spLayer = GeneralUtil.searchChild(tr.gameObject, "Skill_Layer/PlusLayer");
+                GameObject spLayer = RR.B(tr.gameObject, "Skill_Layer/PlusLayer");
 
                 if(spLayer != null) {
                     if(spLayer.activeInHierarchy) {
@@ -149,7 +150,7 @@ public class TutorialMultiPointController : MonoBehaviour {
             foreach(Transform tr in GeneralUtil.getChildList(go.transform)) {
                 setButton(tr.gameObject, Option.None);
 
-                GameObject spLayer = GeneralUtil.searchChild(tr.gameObject, "Skill_Layer/PlusLayer");
+                GameObject spLayer = RR.B(tr.gameObject, "Skill_Layer/PlusLayer");
 
                 if(spLayer != null) {
                     if(spLayer.activeInHierarchy) {
@@ -255,7 +256,7 @@ public class TutorialMultiPointController : MonoBehaviour {
     }
 
     private void setButton(GameObject go, Option opt) {
-        setButton(go, GeneralUtil.searchChild(go, true), opt);
+        setButton(go, RR.B(go, true), opt);
     }
 
     private void setButton(GameObject go, string go_path, Option opt) {

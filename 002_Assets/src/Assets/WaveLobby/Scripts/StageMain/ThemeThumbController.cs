@@ -62,7 +62,7 @@ public class ThemeThumbController : MonoBehaviour {
 
 		MainDataManager.getThemeManager().setSelectedTheme(t);
 		MainDataManager.getThemeManager().setNormalStage(t.THEME_TYPE == "STAGE");
-		ObjectFinder.Find("Camera/02_01_Adventure").SendMessage("showStageList");
+		RR.B("Camera/02_01_Adventure").SendMessage("showStageList");
 	}
 
 	public void NextTheme() {

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using A;
+using GameCore;
 
 public class NewBossController : MonoBehaviour
 {
@@ -22,7 +23,7 @@ public class NewBossController : MonoBehaviour
 		}
 		if (themeInfo != null)
 		{
-			descLabel.text = Localization.Get("_MONSTER_NAME_ 발견!").Replace("_MONSTER_NAME_", themeInfo.TITLE);
+			descLabel.text = Localizer.Translate("_MONSTER_NAME_ 발견!").Replace("_MONSTER_NAME_", themeInfo.TITLE);
 			List<StageInfo> list = MainDataManager.gfh().giv(themeInfo.THEME);
 			MainDataManager.gfh().B(list[0].STAGE, delegate(List<List<UnitInfo>> unitWaveList)
 			{

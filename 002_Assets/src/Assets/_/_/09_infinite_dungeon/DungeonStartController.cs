@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using A;
+using GameCore;
 
 public class DungeonStartController : MonoBehaviour
 {
@@ -75,7 +76,7 @@ public class DungeonStartController : MonoBehaviour
 		string text = string.Empty;
 		if (timeSpan.Days > 0)
 		{
-			text = Localization.Get("_DAY_일 _HOURS_시간 남음").Replace("_DAY_", string.Concat(timeSpan.Days)).Replace("_HOURS_", timeSpan.Hours.ToString());
+			text = Localizer.Translate("_DAY_일 _HOURS_시간 남음").Replace("_DAY_", string.Concat(timeSpan.Days)).Replace("_HOURS_", timeSpan.Hours.ToString());
 		}
 		else if (timeSpan.TotalSeconds > 0.0)
 		{
@@ -83,7 +84,7 @@ public class DungeonStartController : MonoBehaviour
 		}
 		else
 		{
-			text = Localization.Get("무한던전 리셋완료");
+			text = Localizer.Translate("무한던전 리셋완료");
 			kill = null;
 			setMyKillCnt();
 		}
@@ -128,13 +129,13 @@ public class DungeonStartController : MonoBehaviour
 		List<long> infiniteUnitList = heroListController.getInfiniteUnitList();
 		if (infiniteUnitList.Count == 0)
 		{
-			MainViewController.ToastAlert(Localization.Get("무한던전에서 사용할 영웅을 선택하세요"));
+			MainViewController.ToastAlert(Localizer.Translate("무한던전에서 사용할 영웅을 선택하세요"));
 			return;
 		}
 		UserResourceInfo userResourceInfo = MainDataManager.gff().gmp();
 		if (userResourceInfo.TICKET < stageInfo.TICKET_COST)
 		{
-			MainViewController.ToastAlert(Localization.Get("티켓이 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("티켓이 부족합니다."));
 			return;
 		}
 		CDebug.PlayerPrefsSetInt("BATTLE_STAGE", 20000);
@@ -191,11 +192,11 @@ public class DungeonStartController : MonoBehaviour
 				msg = "스테이지 입장 티켓 차감 중 오류가 발생했습니다.";
 				break;
 			}
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localization.Get(msg));
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate(msg));
 		}
 		else
 		{
-			MainViewController.ToastAlert(Localization.Get("스테이지 진입시 오류가 발생했습니다. 티켓이 부족할 수 있습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("스테이지 진입시 오류가 발생했습니다. 티켓이 부족할 수 있습니다."));
 		}
 	}
 
@@ -254,14 +255,14 @@ public class DungeonStartController : MonoBehaviour
 	{
 		if (infiniteTryCntInfo.TRY_CNT >= infiniteTryCntInfo.MAX_TRY_CNT)
 		{
-			MainViewController.ToastAlert(Localization.Get("오늘 부활 횟수를 모두 사용하였습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("오늘 부활 횟수를 모두 사용하였습니다."));
 			return;
 		}
 		int unitCount = MainDataManager.gfg().gmk();
 		int cost = MainDataManager.gfn().cjf.infiniteResetCost * unitCount;
 		if (unitCount == 0)
 		{
-			MainViewController.ToastAlert(Localization.Get("부활 가능한 영웅이 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("부활 가능한 영웅이 없습니다."));
 			return;
 		}
 		string costTypeName = null;
@@ -277,7 +278,7 @@ public class DungeonStartController : MonoBehaviour
 		string maxCnt = infiniteTryCntInfo.MAX_TRY_CNT.ToString();
 		int remain = infiniteTryCntInfo.MAX_TRY_CNT - infiniteTryCntInfo.TRY_CNT;
 		string remainCnt = remain.ToString();
-		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localization.Get("_COST_TYPE_ _COST_개를 사용하여 영웅들을 모두 부활시키시겠습니까?\n오늘 가능(_CNT_/_MAX_)").Replace("_COST_TYPE_", Localization.Get(costTypeName)).Replace("_COST_", cost.ToString()).Replace("_CNT_", remainCnt)
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localizer.Translate("_COST_TYPE_ _COST_개를 사용하여 영웅들을 모두 부활시키시겠습니까?\n오늘 가능(_CNT_/_MAX_)").Replace("_COST_TYPE_", Localizer.Translate(costTypeName)).Replace("_COST_", cost.ToString()).Replace("_CNT_", remainCnt)
 			.Replace("_MAX_", maxCnt), delegate
 		{
 			if (!Protocol.sendCheckEnoughAssets(MainDataManager.gfn().cjf.infiniteResetCostType, cost))
@@ -285,10 +286,10 @@ public class DungeonStartController : MonoBehaviour
 				switch (MainDataManager.gfn().cjf.infiniteResetCostType)
 				{
 				case "GEM":
-					MainViewController.ToastAlert(Localization.Get("보석이 부족합니다"));
+					MainViewController.ToastAlert(Localizer.Translate("보석이 부족합니다"));
 					break;
 				case "GOLD":
-					MainViewController.ToastAlert(Localization.Get("골드가 부족합니다"));
+					MainViewController.ToastAlert(Localizer.Translate("골드가 부족합니다"));
 					break;
 				}
 			}
@@ -308,16 +309,16 @@ public class DungeonStartController : MonoBehaviour
 			MainDataManager.gff().B(Protocol_NAME.INFINITE_TRY_CNT_INFO_LOAD);
 			MainDataManager.gfg().B(delegate
 			{
-				MainViewController.ToastAlert(Localization.Get("모든 영웅이 부활하였습니다."));
+				MainViewController.ToastAlert(Localizer.Translate("모든 영웅이 부활하였습니다."));
 			});
 		}
 		else if (result.RESULT_CODE == "E_USER_RESOURCE_EXCESS_RESET_COUNT")
 		{
-			MainViewController.ToastAlert(Localization.Get("오늘 부활 횟수를 모두 사용하였습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("오늘 부활 횟수를 모두 사용하였습니다."));
 		}
 		else
 		{
-			MainViewController.ToastAlert(Localization.Get("영웅 부활 중 오류가 발생했습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("영웅 부활 중 오류가 발생했습니다."));
 		}
 	}
 }

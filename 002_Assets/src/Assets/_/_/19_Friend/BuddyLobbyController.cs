@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using GameCore;
 
 public class BuddyLobbyController : MonoBehaviour
 {
@@ -126,7 +127,7 @@ public class BuddyLobbyController : MonoBehaviour
 
 	private void battleDone()
 	{
-		MainViewController.ToastAlert(Localization.Get("내일 다시 전투 가능합니다."));
+		MainViewController.ToastAlert(Localizer.Translate("내일 다시 전투 가능합니다."));
 	}
 
 	private void battleFriend()
@@ -146,7 +147,7 @@ public class BuddyLobbyController : MonoBehaviour
 
 	private void sendDoneFPT()
 	{
-		MainViewController.ToastAlert(Localization.Get("이미 우정포인트를 선물했습니다."));
+		MainViewController.ToastAlert(Localizer.Translate("이미 우정포인트를 선물했습니다."));
 	}
 
 	private void sendFPT()
@@ -157,7 +158,7 @@ public class BuddyLobbyController : MonoBehaviour
 		}
 		else
 		{
-			CommonLayer.GetComponent<MainViewController>().confirm(Localization.Get("LINE으로 메시지가 발송됩니다. 우정포인트를 선물하시겠습니까?"), delegate
+			CommonLayer.GetComponent<MainViewController>().confirm(Localizer.Translate("LINE으로 메시지가 발송됩니다. 우정포인트를 선물하시겠습니까?"), delegate
 			{
 				_sendFPT();
 			});
@@ -177,17 +178,17 @@ public class BuddyLobbyController : MonoBehaviour
 		string msg = string.Empty;
 		if (result.RESULT)
 		{
-			msg = Localization.Get("선물 전송을 완료하였습니다.");
+			msg = Localizer.Translate("선물 전송을 완료하였습니다.");
 			setSentGift();
 		}
 		else if (result.RESULT_CODE == "E_FRIEND_ALREADY_RECEIVED_GIFT")
 		{
-			msg = Localization.Get("이미 우정 포인트를 선물 한 친구입니다.");
+			msg = Localizer.Translate("이미 우정 포인트를 선물 한 친구입니다.");
 			setSentGift();
 		}
 		else
 		{
-			msg = "[" + result.RESULT_CODE + "] " + Localization.Get("선물 전송 중 오류가 발생했습니다.");
+			msg = "[" + result.RESULT_CODE + "] " + Localizer.Translate("선물 전송 중 오류가 발생했습니다.");
 			setGiftButton(false);
 		}
 		CommonLayer.GetComponent<MainViewController>().toastAlert(msg);
@@ -257,7 +258,7 @@ public class BuddyLobbyController : MonoBehaviour
 		}
 		if (rankingLabel != null)
 		{
-			rankingLabel.text = Localization.Get("_RANKING_위").Replace("_RANKING_", bh.RANKING.ToString());
+			rankingLabel.text = Localizer.Translate("_RANKING_위").Replace("_RANKING_", bh.RANKING.ToString());
 		}
 	}
 
@@ -300,11 +301,11 @@ public class BuddyLobbyController : MonoBehaviour
 		{
 			if (process_friend_type == "REQUEST")
 			{
-				msg = Localization.Get("친구 신청을 완료하였습니다.");
+				msg = Localizer.Translate("친구 신청을 완료하였습니다.");
 			}
 			else
 			{
-				msg = Localization.Get("친구 수락을 완료하였습니다.");
+				msg = Localizer.Translate("친구 수락을 완료하였습니다.");
 				MainDataManager.gfi().B(cbGetNewFriendStatus);
 				setBattleButton(false);
 				setGiftButton(false);
@@ -314,19 +315,19 @@ public class BuddyLobbyController : MonoBehaviour
 		{
 			if (result.RESULT_CODE == "E_FRIEND_MAX_INGAME_FRIEND_COUNT")
 			{
-				msg = Localization.Get("더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)");
+				msg = Localizer.Translate("더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)");
 			}
 			else if (result.RESULT_CODE == "E_FRIEND_MAX_INGAME_TARGET_FRIEND_COUNT")
 			{
-				msg = Localization.Get("상대방이 더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)");
+				msg = Localizer.Translate("상대방이 더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)");
 			}
 			else if (process_friend_type == "REQUEST")
 			{
-				msg = Localization.Get("친구 신청 중 오류가 발생하였습니다.");
+				msg = Localizer.Translate("친구 신청 중 오류가 발생하였습니다.");
 			}
 			else
 			{
-				msg = Localization.Get("친구 수락 중 오류가 발생하였습니다.");
+				msg = Localizer.Translate("친구 수락 중 오류가 발생하였습니다.");
 			}
 			if (process_friend_type == "REQUEST")
 			{
@@ -347,7 +348,7 @@ public class BuddyLobbyController : MonoBehaviour
 
 	public void AcceptFriend()
 	{
-		CommonLayer.GetComponent<MainViewController>().confirm(Localization.Get("친구 수락 하시겠습니까?\n수락할 경우 내 사진이 해당 친구에게 보여집니다."), _acceptFriend);
+		CommonLayer.GetComponent<MainViewController>().confirm(Localizer.Translate("친구 수락 하시겠습니까?\n수락할 경우 내 사진이 해당 친구에게 보여집니다."), _acceptFriend);
 	}
 
 	private void _acceptFriend()

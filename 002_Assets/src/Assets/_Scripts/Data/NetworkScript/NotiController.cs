@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using LitJson2;
 using A;
+using GameCore;
 
 public class NotiController : MonoBehaviour {
 
@@ -82,7 +83,7 @@ public class NotiController : MonoBehaviour {
 	}
 
 	private void checkNoticeCache(){
-		string cachedDate = CacheManager.GetCachedString ("NOTICE_CACHE_DATE", string.Empty, false);
+		string cachedDate = PlayerPrefsUtil.GetString ("NOTICE_CACHE_DATE", string.Empty, false);
 
 		DateTime cur = DateTime.Now;
 
@@ -90,15 +91,15 @@ public class NotiController : MonoBehaviour {
 
 		if(!todayStr.Equals(cachedDate)){
 			//날짜가 바뀌었다면
-			CacheManager.SetCachedString("NOTICE_CACHE", string.Empty, false);
-			CacheManager.SetCachedString("NOTICE_CACHE_DATE", todayStr, false);
+			PlayerPrefsUtil.SetString("NOTICE_CACHE", string.Empty, false);
+			PlayerPrefsUtil.SetString("NOTICE_CACHE_DATE", todayStr, false);
 
 		}
 	}
 
 	private void setNoToday(ULB notice){
 
-		string strCachedNotice = CacheManager.GetCachedString ("NOTICE_CACHE", string.Empty, false);
+		string strCachedNotice = PlayerPrefsUtil.GetString ("NOTICE_CACHE", string.Empty, false);
         Dictionary<string, string> dict = null;
 		if (string.IsNullOrEmpty (strCachedNotice)) {
 			dict = new Dictionary<string, string> ();
@@ -108,7 +109,7 @@ public class NotiController : MonoBehaviour {
 		DateTime cur = DateTime.Now;
 		dict ["NT_" + notice.NOTICE_SEQ] = string.Format ("{0:yyyyMMdd}", cur);
 	
-		CacheManager.SetCachedString ("NOTICE_CACHE", JsonMapper.ToJson (dict), false);
+		PlayerPrefsUtil.SetString ("NOTICE_CACHE", JsonMapper.ToJson (dict), false);
 	}
 
 	private bool getCachedNotice(ULB notice){
@@ -123,7 +124,7 @@ public class NotiController : MonoBehaviour {
 	}
 
 	private bool _getNoToday(ULB notice){
-		string strCachedNotice = CacheManager.GetCachedString ("NOTICE_CACHE", string.Empty, false);
+		string strCachedNotice = PlayerPrefsUtil.GetString ("NOTICE_CACHE", string.Empty, false);
 		Dictionary<string, string> dict = null;
 		if (string.IsNullOrEmpty (strCachedNotice)) {
 			dict = new Dictionary<string, string> ();
@@ -143,7 +144,7 @@ public class NotiController : MonoBehaviour {
 		}
 	}
 	private bool _getCachedNotice(ULB notice){
-		string strCachedNotice = CacheManager.GetCachedString ("NOTICE_CACHE", string.Empty, false);
+		string strCachedNotice = PlayerPrefsUtil.GetString ("NOTICE_CACHE", string.Empty, false);
 		Dictionary<string, string> dict = null;
 		if (string.IsNullOrEmpty (strCachedNotice)) {
 			dict = new Dictionary<string, string> ();
@@ -167,7 +168,7 @@ public class NotiController : MonoBehaviour {
 
 				if(ts.TotalMinutes >= notice.DP_TERM){
 					dict["N_" + notice.NOTICE_SEQ] = string.Format("{0:yyyyMMddHHmm}",  cur );
-					CacheManager.SetCachedString("NOTICE_CACHE", JsonMapper.ToJson(dict), false);
+					PlayerPrefsUtil.SetString("NOTICE_CACHE", JsonMapper.ToJson(dict), false);
 
 					return true;
 				}
@@ -178,7 +179,7 @@ public class NotiController : MonoBehaviour {
 		} else {
 			DateTime cur = DateTime.Now;
 			dict["N_" + notice.NOTICE_SEQ] = string.Format("{0:yyyyMMddHHmm}", cur);
-			CacheManager.SetCachedString("NOTICE_CACHE", JsonMapper.ToJson(dict), false);
+			PlayerPrefsUtil.SetString("NOTICE_CACHE", JsonMapper.ToJson(dict), false);
 
 			return true;
 

@@ -189,7 +189,7 @@ public class JobChangeTreeController : MonoBehaviour
 	{
 		if (this.jobIdxList.Count > 1)
 		{
-			TO.B("BACK!!");
+			GameLog.Print("BACK!!");
 			int lastJobIdx = this.jobIdxList[this.jobIdxList.Count - 1];
 			this.jobIdxList.RemoveAt(this.jobIdxList.Count - 1);
 			int job_idx = this.jobIdxList[this.jobIdxList.Count - 1];

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using A;
 
 public class NewJobChangeTreeController : MonoBehaviour {
 	public UISprite		JobIconSprite;
@@ -451,8 +452,8 @@ public class NewJobChangeTreeController : MonoBehaviour {
 	}
 
     public void cbLoadUnits(ResultApi ret) {
-        ObjectFinder.find("Camera/04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
-        ObjectFinder.find("Popup_Hero").SendMessage("initLayer");
+        RR.B("Camera/04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
+        RR.B("Popup_Hero").SendMessage("initLayer");
     }
 
     void cbAbilityUnit(UnitInfo unitInfo) {

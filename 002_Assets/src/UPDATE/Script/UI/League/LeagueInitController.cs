@@ -2,6 +2,8 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using ClientCommon;
+using GameCore;
+using Util;
 
 public class LeagueInitController : MonoBehaviour
 {
@@ -52,11 +54,11 @@ public class LeagueInitController : MonoBehaviour
 			opponentInfoLayer.SetActive(true);
 			if( opponentInfoLayer.GetComponent<LeagueDefenceTeamController>().getRandomAttack() )
 			{
-				menuController.setTitle( TextTable._TS("경기장") );
+				menuController.setTitle( Localizer.Translate("경기장") );
 			}
 			else
 			{
-				menuController.setTitle( TextTable._TS("경기장") );
+				menuController.setTitle( Localizer.Translate("경기장") );
 			}
 		}
 		else
@@ -64,50 +66,50 @@ public class LeagueInitController : MonoBehaviour
 			string from_dp = MainDataManager.GetBattleDataManager().getFromLayer();
 			if( MainDataManager.GetBattleDataManager().GetBattleType() == BattleDataManager.BattleType.world_league )
 			{
-				CommonUtil.DelayCallbackAction( this, () => setMyRanking(), 0.1f );
+				GameExtensions.InvokeDelayed( this, () => setMyRanking(), 0.1f );
 			}
 			else if( MainDataManager.GetBattleDataManager().GetBattleType() == BattleDataManager.BattleType.my_league )
 			{
-				CommonUtil.DelayCallbackAction( this, () => setFriendRanking(), 0.1f );
+				GameExtensions.InvokeDelayed( this, () => setFriendRanking(), 0.1f );
 			}
 			else if( MainDataManager.GetBattleDataManager().GetBattleType() == BattleDataManager.BattleType.revenge_league )
 			{
-				CommonUtil.DelayCallbackAction( this, () => setDefenceLog(), 0.1f );
+				GameExtensions.InvokeDelayed( this, () => setDefenceLog(), 0.1f );
 			}
 			else if( from_dp.Equals("REPLAY_DONE") )
 			{
 				if( MainDataManager.GetBattleDataManager().isDefenceReplayResult() )
 				{
-					CommonUtil.DelayCallbackAction( this, () => setDefenceLog(), 0.1f );
+					GameExtensions.InvokeDelayed( this, () => setDefenceLog(), 0.1f );
 				}
 				else
 				{
-					CommonUtil.DelayCallbackAction( this, () => setAttackLog(), 0.1f );
+					GameExtensions.InvokeDelayed( this, () => setAttackLog(), 0.1f );
 				}
 			}
 			else if( from_dp.Equals("FROM_WORLDMAP_BUDDY") )
 			{
 				string visit_from_layer = MainDataManager.GetBuddyDataManager().getVisitFromLayer();
-				DebugUtil.Log("visit_from_layer : " + visit_from_layer);
+				GameLog.Print("visit_from_layer : " + visit_from_layer);
 				if( visit_from_layer.Equals("LEAGUE_MyRank") )
 				{
-					CommonUtil.DelayCallbackAction( this, () => setMyRanking(), 0.1f );
+					GameExtensions.InvokeDelayed( this, () => setMyRanking(), 0.1f );
 				}
 				else if( visit_from_layer.Equals("LEAGUE_HighRank") )
 				{
-					CommonUtil.DelayCallbackAction( this, () => setWorldRanking(), 0.1f );
+					GameExtensions.InvokeDelayed( this, () => setWorldRanking(), 0.1f );
 				}
 				else if( visit_from_layer.Equals("LEAGUE_Friend") )
 				{
-					CommonUtil.DelayCallbackAction( this, () => setFriendRanking(), 0.1f );
+					GameExtensions.InvokeDelayed( this, () => setFriendRanking(), 0.1f );
 				}
 				else if( visit_from_layer.Equals("LEAGUE_Attack") )
 				{
-					CommonUtil.DelayCallbackAction( this, () => setAttackLog(), 0.1f );
+					GameExtensions.InvokeDelayed( this, () => setAttackLog(), 0.1f );
 				}
 				else if( visit_from_layer.Equals("LEAGUE_Defence") )
 				{
-					CommonUtil.DelayCallbackAction( this, () => setDefenceLog(), 0.1f );
+					GameExtensions.InvokeDelayed( this, () => setDefenceLog(), 0.1f );
 				}
 			}
 			else
@@ -224,16 +226,16 @@ public class LeagueInitController : MonoBehaviour
 			{
 				if (span.Hours == 0)
 				{
-					remainTime = TextTable._TS("_MINS_분 남음").Replace("_MINS_", span.Minutes.ToString());
+					remainTime = Localizer.Translate("_MINS_분 남음").Replace("_MINS_", span.Minutes.ToString());
 				}
 				else
 				{
-					remainTime = TextTable._TS("_HOURS_시간 _MINS_분 남음").Replace("_HOURS_", span.Hours.ToString()).Replace("_MINS_", span.Minutes.ToString());
+					remainTime = Localizer.Translate("_HOURS_시간 _MINS_분 남음").Replace("_HOURS_", span.Hours.ToString()).Replace("_MINS_", span.Minutes.ToString());
 				}
 			}
 			else
 			{
-				remainTime = TextTable._TS("_HOURS_시간 _MINS_분 남음").Replace("_HOURS_", span.Hours.ToString()).Replace("_MINS_", span.Minutes.ToString());
+				remainTime = Localizer.Translate("_HOURS_시간 _MINS_분 남음").Replace("_HOURS_", span.Hours.ToString()).Replace("_MINS_", span.Minutes.ToString());
 			}
 			leagueRewardRemainText.text = remainTime;
 			leagueRewardRemainProgressBar.sliderValue = 1 - ((span.Hours * 60 + span.Minutes) / (1440f));
@@ -250,7 +252,7 @@ public class LeagueInitController : MonoBehaviour
 	
 	private void setArenaRecord( UserLeagueInfo result)
 	{
-		arenaBattleRecordLabel.text = result.V_CNT + TextTable._TS("승") + " " + result.D_CNT + TextTable._TS("패");
+		arenaBattleRecordLabel.text = result.V_CNT + Localizer.Translate("승") + " " + result.D_CNT + Localizer.Translate("패");
 		arenaContinueWinCountLabel.text = result.VICTORY_CNT.ToString();
 		arenaMatchCostLabel.text = result.SEARCH_COST.ToString();
 	}
@@ -267,7 +269,7 @@ public class LeagueInitController : MonoBehaviour
 		LeagueRankingRewardInfo lrri = MainDataManager.GetRewardDataManager().GetLeagueRankingReward( lf.LEAGUE_IDX );
 		leaguePointRangeLabel.text = lrri.SCORE_BOTTOM + " - " + lrri.SCORE_TOP;
 		
-		rankLabel.text = TextTable._TS("_RANKING_ 위 (_RANKING_PERCENT_%)").Replace("_RANKING_PERCENT_", bh.RANKING_PERCENT.ToString()).Replace("_RANKING_", bh.RANKING.ToString());
+		rankLabel.text = Localizer.Translate("_RANKING_ 위 (_RANKING_PERCENT_%)").Replace("_RANKING_PERCENT_", bh.RANKING_PERCENT.ToString()).Replace("_RANKING_", bh.RANKING.ToString());
 		honorLabel.text = lf.HONOR + string.Empty;
 		victoryCntLabel.text = bh.V_CNT + string.Empty;
 		defeatCntLabel.text = bh.D_CNT + string.Empty;

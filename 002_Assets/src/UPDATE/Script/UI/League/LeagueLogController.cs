@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
+using GameCore;
 
 public class LeagueLogController : MonoBehaviour
 {
@@ -55,15 +56,15 @@ public class LeagueLogController : MonoBehaviour
 		double totalMinute = (current_at - battle_at).TotalMinutes;
 		if( totalDay >= 1 )
 		{
-			timeString = TextTable._TS("_DAYS_일 전").Replace("_DAYS_", ((int)totalDay).ToString() );
+			timeString = Localizer.Translate("_DAYS_일 전").Replace("_DAYS_", ((int)totalDay).ToString() );
 		}
 		else if( totalHour >= 1 )
 		{
-			timeString = TextTable._TS("_HOURS_시간 전").Replace("_HOURS_", ((int)totalHour).ToString() );
+			timeString = Localizer.Translate("_HOURS_시간 전").Replace("_HOURS_", ((int)totalHour).ToString() );
 		}
 		else
 		{
-			timeString = TextTable._TS("_MINS_분 전").Replace("_MINS_", ((int)totalMinute).ToString() );
+			timeString = Localizer.Translate("_MINS_분 전").Replace("_MINS_", ((int)totalMinute).ToString() );
 		}
 		battleTime.text = timeString;
 				
@@ -274,7 +275,7 @@ public class LeagueLogController : MonoBehaviour
 	{
 		MainDataManager.GetBuddyDataManager().setVisitFromLayer( "LEAGUE_"+visit_from_layer );
 		
-		DebugUtil.Log( "battleInfo.REPLAY_KEY :"+battleInfo.REPLAY_KEY );
+		GameLog.Print( "battleInfo.REPLAY_KEY :"+battleInfo.REPLAY_KEY );
 		
 		MainDataManager.GetBattleDataManager().SetBattleType( BattleDataManager.BattleType.league );
 		MainDataManager.GetBattleDataManager().loadBattleReplayAction( battleInfo.REPLAY_KEY, dp_all, replay_target_user_seq );

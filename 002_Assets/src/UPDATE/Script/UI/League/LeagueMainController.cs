@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ClientCommon;
+using GameCore;
 
 public class LeagueMainController : MonoBehaviour
 {
@@ -69,6 +70,6 @@ public class LeagueMainController : MonoBehaviour
 
     private void setArenaRecord(UserLeagueInfo bh)
     {
-        rankLabel.text = TextTable._TS("_RANKING_ 위 (_RANKING_PERCENT_%)").Replace("_RANKING_PERCENT_", bh.RANKING_PERCENT.ToString()).Replace("_RANKING_", bh.RANKING.ToString());
+        rankLabel.text = Localizer.Translate("_RANKING_ 위 (_RANKING_PERCENT_%)").Replace("_RANKING_PERCENT_", bh.RANKING_PERCENT.ToString()).Replace("_RANKING_", bh.RANKING.ToString());
     }
 }

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using ClientCommon;
+using GameCore;
+using Util;
 
 public partial class LeagueRankingController : MonoBehaviour
 {
@@ -40,7 +42,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	private void getList()
 	{
 		LoadingState._luCallback = MainViewController.SetLoading();
-		CommonUtil.DelayCallbackAction( this, () => loadLeagueUserList(), 1f );
+		GameExtensions.InvokeDelayed( this, () => loadLeagueUserList(), 1f );
 	}
 	
 	private void OnEnable()
@@ -220,7 +222,7 @@ public partial class LeagueRankingController : MonoBehaviour
 		else
 		{
 			chk[ "RESULT" ] = false;
-			MainViewController.ToastAlert( TextTable._TS("공격할 대상을 선택하세요.") );
+			MainViewController.ToastAlert( Localizer.Translate("공격할 대상을 선택하세요.") );
 		}
 	}
 	
@@ -230,7 +232,7 @@ public partial class LeagueRankingController : MonoBehaviour
 		if( user.GOLD < user.GOLD_COST )
 		{
 			chk[ "RESULT" ] = false;
-			MainViewController.ToastAlert( TextTable._TS("골드가 부족합니다.") );
+			MainViewController.ToastAlert( Localizer.Translate("골드가 부족합니다.") );
 		}
 		else
 		{

@@ -1,5 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
+using GameCore;
+using A;
 
 public partial class LvUpSrcEquipListController : MonoBehaviour {
 
@@ -258,7 +260,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 	public void  LevelUpItem() {
 
 		if (SelectedList.Count == 0) {
-			MainViewController.ToastAlert (LocalText.Get ("재료 장비를 선택하세요."));
+			MainViewController.ToastAlert (Localizer.Translate("재료 장비를 선택하세요."));
 			return;
 		}
 
@@ -288,7 +290,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 		//착용한 장비 사용을 체크
 		if (isCompliated) {
 			MainViewController mvc =  GameObject.Find ("00_Common").GetComponent<MainViewController> ();  
-			mvc.confirm(LocalText.Get("다른 영웅에 장착된 장비를 성장 재료로 사용하시겠습니까?"), delegate(){
+			mvc.confirm(Localizer.Translate("다른 영웅에 장착된 장비를 성장 재료로 사용하시겠습니까?"), delegate(){
 				this._doLevelUp(item_list, acc_list);
 			});
 		} else {
@@ -314,11 +316,11 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 			levelup_cost = 0;
 			
 			if(GameObject.Find("04_Team") != null) {
-				ObjectFinder.Find("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
+				RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
 			}
 
 			if(GameObject.Find("06_New_Inventory") != null) {
-				ObjectFinder.Find("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("reloadEquip");
+				RR.B("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("reloadEquip");
 			}
 
 			if(type == "ITEM"){

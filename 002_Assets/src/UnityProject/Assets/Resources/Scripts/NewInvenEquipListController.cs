@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
+using A;
+using GameCore;
 
 public class NewInvenEquipListController : MonoBehaviour
 {
@@ -143,7 +145,7 @@ public class NewInvenEquipListController : MonoBehaviour
 		EmptyLayer.SetActive (user_equip == null);
 
 		//장비 상단의 상세 정보
-		GameObject target = ObjectFinder.Find ("Camera/06_New_Inventory/02_Main/01_Inventory/Info_Equipment");
+		GameObject target = RR.B("Camera/06_New_Inventory/02_Main/01_Inventory/Info_Equipment");
 
 		if (target != null) {
 			if(user_equip != null){
@@ -178,27 +180,27 @@ public class NewInvenEquipListController : MonoBehaviour
 	//드롭다운 리스트
 	private void OnJobTypeChange(string type) {
 		job_type = 0;
-		if(type == LocalText.Get("방어계열")){
+		if(type == Localizer.Translate("방어계열")){
 			job_type = (int)StaticDataManager.EQUIP_TYPE.DEFENSE;
 		}
 
-		if(type == LocalText.Get("타격계열")){
+		if(type == Localizer.Translate("타격계열")){
 			job_type = (int)StaticDataManager.EQUIP_TYPE.PHYSIC;
 		}
 
-		if(type == LocalText.Get("원거리계열")){
+		if(type == Localizer.Translate("원거리계열")){
 			job_type = (int)StaticDataManager.EQUIP_TYPE.RANGE;
 		}
 
-		if(type == LocalText.Get("마법계열")){
+		if(type == Localizer.Translate("마법계열")){
 			job_type = (int)StaticDataManager.EQUIP_TYPE.MAGIC;
 		}
 
-		if(type == LocalText.Get("회복계열")){
+		if(type == Localizer.Translate("회복계열")){
 			job_type = (int)StaticDataManager.EQUIP_TYPE.HEAL;
 		}
 
-		if(type == LocalText.Get("장신구")){
+		if(type == Localizer.Translate("장신구")){
 			job_type = (int)StaticDataManager.EQUIP_TYPE.ACCESSORY;
 		}
 
@@ -255,19 +257,19 @@ public class NewInvenEquipListController : MonoBehaviour
 
 
 	private void OnOrderChange(string type) {
-		if(type == LocalText.Get("등급 높은 순")){
+		if(type == Localizer.Translate("등급 높은 순")){
 			order_idx = (int)StaticDataManager.SORT_EQUIP_ORDER.GRADE_HIGH;
 		}
 		
-		if(type == LocalText.Get("등급 낮은 순")){
+		if(type == Localizer.Translate("등급 낮은 순")){
 			order_idx = (int)StaticDataManager.SORT_EQUIP_ORDER.GRADE_LOW;
 		}
 		
-		if(type == LocalText.Get("레벨 높은 순")){
+		if(type == Localizer.Translate("레벨 높은 순")){
 			order_idx = (int)StaticDataManager.SORT_EQUIP_ORDER.LEVEL_HIGH;
 		}
 		
-		if(type == LocalText.Get("레벨 낮은 순")){
+		if(type == Localizer.Translate("레벨 낮은 순")){
 			order_idx = (int)StaticDataManager.SORT_EQUIP_ORDER.LEVEL_LOW;
 		}
 

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
+using A;
+using GameCore;
 
 
 /** 강화재료 재료 */
@@ -24,7 +26,7 @@ public class NewInvenEssenceListController : MonoBehaviour
 
 	void OnEnable()
 	{
-		GameObject curTab = ObjectFinder.Find("06_New_Inventory");
+		GameObject curTab = RR.B("06_New_Inventory");
 		
 		if(curTab != null) {
 			
@@ -43,10 +45,10 @@ public class NewInvenEssenceListController : MonoBehaviour
 
 	//기본 정보만 셋팅함
 	private void setInitInfo() {
-		GameObject target = ObjectFinder.Find("Camera/06_New_Inventory/02_Main/02_Material/Info_Material");
+		GameObject target = RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material");
 		
 		if(target != null) {
-			InvenEssenceInfoController iec = ObjectFinder.Find ("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>();
+			InvenEssenceInfoController iec = RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>();
 			
 			User_Material um = iec.getUserEssence();
 			
@@ -82,8 +84,8 @@ public class NewInvenEssenceListController : MonoBehaviour
 
 		User_Material um = null;
 
-		if(ObjectFinder.Find("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>() != null) {
-			um = ObjectFinder.Find("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>().getUserEssence();
+		if(RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>() != null) {
+			um = RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>().getUserEssence();
 		}
 
 		if(um == null || um.ESSENCE_IDX == 0){
@@ -164,14 +166,14 @@ public class NewInvenEssenceListController : MonoBehaviour
 
 		if(idx == 0) {
 
-			ObjectFinder.Find("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").SendMessage("setUserEssence", new User_Material() );
+			RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").SendMessage("setUserEssence", new User_Material() );
 		}else{
 			if(first) {
 				Util.TimeLine(this, delegate() {
 					if(selSlot != null) {
 						selSlot.GetComponent <UICheckbox>().isChecked = true;
 					}
-					ObjectFinder.Find("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>().setUserEssence(selEss);
+					RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>().setUserEssence(selEss);
 
 				},0.2f);
 				first = false;
@@ -181,7 +183,7 @@ public class NewInvenEssenceListController : MonoBehaviour
 					selSlot.GetComponent <UICheckbox>().isChecked = true;
 				}
 				
-				ObjectFinder.Find("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>().setUserEssence(selEss);
+				RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>().setUserEssence(selEss);
 			}
 
 
@@ -225,7 +227,7 @@ public class NewInvenEssenceListController : MonoBehaviour
 		
 		if(first != null) {
 			first.GetComponent <UICheckbox>().isChecked = true;
-			ObjectFinder.Find("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").SendMessage("setUserEssence", first.GetComponent<EssenceMiniSlotController>().getUserEssence() );
+			RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").SendMessage("setUserEssence", first.GetComponent<EssenceMiniSlotController>().getUserEssence() );
 
 		}
 
@@ -236,11 +238,11 @@ public class NewInvenEssenceListController : MonoBehaviour
 	private int getOrder(string sel) {
 		int ord = 0;
 
-		if(sel == LocalText.Get("등급 높은 순")){
+		if(sel == Localizer.Translate("등급 높은 순")){
 			ord = 0;
 		}
 
-		if(sel == LocalText.Get("등급 낮은 순")){
+		if(sel == Localizer.Translate("등급 낮은 순")){
 			ord = 1;
 		}
 

@@ -91,7 +91,7 @@ namespace A
                 {
                     if (socket.Poll(1, SelectMode.SelectRead))
                     {
-                        TO.B("CLOSED");
+                        GameLog.Print("CLOSED");
                         throw new OFB(NFB.G, MR.B("접속 오류") + ": Remote host disconnect.");
                     }
 
@@ -253,7 +253,7 @@ namespace A
                 }
                 catch (Exception ex)
                 {
-                    TO.B(ex);
+                    GameLog.Print(ex);
                     return null;
                 }
             }
@@ -263,7 +263,7 @@ namespace A
         {
             byte[] data = B(offset, length);
             string text = GameExtensions.ToUtf8String(data);
-            TO.B(text);
+            GameLog.Print(text);
             return JsonMapper.ToObject<T>(text);
         }
 

@@ -4,6 +4,7 @@ using A;
 using UnityEngine;
 using vo;
 using GameBase;
+using Util;
 
 public class MenuController : MonoBehaviour
 {
@@ -62,10 +63,10 @@ public class MenuController : MonoBehaviour
 	void Start()
 	{
 		SharedPrefsObject_GAME sharedPrefsObject_GAME = MainDataManager.Instance.getSharedPrefsObject_GAME();
-		bool flag = MR.getLanguageCode() != sharedPrefsObject_GAME.LANG_TYPE;
+		bool flag = MR.B() != sharedPrefsObject_GAME.LANG_TYPE;
 		if (flag)
 		{
-			MainDataManager.Instance.updateSharedPreference(MR.getLanguageCode(), delegate(GAME_PARAM r)
+			MainDataManager.Instance.updateSharedPreference(MR.B(), delegate(GAME_PARAM r)
 			{
 			}, false);
 		}
@@ -119,7 +120,7 @@ public class MenuController : MonoBehaviour
 			GameObject gameObject = array[i];
 			gameObject.SetActive(false);
 		}
-		Utility.DoDelay(this, new Action(this.setResourcePanel), 0.3f);
+		GameExtensions.InvokeDelayed(this, new Action(this.setResourcePanel), 0.3f);
 	}
 
 	private void setResourcePanel()
@@ -168,7 +169,7 @@ public class MenuController : MonoBehaviour
 		bool flag = CacheUserData.getInt("CHECK_LEAD_LINE", 0, true) == 1;
 		if (flag)
 		{
-			Utility.DoDelay(this, new Action(this.setLobbyLayer), 0.5f);
+			GameExtensions.InvokeDelayed(this, new Action(this.setLobbyLayer), 0.5f);
 		}
 		else
 		{
@@ -213,7 +214,7 @@ public class MenuController : MonoBehaviour
 	{
 		this.closeMailbox();
 		this.setGameLayer(this.TeamLayer, new MenuController.MenuFunction(this.setTeamLayer));
-		this.MenuTitleLabel.text = MR.getString("팀");
+		this.MenuTitleLabel.text = MR.B("팀");
 	}
 
 	public void setTeamLayerFromLobby()
@@ -280,7 +281,7 @@ public class MenuController : MonoBehaviour
 		if (flag)
 		{
 			this.setGameLayer(this.LeagueLayer, new MenuController.MenuFunction(this.setLeagueLayer));
-			this.MenuTitleLabel.text = MR.getString("경기장");
+			this.MenuTitleLabel.text = MR.B("경기장");
 		}
 		else
 		{
@@ -292,12 +293,12 @@ public class MenuController : MonoBehaviour
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
-					MainViewController.ToastAlert(MR.getString("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageByKey.STAGE_NAME));
+					MainViewController.ToastAlert(MR.B("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageByKey.STAGE_NAME));
 				}
 			}
 			else
 			{
-				MainViewController.ToastAlert(MR.getString("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", openContentsOption.LEVEL.ToString()));
+				MainViewController.ToastAlert(MR.B("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", openContentsOption.LEVEL.ToString()));
 			}
 		}
 	}
@@ -305,26 +306,26 @@ public class MenuController : MonoBehaviour
 	public void setArenaLeagueLayer()
 	{
 		this.setGameLayer(this.ArenaLeagueLayer, new MenuController.MenuFunction(this.setArenaLeagueLayer));
-		this.MenuTitleLabel.text = MR.getString("대전");
+		this.MenuTitleLabel.text = MR.B("대전");
 	}
 
 	public void setArenaPVPLayer()
 	{
 		this.setGameLayer(this.ArenaPVPLayer, new MenuController.MenuFunction(this.setArenaPVPLayer));
-		this.MenuTitleLabel.text = MR.getString("PVP");
+		this.MenuTitleLabel.text = MR.B("PVP");
 	}
 
 	public void setLeagueLayer2()
 	{
 		this.fromTeam = true;
 		this.setGameLayer(this.LeagueLayer, new MenuController.MenuFunction(this.setLeagueLayer));
-		this.MenuTitleLabel.text = MR.getString("경기장");
+		this.MenuTitleLabel.text = MR.B("경기장");
 	}
 
 	public void setAdventureLayer()
 	{
 		this.setGameLayer(this.AdventureLayer, new MenuController.MenuFunction(this.setAdventureLayer));
-		this.MenuTitleLabel.text = MR.getString("모험");
+		this.MenuTitleLabel.text = MR.B("모험");
 	}
 
 	public void setBossLayer()
@@ -333,7 +334,7 @@ public class MenuController : MonoBehaviour
 		if (flag)
 		{
 			this.setGameLayer(this.BossLayer, new MenuController.MenuFunction(this.setBossLayer));
-			this.MenuTitleLabel.text = MR.getString("보스레이드");
+			this.MenuTitleLabel.text = MR.B("보스레이드");
 		}
 		else
 		{
@@ -345,12 +346,12 @@ public class MenuController : MonoBehaviour
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
-					MainViewController.ToastAlert(MR.getString("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageByKey.STAGE_NAME));
+					MainViewController.ToastAlert(MR.B("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageByKey.STAGE_NAME));
 				}
 			}
 			else
 			{
-				MainViewController.ToastAlert(MR.getString("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", openContentsOption.LEVEL.ToString()));
+				MainViewController.ToastAlert(MR.B("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", openContentsOption.LEVEL.ToString()));
 			}
 		}
 	}
@@ -361,7 +362,7 @@ public class MenuController : MonoBehaviour
 		if (flag)
 		{
 			this.setGameLayer(this.InfiniteLayer, new MenuController.MenuFunction(this.setInfiniteLayer));
-			this.MenuTitleLabel.text = MR.getString("무한 던전");
+			this.MenuTitleLabel.text = MR.B("무한 던전");
 		}
 		else
 		{
@@ -373,12 +374,12 @@ public class MenuController : MonoBehaviour
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
-					MainViewController.ToastAlert(MR.getString("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageByKey.STAGE_NAME));
+					MainViewController.ToastAlert(MR.B("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageByKey.STAGE_NAME));
 				}
 			}
 			else
 			{
-				MainViewController.ToastAlert(MR.getString("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", openContentsOption.LEVEL.ToString()));
+				MainViewController.ToastAlert(MR.B("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", openContentsOption.LEVEL.ToString()));
 			}
 		}
 	}
@@ -389,7 +390,7 @@ public class MenuController : MonoBehaviour
 		if (flag)
 		{
 			this.setGameLayer(this.DailyLayer, new MenuController.MenuFunction(this.setDailyLayer));
-			this.MenuTitleLabel.text = MR.getString("요일 던전");
+			this.MenuTitleLabel.text = MR.B("요일 던전");
 		}
 		else
 		{
@@ -401,12 +402,12 @@ public class MenuController : MonoBehaviour
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
-					MainViewController.ToastAlert(MR.getString("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageByKey.STAGE_NAME));
+					MainViewController.ToastAlert(MR.B("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageByKey.STAGE_NAME));
 				}
 			}
 			else
 			{
-				MainViewController.ToastAlert(MR.getString("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", openContentsOption.LEVEL.ToString()));
+				MainViewController.ToastAlert(MR.B("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", openContentsOption.LEVEL.ToString()));
 			}
 		}
 	}
@@ -417,7 +418,7 @@ public class MenuController : MonoBehaviour
 		if (!flag)
 		{
 			this.setGameLayer(this.MailLayer, new MenuController.MenuFunction(this.setMailLayer));
-			this.MenuTitleLabel.text = MR.getString("우편");
+			this.MenuTitleLabel.text = MR.B("우편");
 		}
 	}
 
@@ -444,7 +445,7 @@ public class MenuController : MonoBehaviour
 	{
 		this.closeMailbox();
 		this.setGameLayer(this.InventoryLayer, new MenuController.MenuFunction(this.setInventoryLayer));
-		this.MenuTitleLabel.text = MR.getString("장비");
+		this.MenuTitleLabel.text = MR.B("장비");
 	}
 
 	public void setInventoryLayerFromLobby()
@@ -460,12 +461,12 @@ public class MenuController : MonoBehaviour
 	public void setBuddyLayer()
 	{
 		this.setGameLayer(this.BuddyLayer, new MenuController.MenuFunction(this.setBuddyLayer));
-		this.MenuTitleLabel.text = MR.getString("친구");
+		this.MenuTitleLabel.text = MR.B("친구");
 	}
 
 	public void setGachaLayer()
 	{
-		this.MenuTitleLabel.text = MR.getString("뽑기");
+		this.MenuTitleLabel.text = MR.B("뽑기");
 		this.setGameLayer(this.GachaLayer, new MenuController.MenuFunction(this.setGachaLayer));
 	}
 
@@ -489,14 +490,14 @@ public class MenuController : MonoBehaviour
 		else
 		{
 			this.setGameLayer(this.ShopLayer, new MenuController.MenuFunction(this.setShopLayer));
-			this.MenuTitleLabel.text = MR.getString("상점");
+			this.MenuTitleLabel.text = MR.B("상점");
 		}
 	}
 
 	public void setAccountInfoLayer()
 	{
 		this.setGameLayer(this.AccountInfoLayer, new MenuController.MenuFunction(this.setAccountInfoLayer));
-		this.MenuTitleLabel.text = MR.getString("회원");
+		this.MenuTitleLabel.text = MR.B("회원");
 	}
 
 	public void setHeroUpgradeLayer()
@@ -506,7 +507,7 @@ public class MenuController : MonoBehaviour
 	public void setBookLayer()
 	{
 		this.setGameLayer(this.BookLayer, new MenuController.MenuFunction(this.setBookLayer2));
-		this.MenuTitleLabel.text = MR.getString("도감");
+		this.MenuTitleLabel.text = MR.B("도감");
 		BookLayerController component = this.BookLayer.GetComponent<BookLayerController>();
 		bool flag = component != null;
 		if (flag)
@@ -518,7 +519,7 @@ public class MenuController : MonoBehaviour
 	public void setBookLayer2()
 	{
 		this.setGameLayer(this.BookLayer, new MenuController.MenuFunction(this.setBookLayer2));
-		this.MenuTitleLabel.text = MR.getString("도감");
+		this.MenuTitleLabel.text = MR.B("도감");
 	}
 
 	public void setItemBookLayerFromEmpty()
@@ -620,7 +621,7 @@ public class MenuController : MonoBehaviour
 		if (flag)
 		{
 			this.setGameLayer(this.CampLayer, new MenuController.MenuFunction(this.setCampLayer));
-			this.MenuTitleLabel.text = MR.getString("캠프");
+			this.MenuTitleLabel.text = MR.B("캠프");
 		}
 		else
 		{
@@ -632,12 +633,12 @@ public class MenuController : MonoBehaviour
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
-					MainViewController.ToastAlert(MR.getString("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageByKey.STAGE_NAME));
+					MainViewController.ToastAlert(MR.B("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageByKey.STAGE_NAME));
 				}
 			}
 			else
 			{
-				MainViewController.ToastAlert(MR.getString("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", openContentsOption.LEVEL.ToString()));
+				MainViewController.ToastAlert(MR.B("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", openContentsOption.LEVEL.ToString()));
 			}
 		}
 	}

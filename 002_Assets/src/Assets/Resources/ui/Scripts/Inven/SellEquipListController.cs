@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using GameCore;
 public partial class SellEquipListController : MonoBehaviour {
 	public UIGrid EquipGrid;
 	public GameObject EquipPrefab;
@@ -80,7 +81,7 @@ public partial class SellEquipListController : MonoBehaviour {
 	
 	public void sellEquipAll(){
 		if(SelectedList.Count==0){
-			MainViewController.ToastAlert(_Global.ment("판매할 장비를 선택하세요."));
+			MainViewController.ToastAlert(Localizer.Translate("판매할 장비를 선택하세요."));
 			return;
 		}
 		List<long> item_list = new List<long>();
@@ -103,9 +104,9 @@ public partial class SellEquipListController : MonoBehaviour {
 				}
 			}
 		}
-		string msg = _Global.ment("선택한 장비를 [FFFF00]_COST_[-]골드에 판매하시겠습니까?").Replace("_COST_",string.Format("{0:#,0}", sell_cost));
+		string msg = Localizer.Translate("선택한 장비를 [FFFF00]_COST_[-]골드에 판매하시겠습니까?").Replace("_COST_",string.Format("{0:#,0}", sell_cost));
 		if(have_equiped == true){
-			msg = _Global.ment("선택한 장비를 [FFFF00]_COST_[-]골드에 판매하시겠습니까?\n\n[FF0000][착용중인 장비가 포함 되어있습니다.][-]").Replace("_COST_",string.Format("{0:#,0}", sell_cost));
+			msg = Localizer.Translate("선택한 장비를 [FFFF00]_COST_[-]골드에 판매하시겠습니까?\n\n[FF0000][착용중인 장비가 포함 되어있습니다.][-]").Replace("_COST_",string.Format("{0:#,0}", sell_cost));
 		}
 
 		UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(msg,
@@ -113,7 +114,7 @@ public partial class SellEquipListController : MonoBehaviour {
 			
 			MainDataManager.getInstance().sellInvenEquip(item_list, acc_list, delegate (STAGE_CLEAR_RETURN ret) {
 				SellCostLabel.text = "0";
-				MainViewController.ToastAlert(_Global.ment("_COST_골드를 획득했습니다.").Replace("_COST_",string.Format("{0:#,0}", ret.INT_VALUE)));
+				MainViewController.ToastAlert(Localizer.Translate("_COST_골드를 획득했습니다.").Replace("_COST_",string.Format("{0:#,0}", ret.INT_VALUE)));
 			});
 		});
 	}

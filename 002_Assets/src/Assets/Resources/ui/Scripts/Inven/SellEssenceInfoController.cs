@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class SellEssenceInfoController : MonoBehaviour {
 
@@ -23,7 +24,7 @@ public class SellEssenceInfoController : MonoBehaviour {
 
 		NameLabel.text = ess.E_NAME;
 		EssenceSprite.spriteName = ess.SPRITE_NAME;
-		CountLabel.text = _Global.ment("보유")+" : "+ess.CNT;
+		CountLabel.text = Localizer.Translate("보유")+" : "+ess.CNT;
 		
 		SellCostLabel.text="0";
 		SellCountLabel.text="0";
@@ -66,12 +67,12 @@ public class SellEssenceInfoController : MonoBehaviour {
 			cnt = ess_info.CNT;
 		}
 		if(cnt<1){
-			MainViewController.ToastAlert(_Global.ment("판매할 재료의 갯수를 확인하세요."));
+			MainViewController.ToastAlert(Localizer.Translate("판매할 재료의 갯수를 확인하세요."));
 			return;
 		}
 		int cost = cnt*this.cost.GOLD;
 		UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
-			_Global.ment("_COST_골드에 판매하시겠습니까?").Replace("_COST_",cost+""),
+			Localizer.Translate("_COST_골드에 판매하시겠습니까?").Replace("_COST_",cost+""),
 			delegate() {
 				MainDataManager.getInstance().sellEssence(ess_info.ESSENCE_IDX, cnt, _sellEssence);
 			});

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using GameCore;
 public class SrcAccListController : MonoBehaviour {
 	public UIGrid EquipGrid;
 	public GameObject EquipPrefab;
@@ -88,11 +89,11 @@ public class SrcAccListController : MonoBehaviour {
 	
 	void updateItem(){
 		if(SelectedList.Count == 0){
-			MainViewController.ToastAlert(_Global.ment("성장 재료 아이템을 선택해주세요."));
+			MainViewController.ToastAlert(Localizer.Translate("성장 재료 아이템을 선택해주세요."));
 			return;
 		}
 		if(upgraded_user_acc.UPGRADE_COST > MainDataManager.getInstance().player_info.GOLD){
-			MainViewController.ToastAlert(_Global.ment("골드가 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("골드가 부족합니다."));
 			return;
 		}
 		long user_acc_seq = MainDataManager.getInstance().selected_src_acc_seq;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Util;
 
 /// <summary>
 /// 아이템 리스트
@@ -72,7 +73,7 @@ public class ItemListController : MonoBehaviour {
 
 	private void drawItemList() {
 		itemSlotList = new List<ItemSlotController>();
-		CommonUtil.ClearObjectChildren(slotGrid);
+		GameExtensions.DestroyChildren(slotGrid);
 		MainDataManager.instance.StartCoroutine(lateDraw(userItemList));
 	}
 
@@ -215,7 +216,7 @@ public class ItemListController : MonoBehaviour {
 		this.slotGrid.GetComponent<UIGrid>().Reposition();	
 		panelY = 0;
 		
-		CommonUtil.delayMethod(this, 
+		GameExtensions.InvokeDelayed(this, 
 		            delegate{
 			UIPanel panel = this.slotGrid.transform.parent.gameObject.GetComponent<UIPanel>();
 			this.slotGrid.transform.parent.transform.localPosition = new Vector3(this.slotGrid.transform.parent.transform.localPosition.x ,panelY ,this.slotGrid.transform.parent.transform.localPosition.z);

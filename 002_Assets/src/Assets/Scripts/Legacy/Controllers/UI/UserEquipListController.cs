@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Util;
 
 public class UserItemListController : MonoBehaviour {
 	public UIGrid ItemGrid;
@@ -24,7 +25,7 @@ public class UserItemListController : MonoBehaviour {
 	}
 
 	public void setUserItemList(UnitInfo unit, int slot_idx){
-		UIUtil.cleanUpChild(ItemGrid);
+		GameExtensions.DestroyChildren(ItemGrid);
 		UserItem eqItem = unit.GetUserItem(slot_idx);
 		List<UserItem> items = MainDataManager.unit.getUserItemListBySlotIdx(unit, slot_idx);
 
@@ -60,7 +61,7 @@ public class UserItemListController : MonoBehaviour {
 				}
 			}
 
-			UIUtil.RepositionFix(ItemGrid);
+			GameExtensions.RepositionGrid(ItemGrid);
 			ItemGrid.Reposition();
 
 			if(focusGo != null){
@@ -74,7 +75,7 @@ public class UserItemListController : MonoBehaviour {
 	}
 
 	public void setUserAccList(UnitInfo unit){
-		UIUtil.cleanUpChild(ItemGrid);
+		GameExtensions.DestroyChildren(ItemGrid);
 		USER_ACCESSORY eqAccessory = unit.ITEM_5;
 		List<USER_ACCESSORY> accessorys = MainDataManager.unit.getUserAccessoryListByRank(unit.RANK);
 		
@@ -121,7 +122,7 @@ public class UserItemListController : MonoBehaviour {
 				setAccRecipes(unit);
 			}
 			else{
-				UIUtil.RepositionFix(ItemGrid);
+				GameExtensions.RepositionGrid(ItemGrid);
 				ItemGrid.Reposition();
 				
 				if(focusGo != null){
@@ -136,7 +137,7 @@ public class UserItemListController : MonoBehaviour {
 	}
 
 	public void setRecipeItemList(UnitInfo unit, int slot_idx){
-		UIUtil.cleanUpChild(RecipeItemGrid);
+		GameExtensions.DestroyChildren(RecipeItemGrid);
 		List<Item> items = MainDataManager.master.getItemListBySlotIdx(unit, slot_idx);
 		foreach(Item itemInfo in items){
 			GameObject go = (GameObject)Instantiate(RecipeItemPrefab);
@@ -149,11 +150,11 @@ public class UserItemListController : MonoBehaviour {
 			go.GetComponent<EquipRecipeMiniInfoController>().setParentObject(gameObject);
 		}
 		RecipeItemGrid.Reposition();
-		UIUtil.RepositionFix(RecipeItemGrid);
+		GameExtensions.RepositionGrid(RecipeItemGrid);
 	}
 
 	void setAccRecipes(UnitInfo unit){
-		UIUtil.cleanUpChild(RecipeItemGrid);
+		GameExtensions.DestroyChildren(RecipeItemGrid);
 		List<ACCESSORY_CRAFT> accs = MainDataManager.master.getCraftListByUserAccessory(unit);
 		foreach(ACCESSORY_CRAFT acc in accs){
 			GameObject go = (GameObject)Instantiate(RecipeItemPrefab);
@@ -165,6 +166,6 @@ public class UserItemListController : MonoBehaviour {
 			go.SendMessage("setAccessory", acc);
 		}
 		RecipeItemGrid.Reposition();
-		UIUtil.RepositionFix(RecipeItemGrid);
+		GameExtensions.RepositionGrid(RecipeItemGrid);
 	}
 }

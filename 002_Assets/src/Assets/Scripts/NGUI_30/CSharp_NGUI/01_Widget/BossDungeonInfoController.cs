@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class BossDungeonInfoController : MonoBehaviour 
 {
@@ -35,7 +36,7 @@ public class BossDungeonInfoController : MonoBehaviour
 	    bool shows = MainDataManager.instance.checkRestOpenLevelType("STAGE", bossTheme.FIRST_STAGE);
         if (!shows)
 		{
-		    LockedDescLabel.text = LocalizeManager.instance.getText("대기");
+		    LockedDescLabel.text = Localizer.Translate("대기");
 			lockedLayer.SetActive(true);
 		    enterable = false;
 		}
@@ -62,12 +63,12 @@ public class BossDungeonInfoController : MonoBehaviour
                 StageData s = MainDataManager.instance.getBossTheme(res.LEVEL-1);
                 if (s != null)
                 {
-                    MainViewController.ToastAlert(LocalizeManager.instance.getText("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", s.STAGE_NAME));
+                    MainViewController.ToastAlert(Localizer.Translate("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", s.STAGE_NAME));
                 }
             }
             else
             {
-                MainViewController.ToastAlert(LocalizeManager.instance.getText("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", res.LEVEL.ToString()));
+                MainViewController.ToastAlert(Localizer.Translate("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", res.LEVEL.ToString()));
             }
 		}
 	}

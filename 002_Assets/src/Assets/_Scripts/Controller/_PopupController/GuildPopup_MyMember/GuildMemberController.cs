@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using DataLib;
 using A;
+using GameCore;
 
 public class GuildMemberController : MonoBehaviour
 {
@@ -33,8 +34,8 @@ public class GuildMemberController : MonoBehaviour
 	    this.memberInfo = memberInfo;
 	    CommonUtils.setTextureFromWeb(UserImgTexture, memberInfo.IMG_URL, true);
 	    UserNameLabel.text = memberInfo.USER_NAME;
-	    RankingLabel.text = Language.Get ("_RANKING_위").Replace ("_RANKING_", memberInfo.USER_RANKING.ToString ());
-	    MemberTypeLabel.text = memberInfo.GRADE == "MASTER" ? Language.Get("마스터") : Language.Get("멤버");
+	    RankingLabel.text = Localizer.Translate("_RANKING_위").Replace ("_RANKING_", memberInfo.USER_RANKING.ToString ());
+	    MemberTypeLabel.text = memberInfo.GRADE == "MASTER" ? Localizer.Translate("마스터") : Localizer.Translate("멤버");
 	    DonationLabel.text = memberInfo.DONATION_WEEKLY + "/700";
 	    PointLabel.text = memberInfo.POINT_WEEKLY + "/700";
 
@@ -51,18 +52,18 @@ public class GuildMemberController : MonoBehaviour
 	}
 
     void banMember() {
-        GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (Language.Get ("[_USER_NAME_]님을 길드에서 탈퇴 시키겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), ()=>{
+        GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (Localizer.Translate("[_USER_NAME_]님을 길드에서 탈퇴 시키겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), ()=>{
 	        DataManager.getInstance().deleteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _banMember);
 		});
     }
 
     void _banMember(DataLib.VResult ret) {
         if (ret.RESULT) {
-			GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("[_USER_NAME_]님을 길드에서 탈퇴 시켰습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), ()=>{
+			GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("[_USER_NAME_]님을 길드에서 탈퇴 시켰습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), ()=>{
 	            GameObject.Find ("10_Guild/Popup_MyMember").SendMessage("loadGuildMemberList");
 			},0f);
         } else {
-			GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("서버 작업 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
+			GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("서버 작업 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
         }
     }
 

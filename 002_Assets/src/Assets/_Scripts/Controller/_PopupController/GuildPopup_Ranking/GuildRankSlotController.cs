@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using DataLib;
+using GameCore;
 
 public class GuildRankSlotController : MonoBehaviour {
 
@@ -13,9 +14,9 @@ public class GuildRankSlotController : MonoBehaviour {
     public void setGuildInfo(DataLib.GuildInfo guildInfo) {
         this.guildInfo = guildInfo;
         GuildNameLabel.text = guildInfo.GUILD_NAME;
-        RankingLabel.text = Language.Get ("_RANKING_위").Replace ("_RANKING_", guildInfo.RANKING.ToString ());
+        RankingLabel.text = Localizer.Translate("_RANKING_위").Replace ("_RANKING_", guildInfo.RANKING.ToString ());
 
-	    PointLabel.text = Language.Get ("_POINT_점").Replace ("_POINT_", guildInfo.POINT.ToString ());
+	    PointLabel.text = Localizer.Translate("_POINT_점").Replace ("_POINT_", guildInfo.POINT.ToString ());
 	    EmblemSprite.spriteName = "GuildEmblem_" + guildInfo.EMBLEM;
     }
 

@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using GameCore;
 
 public class GuildRankingController : MonoBehaviour {
 
@@ -154,8 +155,8 @@ public class GuildRankingController : MonoBehaviour {
 		GuildLevelLabel.text = guildInfo.LEVEL.ToString ();
 		GuildExpSlider.sliderValue = guildInfo.EXP_PERC / 100f;
 		GuildExpPercLabel.text = guildInfo.EXP_PERC.ToString () + "%";
-		GuildPointLabel.text = Language.Get ("_RANKING_위 (_POINT_점)").Replace ("_RANKING_", guildInfo.RANKING.ToString()).Replace ("_POINT_", guildInfo.POINT.ToString());
-		GuildMemberCntLabel.text =Language.Get ("길드원(_MEMBER_CNT_ / 50)").Replace ("_MEMBER_CNT_", guildInfo.MEMBER_CNT.ToString());
+		GuildPointLabel.text = Localizer.Translate("_RANKING_위 (_POINT_점)").Replace ("_RANKING_", guildInfo.RANKING.ToString()).Replace ("_POINT_", guildInfo.POINT.ToString());
+		GuildMemberCntLabel.text =Localizer.Translate("길드원(_MEMBER_CNT_ / 50)").Replace ("_MEMBER_CNT_", guildInfo.MEMBER_CNT.ToString());
 		SkillStageGoldLabel.text = guildInfo.SKILL_STAGE_GOLD.ToString();
 		SkillGrowExpLabel.text = guildInfo.SKILL_GROW_EXP.ToString();
 		SkillHpLabel.text = guildInfo.SKILL_HP.ToString();
@@ -163,7 +164,7 @@ public class GuildRankingController : MonoBehaviour {
 		SkillEnchantGoldLabel.text = guildInfo.SKILL_ENCHANT_GOLD.ToString();
 		SkillUpgradeGoldLabel.text = guildInfo.SKILL_UPGRADE_GOLD.ToString();
 		NoticeLabel.text = guildInfo.MAIN_NOTICE;
-		MasterNameLabel.text = Language.Get ("마스터 : _MASTER_NAME_").Replace ("_MASTER_NAME_", guildInfo.MASTER_NAME);
+		MasterNameLabel.text = Localizer.Translate("마스터 : _MASTER_NAME_").Replace ("_MASTER_NAME_", guildInfo.MASTER_NAME);
 
 		GuildInfoLayer.SetActive(true);
 	}
@@ -174,23 +175,23 @@ public class GuildRankingController : MonoBehaviour {
 
 		if(gInfo == null || gInfo.GUILD_SEQ == 0) {
 		    if (selectedGuildInfo.REQUEST_TYPE == "INVITE") {
-		        GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("초대를 통해서만 가입 가능한 길드 입니다."));
+		        GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("초대를 통해서만 가입 가능한 길드 입니다."));
 				return;
 		    }else{
-				GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (Language.Get ("[_GUILD_NAME_]길드에 가입 신청하시겠습니까?").Replace ("_GUILD_NAME_", selectedGuildInfo.GUILD_NAME), _applyGuild);
+				GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (Localizer.Translate("[_GUILD_NAME_]길드에 가입 신청하시겠습니까?").Replace ("_GUILD_NAME_", selectedGuildInfo.GUILD_NAME), _applyGuild);
 		    } 
 		} else {
 			if(gInfo.GUILD_SEQ == selectedGuildInfo.GUILD_SEQ) {
 				if( gInfo.STATUS == "MEMBER") {
-					GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("이미 가입한 길드 입니다."));
+					GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("이미 가입한 길드 입니다."));
 				} else {
-					GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("가입 신청 중인 길드입니다."));
+					GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("가입 신청 중인 길드입니다."));
 				}
 			}else{
 				if (gInfo.STATUS == "MEMBER") {
-					GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("[_GUILD_NAME_] 길드 멤버입니다.\n 다른 길드에 가입하시려면 탈퇴 후 다시 가입신청하세요.").Replace("_GUILD_NAME_", gInfo.GUILD_NAME) );
+					GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("[_GUILD_NAME_] 길드 멤버입니다.\n 다른 길드에 가입하시려면 탈퇴 후 다시 가입신청하세요.").Replace("_GUILD_NAME_", gInfo.GUILD_NAME) );
 				} else {
-					GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("[_GUILD_NAME_] 길드에 가입 신청 중입니다.\n[_NEW_GUILD_NAME_] 길드에 가입하시려면 신청 취소 후 다시 가입신청하세요.").Replace("_NEW_GUILD_NAME_", selectedGuildInfo.GUILD_NAME).Replace("_GUILD_NAME_", gInfo.GUILD_NAME));
+					GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("[_GUILD_NAME_] 길드에 가입 신청 중입니다.\n[_NEW_GUILD_NAME_] 길드에 가입하시려면 신청 취소 후 다시 가입신청하세요.").Replace("_NEW_GUILD_NAME_", selectedGuildInfo.GUILD_NAME).Replace("_GUILD_NAME_", gInfo.GUILD_NAME));
 				}
 			}
 		}
@@ -203,7 +204,7 @@ public class GuildRankingController : MonoBehaviour {
 
 	void __applyGuild(DataLib.VResult ret) {
         if (ret.RESULT) {
-			GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("길드 가입 신청을 완료했습니다."), ()=>{
+			GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("길드 가입 신청을 완료했습니다."), ()=>{
                 GameObject.Find("10_Guild").SendMessage("showMyGuild");
                 GameObject.Find("10_Guild/01_MyGuild").SendMessage("showGuildInfo");
                 GameObject.Find("10_Guild/Tab/01_Button_MyGuild").GetComponent<UICheckbox>().isChecked = true;
@@ -211,11 +212,11 @@ public class GuildRankingController : MonoBehaviour {
         }else {
 
             if(ret.RESULT_CODE == "MAX_APPLY_COUNT"){
-				GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("신청 인원이 많아 더 이상 가입 신청을 할 수 없습니다. (최대 50명)"));
+				GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("신청 인원이 많아 더 이상 가입 신청을 할 수 없습니다. (최대 50명)"));
             }else if(ret.RESULT_CODE == "IN_MEMBER"){
-				GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("이미 다른 길드 멤버이거나 가입 신청 중입니다."));
+				GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("이미 다른 길드 멤버이거나 가입 신청 중입니다."));
             }else{
-				GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Language.Get ("가입 신청 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
+				GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("가입 신청 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
 			}
 		}
 	}

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using GameCore;
 
 public class SkillInfoController : MonoBehaviour
 {
@@ -34,13 +35,13 @@ public class SkillInfoController : MonoBehaviour
         NowDescLabel.text = unit.TALENT.GetDescText(unit.TALENT_LV, unit);
         if (unit.TALENT_LV == unit.TALENT_MAX_LV)
         {
-            NextDescLabel.text = Global.GetString("최고 레벨입니다.");
+            NextDescLabel.text = Localizer.Translate("최고 레벨입니다.");
         }
         else
         {
             NextDescLabel.text = unit.TALENT.GetDescText(unit.TALENT_LV + 1, unit);
         }
-        SkillTypeLabel.text = Global.GetString("재능");
+        SkillTypeLabel.text = Localizer.Translate("재능");
         BurstLayer.SetActive(false);
         NoBurstLayer.SetActive(true);
     }
@@ -52,11 +53,11 @@ public class SkillInfoController : MonoBehaviour
         SkillIconSprite.spriteName = msd.SPRITE_NAME;
         SkillNameLabel.text = msd.SKILL_NAME;
         SkillLevelLabel.text = unit.ACTIVE_SKILL_LV.ToString();
-        SkillTypeLabel.text = Global.GetString("액티브");
+        SkillTypeLabel.text = Localizer.Translate("액티브");
         NowDescLabel.text = msd.GetDescText(unit.ACTIVE_SKILL_LV, unit);
         if (msd.SKILL_MAX_LV == unit.ACTIVE_SKILL_LV)
         {
-            NextDescLabel.text = Global.GetString("최고 스킬 레벨입니다.");
+            NextDescLabel.text = Localizer.Translate("최고 스킬 레벨입니다.");
         }
         else
         {
@@ -75,11 +76,11 @@ public class SkillInfoController : MonoBehaviour
         SkillIconSprite.spriteName = psd.SPRITE_NAME;
         SkillNameLabel.text = psd.SKILL_NAME;
         SkillLevelLabel.text = skill_lv.ToString();
-        SkillTypeLabel.text = Global.GetString("패시브");
+        SkillTypeLabel.text = Localizer.Translate("패시브");
         NowDescLabel.text = psd.GetDescText(skill_lv, unit);
         if (psd.SKILL_MAX_LV == skill_lv)
         {
-            NextDescLabel.text = Global.GetString("최고 스킬 레벨입니다.");
+            NextDescLabel.text = Localizer.Translate("최고 스킬 레벨입니다.");
         }
         else
         {

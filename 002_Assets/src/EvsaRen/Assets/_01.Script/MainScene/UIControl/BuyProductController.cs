@@ -4,6 +4,7 @@ using MAT.Script.MainScene.SocketContainer;
 using MAT.Script.Manager;
 using MAT.Client.Network;
 using MAT.Shared.Struct;
+using Util;
 
 public class BuyProductController : MonoBehaviour
 {
@@ -60,7 +61,7 @@ public class BuyProductController : MonoBehaviour
 
     private void clearProductList()
     {
-        UIManager.removeChildren(grid);
+        GameExtensions.DestroyChildren(grid);
         idx = 0;
     }
 

@@ -5,6 +5,7 @@ using MAT.Script.Manager;
 using MAT.Client.Network;
 using System;
 using MAT.Script.Helper.RenderHelper;
+using GameCore;
 
 public class BuyProductSlotController : MonoBehaviour
 {
@@ -40,7 +41,7 @@ public class BuyProductSlotController : MonoBehaviour
     public void purchase()
     {
         string currency = PayRenderHelper.setTextForPaymentType(product.PRODUCT_TYPE);
-        string message = UIManager.getTranslatedString("_TYPE_ _VALUE_개를 구매하시겠습니까?").Replace("_TYPE_", currency).Replace("_VALUE_", product.PRODUCT_VALUE.ToString());
+        string message = Localizer.Translate("_TYPE_ _VALUE_개를 구매하시겠습니까?").Replace("_TYPE_", currency).Replace("_VALUE_", product.PRODUCT_VALUE.ToString());
         GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(message, _purchase);
     }
 
@@ -48,7 +49,7 @@ public class BuyProductSlotController : MonoBehaviour
     {
         if (!PayRenderHelper.checkForPaymentValue(product.PAYMENT_TYPE, (int)product.PAYMENT_VALUE))
         {
-            MainViewController.ToastAlert(UIManager.getTranslatedString(PayRenderHelper.getShortageTextForPaymentType(product.PAYMENT_TYPE)));
+            MainViewController.ToastAlert(Localizer.Translate(PayRenderHelper.getShortageTextForPaymentType(product.PAYMENT_TYPE)));
             return;
         }
 
@@ -60,7 +61,7 @@ public class BuyProductSlotController : MonoBehaviour
         if (result.RESULT)
         {
             MainDataManager.instance.insertUpdateRecvList(E_UPDATE_RECV_LIST.TOPMenu);        // 골드, 보석은 항상 최신으로 가져온다.
-            MainViewController.ToastAlert(UIManager.getTranslatedString("구매를 완료했습니다."));
+            MainViewController.ToastAlert(Localizer.Translate("구매를 완료했습니다."));
         }
         else
         {
@@ -68,12 +69,12 @@ public class BuyProductSlotController : MonoBehaviour
             {
                 // 재구매 불가합니다. 마지막 보상을 받은 후 재구매 하실 수 있습니다.
                 case E_PAYMENT_RESULT.HAS_VALID_FLAT_RATE_PRODUCT:
-                    MainViewController.ToastAlert(UIManager.getTranslatedString("마지막 보상 이전에 재구매 하실 수 없습니다."));
+                    MainViewController.ToastAlert(Localizer.Translate("마지막 보상 이전에 재구매 하실 수 없습니다."));
                     break;
 
                 // 패키지 상품 7일 제한
                 case E_PAYMENT_RESULT.PACKAGE_PRODUCT_TERM:
-                    MainViewController.ToastAlert(UIManager.getTranslatedString("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));
+                    MainViewController.ToastAlert(Localizer.Translate("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));
                     break;
 
                 default:

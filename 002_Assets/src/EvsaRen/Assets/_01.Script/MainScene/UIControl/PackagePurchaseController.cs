@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using MAT.Shared.Struct;
 using MAT.Script.Manager;
 using MAT.Client.Data.UserData;
+using GameCore;
+using Util;
 
 public class PackagePurchaseController : MonoBehaviour 
 {
@@ -67,16 +69,16 @@ public class PackagePurchaseController : MonoBehaviour
         {
             userVipLevelExpLabel.text = r1.VIP_POINT + "/" + vip_info.GEM;
             userVipLevelSlider.sliderValue = ((float)(r1.VIP_POINT)) / vip_info.GEM;
-            userVipLevelLeftToNextLabel.text = string.Format(UIManager.getTranslatedString("¥{0} 구매시 VIP {1}"), string.Format("{0:#,0}", System.Math.Ceiling((decimal)(vip_info.GEM - r1.VIP_POINT) / new decimal(10))), r1.VIP_LV + 1);
+            userVipLevelLeftToNextLabel.text = string.Format(Localizer.Translate("¥{0} 구매시 VIP {1}"), string.Format("{0:#,0}", System.Math.Ceiling((decimal)(vip_info.GEM - r1.VIP_POINT) / new decimal(10))), r1.VIP_LV + 1);
         }
 
         if (r1.VIP_LV == 0 && r1.VIP_POINT == 0)
         {
-            descLabel.text = UIManager.getTranslatedString("첫결제를 하시면 보석을 2배로 드립니다!");
+            descLabel.text = Localizer.Translate("첫결제를 하시면 보석을 2배로 드립니다!");
         }
         else
         {
-            descLabel.text = UIManager.getTranslatedString("화려한 구성의 상품들을 멋진 가격으로 만나 보세요!");
+            descLabel.text = Localizer.Translate("화려한 구성의 상품들을 멋진 가격으로 만나 보세요!");
         }
 
         MainDataManager.instance.getProductList(PRODUCT_TYPE, cbGetPaymentGemList);
@@ -157,7 +159,7 @@ public class PackagePurchaseController : MonoBehaviour
 
     private void clearProductList()
     {
-        UIManager.removeChildren(grid);
+        GameExtensions.DestroyChildren(grid);
         idx = 0;
     }
 

@@ -4,6 +4,7 @@ using MAT.Shared.Struct;
 using MAT.Script.MainScene.SocketContainer;
 using MAT.Script.Manager;
 using MAT.Script.Helper.RenderHelper;
+using GameCore;
 
 public class PromotionController : MonoBehaviour 
 {
@@ -15,7 +16,7 @@ public class PromotionController : MonoBehaviour
 
         if (string.IsNullOrEmpty(sCode))
         {
-            MainViewController.ToastAlert(UIManager.getTranslatedString("쿠폰 코드를 입력해 주세요."));
+            MainViewController.ToastAlert(Localizer.Translate("쿠폰 코드를 입력해 주세요."));
             return;
         }
 
@@ -28,7 +29,7 @@ public class PromotionController : MonoBehaviour
 
         if (result.RESULT)
         {
-            Msg = UIManager.getTranslatedString("쿠폰에 따른 보상을 완료하였습니다. 편지함을 확인해 주세요.");
+            Msg = Localizer.Translate("쿠폰에 따른 보상을 완료하였습니다. 편지함을 확인해 주세요.");
 
             gameObject.SetActive(false);
 
@@ -40,26 +41,26 @@ public class PromotionController : MonoBehaviour
             {
                 // 유효한 쿠폰 코드가 아닙니다.
                 case "E_COUPON_NONE":
-                    Msg = UIManager.getTranslatedString("유효한 쿠폰 코드가 아닙니다.");
+                    Msg = Localizer.Translate("유효한 쿠폰 코드가 아닙니다.");
                     break;
 
                 // 해당 쿠폰의 최대 발급 개수를 초과하였습니다.
                 case "E_COUPON_EXCEED_MAX_COUNT":
-                    Msg = UIManager.getTranslatedString("해당 쿠폰의 최대 발급 개수를 초과하였습니다.");
+                    Msg = Localizer.Translate("해당 쿠폰의 최대 발급 개수를 초과하였습니다.");
                     break;
 
                 // 쿠폰 유효 기간이 아닙니다.
                 case "E_COUPON_NOT_VALID_DATE":
-                    Msg = UIManager.getTranslatedString("쿠폰 유효 기간이 아닙니다.");
+                    Msg = Localizer.Translate("쿠폰 유효 기간이 아닙니다.");
                     break;
 
                 // 유저별 지급할 수 있는 최대 개수 초과
                 case "E_COUPON_EXCEED_MAX_COUNT_PER_USER":
-                    Msg = UIManager.getTranslatedString("유저별 지급할 수 있는 최대 개수를 초과하였습니다.");
+                    Msg = Localizer.Translate("유저별 지급할 수 있는 최대 개수를 초과하였습니다.");
                     break;
 
                 default:
-                    Msg = UIManager.getTranslatedString("쿠폰 처리 진행 중 오류가 발생했습니다.");
+                    Msg = Localizer.Translate("쿠폰 처리 진행 중 오류가 발생했습니다.");
                     break;
             }
         }

@@ -5,6 +5,7 @@ using MAT.Shared.Struct;
 using System;
 using MAT.Script.MainScene.SocketContainer;
 using MAT.Script.Manager;
+using GameCore;
 
 public class SpecialProductController : MonoBehaviour
 {
@@ -20,7 +21,7 @@ public class SpecialProductController : MonoBehaviour
 	
     public void buyProduct()
     {
-        GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(UIManager.getTranslatedString("해당 상품을 구매하시겠습니까?"), _buyProduct);
+        GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localizer.Translate("해당 상품을 구매하시겠습니까?"), _buyProduct);
     }
 
     public void _buyProduct()
@@ -36,11 +37,11 @@ public class SpecialProductController : MonoBehaviour
             MainDataManager.instance.insertUpdateRecvList(E_UPDATE_RECV_LIST.TOPMenu);
             string RESULT_MSG = string.IsNullOrEmpty(ret.RESULT_MSG) ? string.Empty : "\n" + ret.RESULT_MSG;
 
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(UIManager.getTranslatedString("아이템 구매를 완료하였습니다.") + RESULT_MSG, closePopup);
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("아이템 구매를 완료하였습니다.") + RESULT_MSG, closePopup);
         }
         else
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(UIManager.getTranslatedString("구매 중 오류가 발생했습니다."), closePopup);
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("구매 중 오류가 발생했습니다."), closePopup);
         }
     }
 

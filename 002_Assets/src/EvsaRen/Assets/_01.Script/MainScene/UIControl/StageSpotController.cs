@@ -3,6 +3,7 @@ using MAT.Client.Network;
 using MAT.Shared.Struct;
 using MAT.Script.MainScene.SocketContainer;
 using MAT.Script.Manager;
+using GameCore;
 
 public class StageSpotController : MonoBehaviour 
 {
@@ -24,7 +25,7 @@ public class StageSpotController : MonoBehaviour
 
     public void buySpot()
     {
-        GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(UIManager.getTranslatedString("해당 상품을 구매하시겠습니까?"), _buySpot);
+        GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localizer.Translate("해당 상품을 구매하시겠습니까?"), _buySpot);
     }
 
     public void _buySpot()
@@ -39,11 +40,11 @@ public class StageSpotController : MonoBehaviour
             // 보석 가져오기
             MainDataManager.instance.insertUpdateRecvList(E_UPDATE_RECV_LIST.TOPMenu);
 
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(UIManager.getTranslatedString("구매하신 상품들이 편지함으로 발송되었습니다."), closePopup);
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("구매하신 상품들이 편지함으로 발송되었습니다."), closePopup);
         }
         else
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(UIManager.getTranslatedString("구매 중 오류가 발생했습니다."), closePopup);
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("구매 중 오류가 발생했습니다."), closePopup);
         }
     }
 

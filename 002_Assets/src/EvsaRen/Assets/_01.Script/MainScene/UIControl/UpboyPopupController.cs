@@ -2,6 +2,7 @@ using UnityEngine;
 using MAT.Shared.Struct;
 using MAT.Script.MainScene.SocketContainer;
 using MAT.Script.Manager;
+using GameCore;
 
 public class UpboyPopupController : MonoBehaviour
 {
@@ -48,7 +49,7 @@ public class UpboyPopupController : MonoBehaviour
 
     public void _sellHero(BR br)
     {
-        GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(UIManager.getTranslatedString("<_HERO_NAME_>\n[FFFF00]_GOLD_ 골드[-]에 판매하시겠습니까?").Replace("_HERO_NAME_", unit.HERO_NAME).Replace("_GOLD_", br.GOLD.ToString()), doSellHero);
+        GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localizer.Translate("<_HERO_NAME_>\n[FFFF00]_GOLD_ 골드[-]에 판매하시겠습니까?").Replace("_HERO_NAME_", unit.HERO_NAME).Replace("_GOLD_", br.GOLD.ToString()), doSellHero);
     }
 
     public void doSellHero()

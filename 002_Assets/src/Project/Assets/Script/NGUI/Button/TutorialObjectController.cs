@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 
 public class TutorialObjectController : MonoBehaviour {
@@ -32,7 +33,7 @@ public class TutorialObjectController : MonoBehaviour {
 					obj_path = LayerPathUtil.getNewPath(obj);
 				}
 				
-				GameObject g = ObjectFinder.Find(obj_path);
+				GameObject g = RR.B(obj_path);
 				
 				if( g != null ) {
 					if(this.onoff == OnOff.OFF && destroy) {

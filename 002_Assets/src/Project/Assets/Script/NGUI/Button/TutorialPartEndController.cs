@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class TutorialPartEndController : MonoBehaviour {
 
@@ -22,7 +23,7 @@ public class TutorialPartEndController : MonoBehaviour {
 	}
 
 	private void noticePartEnded(){
-		GameObject tutorialCtrl = ObjectFinder.Find ("World/Scene/UI Root (2D)/Camera/90_Tutorial");
+		GameObject tutorialCtrl = RR.B("World/Scene/UI Root (2D)/Camera/90_Tutorial");
 
 		if (tutorialCtrl != null && tutorialCtrl.activeInHierarchy) {
 			UnityExtensions.DelayCall(this, () => {

@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class TutorialPointer : MonoBehaviour {
 
@@ -31,7 +32,7 @@ public class TutorialPointer : MonoBehaviour {
 			target = LayerPathUtil.getNewPath(target);
 		}
 
-		GameObject targetObj = ObjectFinder.Find (target);
+		GameObject targetObj = RR.B(target);
 
 		if (targetObj == null) {
 			return;
@@ -65,7 +66,7 @@ public class TutorialPointer : MonoBehaviour {
 			target = LayerPathUtil.getNewPath(target);
 		}
 
-		GameObject targetObj = ObjectFinder.Find (target);
+		GameObject targetObj = RR.B(target);
 
 		copyTargetObj = (GameObject)UnityEngine.Object.Instantiate ( targetObj);
 		copyTargetObj.transform.parent = targetObj.transform.parent;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class TutorialQuestCheckController : MonoBehaviour {
 
@@ -86,7 +87,7 @@ public class TutorialQuestCheckController : MonoBehaviour {
 			}
 
 		} else {
-			MainViewController.ToastAlert ( LocalizeUtil.Get( "퀘스트 정보 조회 중 오류가 발생하였습니다." ) );
+			MainViewController.ToastAlert ( Localizer.Translate( "퀘스트 정보 조회 중 오류가 발생하였습니다." ) );
 		}
 	}
 	

@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class TutorialTypeWordController : MonoBehaviour {
 
@@ -22,7 +23,7 @@ public class TutorialTypeWordController : MonoBehaviour {
 		dialogLabel = gameObject.GetComponent<UILabel>() ;
 
 		if (dialogLabel != null) {
-			text = LocalizeUtil.Get( dialogLabel.text );
+			text = Localizer.Translate( dialogLabel.text );
 			max_len = text.Length + 3;
 			text = text + "           ";
 			dialogLabel.text = string.Empty;

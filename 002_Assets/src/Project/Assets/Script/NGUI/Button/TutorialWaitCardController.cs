@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public class TutorialWaitCardController : MonoBehaviour {
 
@@ -21,7 +22,7 @@ public class TutorialWaitCardController : MonoBehaviour {
 
 		foreach( string btn_path in Add_btn_path ){
 		
-			GameObject btn = ObjectFinder.Find(btn_path);
+			GameObject btn = RR.B(btn_path);
 			
 			if(btn!= null){	
 				if(btn.GetComponent<NGUILockButton>() == null){

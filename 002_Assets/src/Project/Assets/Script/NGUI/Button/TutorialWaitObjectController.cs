@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using A;
 
 public class TutorialWaitObjectController : MonoBehaviour {
 
@@ -31,7 +32,7 @@ public class TutorialWaitObjectController : MonoBehaviour {
 
 		foreach( string btn_path in Add_btn_path ){
 			
-			GameObject btn = ObjectFinder.Find(btn_path);
+			GameObject btn = RR.B(btn_path);
 			
 			if(btn!= null){	
 				if(btn.GetComponent<NGUILockButton>() == null){

@@ -1,4 +1,5 @@
 using UnityEngine;
+using A;
 
 public partial class TutorialWaitWithAutoBurstFull : MonoBehaviour
 {
@@ -30,7 +31,7 @@ public partial class TutorialWaitWithAutoBurstFull : MonoBehaviour
 
         foreach (string btn_path in Add_btn_path)
         {
-            GameObject btn = ObjectFinder.Find(btn_path);
+            GameObject btn = RR.B(btn_path);
             if (btn != null)
             {
                 if (btn.GetComponent<NGUILockButton>() == null)

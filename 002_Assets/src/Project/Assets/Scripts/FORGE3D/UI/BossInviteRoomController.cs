@@ -4,6 +4,7 @@ using UnityEngine;
 
 using LitJson2;
 using Util;
+using GameCore;
 
 public class BossInviteRoomController : MonoBehaviour
 {
@@ -126,7 +127,7 @@ public class BossInviteRoomController : MonoBehaviour
                 {
                     if (gameObject.activeSelf)
                     {
-                        GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.instance().message("방 정보를 받지 못했습니다."), BTN_exitRoom, 0);
+                        GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("방 정보를 받지 못했습니다."), BTN_exitRoom, 0);
                     }
                 }
             }
@@ -159,7 +160,7 @@ public class BossInviteRoomController : MonoBehaviour
         
         if(msg.type == "BOSS_DISABLED")
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.instance().message("점검 시간 동안 보스전 입장이 제한됩니다.\n불편을 드려 죄송합니다"));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("점검 시간 동안 보스전 입장이 제한됩니다.\n불편을 드려 죄송합니다"));
             BTN_exitRoom();
              
         }else if (msg.type == "ROOM_RESPONSE" || msg.type == "ROOM_RESPONSE_OWNER")
@@ -184,27 +185,27 @@ public class BossInviteRoomController : MonoBehaviour
 
         if (msg.type == "RECEIVED_ROOM_INVITE")
         {
-            MainViewController.ToastAlert(MR.instance().message("_USER_NAME_님에게 초대 메시지를 전달했습니다.").Replace("_USER_NAME_", msg.message));
+            MainViewController.ToastAlert(Localizer.Translate("_USER_NAME_님에게 초대 메시지를 전달했습니다.").Replace("_USER_NAME_", msg.message));
             frDic[msg.from].receivedInvite();
         }
         if (msg.type == "RECEIVED_ROOM_INVITE_IN_BATTLE")
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.instance().message("_USER_NAME_님이 전투 중입니다.").Replace("_USER_NAME_", msg.message));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("_USER_NAME_님이 전투 중입니다.").Replace("_USER_NAME_", msg.message));
             frDic[msg.from].checkBattleStatus();
             frDic[msg.from].receivedInvite();
         }
         if (msg.type == "RECEIVED_ROOM_INVITE_REJECT")
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.instance().message("_USER_NAME_님이 합류를 거절했습니다.").Replace("_USER_NAME_", msg.message));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("_USER_NAME_님이 합류를 거절했습니다.").Replace("_USER_NAME_", msg.message));
             frDic[msg.from].checkBattleStatus();
         }
         if (msg.type == "RECEIVED_ROOM_INVITE_ENTER")
         {
-            MainViewController.ToastAlert(MR.instance().message("_USER_NAME_님이 입장 중입니다.").Replace("_USER_NAME_", msg.message));
+            MainViewController.ToastAlert(Localizer.Translate("_USER_NAME_님이 입장 중입니다.").Replace("_USER_NAME_", msg.message));
         }
         if (msg.type == "RECEIVED_ROOM_INVITE_NOT_ENTER")
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.instance().message("_USER_NAME_님은 _STAGE_NAME_에 입장 할수 없습니다.").Replace("_USER_NAME_", msg.message).Replace("_STAGE_NAME_", stageInfo.STAGE_NAME));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("_USER_NAME_님은 _STAGE_NAME_에 입장 할수 없습니다.").Replace("_USER_NAME_", msg.message).Replace("_STAGE_NAME_", stageInfo.STAGE_NAME));
             frDic[msg.from].disableInvite();
         }
     }
@@ -385,7 +386,7 @@ public class BossInviteRoomController : MonoBehaviour
         }
         else
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.instance().message("방 정보를 받고 있습니다."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("방 정보를 받고 있습니다."));
         }
     }
 
@@ -560,7 +561,7 @@ public class BossInviteRoomController : MonoBehaviour
     {
         if (party_member_cnt == 3)
         {
-            MainViewController.ToastAlert(MR.instance().message("모든 파티원들이 입장했습니다. 더 이상 초대할 수 없습니다."));
+            MainViewController.ToastAlert(Localizer.Translate("모든 파티원들이 입장했습니다. 더 이상 초대할 수 없습니다."));
 
             frDic[user_seq.ToString()].checkBattleStatus();
             return;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 using LitJson2;
+using GameCore;
 
 public class BossInvitedFastRoomController : MonoBehaviour
 {
@@ -59,7 +60,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
                 {
                     if(gameObject.activeSelf)
                     {
-                        GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.instance().message("방 정보를 받지 못했습니다."), BTN_exitRoom, 0);
+                        GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("방 정보를 받지 못했습니다."), BTN_exitRoom, 0);
                     }
                 }
             }
@@ -100,15 +101,15 @@ public class BossInvitedFastRoomController : MonoBehaviour
         }
         else if(msg.type == "ROOM_EXIT")
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.instance().message("파티가 종료되었습니다."), closePop, 0);
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("파티가 종료되었습니다."), closePop, 0);
         }
         else if (msg.type == "NO_ROOM_INFO")
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.instance().message("파티가 종료되었습니다."), closePop, 0);
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("파티가 종료되었습니다."), closePop, 0);
         }
         else if (msg.type == "FULL_ROOM_INFO")
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.instance().message("파티 인원이 모두 확보된 방입니다."), closePop, 0);
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("파티 인원이 모두 확보된 방입니다."), closePop, 0);
         }
         else if (msg.type == "ROOM_START")
         {

@@ -13,7 +13,7 @@ public class KakaoBuddyListBtnNewController : MonoBehaviour
 
     public void checkNew()
     {
-        TO.B("NEW IEMS : " + MainDataManager.gfi().gel("KAKAO"));
+        GameLog.Print("NEW IEMS : " + MainDataManager.gfi().gel("KAKAO"));
         NewIconLayer.SetActive(MainDataManager.gfi().gel("KAKAO"));
     }
 

@@ -7,7 +7,7 @@ public class TouchPressHandler : MonoBehaviour
 
     private void OnPress(bool isPressed)
     {
-        A.TO.B(isPressed);
+        GameLog.Print(isPressed);
 
         if (handler != null)
         {

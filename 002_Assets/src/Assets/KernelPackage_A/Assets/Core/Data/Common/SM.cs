@@ -1339,13 +1339,13 @@ namespace A
 
 		private TRB LegacyPhysicalAttackVariable()
 		{
-			TO.B("p_att deprected");
+			GameLog.Print("p_att deprected");
 			return new TRB(() => KYB.C(this.acy.C));
 		}
 
 		private TRB LegacyMagicAttackVariable()
 		{
-			TO.B("m_att deprecated");
+			GameLog.Print("m_att deprecated");
 			return new TRB(() => KYB.C(this.acy.D));
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using GameBase;
 using UnityEngine;
+using Util;
 
 public class MessageController : MonoBehaviour
 {
@@ -137,7 +138,7 @@ public class MessageController : MonoBehaviour
 			}
 			else
 			{
-				Utility.DoDelay(this, delegate
+				GameExtensions.InvokeDelayed(this, delegate
 				{
 					this._ccb();
 					this._ccb = null;

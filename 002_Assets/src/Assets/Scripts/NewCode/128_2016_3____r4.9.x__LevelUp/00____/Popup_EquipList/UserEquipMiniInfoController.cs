@@ -295,7 +295,7 @@ public class UserEquipMiniInfoController : MonoBehaviour
 
 	public void setChecked(string type, long seq)
 	{
-		TO.C("setChecked : " + seq);
+		GameLog.Print("setChecked : " + seq);
 		if (type == "ITEM" && this.user_item.USER_ITEM_SEQ == seq)
 		{
 			base.gameObject.GetComponent<UICheckbox>().isChecked = true;

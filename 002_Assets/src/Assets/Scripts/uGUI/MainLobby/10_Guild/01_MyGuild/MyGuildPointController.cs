@@ -1,5 +1,7 @@
 using UnityEngine;
 using extra;
+using A;
+using GameCore;
 
 public class MyGuildPointController : MonoBehaviour {
 
@@ -57,7 +59,7 @@ public class MyGuildPointController : MonoBehaviour {
 				this.DeleteBtnLayer.SetActive(false);
 			}
 
-			this.UserDescriptionLabel.text = I2.Loc.ScriptLocalization.Get("길드 마스터");
+			this.UserDescriptionLabel.text = Localizer.Translate("길드 마스터");
 		} else {
 			this.MasterBtnLayer.SetActive(false);
 			this.DeleteBtnLayer.SetActive(false);
@@ -66,12 +68,12 @@ public class MyGuildPointController : MonoBehaviour {
 				this.MemberBtnLayer.SetActive(false);
 				this.CancelBtnLayer.SetActive(true);
 				
-				this.UserDescriptionLabel.text = I2.Loc.ScriptLocalization.Get("가입 신청 중입니다.");
+				this.UserDescriptionLabel.text = Localizer.Translate("가입 신청 중입니다.");
 			} else {
 				this.MemberBtnLayer.SetActive(true);
 				this.CancelBtnLayer.SetActive(false);
 				
-				this.UserDescriptionLabel.text = I2.Loc.ScriptLocalization.Get("멤버랭킹 _USER_RANKING_위").Replace("_USER_RANKING_", guildUserInfo.USER_RANKING.ToString());
+				this.UserDescriptionLabel.text = Localizer.Translate("멤버랭킹 _USER_RANKING_위").Replace("_USER_RANKING_", guildUserInfo.USER_RANKING.ToString());
 			}
 		}
 		
@@ -88,46 +90,46 @@ public class MyGuildPointController : MonoBehaviour {
 	
 	public void DonateGem() {
 		if (guildUserInfo.STATUS == "APPLY") {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("가입 신청 중에는 기부할 수 없습니다."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("가입 신청 중에는 기부할 수 없습니다."));
 			return;
 		}
 		
 		if (guildUserInfo.DONATION_DAILY >= 100) {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("오늘은 더 이상 기부를 할 수 없습니다."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("오늘은 더 이상 기부를 할 수 없습니다."));
 			return;
 		}
 		
 		DataUserAsset userAsset = MainDataManager.Instance.getUserAssetInfo ();
 
 		if (userAsset.GEM < MainDataManager.Instance.getFixedDataTable().guildDonateGem) {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("기부하기 위한 보석이 부족합니다."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("기부하기 위한 보석이 부족합니다."));
 			return;
 		}
 		
-		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("보석 _GEM_개를 기부하시겠습니까?").Replace("_GEM_", MainDataManager.Instance.getFixedDataTable().guildDonateGem.ToString()), delegate() {
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (Localizer.Translate("보석 _GEM_개를 기부하시겠습니까?").Replace("_GEM_", MainDataManager.Instance.getFixedDataTable().guildDonateGem.ToString()), delegate() {
 			MainDataManager.Instance.memberGuildDonate (this.cbDonate);
 		});
 	}
 
 	public void DonateGold() {
 		if (guildUserInfo.STATUS == "APPLY") {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("가입 신청 중에는 기부할 수 없습니다."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("가입 신청 중에는 기부할 수 없습니다."));
 			return;
 		}
 		
 		if (guildUserInfo.DONATION_DAILY >= 100) {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("오늘은 더 이상 기부를 할 수 없습니다."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("오늘은 더 이상 기부를 할 수 없습니다."));
 			return;
 		}
 		
 		DataUserAsset userAsset = MainDataManager.Instance.getUserAssetInfo ();
 		
 		if (userAsset.GOLD < MainDataManager.Instance.getFixedDataTable().guildDonateGold) {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("기부하기 위한 골드가 부족합니다."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("기부하기 위한 골드가 부족합니다."));
 			return;
 		}
 		
-		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("_GOLD_골드를 기부하시겠습니까?").Replace("_GOLD_", string.Format("{0:#,0}",MainDataManager.Instance.getFixedDataTable().guildDonateGold)), delegate() {
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (Localizer.Translate("_GOLD_골드를 기부하시겠습니까?").Replace("_GOLD_", string.Format("{0:#,0}",MainDataManager.Instance.getFixedDataTable().guildDonateGold)), delegate() {
 			MainDataManager.Instance.memberGuildDonateByGold (this.cbDonate);
 		});
 	}
@@ -140,7 +142,7 @@ public class MyGuildPointController : MonoBehaviour {
 	}
 
 	private void confirmCancel() {
-		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("길드 가입 신청을 취소하시겠습니까?"), this.cancelApply);
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (Localizer.Translate("길드 가입 신청을 취소하시겠습니까?"), this.cancelApply);
 	}
 
 	private void cancelApply() {
@@ -149,27 +151,27 @@ public class MyGuildPointController : MonoBehaviour {
 	
 	private void _cancelApply(RetMsg ret) {
 		if (ret.RESULT) {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("길드 가입 신청을 취소했습니다."), () => {
-				NGUIPath.FindObject("10_Guild/01_MyGuild").SendMessage("LoadGuildInfo");
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("길드 가입 신청을 취소했습니다."), () => {
+				RR.B("10_Guild/01_MyGuild").SendMessage("LoadGuildInfo");
 			});
 		} else {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("신청 취소 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("신청 취소 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
 		}
 	}
 
 	private void quitMember() {
-		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("길드에서 탈퇴하시겠습니까?"), delegate() {
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (Localizer.Translate("길드에서 탈퇴하시겠습니까?"), delegate() {
 			MainDataManager.Instance.memberGuildQuit (this._quitMember);
 		});
 	}
 	
 	private void _quitMember(RetMsg ret) {
 		if (ret.RESULT) {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("길드 탈퇴를 완료했습니다."), () => {
-				NGUIPath.FindObject("10_Guild/01_MyGuild").SendMessage("LoadGuildInfo");
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("길드 탈퇴를 완료했습니다."), () => {
+				RR.B("10_Guild/01_MyGuild").SendMessage("LoadGuildInfo");
 			});
 		} else {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("길드 탈퇴 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("길드 탈퇴 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
 		}
 	}
 
@@ -179,24 +181,24 @@ public class MyGuildPointController : MonoBehaviour {
 	}
 
 	private void deleteGuild() {
-		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("현재 길드를 삭제 하시겠습니까?"), delegate() {
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (Localizer.Translate("현재 길드를 삭제 하시겠습니까?"), delegate() {
 			MainDataManager.Instance.deleteGuild (this._deleteGuild);
 		});
 	}
 	
 	private void _deleteGuild(RetMsg ret) {
 		if (ret.RESULT) {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("길드 삭제를 완료했습니다."), () => {
-				NGUIPath.FindObject("10_Guild/01_MyGuild").SendMessage("LoadGuildInfo");
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("길드 삭제를 완료했습니다."), () => {
+				RR.B("10_Guild/01_MyGuild").SendMessage("LoadGuildInfo");
 			});
 		} else {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("길드 삭제 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("길드 삭제 중 오류가 발생했습니다. 잠시 후 다시 시도하세요."));
 		}
 	}
 
 	private void showInviteFriendList() {
 		if (this.guildUserInfo.STATUS == "APPLY") {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("가입 신청 중에는 친구 초대를 할 수 없습니다."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("가입 신청 중에는 친구 초대를 할 수 없습니다."));
 		} else {
 			this.GuildInviteFriendLayer.SetActive(true);
 		}
@@ -204,7 +206,7 @@ public class MyGuildPointController : MonoBehaviour {
 
 	private void showInviteRequestList() {
 		if (this.guildUserInfo.GRADE != "MASTER") {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (I2.Loc.ScriptLocalization.Get("길드 초대 관리는 길드 마스터만 가능합니다."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("길드 초대 관리는 길드 마스터만 가능합니다."));
 		} else {
 			this.GuildInviteRequestLayer.SetActive(true);
 		}

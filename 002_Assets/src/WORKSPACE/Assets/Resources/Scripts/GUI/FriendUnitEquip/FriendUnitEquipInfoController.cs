@@ -58,10 +58,10 @@ public class FriendUnitEquipInfoController : MonoBehaviour {
 	void setItemOptions(){
 		clearGrid(ItemOptionGrid);
 		
-		drawStat1(user_item.STRENGTH,	MR.getString("힘"));
-		drawStat1(user_item.STAMINA,	MR.getString("체력"));
-		drawStat1(user_item.INTELLIGENCE,	MR.getString("지능"));		
-		drawStat1(user_item.AGILITY,	MR.getString("민첩"));
+		drawStat1(user_item.STRENGTH,	MR.B("힘"));
+		drawStat1(user_item.STAMINA,	MR.B("체력"));
+		drawStat1(user_item.INTELLIGENCE,	MR.B("지능"));		
+		drawStat1(user_item.AGILITY,	MR.B("민첩"));
 		
 		drawStat2(item=>item.S_HP, 	item=>item.NM_HP);
 		drawStat2(item=>item.S_PATT, 	item=>item.NM_PATT);

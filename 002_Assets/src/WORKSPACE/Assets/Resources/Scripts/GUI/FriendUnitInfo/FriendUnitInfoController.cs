@@ -109,7 +109,7 @@ public class FriendUnitInfoController: MonoBehaviour {
 
 		HL layer = SR.drawHero(unit, UnitLayer, true);
 		} catch(Exception ex){
-			TO.print(ex.Message);
+			GameLog.Print(ex.Message);
 		}
 	}
 	

@@ -40,7 +40,7 @@ public class BannerController : MonoBehaviour {
 		this.selected_product = pp;
 		string url = string.Empty;
 		
-		string curr_lang = MR.getString();
+		string curr_lang = MR.B();
 		switch (curr_lang) {
 		case "ja": url = pp.IMG_URL_JA_BANNER;
 			break;
@@ -63,7 +63,7 @@ public class BannerController : MonoBehaviour {
 		this.noti = noti;
 		string url = string.Empty;
 		
-		string curr_lang = MR.getString();
+		string curr_lang = MR.B();
 		switch (curr_lang) {
 		case "ja": url = noti.IMG_URL_JA_BANNER;
 			break;
@@ -103,7 +103,7 @@ public class BannerController : MonoBehaviour {
 				GameObject cont = GameObject.Find("00_Common").GetComponent<MainViewController>().showPackageProductInfo();
 				cont.SendMessage("showPackageProduct", this.selected_product);		
 			}else if(this.noti != null){
-				GameObject cont = RR.getObject("03_Center_PopUp/Popup_NoticeInfo");
+				GameObject cont = RR.B("03_Center_PopUp/Popup_NoticeInfo");
 				cont.SetActive(true);
 				cont.GetComponent<NotiInfoPopupController>().setNoticeInfo(noti);
 				

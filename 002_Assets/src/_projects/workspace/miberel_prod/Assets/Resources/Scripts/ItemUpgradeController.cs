@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using GameData;
+using GameCore;
 
 public class ItemUpgradeController : MonoBehaviour {
 	public GameObject slotGrid;
@@ -57,8 +58,8 @@ public class ItemUpgradeController : MonoBehaviour {
 		firstTypeSelectLoad = false;
 		firstSelectLoad = false;
 
-		list1.selection = Lang.Get( "전체" );
-		list2.selection = Lang.Get( "등급 높은 순" );
+		list1.selection = Localizer.Translate( "전체" );
+		list2.selection = Localizer.Translate( "등급 높은 순" );
 		
 		
 		loadList = true;
@@ -185,7 +186,7 @@ public class ItemUpgradeController : MonoBehaviour {
 				}
 			}
 			
-			GameObject.Find( "00_Common" ).GetComponent<MainViewController>().alert( Lang.Get( "더 이상 성장에 사용될 아이템을 선택할 수 없습니다.(최대 _MAX_UPGRADE_CNT_)" ).Replace( "_MAX_UPGRADE_CNT_", upgradeSrcCount.ToString() ) );
+			GameObject.Find( "00_Common" ).GetComponent<MainViewController>().alert( Localizer.Translate( "더 이상 성장에 사용될 아이템을 선택할 수 없습니다.(최대 _MAX_UPGRADE_CNT_)" ).Replace( "_MAX_UPGRADE_CNT_", upgradeSrcCount.ToString() ) );
 		} else {
 			if( itemCtrl.GetComponent<UICheckbox>().isChecked ) {
 				addUserItem( itemCtrl.getUserItem() );
@@ -281,10 +282,10 @@ public class ItemUpgradeController : MonoBehaviour {
     List<UserItem> srcItems = getSelectedItems();
     
     if( srcItems.Count == 0 ) {
-      MainViewController.ToastAlert( Lang.Get( "성장 재료 아이템을 선택해주세요." ) );
+      MainViewController.ToastAlert( Localizer.Translate( "성장 재료 아이템을 선택해주세요." ) );
       return;
     } else if ( last_cost > userDataMgr.getGold() ) {
-      MainViewController.ToastAlert( Lang.Get( "골드가 부족합니다." ) );
+      MainViewController.ToastAlert( Localizer.Translate( "골드가 부족합니다." ) );
       return;
     }
        
@@ -295,7 +296,7 @@ public class ItemUpgradeController : MonoBehaviour {
     UserItem selectedUserItem = unitDataMgr.getSelectedUserItem();
     
     if( selectedUserItem.LEVEL >= 30 ) {
-      MainViewController.ToastAlert( Lang.Get( "최대 성장 장비입니다" ) );
+      MainViewController.ToastAlert( Localizer.Translate( "최대 성장 장비입니다" ) );
       return;
     }
     
@@ -377,7 +378,7 @@ public class ItemUpgradeController : MonoBehaviour {
 	}
 	
 	public void OnItemTypeChange( string mSelectedItem ) {
-		showItemType = mSelectedItem.Equals( Lang.Get("물리공격") ) ? 1 : mSelectedItem.Equals( Lang.Get( "마법공격" ) ) ? 2 : mSelectedItem.Equals( Lang.Get( "물리방어" ) ) ? 3 : mSelectedItem.Equals( Lang.Get( "마법방어" ) ) ? 4 : 0;
+		showItemType = mSelectedItem.Equals( Localizer.Translate("물리공격") ) ? 1 : mSelectedItem.Equals( Localizer.Translate( "마법공격" ) ) ? 2 : mSelectedItem.Equals( Localizer.Translate( "물리방어" ) ) ? 3 : mSelectedItem.Equals( Localizer.Translate( "마법방어" ) ) ? 4 : 0;
 		if( firstTypeSelectLoad ) {
 			setShowItemType();
 		}
@@ -420,7 +421,7 @@ public class ItemUpgradeController : MonoBehaviour {
 	}
 	
 	public void OnOrderChange( string mSelectedItem ) {
-		int sortIdx = mSelectedItem.Equals( Lang.Get( "등급높은순" ) ) ? 0 : mSelectedItem.Equals( Lang.Get( "등급 낮은 순" ) ) ? 1 : mSelectedItem.Equals( Lang.Get( "레벨 높은 순" ) ) ? 2 : mSelectedItem.Equals( Lang.Get( "레벨 낮은 순" ) ) ? 3 : 0;
+		int sortIdx = mSelectedItem.Equals( Localizer.Translate( "등급높은순" ) ) ? 0 : mSelectedItem.Equals( Localizer.Translate( "등급 낮은 순" ) ) ? 1 : mSelectedItem.Equals( Localizer.Translate( "레벨 높은 순" ) ) ? 2 : mSelectedItem.Equals( Localizer.Translate( "레벨 낮은 순" ) ) ? 3 : 0;
 		if( firstSelectLoad ) {
 			setChangeName( sortIdx );
 		}

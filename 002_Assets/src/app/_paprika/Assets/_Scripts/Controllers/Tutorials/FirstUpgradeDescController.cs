@@ -21,12 +21,12 @@ public class FirstUpgradeDescController : MonoBehaviour {
 	
 	#region private field
 	private void showDesc() {
-		TO.B("descs[idx] : " + descs[idx]);
+		GameLog.Print("descs[idx] : " + descs[idx]);
 		enjiLabel.text = MR.B(descs[idx]);
 	}
 	
 	private void BTN_next() {
-		TO.B("descs.Length : " + descs.Length + "   " + idx);
+		GameLog.Print("descs.Length : " + descs.Length + "   " + idx);
 		idx++;
 		if (descs.Length > idx) {
 			showDesc();

@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
 using extra;
+using A;
+using GameCore;
 
 public class GuildRequestController : MonoBehaviour {
 
@@ -33,7 +35,7 @@ public class GuildRequestController : MonoBehaviour {
 		this.HonorLabel.text = memberInfo.HONOR.ToString();
 		
 		int lastLoginDays = MainDataManager.Instance.getDays(memberInfo.CURRENT_AT, memberInfo.LAST_LOGIN_AT);
-		this.LastLoginLabel.text = (lastLoginDays > 0) ? I2.Loc.ScriptLocalization.Get("최종 접속 _DAYS_일 전").Replace("_DAYS_",lastLoginDays.ToString()) : I2.Loc.ScriptLocalization.Get("최종 접속 오늘");
+		this.LastLoginLabel.text = (lastLoginDays > 0) ? Localizer.Translate("최종 접속 _DAYS_일 전").Replace("_DAYS_",lastLoginDays.ToString()) : Localizer.Translate("최종 접속 오늘");
 		
 		DataGuild myGuild = MainDataManager.Instance.getMyGuild();
 		DataTableUser userInfo = MainDataManager.Instance.getUserTableInfo();
@@ -47,37 +49,37 @@ public class GuildRequestController : MonoBehaviour {
 	}
 	
 	private void rejectApply() {
-		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("[_USER_NAME_]님의 길드 가입을 거절 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (Localizer.Translate("[_USER_NAME_]님의 길드 가입을 거절 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
 			MainDataManager.Instance.memberGuildReject (memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, this._rejectApply);
 		});
 	}
 	
 	private void _rejectApply(RetMsg ret) {
 		if (ret.RESULT) {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(I2.Loc.ScriptLocalization.Get("[_USER_NAME_]님의 길드 가입을 거절했습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), () => {
-				NGUIPath.FindObject("10_Guild/Popup_MyMember").SendMessage("loadGuildReqMemberList");
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(Localizer.Translate("[_USER_NAME_]님의 길드 가입을 거절했습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), () => {
+				RR.B("10_Guild/Popup_MyMember").SendMessage("loadGuildReqMemberList");
 			});
 		} else {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(I2.Loc.ScriptLocalization.Get("길드 가입 거절 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(Localizer.Translate("길드 가입 거절 중 오류가 발생했습니다. 잠시 후 다시 시도해주세요."));
 		}
 	}
 	
 	private void acceptApply() {
-		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("[_USER_NAME_]님의 길드 가입을 허용 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (Localizer.Translate("[_USER_NAME_]님의 길드 가입을 허용 하겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), delegate() {
 			MainDataManager.Instance.memberGuildAccept (memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, this._acceptApply);
 		});
 	}
 	
 	private void _acceptApply(RetMsg ret) {
 		if (ret.RESULT) {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(I2.Loc.ScriptLocalization.Get("[_USER_NAME_]님의 길드 가입을 허용했습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), () => {
-				NGUIPath.FindObject("10_Guild/Popup_MyMember").SendMessage("loadGuildReqMemberList");
-				NGUIPath.FindObject("10_Guild/Popup_MyMember").SendMessage("loadGuildMemberList");
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(Localizer.Translate("[_USER_NAME_]님의 길드 가입을 허용했습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), () => {
+				RR.B("10_Guild/Popup_MyMember").SendMessage("loadGuildReqMemberList");
+				RR.B("10_Guild/Popup_MyMember").SendMessage("loadGuildMemberList");
 			});
 		} else if (ret.RESULT_CODE == "OVER_MEMBER") {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(I2.Loc.ScriptLocalization.Get("길드 멤버가 50명을 넘어 더이상 길드 가입을 허용할 수 없습니다."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(Localizer.Translate("길드 멤버가 50명을 넘어 더이상 길드 가입을 허용할 수 없습니다."));
 		} else {
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(I2.Loc.ScriptLocalization.Get("길드 가입 처리 중 오류가 발생했습니다. 잠시 후 다시 이용해주세요."));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(Localizer.Translate("길드 가입 처리 중 오류가 발생했습니다. 잠시 후 다시 이용해주세요."));
 		}
 	}
 

@@ -1,5 +1,6 @@
 using UnityEngine;
 using extra;
+using GameCore;
 
 public class GuildSkillController : MonoBehaviour {
 
@@ -45,7 +46,7 @@ public class GuildSkillController : MonoBehaviour {
 		this.curGuildSkillDesc.text = tableGuild.GUILD_SKILL_DESC.Replace("[POINT]", ((guild_skill_level) * tableGuild.POINT_PER_LEVEL).ToString());
 
 		if (guild_skill_level >= tableGuild.MAX_LEVEL) {
-			this.nextGuildSkillDesc.text = I2.Loc.ScriptLocalization.Get("최대 레벨입니다.");
+			this.nextGuildSkillDesc.text = Localizer.Translate("최대 레벨입니다.");
 		} else {
 			this.nextGuildSkillDesc.text = tableGuild.GUILD_SKILL_DESC.Replace("[POINT]", ((guild_skill_level + 1) * tableGuild.POINT_PER_LEVEL).ToString());
 
@@ -118,7 +119,7 @@ public class GuildSkillController : MonoBehaviour {
 	}
 
 	public void levelUpGuildSkill() {
-		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (I2.Loc.ScriptLocalization.Get("길드 스킬을 레벨업하시겠습니까?"), delegate() {
+		GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().confirm (Localizer.Translate("길드 스킬을 레벨업하시겠습니까?"), delegate() {
 			MainDataManager.Instance.upgradeGuildSkill(guild_info.GUILD_SEQ, this.guild_skill_seq, this.cbLevelUpGuildSkill);
 		});
 	}
@@ -170,7 +171,7 @@ public class GuildSkillController : MonoBehaviour {
 					break;
 			}
 
-			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(I2.Loc.ScriptLocalization.Get(msg));
+			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(Localizer.Translate(msg));
 		}
 	}
 }
