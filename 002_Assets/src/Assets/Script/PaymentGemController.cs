@@ -1,4 +1,5 @@
 using System;
+using Util;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -101,7 +102,7 @@ public class PaymentGemController : MonoBehaviour
 
 	private void clearProductList()
 	{
-		Utility.DestroyChildren(this.grid);
+		GameExtensions.DestroyChildren(this.grid);
 		this.idx = 0;
 	}
 

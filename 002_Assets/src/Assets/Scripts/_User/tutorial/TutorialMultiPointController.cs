@@ -1,4 +1,5 @@
 using UnityEngine;
+using Util;
 using System.Collections.Generic;
 using A;
 
@@ -75,7 +76,7 @@ public class TutorialMultiPointController : MonoBehaviour {
 
                     if(target != null) {
                         if(RR.B(target, "FrameLayer/Selected") != null) {
-                            GeneralUtil.SetActiveGameObject(go, !RR.B(target, "FrameLayer/Selected").activeInHierarchy);
+                            GameExtensions.SetActiveSafe(go, !RR.B(target, "FrameLayer/Selected").activeInHierarchy);
                         }
                     }
                 }
@@ -91,7 +92,7 @@ public class TutorialMultiPointController : MonoBehaviour {
                 if(tp != null) {
                     GameObject target = GameObject.Find(tp.targetPath);
 
-                    GeneralUtil.SetActiveGameObject(go, target != null && target.activeInHierarchy);
+                    GameExtensions.SetActiveSafe(go, target != null && target.activeInHierarchy);
                 }
             }
         }

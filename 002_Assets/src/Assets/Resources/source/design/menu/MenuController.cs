@@ -108,7 +108,7 @@ public class MenuController : MonoBehaviour
 			{
 				GameObject current = enumerator.Current;
 				bool flag = current.Equals(showLayer);
-				Utility.EnableGameObject(current, flag);
+				GameExtensions.SetActiveSafe(current, flag);
 			}
 		}
 		this.MenuTitleLayer.SetActive(true);
