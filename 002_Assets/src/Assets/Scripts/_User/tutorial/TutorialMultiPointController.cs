@@ -1,5 +1,7 @@
 using UnityEngine;
+using Util;
 using System.Collections.Generic;
+using A;
 
 public class TutorialMultiPointController : MonoBehaviour {
 
@@ -73,8 +75,8 @@ public class TutorialMultiPointController : MonoBehaviour {
                     GameObject target = GameObject.Find(tp.targetPath);
 
                     if(target != null) {
-                        if(GeneralUtil.searchChild(target, "FrameLayer/Selected") != null) {
-                            GeneralUtil.SetActiveGameObject(go, !GeneralUtil.searchChild(target, "FrameLayer/Selected").activeInHierarchy);
+                        if(RR.B(target, "FrameLayer/Selected") != null) {
+                            GameExtensions.SetActiveSafe(go, !RR.B(target, "FrameLayer/Selected").activeInHierarchy);
                         }
                     }
                 }
@@ -90,7 +92,7 @@ public class TutorialMultiPointController : MonoBehaviour {
                 if(tp != null) {
                     GameObject target = GameObject.Find(tp.targetPath);
 
-                    GeneralUtil.SetActiveGameObject(go, target != null && target.activeInHierarchy);
+                    GameExtensions.SetActiveSafe(go, target != null && target.activeInHierarchy);
                 }
             }
         }
@@ -131,7 +133,7 @@ public class TutorialMultiPointController : MonoBehaviour {
             foreach(Transform tr in GeneralUtil.getChildList(go.transform)) {
                 setButton(tr.gameObject, Option.None);
 
-                GameObject spLayer = GeneralUtil.searchChild(tr.gameObject, "Skill_Layer/PlusLayer");
+                GameObject spLayer = RR.B(tr.gameObject, "Skill_Layer/PlusLayer");
 
                 if(spLayer != null) {
                     if(spLayer.activeInHierarchy) {
@@ -149,7 +151,7 @@ public class TutorialMultiPointController : MonoBehaviour {
             foreach(Transform tr in GeneralUtil.getChildList(go.transform)) {
                 setButton(tr.gameObject, Option.None);
 
-                GameObject spLayer = GeneralUtil.searchChild(tr.gameObject, "Skill_Layer/PlusLayer");
+                GameObject spLayer = RR.B(tr.gameObject, "Skill_Layer/PlusLayer");
 
                 if(spLayer != null) {
                     if(spLayer.activeInHierarchy) {
@@ -255,7 +257,7 @@ public class TutorialMultiPointController : MonoBehaviour {
     }
 
     private void setButton(GameObject go, Option opt) {
-        setButton(go, GeneralUtil.searchChild(go, true), opt);
+        setButton(go, RR.B(go, true), opt);
     }
 
     private void setButton(GameObject go, string go_path, Option opt) {

@@ -13,7 +13,7 @@ public class KakaoBuddyListBtnNewController : MonoBehaviour
 
     public void checkNew()
     {
-        TO.B("NEW IEMS : " + MainDataManager.GetFriendManager().gel("KAKAO"));
+        GameLog.Print("NEW IEMS : " + MainDataManager.GetFriendManager().gel("KAKAO"));
         NewIconLayer.SetActive(MainDataManager.GetFriendManager().gel("KAKAO"));
     }
 
