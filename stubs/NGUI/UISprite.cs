@@ -1,0 +1,28 @@
+// Stand-in for NGUI's UISprite: a sprite widget; holds its atlas, its sprite's name and how much of it is
+// filled.
+using UnityEngine;
+
+public class UISprite : UIWidget
+{
+	[SerializeField] UIAtlas mAtlas;
+	[SerializeField] string mSpriteName = "";
+	[SerializeField] float mFillAmount = 1f;
+
+	public UIAtlas atlas
+	{
+		get { return mAtlas; }
+		set { mAtlas = value; }
+	}
+
+	public string spriteName
+	{
+		get { return mSpriteName; }
+		set { mSpriteName = value ?? ""; }
+	}
+
+	public float fillAmount
+	{
+		get { return mFillAmount; }
+		set { mFillAmount = Mathf.Clamp01(value); }
+	}
+}
