@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UIGrid: lays its active children out in cells, in their order, when asked
-// (Reposition, or repositionNow for the next frame) and when it starts.
+// (Reposition; repositionNow or RepositionLater for the next frame) and when it starts.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
@@ -10,16 +11,26 @@ public class UIGrid : MonoBehaviour
 		Vertical,
 	}
 
+	// Where a line starts: at the grid (Left), or centred on it.
+	public enum Align
+	{
+		Left,
+		Center,
+	}
+
 	public Arrangement arrangement = Arrangement.Horizontal;
+	public Align align = Align.Left;
 	// Cells a line before the next line starts; 0: one line.
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
 	public bool repositionNow = false;
+	public bool autoStartReposition = true;
 
 	void Start()
 	{
-		Reposition();
+		if (autoStartReposition)
+			Reposition();
 	}
 
 	void Update()
@@ -31,25 +42,32 @@ public class UIGrid : MonoBehaviour
 		}
 	}
 
+	public void RepositionLater()
+	{
+		repositionNow = true;
+	}
+
 	// Places each active child at its cell: along the line by cellWidth (horizontal) or down by cellHeight
 	// (vertical), the next line after maxPerLine cells.
 	public void Reposition()
 	{
-		int x = 0;
-		int y = 0;
+		List<Transform> cells = new List<Transform>();
 		foreach (Transform child in transform)
+			if (child.gameObject.activeSelf)
+				cells.Add(child);
+		int perLine = maxPerLine > 0 ? maxPerLine : Mathf.Max(cells.Count, 1);
+		for (int i = 0; i < cells.Count; i++)
 		{
-			if (!child.gameObject.activeSelf)
-				continue;
-			float depth = child.localPosition.z;
-			child.localPosition = arrangement == Arrangement.Horizontal
-				? new Vector3(cellWidth * x, -cellHeight * y, depth)
-				: new Vector3(cellWidth * y, -cellHeight * x, depth);
-			if (++x >= maxPerLine && maxPerLine > 0)
-			{
-				x = 0;
-				++y;
-			}
+			int along = i % perLine;
+			int line = i / perLine;
+			float shift = 0f;
+			if (align == Align.Center)
+				shift = -(Mathf.Min(perLine, cells.Count - line * perLine) - 1) * 0.5f;
+			Vector3 at = arrangement == Arrangement.Horizontal
+				? new Vector3(cellWidth * (along + shift), -cellHeight * line, 0f)
+				: new Vector3(cellWidth * line, -cellHeight * (along + shift), 0f);
+			at.z = cells[i].localPosition.z;
+			cells[i].localPosition = at;
 		}
 	}
 }

@@ -30,6 +30,21 @@ namespace UnityEngine
 			set { owner.tag = value; }
 		}
 
+		public AudioSource audio
+		{
+			get { return owner.GetComponent<AudioSource>(); }
+		}
+
+		public Renderer renderer
+		{
+			get { return owner.GetComponent<Renderer>(); }
+		}
+
+		public Camera camera
+		{
+			get { return owner.GetComponent<Camera>(); }
+		}
+
 		public T GetComponent<T>()
 		{
 			return owner.GetComponent<T>();

@@ -40,6 +40,8 @@ namespace UnityEngine
 
 		public int layer { get; set; }
 
+		public bool isStatic { get; set; }
+
 		public bool activeSelf
 		{
 			get { return activeSelfValue; }

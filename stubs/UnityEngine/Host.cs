@@ -88,6 +88,21 @@ namespace UnityEngine
 			}
 		}
 
+		// Every live object of the type, in scenes or not (prefabs), active or not.
+		internal static IEnumerable<Object> FindLoaded(Type type)
+		{
+			foreach (GameObject go in objects.ToArray())
+			{
+				if (go.destroyed)
+					continue;
+				if (type.IsInstanceOfType(go))
+					yield return go;
+				foreach (Component c in go.components.ToArray())
+					if (type.IsInstanceOfType(c))
+						yield return c;
+			}
+		}
+
 		internal static void Added(Component c)
 		{
 			if (c is MonoBehaviour mb && c.gameObject.activeInHierarchy)

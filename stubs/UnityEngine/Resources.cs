@@ -54,6 +54,11 @@ namespace UnityEngine
 			return null;
 		}
 
+		public static Object[] FindObjectsOfTypeAll(Type type)
+		{
+			return new List<Object>(Host.FindLoaded(type)).ToArray();
+		}
+
 		public static AsyncOperation UnloadUnusedAssets()
 		{
 			return new AsyncOperation { done = true };

@@ -1,0 +1,16 @@
+// Stand-in for UnityEngine.Mesh: the shape a renderer would draw; it holds its data, nothing is drawn.
+namespace UnityEngine
+{
+	public class Mesh : Object
+	{
+		public Vector3[] vertices { get; set; } = new Vector3[0];
+
+		public Vector2[] uv { get; set; } = new Vector2[0];
+
+		public int[] triangles { get; set; } = new int[0];
+
+		public void RecalculateBounds()
+		{
+		}
+	}
+}
