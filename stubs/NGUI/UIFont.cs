@@ -1,7 +1,6 @@
-// Stand-in for NGUI's UIFont: a label's font, drawn with a dynamic font (blank).
+// Stand-in for NGUI's UIFont: a label's font (missing art: blank).
 using UnityEngine;
 
 public class UIFont : MonoBehaviour
 {
-	public Font dynamicFont;
 }

@@ -1,9 +1,8 @@
-// Stand-in for NGUI's UISlider: holds its value (0 to 1) and the widget that shows it.
+// Stand-in for NGUI's UISlider: holds its value (0 to 1).
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	public Transform foreground;
 	[SerializeField] float rawValue = 1f;
 
 	public float sliderValue

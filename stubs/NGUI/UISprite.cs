@@ -1,12 +1,10 @@
-// Stand-in for NGUI's UISprite: a sprite widget; holds its atlas, its sprite's name and how much of it is
-// filled.
+// Stand-in for NGUI's UISprite: a sprite widget; holds its atlas and its sprite's name.
 using UnityEngine;
 
-public class UISprite : UIWidget
+public class UISprite : MonoBehaviour
 {
 	[SerializeField] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName = "";
-	[SerializeField] float mFillAmount = 1f;
 
 	public UIAtlas atlas
 	{
@@ -18,11 +16,5 @@ public class UISprite : UIWidget
 	{
 		get { return mSpriteName; }
 		set { mSpriteName = value ?? ""; }
-	}
-
-	public float fillAmount
-	{
-		get { return mFillAmount; }
-		set { mFillAmount = Mathf.Clamp01(value); }
 	}
 }

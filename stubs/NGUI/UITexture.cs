@@ -1,31 +1,6 @@
-// Stand-in for NGUI's UITexture: a widget that shows a texture through its material; holds both.
+// Stand-in for NGUI's UITexture: a widget that shows a texture (nothing is shown).
 using UnityEngine;
 
-public class UITexture : UIWidget
+public class UITexture : MonoBehaviour
 {
-	public enum Flip
-	{
-		Nothing,
-		Horizontally,
-	}
-
-	[SerializeField] Material mMaterial;
-	[SerializeField] Flip mFlip = Flip.Nothing;
-
-	public Material material
-	{
-		get
-		{
-			if (mMaterial == null)
-				mMaterial = new Material();
-			return mMaterial;
-		}
-		set { mMaterial = value; }
-	}
-
-	public Flip flip
-	{
-		get { return mFlip; }
-		set { mFlip = value; }
-	}
 }

@@ -30,11 +30,6 @@ namespace UnityEngine
 			set { owner.tag = value; }
 		}
 
-		public AudioSource audio
-		{
-			get { return owner.GetComponent<AudioSource>(); }
-		}
-
 		public Renderer renderer
 		{
 			get { return owner.GetComponent<Renderer>(); }

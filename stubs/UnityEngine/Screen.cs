@@ -12,7 +12,5 @@ namespace UnityEngine
 		{
 			get { return 720; }
 		}
-
-		public static int sleepTimeout { get; set; }
 	}
 }

@@ -1,9 +1,0 @@
-// Stand-in for UnityEngine.KeyCode: the keys the scripts ask about.
-namespace UnityEngine
-{
-	public enum KeyCode
-	{
-		None = 0,
-		Escape = 27,
-	}
-}
