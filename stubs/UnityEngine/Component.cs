@@ -30,6 +30,16 @@ namespace UnityEngine
 			set { owner.tag = value; }
 		}
 
+		public Renderer renderer
+		{
+			get { return owner.GetComponent<Renderer>(); }
+		}
+
+		public Camera camera
+		{
+			get { return owner.GetComponent<Camera>(); }
+		}
+
 		public T GetComponent<T>()
 		{
 			return owner.GetComponent<T>();

@@ -15,6 +15,7 @@ namespace UnityEngine
 			Console.WriteLine("Warning: " + message);
 		}
 
+
 		public static void LogError(object message)
 		{
 			Console.Error.WriteLine("Error: " + message);

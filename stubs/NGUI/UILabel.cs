@@ -1,0 +1,20 @@
+// Stand-in for NGUI's UILabel: a text widget; holds its text and font.
+using UnityEngine;
+
+public class UILabel : MonoBehaviour
+{
+	[SerializeField] string mText = "";
+	[SerializeField] UIFont mFont;
+
+	public string text
+	{
+		get { return mText; }
+		set { mText = value ?? ""; }
+	}
+
+	public UIFont font
+	{
+		get { return mFont; }
+		set { mFont = value; }
+	}
+}
