@@ -1,10 +1,16 @@
 // Stand-in for NGUI's UIGrid: lays its active children out in cells, in their order, when asked
-// (Reposition; RepositionLater for the next frame) and when it starts.
+// (Reposition; repositionNow or RepositionLater for the next frame) and when it starts.
 using System.Collections.Generic;
 using UnityEngine;
 
 public class UIGrid : MonoBehaviour
 {
+	public enum Arrangement
+	{
+		Horizontal,
+		Vertical,
+	}
+
 	// Where a line starts: at the grid (Left), or centred on it.
 	public enum Align
 	{
@@ -12,12 +18,13 @@ public class UIGrid : MonoBehaviour
 		Center,
 	}
 
+	public Arrangement arrangement = Arrangement.Horizontal;
 	public Align align = Align.Left;
 	// Cells a line before the next line starts; 0: one line.
 	public int maxPerLine = 0;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	bool repositionNow;
+	public bool repositionNow = false;
 	public bool autoStartReposition = true;
 
 	void Start()
@@ -40,8 +47,8 @@ public class UIGrid : MonoBehaviour
 		repositionNow = true;
 	}
 
-	// Places each active child at its cell: along the line by cellWidth, the next line cellHeight lower after
-	// maxPerLine cells.
+	// Places each active child at its cell: along the line by cellWidth (horizontal) or down by cellHeight
+	// (vertical), the next line after maxPerLine cells.
 	public void Reposition()
 	{
 		List<Transform> cells = new List<Transform>();
@@ -56,7 +63,11 @@ public class UIGrid : MonoBehaviour
 			float shift = 0f;
 			if (align == Align.Center)
 				shift = -(Mathf.Min(perLine, cells.Count - line * perLine) - 1) * 0.5f;
-			cells[i].localPosition = new Vector3(cellWidth * (along + shift), -cellHeight * line, cells[i].localPosition.z);
+			Vector3 at = arrangement == Arrangement.Horizontal
+				? new Vector3(cellWidth * (along + shift), -cellHeight * line, 0f)
+				: new Vector3(cellWidth * line, -cellHeight * (along + shift), 0f);
+			at.z = cells[i].localPosition.z;
+			cells[i].localPosition = at;
 		}
 	}
 }

@@ -1,8 +1,9 @@
-// Stand-in for NGUI's UISlider: holds its value (0 to 1).
+// Stand-in for NGUI's UISlider: holds its value (0 to 1) and the widget that shows it.
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
+	public Transform foreground;
 	[SerializeField] float rawValue = 1f;
 
 	public float sliderValue

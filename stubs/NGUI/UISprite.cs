@@ -1,10 +1,12 @@
-// Stand-in for NGUI's UISprite: a sprite widget; holds its atlas and its sprite's name.
+// Stand-in for NGUI's UISprite: a sprite widget; holds its atlas, its sprite's name and how much of it is
+// filled.
 using UnityEngine;
 
-public class UISprite : MonoBehaviour
+public class UISprite : UIWidget
 {
 	[SerializeField] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName = "";
+	[SerializeField] float mFillAmount = 1f;
 
 	public UIAtlas atlas
 	{
@@ -16,5 +18,11 @@ public class UISprite : MonoBehaviour
 	{
 		get { return mSpriteName; }
 		set { mSpriteName = value ?? ""; }
+	}
+
+	public float fillAmount
+	{
+		get { return mFillAmount; }
+		set { mFillAmount = Mathf.Clamp01(value); }
 	}
 }

@@ -1,6 +1,31 @@
-// Stand-in for NGUI's UITexture: a widget that shows a texture (nothing is shown).
+// Stand-in for NGUI's UITexture: a widget that shows a texture through its material; holds both.
 using UnityEngine;
 
-public class UITexture : MonoBehaviour
+public class UITexture : UIWidget
 {
+	public enum Flip
+	{
+		Nothing,
+		Horizontally,
+	}
+
+	[SerializeField] Material mMaterial;
+	[SerializeField] Flip mFlip = Flip.Nothing;
+
+	public Material material
+	{
+		get
+		{
+			if (mMaterial == null)
+				mMaterial = new Material();
+			return mMaterial;
+		}
+		set { mMaterial = value; }
+	}
+
+	public Flip flip
+	{
+		get { return mFlip; }
+		set { mFlip = value; }
+	}
 }

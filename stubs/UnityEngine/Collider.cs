@@ -3,6 +3,8 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
+		public bool enabled { get; set; } = true;
+
 		public bool isTrigger { get; set; }
 	}
 }

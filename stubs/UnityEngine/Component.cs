@@ -30,6 +30,11 @@ namespace UnityEngine
 			set { owner.tag = value; }
 		}
 
+		public AudioSource audio
+		{
+			get { return owner.GetComponent<AudioSource>(); }
+		}
+
 		public Renderer renderer
 		{
 			get { return owner.GetComponent<Renderer>(); }

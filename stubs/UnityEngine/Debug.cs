@@ -10,15 +10,29 @@ namespace UnityEngine
 			Console.WriteLine(message);
 		}
 
+		public static void Log(object message, Object context)
+		{
+			Log(message);
+		}
+
 		public static void LogWarning(object message)
 		{
 			Console.WriteLine("Warning: " + message);
 		}
 
+		public static void LogWarning(object message, Object context)
+		{
+			LogWarning(message);
+		}
 
 		public static void LogError(object message)
 		{
 			Console.Error.WriteLine("Error: " + message);
+		}
+
+		public static void LogError(object message, Object context)
+		{
+			LogError(message);
 		}
 
 		public static void LogException(Exception exception)
@@ -30,7 +44,15 @@ namespace UnityEngine
 		{
 		}
 
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest)
+		{
+		}
+
 		public static void DrawRay(Vector3 start, Vector3 dir)
+		{
+		}
+
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest)
 		{
 		}
 	}

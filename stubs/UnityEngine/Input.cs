@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.Input: there is no touch screen or mouse; the host's commands reach the widgets
-// instead, so the pointer stays at the corner.
+// Stand-in for UnityEngine.Input: there is no touch screen, mouse or keyboard; the host's commands reach
+// the widgets instead, so no key is down and no finger touches.
 namespace UnityEngine
 {
 	public static class Input
@@ -7,6 +7,41 @@ namespace UnityEngine
 		public static Vector3 mousePosition
 		{
 			get { return Vector3.zero; }
+		}
+
+		public static int touchCount
+		{
+			get { return 0; }
+		}
+
+		public static Touch[] touches
+		{
+			get { return new Touch[0]; }
+		}
+
+		public static Touch GetTouch(int index)
+		{
+			throw new System.ArgumentException("Index out of bounds.");
+		}
+
+		public static bool GetKey(KeyCode key)
+		{
+			return false;
+		}
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return false;
+		}
+
+		public static bool GetMouseButton(int button)
+		{
+			return false;
+		}
+
+		public static bool GetMouseButtonDown(int button)
+		{
+			return false;
 		}
 	}
 }

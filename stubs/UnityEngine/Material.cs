@@ -3,6 +3,8 @@ namespace UnityEngine
 {
 	public class Material : Object
 	{
+		public Texture mainTexture { get; set; }
+
 		public Vector2 mainTextureOffset { get; set; }
 	}
 }

@@ -92,6 +92,11 @@ namespace UnityEngine
 			return Clamp(value, 0f, 1f);
 		}
 
+		public static float Lerp(float a, float b, float t)
+		{
+			return a + (b - a) * Clamp01(t);
+		}
+
 		public static bool Approximately(float a, float b)
 		{
 			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);

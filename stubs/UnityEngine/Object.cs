@@ -103,6 +103,11 @@ namespace UnityEngine
 			return null;
 		}
 
+		public static T FindObjectOfType<T>() where T : Object
+		{
+			return (T)FindObjectOfType(typeof(T));
+		}
+
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			return new System.Collections.Generic.List<Object>(Host.FindAll(type, false)).ToArray();

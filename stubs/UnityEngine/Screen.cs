@@ -12,5 +12,7 @@ namespace UnityEngine
 		{
 			get { return 720; }
 		}
+
+		public static int sleepTimeout { get; set; }
 	}
 }

@@ -19,6 +19,11 @@ namespace UnityEngine
 			get { return new Vector2(0f, 0f); }
 		}
 
+		public static Vector2 one
+		{
+			get { return new Vector2(1f, 1f); }
+		}
+
 		public float magnitude
 		{
 			get { return (float)Math.Sqrt(x * x + y * y); }

@@ -15,5 +15,10 @@ namespace UnityEngine
 			this.z = z;
 			this.w = w;
 		}
+
+		public override string ToString()
+		{
+			return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ", " + w.ToString("F1") + ")";
+		}
 	}
 }

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.Font: a dynamic font asset (blank).
+namespace UnityEngine
+{
+	public class Font : Object
+	{
+	}
+}

@@ -1,0 +1,7 @@
+// Stand-in for UnityEngine.ScriptableObject: a data asset of the game's own type.
+namespace UnityEngine
+{
+	public class ScriptableObject : Object
+	{
+	}
+}
