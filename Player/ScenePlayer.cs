@@ -23,6 +23,7 @@ namespace Player
 			this.output = output;
 			Assembly.Load("Assembly-CSharp");
 			Host.SceneRequested = (name, additive) => requests.Enqueue(new KeyValuePair<string, bool>(name, additive));
+			Host.SceneAvailable = table.Has;
 		}
 
 		// Loads the first scene and plays its first frames.

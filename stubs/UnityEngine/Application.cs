@@ -58,7 +58,7 @@ namespace UnityEngine
 
 		public static bool CanStreamedLevelBeLoaded(string name)
 		{
-			return true;
+			return Host.SceneAvailable != null && Host.SceneAvailable(name);
 		}
 
 		public static void OpenURL(string url)

@@ -28,6 +28,9 @@ namespace UnityEngine
 		// Called by Application.LoadLevel and its variants: scene name, additive.
 		public static Action<string, bool> SceneRequested;
 
+		// Whether the host has the named scene (Application.CanStreamedLevelBeLoaded).
+		public static Func<string, bool> SceneAvailable;
+
 		public static int FrameCount { get; private set; }
 
 		internal static void Register(GameObject go)
