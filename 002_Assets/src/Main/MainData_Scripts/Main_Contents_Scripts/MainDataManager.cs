@@ -7,7 +7,7 @@ using System.Threading;
 using System.Net;
 using System.IO;
 using System.Text;
-using Squall;
+using GameCore;
 
 public class MainDataManager : MonoBehaviour
 {
@@ -125,11 +125,11 @@ public class MainDataManager : MonoBehaviour
 		string device_id, platform;
 		LoggingData logii = new LoggingData();
 
-		device_id = LocalSave.GetString("DeviceUUID", null, false, false);
+		device_id = PlayerPrefsUtil.GetString("DeviceUUID", null, false, false);
 
 		if( string.IsNullOrEmpty(device_id) ) {
 			device_id = System.Guid.NewGuid().ToString();
-			LocalSave.SetString("DeviceUUID", device_id, false, false);
+			PlayerPrefsUtil.SetString("DeviceUUID", device_id, false, false);
 		}
 		platform = Application.platform.ToString();
 		
@@ -220,7 +220,7 @@ public class MainDataManager : MonoBehaviour
 
 		if (obj != null) {
 			MainViewController vc = obj.GetComponent<MainViewController>();
-			vc.alert(Language.Get("LINE 로그인이 필요합니다."), delegate() {
+			vc.alert(Localizer.Translate("LINE 로그인이 필요합니다."), delegate() {
 				MoveWorldScene();
 			});
 		}
@@ -234,7 +234,7 @@ public class MainDataManager : MonoBehaviour
 	}
 
 	public static void QuitApplication() {
-		Squall.SquallLogger.Trace("ApplicationQuit");
+		GameLog.Trace("ApplicationQuit");
 		Application.Quit();
 	}
 
@@ -296,7 +296,7 @@ public class MainDataManager : MonoBehaviour
 				NGUILockButton.setLock(false);
 			}
 
-			MainViewController.AlertError(Language.Get("서버와의 연결이 끊겼습니다."), MoveStartSceneAfterDisconnect);
+			MainViewController.AlertError(Localizer.Translate("서버와의 연결이 끊겼습니다."), MoveStartSceneAfterDisconnect);
 			
 			return;
 		}
@@ -321,7 +321,7 @@ public class MainDataManager : MonoBehaviour
 	{
 		NetworkManager.DisconnectSocket(false);
 		
-		SquallLogger.Trace("retry_count : " + _reconnect.count);
+		GameLog.Trace("retry_count : " + _reconnect.count);
 		
 		if (_connectRequest != null)
 		{
@@ -339,22 +339,22 @@ public class MainDataManager : MonoBehaviour
 		_reconnect.processing = false;
 		_reconnect.code = result;
 		
-		SquallLogger.Trace("errorCode : " + result.ToString());
-		SquallLogger.Trace("errorMessage : " + reason);
+		GameLog.Trace("errorCode : " + result.ToString());
+		GameLog.Trace("errorMessage : " + reason);
 		
 		AlivePacket (false);
 		
 		if (result == NetworkManager.ResultCode.OK) {
 			
-			SquallLogger.Trace("UUID : "+NetworkManager.GetUUID());
+			GameLog.Trace("UUID : "+NetworkManager.GetUUID());
 			
 			_connectRequest.uuid = NetworkManager.GetUUID();
 			_connectRequest.checksum = NetworkManager.GetChecksum();
 			
 			string userSeq = NetworkManager.GetUserSeq().ToString();
-			if( userSeq != LocalSave.GetString("USERSEQ", _connectRequest.userSeq+"", false, true)) {
-				LocalSave.SetString("USERSEQ", NetworkManager.GetUserSeq().ToString(), false, true);
-				LocalSave.SetInt("VIPLV", -1, false);
+			if( userSeq != PlayerPrefsUtil.GetString("USERSEQ", _connectRequest.userSeq+"", false, true)) {
+				PlayerPrefsUtil.SetString("USERSEQ", NetworkManager.GetUserSeq().ToString(), false, true);
+				PlayerPrefsUtil.SetInt("VIPLV", -1, false);
 			}
 			
 			if( GameObject.Find("Center") != null && GameObject.Find("Center").GetComponent<MainLoadingScene>() != null ) {
@@ -379,31 +379,31 @@ public class MainDataManager : MonoBehaviour
 		} else if (result == NetworkManager.ResultCode.DISCONNECTED_BY_TIMEOUT) {
 			Reconnect();
 		} else {
-			SquallLogger.Trace("[Socket Closed] errorMessage : " + reason);
+			GameLog.Trace("[Socket Closed] errorMessage : " + reason);
 			if( GameObject.Find("Center") != null ) {
 				bool isCanRetry = true;
 				String message = string.Empty;
 				if (reason == "E_USER_RESOURCE_ALREADY_MATCH_MEMBER_NO") {
-					message = Language.Get("이미 가입된 계정입니다.");
+					message = Localizer.Translate("이미 가입된 계정입니다.");
 				} else if (reason == "E_USER_RESOURCE_NO_REGISTER_USER") {
 					isCanRetry = false;
 				} else if (reason == "E_HSP_USER_VALID_D" || reason == "E_USER_WITHDRAW") {
-					message = Language.Get("탈퇴한 계정입니다.");
+					message = Localizer.Translate("탈퇴한 계정입니다.");
 				} else if (reason == "E_HSP_USER_VALID_T") {
-					message = Language.Get("탈퇴 대기 중인 계정입니다.");
+					message = Localizer.Translate("탈퇴 대기 중인 계정입니다.");
 				} else if (reason == "E_USER_PUNISH") {
-					message = Language.Get("제재된 계정입니다. 고객센터에 문의하세요.");
+					message = Localizer.Translate("제재된 계정입니다. 고객센터에 문의하세요.");
 					GameObject.Find("Center").GetComponent<MainViewController>().alert(message, delegate() {
 						QuitApplication ();
 					});
 					isCanRetry = false;
 				} else if (reason == "E_USER_RESOURCE_035") {
-					message = Language.Get("LINE 로그인이 필요합니다.");
+					message = Localizer.Translate("LINE 로그인이 필요합니다.");
 					MainViewController vc = GameObject.Find("Center").GetComponent<MainViewController>();
 					vc.alert(message, ShowChangeLineSuccessMessageBox);
 					isCanRetry = false;
 				} else if( reason == "E_USER_RESOURCE_035_1" ) {
-					message = Language.Get("LINE 로그인이 필요합니다.");
+					message = Localizer.Translate("LINE 로그인이 필요합니다.");
 					MainViewController vc = GameObject.Find("Center").GetComponent<MainViewController>();
 					vc.alert(message, ShowErrorRetryLine);
 					isCanRetry = false;
@@ -432,7 +432,7 @@ public class MainDataManager : MonoBehaviour
 
 	private void SendAlive()
 	{
-		SquallLogger.Trace("SEND ALIVE PACKET");
+		GameLog.Trace("SEND ALIVE PACKET");
 
 		NetworkManager.Alive msg = new NetworkManager.Alive();
 		msg.id = 1;
@@ -446,7 +446,7 @@ public class MainDataManager : MonoBehaviour
 
 	public void ReceivedAlive(NetworkManager.Alive msg)
 	{
-		SquallLogger.Trace("RECEIVED ALIVE PACKET");
+		GameLog.Trace("RECEIVED ALIVE PACKET");
 		_isReceivedAlive = true;
 
 		if (msg != null) {
@@ -477,7 +477,7 @@ public class MainDataManager : MonoBehaviour
 		{
 			return;
 		}
-		string currentChannel = LocalSave.GetString("CHANNEL_NM", _curCluster.Name, false, false);
+		string currentChannel = PlayerPrefsUtil.GetString("CHANNEL_NM", _curCluster.Name, false, false);
 		
 		NetworkManager.GetSocket().ChannelLeave(_curCluster.LOCATION+"__"+currentChannel);
 		
@@ -492,11 +492,11 @@ public class MainDataManager : MonoBehaviour
 	public void SaveServerChannel(string Channel)
 	{
 		ClusterInfo _curCluster = GetEquipCharManager().GetCurrentCluster();
-		string currentChannel = LocalSave.GetString("CHANNEL_NM", _curCluster.Name, false, false);
+		string currentChannel = PlayerPrefsUtil.GetString("CHANNEL_NM", _curCluster.Name, false, false);
 		
 		NetworkManager.GetSocket().ChannelLeave(_curCluster.LOCATION+"__"+currentChannel);
 		
-		LocalSave.SetString("CHANNEL_NM", Channel, false, false);
+		PlayerPrefsUtil.SetString("CHANNEL_NM", Channel, false, false);
 		
 		GameObject.Find("ChattingManager").GetComponent<ChattingController>().enterChannelMsg();
 
@@ -534,19 +534,19 @@ public class MainDataManager : MonoBehaviour
 			int.TryParse(GetSetting("LOGIN_TYPE"), out loginType);
 			_connectRequest.login_type = loginType == 0 ? "LINE" : "GUEST";
 		}
-		_connectRequest.lang_type = Language.GetLanguageCode();
+		_connectRequest.lang_type = A.MR.B();
 		_connectRequest.deviceOs = "AOS";
 		_connectRequest.store = "GG";
 		_connectRequest.deviceOsDetail = SystemInfo.operatingSystem;
 
-		SquallLogger.Trace("System Info - " + SystemInfo.deviceModel + " / " + SystemInfo.operatingSystem);
+		GameLog.Trace("System Info - " + SystemInfo.deviceModel + " / " + SystemInfo.operatingSystem);
 
 		if (!string.IsNullOrEmpty (userId)) {
 			_connectRequest.userId = userId;
-			LocalSave.SetString("USER_ID", userId, true, false);
+			PlayerPrefsUtil.SetString("USER_ID", userId, true, false);
 		}
 
-		_connectRequest.serverid = LocalSave.GetInt ("SERVERID");
+		_connectRequest.serverid = PlayerPrefsUtil.GetInt ("SERVERID");
 
 		NetworkManager.ConnectSocket(_connectRequest, delegate(NetworkManager.ResultCode a, string b) { OnReceivedConnectResult(a, b); });
 	}
@@ -655,7 +655,7 @@ public class MainDataManager : MonoBehaviour
 	private void GetDataCompleted()
 	{
 		if (WorldObject != null) {
-			SquallLogger.Trace("Start World!!");
+			GameLog.Trace("Start World!!");
 			WorldObject.SetActive(true);
 		}
 
@@ -695,8 +695,8 @@ public class MainDataManager : MonoBehaviour
 
 	public void InitialLoad()
 	{
-		Squall.SquallLogger.Trace("initLoad");
-		Squall.SquallLogger.Trace("UUID :" + NetworkManager.GetUUID());
+		GameLog.Trace("initLoad");
+		GameLog.Trace("UUID :" + NetworkManager.GetUUID());
 		if (string.IsNullOrEmpty(NetworkManager.GetUUID())) {
 			LoadLevel("Start");
 		} else {
@@ -740,34 +740,34 @@ public class MainDataManager : MonoBehaviour
 	private void RequestAllData() {
 		ActionQueue progress = new ActionQueue(SendMessageSetProgressBar);
 
-		progress.Request(Language.Get("세계를 구성하고 있습니다."));
+		progress.Request(Localizer.Translate("세계를 구성하고 있습니다."));
 		progress.Request(instance.stageManager.RequestLobbyData);
 
-		progress.Request(Language.Get("몬스터와 서번트들이 나타나는 중입니다."));
+		progress.Request(Localizer.Translate("몬스터와 서번트들이 나타나는 중입니다."));
 		progress.Request(instance.questManager.B);
 
-		progress.Request(Language.Get("영웅들이 깨어납니다."));
+		progress.Request(Localizer.Translate("영웅들이 깨어납니다."));
 		progress.Request(instance.specialCharManager.B);
 
-		progress.Request(Language.Get("전설의 영웅들이 소환됩니다."));
+		progress.Request(Localizer.Translate("전설의 영웅들이 소환됩니다."));
 		progress.Request(instance.charManager.B);
 
-		progress.Request(Language.Get("영웅들이 나에게 응답하고 있습니다."));
+		progress.Request(Localizer.Translate("영웅들이 나에게 응답하고 있습니다."));
 		progress.Request(instance.equipCharManager.B);
 		
-		progress.Request(Language.Get("나의 영웅들이 소환됩니다."));
+		progress.Request(Localizer.Translate("나의 영웅들이 소환됩니다."));
 		progress.Request(instance.battleManager.B);
 
-		progress.Request(Language.Get("친구 정보를 받아옵니다."));
+		progress.Request(Localizer.Translate("친구 정보를 받아옵니다."));
 		progress.Request(instance.friendManager.B);
 
-		progress.Request(Language.Get("리그 정보를 받아옵니다."));
+		progress.Request(Localizer.Translate("리그 정보를 받아옵니다."));
 		progress.Request(instance.userManager.B);
 
-		progress.Request(Language.Get("세팅 정보를 받아옵니다."));
+		progress.Request(Localizer.Translate("세팅 정보를 받아옵니다."));
 		progress.Request(instance.defineManager.B);
 
-		progress.Request(Language.Get("전투 정보를 받아옵니다."));
+		progress.Request(Localizer.Translate("전투 정보를 받아옵니다."));
 		progress.Request(instance.leagueManager.B);
 
 		progress.Request(string.Empty);
@@ -822,7 +822,7 @@ public class MainDataManager : MonoBehaviour
 	}
 
 	public void OnReceivedMemoryWarning(string changed) {
-		SquallLogger.Trace("iOS memory warning received. GC will begin");
+		GameLog.Trace("iOS memory warning received. GC will begin");
 		System.GC.Collect();
 		AsyncOperation progress = Resources.UnloadUnusedAssets();
 	}	
@@ -842,7 +842,7 @@ public class MainDataManager : MonoBehaviour
 					if( isTutorial ) {
 						NGUILockButton.setLock(false);
 					}
-					GameObject.Find("Center").GetComponent<MainViewController>().confirm(Language.Get("정말 종료하시겠습니까?"), 
+					GameObject.Find("Center").GetComponent<MainViewController>().confirm(Localizer.Translate("정말 종료하시겠습니까?"), 
 						delegate() {
 							GetFirebaseManager().P();
 					}, delegate() {
@@ -870,7 +870,7 @@ public class MainDataManager : MonoBehaviour
 			if( isTutorial ) {
 				NGUILockButton.setLock(false);
 			}
-			GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Language.Get("정말 종료하시겠습니까?"), delegate() {
+			GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localizer.Translate("정말 종료하시겠습니까?"), delegate() {
 				GetFirebaseManager().P();
 			}, delegate() {
 				if( isTutorial ) {
@@ -1100,7 +1100,7 @@ public class MainDataManager : MonoBehaviour
 		}
 		else if (result.RESULT_CODE == "E_LINE_VERIFY_003_1")
 		{
-			LocalSave.DeleteKey("USERSEQ", true);
+			PlayerPrefsUtil.DeleteKey("USERSEQ", true);
 			ShowLineGuideMessageBox();
 		}
 	}
