@@ -20,6 +20,6 @@ public class ReturntoWorld : MonoBehaviour
         int chapterTheme = PlayerPrefsUtil.GetInt("BATTLE_THEME");
 
         campaignChapterIndexData.N(chapterIndex, chapterTheme);
-        MainDataManager.H("WorldMap");
+        MainDataManager.LoadLevel("WorldMap");
     }
 }

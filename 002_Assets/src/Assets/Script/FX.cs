@@ -515,13 +515,13 @@ namespace A
                     else
                     {
                         //캐쉬가 없는데 로그인창은 나와야 하니까 넘어간다...
-                        global::MainDataManager.K();
+                        global::MainDataManager.ShowLineGuideMessageBox();
                     }
                 }
                 else
                 {
                     //캐쉬가 없는데 로그인창은 나와야 하니까 넘어간다...
-                    global::MainDataManager.K();
+                    global::MainDataManager.ShowLineGuideMessageBox();
                 }
                 return;
             }
@@ -536,7 +536,7 @@ namespace A
 
         private static void OnUnitListLoaded(List<WLB> list)
         {
-            global::MainDataManager.K();
+            global::MainDataManager.ShowLineGuideMessageBox();
         }
 
 
@@ -864,12 +864,12 @@ namespace A
 
                 if (result.RESULT_CODE == "E_LINE_VERIFY_003")
                 {
-                    global::MainDataManager.GetFirebaseManager().C(global::MainDataManager.K);
+                    global::MainDataManager.GetFirebaseManager().C(global::MainDataManager.ShowLineGuideMessageBox);
                 }
                 else if (result.RESULT_CODE == "E_LINE_VERIFY_003_1")
                 {
                     PlayerPrefsUtil.DeleteKey("USERSEQ", true);
-                    MainDataManager.K();
+                    MainDataManager.ShowLineGuideMessageBox();
                 }
 
                 if (purchaseFinishedCallback != null)

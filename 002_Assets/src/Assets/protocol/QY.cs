@@ -115,7 +115,7 @@ public sealed class QY:FU{
 		QP request = new QP("stage/start_battle");
 		request.B("theme", theme);
 		request.B("stage", stage);
-		request.B(delegate(string response){VLB result = ParseResult(response);
+		request.B<string>(delegate(string response){VLB result = ParseResult(response);
 			if(result.RESULT && result.RESULT_CODE == "LOCKED")
 				return;
 			callback(result);}, null);
@@ -125,7 +125,7 @@ public sealed class QY:FU{
 		QP request = new QP("stage/start_battle_");
 		request.B("theme", theme);
 		request.B("stage", stage);
-		request.B(delegate(string response){callback(ParseResult(response));}, null);
+		request.B<string>(delegate(string response){callback(ParseResult(response));}, null);
 	}
 
 	public void B(int theme, int stage, UX callback)
@@ -133,7 +133,7 @@ public sealed class QY:FU{
 		QP request = new QP("stage/start_infinite_battle");
 		request.B("theme", theme);
 		request.B("stage", stage);
-		request.B(delegate(string response){callback(ParseInfiniteStart(response));}, null);
+		request.B<string>(delegate(string response){callback(ParseInfiniteStart(response));}, null);
 	}
 	
 	MNB ParseInfiniteStart(string json)
@@ -155,7 +155,7 @@ public sealed class QY:FU{
 		request.B("theme", theme);
 		request.B("stage", stage);
 		request.B("grade", grade);
-		request.B(delegate(string response){callback(ParseBattleEnd(response));}, null);
+		request.B<string>(delegate(string response){callback(ParseBattleEnd(response));}, null);
 	}
 	
 	private void RequestStageVictory(int theme, int stage, int grade, int aliveCount, int clearTime, string ct, VX callback)
@@ -440,7 +440,7 @@ public sealed class QY:FU{
 		
 		QP request = new QP("stage/get_stage_wave");
 		request.B("stage", stage);
-		request.B(delegate(string response){
+		request.B<string>(delegate(string response){
 			
 			
 			List<global::UnitInfo> units = JsonMapper.ToObject<List<global::UnitInfo>>(response);
@@ -495,7 +495,7 @@ public sealed class QY:FU{
 		QP request = new QP("stage/load_boss_reward");
 		request.B("theme", theme);
 		request.B("stage", stage);
-		request.B(delegate(string response){callback(ParseBossReward(response));}, null);
+		request.B<string>(delegate(string response){callback(ParseBossReward(response));}, null);
 	}
 
 	private List<RewardInfo> ParseBossReward(string json)
@@ -519,7 +519,7 @@ public sealed class QY:FU{
 		{
 			QP request = new QP("stage/load_stage_essence_hero_reward");
 			request.B("stage", stage);
-			request.B(delegate(string response){callback(CacheEssenceReward(stage, response));}, null);
+			request.B<string>(delegate(string response){callback(CacheEssenceReward(stage, response));}, null);
 		}
 	}
 	private List<RewardInfo> CacheEssenceReward(int stage, string json)
@@ -540,7 +540,7 @@ public sealed class QY:FU{
 	{
 		QP request = new QP("stage/load_theme_item_reward");
 		request.B("theme", theme);
-		request.B(delegate(string response){callback(ParseItemList(response));}, null);
+		request.B<string>(delegate(string response){callback(ParseItemList(response));}, null);
 	}
 
 	private List<global::Item> ParseItemList(string json)

@@ -192,12 +192,12 @@ namespace A
 		private void OnServerErrorConfirmed()
 		{
 			failed = true;
-			MainDataManager.H("LoadingScene");
+			MainDataManager.LoadLevel("LoadingScene");
 		}
 		private void OnNoTeamConfirmed()
 		{
 			failed = true;
-			MainDataManager.H("LoadingScene");
+			MainDataManager.LoadLevel("LoadingScene");
 		}
 		public void B(bool victory)
 		{

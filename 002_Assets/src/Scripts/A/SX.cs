@@ -40,7 +40,7 @@ namespace A
 		public void B(string key, QX callback){
 			QP request = new QP("setting/get_key_value");
 			request.C("key", key);
-			request.B((string response)=>{callback(ParseKeyValue(response));}, null);
+			request.B<string>((string response)=>{callback(ParseKeyValue(response));}, null);
 		}
 		VLB ParseKeyValue(string response){
 			return JsonMapper.ToObject<VLB>(response);

@@ -566,6 +566,17 @@ using LitJson2;
       return this.userInfo;
     }
 
+    // the user's server location and default channel, from the login info; null before login
+    public global::ClusterInfo GetCurrentCluster() {
+      if (this.userInfo == null) {
+        return null;
+      }
+      global::ClusterInfo cluster = new global::ClusterInfo();
+      cluster.LOCATION = this.userInfo.LOCATION;
+      cluster.Name = this.userInfo.NEW_CHANNEL.ToString();
+      return cluster;
+    }
+
     public string gnc(string key) {
       if (this.userInfo == null) {
         return key;
@@ -950,8 +961,8 @@ using LitJson2;
 
       QP request = new QP("user_resource/check_user");
       request.C("user_id", userId);
-      if (!string.IsNullOrEmpty(global::MainDataManager.gfx("ACCESS_TOKEN"))) {
-        request.C("accessToken", global::MainDataManager.gfx("ACCESS_TOKEN"));
+      if (!string.IsNullOrEmpty(global::MainDataManager.GetSetting("ACCESS_TOKEN"))) {
+        request.C("accessToken", global::MainDataManager.GetSetting("ACCESS_TOKEN"));
         request.C("device_os", "AOS");
         request.C("store", global::PatchFileScript.market == "naver" ? "NA" : "GG");
       }
@@ -1618,7 +1629,7 @@ using LitJson2;
         message = MR.B("프로세스 처리 중 오류가 발생했습니다.\n앱을 다시 실행해 주세요.");
       }
 
-      global::MainViewController.AlertError(message, new global::MainViewController.confirmCallBack(global::MainDataManager.N), 0f);
+      global::MainViewController.AlertError(message, new global::MainViewController.confirmCallBack(global::MainDataManager.QuitApplication), 0f);
     }
 
     public void DB(string flow) {
@@ -2200,7 +2211,7 @@ using LitJson2;
             global::MainDataManager.GetStageManager().B(new Action<VLB>(delegate(VLB loaded) {
               callback(result);
               global::WorldmapDisplayController.DestroyWorld();
-              global::MainDataManager.H("Start");
+              global::MainDataManager.LoadLevel("Start");
               GameLog.Print("Load Start");
             }));
           }

@@ -955,6 +955,15 @@ public class MainDataManager : MonoBehaviour
 		return instance.handbookManager;
 	}
 
+	// the language pack downloaded from the server ("lang_pack", kept under RESOURCE_lang_pack), or null when none was saved
+	public static LangPack GetLangPack() {
+		string saved = PlayerPrefsUtil.GetString("RESOURCE_lang_pack", null, false, true);
+		if (string.IsNullOrEmpty(saved)) {
+			return null;
+		}
+		return new LangPack(JsonMapper.ToObject<LangPack.Entry[]>(Encoding.UTF8.GetString(Convert.FromBase64String(saved))));
+	}
+
 	private void InitQuestManager() {
 		A.QY _instance = new A.QY ();
 		instance.questManager = _instance;

@@ -5,6 +5,6 @@ public class WorldSceneController : MonoBehaviour {
 	private void returnToWorld()
 	{
 		MainDataManager.GetLeagueManager().I("FROM_WORLDMAP_BUDDY");
-		MainDataManager.H("LoadingScene");
+		MainDataManager.LoadLevel("LoadingScene");
 	}
 }

@@ -1369,7 +1369,7 @@ namespace A
 		{
 			this.replayData = data;
 			I("REPLAY");
-			global::MainDataManager.H("LoadingScene");
+			global::MainDataManager.LoadLevel("LoadingScene");
 		}
 
 		public string gdq()
@@ -1663,7 +1663,7 @@ namespace A
 				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 			}
 			global::MainDataManager.GetLeagueManager().I("BATTLE");
-			global::MainDataManager.H("LoadingScene");
+			global::MainDataManager.LoadLevel("LoadingScene");
 		}
 
 		private static void OnCancelBoss(VLB result)
@@ -1673,7 +1673,7 @@ namespace A
 				global::MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 			}
 			global::MainDataManager.GetLeagueManager().I("BATTLE");
-			global::MainDataManager.H("LoadingScene");
+			global::MainDataManager.LoadLevel("LoadingScene");
 		}
 	}
 }

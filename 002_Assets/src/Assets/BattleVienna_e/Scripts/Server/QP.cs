@@ -46,28 +46,37 @@ namespace A
 			Send(1, delegate(string text) { callback(text); }, onError);
 		}
 
-		// 보내고, 응답 텍스트를 callback 에 넘긴다. 접속이 실패하면 tries 번까지 다시 보낸다
-		public void B(Action<string> callback, int tries, Action<string> onError)
-		{
-			Send(tries, callback, onError);
-		}
-
-		// 보내고, 응답(JSON)을 T 로 읽어 callback 에 넘긴다
+		// 보내고, 응답을 T 로 읽어 callback 에 넘긴다 (T 가 string 이면 텍스트 그대로)
 		public void B<T>(Action<T> callback, Action<string> onError)
 		{
-			Send(1, delegate(string text) { callback(JsonMapper.ToObject<T>(text)); }, onError);
+			Send(1, delegate(string text) { callback(Parse<T>(text)); }, onError);
+		}
+
+		// 보내고, 응답을 T 로 읽어 callback 에 넘긴다. 접속이 실패하면 tries 번까지 다시 보낸다
+		public void B<T>(Action<T> callback, int tries, Action<string> onError)
+		{
+			Send(tries, delegate(string text) { callback(Parse<T>(text)); }, onError);
 		}
 
 		// 보내고, 응답(JSON)을 T 로 읽어 callback 에 넘긴다
 		public void C<T>(Action<T> callback, Action<string> onError)
 		{
-			Send(1, delegate(string text) { callback(JsonMapper.ToObject<T>(text)); }, onError);
+			Send(1, delegate(string text) { callback(Parse<T>(text)); }, onError);
 		}
 
 		// 파라미터 없이 path 에 보내고, 응답(JSON)을 T 로 읽어 callback 에 넘긴다
 		public static void C<T>(string path, Action<T> callback, Action<string> onError)
 		{
 			new QP(path).C<T>(callback, onError);
+		}
+
+		private static T Parse<T>(string text)
+		{
+			if (typeof(T) == typeof(string))
+			{
+				return (T)(object)text;
+			}
+			return JsonMapper.ToObject<T>(text);
 		}
 
 		private static string ToText(object value)

@@ -55,7 +55,7 @@ namespace A
 			this.guildInfo = dnb;
 			if (dnb != null && dnb.GUILD_SEQ > 0L)
 			{
-				global::MainDataManager.instance.C("G_" + dnb.GUILD_SEQ);
+				global::MainDataManager.instance.SaveContent("G_" + dnb.GUILD_SEQ);
 			}
 			if (dnb != null && dnb.GUILD_SEQ != 0L)
 			{
@@ -76,7 +76,7 @@ namespace A
 			this.guildInfo = guild;
 			if (guild != null && guild.GUILD_SEQ > 0L)
 			{
-				global::MainDataManager.instance.C("G_" + guild.GUILD_SEQ);
+				global::MainDataManager.instance.SaveContent("G_" + guild.GUILD_SEQ);
 			}
 			if (this.guildReadyCallback != null)
 			{
