@@ -26,9 +26,9 @@ public class IDChecker : MonoBehaviour {
 	public void _EnterGame(){
         if (Application.platform == RuntimePlatform.WindowsEditor)
         {
-            var nSERVERID = GD.getSaveData("SERVERID");
+            var nSERVERID = GameCore.PlayerPrefsUtil.GetInt("SERVERID");
             if(nSERVERID == 0) {
-                Util.SetActive(LanguageListLayer, true);
+                Util.GameExtensions.SetActiveSafe(LanguageListLayer, true);
                 return;
             }
         }      
@@ -42,21 +42,21 @@ public class IDChecker : MonoBehaviour {
         else
         {
             if (btnLabel1 != null)
-                btnLabel1.text = G.getGameText("ID를 입력하세요");
+                btnLabel1.text = GameCore.Localizer.Translate("ID를 입력하세요");
             if (btnLabel2 != null)
-                btnLabel2.text = G.getGameText("ID를 입력하세요");
+                btnLabel2.text = GameCore.Localizer.Translate("ID를 입력하세요");
             if (btnLabel3 != null)
-                btnLabel3.text = G.getGameText("ID를 입력하세요");
+                btnLabel3.text = GameCore.Localizer.Translate("ID를 입력하세요");
         }
 
 	}
     
     public void setLangType(string lang_type){
-        GD.serve("LANG_TYPE", lang_type, false);
+        GameCore.PlayerPrefsUtil.SetString("LANG_TYPE", lang_type, false);
         FontManager.setFonts();
-        GD.serve("SERVERID", -1);
+        GameCore.PlayerPrefsUtil.SetInt("SERVERID", -1);
 
-        Util.SetActive(LanguageListLayer, false);
+        Util.GameExtensions.SetActiveSafe(LanguageListLayer, false);
         this._EnterGame();
     }
 
@@ -67,7 +67,7 @@ public class IDChecker : MonoBehaviour {
 
     public void setServerId(int serverId)
     {
-        GD.serve("SERVERID", serverId);
+        GameCore.PlayerPrefsUtil.SetInt("SERVERID", serverId);
         MainDataManager.instance.NetworkConnect(!MainDataManager.isTokenLogin() ? userId : null);
     }
 

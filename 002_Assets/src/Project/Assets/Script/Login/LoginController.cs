@@ -8,7 +8,7 @@ public class LoginController : MonoBehaviour {
 	void Start() {
 
 		MainDataManager.SetSettingWithSave("STATUS", "");
-		UnityExtensions.SetActiveSafe(loginSdkObject, false);
+		Util.GameExtensions.SetActiveSafe(loginSdkObject, false);
         MainDataManager.GetFirebaseManager().B( afterInit );
     }
 
@@ -21,13 +21,13 @@ public class LoginController : MonoBehaviour {
 	{
 		if ( BuildConfig.UseSdkLogin )
 		{
-			string userSeq = PrefsUtil.GetString("USERSEQ", null, false, true);
-            int loginType = PrefsUtil.GetInt("LINE_LOGIN_TYPE", -1, true);
+			string userSeq = GameCore.PlayerPrefsUtil.GetString("USERSEQ", null, false, true);
+            int loginType = GameCore.PlayerPrefsUtil.GetInt("LINE_LOGIN_TYPE", -1, true);
 
             if (!string.IsNullOrEmpty(userSeq) && loginType != -1)
             {
-				if (PrefsUtil.GetInt ("LEAD_LINE_LOGIN", 0, true) == 1) {
-					PrefsUtil.SetString ("USERSEQ", null, false, true);
+				if (GameCore.PlayerPrefsUtil.GetInt ("LEAD_LINE_LOGIN", 0, true) == 1) {
+					GameCore.PlayerPrefsUtil.SetString ("USERSEQ", null, false, true);
 				}
 				
 				loginSdkObject.SetActive (false);	//로그인 버튼은 임시로 없앤다
@@ -59,7 +59,7 @@ public class LoginController : MonoBehaviour {
 	private void LoginGame() {
 		setLoadingBarVisible (true);
 
-		NetConfig.hostURL = MainDataManager.GetFirebaseManager().get_B() + "/s/";
+		A.BR.ann = MainDataManager.GetFirebaseManager().get_B() + "/s/";
 
 		if( !string.IsNullOrEmpty(MainDataManager.GetFirebaseManager().mVerifyToken) ) {
             MainDataManager.SetSettingWithSave("ACCESS_TOKEN", MainDataManager.GetFirebaseManager().mVerifyToken);
@@ -131,7 +131,7 @@ public class LoginController : MonoBehaviour {
 			{
 				if (loadScene.LoadingBar.gameObject != null) 
 				{
-					UnityExtensions.SetActiveSafe(loadScene.LoadingBar.gameObject, flag);
+					Util.GameExtensions.SetActiveSafe(loadScene.LoadingBar.gameObject, flag);
 				}
 			}
 		}
