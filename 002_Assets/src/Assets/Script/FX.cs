@@ -1209,7 +1209,7 @@ namespace A
                 tm.GetComponent<TutorialManager>().doDestroy();
             }
 
-            MainDataManager.H("Toast");
+            MainDataManager.LoadLevel("Toast");
         }
 
 
