@@ -89,13 +89,20 @@ namespace Player
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
 		}
 
+		// A leading '!' makes a plain object: one whose references the scene left unset.
 		static GameObject MakePath(string path)
 		{
+			bool plain = path.StartsWith("!");
 			Transform at = null;
-			foreach (string part in path.Split('/'))
+			foreach (string part in path.TrimStart('!').Split('/'))
 			{
 				Transform next = at == null ? FindRoot(part) : at.Find(part);
-				at = next != null ? next : Host.Placeholder(part, at).transform;
+				if (next == null)
+				{
+					next = plain ? new GameObject(part).transform : Host.Placeholder(part, at).transform;
+					next.parent = at;
+				}
+				at = next;
 			}
 			return at.gameObject;
 		}
