@@ -10,6 +10,34 @@ namespace Player
 
 		public static int Main(string[] args)
 		{
+			GameServer.Server server = StartServer();
+			try
+			{
+				return Play(args);
+			}
+			finally
+			{
+				if (server != null)
+					server.Stop();
+			}
+		}
+
+		// The host's stand-in of the game's remote server, on 127.0.0.1 (GameServer/server.json beside the program).
+		static GameServer.Server StartServer()
+		{
+			try
+			{
+				return GameServer.Server.Start(Console.Out);
+			}
+			catch (Exception e)
+			{
+				Console.WriteLine("game server not started: " + e.Message);
+				return null;
+			}
+		}
+
+		static int Play(string[] args)
+		{
 			ScenePlayer player = new ScenePlayer(SceneTable.Read(Path.Combine(AppContext.BaseDirectory, "scenes.txt")), Console.Out);
 			player.Start(FirstScene);
 			TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;

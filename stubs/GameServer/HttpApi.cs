@@ -1,0 +1,195 @@
+// Stand-in for the game server's HTTP API (the client's A.QP and A.KP post to BR.anp + path, e.g.
+// POST /sqnd/user_resource/login with a form body). Listens on 127.0.0.1 only. It is not the server: no game rules;
+// each path is answered with the file data/<path>.json as it is (resource/<table> included, whatever the
+// lang_type), and a path without a file gets 404 with a JSON error body.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+
+namespace GameServer
+{
+	public sealed class HttpApi
+	{
+		static readonly Regex SafePath = new Regex("^[A-Za-z0-9_\\-]+(/[A-Za-z0-9_\\-]+)*$");
+
+		readonly ServerSettings settings;
+		readonly TextWriter log;
+		TcpListener listener;
+		volatile bool stopping;
+
+		public HttpApi(ServerSettings settings, TextWriter log)
+		{
+			this.settings = settings;
+			this.log = log;
+		}
+
+		public void Start()
+		{
+			listener = new TcpListener(IPAddress.Loopback, settings.HttpPort);
+			listener.Start();
+			Thread thread = new Thread(Accept);
+			thread.IsBackground = true;
+			thread.Name = "GameServer HTTP";
+			thread.Start();
+		}
+
+		public void Stop()
+		{
+			stopping = true;
+			if (listener != null)
+				listener.Stop();
+		}
+
+		void Accept()
+		{
+			while (!stopping)
+			{
+				TcpClient client;
+				try
+				{
+					client = listener.AcceptTcpClient();
+				}
+				catch (Exception)
+				{
+					return;
+				}
+				Thread thread = new Thread(delegate() { Serve(client); });
+				thread.IsBackground = true;
+				thread.Start();
+			}
+		}
+
+		// One request a connection (the answer closes it).
+		void Serve(TcpClient client)
+		{
+			using (client)
+			{
+				try
+				{
+					NetworkStream stream = client.GetStream();
+					client.ReceiveTimeout = 15000;
+					string head = ReadHead(stream);
+					if (head == null)
+						return;
+					string[] lines = head.Split(new string[] { "\r\n" }, StringSplitOptions.None);
+					string[] requestLine = lines[0].Split(' ');
+					if (requestLine.Length < 2)
+					{
+						Answer(stream, 400, Error("E_BAD_REQUEST", lines[0]));
+						return;
+					}
+					int length = 0;
+					bool expectContinue = false;
+					for (int i = 1; i < lines.Length; i++)
+					{
+						int colon = lines[i].IndexOf(':');
+						if (colon < 0)
+							continue;
+						string name = lines[i].Substring(0, colon).Trim().ToLowerInvariant();
+						string value = lines[i].Substring(colon + 1).Trim();
+						if (name == "content-length")
+							int.TryParse(value, out length);
+						else if (name == "expect" && value.ToLowerInvariant() == "100-continue")
+							expectContinue = true;
+					}
+					if (expectContinue)
+					{
+						byte[] cont = Encoding.ASCII.GetBytes("HTTP/1.1 100 Continue\r\n\r\n");
+						stream.Write(cont, 0, cont.Length);
+					}
+					byte[] body = new byte[length];
+					int read = 0;
+					while (read < length)
+					{
+						int n = stream.Read(body, read, length - read);
+						if (n <= 0)
+							break;
+						read += n;
+					}
+					string target = requestLine[1];
+					int query = target.IndexOf('?');
+					if (query >= 0)
+						target = target.Substring(0, query);
+					KeyValuePair<int, string> answer = AnswerFor(requestLine[0], Uri.UnescapeDataString(target));
+					Answer(stream, answer.Key, answer.Value);
+				}
+				catch (Exception e)
+				{
+					if (!stopping)
+						log.WriteLine("game server: " + e.Message);
+				}
+			}
+		}
+
+		// The status and JSON body for a request of that method and path.
+		public KeyValuePair<int, string> AnswerFor(string method, string target)
+		{
+			if (method != "POST" && method != "GET")
+				return new KeyValuePair<int, string>(405, Error("E_METHOD_NOT_ALLOWED", method));
+			if (!target.StartsWith(settings.ApiPath))
+				return NotFound(target);
+			string path = target.Substring(settings.ApiPath.Length).TrimEnd('/');
+			if (!SafePath.IsMatch(path))
+				return NotFound(target);
+			string file = Path.Combine(settings.DataFolder, path.Replace('/', Path.DirectorySeparatorChar) + ".json");
+			if (!File.Exists(file))
+				return NotFound(target);
+			return new KeyValuePair<int, string>(200, File.ReadAllText(file, Encoding.UTF8));
+		}
+
+		KeyValuePair<int, string> NotFound(string target)
+		{
+			log.WriteLine("game server: no data for " + target);
+			return new KeyValuePair<int, string>(404, Error("E_NO_DATA", target));
+		}
+
+		static string Error(string code, string detail)
+		{
+			return "{\"RESULT\":false,\"RESULT_CODE\":\"" + code + "\",\"MESSAGE\":" + System.Text.Json.JsonSerializer.Serialize(detail) + "}";
+		}
+
+		static string ReadHead(NetworkStream stream)
+		{
+			List<byte> bytes = new List<byte>();
+			while (true)
+			{
+				int b = stream.ReadByte();
+				if (b < 0)
+					return null;
+				bytes.Add((byte)b);
+				int n = bytes.Count;
+				if (n >= 4 && bytes[n - 4] == 13 && bytes[n - 3] == 10 && bytes[n - 2] == 13 && bytes[n - 1] == 10)
+					return Encoding.ASCII.GetString(bytes.ToArray(), 0, n - 4);
+				if (n > 65536)
+					return null;
+			}
+		}
+
+		static void Answer(NetworkStream stream, int status, string json)
+		{
+			byte[] body = Encoding.UTF8.GetBytes(json);
+			string head = "HTTP/1.1 " + status + " " + Reason(status) + "\r\nContent-Type: application/json; charset=utf-8\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n";
+			byte[] headBytes = Encoding.ASCII.GetBytes(head);
+			stream.Write(headBytes, 0, headBytes.Length);
+			stream.Write(body, 0, body.Length);
+			stream.Flush();
+		}
+
+		static string Reason(int status)
+		{
+			switch (status)
+			{
+			case 200: return "OK";
+			case 400: return "Bad Request";
+			case 404: return "Not Found";
+			case 405: return "Method Not Allowed";
+			default: return "Error";
+			}
+		}
+	}
+}
