@@ -50,7 +50,7 @@ namespace A
 
         public QK B()
         {
-            return ZKB.B(KYB.C(jobIndex));
+            return SecureJobPreset.fzq(KYB.C(jobIndex));
         }
     }
 
@@ -73,9 +73,9 @@ namespace A
             remoteUnitInfo.enchantLevel = unitInfo.BUILDUP_PT;
             remoteUnitInfo.unitName = unitInfo.HERO_NAME;
             ZXB stat = new ZXB();
-            stat.D = KYB.B(unitInfo.STAMINA);
-            stat.B = KYB.B(unitInfo.STRENGTH);
-            stat.C = KYB.B(unitInfo.INTELLIGENCE);
+            stat.fy = KYB.B(unitInfo.STAMINA);
+            stat.fw = KYB.B(unitInfo.STRENGTH);
+            stat.fx = KYB.B(unitInfo.INTELLIGENCE);
             stat.E = KYB.B(unitInfo.AGILITY);
             remoteUnitInfo.stat = stat;
             WXB stat2 = new WXB();
@@ -173,9 +173,9 @@ namespace A
             unitInfo.BOSS_YN = (uk.isBoss ? "Y" : "N");
             unitInfo.JOB_IDX = KYB.C(uk.jobIndex);
             unitInfo.BUILDUP_PT = uk.enchantLevel;
-            unitInfo.STAMINA = KYB.C(uk.stat.D);
-            unitInfo.STRENGTH = KYB.C(uk.stat.B);
-            unitInfo.INTELLIGENCE = KYB.C(uk.stat.C);
+            unitInfo.STAMINA = KYB.C(uk.stat.fy);
+            unitInfo.STRENGTH = KYB.C(uk.stat.fw);
+            unitInfo.INTELLIGENCE = KYB.C(uk.stat.fx);
             unitInfo.AGILITY = KYB.C(uk.stat.E);
             return unitInfo;
         }
@@ -186,9 +186,9 @@ namespace A
             return new ZXB()
             {
                 E = KYB.B(unitInfo.AGILITY),
-                C = KYB.B(unitInfo.INTELLIGENCE),
-                D = KYB.B(unitInfo.STAMINA),
-                B = KYB.B(unitInfo.STRENGTH)
+                fx = KYB.B(unitInfo.INTELLIGENCE),
+                fy = KYB.B(unitInfo.STAMINA),
+                fw = KYB.B(unitInfo.STRENGTH)
             };
         }
     }

@@ -1058,10 +1058,10 @@ namespace A
 				{ "mpen", () => new TRB(() => KYB.C(this.acy.N)) },
 				{ "hp", () => new TRB(() => KYB.C(this.aek)) },
 				{ "maxhp", () => new TRB(() => KYB.C(this.acy.B)) },
-				{ "str", () => new TRB(() => KYB.C(this.acx.B)) },
+				{ "str", () => new TRB(() => KYB.C(this.acx.fw)) },
 				{ "agi", () => new TRB(() => KYB.C(this.acx.E)) },
-				{ "int", () => new TRB(() => KYB.C(this.acx.C)) },
-				{ "sta", () => new TRB(() => KYB.C(this.acx.D)) },
+				{ "int", () => new TRB(() => KYB.C(this.acx.fx)) },
+				{ "sta", () => new TRB(() => KYB.C(this.acx.fy)) },
 				{ "damagereduce_power", () => new TRB(() => KYB.C(this.acy.U)) },
 				{ "jobskillattack_speed", () => new TRB(() => KYB.C(this.acy.P)) },
 				{ "registcc", () => new TRB(() => KYB.C(this.acy.S)) },
@@ -1196,9 +1196,9 @@ namespace A
 			{
 				this.afc = new Dictionary<string, Func<RRB>>
 				{
-					{ "str", () => new RRB(value => this.acx.B = KYB.B((int)value)) },
-					{ "sta", () => new RRB(value => this.acx.D = KYB.B((int)value)) },
-					{ "int", () => new RRB(value => this.acx.C = KYB.B((int)value)) },
+					{ "str", () => new RRB(value => this.acx.fw = KYB.B((int)value)) },
+					{ "sta", () => new RRB(value => this.acx.fy = KYB.B((int)value)) },
+					{ "int", () => new RRB(value => this.acx.fx = KYB.B((int)value)) },
 					{ "agi", () => new RRB(value => this.acx.E = KYB.B((int)value)) }
 				};
 			}
