@@ -60,6 +60,7 @@ namespace A {
         public readonly LK ta;
         public int C;
         public GSB tb;
+        public SM sz;
         public ZEB U(string name) {
             var jeb = new ZEB(ZKB.B(), name);
             jeb.B(new URB(ResolveResource));

@@ -13,8 +13,8 @@ namespace A
 		private bool afu;
 		private Vector3 aft;
 		private int afv;
-		private int C;
-		private int D;
+		protected int C;
+		protected int D;
 		public readonly int E;
 		public readonly string afw;
 		public float afx;

@@ -35,23 +35,23 @@ namespace A
 					variable = variable.ToUpper();
 					if (variable == "SKILLLEVEL")
 					{
-						return () => skillLevel;
+						return new TRB(() => skillLevel);
 					}
 					if (variable == "STA")
 					{
-						return () => unitInfo.STAMINA;
+						return new TRB(() => unitInfo.STAMINA);
 					}
 					if (variable == "INT")
 					{
-						return () => unitInfo.INTELLIGENCE;
+						return new TRB(() => unitInfo.INTELLIGENCE);
 					}
 					if (variable == "AGI")
 					{
-						return () => unitInfo.AGILITY;
+						return new TRB(() => unitInfo.AGILITY);
 					}
 					if (variable == "STR")
 					{
-						return () => unitInfo.STRENGTH;
+						return new TRB(() => unitInfo.STRENGTH);
 					}
 					return null;
 				}));
@@ -107,23 +107,23 @@ namespace A
 					variable = variable.ToUpper();
 					if (variable == "SKILLLEVEL")
 					{
-						return () => skillLevel;
+						return new TRB(() => skillLevel);
 					}
 					if (variable == "STA")
 					{
-						return () => unitInfo.STAMINA;
+						return new TRB(() => unitInfo.STAMINA);
 					}
 					if (variable == "INT")
 					{
-						return () => unitInfo.INTELLIGENCE;
+						return new TRB(() => unitInfo.INTELLIGENCE);
 					}
 					if (variable == "AGI")
 					{
-						return () => unitInfo.AGILITY;
+						return new TRB(() => unitInfo.AGILITY);
 					}
 					if (variable == "STR")
 					{
-						return () => unitInfo.STRENGTH;
+						return new TRB(() => unitInfo.STRENGTH);
 					}
 					return null;
 				}));

@@ -11,6 +11,122 @@ namespace A
 
 		public delegate void AM(SM unit, int points);
 
+		public delegate void WL(SM unit);
+
+		public delegate void XL(SM unit, SM source, KF hit);
+
+		public delegate void YL(SM unit);
+
+		public delegate void ZL(SM unit, SM source, SD buff);
+
+		private static readonly byte[] acj;
+
+		private static readonly int aey;
+
+		public bool aci;
+
+		private bool ack;
+
+		private bool acl;
+
+		private bool acm;
+
+		private bool acn;
+
+		private bool aco;
+
+		private bool acp;
+
+		public int acr;
+
+		private bool acs;
+
+		public UK acu;
+
+		public QK acv;
+
+		public WXB acw;
+
+		public ZXB acx;
+
+		public WXB acy;
+
+		public EH ada;
+
+		public List<SD> adb = new List<SD>();
+
+		public List<SD> adc = new List<SD>();
+
+		public ZEB adu;
+
+		public ZEB ady;
+
+		public ZEB adz;
+
+		public ZEB aea;
+
+		public ZEB aeb;
+
+		public KYB aee;
+
+		public string aef;
+
+		public int aeg;
+
+		public bool aeh;
+
+		public bool aei;
+
+		public List<EH> aej = new List<EH>();
+
+		public KYB aek;
+
+		public SL ael;
+
+		public bool aem;
+
+		public HL aen;
+
+		public EH aeo;
+
+		public EH aep;
+
+		public SM aeq;
+
+		public bool aet;
+
+		public IF aev;
+
+		public SM aew;
+
+		public int aex;
+
+		private Dictionary<string, Func<TRB>> afa;
+
+		private Dictionary<string, Func<TRB>> afb;
+
+		private Dictionary<string, Func<RRB>> afc;
+
+		private Dictionary<string, Func<RRB>> afd;
+
+		private VL afe;
+
+		private WL aff;
+
+		private XL afg;
+
+		private XL afh;
+
+		private ZL afi;
+
+		private ZL afj;
+
+		private YL afk;
+
+		private ORB afl;
+
+		private AM afm;
+
 		static SM()
 		{
 			acj = new byte[] { 3, 2, 4, 5 };
@@ -564,9 +680,9 @@ namespace A
 
 		private bool UpdateAction()
 		{
-			if (base.J > 0)
+			if (base.get_J() > 0)
 			{
-				this.N(0, -Mathf.Min(base.J, 333));
+				this.N(0, -Mathf.Min(base.get_J(), 333));
 			}
 			bool canAttack = !this.aet;
 			bool canAct = true;
@@ -1016,6 +1132,52 @@ namespace A
 			}
 			this.I(FUB.Attack);
 			return true;
+		}
+
+		/// <summary>
+		/// 스탯을 바꾸는 효과(UG)들을 다시 적용합니다.
+		/// </summary>
+		public void fvk()
+		{
+			foreach (SD buff in this.adc)
+			{
+				if (buff is UG)
+				{
+					(buff as UG).O();
+				}
+			}
+			this.aei = false;
+		}
+
+		/// <summary>
+		/// 효과를 붙입니다. 죽었거나 이미 붙어 있으면 false.
+		/// </summary>
+		private bool fwh(SD buff)
+		{
+			if (this.C() || buff == null || this.adc.Contains(buff))
+			{
+				return false;
+			}
+			this.adc.Add(buff);
+			if (buff is UG)
+			{
+				this.aei = true;
+			}
+			return true;
+		}
+
+		private void OnActionIdle()
+		{
+			this.I(FUB.Idle);
+		}
+
+		private void OnAttackHit()
+		{
+			if (this.ael == null || this.ael.C() || this.ada == null)
+			{
+				return;
+			}
+			this.ada.U(this.ael);
 		}
 
 		private void BuildUnitVariables()
