@@ -6,6 +6,21 @@ namespace A
 {
     public abstract partial class SD : UH, LG
     {
+        public int pv;
+        public readonly SM pw;
+        public readonly bool px;
+        public readonly int py;
+        public int pz;
+        private NRB qb;
+
+        protected SD(UH a, SM b, TH c, SSB d, LK e) : base(a, e)
+        {
+            this.pw = b;
+            this.px = d.B;
+            this.py = d.d;
+            this.pv = II.B(b.afr, this.U(d.b, null).B());
+        }
+
         private event NRB Ended
         {
             [MethodImpl(MethodImplOptions.Synchronized)]
@@ -142,6 +157,8 @@ namespace A
 
     public sealed partial class TD : JF
     {
+        public new readonly ESB B;
+
         public TD(BH a, SM b, PUB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = c.B;
@@ -187,18 +204,23 @@ namespace A
 
     public sealed partial class VD : JF, JG
     {
+        public new readonly JWB B;
+        public readonly ZEB qc;
+
         public VD(BH a, SM b, JWB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = c;
-            this.qc = this.U(c.B, null);
+            this.qc = this.U(c.cw, null);
         }
     }
 
     public sealed partial class WD : JF, PG
     {
+        public new readonly ZEB B;
+
         public WD(BH a, SM b, HWB c, TH d, LK e) : base(a, b, d, c, e)
         {
-            this.B = this.U(c.B, null);
+            this.B = this.U(c.cu, null);
         }
 
         public OG I(SM a, bool b)
@@ -218,6 +240,17 @@ namespace A
 
     public sealed partial class XD : SD, HG, VG
     {
+        public new readonly ZEB B;
+        public bool qd;
+        public readonly int qe;
+        public bool qf;
+
+        public XD(BH a, SM b, SWB c, TH d, LK e) : base(a, b, d, c, e)
+        {
+            this.B = this.U(c.B, null);
+            this.qe = c.dp;
+        }
+
         public override bool D(SM a, SD b)
         {
             XD other = b as XD;
@@ -252,7 +285,7 @@ namespace A
                 {
                     if (this.qf)
                     {
-                        this.pw.I().C(FUB.A, 1f);
+                        this.pw.I().C(FUB.B, 1f);
                     }
                     if (this.pw.afr.H(0, 100) < this.qe)
                     {
@@ -275,6 +308,8 @@ namespace A
 
     public sealed partial class ZD : JF, MG
     {
+        public new readonly ZEB B;
+
         public ZD(BH a, SM b, FVB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = this.U(c.B, null);
@@ -327,6 +362,28 @@ namespace A
 
     public sealed partial class DE : SD, HG, VG
     {
+        public new int G;
+        public readonly float qg;
+        public readonly int qh;
+        public readonly int qi;
+        public readonly int qj;
+        public readonly XTB qk;
+        public readonly FUB qm;
+        public readonly PEB qo;
+        public bool qp;
+
+        public DE(BH a, SM b, DXB c, TH d, LK e) : base(a, b, d, c, e)
+        {
+            this.qg = c.B;
+            this.qh = II.E(b.afr, c.C);
+            this.qi = II.B(b.afr, c.D);
+            this.qj = c.fb;
+            this.qk = c.ex;
+            this.qm = c.fa;
+            this.qo = b.I(c.ez, null);
+            this.U();
+        }
+
         public override void B(SL a, NL b)
         {
             this.pw.afz = false;
@@ -381,7 +438,7 @@ namespace A
                 this.pw.I().N();
                 this.qp = false;
             }
-            this.pw.N(0, -this.pw.J);
+            this.pw.N(0, -this.pw.J());
             ((TM)this.pw).K();
             this.qo.B();
             base.E();
@@ -406,9 +463,11 @@ namespace A
 
     public sealed partial class EE : JF
     {
+        public readonly ZEB qq;
+
         public EE(BH a, SM b, FXB c, TH d, LK e) : base(a, b, d, c, e)
         {
-            this.qq = this.U(c.B, null);
+            this.qq = this.U(c.fd, null);
         }
 
         public void U(SM a, SM b, KF c)
@@ -460,10 +519,13 @@ namespace A
 
     public sealed partial class GE : WG
     {
+        public readonly XSB qr;
+        public new readonly ZEB B;
+
         public GE(BH a, SM b, XSB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.qr = c;
-            this.B = this.U(c.B, null);
+            this.B = this.U(c.g, null);
             b.add_J(new SM.ZL(this.U));
         }
 
@@ -476,10 +538,13 @@ namespace A
 
     public sealed partial class HE : WG
     {
+        public readonly ZSB qs;
+        public new readonly ZEB B;
+
         public HE(BH a, SM b, ZSB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.qs = c;
-            this.B = this.U(c.B, null);
+            this.B = this.U(c.j, null);
             b.add_I(new SM.ZL(this.U));
         }
 
@@ -492,10 +557,13 @@ namespace A
 
     public sealed partial class IE : JF
     {
+        public new readonly ZEB B;
+        public readonly bool qt;
+
         public IE(BH a, SM b, PTB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = this.U(c.C, null);
-            this.qt = c.B;
+            this.qt = c.v;
         }
 
         public bool U(SM a, int b)
@@ -516,6 +584,8 @@ namespace A
 
     public sealed partial class JE : JF
     {
+        public new readonly ZEB B;
+
         public JE(BH a, SM b, FTB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = this.U(c.B, null);
@@ -532,6 +602,10 @@ namespace A
 
     public sealed partial class KE : JF
     {
+        public KYB qu;
+        public new readonly UTB B;
+        public new readonly KYB C;
+
         public KE(BH a, SM b, VSB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.qu = KYB.B(0);
@@ -543,7 +617,7 @@ namespace A
         {
             bool sameSide = ((SL)a).B.ajr == ((SL)this.sz).B.ajr;
             bool result;
-            if (sameSide != (this.B == UTB.A))
+            if (sameSide != (this.B == UTB.B))
             {
                 result = false;
             }
@@ -563,10 +637,13 @@ namespace A
 
     public sealed partial class LE : WG
     {
+        public readonly KVB qv;
+        public new readonly ZEB B;
+
         public LE(BH a, SM b, KVB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.qv = c;
-            this.B = this.U(c.B, null);
+            this.B = this.U(c.bu, null);
             b.add_J(new SM.XL(this.U));
         }
 
@@ -579,10 +656,13 @@ namespace A
 
     public sealed partial class ME : WG
     {
+        public readonly IVB qw;
+        public new readonly ZEB B;
+
         public ME(BH a, SM b, IVB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.qw = c;
-            this.B = this.U(c.B, null);
+            this.B = this.U(c.bs, null);
             b.add_I(new SM.XL(this.U));
         }
 
@@ -611,15 +691,20 @@ namespace A
 
     public sealed partial class PE : JF, RG
     {
+        public readonly BTB qx;
+        public new readonly ZEB B;
+
         public PE(BH a, SM b, BTB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.qx = c;
-            this.B = this.U(c.B, null);
+            this.B = this.U(c.l, null);
         }
     }
 
     public sealed partial class RE : JF, NG
     {
+        public new readonly ZEB B;
+
         public RE(BH a, SM b, DVB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = this.U(c.B, null);
@@ -666,6 +751,15 @@ namespace A
 
     public sealed partial class TE : SD
     {
+        public new readonly XTB B;
+        public readonly ZEB qy;
+
+        public TE(BH a, SM b, OXB c, TH d, LK e) : base(a, b, d, c, e)
+        {
+            this.B = c.B;
+            this.qy = this.U(c.fm, null);
+        }
+
         public override bool D(SM a, SD b)
         {
             DE other = b as DE;
@@ -692,6 +786,8 @@ namespace A
 
     public sealed partial class UE : SD
     {
+        public new readonly ZEB B;
+
         public UE(BH a, SM b, DTB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = this.U(c.B, null);
@@ -723,6 +819,8 @@ namespace A
 
     public sealed partial class VE : SD
     {
+        public new readonly ZEB B;
+
         public VE(BH a, SM b, MVB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = this.U(c.B, null);
@@ -753,6 +851,8 @@ namespace A
 
     public sealed partial class WE : SD
     {
+        public new readonly ZEB B;
+
         public WE(BH a, SM b, OVB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = this.U(c.B, null);
@@ -800,6 +900,10 @@ namespace A
 
     public sealed partial class YE : SD, FG
     {
+        public new readonly HTB B;
+        public readonly ZEB ra;
+        public readonly int rb;
+
         public YE(BH a, SM b, HTB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = c;
@@ -823,6 +927,17 @@ namespace A
 
     public sealed partial class BF : SD, SG, UG
     {
+        public new readonly List<PEB> B;
+
+        public BF(BH a, SM b, UXB c, TH d, LK e) : base(a, b, d, c, e)
+        {
+            this.B = new List<PEB>();
+            foreach (string statement in c.B)
+            {
+                this.B.Add(b.I(statement, null));
+            }
+        }
+
         public void O()
             {
                 foreach (PEB current in this.B)
@@ -835,6 +950,17 @@ namespace A
 
     public sealed partial class DF : SD, TG, UG
     {
+        public new readonly List<PEB> B;
+
+        public DF(BH a, SM b, XXB c, TH d, LK e) : base(a, b, d, c, e)
+        {
+            this.B = new List<PEB>();
+            foreach (string statement in c.B)
+            {
+                this.B.Add(b.J(statement, null));
+            }
+        }
+
         public void O()
             {
                 foreach (PEB current in this.B)
@@ -914,6 +1040,8 @@ namespace A
 
     public sealed partial class HF : SD
     {
+        public new readonly UnityEngine.Color32 B;
+
         public HF(UH a, SM b, GYB c, TH d, LK e) : base(a, b, d, c, e)
         {
             this.B = (UnityEngine.Color32)c.B;
@@ -927,16 +1055,19 @@ namespace A
 
     public abstract partial class IF : SD
     {
+        public readonly ZEB rc;
+        public int rd;
+
         protected IF(UH a, SM b, TH c, TSB d, LK e) : base(a, b, c, d, e)
         {
-            this.B = this.U(d.B, null);
+            this.rc = this.U(d.B, null);
             this.rd = b.acr;
         }
 
         public virtual bool P()
         {
             int elapsed = this.pw.acr - this.rd;
-            int cooldown = II.B(this.pw.afr, this.B.B());
+            int cooldown = II.B(this.pw.afr, this.rc.B());
             return elapsed >= cooldown;
         }
 
@@ -982,7 +1113,7 @@ namespace A
         public float fsn()
         {
             int elapsed = this.pw.acr - this.rd;
-            int cooldown = II.B(this.pw.afr, this.B.B());
+            int cooldown = II.B(this.pw.afr, this.rc.B());
             float result;
             if (elapsed <= 0)
             {
@@ -1002,6 +1133,9 @@ namespace A
 
     public abstract partial class JF : IF
     {
+        public readonly ZEB re;
+        public int rf;
+
         protected JF(UH a, SM b, TH c, USB d, LK e) : base(a, b, c, d, e)
         {
             this.re = this.U(d.B, null);
@@ -1038,6 +1172,9 @@ namespace A
 
     public sealed partial class LF : UH, KG, QG
     {
+        public readonly STB B;
+        public readonly UnityEngine.GameObject rk;
+
         public LF(SM a, ISB<STB> b, LK c) : base(a, (GSB)b, c)
         {
             this.B = ((HSB<STB>)b).B();
@@ -1052,6 +1189,8 @@ namespace A
 
     public sealed partial class MF : UH, EG, QG
     {
+        public readonly YUB B;
+
         public MF(SM a, HSB<YUB> b, LK c) : base(a, b, c)
         {
             this.B = b.B();
@@ -1064,7 +1203,7 @@ namespace A
             if (battle != null)
             {
                 int index = b.I;
-                if (B.B == EUB.E)
+                if (B.B == EUB.D)
                 {
                     index = owner.I;
                 }
@@ -1075,6 +1214,8 @@ namespace A
 
     public sealed partial class NF : UH, EG, QG
     {
+        public readonly BVB B;
+
         public NF(SM a, HSB<BVB> b, LK c) : base(a, b, c)
         {
             this.B = b.B();
@@ -1102,6 +1243,26 @@ namespace A
 
     public sealed partial class PF : UH, QG
     {
+        public readonly PWB B;
+        public readonly UnityEngine.GameObject rl;
+
+        /// <summary>
+        /// 효과 c 를 대상 e 의 자리(b.y 만큼 비켜서)에 띄우고, b.aa 초가 지나면 지웁니다.
+        /// </summary>
+        public static void U(UH a, RTB b, UnityEngine.GameObject c, TH d, SL e, NL f)
+        {
+            if (c == null || e == null)
+            {
+                return;
+            }
+            UnityEngine.GameObject effect = UnityEngine.Object.Instantiate(c) as UnityEngine.GameObject;
+            effect.transform.position = e.I() + b.y;
+            if (b.aa > 0f)
+            {
+                UnityEngine.Object.Destroy(effect, b.aa);
+            }
+        }
+
         public PF(SM a, ISB<PWB> b, LK c) : base(a, (GSB)b, c)
         {
             this.B = ((HSB<PWB>)b).B();
@@ -1116,6 +1277,8 @@ namespace A
 
     public sealed partial class QF : UH, EG, QG
     {
+        public readonly SXB B;
+
         public QF(SM a, HSB<SXB> b, LK c) : base(a, b, c)
         {
             this.B = b.B();
@@ -1163,10 +1326,27 @@ namespace A
 
     public sealed partial class TF : UH, QG
     {
+        public readonly XVB B;
+        public readonly UnityEngine.GameObject rm;
+
         public TF(SM a, ISB<XVB> b, LK c) : base(a, (GSB)b, c)
         {
             this.B = ((HSB<XVB>)b).B();
             this.rm = b.D();
+        }
+
+        public void R(TH a, SL b, NL c)
+        {
+            if (this.rm == null || b == null)
+            {
+                return;
+            }
+            UnityEngine.GameObject effect = UnityEngine.Object.Instantiate(this.rm) as UnityEngine.GameObject;
+            effect.transform.position = b.I() + this.B.cl;
+            if (this.B.cm > 0f)
+            {
+                UnityEngine.Object.Destroy(effect, this.B.cm);
+            }
         }
     }
 
@@ -1191,7 +1371,7 @@ namespace A
 
         public void R(TH a, SL b, NL c)
         {
-            this.V(a, b, c);
+            this.U(a, b, c);
         }
     }
 
@@ -1229,6 +1409,11 @@ namespace A
 
     public sealed partial class YF : UH, QG
     {
+        public readonly UWB B;
+        public readonly ZEB rn;
+        public new readonly ZEB C;
+        public readonly ZEB D;
+
         public YF(SM a, HSB<UWB> b, LK c) : base(a, b, c)
         {
             this.B = b.B();
@@ -1236,10 +1421,22 @@ namespace A
             this.C = this.U(B.C);
             this.D = this.U(B.D);
         }
+
+        public void R(TH a, SL b, NL c)
+        {
+            float value = this.rn.B();
+            if (value < this.C.B() || value > this.D.B())
+            {
+                return;
+            }
+            this.S(b, c);
+        }
     }
 
     public sealed partial class ZF : UH, QG
     {
+        public readonly KUB B;
+
         public ZF(SM a, HSB<KUB> b, LK c) : base(a, b, c)
         {
             this.B = b.B();
@@ -1258,7 +1455,7 @@ namespace A
                             return;
                         }
                         break;
-                    case BUB.A:
+                    case BUB.G:
                         if (!this.B.C)
                         {
                             return;
@@ -1290,11 +1487,33 @@ namespace A
 
     public sealed partial class BG : UH, QG
     {
+        public readonly QXB B;
+        public new readonly ZEB C;
+        public readonly ZEB ro;
+
         public BG(SM a, HSB<QXB> b, LK c) : base(a, b, c)
         {
             this.B = b.B();
             this.C = this.U(B.C);
-            this.ro = this.U(B.B);
+            this.ro = this.U(B.fp);
+        }
+
+        public void R(TH a, SL b, NL c)
+        {
+            if (!this.U(b))
+            {
+                return;
+            }
+            bool sameSide = b.B.ajr == ((SL)this.sz).B.ajr;
+            if (sameSide != (this.B.B == UTB.B))
+            {
+                return;
+            }
+            if (this.sz.afr.H(0f, 100f) >= this.C.B())
+            {
+                return;
+            }
+            this.S(b, c);
         }
 
         public bool U(SL a)
@@ -1312,7 +1531,7 @@ namespace A
                     case BUB.E:
                         result = this.B.H;
                         break;
-                    case BUB.A:
+                    case BUB.G:
                         result = this.B.D;
                         break;
                     case BUB.C:
@@ -1335,6 +1554,8 @@ namespace A
 
     public sealed partial class CG : UH, QG
     {
+        public readonly int B;
+
         public CG(SM a, HSB<MUB> b, LK c) : base(a, b, c)
             {
                 this.C = b.B().B;
@@ -1356,6 +1577,9 @@ namespace A
 
     public abstract partial class WG : JF
     {
+        public new readonly HashSet<SM> B;
+        public int rp;
+
         protected WG(UH a, SM b, TH c, USB d, LK e) : base(a, b, c, d, e)
         {
             this.B = new HashSet<SM>();

@@ -1,6 +1,6 @@
 namespace A
 {
-	public sealed class OO
+	public sealed partial class OO
 	{
 	}
 }

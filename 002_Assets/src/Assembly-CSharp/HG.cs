@@ -1,0 +1,9 @@
+namespace A
+{
+    /// <summary>
+    /// A buff that keeps its unit from attacking.
+    /// </summary>
+    public interface HG
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace A
+{
+    /// <summary>
+    /// A buff that reflects a share of the damage (PE).
+    /// </summary>
+    public interface RG
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace A
+{
+    /// <summary>
+    /// A buff that runs its statements as it ends (DF).
+    /// </summary>
+    public interface TG
+    {
+    }
+}

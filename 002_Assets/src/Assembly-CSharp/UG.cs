@@ -1,0 +1,9 @@
+namespace A
+{
+    /// <summary>
+    /// A buff that changes its unit's stats: the unit refreshes them when it ends.
+    /// </summary>
+    public interface UG
+    {
+    }
+}
