@@ -7,6 +7,87 @@ namespace A
 {
 	public sealed partial class KO : IEnumerable
 	{
+		public delegate void YN();
+
+		public delegate void ZN();
+
+		public delegate void AO();
+
+		public delegate void BO(SM unit);
+
+		public GI ait;
+
+		public readonly List<SM> aiv = new List<SM>();
+
+		public readonly List<VH> aiw = new List<VH>();
+
+		public readonly List<UK> aix = new List<UK>();
+
+		public bool ajd;
+
+		public KYB aje;
+
+		public AI ajf;
+
+		public UN ajg;
+
+		public KYB ajj;
+
+		public KYB ajk;
+
+		public KYB ajl;
+
+		public KYB ajm;
+
+		public int ajo;
+
+		public bool ajr;
+
+		public long ajs;
+
+		public PN ajt;
+
+		public GameObject aju;
+
+		public Dictionary<SM, int> ajx;
+
+		public bool ajy;
+
+		public readonly Queue<UK> ajz = new Queue<UK>();
+
+		public KYB H;
+
+		public KYB I;
+
+		[System.Runtime.CompilerServices.SpecialName]
+		public void add_C(YN handler)
+		{
+			this.OnTeamHpChanged += handler;
+		}
+
+		[System.Runtime.CompilerServices.SpecialName]
+		public void add_C(ZN handler)
+		{
+			this.OnAllCharactersDead += handler;
+		}
+
+		[System.Runtime.CompilerServices.SpecialName]
+		public void add_C(AO handler)
+		{
+			this.OnMapReinforceStart += handler;
+		}
+
+		[System.Runtime.CompilerServices.SpecialName]
+		public void add_C(BO handler)
+		{
+			this.OnCharacterChanged += handler;
+		}
+
+		public int C()
+		{
+			return KYB.C(this.ajk);
+		}
+
 		public event YN OnTeamHpChanged;
 
 		public event ZN OnAllCharactersDead;
@@ -96,7 +177,7 @@ namespace A
 			int num2 = 0;
 			foreach (SM sm in this.aiv)
 			{
-				num += sm.N;
+				num += sm.get_N();
 				num2 += Mathf.Max(KYB.C(sm.aek), 0);
 			}
 			return (float)num2 / (float)num;
@@ -135,7 +216,7 @@ namespace A
 			{
 				if (!sm.C())
 				{
-					num = Mathf.Min(sm.I, num);
+					num = Mathf.Min(sm.get_I(), num);
 				}
 			}
 			if (num == int.MaxValue)
@@ -169,17 +250,17 @@ namespace A
 				if (slider != null)
 				{
 					slider.C(1f);
-					sm.I += new SM.VL(delegate(SM battleCharacterData)
+					sm.add_I(new SM.VL(delegate(SM battleCharacterData, SD first, SD second)
 					{
-						slider.B((float)KYB.C(sm.aek) / (float)sm.N);
-					});
+						slider.B((float)KYB.C(sm.aek) / (float)sm.get_N());
+					}));
 				}
 				hl.C(gameObject, this.ajg.aik);
 				hl.aae = gameObject;
 				gameObject.SetActive(false);
 			}
-			sm.I += new SM.VL(this.OnCharacterHpChanged);
-			sm.I += new SM.WL(this.OnCharacterDead);
+			sm.add_I(new SM.VL(this.OnCharacterHpChanged));
+			sm.add_I(new SM.WL(this.OnCharacterDead));
 			if (isPlayer)
 			{
 				sm.aem = true;
@@ -220,7 +301,7 @@ namespace A
 			}
 		}
 
-		private void OnCharacterHpChanged(SM character)
+		private void OnCharacterHpChanged(SM character, SD first, SD second)
 		{
 			if (this.OnTeamHpChanged != null)
 			{
@@ -331,7 +412,7 @@ namespace A
 			}
 			foreach (KeyValuePair<SM, int> keyValuePair in this.ajx)
 			{
-				keyValuePair.Key.N(keyValuePair.Value - keyValuePair.Key.I + II.E(this.ait, rate), 0);
+				keyValuePair.Key.N(keyValuePair.Value - keyValuePair.Key.get_I() + II.E(this.ait, rate), 0);
 				keyValuePair.Key.fyz();
 			}
 		}
@@ -368,15 +449,15 @@ namespace A
 			List<SM> list = new List<SM>();
 			foreach (SM sm2 in this.aiv)
 			{
-				if (sm2 != sm && !sm2.C() && Mathf.Abs(sm.I - sm2.I) <= near_value)
+				if (sm2 != sm && !sm2.C() && Mathf.Abs(sm.get_I() - sm2.get_I()) <= near_value)
 				{
 					list.Add(sm2);
 				}
 			}
 			list.Sort(delegate(SM left, SM right)
 			{
-				int num = Mathf.Abs(left.I - sm.I);
-				return num.CompareTo(Mathf.Abs(right.I - sm.I));
+				int num = Mathf.Abs(left.get_I() - sm.get_I());
+				return num.CompareTo(Mathf.Abs(right.get_I() - sm.get_I()));
 			});
 			if (list.Count > count)
 			{
@@ -426,6 +507,39 @@ namespace A
 		private float GetEquipLevel()
 		{
 			return KYB.C(this.H);
+		}
+
+		private IEnumerator gaj()
+		{
+			if (this.ajf == null)
+			{
+				yield break;
+			}
+			yield return new WaitForSeconds(this.ajf.I());
+			this.SpawnMembers(false);
+		}
+
+		private void C(IEnumerable<UK> members, bool isPlayer, bool flag, int x, bool visibleExp)
+		{
+			foreach (UK uk in members)
+			{
+				SM sm = this.SpawnCharacter(uk, isPlayer, x, flag, null);
+				sm.fuw();
+			}
+		}
+
+		private void D(int x, int spacing)
+		{
+			int num = x;
+			foreach (SM sm in this.aiv)
+			{
+				if (sm.C())
+				{
+					continue;
+				}
+				sm.J(num, sm.get_J());
+				num += this.ajd ? spacing : -spacing;
+			}
 		}
 	}
 }

@@ -4,6 +4,8 @@ namespace A
 {
     public sealed class BH : UH, QG
     {
+    	public readonly KSB B;
+
     	public BH(SM owner, KSB definition, LK origin) : base(owner, (GSB) definition, origin)
     	{
     		B = definition;
@@ -20,7 +22,7 @@ namespace A
     		{
     			return;
     		}
-    		MK musician = MK.B(B, this, monster, trigger, ta);
+    		SD musician = MK.B(B, this, monster, trigger, ta);
     		if (context.B<YG>() != null)
     		{
     			monster.adb.Add(musician);

@@ -5,6 +5,32 @@ namespace A
 {
     public sealed partial class EH : UH
     {
+    	public readonly SUB B;
+    	public int I;
+    	public int K;
+    	public int rq;
+    	public int rt;
+    	public GameObject rv;
+    	public GameObject rw;
+    	public readonly string rx;
+    	public readonly string ry;
+    	public readonly VTB rz;
+    	public CH sa;
+    	public bool sd;
+    	public readonly SM sf;
+
+    	public EH(SM owner, JSB definition, LK origin) : base(owner, (GSB) definition, origin)
+    	{
+    		this.B = definition.B();
+    		this.rx = origin.B;
+    		this.ry = this.B.ap;
+    		this.rz = this.B.ak;
+    		this.sf = owner;
+    		this.sa = CH.B;
+    		this.I = (int) (this.B.am * 1000f);
+    		this.K = this.I;
+    	}
+
     	public string U(string text)
     	{
     		return MFB.B(text, new Func<string, string>(this.V));

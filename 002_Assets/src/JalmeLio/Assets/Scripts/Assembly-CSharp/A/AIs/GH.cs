@@ -4,6 +4,9 @@ namespace A
 {
     public sealed class GH : UH, QG
     {
+    	public readonly WUB B;
+    	public readonly GameObject sg;
+
     	public GH(SM owner, ISB<WUB> definition, LK origin) : base(owner, (GSB) definition, origin)
     	{
     		B = ((HSB<WUB>) definition).B();
@@ -14,11 +17,11 @@ namespace A
     	{
     		int num = this.sz.get_I();
     		int num2 = this.sz.get_J();
-    		if (this.B.B == AUB.B)
+    		if (this.B.bi == AUB.B)
     		{
     			num2 = II.E(this.sz.afr, this.B.D);
     		}
-    		else if (this.B.B == AUB.C)
+    		else if (this.B.bi == AUB.C)
     		{
     			num = target.get_I();
     			num2 = II.E(this.sz.afr, this.B.D);

@@ -4,6 +4,46 @@ namespace A
 {
     public sealed partial class IH : UH, QG
     {
+    	public readonly ZEB B;
+    	public new readonly ZEB C;
+    	public readonly ZEB D;
+    	public readonly ZEB E;
+    	public readonly ZEB G;
+    	public readonly ZEB H;
+    	public readonly ZEB I;
+    	public readonly VTB sh;
+    	public readonly DUB sj;
+    	public readonly CUB sk;
+    	public readonly bool sl;
+    	public readonly float sm;
+    	public readonly bool sn;
+    	public readonly bool so;
+    	public readonly bool sq;
+    	public readonly bool sr;
+    	public readonly bool st;
+
+    	public IH(SM owner, HSB<LWB> definition, LK origin) : base(owner, (GSB) definition, origin)
+    	{
+    		LWB data = definition.B();
+    		this.B = base.U(data.db);
+    		this.C = base.U(data.dd);
+    		this.D = base.U(data.de);
+    		this.E = base.U(data.df);
+    		this.G = base.U(data.dg);
+    		this.H = base.U(data.dh);
+    		this.I = base.U(data.I);
+    		this.sh = data.cz;
+    		this.sj = data.cy;
+    		this.sk = data.B;
+    		this.sl = data.C;
+    		this.sm = data.da;
+    		this.sn = data.D;
+    		this.so = data.H;
+    		this.sq = data.E;
+    		this.sr = data.G;
+    		this.st = data.dc;
+    	}
+
     	public void R(TH trigger, SL target, NL context)
     	{
     		if (!this.sn)

@@ -4,6 +4,8 @@ namespace A
 {
     public sealed class JH : UH, QG
     {
+    	public readonly ZEB B;
+
     	public JH(SM owner, HSB<NWB> definition, LK origin) : base(owner, (GSB) definition, origin)
     	{
     		this.B = base.U(definition.B().B);

@@ -4,6 +4,20 @@ namespace A
 {
     public sealed partial class NH : UH, QG
     {
+    	public readonly ZEB B;
+    	public new readonly ZEB C;
+    	public readonly float su;
+    	public readonly bool sv;
+
+    	public NH(SM owner, HSB<WWB> definition, LK origin) : base(owner, (GSB) definition, origin)
+    	{
+    		WWB data = definition.B();
+    		this.B = base.U(data.dw);
+    		this.C = base.U(data.dx);
+    		this.su = data.dv;
+    		this.sv = data.C;
+    	}
+
     	public void R(TH trigger, SL target, NL context)
     	{
     		SM defender = target as SM;

@@ -2,6 +2,9 @@ namespace A
 {
     public sealed partial class QH : UH, QG
     {
+    	public readonly GameObject B;
+    	public readonly KXB sw;
+
     	public QH(SM owner, ISB<KXB> definition, LK origin) : base(owner, (GSB) definition, origin)
     	{
     		B = definition.D();

@@ -1,10 +1,39 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 namespace A
 {
     public sealed partial class RL : TM
     {
+    	public readonly SL abo;
+    	public readonly GH abp;
+    	public readonly int abq;
+    	public bool abr;
+    	public readonly bool abs;
+    	public readonly List<SL> abu;
+
+    	public RL(int x, int y, SM owner, SL target, GH skill, ZK view) : base(owner.afr, view, "bullet", x, y, skill.U().bj, 0)
+    	{
+    		this.abo = target;
+    		this.abp = skill;
+    		this.abs = skill.U().bh;
+    		int speed = II.E(owner.afr, skill.U().C);
+    		this.abq = (target.get_I() < x) ? -speed : speed;
+    		this.abu = new List<SL>();
+    		if (this.abs)
+    		{
+    			foreach (TM element in owner.afr.M())
+    			{
+    				SL unit = element as SL;
+    				if (unit != null && unit.E(owner))
+    				{
+    					this.abu.Add(unit);
+    				}
+    			}
+    		}
+    	}
+
     	public static bool I(int start, int end, int value, int margin)
     	{
     		return (start + margin <= value && value <= end - margin) || (end + margin <= value && value <= start - margin);
@@ -40,7 +69,7 @@ namespace A
     		{
     			return this.J();
     		}
-    		int num = this.I(this.abq, this.abo, 0, this.abp.U().B == AUB.A && true, null);
+    		int num = this.I(this.abq, this.abo, 0, this.abp.U().bi == AUB.A && true, null);
     		if (num == 0 || this.abr)
     		{
     			this.abp.S(this.abo, new NL());

@@ -4,6 +4,9 @@ namespace A
 {
     public sealed class SH : UH, QG
     {
+    	public readonly EYB B;
+    	public readonly GameObject sx;
+
     	public SH(SM owner, ISB<EYB> definition, LK origin) : base(owner, (GSB) definition, origin)
     	{
     		sx = definition.D();
