@@ -41,6 +41,8 @@ namespace A
 
 		public int ajo;
 
+		public int ajq;
+
 		public bool ajr;
 
 		public long ajs;

@@ -2,7 +2,7 @@ namespace A
 {
     public sealed partial class QH : UH, QG
     {
-    	public readonly GameObject B;
+    	public readonly UnityEngine.GameObject B;
     	public readonly KXB sw;
 
     	public QH(SM owner, ISB<KXB> definition, LK origin) : base(owner, (GSB) definition, origin)
@@ -18,6 +18,19 @@ namespace A
     		{
     			this.DefeatAll(owner);
     		});
+    	}
+
+    	private void DefeatAll(SM owner)
+    	{
+    		foreach (TM element in new System.Collections.Generic.List<TM>(owner.afr.M()))
+    		{
+    			SM unit = element as SM;
+    			if (unit == null || !unit.E(owner))
+    			{
+    				continue;
+    			}
+    			unit.I(owner, unit.get_N(), 0, false);
+    		}
     	}
     }
 }
