@@ -2,6 +2,9 @@ namespace A
 {
     public sealed partial class QH : UH, QG
     {
+    	public readonly UnityEngine.GameObject B;
+    	public readonly KXB sw;
+
     	public QH(SM owner, ISB<KXB> definition, LK origin) : base(owner, (GSB) definition, origin)
     	{
     		B = definition.D();
@@ -15,6 +18,19 @@ namespace A
     		{
     			this.DefeatAll(owner);
     		});
+    	}
+
+    	private void DefeatAll(SM owner)
+    	{
+    		foreach (TM element in new System.Collections.Generic.List<TM>(owner.afr.M()))
+    		{
+    			SM unit = element as SM;
+    			if (unit == null || !unit.E(owner))
+    			{
+    				continue;
+    			}
+    			unit.I(owner, unit.get_N(), 0, false);
+    		}
     	}
     }
 }
