@@ -158,9 +158,9 @@ namespace A
 		public static int B(this ZXB value)
 		{
 			var hash =
-				(KYB.C(value.B) * 2)
-				- KYB.C(value.C)
-				+ (KYB.C(value.D) ^ (KYB.C(value.E) ^ 65531));
+				(KYB.C(value.fw) * 2)
+				- KYB.C(value.fx)
+				+ (KYB.C(value.fy) ^ (KYB.C(value.E) ^ 65531));
 
 			return hash;
 		}

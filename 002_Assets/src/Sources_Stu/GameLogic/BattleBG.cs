@@ -56,15 +56,15 @@ namespace A
 		{
 			switch (b)
 			{
-			case BUB.Player:
+			case BUB.B:
 				return a.FB();
-			case BUB.Enemy:
+			case BUB.C:
 				return a.JB();
-			case BUB.PlayerPiece:
+			case BUB.D:
 				return a.GB();
-			case BUB.EnemyPiece:
+			case BUB.E:
 				return a.HB();
-			case BUB.Neutral:
+			case BUB.G:
 				return a.IB();
 			default:
 				return null;
@@ -74,15 +74,15 @@ namespace A
 		{
 			switch (b)
 			{
-			case BUB.Player:
+			case BUB.B:
 				return UnityEngine.Object.Instantiate(a.KB()) as GameObject;
-			case BUB.Enemy:
+			case BUB.C:
 				return UnityEngine.Object.Instantiate(a.OB()) as GameObject;
-			case BUB.PlayerPiece:
+			case BUB.D:
 				return UnityEngine.Object.Instantiate(a.LB()) as GameObject;
-			case BUB.EnemyPiece:
+			case BUB.E:
 				return UnityEngine.Object.Instantiate(a.MB()) as GameObject;
-			case BUB.Neutral:
+			case BUB.G:
 				return UnityEngine.Object.Instantiate(a.NB()) as GameObject;
 			default:
 				return null;

@@ -206,15 +206,60 @@ namespace A
         }
 
 
+        public static void B(this QN a, out VSB b)
+        {
+            b = new VSB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            RN.B(a, out b.B);
+        }
+
+
         public static void B(this QN a, out HSB<VSB> b)
         {
             b = new XFB(a);
         }
 
 
+        public static void B(this QN a, out XSB b)
+        {
+            b = new XSB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+            RN.B(a, out b.f);
+            RN.B(a, out b.g);
+        }
+
+
         public static void B(this QN a, out HSB<XSB> b)
         {
             b = new ZFB(a);
+        }
+
+
+        public static void B(this QN a, out ZSB b)
+        {
+            b = new ZSB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+            RN.B(a, out b.i);
+            RN.B(a, out b.j);
         }
 
 
@@ -239,9 +284,34 @@ namespace A
         }
 
 
+        public static void B(this QN a, out BTB b)
+        {
+            b = new BTB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            a.B(out b.B);
+            RN.B(a, out b.l);
+        }
+
+
         public static void B(this QN a, out HSB<BTB> b)
         {
             b = new DGB(a);
+        }
+
+
+        public static void B(this QN a, out DTB b)
+        {
+            b = new DTB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.B);
         }
 
 
@@ -251,9 +321,36 @@ namespace A
         }
 
 
+        public static void B(this QN a, out FTB b)
+        {
+            b = new FTB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            RN.B(a, out b.B);
+        }
+
+
         public static void B(this QN a, out HSB<FTB> b)
         {
             b = new HGB(a);
+        }
+
+
+        public static void B(this QN a, out HTB b)
+        {
+            b = new HTB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+            a.B(out b.p);
+            RN.B(a, out b.q);
         }
 
 
@@ -263,9 +360,30 @@ namespace A
         }
 
 
+        public static void B(this QN a, out JTB b)
+        {
+            b = new JTB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.B);
+        }
+
+
         public static void B(this QN a, out HSB<JTB> b)
         {
             b = new LGB(a);
+        }
+
+
+        public static void B(this QN a, out LTB b)
+        {
+            b = new LTB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
         }
 
 
@@ -288,9 +406,37 @@ namespace A
         }
 
 
+        public static void B(this QN a, out PTB b)
+        {
+            b = new PTB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+            RN.B(a, out b.v);
+        }
+
+
         public static void B(this QN a, out HSB<PTB> b)
         {
             b = new RGB(a);
+        }
+
+
+        public static void B(this QN a, out STB b)
+        {
+            b = new STB();
+            RN.B(a, out b.x);
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+            RN.B(a, out b.y);
+            RN.B(a, out b.z);
+            RN.B(a, out b.aa);
+            RN.B(a, out b.ab);
         }
 
 
@@ -355,6 +501,19 @@ namespace A
         }
 
 
+        public static void B(this QN a, out PUB b)
+        {
+            b = new PUB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            a.B(out b.B);
+        }
+
+
         public static void B(this QN a, out HSB<PUB> b)
         {
             b = new DHB(a);
@@ -378,9 +537,34 @@ namespace A
         }
 
 
+        public static void B(this QN a, out WUB b)
+        {
+            b = new WUB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+            RN.B(a, out b.bh);
+            RN.B(a, out b.D);
+            RN.B(a, out b.bj);
+            RN.B(a, out b.bi);
+        }
+
+
         public static void B(this QN a, out ISB<WUB> b)
         {
             b = new HHB(a);
+        }
+
+
+        public static void B(this QN a, out YUB b)
+        {
+            b = new YUB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.bm);
+            RN.B(a, out b.C);
+            RN.B(a, out b.D);
+            RN.B(a, out b.E);
+            RN.B(a, out b.G);
+            RN.B(a, out b.H);
         }
 
 
@@ -408,9 +592,35 @@ namespace A
         }
 
 
+        public static void B(this QN a, out DVB b)
+        {
+            b = new DVB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            RN.B(a, out b.B);
+        }
+
+
         public static void B(this QN a, out HSB<DVB> b)
         {
             b = new NHB(a);
+        }
+
+
+        public static void B(this QN a, out FVB b)
+        {
+            b = new FVB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            RN.B(a, out b.B);
         }
 
 
@@ -420,9 +630,37 @@ namespace A
         }
 
 
+        public static void B(this QN a, out IVB b)
+        {
+            b = new IVB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            a.B(out b.B);
+            RN.B(a, out b.bs);
+        }
+
+
         public static void B(this QN a, out HSB<IVB> b)
         {
             b = new RHB(a);
+        }
+
+
+        public static void B(this QN a, out KVB b)
+        {
+            b = new KVB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            a.B(out b.B);
+            RN.B(a, out b.bu);
         }
 
 
@@ -432,9 +670,31 @@ namespace A
         }
 
 
+        public static void B(this QN a, out MVB b)
+        {
+            b = new MVB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.B);
+        }
+
+
         public static void B(this QN a, out HSB<MVB> b)
         {
             b = new VHB(a);
+        }
+
+
+        public static void B(this QN a, out OVB b)
+        {
+            b = new OVB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.B);
         }
 
 
@@ -457,9 +717,27 @@ namespace A
         }
 
 
+        public static void B(this QN a, out TVB b)
+        {
+            b = new TVB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.ch);
+        }
+
+
         public static void B(this QN a, out HSB<TVB> b)
         {
             b = new BIB(a);
+        }
+
+
+        public static void B(this QN a, out VVB b)
+        {
+            b = new VVB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
         }
 
 
@@ -469,9 +747,31 @@ namespace A
         }
 
 
+        public static void B(this QN a, out XVB b)
+        {
+            b = new XVB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.ck);
+            RN.B(a, out b.cl);
+            RN.B(a, out b.C);
+            RN.B(a, out b.cm);
+            RN.B(a, out b.cn);
+        }
+
+
         public static void B(this QN a, out ISB<XVB> b)
         {
             b = new FIB(a);
+        }
+
+
+        public static void B(this QN a, out ZVB b)
+        {
+            b = new ZVB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
         }
 
 
@@ -481,9 +781,29 @@ namespace A
         }
 
 
+        public static void B(this QN a, out BWB b)
+        {
+            b = new BWB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+        }
+
+
         public static void B(this QN a, out HSB<BWB> b)
         {
             b = new JIB(a);
+        }
+
+
+        public static void B(this QN a, out DWB b)
+        {
+            b = new DWB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
         }
 
 
@@ -505,15 +825,67 @@ namespace A
         }
 
 
+        public static void B(this QN a, out HWB b)
+        {
+            b = new HWB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            a.B(out b.B);
+            RN.B(a, out b.cu);
+        }
+
+
         public static void B(this QN a, out HSB<HWB> b)
         {
             b = new PIB(a);
         }
 
 
+        public static void B(this QN a, out JWB b)
+        {
+            b = new JWB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            a.B(out b.B);
+            RN.B(a, out b.cw);
+        }
+
+
         public static void B(this QN a, out HSB<JWB> b)
         {
             b = new RIB(a);
+        }
+
+
+        public static void B(this QN a, out LWB b)
+        {
+            b = new LWB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+            RN.B(a, out b.cy);
+            RN.B(a, out b.cz);
+            RN.B(a, out b.D);
+            RN.B(a, out b.E);
+            RN.B(a, out b.G);
+            RN.B(a, out b.H);
+            RN.B(a, out b.da);
+            RN.B(a, out b.dc);
+            RN.B(a, out b.db);
+            RN.B(a, out b.dd);
+            RN.B(a, out b.de);
+            RN.B(a, out b.df);
+            RN.B(a, out b.dg);
+            RN.B(a, out b.dh);
+            RN.B(a, out b.I);
+            RN.B(a, out b.J);
         }
 
 
@@ -536,9 +908,34 @@ namespace A
         }
 
 
+        public static void B(this QN a, out PWB b)
+        {
+            b = new PWB();
+            RN.B(a, out b.x);
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+            RN.B(a, out b.y);
+            RN.B(a, out b.z);
+            RN.B(a, out b.aa);
+            RN.B(a, out b.ab);
+        }
+
+
         public static void B(this QN a, out ISB<PWB> b)
         {
             b = new XIB(a);
+        }
+
+
+        public static void B(this QN a, out SWB b)
+        {
+            b = new SWB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.B);
+            RN.B(a, out b.dp);
         }
 
 
@@ -548,9 +945,36 @@ namespace A
         }
 
 
+        public static void B(this QN a, out UWB b)
+        {
+            b = new UWB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+            RN.B(a, out b.D);
+            RN.B(a, out b.dr);
+            RN.B(a, out b.ds);
+        }
+
+
         public static void B(this QN a, out HSB<UWB> b)
         {
             b = new BJB(a);
+        }
+
+
+        public static void B(this QN a, out WWB b)
+        {
+            b = new WWB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+            RN.B(a, out b.du);
+            RN.B(a, out b.dv);
+            RN.B(a, out b.dw);
+            RN.B(a, out b.dx);
         }
 
 
@@ -560,9 +984,40 @@ namespace A
         }
 
 
+        public static void B(this QN a, out ZWB b)
+        {
+            b = new ZWB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            a.B(out b.B);
+        }
+
+
         public static void B(this QN a, out HSB<ZWB> b)
         {
             b = new FJB(a);
+        }
+
+
+        public static void B(this QN a, out DXB b)
+        {
+            b = new DXB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.ey);
+            RN.B(a, out b.ez);
+            RN.B(a, out b.B);
+            RN.B(a, out b.ex);
+            RN.B(a, out b.C);
+            RN.B(a, out b.D);
+            RN.B(a, out b.E);
+            RN.B(a, out b.G);
+            RN.B(a, out b.fa);
+            RN.B(a, out b.fb);
         }
 
 
@@ -572,9 +1027,35 @@ namespace A
         }
 
 
+        public static void B(this QN a, out FXB b)
+        {
+            b = new FXB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out ((USB)b).B);
+            a.B(out b.B);
+            RN.B(a, out b.fd);
+        }
+
+
         public static void B(this QN a, out HSB<FXB> b)
         {
             b = new JJB(a);
+        }
+
+
+        public static void B(this QN a, out HXB b)
+        {
+            b = new HXB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out ((TSB)b).B);
+            RN.B(a, out b.B);
         }
 
 
@@ -602,9 +1083,36 @@ namespace A
         }
 
 
+        public static void B(this QN a, out OXB b)
+        {
+            b = new OXB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.fm);
+            RN.B(a, out b.B);
+        }
+
+
         public static void B(this QN a, out HSB<OXB> b)
         {
             b = new PJB(a);
+        }
+
+
+        public static void B(this QN a, out QXB b)
+        {
+            b = new QXB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.fp);
+            RN.B(a, out b.C);
+            RN.B(a, out b.fo);
+            RN.B(a, out b.fq);
+            RN.B(a, out b.D);
+            RN.B(a, out b.E);
+            RN.B(a, out b.G);
+            RN.B(a, out b.H);
         }
 
 
@@ -614,9 +1122,37 @@ namespace A
         }
 
 
+        public static void B(this QN a, out SXB b)
+        {
+            b = new SXB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.fs);
+            RN.B(a, out b.C);
+            RN.B(a, out b.D);
+            RN.B(a, out b.E);
+            RN.B(a, out b.G);
+        }
+
+
         public static void B(this QN a, out HSB<SXB> b)
         {
             b = new TJB(a);
+        }
+
+
+        public static void B(this QN a, out UXB b)
+        {
+            b = new UXB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.B, delegate
+            {
+                string item;
+                RN.B(a, out item);
+                return item;
+            });
         }
 
 
@@ -626,9 +1162,35 @@ namespace A
         }
 
 
+        public static void B(this QN a, out XXB b)
+        {
+            b = new XXB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.B, delegate
+            {
+                string item;
+                RN.B(a, out item);
+                return item;
+            });
+        }
+
+
         public static void B(this QN a, out HSB<XXB> b)
         {
             b = new XJB(a);
+        }
+
+
+        public static void B(this QN a, out AYB b)
+        {
+            b = new AYB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
         }
 
 
@@ -638,15 +1200,48 @@ namespace A
         }
 
 
+        public static void B(this QN a, out CYB b)
+        {
+            b = new CYB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+        }
+
+
         public static void B(this QN a, out HSB<CYB> b)
         {
             b = new BKB(a);
         }
 
 
+        public static void B(this QN a, out EYB b)
+        {
+            b = new EYB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.gb);
+            RN.B(a, out b.gc);
+            RN.B(a, out b.C);
+            RN.B(a, out b.gd);
+            RN.B(a, out b.D);
+        }
+
+
         public static void B(this QN a, out ISB<EYB> b)
         {
             b = new DKB(a);
+        }
+
+
+        public static void B(this QN a, out GYB b)
+        {
+            b = new GYB();
+            RN.B(a, out ((SSB)b).B);
+            RN.B(a, out b.b);
+            RN.B(a, out b.c);
+            RN.B(a, out b.d);
+            RN.B(a, out b.B);
         }
 
 
@@ -774,6 +1369,130 @@ namespace A
         public static void B(this QN a, out FSB b)
         {
             b = new QKB(a);
+        }
+
+
+        public static void B(this QN a, out SUB b)
+        {
+            b = new SUB();
+            RN.B(a, out b.am);
+            RN.B(a, out b.C);
+            RN.B(a, out b.an);
+            RN.B(a, out b.ao);
+            RN.B(a, out b.D);
+            RN.B(a, out b.E);
+            a.B(out b.aq);
+            RN.B(a, out b.ar);
+            RN.B(a, out b.ap);
+            RN.B(a, out b.av);
+            RN.B(a, out b.at);
+            RN.B(a, out b.au);
+            RN.B(a, out b.al);
+            RN.B(a, out b.ak);
+            RN.B(a, out b.B);
+            RN.B(a, out b.G);
+            RN.B(a, out b.H);
+            RN.B(a, out b.I);
+            RN.B(a, out b.J);
+        }
+
+
+        public static void B(this QN a, out BXB b)
+        {
+            b = new BXB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.et);
+            RN.B(a, out b.eu);
+            RN.B(a, out b.ev);
+            RN.B(a, out b.C);
+            RN.B(a, out b.ew);
+            RN.B(a, out b.D);
+            RN.B(a, out b.E);
+            RN.B(a, out b.G);
+            RN.B(a, out b.H);
+            RN.B(a, out b.I);
+            RN.B(a, out b.J);
+            RN.B(a, out b.K);
+            RN.B(a, out b.M);
+            RN.B(a, out b.N);
+            RN.B(a, out b.O);
+            RN.B(a, out b.P);
+        }
+
+
+        public static void B(this QN a, out YWB b)
+        {
+            b = new YWB();
+            RN.B(a, out b.ea);
+            RN.B(a, out b.eb);
+            RN.B(a, out b.ec);
+            RN.B(a, out b.ed);
+            RN.B(a, out b.ee);
+            RN.B(a, out b.ef);
+            RN.B(a, out b.eg);
+            RN.B(a, out b.eh);
+            RN.B(a, out b.ei);
+            RN.B(a, out b.ej);
+            RN.B(a, out b.ek);
+            RN.B(a, out b.el);
+            RN.B(a, out b.em);
+            RN.B(a, out b.en);
+            RN.B(a, out b.eo);
+            RN.B(a, out b.ep);
+            RN.B(a, out b.eq);
+            RN.B(a, out b.er);
+            a.B(out b.dz);
+            a.B(out b.C);
+            a.B(out b.D);
+            a.B(out b.E);
+            a.B(out b.G);
+            a.B(out b.H);
+            a.B(out b.I);
+            a.B(out b.J);
+            a.B(out b.K);
+            a.B(out b.M);
+            a.B(out b.N);
+            a.B(out b.O);
+            a.B(out b.P);
+            a.B(out b.Q);
+            a.B(out b.R);
+            a.B(out b.S);
+            a.B(out b.U);
+            a.B(out b.V);
+        }
+
+
+        public static void B(this QN a, out AVB b)
+        {
+            b = new AVB();
+            RN.B(a, out b.B);
+            RN.B(a, out b.bo);
+            RN.B(a, out b.C);
+        }
+
+
+        public static void B(this QN a, out JXB b)
+        {
+            b = new JXB();
+            RN.B(a, out b.fg);
+            RN.B(a, out b.fh);
+            RN.B(a, out b.B);
+            RN.B(a, out b.C);
+        }
+
+
+        public static void B(this QN a, out NXB b)
+        {
+            b = new NXB();
+            RN.B(a, out b.fk);
+            RN.B(a, out b.fl, delegate
+            {
+                string item;
+                RN.B(a, out item);
+                return item;
+            });
+            RN.B(a, out b.B);
+            a.B(out b.fj);
         }
     }
 }

@@ -9,6 +9,8 @@ public abstract partial class TeamCommon : MonoBehaviour, A.GI, global::A.LO
 
 	protected GameObject aot;
 
+	public delegate void HR(global::A.SM unit);
+
 	public event TeamCommon.HR Q;
 
 	public abstract int I();

@@ -38,7 +38,7 @@ namespace A
         [NotNull]
         public static string B([NotNull] this FK result)
         {
-            return result.B.ToString() + "_" + result.D.ToString() + "_" + result.E.ToString() + "_" + result.H.ToString() + "_" + result.C.ToString() + "_" + result.G.ToString() + "_" + result.I.ToString() + "_" + result.Value.ToString() + "_" + result.zj + "_" + KYB.B;
+            return result.B.ToString() + "_" + result.D.ToString() + "_" + result.E.ToString() + "_" + result.H.ToString() + "_" + result.C.ToString() + "_" + result.G.ToString() + "_" + result.I.ToString() + "_" + result.Value.ToString() + "_" + result.zj + "_" + KYB.gi;
         }
 
         public static int ftw([NotNull] this FK result)

@@ -2,6 +2,10 @@ namespace A
 {
     public sealed partial class OO
     {
+        private KO.ZN aki;
+        private KO.BO akj;
+        private KO.YN akk;
+
         public event KO.ZN onAllTeamsOut
         {
             add
@@ -85,6 +89,17 @@ namespace A
             }
             
             akk();
+        }
+
+        public void B(System.Action<SM> action)
+        {
+            foreach (KO team in this.teams)
+            {
+                foreach (SM unit in team)
+                {
+                    action(unit);
+                }
+            }
         }
 
         public int B(BUB unitType)
