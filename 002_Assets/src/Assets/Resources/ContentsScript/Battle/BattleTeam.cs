@@ -47,9 +47,9 @@ namespace A
             this.teams = newTeams;
             foreach (KO team in newTeams)
             {
-                team.add_C(new A.KO.ZN(this.HandleTeamOut));
-                team.add_C(new A.KO.BO(this.HandleHit));
-                team.add_C(new A.KO.YN(this.HandleSummonUnit));
+                team.OnAllCharactersDead += new A.KO.ZN(this.HandleTeamOut);
+                team.OnCharacterChanged += new A.KO.BO(this.HandleHit);
+                team.OnTeamHpChanged += new A.KO.YN(this.HandleSummonUnit);
             }
         }
 
