@@ -2,6 +2,10 @@ namespace A
 {
     public sealed partial class OO
     {
+        private KO.ZN aki;
+        private KO.BO akj;
+        private KO.YN akk;
+
         public event KO.ZN onAllTeamsOut
         {
             add
@@ -43,9 +47,9 @@ namespace A
             this.teams = newTeams;
             foreach (KO team in newTeams)
             {
-                team.add_C(new A.KO.ZN(this.HandleTeamOut));
-                team.add_C(new A.KO.BO(this.HandleHit));
-                team.add_C(new A.KO.YN(this.HandleSummonUnit));
+                team.OnAllCharactersDead += new A.KO.ZN(this.HandleTeamOut);
+                team.OnCharacterChanged += new A.KO.BO(this.HandleHit);
+                team.OnTeamHpChanged += new A.KO.YN(this.HandleSummonUnit);
             }
         }
 
@@ -85,6 +89,17 @@ namespace A
             }
             
             akk();
+        }
+
+        public void B(System.Action<SM> action)
+        {
+            foreach (KO team in this.teams)
+            {
+                foreach (SM unit in team)
+                {
+                    action(unit);
+                }
+            }
         }
 
         public int B(BUB unitType)
