@@ -5,17 +5,29 @@ using LitJson2;
 using A;
 
 public class ChattingController : MonoBehaviour {
+    // 채팅 메시지 종류 (PushMessage.type)
+    public const string CHAT_CHANNEL = "CHANNEL";
+    public const string CHAT_GUILD = "GUILD";
+    public const string CHAT_PARTY = "PARTY";
+    public const string CHAT_NOTICE = "NOTICE";
+    public const string CHAT_HERO_COMPOUND = "HERO_COMPOUND";
+    public const string CHAT_HERO_SUMMON = "HERO_SUMMON";
+    public const string CHAT_ITEM_SUMMON = "ITEM_SUMMON";
+    public const string CHAT_HERO_ITEM_SUMMON = "HERO_ITEM_SUMMON";
+    public const string CHAT_ACCESSORY_SUMMON = "ACCESSORY_SUMMON";
+    public const string CHAT_BOSS_ITEM = "BOSS_ITEM";
+
     public WorldmapChattingController worldmapChattingController;
     public GameObject GM_NoticeLayer;
     private List<global::PushMessage> msgList = new List<global::PushMessage>();
     private List<global::PushMessage> guildMsgList = new List<global::PushMessage>();
     private bool start = false;
-    private global::Notice lastInviteMsg = null;
+    private BR.PQ lastInviteMsg = null;
     private long invite_user_seq = 0;
     private string boss_battle_id = string.Empty;
     private List<global::PushMessage> partyMsgList = new List<global::PushMessage>();
-    private global::Boss bossTheme;
-    private global::Player_Stage bossStage;
+    private ThemeInfo bossTheme;
+    private StageInfo bossStage;
 
     // Use this for initialization
     void Start () {
@@ -75,8 +87,8 @@ public class ChattingController : MonoBehaviour {
 
     public void enterChannelMsg()   // 채널 입장시 바로 채널명 표시
     {
-        global::User user = MainDataManager.GetEquipCharManager().gmq();
-        string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
+        UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
+        string location = GameCore.PlayerPrefsUtil.GetString("CHANNEL_NM", user.CHANNEL_NAME, false, false);
         global::PushMessage msg = new global::PushMessage();
         msg.message = "[46B438]Enter Channel : " + location + "[-]";
         msg.type = "CHANNEL";
@@ -84,7 +96,7 @@ public class ChattingController : MonoBehaviour {
         sendMsgs();
     }
 
-    private void privateMessageListener(global::Notice msg)
+    private void privateMessageListener(BR.PQ msg)
     {
         if(msg.type == "ROOM_INVITE") {
             invitedBossRoom(msg);
@@ -109,7 +121,7 @@ public class ChattingController : MonoBehaviour {
             
             GM_NoticeLayer.GetComponent<GMNoticeMessageController>().setMessage(msg);
             GM_NoticeLayer.SetActive(true);
-            TimeChecker.B(this, new Action(() => {
+            TimeoutHelper.ExecWithTimeout(this, new Action(() => {
                 GM_NoticeLayer.SetActive(false);
             }), 10);
 
@@ -171,13 +183,13 @@ public class ChattingController : MonoBehaviour {
         }
     }
 
-    private void kickUser(global::Notice msg)
+    private void kickUser(BR.PQ msg)
     {
         string message = (string.IsNullOrEmpty(msg.message)) ? MR.B("운영자에 의해 게임이 종료됩니다.") : msg.message;
         MainViewController.AlertError(message, MainDataManager.N, 0f);
     }
 
-    private void purchase(global::Notice msg)
+    private void purchase(BR.PQ msg)
     {
         MainDataManager.GetEquipCharManager().B(MainDataManager.JBB.G);
 
@@ -191,29 +203,29 @@ public class ChattingController : MonoBehaviour {
             topright_btn.GetComponent<MessageCheckController>().setNewIcon(1);
         }
     }
-    private void quest_check(global::Notice msg)
+    private void quest_check(BR.PQ msg)
     {
         MainDataManager.GetEquipCharManager().LB(msg.message); //퀘스트 업데이트 여부 확인
     }
 
-    private void achievement_check(global::Notice msg)
+    private void achievement_check(BR.PQ msg)
     {
         MainDataManager.GetEquipCharManager().W(msg.message);
     }
 
-    private void team_power(global::Notice msg)
+    private void team_power(BR.PQ msg)
     {
         MainDataManager.GetEquipCharManager().goz(Convert.ToInt32(msg.message));
     }
 
 
-    private void aliveEventMessageListener(AliveEvent aliveEvent)
+    private void aliveEventMessageListener(NetworkManager.Alive aliveEvent)
     {
         if(MainDataManager.instance != null)
             MainDataManager.instance.ReceivedAlive(aliveEvent);
     }
 
-    private void invitedBossRoom(global::Notice msg)
+    private void invitedBossRoom(BR.PQ msg)
     {
         sendResponseInvite(msg);
         
@@ -232,7 +244,7 @@ public class ChattingController : MonoBehaviour {
             int stage_num = Convert.ToInt32(stage);
             int theme = Convert.ToInt32(invitedInfo["theme"]);
             
-            Player_Stage stageInfo = MainDataManager.GetQuestManager().B(theme, stage_num);
+            StageInfo stageInfo = MainDataManager.GetQuestManager().B(theme, stage_num);
             
             
             MainDataManager.GetQuestManager().B("BOSS", ret => {
@@ -253,73 +265,73 @@ public class ChattingController : MonoBehaviour {
         }
     }
 
-    private void sendResponseInvite(global::Notice msg)
+    private void sendResponseInvite(BR.PQ msg)
     {
         if(BattleScript.instance != null) {
-            global::User user = MainDataManager.GetEquipCharManager().gmq();
+            UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
-            global::Notice cancelMsg = new global::Notice();
+            BR.PQ cancelMsg = new BR.PQ();
 
             cancelMsg.from = user.USER_SEQ.ToString();
             cancelMsg.to = msg.from;
             cancelMsg.type = "RECEIVED_ROOM_INVITE_IN_BATTLE";
             cancelMsg.message = user.USER_NAME;
 
-            MyAsyncTCPClient.instance().sendMessageCommon<global::Notice>(cancelMsg);
+            MyAsyncTCPClient.instance().sendMessageCommon<BR.PQ>(cancelMsg);
         } else {
-            global::User user = MainDataManager.GetEquipCharManager().gmq();
+            UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
-            global::Notice cancelMsg = new global::Notice();
+            BR.PQ cancelMsg = new BR.PQ();
 
             cancelMsg.from = user.USER_SEQ.ToString();
             cancelMsg.to = msg.from;
             cancelMsg.type = "RECEIVED_ROOM_INVITE";
             cancelMsg.message = user.USER_NAME;
 
-            MyAsyncTCPClient.instance().sendMessageCommon<global::Notice>(cancelMsg);
+            MyAsyncTCPClient.instance().sendMessageCommon<BR.PQ>(cancelMsg);
         }
     }
 
     private void sendNotEnterDungeon()
     {   // 초대 받고 입장하지 않은 경우 전달
-        global::User user = MainDataManager.GetEquipCharManager().gmq();
+        UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
         
-        global::Notice notEnterMsg = new global::Notice();
+        BR.PQ notEnterMsg = new BR.PQ();
         
         notEnterMsg.from = user.USER_SEQ.ToString();
         notEnterMsg.to = lastInviteMsg.from;
         notEnterMsg.type = "RECEIVED_ROOM_INVITE_NOT_ENTER";
         notEnterMsg.message = user.USER_NAME;
         
-        MyAsyncTCPClient.instance().sendMessageCommon<global::Notice>(notEnterMsg);
+        MyAsyncTCPClient.instance().sendMessageCommon<BR.PQ>(notEnterMsg);
     }
 
     void _cancel()
     {   // 초대 카드 클릭시 입장하지 않는 경우
-        global::User user = MainDataManager.GetEquipCharManager().gmq();
+        UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
-        global::Notice cancelMsg = new global::Notice();
+        BR.PQ cancelMsg = new BR.PQ();
 
         cancelMsg.from = user.USER_SEQ.ToString();
         cancelMsg.to = invite_user_seq.ToString();  // 초대 받은 카드에서 채팅 포함하여 이 처리가 이루어짐
         cancelMsg.type = "RECEIVED_ROOM_INVITE_REJECT";
         cancelMsg.message = user.USER_NAME;
 
-        MyAsyncTCPClient.instance().sendMessageCommon<global::Notice>(cancelMsg);
+        MyAsyncTCPClient.instance().sendMessageCommon<BR.PQ>(cancelMsg);
     }
 
     void goBoss()
     {   // 보스를 가기 위해 응답을 보냄
-        global::User user = MainDataManager.GetEquipCharManager().gmq();
+        UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
-        global::Notice cancelMsg = new global::Notice();
+        BR.PQ cancelMsg = new BR.PQ();
 
         cancelMsg.from = user.USER_SEQ.ToString();
         cancelMsg.to = invite_user_seq.ToString();
         cancelMsg.type = "RECEIVED_ROOM_INVITE_ENTER";
         cancelMsg.message = user.USER_NAME;
 
-        MyAsyncTCPClient.instance().sendMessageCommon<global::Notice>(cancelMsg);
+        MyAsyncTCPClient.instance().sendMessageCommon<BR.PQ>(cancelMsg);
         
     }
 
@@ -348,8 +360,8 @@ public class ChattingController : MonoBehaviour {
 
         boss_battle_id = invitedInfo["battle_id"];
         
-        List<global::Boss> themeList = MainDataManager.GetQuestManager().G();
-        foreach(global::Boss boss in themeList) {
+        List<ThemeInfo> themeList = MainDataManager.GetQuestManager().G();
+        foreach(ThemeInfo boss in themeList) {
             if(boss.THEME.ToString().Equals(invitedInfo["theme"])) {
                 bossTheme = boss;
                 break;
@@ -364,10 +376,10 @@ public class ChattingController : MonoBehaviour {
     {
         MenuController menu = GameObject.Find("00_Common").GetComponent<MenuController>();
         menu.setBossLayer();
-        CommonBase.gbq("THEME", bossTheme.THEME, false);
+        GameCore.PlayerPrefsUtil.SetInt("THEME", bossTheme.THEME, false);
         MainDataManager.GetQuestManager().B(bossTheme);
         RR.B("Camera/02_10_Boss").SendMessage("showBossInfo");
-        TimeChecker.B(this, new Action(openInvitePopup), 0.3f);
+        TimeoutHelper.ExecWithTimeout(this, new Action(openInvitePopup), 0.3f);
     }
 
     private void openInvitePopup()
@@ -437,9 +449,9 @@ public class ChattingController : MonoBehaviour {
         if (unit.RANK < 5)
             return;
 
-        User user = MainDataManager.GetEquipCharManager().gmq();
+        UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
-        string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
+        string location = GameCore.PlayerPrefsUtil.GetString("CHANNEL_NM", user.CHANNEL_NAME, false, false);
         msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "HERO_COMPOUND";
@@ -469,9 +481,9 @@ public class ChattingController : MonoBehaviour {
         if (unit.HERO.RARE < 2)
             return;
 
-        User user = MainDataManager.GetEquipCharManager().gmq();
+        UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
-        string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
+        string location = GameCore.PlayerPrefsUtil.GetString("CHANNEL_NM", user.CHANNEL_NAME, false, false);
         msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "HERO_SUMMON";
@@ -490,9 +502,9 @@ public class ChattingController : MonoBehaviour {
         if (item.RANK < 5)
             return;
 
-        User user = MainDataManager.GetEquipCharManager().gmq();
+        UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
-        string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
+        string location = GameCore.PlayerPrefsUtil.GetString("CHANNEL_NM", user.CHANNEL_NAME, false, false);
         msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "ITEM_SUMMON";
@@ -517,9 +529,9 @@ public class ChattingController : MonoBehaviour {
         if (item.RANK < 5)
             return;
 
-        User user = MainDataManager.GetEquipCharManager().gmq();
+        UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
-        string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
+        string location = GameCore.PlayerPrefsUtil.GetString("CHANNEL_NM", user.CHANNEL_NAME, false, false);
         msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "HERO_ITEM_SUMMON";
@@ -538,14 +550,14 @@ public class ChattingController : MonoBehaviour {
 
     public void SendSummonAccessoryMessage(int accessory_idx)
     {
-        MagicBook magicBook = MainDataManager.GetStageManager().ghg(accessory_idx);
+        BMB magicBook = MainDataManager.GetStageManager().ghg(accessory_idx);
 
         if (magicBook.GRADE < 3)
             return;
 
-        User user = MainDataManager.GetEquipCharManager().gmq();
+        UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
-        string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
+        string location = GameCore.PlayerPrefsUtil.GetString("CHANNEL_NM", user.CHANNEL_NAME, false, false);
         msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "ACCESSORY_SUMMON";
@@ -570,9 +582,9 @@ public class ChattingController : MonoBehaviour {
         if (item.RANK < 4)
             return;
 
-        User user = MainDataManager.GetEquipCharManager().gmq();
+        UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
         PushMessage msg = new PushMessage();
-        string location = CommonBase.C("CHANNEL_NM", user.get_B(), false, false);
+        string location = GameCore.PlayerPrefsUtil.GetString("CHANNEL_NM", user.CHANNEL_NAME, false, false);
         msg.channel = MainDataManager.GetEquipCharManager().gmq().LOCATION + "__" + location;
         msg.message = string.Empty + user.USER_NAME + "▶ ";
         msg.type = "BOSS_ITEM";

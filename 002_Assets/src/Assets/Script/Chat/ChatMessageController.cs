@@ -6,12 +6,12 @@ public class ChatMessageController : MonoBehaviour {
 
 	public UILabel MessageLabel;
 
-	private ChatMessage msg;
+	private PushMessage msg;
 
 	public ChatMessageController() {
 	}
 
-	public void setMessage(ChatMessage message){
+	public void setMessage(PushMessage message){
 		this.msg = message;
 		if (message.type == "PARTY") {
 			this.MessageLabel.text = "[008CFF]" + message.message + "[-]";
@@ -22,7 +22,7 @@ public class ChatMessageController : MonoBehaviour {
 		}
 	}
 
-	public void setMessage(ChatMessage message, string prefix){
+	public void setMessage(PushMessage message, string prefix){
 		if (prefix == "PARTY") {
 			this.MessageLabel.text = "[008CFF]" + message.message + "[-]";
 		}else if (prefix == "GUILD") {
@@ -38,20 +38,20 @@ public class ChatMessageController : MonoBehaviour {
 		if(BattleScript.instance != null)
 			return;
 		
-		UserProfile userInfo = MainDataManager.instance.CreateUserInfo();
+		A.UserLoginInfo userInfo = MainDataManager.instance.CreateUserInfo();
 		long user_seq = Convert.ToInt64(this.msg.user_seq);
 
 		if (userInfo.USER_SEQ == user_seq || user_seq == 0) {
 			return;
 		}else{
-			MainDataManager.instance.requestUserInfo(user_seq, delegate(UserProfile cUserInfo){
+			MainDataManager.instance.requestUserInfo(user_seq, delegate(A.UserLoginInfo cUserInfo){
 				this._showUserInfo(cUserInfo);
 			});
 		}
 	}
 
-	public void _showUserInfo(UserProfile cUserInfo){
-		string option = Res.getStringForKey("[00FF00]_USER_NAME_[-]을 방문 하시겠습니까?\n(해당 유저의 로비에서 친구 신청을 할 수 있습니다.)");
+	public void _showUserInfo(A.UserLoginInfo cUserInfo){
+		string option = A.MR.B("[00FF00]_USER_NAME_[-]을 방문 하시겠습니까?\n(해당 유저의 로비에서 친구 신청을 할 수 있습니다.)");
 		option = option.Replace("_USER_NAME_", cUserInfo.USER_NAME);
 		GameObject.Find("00_Common").GetComponent<MainViewController>().alert_buddy(option, new MainViewController.confirmCallBack(visitFriend));
 	}
@@ -62,7 +62,7 @@ public class ChatMessageController : MonoBehaviour {
 		MainDataManager.getBattleManager().requestDefenceTeam(user_seq, delegate(List<UnitInfo> defenceList) {
 			this.showDefenceTeam(defenceList);
 		});
-		GameObject ChattingPopup = LoadingScript.findSubObject ("ChattingManager/Chatting_Popup");
+		GameObject ChattingPopup = A.RR.B ("ChattingManager/Chatting_Popup");
 		if (ChattingPopup != null) {
 			ChattingPopup.SetActive(false);
 		}

@@ -4,7 +4,7 @@ public class GMNoticeMessageController : MonoBehaviour {
 
 	public UILabel MessageLabel;
 
-	public void setMessage(MessageGMNotice.Message message) {
+	public void setMessage(A.BR.PQ message) {
 		MessageLabel.text = message.message;
 	}
 }

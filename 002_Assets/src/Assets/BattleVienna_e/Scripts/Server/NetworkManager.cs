@@ -16,7 +16,7 @@ using LitJson2;
 /// <para>접속 후 클라이언트가 'A' 프레임(ConnectRequest)을 보내면 서버는 'A' 프레임(A.UserLoginInfo:
 /// USER_SEQ, UUID, CHECKSUM, isNew …)으로 인증을 알리거나 'E' 프레임({"msg": 오류 코드})으로 거절한다.
 /// 그 뒤: 'C' 채널 명령 {"command":"subscribe"|"unsubscribe","arg":채널}, 'L' 생존 확인 {"id":n}
-/// (서버도 'L' 로 답한다), 'P' 귓속말 (A.BR.PQ), 'R' 방 메시지 (A.BR.QQ).</para>
+/// (서버도 'L' 로 답한다), 'M' 채팅 메시지 (PushMessage, MyAsyncTCPClient), 'P' 귓속말 (A.BR.PQ), 'R' 방 메시지 (A.BR.QQ).</para>
 /// <para>소켓은 백그라운드 스레드에서 읽고, 콜백은 A.YO 를 거쳐 메인 스레드에서 부른다.</para>
 /// </summary>
 public static class NetworkManager
@@ -367,6 +367,9 @@ public static class NetworkManager
 				{
 					MainDataManager.instance.ReceivedAlive(JsonMapper.ToObject<Alive>(json));
 				}
+				break;
+			case 'M':
+				MyAsyncTCPClient.instance().ReceiveMessage(json);
 				break;
 			case 'P':
 				A.BR.instance().OnPrivateMessage(JsonMapper.ToObject<A.BR.PQ>(json));

@@ -81,13 +81,13 @@ public class WorldmapChattingController : MonoBehaviour {
 
     public void refreshChannel()
     {
-        UserBaseInfo user_info = MainDataManager.instance.uInfo;
+        A.UserLoginInfo user_info = MainDataManager.instance.uInfo;
         if (user_info == null)
         {
             return;
         }
         started = true;
-        string current_channel = DatalibUtil.instance.GetStringValue("CHANNEL_NM", user_info.LOCATION, false, false);
+        string current_channel = GameCore.PlayerPrefsUtil.GetString("CHANNEL_NM", user_info.LOCATION, false, false);
         msgList = new List<GameObject>();
         setChannel(current_channel);
     }
@@ -108,9 +108,9 @@ public class WorldmapChattingController : MonoBehaviour {
         channelSelectPopup.SetActive(true);
     }
 
-    public void setMessages(List<ChatMsg> msgList)
+    public void setMessages(List<PushMessage> msgList)
     {
-        foreach (ChatMsg msg in msgList)
+        foreach (PushMessage msg in msgList)
         {
             string msg_type = msg.type;
 
@@ -161,7 +161,7 @@ public class WorldmapChattingController : MonoBehaviour {
         MainGrid.Reposition();
     }
 
-	void DisplayMsg(ChatMsg msg)
+	void DisplayMsg(PushMessage msg)
 	{
         GameObject newMsg = (GameObject)Instantiate(DefaultMsg);
         if (newMsg == null)
@@ -186,7 +186,7 @@ public class WorldmapChattingController : MonoBehaviour {
 	    setScroll(newMsg);
 	}
 
-    public void setInstanceNoticeMsg(ChatMsg msg)
+    public void setInstanceNoticeMsg(PushMessage msg)
     {
         if (checkShow())
         {
@@ -206,7 +206,7 @@ public class WorldmapChattingController : MonoBehaviour {
                 }
                 else if (msg.type == ChattingController.CHAT_GUILD)
                 {
-                    GuildUserInfo guild_info = MainDataManager.instance.Mine;
+                    A.GNB guild_info = MainDataManager.instance.Mine;
                     if (guild_info != null)
                     {
                         if (guild_info.STATUS == "MEMBER")
@@ -226,7 +226,7 @@ public class WorldmapChattingController : MonoBehaviour {
         }
     }
 
-    void DisplayNotice(ChatMsg msg)
+    void DisplayNotice(PushMessage msg)
     {
         GameObject newMsg = (GameObject)Instantiate(DefaultMsg);
         newMsg.transform.parent = MainGrid.transform;
@@ -245,7 +245,7 @@ public class WorldmapChattingController : MonoBehaviour {
         setScroll(newMsg);
     }
 
-    void DisplayBossMsg(ChatMsg msg)
+    void DisplayBossMsg(PushMessage msg)
     {
         GameObject newMsg = (GameObject)Instantiate(DefaultMsg);
         newMsg.transform.parent = MainGrid.transform;
@@ -263,7 +263,7 @@ public class WorldmapChattingController : MonoBehaviour {
         setScroll(newMsg);
     }
 
-    void HeroCompound(ChatMsg msg)
+    void HeroCompound(PushMessage msg)
     {
         GameObject newMsg = (GameObject)Instantiate(NoticeMsg);
         newMsg.transform.parent = MainGrid.transform;
@@ -330,11 +330,11 @@ public class WorldmapChattingController : MonoBehaviour {
         if (MessageInput.text.Equals(string.Empty))
             return;
 
-        UserBaseInfo user_info = MainDataManager.instance.uInfo;
+        A.UserLoginInfo user_info = MainDataManager.instance.uInfo;
 
-        ChatMsg msg = new ChatMsg();
+        PushMessage msg = new PushMessage();
         string prefix = string.Empty;
-        string current_channel = DatalibUtil.instance.GetStringValue("CHANNEL_NM", user_info.LOCATION, false, false);
+        string current_channel = GameCore.PlayerPrefsUtil.GetString("CHANNEL_NM", user_info.LOCATION, false, false);
 
         
         if (ch_type == ChattingController.CHAT_PARTY)
