@@ -378,6 +378,16 @@ public partial class FriendSlotController : MonoBehaviour
 		GameObject.Find("00_Common").GetComponent<MainViewController>().alert(A.MR.B("수신 차단 설정한 유저입니다."));
 	}
 
+	// 슬롯을 감춘 뒤 목록(부모 UIGrid)을 다시 배치한다
+	private void repositionGrid()
+	{
+		UIGrid grid = (this.transform.parent == null) ? null : this.transform.parent.GetComponent<UIGrid>();
+		if (grid != null)
+		{
+			grid.Reposition();
+		}
+	}
+
 	private void changeInviterCount()
 	{
 		if (GameObject.Find("01_Buddy_List") != null)

@@ -21,7 +21,7 @@ public partial class FriendListController : MonoBehaviour
 
 	private UIPanel panel;
 
-	private List<FriendDataInfo> friendList;
+	private List<A.ANB> friendList;
 
 	private int friendCount;
 
@@ -69,7 +69,7 @@ public partial class FriendListController : MonoBehaviour
 	private void getList()
 	{
 		YKL.setEndAction = MainViewController.SetLoading();
-		this.DelayCoroutine(delegate
+		Util.GameExtensions.InvokeDelayed(this, delegate
 		{
 			refreshFriendList(false);
 		}, 1f);
@@ -95,7 +95,7 @@ public partial class FriendListController : MonoBehaviour
 		initPosition();
 	}
 
-	public void setTotalLabel(int changed, FriendDataInfo fr)
+	public void setTotalLabel(int changed, A.ANB fr)
 	{
 		friendCount += changed;
 		if (changed < 0 && fr != null)
@@ -133,7 +133,7 @@ public partial class FriendListController : MonoBehaviour
 		}
 	}
 
-	private List<FriendDataInfo> getFriendList()
+	private List<A.ANB> getFriendList()
 	{
 		if (friendList == null)
 		{
@@ -152,7 +152,7 @@ public partial class FriendListController : MonoBehaviour
 		clearFriends();
 		if (friendCount > 0 && friendCount > curPage * friendListRange)
 		{
-			List<FriendDataInfo> range = friendList;
+			List<A.ANB> range = friendList;
 			int index = curPage * friendListRange;
 			int count;
 			if (curPage * friendListRange + friendListRange > friendCount)
@@ -163,10 +163,10 @@ public partial class FriendListController : MonoBehaviour
 			{
 				count = friendListRange;
 			}
-			List<FriendDataInfo> list = range.GetRange(index, count);
+			List<A.ANB> list = range.GetRange(index, count);
 			curPageFriendCount = list.Count;
 			isEmptyList = curPageFriendCount == 0;
-			foreach (FriendDataInfo item in list)
+			foreach (A.ANB item in list)
 			{
 				makeFriendSlot(item);
 			}
@@ -238,7 +238,7 @@ public partial class FriendListController : MonoBehaviour
 		friendListGrid.Reposition();
 	}
 
-	private void makeFriendSlot(FriendDataInfo friend)
+	private void makeFriendSlot(A.ANB friend)
 	{
 		if (cellHeight == 0f)
 		{
@@ -250,6 +250,15 @@ public partial class FriendListController : MonoBehaviour
 		gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, cellHeight * frIndex * -1f, -10f);
 		gameObject.GetComponent<FriendSlotController>().setFriendInfo(frIndex, friend);
 		frIndex++;
+	}
+
+	// 하루가 지나 선물 기록이 초기화되면, 보이는 친구 슬롯의 선물 버튼을 다시 그린다
+	private void initSendGiftBtn()
+	{
+		foreach (FriendSlotController slot in friendListGrid.GetComponentsInChildren<FriendSlotController>())
+		{
+			slot.initSendGiftBtn();
+		}
 	}
 
 	private void clearFriends()
@@ -278,7 +287,7 @@ public partial class FriendListController : MonoBehaviour
 		MainDataManager.GetFriendManager().reqKakaoFriendSendGift(cbSendGiftResult);
 	}
 
-	private void cbSendGiftResult(KakaoFriendResp result)
+	private void cbSendGiftResult(A.VLB result)
 	{
 		MainViewController.forceLoadingEnd();
 		string str = string.Empty;
@@ -305,8 +314,8 @@ public partial class FriendListController : MonoBehaviour
 		MainDataManager.GetFriendManager().getMyBuddyInfo().getBuddyParentObj().GetComponent<FriendSlotController>()
 			.setButtonAlready();
 		long friendUserSeq = MainDataManager.GetFriendManager().getMyBuddyInfo().fr.FR_USER_SEQ;
-		List<FriendDataInfo> playerKakaoFriendList = MainDataManager.GetFriendManager().playerKakaoFriendList;
-		foreach (FriendDataInfo item in playerKakaoFriendList)
+		List<A.ANB> playerKakaoFriendList = MainDataManager.GetFriendManager().playerKakaoFriendList;
+		foreach (A.ANB item in playerKakaoFriendList)
 		{
 			if (item.FR_USER_SEQ == friendUserSeq)
 			{

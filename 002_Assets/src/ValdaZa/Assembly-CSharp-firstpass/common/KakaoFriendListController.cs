@@ -33,10 +33,10 @@ public partial class KakaoFriendListController : MonoBehaviour
 	
 	void OnEnable()
 	{
-		SpecialOfferBundle m_SpecialOfferBundle = MainDataManager.GetEquipCharManager().gnb("DAILY_00");
+		A.ResetTimeInfo m_SpecialOfferBundle = MainDataManager.GetEquipCharManager().gnb("DAILY_00");
 		if(m_SpecialOfferBundle != null)
 		{
-			if(m_SpecialOfferBundle.B().TotalSeconds < 0)
+			if(m_SpecialOfferBundle.GetRemainingTime().TotalSeconds < 0)
 			{
 				MainDataManager.GetEquipCharManager().J();
 			}
@@ -46,21 +46,21 @@ public partial class KakaoFriendListController : MonoBehaviour
 	
 	private void setTab()
 	{
-		UserStatus us = MainDataManager.GetEquipCharManager().gmq();	
+		A.UserLoginInfo us = MainDataManager.GetEquipCharManager().gmq();	
 		
 		if(us.HAS_EXTERNAL != "N" && MainDataManager.GetFirebaseManager().mLoginType != 0)
 		{
 			setStatusLabel();
 			
 			// hide login button
-			EZValueControl.B(lineLoginButton, false);
+			Util.GameExtensions.SetActiveSafe(lineLoginButton, false);
 			showLineFriends(1);
 
 		}
 		else
 		{
 			// turn on login button
-			EZValueControl.B(lineLoginButton, true);
+			Util.GameExtensions.SetActiveSafe(lineLoginButton, true);
 			MainViewController.ToastAlert(Localizer.Translate("LINE 로그인이 필요합니다."));
 		}	
 	}
@@ -107,7 +107,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 	
 	void drawFriends() 
 	{				
-		List<FriendDetailInfo> originalefl = MainDataManager.GetFriendManager().gem();
+		List<A.ANB> originalefl = MainDataManager.GetFriendManager().gem();
 		
 		if(originalefl==null)
 		{
@@ -118,7 +118,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 		
 		allFriendCount = originalefl.Count;
 		
-		List<FriendDetailInfo> efl = originalefl.GetRange(((page-1)*friendListRange), ((page-1)*friendListRange + friendListRange) > allFriendCount ? (allFriendCount - (page-1) * friendListRange) : friendListRange);	
+		List<A.ANB> efl = originalefl.GetRange(((page-1)*friendListRange), ((page-1)*friendListRange + friendListRange) > allFriendCount ? (allFriendCount - (page-1) * friendListRange) : friendListRange);	
 		if(efl.Count == 0)
 		{
 			page = page - 1;
@@ -130,7 +130,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 		
 		float cellHeight = lineFriendGrid.GetComponent<UIGrid>().cellHeight;
 		int pos = 0;			
-		foreach(FriendDetailInfo fi in efl)
+		foreach(A.ANB fi in efl)
 		{	
 			GameObject obj = (GameObject)GameObject.Instantiate(friendSlot);
 			obj.transform.parent = lineFriendGrid.transform;
@@ -144,15 +144,24 @@ public partial class KakaoFriendListController : MonoBehaviour
 		}
 		if(efl.Count > 0)
 		{
-			EZValueControl.C(lineFriendGrid);	
+			Util.GameExtensions.RepositionGrid(lineFriendGrid);	
 		}	
 		
 		pageAdd = 0 ;
 	}
 	
+	// 하루가 지나 선물 기록이 초기화되면, 보이는 친구 슬롯의 선물 버튼을 다시 그린다
+	void initSendGiftBtn()
+	{
+		foreach(FriendSlotController slot in lineFriendGrid.GetComponentsInChildren<FriendSlotController>())
+		{
+			slot.initSendGiftBtn();
+		}
+	}
+	
 	void clearFriends() 
 	{
-		EZValueControl.B(lineFriendGrid);
+		Util.GameExtensions.DestroyChildren(lineFriendGrid);
 		var rul = Resources.UnloadUnusedAssets();	
 	}	
 		
@@ -161,7 +170,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 		MainDataManager.GetFriendManager().B(new A.MV.SU(cbSendGiftResult)); 
 	}
 	
-	void cbSendGiftResult(SFReturnBox result) 
+	void cbSendGiftResult(A.VLB result) 
 	{
 		MainViewController.forceLoadingEnd();
 		
@@ -194,8 +203,8 @@ public partial class KakaoFriendListController : MonoBehaviour
 		
 		// set selected game user setSentGift
 		long user_seq = MainDataManager.GetFriendManager().gdz().fr.FR_USER_SEQ;		
-		List<FriendDetailInfo> el = MainDataManager.GetFriendManager().gdw();
-		foreach(FriendDetailInfo f in el)
+		List<A.ANB> el = MainDataManager.GetFriendManager().gdw();
+		foreach(A.ANB f in el)
 		{
 			if(f.FR_USER_SEQ == user_seq)
 			{
@@ -218,7 +227,7 @@ public partial class KakaoFriendListController : MonoBehaviour
 			string status = Localizer.Translate("_CNT_명의 LINE 친구가 있습니다.");  
 			int cnt = 0;
 			
-			List<FriendDetailInfo> fl = MainDataManager.GetFriendManager().gem();
+			List<A.ANB> fl = MainDataManager.GetFriendManager().gem();
 			cnt = fl == null ? 0 : fl.Count;						
 			
 			statusLabel.text = status.Replace("_CNT_", cnt.ToString("n0"));

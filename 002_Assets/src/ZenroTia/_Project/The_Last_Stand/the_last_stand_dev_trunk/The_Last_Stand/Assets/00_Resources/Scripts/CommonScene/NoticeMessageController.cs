@@ -14,10 +14,10 @@ public class NoticeMessageController : MonoBehaviour {
 	public UILabel DescLabel;
 	public Table MessageTable;
 
-	MESSAGE_ITEM msg;
+	PushMessage msg;
 
 
-	public void setMessage(MESSAGE_ITEM message) 
+	public void setMessage(PushMessage message) 
 	{
 		msg = message;
 		
@@ -58,7 +58,7 @@ public class NoticeMessageController : MonoBehaviour {
 			FromUserNameLabel.text = GameData.Instance.getLocalizeString("_USER_NAME_님이").Replace("_USER_NAME_", message.message);
 
 			int itemIdx = System.Convert.ToInt32 (message.item_idx);
-			Accessory acc = GameData.Instance.GetAccessory (itemIdx);
+			A.BMB acc = GameData.Instance.GetAccessory (itemIdx);
 
 			RankSprite.spriteName = "Icon_Star_0" + acc.GRADE; 
 			NameLabel.text = acc.NAME;
@@ -121,7 +121,7 @@ public class NoticeMessageController : MonoBehaviour {
 			int rank = System.Convert.ToInt32 (msg.rank);
 
 
-			HERO_DATA heroData = GameData.Instance.GetHeroData (heroIdx);
+			A.KNB heroData = GameData.Instance.GetHeroData (heroIdx);
 			heroData.RANK = rank;
 			GameObject.Find ("00_Common").GetComponent<MainViewController> ().setHero (heroData);
 		}
@@ -137,7 +137,7 @@ public class NoticeMessageController : MonoBehaviour {
 		// 장신구 정보보여줌
 		if (msg.type == "ACCESSORY_SUMMON") {
 			int itemIdx = System.Convert.ToInt32 (msg.item_idx);
-			Accessory acc = GameData.Instance.GetAccessory (itemIdx);
+			A.BMB acc = GameData.Instance.GetAccessory (itemIdx);
 
 			GameObject.Find ("00_Common").GetComponent<MainViewController> ().setAccessory ( acc );
 		}
@@ -149,7 +149,7 @@ public class NoticeMessageController : MonoBehaviour {
 			return;
 		}
 
-		UserInfo myInfo = GameData.Instance.getUserInfo ();
+		A.UserLoginInfo myInfo = GameData.Instance.getUserInfo ();
 		long userSeq = System.Convert.ToInt64 (msg.user_seq);
 		if( myInfo.USER_SEQ == userSeq ) {
 			return;
@@ -158,7 +158,7 @@ public class NoticeMessageController : MonoBehaviour {
 		GameData.Instance.getFriendInfo (userSeq, _showUserInfo);
 	}
 
-	public void _showUserInfo(UserInfo cUserInfo) {
+	public void _showUserInfo(A.UserLoginInfo cUserInfo) {
 		string clickedMsg = GameData.Instance.getLocalizeString ("[00FF00]_USER_NAME_[-]을 방문 하시겠습니까?\n(해당 유저의 로비에서 친구 신청을 할 수 있습니다.)").Replace ("_USER_NAME_", cUserInfo.USER_NAME);
 		GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert_buddy (clickedMsg,visitFriend);
 	}
@@ -172,7 +172,7 @@ public class NoticeMessageController : MonoBehaviour {
 		GameData.Instance.req_setting_Defence_team( userSeq, showDefenceTeam );
 
 
-		GameObject chatting_obj = DataRepositoryManager.Instance.RetrieveNGUI ("ChattingManager/Chatting_Popup");
+		GameObject chatting_obj = A.RR.B ("ChattingManager/Chatting_Popup");
 		if (chatting_obj != null)
 			chatting_obj.SetActive (false);
 		

@@ -1,0 +1,84 @@
+using System;
+using System.Collections.Generic;
+
+// The Last Stand 판의 데이터 창구 (표 라이브러리 DataChef 의 GameData.Instance).
+// 이 게임에서는 같은 일을 MainDataManager 와 그 관리자들이 한다: 표(영웅, 장비, 장신구)는 StageManager,
+// 내 정보는 MEB, 번역은 MR. 여기서는 그쪽으로 넘긴다 (ChatMessageController 가 같은 일을 하는 방식 그대로).
+namespace DataChef
+{
+	public sealed class GameData
+	{
+		private static readonly GameData instance = new GameData();
+
+		public static GameData Instance
+		{
+			get { return instance; }
+		}
+
+		private GameData()
+		{
+		}
+
+		public string getLocalizeString(string text)
+		{
+			return A.MR.B(text);
+		}
+
+		public UnitInfo GetHeroUnitInfo(int heroIdx)
+		{
+			return MainDataManager.GetStageManager().ggz(heroIdx);
+		}
+
+		public Item GetEquipItem(int itemIdx)
+		{
+			return MainDataManager.GetStageManager().ghb(itemIdx);
+		}
+
+		public A.BMB GetAccessory(int accessoryIdx)
+		{
+			return MainDataManager.GetStageManager().ghg(accessoryIdx);
+		}
+
+		public A.KNB GetHeroData(int heroIdx)
+		{
+			return MainDataManager.instance.GetHeroData(heroIdx);
+		}
+
+		// 내 로그인 정보
+		public A.UserLoginInfo getUserInfo()
+		{
+			return MainDataManager.GetEquipCharManager().gmq();
+		}
+
+		// 다른 사용자의 정보를 받아 callback 으로
+		public void getFriendInfo(long userSeq, Action<A.UserLoginInfo> callback)
+		{
+			MainDataManager.instance.requestUserInfo(userSeq, delegate(A.UserLoginInfo userInfo) {
+				callback(userInfo);
+			});
+		}
+
+		// 다른 사용자의 방어 팀을 받아 callback 으로
+		public void req_setting_Defence_team(long userSeq, Action<List<UnitInfo>> callback)
+		{
+			MainDataManager.getBattleManager().requestDefenceTeam(userSeq, delegate(List<UnitInfo> defenceList) {
+				callback(defenceList);
+			});
+		}
+
+		public void setPlayType(string playType)
+		{
+			MainDataManager.getBattleManager().setBattleMode(playType);
+		}
+	}
+}
+
+// 표 라이브러리의 나머지 이름공간 (표 행 DATA, 표 엔진 TableEngine): 그 행들은 이 게임의 클래스(PushMessage,
+// A.KNB, A.BMB …)로 이어 두었으므로 여기에는 선언만 둔다.
+namespace DATA
+{
+}
+
+namespace DataChef.TableEngine
+{
+}
