@@ -86,10 +86,10 @@ public partial class FriendListController : MonoBehaviour
 		{
 			refreshFriendList(false);
 		}
-		MainDataManager.OpenInfo openInfo = MainDataManager.GetEquipCharManager().findOpenInfoByContType("DAILY_00");
-		if (openInfo != null && openInfo.remainTime().TotalSeconds < 0.0)
+		A.ResetTimeInfo openInfo = MainDataManager.GetEquipCharManager().gnb("DAILY_00");
+		if (openInfo != null && openInfo.GetRemainingTime().TotalSeconds < 0.0)
 		{
-			MainDataManager.GetEquipCharManager().myConnectRecordDaily();
+			MainDataManager.GetEquipCharManager().J();
 			initSendGiftBtn();
 		}
 		initPosition();

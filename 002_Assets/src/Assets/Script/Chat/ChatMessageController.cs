@@ -58,8 +58,8 @@ public class ChatMessageController : MonoBehaviour {
 
 	private void visitFriend (){
 		long user_seq = Convert.ToInt64(this.msg.user_seq);
-		MainDataManager.getFriendManager().setVisitUser(user_seq);
-		MainDataManager.getBattleManager().requestDefenceTeam(user_seq, delegate(List<UnitInfo> defenceList) {
+		MainDataManager.GetFriendManager().setTargetUser(user_seq);
+		MainDataManager.GetLeagueManager().requestGetDefenceTeam(user_seq, delegate(List<UnitInfo> defenceList) {
 			this.showDefenceTeam(defenceList);
 		});
 		GameObject ChattingPopup = A.RR.B ("ChattingManager/Chatting_Popup");
@@ -69,7 +69,7 @@ public class ChatMessageController : MonoBehaviour {
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList){
-		MainDataManager.getBattleManager().setBattleMode("WORLDMAP_BUDDY");
-		MainDataManager.loadScene("LoadingScene");
+		MainDataManager.GetLeagueManager().setTeams("WORLDMAP_BUDDY");
+		MainDataManager.LoadLevel("LoadingScene");
 	}
 }

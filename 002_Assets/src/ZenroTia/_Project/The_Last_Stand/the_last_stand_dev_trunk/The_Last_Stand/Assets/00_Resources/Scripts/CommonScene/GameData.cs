@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 // The Last Stand 판의 데이터 창구 (표 라이브러리 DataChef 의 GameData.Instance).
 // 이 게임에서는 같은 일을 MainDataManager 와 그 관리자들이 한다: 표(영웅, 장비, 장신구)는 StageManager,
-// 내 정보는 MEB, 번역은 MR. 여기서는 그쪽으로 넘긴다 (ChatMessageController 가 같은 일을 하는 방식 그대로).
+// 내 정보는 MEB, 번역은 MR. 여기서는 그쪽으로 넘긴다 (ChatMessageController, FriendSlotController 가 같은 일을 하는 방식 그대로).
 namespace DataChef
 {
 	public sealed class GameData
@@ -61,14 +61,14 @@ namespace DataChef
 		// 다른 사용자의 방어 팀을 받아 callback 으로
 		public void req_setting_Defence_team(long userSeq, Action<List<UnitInfo>> callback)
 		{
-			MainDataManager.getBattleManager().requestDefenceTeam(userSeq, delegate(List<UnitInfo> defenceList) {
+			MainDataManager.GetLeagueManager().requestGetDefenceTeam(userSeq, delegate(List<UnitInfo> defenceList) {
 				callback(defenceList);
 			});
 		}
 
 		public void setPlayType(string playType)
 		{
-			MainDataManager.getBattleManager().setBattleMode(playType);
+			MainDataManager.GetLeagueManager().setTeams(playType);
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using System;
 
 // The Last Stand 판의 장면 전환 창구. 이 게임에서는 MainDataManager 가 장면을 부르고,
-// 방문할 사용자는 친구 관리자(MV)가 기억한다 (ChatMessageController.visitFriend 와 같다).
+// 방문할 사용자는 친구 관리자(MV)가 기억한다 (FriendSlotController.visitFriendLobby 와 같다).
 public static class SceneManager
 {
 	// 방문할 사용자 (user_seq 를 문자열로)
@@ -11,7 +11,7 @@ public static class SceneManager
 		set
 		{
 			visitUser = value;
-			MainDataManager.getFriendManager().setVisitUser(Convert.ToInt64(value));
+			MainDataManager.GetFriendManager().setTargetUser(Convert.ToInt64(value));
 		}
 	}
 
@@ -19,6 +19,6 @@ public static class SceneManager
 
 	public static void ChangeScene(string sceneName)
 	{
-		MainDataManager.loadScene(sceneName);
+		MainDataManager.LoadLevel(sceneName);
 	}
 }
