@@ -38,13 +38,13 @@ public class ChatMessageController : MonoBehaviour {
 		if(BattleScript.instance != null)
 			return;
 		
-		A.UserLoginInfo userInfo = MainDataManager.instance.CreateUserInfo();
+		A.UserLoginInfo userInfo = MainDataManager.GetEquipCharManager().gmq();
 		long user_seq = Convert.ToInt64(this.msg.user_seq);
 
 		if (userInfo.USER_SEQ == user_seq || user_seq == 0) {
 			return;
 		}else{
-			MainDataManager.instance.requestUserInfo(user_seq, delegate(A.UserLoginInfo cUserInfo){
+			MainDataManager.GetEquipCharManager().B(user_seq, delegate(A.UserLoginInfo cUserInfo){
 				this._showUserInfo(cUserInfo);
 			});
 		}

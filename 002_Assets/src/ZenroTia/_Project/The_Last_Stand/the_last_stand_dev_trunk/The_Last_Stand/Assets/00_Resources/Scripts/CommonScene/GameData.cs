@@ -41,7 +41,7 @@ namespace DataChef
 
 		public A.KNB GetHeroData(int heroIdx)
 		{
-			return MainDataManager.instance.GetHeroData(heroIdx);
+			return MainDataManager.GetStageManager().ghw(heroIdx);
 		}
 
 		// 내 로그인 정보
@@ -53,7 +53,7 @@ namespace DataChef
 		// 다른 사용자의 정보를 받아 callback 으로
 		public void getFriendInfo(long userSeq, Action<A.UserLoginInfo> callback)
 		{
-			MainDataManager.instance.requestUserInfo(userSeq, delegate(A.UserLoginInfo userInfo) {
+			MainDataManager.GetEquipCharManager().B(userSeq, delegate(A.UserLoginInfo userInfo) {
 				callback(userInfo);
 			});
 		}
