@@ -87,7 +87,7 @@ public class QuestRewardController : MonoBehaviour
 		if (this.SummonSprite != null)
 		{
 			this.SummonSprite.spriteName = "Shop_Item";
-			FormationDB.SummonDB summonDB = MainDataManager.instance.getSummonDB(reward_value);
+			A.SummonInfo summonDB = MainDataManager.instance.getSummonDB(reward_value);
 			if (summonDB != null)
 			{
 				this.SummonSprite.spriteName = ((!(summonDB.TYPE == "HERO")) ? "Shop_Item" : "Shop_Hero");
@@ -107,21 +107,21 @@ public class QuestRewardController : MonoBehaviour
 		}
 		else if (reward_type == "ACCESSORY")
 		{
-			FormationDB.AccessoryDB accessoryDB = MainDataManager.instance.getAccessoryDB(reward_value);
-			this.ItemSprite.spriteName = accessoryDB.SPRITE_NAME;
+			A.BMB accessoryDB = MainDataManager.instance.getAccessoryDB(reward_value);
+			this.ItemSprite.spriteName = accessoryDB.D;
 			this.ItemNameLabel.text = accessoryDB.NAME + " x" + reward_cnt;
 		}
 		else if (reward_type == "ESSENCE")
 		{
-			FormationDB.JobEssenceDB jobEssenceDB = MainDataManager.instance.getJobEssenceDB(reward_value);
+			A.VMB jobEssenceDB = MainDataManager.instance.getJobEssenceDB(reward_value);
 			if (jobEssenceDB != null)
 			{
-				this.ItemSprite.spriteName = jobEssenceDB.SPRITE_NAME;
+				this.ItemSprite.spriteName = jobEssenceDB.B;
 				this.ItemNameLabel.text = jobEssenceDB.NAME + " x" + reward_cnt;
 			}
 			else
 			{
-				TDebug.LogError("NOT EXIST ESSENCE : " + reward_value);
+				Debug.LogError("NOT EXIST ESSENCE : " + reward_value);
 			}
 		}
 	}

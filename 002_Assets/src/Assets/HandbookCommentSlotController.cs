@@ -8,9 +8,9 @@ public class HandbookCommentSlotController : MonoBehaviour {
 	public GameObject RecommendButton;
 	public UILabel RecommendButtonLabel;
 	
-	A.HandbookNeo.CommentNeo comment;
+	A.INB.HNB comment;
 	
-	public void setComment(A.HandbookNeo.CommentNeo cmt) {
+	public void setComment(A.INB.HNB cmt) {
 		comment			= cmt;
 		NameLabel.text	= comment.USER_NAME;
 		LevelLabel.text	= string.Format("Lv{0}", comment.ACCOUNT_LV);
@@ -25,7 +25,7 @@ public class HandbookCommentSlotController : MonoBehaviour {
 			return;
 		}
 		
-		MainDataManager.instance.handbookManager.recommend("COMMENT", comment.CMT_SEQ, delegate (A.ActionStateNoTokenRoot r) {
+		MainDataManager.GetHandbookManager().B("COMMENT", comment.CMT_SEQ, delegate (A.VLB r) {
 			if(r.RESULT) {
 				comment.RCMD_CNT++;
 				comment.DID_RCMD	= true;

@@ -28,14 +28,14 @@ public class HandbookController : MonoBehaviour {
 	private string	target_type		= string.Empty;
 	private int		target_key		= 0;
 	
-	private HandbookNeo handbook;
+	private INB handbook;
 	
 	private int		cur_page		= 1;
 	private int		page_size		= 50;
 	
 	private UIDraggablePanel dragPanel;
 	
-	private HandbookNeo.CommentNeo bestComment;
+	private INB.HNB bestComment;
 	
 	void Start() {
 		if(CommentGrid != null) {
@@ -61,7 +61,7 @@ public class HandbookController : MonoBehaviour {
 		if(constraint.y > CommentGrid.GetComponent<UIGrid>().cellHeight / 2f) {
 			// get pre page
 			if(cur_page > 1) {
-				MainDataManager.instance.handbookManager.getHandbook(target_type, target_key, cur_page - 1, setHandbook);
+				MainDataManager.GetHandbookManager().B(target_type, target_key, cur_page - 1, setHandbook);
 				cur_page--;
 			}
 		}
@@ -69,7 +69,7 @@ public class HandbookController : MonoBehaviour {
 		else if(constraint.y < (CommentGrid.GetComponent<UIGrid>().cellHeight / 2f) * -1f) {
 			// get next page
 			if(handbook.COMMENT_CNT > (cur_page * page_size)) {
-				MainDataManager.instance.handbookManager.getHandbook(target_type, target_key, cur_page + 1, setHandbook);
+				MainDataManager.GetHandbookManager().B(target_type, target_key, cur_page + 1, setHandbook);
 				cur_page++;
 			}
 		}
@@ -78,10 +78,10 @@ public class HandbookController : MonoBehaviour {
 	public void setTarget(string type, int key) {
 		target_type		= type;
 		target_key		= key;
-		MainDataManager.instance.handbookManager.getHandbook(target_type, target_key, setHandbook);
+		MainDataManager.GetHandbookManager().B(target_type, target_key, setHandbook);
 	}
 	
-	void setHandbook(HandbookNeo hd) {
+	void setHandbook(INB hd) {
 		if(hd.TARGET_TYPE == string.Empty || hd.TARGET_KEY == 0) {
 			return;
 		}
@@ -99,10 +99,10 @@ public class HandbookController : MonoBehaviour {
 		CommentCountLabel.text			= MainDataManager.instance.paragraphData.GetParagraphByGuid("F82M8l9m", "총 의견 수 - _CNT_건").Replace("_CNT_", hd.COMMENT_CNT.ToString("n0"));
 		
 		if(hd.COMMENT_LIST.Count > 0) {
-			NGUITools.DestroyChildren(CommentGrid);
+			NGUITools.DestroyChildren(CommentGrid.transform);
 
 			int cnt	= 0;
-			foreach(HandbookNeo.CommentNeo cmt in hd.COMMENT_LIST) {
+			foreach(INB.HNB cmt in hd.COMMENT_LIST) {
 				if(cmt.IS_BEST) {
 					setBestComment(cmt);
 					continue;
@@ -120,7 +120,7 @@ public class HandbookController : MonoBehaviour {
 		}
 	}
 	
-	void setBestComment(HandbookNeo.CommentNeo cmt) {
+	void setBestComment(INB.HNB cmt) {
 		bestComment						= cmt;
 		BestCommentUserLabel.text		= cmt.USER_NAME;
 		BestCommentLevelLabel.text		= string.Format("Lv{0}", cmt.ACCOUNT_LV.ToString());
@@ -159,7 +159,7 @@ public class HandbookController : MonoBehaviour {
 				MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("c6qJtoVH", "이미 추천한 항목입니다."));
 				return;
 			}
-			MainDataManager.instance.handbookManager.recommend(target_type, target_key, delegate (ActionStateNoTokenRoot r) {
+			MainDataManager.GetHandbookManager().B(target_type, target_key, delegate (VLB r) {
 				if(r.RESULT) {
 					handbook.RCMD_CNT++;
 					handbook.DID_RCMD	= true;
@@ -188,12 +188,12 @@ public class HandbookController : MonoBehaviour {
 		cmt	= A.NiceWordFilter.ReplaceProhibiteWords(cmt, "□");
 
 		if(target_type != string.Empty && target_key != 0) {
-			MainDataManager.instance.handbookManager.comment(target_type, target_key, cmt, delegate (ActionStateNoTokenRoot r) {
+			MainDataManager.GetHandbookManager().B(target_type, target_key, cmt, delegate (VLB r) {
 				if(r.RESULT) {
 					CommentInputLabel.text	= MainDataManager.instance.paragraphData.GetParagraphByGuid("wxqvENHe", "영웅에 대한 의견을 남겨 주세요(_MAX_LENGTH_자)").Replace("_MAX_LENGTH_", MAX_COMMENT_LENGTH.ToString());
 					
 					// 업데이트 요청
-					MainDataManager.instance.handbookManager.getHandbook(target_type, target_key, setHandbook);
+					MainDataManager.GetHandbookManager().B(target_type, target_key, setHandbook);
 						
 					MainViewController.ToastAlert(MainDataManager.instance.paragraphData.GetParagraphByGuid("82ikB8Ux", "의견을 남겼습니다."));
 				}
@@ -211,7 +211,7 @@ public class HandbookController : MonoBehaviour {
 				return;
 			}
 			
-			MainDataManager.instance.handbookManager.recommend("COMMENT", bestComment.CMT_SEQ, delegate (ActionStateNoTokenRoot r) {
+			MainDataManager.GetHandbookManager().B("COMMENT", bestComment.CMT_SEQ, delegate (VLB r) {
 				if(r.RESULT) {
 					bestComment.RCMD_CNT++;
 					bestComment.DID_RCMD	= true;
@@ -243,7 +243,7 @@ public class HandbookController : MonoBehaviour {
 		this.gameObject.SetActive(false);
 	}
 	
-	public void compareToBest(HandbookNeo.CommentNeo comment) {
+	public void compareToBest(INB.HNB comment) {
 		if(bestComment.CMT_SEQ == comment.CMT_SEQ) {
 			return;
 		}
@@ -257,7 +257,7 @@ public class HandbookController : MonoBehaviour {
 			}
 		}
 		
-		MainDataManager.instance.handbookManager.getHandbook(target_type, target_key, cur_page, setHandbook);
+		MainDataManager.GetHandbookManager().B(target_type, target_key, cur_page, setHandbook);
 	}
 
 }

@@ -1,7 +1,4 @@
 using UnityEngine;
-using MATWP8;
-using datalib;
-using sw.nat;
 
 public class FirstPurchaseController : MonoBehaviour {
 
@@ -20,13 +17,13 @@ public class FirstPurchaseController : MonoBehaviour {
 		string config_key = "FIRST_PURCHASE_";
 		config_key += "AOS";
 		config_key += "_IMG";
-		NorranixConfig.GetInstance().get( config_key, _showProduct);
+		MainDataManager.GetDefineManager().B( config_key, _showProduct);
 	}
 
-	private void _showProduct(datalib.ResGetConfig.CONFIG_ROW result) {
+	private void _showProduct(A.VLB result) {
 		string url = result.STRING_VALUE;
 		if (!string.IsNullOrEmpty(url)) {
-			CommonFunction.changeWWWTexture(imageTexture, url, true);
+			FQ.C(imageTexture, url, true);
 			gameObject.SetActive(true);
 		}
 	}

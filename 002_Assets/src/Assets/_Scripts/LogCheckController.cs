@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MATWP8;
-using datalib;
 
 public class LogCheckController : MonoBehaviour {
 	public GameObject attendCheckObject;
@@ -121,7 +119,7 @@ public class LogCheckController : MonoBehaviour {
 		}
 	}
 	
-	private void firstLogin(Result ret) {
+	private void firstLogin(A.VLB ret) {
 	}
 	
 	public string fillZero(int rank) {
@@ -140,7 +138,7 @@ public class LogCheckController : MonoBehaviour {
 	/**
 	 * 출석관련 서버 체크 및 UI 오픈 (첫 로긴시)
 	 **/
-	private void _checkEventAttend(ReqResAttend.AttendResponse_AttendInfo ca)
+	private void _checkEventAttend(A.OMB ca)
 	{
 		if (ca.ATTEND_IDX == 0)
 		{
@@ -158,7 +156,7 @@ public class LogCheckController : MonoBehaviour {
 		}
 	}
 	
-	private void showEventAttendList(ReqResAttend.AttendResponse_AttendInfo ca)
+	private void showEventAttendList(A.OMB ca)
 	{
 		if (ca.ATTEND_IDX <= 0)
 		{
@@ -189,11 +187,11 @@ public class LogCheckController : MonoBehaviour {
 		is_manual_check_attend = true;
 		MainDataManager.instance.getAttendInfo("NORMAL", _checkAttend);
 		check_block = true;
-		Utils.DelayCallUnityThread(this, () => { check_block = false; }, 1f);
+		TimeoutHelper.ExecWithTimeout(this, () => { check_block = false; }, 1f);
 
 	}
 
-	private void _checkAttend(ReqResAttend.AttendResponse_AttendInfo ca)
+	private void _checkAttend(A.OMB ca)
 	{
 		if (ca.ATTEND_IDX == 0)
 		{
@@ -210,7 +208,7 @@ public class LogCheckController : MonoBehaviour {
 		}
 	}
 	
-	private void showAttendList(ReqResAttend.AttendResponse_AttendInfo ca)
+	private void showAttendList(A.OMB ca)
 	{
 		GameObject noticePopup = GameObject.Find("Camera/90_Tutorial/00_Dialogue_Panel");
 		
@@ -222,7 +220,7 @@ public class LogCheckController : MonoBehaviour {
 		prefabObject.SetActive(!noticePopup.activeSelf);
 	}
 	
-	public void _loadAchievement(List<Achievement> list)
+	public void _loadAchievement(List<A.CMB> list)
 	{
 	}
 }

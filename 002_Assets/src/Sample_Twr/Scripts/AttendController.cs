@@ -76,7 +76,7 @@ public class AttendController : MonoBehaviour
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = item.NAME;
             GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank").sliderValue = item.RANK / 7f;
-            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = item.get_B();
+            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = item.B;
         }
         else if (attend_reward.REWARD_TYPE.Equals("ACCESSORY"))
         {
@@ -86,7 +86,7 @@ public class AttendController : MonoBehaviour
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = accessory.NAME;
             GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank").sliderValue = accessory.GRADE / 7f;
-            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = accessory.get_D();
+            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = accessory.D;
         }
         else if (attend_reward.REWARD_TYPE.Equals("ESSENCE"))
         {
@@ -96,7 +96,7 @@ public class AttendController : MonoBehaviour
             RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = essence.NAME;
             GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank").sliderValue = essence.RANK / 7f;
-            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = essence.get_B();
+            GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = essence.B;
         }
         else
         {

@@ -74,7 +74,7 @@ public class AttendListController : MonoBehaviour
         {
             return;
         }
-        this.monthLabel.text = MR.B("남은 시간") + " : " + attendInfo.MAIN.get_B();
+        this.monthLabel.text = MR.B("남은 시간") + " : " + attendInfo.MAIN.B;
         this.attCtrlList = new List<AttendController>();
         int num = 0;
         using (List<GMB>.Enumerator enumerator = attendInfo.DAY.GetEnumerator())

@@ -18,8 +18,8 @@ public class BossFastRoomController : MonoBehaviour
         isOwner = false;
         battle_id = string.Empty;
 
-        MWing.instance.OnRoomMessage += roomMessageListener;
-        MWing.instance.OnPrivateMessage += privateMessageListner;
+        BR.instance().E += roomMessageListener;
+        BR.instance().DataReceived += privateMessageListner;
 
         room_info_received = false;
         received_check = true;
@@ -28,8 +28,8 @@ public class BossFastRoomController : MonoBehaviour
 
     void OnDisable()
     {
-        MWing.instance.OnRoomMessage -= roomMessageListener;
-        MWing.instance.OnPrivateMessage -= privateMessageListner;
+        BR.instance().E -= roomMessageListener;
+        BR.instance().DataReceived -= privateMessageListner;
 
         received_check = false;
     }
@@ -72,14 +72,14 @@ public class BossFastRoomController : MonoBehaviour
         sendRoomRequest();
     }
 
-    private void roomMessageListener(MWing.MPrivateMessage msg)
+    private void roomMessageListener(BR.QQ msg)
     {
 
         GameLog.Print("Room Message : " + msg.stage);
         GameLog.Print(msg);
     }
 
-    void privateMessageListner(MWing.PrivateMessageCallback msg)
+    void privateMessageListner(BR.PQ msg)
     {
         GameLog.Print("RECEIVE BOSS FAST ROOM MSG: " + msg.type);
         GameLog.Print(msg);
@@ -126,13 +126,13 @@ public class BossFastRoomController : MonoBehaviour
     {
         PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
 
-        MWing.MPrivateMessage privateMsg = new MWing.MPrivateMessage();
+        BR.QQ privateMsg = new BR.QQ();
         privateMsg.battle_id = battle_id;
         privateMsg.type = "ROOM_EXIT";
         privateMsg.stage = stageInfo.STAGE.ToString();
         privateMsg.user_seq = userInfo.USER_SEQ.ToString();
 
-        MWing.instance.privateMessage<MWing.MPrivateMessage>(privateMsg);
+        BR.instance().SendMessage(privateMsg);
 
         MainDataManager.instance.setBossRoomId(string.Empty);
 
@@ -168,29 +168,29 @@ public class BossFastRoomController : MonoBehaviour
 
         PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
 
-        MWing.MPrivateMessage privateMsg = new MWing.MPrivateMessage();
+        BR.QQ privateMsg = new BR.QQ();
         privateMsg.type = "ROOM_REQUEST";
         privateMsg.stage = stageInfo.STAGE.ToString();
         privateMsg.user_seq = userInfo.USER_SEQ.ToString();
 
-        MWing.instance.privateMessage<MWing.MPrivateMessage>(privateMsg);
+        BR.instance().SendMessage(privateMsg);
     }
 
-    private void sendRoomInfo(MWing.PrivateMessageCallback msg)
+    private void sendRoomInfo(BR.PQ msg)
     {
         GameLog.Print("SEND ROOM INFO!");
         room_info_received = true;
 
         PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
 
-        MWing.MPrivateMessage privateMsg = new MWing.MPrivateMessage();
+        BR.QQ privateMsg = new BR.QQ();
         privateMsg.type = "ROOM_INFO";
         privateMsg.stage = stageInfo.STAGE.ToString();
         privateMsg.battle_id = msg.message;
         this.battle_id = msg.message;
         privateMsg.user_seq = userInfo.USER_SEQ.ToString();
 
-        MWing.instance.privateMessage<MWing.MPrivateMessage>(privateMsg);
+        BR.instance().SendMessage(privateMsg);
 
         MainDataManager.instance.setBossRoomId(battle_id);
     }
@@ -202,7 +202,7 @@ public class BossFastRoomController : MonoBehaviour
         public string stage;
     }
 
-    private void setRoomInfo(MWing.PrivateMessageCallback msg)
+    private void setRoomInfo(BR.PQ msg)
     {
         GameLog.Print("roomInfo : " + msg.message);
 
@@ -230,13 +230,13 @@ public class BossFastRoomController : MonoBehaviour
     {
         PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
 
-        MWing.MPrivateMessage privateMsg = new MWing.MPrivateMessage();
+        BR.QQ privateMsg = new BR.QQ();
         privateMsg.type = "ROOM_START";
         privateMsg.stage = stageInfo.STAGE.ToString();
         privateMsg.battle_id = this.battle_id;
         privateMsg.user_seq = userInfo.USER_SEQ.ToString();
 
-        MWing.instance.privateMessage<MWing.MPrivateMessage>(privateMsg);
+        BR.instance().SendMessage(privateMsg);
     }
 
     public void _StartBattle()

@@ -1,5 +1,4 @@
 using UnityEngine;
-using KBN;
 
 public class TutorialDialogController : MonoBehaviour {
 
@@ -50,7 +49,7 @@ public class TutorialDialogController : MonoBehaviour {
                 path = LayerPathUtil.getNewPath(path);
             }
 
-            GameObject _targetObj = CommonResourceHolder.find(path);
+            GameObject _targetObj = GameObject.Find(path);
 
             if (_targetObj != null)
             {
@@ -63,7 +62,7 @@ public class TutorialDialogController : MonoBehaviour {
 	}
 	
 	void setTarget() {
-		targetObj = CommonResourceHolder.find (btn_path);
+		targetObj = GameObject.Find (btn_path);
 
 		if(targetObj != null) {
 			if(targetObj.GetComponent<NGUILockButton>() == null) {
@@ -115,6 +114,11 @@ public class TutorialDialogController : MonoBehaviour {
 		if(npcmgr != null) {
 			npcmgr.endTyping();
 		}
+	}
+
+	// delay 초 뒤에 callback 을 한 번 부른다
+	public void schedule_once(System.Action callback, float delay) {
+		TimeoutHelper.ExecWithTimeout(this, callback, delay);
 	}
 
 }

@@ -31,7 +31,7 @@ public class TutorialManager : MonoBehaviour {
 
 	private void CheckStart(){
 		long user_seq = MainDataManager.instance.getUser ().USER_SEQ;
-		int tuto_idx = USERDATANEW.getInt ("TUTORIAL_" + user_seq);
+		int tuto_idx = GameCore.PlayerPrefsUtil.GetInt ("TUTORIAL_" + user_seq);
 
 		if(!is_quest){
 			if(!is_guide){
@@ -91,7 +91,7 @@ public class TutorialManager : MonoBehaviour {
 				long user_seq = MainDataManager.instance.getUser ().USER_SEQ;
 
 				//마지막 튜토리얼로 넘어갈때 - 정상적으로 table에 셋팅되고 클리어가 되었을때 처리해준다.
-				USERDATANEW.setInt ("TUTORIAL_" + user_seq, tutorial_idx, false);				
+				GameCore.PlayerPrefsUtil.SetInt ("TUTORIAL_" + user_seq, tutorial_idx, false);				
 				
 				MainDataManager.instance.saveTutorial(0, tutorial_idx, "DOING", delegate(LitJson2.JsonData result){});
 			}
@@ -129,11 +129,11 @@ public class TutorialManager : MonoBehaviour {
 		long user_seq = MainDataManager.instance.getUser ().USER_SEQ;
 
 		if(end && tutorial_idx > 0 && !is_quest && !is_guide) 
-			USERDATANEW.setInt ("TUTORIAL_" + user_seq, tutorial_idx, false);
+			GameCore.PlayerPrefsUtil.SetInt ("TUTORIAL_" + user_seq, tutorial_idx, false);
 
 		if(tutorial_idx == -99){
 			if(!is_quest && !is_guide)
-				USERDATANEW.setInt ("TUTORIAL_" + user_seq, tutorial_idx, false);
+				GameCore.PlayerPrefsUtil.SetInt ("TUTORIAL_" + user_seq, tutorial_idx, false);
 			
 			setEndTutorial ();
 			return;
@@ -169,7 +169,7 @@ public class TutorialManager : MonoBehaviour {
 				GameObject.Find ("00_Common").GetComponent<LogCheckController>().checkAttend ();
 			}
 		} else {
-			USERDATANEW.setString ("QuestGuide", "N", false, false);
+			GameCore.PlayerPrefsUtil.SetString ("QuestGuide", "N", false, false);
 			//현재 진행한 퀘스트가 있을경우 튜토리얼 클리어 시에 해당 퀘스트가 있는 스테이지로 이동하는 것에 대한 요청사항 대응
 			checkQuestStage ();
 		}
@@ -183,17 +183,17 @@ public class TutorialManager : MonoBehaviour {
 	//튜토리얼을 종료할때 퀘스트 스테이지와 연동하기 위한 함수
 	private void checkQuestStage(){
 		//로컬 소유관련 문제가 있을 수 있어 메모리에 있는 Runningquest 정보를 받아와서 처리한다.
-		LocalUserInfo userInfo = MainDataManager.instance.localUserInfo;
+		A.UserQuest userInfo = MainDataManager.instance.localUserInfo;
 		if(userInfo == null)
 			return;
-		QuestInfoIdx qInfo = MainDataManager.instance.getQuestByIdx (userInfo.QUEST_IDX);
+		A.QuestInfo qInfo = MainDataManager.instance.getQuestByIdx (userInfo.QUEST_IDX);
 		if (qInfo == null)
 			return;
 		if(qInfo.CLEAR_TYPE == "STAGE"){
 			if (BattleScript.instance == null) {
 				//퀘스트의 clear타입이 스테이지일 경우에는 퀘스트 지역으로 이동한다.
-				StageInfo sInfo = MainDataManager.instance.getStageByIdx( qInfo.CLEAR_VALUE );
-				StageInfoType sInfoType = sInfo.getStageInfoType ();
+				A.StageInfo sInfo = MainDataManager.instance.getStageByIdx( qInfo.CLEAR_VALUE );
+				A.ThemeInfo sInfoType = sInfo.GetTheme ();
 				string uiLayerPath = string.Empty;
 				//theme_type이 일반stage, 정예stage일 경우와 이외의 군단장와 던전일경우 바라보는 ui가 달라서 조건을 걸어 각각 최상단 부모경로를 구한다.
 				if (sInfoType.THEME_TYPE == "STAGE" || sInfoType.THEME_TYPE == "ELITE") {
@@ -206,7 +206,7 @@ public class TutorialManager : MonoBehaviour {
 					//parent 하위의 child는 최초에 inactiveInHierarchy상태 이기 때문에 parent기준에서 activeInHierarchy을 판별한다.
 					if(!ui_layer.activeInHierarchy){
 						//스테이지(일반,정예)나 던전(군단장, 원정)화면이 활성화 되어있지 않을 경우에는 메인으로 이동한다.
-						GameObject.Find ("00_Common").GetComponent<MainViewController>().confirm(StringManager.getString("퀘스트 지역으로 이동하시겠습니까?"),
+						GameObject.Find ("00_Common").GetComponent<MainViewController>().confirm(A.MR.B("퀘스트 지역으로 이동하시겠습니까?"),
 						delegate (){
 							MenuController m_cont =GameObject.Find ("00_Common").GetComponent<MenuController>();
 							if(m_cont != null){

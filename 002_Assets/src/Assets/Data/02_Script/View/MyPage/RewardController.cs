@@ -25,20 +25,20 @@ public class RewardController : MonoBehaviour
     public void setAchievementMessage(UserAchievement user_achiev, closeEvent ce)
     {
         this.ce = ce;
-        Achievement achievement = MainDataManager.getTableData().getAchieveObject(user_achiev.ACHIEVEMENT_IDX);
+        CMB achievement = MainDataManager.getTableData().getAchieveObject(user_achiev.ACHIEVEMENT_IDX);
 
         string type = achievement.TYPE;
         if (type.Equals("ACHIEVEMENT"))
         {
-            titleLabel.text = R.Message("업적 달성 보상을 받았습니다.");
+            titleLabel.text = MR.B("업적 달성 보상을 받았습니다.");
         }
         else if (type.Equals("DAILY_MISSION"))
         {
-            titleLabel.text = R.Message("일일 미션 달성 보상을 받았습니다.");
+            titleLabel.text = MR.B("일일 미션 달성 보상을 받았습니다.");
         }
         else if (type.Equals("WEEKLY_MISSION"))
         {
-            titleLabel.text = R.Message("주간 미션 달성 보상을 받았습니다.");
+            titleLabel.text = MR.B("주간 미션 달성 보상을 받았습니다.");
         }
         setReward(achievement.REWARD1_TYPE, achievement.REWARD1_VALUE, achievement.REWARD1_TITLE, achievement.REWARD1_CNT, 1);
         setReward(achievement.REWARD2_TYPE, achievement.REWARD2_VALUE, achievement.REWARD2_TITLE, achievement.REWARD2_CNT, 2);
@@ -84,7 +84,7 @@ public class RewardController : MonoBehaviour
     {
         MainDataManager.getUserData().getAchievReward(user_achiev.USER_ACHIEV_SEQ, _getReward);
     }
-    public void _getReward(CommonReturn ret)
+    public void _getReward(VLB ret)
     {
         MainDataManager.getUserData().setPlayer(UserDataManager.PlayerInfoType.GetData);
     }

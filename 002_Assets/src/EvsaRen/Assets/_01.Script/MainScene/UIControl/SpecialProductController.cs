@@ -1,17 +1,13 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MAT.Client.Network;
-using MAT.Shared.Struct;
 using System;
-using MAT.Script.MainScene.SocketContainer;
-using MAT.Script.Manager;
 using GameCore;
 
 public class SpecialProductController : MonoBehaviour
 {
     public UITexture imageTexture;
 
-    private BST product = null;
+    private A.StoreProductInfo product = null;
     private List<string> specialProductSeqList = new List<string>();
 
 	// Use this for initialization
@@ -29,7 +25,7 @@ public class SpecialProductController : MonoBehaviour
         MainDataManager.instance.showPopup("Payment");
     }
 
-    private void _buyProductEnd(DC ret)
+    private void _buyProductEnd(A.VLB ret)
     {
         if (ret.RESULT)
         {
@@ -98,7 +94,7 @@ public class SpecialProductController : MonoBehaviour
        
         if (!string.IsNullOrEmpty(sImageUrl) && product != null)
         {
-            UIManager.setTextureDownload(imageTexture, sImageUrl, true);
+            FQ.C(imageTexture, sImageUrl, true);
             gameObject.SetActive(true);
         }
     }

@@ -219,7 +219,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void BTN_exitRoom()
     {
-        MainDataManager.instance().addPersistenceBossBattle_Battle_id(string.Empty);
+        MainDataManager.instance.addPersistenceBossBattle_Battle_id(string.Empty);
         exitRoom();
         closePop();
     }
@@ -227,7 +227,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void exitRoom()
     {
-        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -247,7 +247,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void sendChangeToOpenRoom()
     {
-        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -260,7 +260,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void sendChangeToPrivateRoom()
     {
-        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -273,7 +273,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     private void sendMakeRoomRequest()
     {
-        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "NEW_ROOM_REQUEST";
@@ -287,7 +287,7 @@ public class BossInviteRoomController : MonoBehaviour
     {
         room_info_received = true;
 
-        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "ROOM_INFO";
@@ -367,14 +367,14 @@ public class BossInviteRoomController : MonoBehaviour
 
         }
 
-        MainDataManager.instance().addPersistenceBossBattle_Battle_id(battle_id);
+        MainDataManager.instance.addPersistenceBossBattle_Battle_id(battle_id);
     }
 
     public void StartBattle()
     {
         if (room_info_received)
         {
-            A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
+            A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
 
             A.BR.QQ room = new A.BR.QQ();
             room.type = "ROOM_START";
@@ -392,7 +392,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void _StartBattle()
     {
-        MainDataManager.instance().addPersistenceBossBattle_AdminLock(battle_id);
+        MainDataManager.instance.addPersistenceBossBattle_AdminLock(battle_id);
 
         bossDungeonStartController.StartBattle();
     }
@@ -402,7 +402,7 @@ public class BossInviteRoomController : MonoBehaviour
         isFriendView = false;
         Debug.Log("SEARCH VIEW ");
         resetPosition();
-        MainDataManager.instance().SearchForFriend(text, true, _setSearchList);
+        MainDataManager.instance.SearchForFriend(text, true, _setSearchList);
     }
 
     private void _setSearchList(List<A.ANB> searchList)
@@ -423,14 +423,14 @@ public class BossInviteRoomController : MonoBehaviour
         isFriendView = true;
         resetPosition();
         Debug.Log("FRIEND VIEW ");
-        MainDataManager.instance().GetOnlineStatus(_setFriendList);
+        MainDataManager.instance.GetOnlineStatus(_setFriendList);
         
 
     }
 
     private void _setFriendList(Dictionary<string, string> frOnlineDic)
     {
-        friendList = MainDataManager.instance().getFriendList();
+        friendList = MainDataManager.instance.getFriendList();
 
         foreach (A.ANB friend in friendList)
         {
@@ -567,7 +567,7 @@ public class BossInviteRoomController : MonoBehaviour
             return;
         }
 
-        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
 
         A.BR.PQ inviteMsg = new A.BR.PQ();
         inviteMsg.from = user.USER_SEQ.ToString();

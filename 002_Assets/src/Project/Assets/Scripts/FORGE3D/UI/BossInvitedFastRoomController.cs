@@ -124,7 +124,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
 
     private void closePop()
     {
-        MainDataManager.instance().addPersistenceBossBattle_Battle_id(string.Empty);
+        MainDataManager.instance.addPersistenceBossBattle_Battle_id(string.Empty);
 
         gameObject.SetActive(false);
     }
@@ -141,7 +141,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
 
     public void exitRoom()
     {
-        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -164,11 +164,11 @@ public class BossInvitedFastRoomController : MonoBehaviour
     {
         Debug.Log("SEND ROOM REQUEST !");
 
-        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "ROOM_FIND";
-        room.battle_id = MainDataManager.instance().getPersistenceBossBattle_Battle_id();
+        room.battle_id = MainDataManager.instance.getPersistenceBossBattle_Battle_id();
         room.stage = stageInfo.STAGE.ToString(); ;
         room.user_seq = user.USER_SEQ.ToString();
 
@@ -181,7 +181,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
 
         Debug.Log("SEND ROOM INFO");
 
-        A.UserLoginInfo user = MainDataManager.instance().getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "ROOM_INFO";
@@ -212,12 +212,12 @@ public class BossInvitedFastRoomController : MonoBehaviour
             index++;
         }
 
-        MainDataManager.instance().addPersistenceBossBattle_Battle_id(battle_id);
+        MainDataManager.instance.addPersistenceBossBattle_Battle_id(battle_id);
         
     }
     public void _StartBattle()
     {
-        MainDataManager.instance().addPersistenceBossBattle_AdminLock(battle_id);
+        MainDataManager.instance.addPersistenceBossBattle_AdminLock(battle_id);
 
         bossDungeonStartController.StartBattle();
     }

@@ -75,7 +75,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         if (summon.REWARD_TYPE == "ITEM") {
             setLayer(false);
             setItemInfo();
-            Item _item = MainDataManager.instance().getItem(summon.REWARD_VALUE);
+            Item _item = MainDataManager.instance.getItem(summon.REWARD_VALUE);
             int _rank;
             if (_item.RANK >= 5) {
                 _rank = 3;
@@ -91,7 +91,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         } else if (summon.REWARD_TYPE == "ACCESSORY") {
             setLayer(false);
             setAccessoryInfo();
-            AccessoryItemInfo _item = MainDataManager.instance().getAccessoryItemInfo(summon.REWARD_VALUE);
+            AccessoryItemInfo _item = MainDataManager.instance.getAccessoryItemInfo(summon.REWARD_VALUE);
             int _rank;
             if (_item.GRADE >= 5) {
                 _rank = 3;
@@ -107,7 +107,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         } else if (summon.REWARD_TYPE == "ESSENCE") {
             setLayer(false);
             setEssenceInfo();
-            EssenceItemInfo _item = MainDataManager.instance().getEssenceItemInfo(summon.REWARD_VALUE);
+            EssenceItemInfo _item = MainDataManager.instance.getEssenceItemInfo(summon.REWARD_VALUE);
             rank = _item.RANK - 1;
         } else {
             setLayer(true);
@@ -142,24 +142,24 @@ public class SummonEquipResult2Controller : MonoBehaviour {
     }
 
     void setItemInfo() {
-        Item item = MainDataManager.instance().getItem(summon.REWARD_VALUE);
-        EquipIconSprite.spriteName = item.get_B();
+        Item item = MainDataManager.instance.getItem(summon.REWARD_VALUE);
+        EquipIconSprite.spriteName = item.B;
         setRank(item.RANK);
         EquipNameLabel.text = item.NAME;
         EquipDescLabel.text = string.Empty;
         MainUIController.J034_JobTypeIcon(EquipJobIconSprite, item.JOB_TYPE);
     }
     void setAccessoryInfo() {
-        AccessoryItemInfo item = MainDataManager.instance().getAccessoryItemInfo(summon.REWARD_VALUE);
-        EquipIconSprite.spriteName = item.get_D();
+        AccessoryItemInfo item = MainDataManager.instance.getAccessoryItemInfo(summon.REWARD_VALUE);
+        EquipIconSprite.spriteName = item.D;
         setRank(item.GRADE);
         EquipNameLabel.text = item.NAME;
         EquipDescLabel.text = string.Empty;
         EquipJobIconSprite.gameObject.SetActive(false);
     }
     void setEssenceInfo() {
-        EssenceItemInfo item = MainDataManager.instance().getEssenceItemInfo(summon.REWARD_VALUE);
-        EquipIconSprite.spriteName = item.get_B();
+        EssenceItemInfo item = MainDataManager.instance.getEssenceItemInfo(summon.REWARD_VALUE);
+        EquipIconSprite.spriteName = item.B;
         setRank(item.RANK);
         EquipNameLabel.text = item.NAME;
         EquipDescLabel.text = "X " + summon.REWARD_CNT;

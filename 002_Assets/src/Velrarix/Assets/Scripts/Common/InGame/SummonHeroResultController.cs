@@ -52,7 +52,7 @@ public class SummonHeroResultController : MonoBehaviour {
     float b_speed = 0;
     // Use this for initialization
     void Start() {
-        MainDataManager.instance().bind(NotiKeys.TEAM_CHANGE, gameObject, teamChanged);
+        MainDataManager.instance.bind(NotiKeys.TEAM_CHANGE, gameObject, teamChanged);
     }
 
     // Update is called once per frame
@@ -93,7 +93,7 @@ public class SummonHeroResultController : MonoBehaviour {
     public void playBurstSound() {
         if (MainDataManager.languageCode() == "ja") {
 
-            UnitInfo hero = MainDataManager.instance().getUnit(summon.REWARD_VALUE);
+            UnitInfo hero = MainDataManager.instance.getUnit(summon.REWARD_VALUE);
             if (hero.HERO.RARE > 1) {
                 GameObject _bundleLoader = new GameObject();
                 GameObject _loadObject = new GameObject();
@@ -120,7 +120,7 @@ public class SummonHeroResultController : MonoBehaviour {
         BtnTouchLayer.SetActive(!is_last);
 
         this.summon = summon;
-        HERO hero = MainDataManager.instance().getHero(summon.REWARD_VALUE);
+        HERO hero = MainDataManager.instance.getHero(summon.REWARD_VALUE);
 
         MainUIController.J034_JobTypeIcon(HeroJobIconSprite, hero.get_B());
         HeroJobLabel.text = hero.get_B();
@@ -180,7 +180,7 @@ public class SummonHeroResultController : MonoBehaviour {
         HeroJobTable.repositionNow = true;
         MainUIController.J066_HeroRankSlider(HeroRankSlider, hero);
         HeroRankSlider.sliderValue = summon.REWARD_RANK / 7f;
-        UnitInfo ui = MainDataManager.instance().getUnit(summon.REWARD_VALUE);
+        UnitInfo ui = MainDataManager.instance.getUnit(summon.REWARD_VALUE);
         MainUIController.J037_DeleteChildTransform(UnitLayer);
         SpawnUnit su = MainUIController.J041_NewUnitLoad(ui, UnitLayer, true);
         ui.LEVEL = 1;
@@ -237,9 +237,9 @@ public class SummonHeroResultController : MonoBehaviour {
         UnitInfo ui = new UnitInfo();
         ui.POSITION = _pos;
 
-        UnitInfo ui2 = MainDataManager.instance().getMyUnit(summon.MY_SEQ);
+        UnitInfo ui2 = MainDataManager.instance.getMyUnit(summon.MY_SEQ);
         if (ui2 != null) {
-            MainDataManager.instance().updateUnitInfo(ui2, ui);
+            MainDataManager.instance.updateUnitInfo(ui2, ui);
         }
 
 
