@@ -47,12 +47,12 @@ public class BossDungeonStartController : MonoBehaviour
 
     private StageInfo stageInfo;
 
-    private PSPBossTryCntInfo bossTryCntInfo = new PSPBossTryCntInfo();
+    private TryCountResult bossTryCntInfo = new TryCountResult();
 
 
     private int selectedIndex;
     private List<StageInfo> bossList;
-    private BossThemeInfo bossTheme;
+    private ThemeInfo bossTheme;
 
     private bool is_free;
 
@@ -80,8 +80,8 @@ public class BossDungeonStartController : MonoBehaviour
     {
         dragPanel = RewardGrid.transform.parent.GetComponent<UIDraggablePanel>();
 
-        MainDataManager.instance.Subscribe(CommonCode.BOSS_TRY_CNT_RESPONSE, gameObject, bossTryCnt);
-        MainDataManager.instance.Subscribe(CommonCode.HERO_ALL_LIST, gameObject, SetHeroIcon);
+        MainDataManager.instance.Subscribe(NotiKeys.BOSS_TRY_CNT_RESPONSE, gameObject, bossTryCnt);
+        MainDataManager.instance.Subscribe(NotiKeys.HERO_ALL_LIST, gameObject, SetHeroIcon);
     }
 
     void Update()
@@ -96,7 +96,7 @@ public class BossDungeonStartController : MonoBehaviour
 
     private void initBossDungeon()
     {
-        BattleUtil.EndBattle(unitLayer);
+        SR.B(unitLayer);
 
         if (closeByBtnClick)
         {
@@ -126,7 +126,7 @@ public class BossDungeonStartController : MonoBehaviour
             MainDataManager.instance.setBossClearedStageInfo(null);
         }
 
-        MainDataManager.instance.isStageFreeTry(bossTheme.THEME, delegate(PSPDefaultInfo ret)
+        MainDataManager.instance.isStageFreeTry(bossTheme.THEME, delegate(VLB ret)
         {
             setStageInfo();
 
@@ -134,7 +134,7 @@ public class BossDungeonStartController : MonoBehaviour
         });
     }
 
-    void _isFree(PSPDefaultInfo ret)
+    void _isFree(VLB ret)
     {
         if (ret.RESULT)
         {
@@ -199,14 +199,14 @@ public class BossDungeonStartController : MonoBehaviour
         MainDataManager.instance.setCurrentSelectedStageInformation(stageInfo);
         bossTryCnt();
 
-        PSBStageClearInfo clearInfo = MainDataManager.instance.getStageClearInformation(stageInfo.THEME, stageInfo.STAGE - 1);
+        UserStageInfo clearInfo = MainDataManager.instance.getStageClearInformation(stageInfo.THEME, stageInfo.STAGE - 1);
         setCost("TICKET", stageInfo.TICKET_COST);
 
 
         bool ret = MainDataManager.instance.isAbleOpenContent("STAGE", stageInfo.STAGE);
         if (ret == false)
         {
-            PSAOpenCondition openhCondition = MainDataManager.instance.getContentOpenCondition("STAGE", stageInfo.STAGE);
+            ContentOpenInfo openhCondition = MainDataManager.instance.getContentOpenCondition("STAGE", stageInfo.STAGE);
             string warngning_msg = string.Empty;
             if (openhCondition.CHECK_TYPE == "STAGE")
             {
@@ -265,18 +265,18 @@ public class BossDungeonStartController : MonoBehaviour
             Destroy(tempLeader);
         }
         tempLeader = new GameObject();
-        BattleUtil.createMonsterFromInfo(boss, unitLayer, true, tempLeader, true);
+        SR.B(boss, unitLayer, true, tempLeader, true);
 
     }
 
     public void loadStageReward()
     {
-        List<MPStageReward> stageRewardList = MainDataManager.instance.getStageRewardInfo(stageInfo.STAGE);
+        List<RewardInfo> stageRewardList = MainDataManager.instance.getStageRewardInfo(stageInfo.STAGE);
 
-        List<PSAStageReward> rewardList = new List<PSAStageReward>();
-        foreach (MPStageReward mpReward in stageRewardList)
+        List<RewardInfo> rewardList = new List<RewardInfo>();
+        foreach (RewardInfo mpReward in stageRewardList)
         {
-            PSAStageReward reward = new PSAStageReward();
+            RewardInfo reward = new RewardInfo();
             reward.REWARD_TYPE = mpReward.REWARD_TYPE;
             reward.REWARD_VALUE = mpReward.REWARD_VALUE;
             reward.REWARD_CNT = mpReward.REWARD_CNT;
@@ -284,8 +284,8 @@ public class BossDungeonStartController : MonoBehaviour
         }
 
         Dictionary<string, bool> dic = new Dictionary<string, bool>();
-        List<PSAStageReward> results = new List<PSAStageReward>();
-        foreach (PSAStageReward reward in rewardList)
+        List<RewardInfo> results = new List<RewardInfo>();
+        foreach (RewardInfo reward in rewardList)
         {
             if (dic.ContainsKey(reward.REWARD_TYPE + "  " + reward.REWARD_VALUE) == false)
             {
@@ -294,10 +294,10 @@ public class BossDungeonStartController : MonoBehaviour
             }
         }
 
-        CommonGameObj.destroyImmediateChildren(RewardGrid);
+        Util.GameExtensions.DestroyChildren(RewardGrid);
 
         int i = 0;
-        foreach (PSAStageReward reward in results)
+        foreach (RewardInfo reward in results)
         {
             if (reward.REWARD_TYPE == "ITEM" || reward.REWARD_TYPE == "ESSENCE" || reward.REWARD_TYPE == "HERO" || reward.REWARD_TYPE == "SUMMON")
             {
@@ -437,7 +437,7 @@ public class BossDungeonStartController : MonoBehaviour
     {
         if (is_wait == true)
         {
-            CommonGameObj.DelayCall(this, () =>
+            TimeoutHelper.ExecWithTimeout(this, () =>
             {
                 checkTryCount(false);
             }, 0.2f);
@@ -464,7 +464,7 @@ public class BossDungeonStartController : MonoBehaviour
 
     public void _startBattle()
     {
-        PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
+        UserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         if (bossTryCntInfo.TRY_CNT >= bossTryCntInfo.MAX_TRY_CNT)
         {
@@ -486,7 +486,7 @@ public class BossDungeonStartController : MonoBehaviour
         UE.GoodsCheck.SetKeyValue("BATTLE_STAGE", stageInfo.STAGE, false);
         UE.GoodsCheck.SetKeyValue("BATTLE_THEME", stageInfo.THEME, false);
 
-        MainDataManager.instance.setBattleType(BattleType.dungeon_boss);
+        MainDataManager.instance.setBattleType(EU.BattleType.dungeon_boss);
         MainDataManager.instance.setSelectedUnitInfo(null);
         MainDataManager.instance.setCurrentSpawnPosInfo(stageInfo.THEME, stageInfo.STAGE, _cbStartBattle);
     }
@@ -516,7 +516,7 @@ public class BossDungeonStartController : MonoBehaviour
         MainDataManager.instance.isStageFreeTry(stageInfo.THEME, stageInfo.STAGE, _startBattle);
     }
 
-    private void _startBattle(PSPDefaultInfo result)
+    private void _startBattle(VLB result)
     {
         if (result.RESULT == false)
         {
@@ -569,7 +569,7 @@ public class BossDungeonStartController : MonoBehaviour
 
             if (bossTryCntInfo.MAX_TRY_CNT > 0)
             {
-                System.TimeSpan tempTime = CommonUtil.getTimeSpanTime(bossTryCntInfo.COOLTIME_RESET_AT);
+                System.TimeSpan tempTime = OR.C(bossTryCntInfo.COOLTIME_RESET_AT);
 
                 if (bossTryCntInfo.COOLTIME_RESET_DIFF > 0)
                 {

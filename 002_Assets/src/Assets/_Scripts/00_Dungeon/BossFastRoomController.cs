@@ -124,7 +124,7 @@ public class BossFastRoomController : MonoBehaviour
 
     public void exitRoom()
     {
-        PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
+        UserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         BR.QQ privateMsg = new BR.QQ();
         privateMsg.battle_id = battle_id;
@@ -166,7 +166,7 @@ public class BossFastRoomController : MonoBehaviour
     {
         GameLog.Print("SEND ROOM REQUEST");
 
-        PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
+        UserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         BR.QQ privateMsg = new BR.QQ();
         privateMsg.type = "ROOM_REQUEST";
@@ -181,7 +181,7 @@ public class BossFastRoomController : MonoBehaviour
         GameLog.Print("SEND ROOM INFO!");
         room_info_received = true;
 
-        PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
+        UserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         BR.QQ privateMsg = new BR.QQ();
         privateMsg.type = "ROOM_INFO";
@@ -228,7 +228,7 @@ public class BossFastRoomController : MonoBehaviour
 
     public void StartBattle()
     {
-        PSPUserInfo userInfo = MainDataManager.instance.getUserInfo();
+        UserInfo userInfo = MainDataManager.instance.getUserInfo();
 
         BR.QQ privateMsg = new BR.QQ();
         privateMsg.type = "ROOM_START";

@@ -85,7 +85,7 @@ public sealed partial class WorldMap2 : TeamCommon
 		{
 			string bgType = MainDataManager.GetSelectedTheme().GetBGType();
 			GameObject obj = GameObject.Find("Camera_for_Theme");
-			LobbyBgController camera_for_theme = EFBUnityUtility.GetComponent<LobbyBgController>(obj);
+			LobbyBgController camera_for_theme = GameExtensions.GetOrAddComponent<LobbyBgController>(obj);
 			if(bgType == string.Empty || bgType == "LOBBY")
 			{
 				camera_for_theme.SetUserBaseCamp();
@@ -106,6 +106,23 @@ public sealed partial class WorldMap2 : TeamCommon
 		RequestOfflineBaseCampInfo();
 		UpdateTeam();
 		StartCoroutine(checkHash());
+	}
+
+	// 월드로 돌아왔을 때 (WorldmapDisplayController): 기지와 팀을 다시 그린다
+	public void InitWorld()
+	{
+		RequestOfflineBaseCampInfo();
+		UpdateTeam();
+	}
+
+	// 월드를 떠날 때: 걷던 영웅들을 제자리에 세운다
+	public void OutWorld()
+	{
+		foreach( KeyValuePair<UnitPiece, WalkingState> element in walkingStates)
+		{
+			element.Value.state = STATE.IDLE;
+			element.Value.currentTime = 0;
+		}
 	}
 
 	public void OnSelectTeam()
@@ -152,7 +169,7 @@ public sealed partial class WorldMap2 : TeamCommon
 			byte b = array[i];
 			stringBuilder.Append(b.ToString("x2"));
 		}
-		Log.LogTag("sha1sum("+filename+") = " + stringBuilder.ToString());
+		GameLog.Print("sha1sum("+filename+") = " + stringBuilder.ToString());
 
 		www.Dispose();
 
@@ -183,7 +200,7 @@ public sealed partial class WorldMap2 : TeamCommon
 			byte b = array[i];
 			stringBuilder.Append(b.ToString("x2"));
 		}
-		Log.LogTag("sha1sum("+filename+") = " + stringBuilder.ToString());
+		GameLog.Print("sha1sum("+filename+") = " + stringBuilder.ToString());
 		www.Dispose();
 	}
 
@@ -236,7 +253,7 @@ public sealed partial class WorldMap2 : TeamCommon
 				continue;
 			}
 			
-			Log.LogTag( "touched = " + element.Key.animationName );
+			GameLog.Print( "touched = " + element.Key.animationName );
 
 			element.Value.state = STATE.STOP;
 		}
@@ -365,7 +382,7 @@ public sealed partial class WorldMap2 : TeamCommon
 	public void SetBaseCampData (BaseCampResultVO vo)
 	{
 		GameObject obj = GameObject.Find ("Camera_for_Theme");
-		BattleBGScript battleBG = EFBUnityUtility.GetComponent<BattleBGScript>(obj);
+		BattleBGScript battleBG = GameExtensions.GetOrAddComponent<BattleBGScript>(obj);
 
 		BaseCampVO campVo = MainDataManager.GetBaseCampDataMng().GetBaseCampVO( vo.BASE_CAMP_IDX );
 		
@@ -379,7 +396,7 @@ public sealed partial class WorldMap2 : TeamCommon
 		}
 	}
 		
-	public override int GetSortingLayerId()
+	public override int I()
 	{
 		return mapTouchController.layerId;
 	}
@@ -387,7 +404,7 @@ public sealed partial class WorldMap2 : TeamCommon
 		configPanelObject.GetComponent<ConfigPanelController> ().cbCopyClipboard (data);
 	}
 	public void cbSdkPay(string data){
-		Log.LogTag ("cbSdkPay data : "+data);
+		GameLog.Print ("cbSdkPay data : "+data);
 		ResultCallback resultCallback = JsonMapper.ToObject<ResultCallback> (data);
 		string resultMsg = string.Empty;
 		string errorCode = resultCallback.error_code; 

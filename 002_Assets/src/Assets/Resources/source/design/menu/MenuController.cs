@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using A;
 using UnityEngine;
-using vo;
-using GameBase;
 using Util;
 
 public class MenuController : MonoBehaviour
@@ -62,11 +60,11 @@ public class MenuController : MonoBehaviour
 
 	void Start()
 	{
-		SharedPrefsObject_GAME sharedPrefsObject_GAME = MainDataManager.instance.getSharedPrefsObject_GAME();
+		UserLoginInfo sharedPrefsObject_GAME = MainDataManager.GetEquipCharManager().gmq();
 		bool flag = MR.B() != sharedPrefsObject_GAME.LANG_TYPE;
 		if (flag)
 		{
-			MainDataManager.instance.updateSharedPreference(MR.B(), delegate(GAME_PARAM r)
+			MainDataManager.GetEquipCharManager().B(MR.B(), delegate(VLB r)
 			{
 			}, false);
 		}
@@ -166,7 +164,7 @@ public class MenuController : MonoBehaviour
 
 	public void setLobbyLayer()
 	{
-		bool flag = CacheUserData.getInt("CHECK_LEAD_LINE", 0, true) == 1;
+		bool flag = GameCore.PlayerPrefsUtil.GetInt("CHECK_LEAD_LINE", 0, true) == 1;
 		if (flag)
 		{
 			GameExtensions.InvokeDelayed(this, new Action(this.setLobbyLayer), 0.5f);
@@ -182,7 +180,7 @@ public class MenuController : MonoBehaviour
 			{
 				lobby_type = 1;
 			}
-			MainDataManager.lobby_type = (MainDataManager.LOBBY_TYPE)lobby_type;
+			MainDataManager.lobby_type = (MainDataManager.LobbyType)lobby_type;
 			string text = MainDataManager.instance.getStaticOption("CONTENTS_OPEN_BY");
 			switch (text)
 			{
@@ -285,11 +283,11 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			OpenContentsOption openContentsOption = MainDataManager.instance.getPossibleContentsOption("LEAGUE", 1);
+			ContentOpenInfo openContentsOption = MainDataManager.instance.getPossibleContentsOption("LEAGUE", 1);
 			bool flag2 = openContentsOption.CHECK_TYPE == "STAGE";
 			if (flag2)
 			{
-				vo.Stage stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
+				StageInfo stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
@@ -338,11 +336,11 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			OpenContentsOption openContentsOption = MainDataManager.instance.getPossibleContentsOption("STAGE", 10001);
+			ContentOpenInfo openContentsOption = MainDataManager.instance.getPossibleContentsOption("STAGE", 10001);
 			bool flag2 = openContentsOption.CHECK_TYPE == "STAGE";
 			if (flag2)
 			{
-				vo.Stage stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
+				StageInfo stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
@@ -366,11 +364,11 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			OpenContentsOption openContentsOption = MainDataManager.instance.getPossibleContentsOption("INFINITE", 20000);
+			ContentOpenInfo openContentsOption = MainDataManager.instance.getPossibleContentsOption("INFINITE", 20000);
 			bool flag2 = openContentsOption.CHECK_TYPE == "STAGE";
 			if (flag2)
 			{
-				vo.Stage stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL);
+				StageInfo stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL);
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
@@ -394,11 +392,11 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			OpenContentsOption openContentsOption = MainDataManager.instance.getPossibleContentsOption("STAGE", 5000);
+			ContentOpenInfo openContentsOption = MainDataManager.instance.getPossibleContentsOption("STAGE", 5000);
 			bool flag2 = openContentsOption.CHECK_TYPE == "STAGE";
 			if (flag2)
 			{
-				vo.Stage stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
+				StageInfo stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{
@@ -472,15 +470,15 @@ public class MenuController : MonoBehaviour
 
 	public void setShopLayer()
 	{
-		this.setShopLayer(GOODS.BLACK_MARKET);
+		this.setShopLayer(MarketInfo.BLACK_MARKET);
 	}
 
 	public void setShopLayer(string market_type)
 	{
-		bool flag = market_type == GOODS.BADGE_MARKET;
+		bool flag = market_type == MarketInfo.BADGE_MARKET;
 		if (flag)
 		{
-			PlunderMainController component = this.LeagueLayer.GetComponent<PlunderMainController>();
+			BossMenuController component = this.LeagueLayer.GetComponent<BossMenuController>();
 			bool flag2 = component != null;
 			if (flag2)
 			{
@@ -536,8 +534,8 @@ public class MenuController : MonoBehaviour
 
 	public void setStage(int stage_seq, bool change_menu_stack)
 	{
-		vo.Stage stage = MainDataManager.instance.tableManager.getStage(stage_seq);
-		Theme themeByTheme = MainDataManager.instance.tableManager.getThemeByTheme(stage.THEME);
+		StageInfo stage = MainDataManager.instance.tableManager.getStage(stage_seq);
+		ThemeInfo themeByTheme = MainDataManager.instance.tableManager.getThemeByTheme(stage.THEME);
 		MainDataManager.instance.setStageTheme(themeByTheme);
 		MainDataManager.instance.setStage(stage);
 		MainDataManager.instance.isAdventureStage(themeByTheme.THEME_TYPE != "ELITE");
@@ -625,11 +623,11 @@ public class MenuController : MonoBehaviour
 		}
 		else
 		{
-			OpenContentsOption openContentsOption = MainDataManager.instance.getPossibleContentsOption("CAMP_INSTALL", 1);
+			ContentOpenInfo openContentsOption = MainDataManager.instance.getPossibleContentsOption("CAMP_INSTALL", 1);
 			bool flag2 = openContentsOption.CHECK_TYPE == "STAGE";
 			if (flag2)
 			{
-				vo.Stage stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
+				StageInfo stageByKey = MainDataManager.instance.tableManager.getStage(openContentsOption.LEVEL - 1);
 				bool flag3 = stageByKey != null;
 				if (flag3)
 				{

@@ -40,7 +40,7 @@ public class BossInviteRoomController : MonoBehaviour
     private float cellHeight;
     private Dictionary<string, FriendSlotController> frDic;
 
-    [JsonObject]
+    [GameData]
     public class RoomInfo
     {
         public string battle_id;
@@ -227,7 +227,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void exitRoom()
     {
-        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -247,7 +247,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void sendChangeToOpenRoom()
     {
-        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -260,7 +260,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     public void sendChangeToPrivateRoom()
     {
-        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -273,7 +273,7 @@ public class BossInviteRoomController : MonoBehaviour
 
     private void sendMakeRoomRequest()
     {
-        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "NEW_ROOM_REQUEST";
@@ -287,7 +287,7 @@ public class BossInviteRoomController : MonoBehaviour
     {
         room_info_received = true;
 
-        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "ROOM_INFO";
@@ -374,7 +374,7 @@ public class BossInviteRoomController : MonoBehaviour
     {
         if (room_info_received)
         {
-            A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
+            A.UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
             A.BR.QQ room = new A.BR.QQ();
             room.type = "ROOM_START";
@@ -450,7 +450,7 @@ public class BossInviteRoomController : MonoBehaviour
         }
 
         friendList.Sort((A.ANB first, A.ANB second) => {
-            return first.CompareTo(second);
+            return first.B(second);
         });
 
         showList();
@@ -567,7 +567,7 @@ public class BossInviteRoomController : MonoBehaviour
             return;
         }
 
-        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
         A.BR.PQ inviteMsg = new A.BR.PQ();
         inviteMsg.from = user.USER_SEQ.ToString();

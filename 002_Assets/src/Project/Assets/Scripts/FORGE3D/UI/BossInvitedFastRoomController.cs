@@ -141,7 +141,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
 
     public void exitRoom()
     {
-        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
         A.BR.QQ room = new A.BR.QQ();
         room.battle_id = battle_id;
@@ -164,7 +164,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
     {
         Debug.Log("SEND ROOM REQUEST !");
 
-        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "ROOM_FIND";
@@ -181,7 +181,7 @@ public class BossInvitedFastRoomController : MonoBehaviour
 
         Debug.Log("SEND ROOM INFO");
 
-        A.UserLoginInfo user = MainDataManager.instance.getAccountInfo();
+        A.UserLoginInfo user = MainDataManager.GetEquipCharManager().gmq();
 
         A.BR.QQ room = new A.BR.QQ();
         room.type = "ROOM_INFO";

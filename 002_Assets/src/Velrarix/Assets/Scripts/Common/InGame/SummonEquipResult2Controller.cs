@@ -22,7 +22,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
     public GameObject RareCardBackLayer;
     public GameObject SuperRareCardBackLayer;
     public GameObject UltraRareCardBackLayer;
-    APB_INFO summon;
+    A.RankRewardResult summon;
     bool is_last = false;
 
     // Use this for initialization
@@ -35,10 +35,10 @@ public class SummonEquipResult2Controller : MonoBehaviour {
 
     }
 
-    APB_INFO[] summon_list;
+    A.RankRewardResult[] summon_list;
     int result_idx = 0;
     bool _is_gem = false;
-    public void setSummon10List(APB_INFO[] summon_list, bool is_gem) {
+    public void setSummon10List(A.RankRewardResult[] summon_list, bool is_gem) {
         _is_gem = is_gem;
         result_idx = 0;
         this.summon_list = summon_list;
@@ -61,11 +61,11 @@ public class SummonEquipResult2Controller : MonoBehaviour {
             result_idx++;
         }
     }
-    public void setEquipInfo(APB_INFO summon, bool is_gem) {
+    public void setEquipInfo(A.RankRewardResult summon, bool is_gem) {
         is_last = true;
         _setEquipInfo(summon, is_gem);
     }
-    public void _setEquipInfo(APB_INFO summon, bool is_gem) {
+    public void _setEquipInfo(A.RankRewardResult summon, bool is_gem) {
         GemScreenLayer.SetActive(is_gem);
         BtnOkLayer.SetActive(is_last);
         BtnTouchLayer.SetActive(!is_last);
@@ -91,7 +91,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         } else if (summon.REWARD_TYPE == "ACCESSORY") {
             setLayer(false);
             setAccessoryInfo();
-            AccessoryItemInfo _item = MainDataManager.instance.getAccessoryItemInfo(summon.REWARD_VALUE);
+            A.BMB _item = MainDataManager.instance.getAccessoryItemInfo(summon.REWARD_VALUE);
             int _rank;
             if (_item.GRADE >= 5) {
                 _rank = 3;
@@ -107,7 +107,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         } else if (summon.REWARD_TYPE == "ESSENCE") {
             setLayer(false);
             setEssenceInfo();
-            EssenceItemInfo _item = MainDataManager.instance.getEssenceItemInfo(summon.REWARD_VALUE);
+            A.VMB _item = MainDataManager.instance.getEssenceItemInfo(summon.REWARD_VALUE);
             rank = _item.RANK - 1;
         } else {
             setLayer(true);
@@ -147,10 +147,10 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         setRank(item.RANK);
         EquipNameLabel.text = item.NAME;
         EquipDescLabel.text = string.Empty;
-        MainUIController.J034_JobTypeIcon(EquipJobIconSprite, item.JOB_TYPE);
+        A.KR.B(EquipJobIconSprite, item.JOB_TYPE);
     }
     void setAccessoryInfo() {
-        AccessoryItemInfo item = MainDataManager.instance.getAccessoryItemInfo(summon.REWARD_VALUE);
+        A.BMB item = MainDataManager.instance.getAccessoryItemInfo(summon.REWARD_VALUE);
         EquipIconSprite.spriteName = item.D;
         setRank(item.GRADE);
         EquipNameLabel.text = item.NAME;
@@ -158,7 +158,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         EquipJobIconSprite.gameObject.SetActive(false);
     }
     void setEssenceInfo() {
-        EssenceItemInfo item = MainDataManager.instance.getEssenceItemInfo(summon.REWARD_VALUE);
+        A.VMB item = MainDataManager.instance.getEssenceItemInfo(summon.REWARD_VALUE);
         EquipIconSprite.spriteName = item.B;
         setRank(item.RANK);
         EquipNameLabel.text = item.NAME;
@@ -167,7 +167,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
     }
 
     void setResource() {
-        MainUIController.J031_AssetIconSpriteSet(ResourceSprite, summon.REWARD_TYPE);
+        A.JR.B(ResourceSprite, summon.REWARD_TYPE);
         ResourceValueLabel.text = string.Format("{0:#,0}", summon.REWARD_VALUE);
     }
 

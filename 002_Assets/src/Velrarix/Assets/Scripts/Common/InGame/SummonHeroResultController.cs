@@ -12,7 +12,7 @@ public class SummonHeroResultController : MonoBehaviour {
     public UISlider HeroRankSlider;
     public GameObject UnitLayer;
     public GameObject GemScreenLayer;
-    APB_INFO summon;
+    A.RankRewardResult summon;
     public GameObject[] Effect1List;
     public GameObject[] Effect2List;
     public GameObject BtnOkLayer;
@@ -39,7 +39,7 @@ public class SummonHeroResultController : MonoBehaviour {
     public GameObject SuperRareCardBackLayer;
     public GameObject UltraRareCardBackLayer;
 
-    HERO newHero;
+    A.KNB newHero;
 
     public UILabel StrengthLabel;
     public UILabel StaminaLabel;
@@ -99,17 +99,17 @@ public class SummonHeroResultController : MonoBehaviour {
                 GameObject _loadObject = new GameObject();
                 _bundleLoader.AddComponent<Self_destroy>().LifeTime = 5;
                 _loadObject.AddComponent<Self_destroy>().LifeTime = 5;
-                SpawnUnit su = SpawnUnit.cloneCardBurst(hero, _bundleLoader, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), _loadObject);
+                var su = A.SR.C(hero, _bundleLoader, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), _loadObject);
                 su.setState(SpawnUnit.STATE.NORMAL);
             }
 
         }
     }
-    public void setHeroInfo(APB_INFO summon, string resourceType, int resourceValue) {
+    public void setHeroInfo(A.RankRewardResult summon, string resourceType, int resourceValue) {
         is_last = true;
         _setHeroInfo(summon, resourceType, resourceValue);
     }
-    public void _setHeroInfo(APB_INFO summon, string resourceType, int resourceValue) {
+    public void _setHeroInfo(A.RankRewardResult summon, string resourceType, int resourceValue) {
 
         if (resourceType == "GEM") {
             GemScreenLayer.SetActive(true);
@@ -120,10 +120,10 @@ public class SummonHeroResultController : MonoBehaviour {
         BtnTouchLayer.SetActive(!is_last);
 
         this.summon = summon;
-        HERO hero = MainDataManager.instance.getHero(summon.REWARD_VALUE);
+        A.KNB hero = MainDataManager.instance.getHero(summon.REWARD_VALUE);
 
-        MainUIController.J034_JobTypeIcon(HeroJobIconSprite, hero.get_B());
-        HeroJobLabel.text = hero.get_B();
+        A.KR.B(HeroJobIconSprite, hero.JobType);
+        HeroJobLabel.text = hero.JobName;
         HeroNameLabel.text = hero.HERO_NAME;
         hero.RANK = summon.REWARD_RANK;
         newHero = hero;
@@ -170,19 +170,19 @@ public class SummonHeroResultController : MonoBehaviour {
             SuperRareCardBackLayer.SetActive(true);
         }
         
-        MainUIController.J053_UnitRareSprite(HeroRareSprite, hero);
+        A.SR.B(HeroRareSprite, hero);
         RareMark.spriteName = "RareMark_" + hero.RARE + "_CN";
         RareMark.gameObject.SetActive(true);
-        MainUIController.J034_JobTypeIcon(TalentIconSprite, null, hero.TALENT_IDX);
+        A.KR.B(TalentIconSprite, (UISprite)null, hero.TALENT_IDX);
 
         setUseResourceInfo(resourceType, resourceValue);
 
         HeroJobTable.repositionNow = true;
-        MainUIController.J066_HeroRankSlider(HeroRankSlider, hero);
+        A.SR.B(HeroRankSlider, hero);
         HeroRankSlider.sliderValue = summon.REWARD_RANK / 7f;
         UnitInfo ui = MainDataManager.instance.getUnit(summon.REWARD_VALUE);
-        MainUIController.J037_DeleteChildTransform(UnitLayer);
-        SpawnUnit su = MainUIController.J041_NewUnitLoad(ui, UnitLayer, true);
+        A.SR.B(UnitLayer);
+        var su = A.SR.B(ui, UnitLayer, true);
         ui.LEVEL = 1;
         ui.RANK = summon.REWARD_RANK;
         StrengthLabel.text = ui.STRENGTH.ToString();
