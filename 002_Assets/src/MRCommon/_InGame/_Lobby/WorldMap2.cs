@@ -62,6 +62,10 @@ public sealed partial class WorldMap2 : TeamCommon
 
 	public TeamSetting teamSetting = new TeamSetting();
 
+	// 앱이 앞에 있는 동안 켜져 있는 오브젝트 (꺼져 있으면 영웅들을 세워 둔다)
+	public GameObject apkStateController;
+	private List<PieceObject> unitList = new List<PieceObject>();
+
 	// Use this for initialization
 	void Awake()
 	{
@@ -235,6 +239,32 @@ public sealed partial class WorldMap2 : TeamCommon
 		}
 	}
 
+	// 방어 팀 영웅들을 맵 위에 나란히 세우고, 걸어 다니게 한다
+	private void DisplayDefensiveCharacter( List<UnitInfo> team )
+	{
+		foreach( PieceObject piece in unitList )
+		{
+			Destroy( piece.gameObject );
+		}
+		unitList.Clear();
+		walkingStates.Clear();
+		if( team == null ) return;
+
+		int minBound = (int)(worldBoundLeft * 1000);
+		int maxBound = (int)(worldBoundRight * 1000);
+		int speed = Mathf.Max( 1, (int)(10 * worldSpeedFactor) );
+		for( int i = 0; i < team.Count; i++ )
+		{
+			GameObject obj = new GameObject( "Unit_" + i );
+			obj.transform.parent = (teamLayer == null ? this.gameObject : teamLayer).transform;
+			SR.B( team[i], obj, true );
+			int position = minBound + (maxBound - minBound) * (i + 1) / (team.Count + 1);
+			UnitPiece piece = new UnitPiece( team[i], obj, position );
+			unitList.Add( piece );
+			walkingStates.Add( piece, new WalkingState( speed, minBound, maxBound ) );
+		}
+	}
+
 	private void DisplayDefensiveCharacter( Vector2 touchPos )
 	{
 		GameObject camera = GameObject.Find( "Camera_for_Hero" );
@@ -384,11 +414,11 @@ public sealed partial class WorldMap2 : TeamCommon
 		GameObject obj = GameObject.Find ("Camera_for_Theme");
 		BattleBGScript battleBG = GameExtensions.GetOrAddComponent<BattleBGScript>(obj);
 
-		BaseCampVO campVo = MainDataManager.GetBaseCampDataMng().GetBaseCampVO( vo.BASE_CAMP_IDX );
+		LMB campVo = MainDataManager.GetBaseCampDataMng().GetBaseCampVO( vo.BASE_CAMP_IDX );
 		
 		battleBG.InitialSetting (new BattleBGOption(false), (campVo != null) ? campVo.BG_INDEX : 1);
 		
-		Nullable<Color32> color = BaseCampVO.CURRENT_BG_COLOR;
+		Nullable<Color32> color = LMB.CURRENT_BG_COLOR;
 		
 		if(color.HasValue)
 		{
@@ -401,7 +431,7 @@ public sealed partial class WorldMap2 : TeamCommon
 		return mapTouchController.layerId;
 	}
 	public void cbCopyClipboard(string data){
-		configPanelObject.GetComponent<ConfigPanelController> ().cbCopyClipboard (data);
+		configPanelObject.GetComponent<UserMiniInfoController> ().cbCopyClipboard (data);
 	}
 	public void cbSdkPay(string data){
 		GameLog.Print ("cbSdkPay data : "+data);
