@@ -133,7 +133,7 @@ public class HandbookController : MonoBehaviour {
 		var hero	= MainDataManager.instance.myHeroManager.getHero(hero_idx);
 		
 		if(FrameSprite != null) {
-			ImageResource.Instance.Set(FrameSprite, hero);
+			SR.C(FrameSprite, hero);
 		}
 		
 		if(TargetThumbSprite != null) {

@@ -483,8 +483,8 @@ public class BossDungeonStartController : MonoBehaviour
             }
         }
 
-        UE.GoodsCheck.SetKeyValue("BATTLE_STAGE", stageInfo.STAGE, false);
-        UE.GoodsCheck.SetKeyValue("BATTLE_THEME", stageInfo.THEME, false);
+        PlayerPrefsUtil.SetInt("BATTLE_STAGE", stageInfo.STAGE, false);
+        PlayerPrefsUtil.SetInt("BATTLE_THEME", stageInfo.THEME, false);
 
         MainDataManager.instance.setBattleType(EU.BattleType.dungeon_boss);
         MainDataManager.instance.setSelectedUnitInfo(null);

@@ -89,7 +89,7 @@ public sealed partial class WorldMap2 : TeamCommon
 		{
 			string bgType = MainDataManager.GetSelectedTheme().GetBGType();
 			GameObject obj = GameObject.Find("Camera_for_Theme");
-			LobbyBgController camera_for_theme = GameExtensions.GetOrAddComponent<LobbyBgController>(obj);
+			LobbyBgController camera_for_theme = Util.GameExtensions.GetOrAddComponent<LobbyBgController>(obj);
 			if(bgType == string.Empty || bgType == "LOBBY")
 			{
 				camera_for_theme.SetUserBaseCamp();
@@ -412,7 +412,7 @@ public sealed partial class WorldMap2 : TeamCommon
 	public void SetBaseCampData (BaseCampResultVO vo)
 	{
 		GameObject obj = GameObject.Find ("Camera_for_Theme");
-		BattleBGScript battleBG = GameExtensions.GetOrAddComponent<BattleBGScript>(obj);
+		BattleBGScript battleBG = Util.GameExtensions.GetOrAddComponent<BattleBGScript>(obj);
 
 		LMB campVo = MainDataManager.GetBaseCampDataMng().GetBaseCampVO( vo.BASE_CAMP_IDX );
 		
