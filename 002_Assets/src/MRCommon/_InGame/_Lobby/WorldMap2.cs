@@ -62,6 +62,10 @@ public sealed partial class WorldMap2 : TeamCommon
 
 	public TeamSetting teamSetting = new TeamSetting();
 
+	// 앱이 앞에 있는 동안 켜져 있는 오브젝트 (꺼져 있으면 영웅들을 세워 둔다)
+	public GameObject apkStateController;
+	private List<PieceObject> unitList = new List<PieceObject>();
+
 	// Use this for initialization
 	void Awake()
 	{
@@ -85,7 +89,7 @@ public sealed partial class WorldMap2 : TeamCommon
 		{
 			string bgType = MainDataManager.GetSelectedTheme().GetBGType();
 			GameObject obj = GameObject.Find("Camera_for_Theme");
-			LobbyBgController camera_for_theme = EFBUnityUtility.GetComponent<LobbyBgController>(obj);
+			LobbyBgController camera_for_theme = Util.GameExtensions.GetOrAddComponent<LobbyBgController>(obj);
 			if(bgType == string.Empty || bgType == "LOBBY")
 			{
 				camera_for_theme.SetUserBaseCamp();
@@ -106,6 +110,23 @@ public sealed partial class WorldMap2 : TeamCommon
 		RequestOfflineBaseCampInfo();
 		UpdateTeam();
 		StartCoroutine(checkHash());
+	}
+
+	// 월드로 돌아왔을 때 (WorldmapDisplayController): 기지와 팀을 다시 그린다
+	public void InitWorld()
+	{
+		RequestOfflineBaseCampInfo();
+		UpdateTeam();
+	}
+
+	// 월드를 떠날 때: 걷던 영웅들을 제자리에 세운다
+	public void OutWorld()
+	{
+		foreach( KeyValuePair<UnitPiece, WalkingState> element in walkingStates)
+		{
+			element.Value.state = STATE.IDLE;
+			element.Value.currentTime = 0;
+		}
 	}
 
 	public void OnSelectTeam()
@@ -152,7 +173,7 @@ public sealed partial class WorldMap2 : TeamCommon
 			byte b = array[i];
 			stringBuilder.Append(b.ToString("x2"));
 		}
-		Log.LogTag("sha1sum("+filename+") = " + stringBuilder.ToString());
+		GameLog.Print("sha1sum("+filename+") = " + stringBuilder.ToString());
 
 		www.Dispose();
 
@@ -183,7 +204,7 @@ public sealed partial class WorldMap2 : TeamCommon
 			byte b = array[i];
 			stringBuilder.Append(b.ToString("x2"));
 		}
-		Log.LogTag("sha1sum("+filename+") = " + stringBuilder.ToString());
+		GameLog.Print("sha1sum("+filename+") = " + stringBuilder.ToString());
 		www.Dispose();
 	}
 
@@ -218,6 +239,32 @@ public sealed partial class WorldMap2 : TeamCommon
 		}
 	}
 
+	// 방어 팀 영웅들을 맵 위에 나란히 세우고, 걸어 다니게 한다
+	private void DisplayDefensiveCharacter( List<UnitInfo> team )
+	{
+		foreach( PieceObject piece in unitList )
+		{
+			Destroy( piece.gameObject );
+		}
+		unitList.Clear();
+		walkingStates.Clear();
+		if( team == null ) return;
+
+		int minBound = (int)(worldBoundLeft * 1000);
+		int maxBound = (int)(worldBoundRight * 1000);
+		int speed = Mathf.Max( 1, (int)(10 * worldSpeedFactor) );
+		for( int i = 0; i < team.Count; i++ )
+		{
+			GameObject obj = new GameObject( "Unit_" + i );
+			obj.transform.parent = (teamLayer == null ? this.gameObject : teamLayer).transform;
+			SR.B( team[i], obj, true );
+			int position = minBound + (maxBound - minBound) * (i + 1) / (team.Count + 1);
+			UnitPiece piece = new UnitPiece( team[i], obj, position );
+			unitList.Add( piece );
+			walkingStates.Add( piece, new WalkingState( speed, minBound, maxBound ) );
+		}
+	}
+
 	private void DisplayDefensiveCharacter( Vector2 touchPos )
 	{
 		GameObject camera = GameObject.Find( "Camera_for_Hero" );
@@ -236,7 +283,7 @@ public sealed partial class WorldMap2 : TeamCommon
 				continue;
 			}
 			
-			Log.LogTag( "touched = " + element.Key.animationName );
+			GameLog.Print( "touched = " + element.Key.animationName );
 
 			element.Value.state = STATE.STOP;
 		}
@@ -365,13 +412,13 @@ public sealed partial class WorldMap2 : TeamCommon
 	public void SetBaseCampData (BaseCampResultVO vo)
 	{
 		GameObject obj = GameObject.Find ("Camera_for_Theme");
-		BattleBGScript battleBG = EFBUnityUtility.GetComponent<BattleBGScript>(obj);
+		BattleBGScript battleBG = Util.GameExtensions.GetOrAddComponent<BattleBGScript>(obj);
 
-		BaseCampVO campVo = MainDataManager.GetBaseCampDataMng().GetBaseCampVO( vo.BASE_CAMP_IDX );
+		LMB campVo = MainDataManager.GetBaseCampDataMng().GetBaseCampVO( vo.BASE_CAMP_IDX );
 		
 		battleBG.InitialSetting (new BattleBGOption(false), (campVo != null) ? campVo.BG_INDEX : 1);
 		
-		Nullable<Color32> color = BaseCampVO.CURRENT_BG_COLOR;
+		Nullable<Color32> color = LMB.CURRENT_BG_COLOR;
 		
 		if(color.HasValue)
 		{
@@ -379,15 +426,15 @@ public sealed partial class WorldMap2 : TeamCommon
 		}
 	}
 		
-	public override int GetSortingLayerId()
+	public override int I()
 	{
 		return mapTouchController.layerId;
 	}
 	public void cbCopyClipboard(string data){
-		configPanelObject.GetComponent<ConfigPanelController> ().cbCopyClipboard (data);
+		configPanelObject.GetComponent<UserMiniInfoController> ().cbCopyClipboard (data);
 	}
 	public void cbSdkPay(string data){
-		Log.LogTag ("cbSdkPay data : "+data);
+		GameLog.Print ("cbSdkPay data : "+data);
 		ResultCallback resultCallback = JsonMapper.ToObject<ResultCallback> (data);
 		string resultMsg = string.Empty;
 		string errorCode = resultCallback.error_code; 
