@@ -31,4 +31,39 @@ public static class NGUITools
 		foreach (Transform child in t)
 			Object.Destroy(child.gameObject);
 	}
+
+	// The children of a widget container (a grid, a table…).
+	public static void DestroyChildren(Component c)
+	{
+		DestroyChildren(c.transform);
+	}
+
+	// Centres a laid-out table on itself: its active children are moved together so that the box around their
+	// positions is centred on the table.
+	public static void Grid_OnCenter(UITable table)
+	{
+		bool any = false;
+		Vector3 lo = Vector3.zero, hi = Vector3.zero;
+		foreach (Transform child in table.transform)
+		{
+			if (!child.gameObject.activeSelf)
+				continue;
+			Vector3 p = child.localPosition;
+			if (!any)
+			{
+				lo = p;
+				hi = p;
+				any = true;
+				continue;
+			}
+			lo = new Vector3(Mathf.Min(lo.x, p.x), Mathf.Min(lo.y, p.y), lo.z);
+			hi = new Vector3(Mathf.Max(hi.x, p.x), Mathf.Max(hi.y, p.y), hi.z);
+		}
+		if (!any)
+			return;
+		Vector3 shift = new Vector3(-(lo.x + hi.x) * 0.5f, -(lo.y + hi.y) * 0.5f, 0f);
+		foreach (Transform child in table.transform)
+			if (child.gameObject.activeSelf)
+				child.localPosition = child.localPosition + shift;
+	}
 }

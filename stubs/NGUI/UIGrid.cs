@@ -42,6 +42,18 @@ public class UIGrid : MonoBehaviour
 		}
 	}
 
+	// Empties the grid: its children are destroyed (at the end of the frame, as Destroy does).
+	public void Clear()
+	{
+		foreach (Transform child in transform)
+			Destroy(child.gameObject);
+	}
+
+	public void ClearGrid()
+	{
+		Clear();
+	}
+
 	public void RepositionLater()
 	{
 		repositionNow = true;

@@ -1,4 +1,6 @@
 // Stand-in for UnityEngine.Application: scene loads are handed to the host.
+using System;
+
 namespace UnityEngine
 {
 	public static class Application
@@ -30,6 +32,23 @@ namespace UnityEngine
 		public static string streamingAssetsPath
 		{
 			get { return System.IO.Path.Combine(dataPath, "StreamingAssets"); }
+		}
+
+		public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+		static LogCallback logCallbacks;
+
+		// The callback hears every message Debug writes, from whatever thread writes it.
+		public static void RegisterLogCallbackThreaded(LogCallback handler)
+		{
+			logCallbacks += handler;
+		}
+
+		internal static void Logged(object message, LogType type)
+		{
+			LogCallback handlers = logCallbacks;
+			if (handlers != null)
+				handlers(message == null ? "Null" : message.ToString(), Environment.StackTrace, type);
 		}
 
 		public static void LoadLevel(string name)

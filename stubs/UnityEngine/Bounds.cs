@@ -28,6 +28,29 @@ namespace UnityEngine
 			get { return center + extents; }
 		}
 
+		// Whether the ray meets the box (slab test along each axis).
+		public bool IntersectRay(Ray ray)
+		{
+			float near = float.NegativeInfinity, far = float.PositiveInfinity;
+			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z };
+			float[] d = { ray.direction.x, ray.direction.y, ray.direction.z };
+			float[] lo = { min.x, min.y, min.z };
+			float[] hi = { max.x, max.y, max.z };
+			for (int i = 0; i < 3; i++)
+			{
+				if (d[i] == 0f)
+				{
+					if (o[i] < lo[i] || o[i] > hi[i])
+						return false;
+					continue;
+				}
+				float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
+				near = Mathf.Max(near, Mathf.Min(t1, t2));
+				far = Mathf.Min(far, Mathf.Max(t1, t2));
+			}
+			return near <= far && far >= 0f;
+		}
+
 		public void Encapsulate(Vector3 point)
 		{
 			Vector3 lo = min, hi = max;

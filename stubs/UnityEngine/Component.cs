@@ -45,6 +45,11 @@ namespace UnityEngine
 			get { return owner.GetComponent<Camera>(); }
 		}
 
+		public Animation animation
+		{
+			get { return owner.GetComponent<Animation>(); }
+		}
+
 		public T GetComponent<T>()
 		{
 			return owner.GetComponent<T>();

@@ -38,6 +38,21 @@ namespace UnityEngine
 
 		public string tag { get; set; } = "Untagged";
 
+		public AudioSource audio
+		{
+			get { return GetComponent<AudioSource>(); }
+		}
+
+		public Renderer renderer
+		{
+			get { return GetComponent<Renderer>(); }
+		}
+
+		public Camera camera
+		{
+			get { return GetComponent<Camera>(); }
+		}
+
 		public int layer { get; set; }
 
 		public bool isStatic { get; set; }

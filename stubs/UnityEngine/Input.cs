@@ -29,6 +29,12 @@ namespace UnityEngine
 			return false;
 		}
 
+		// A key by its name ("s", "escape"…); there is no keyboard, so no key is held.
+		public static bool GetKey(string name)
+		{
+			return false;
+		}
+
 		public static bool GetKeyDown(KeyCode key)
 		{
 			return false;

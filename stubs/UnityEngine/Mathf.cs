@@ -77,6 +77,11 @@ namespace UnityEngine
 			return (float)Math.Log(f);
 		}
 
+		public static float Log10(float f)
+		{
+			return (float)Math.Log10(f);
+		}
+
 		public static float Clamp(float value, float min, float max)
 		{
 			return value < min ? min : value > max ? max : value;

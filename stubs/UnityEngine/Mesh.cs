@@ -9,6 +9,13 @@ namespace UnityEngine
 
 		public int[] triangles { get; set; } = new int[0];
 
+		public Color32[] colors32 { get; set; } = new Color32[0];
+
+		public int vertexCount
+		{
+			get { return vertices.Length; }
+		}
+
 		public void RecalculateBounds()
 		{
 		}

@@ -14,5 +14,15 @@ namespace UnityEngine
 		}
 
 		public static int sleepTimeout { get; set; }
+
+		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
+
+		public static bool autorotateToPortrait { get; set; } = true;
+
+		public static bool autorotateToPortraitUpsideDown { get; set; } = true;
+
+		public static bool autorotateToLandscapeLeft { get; set; } = true;
+
+		public static bool autorotateToLandscapeRight { get; set; } = true;
 	}
 }

@@ -53,6 +53,12 @@ namespace UnityEngine
 			return children[index];
 		}
 
+		// Its children, in order (the game's scripts call it C()).
+		public Transform[] C()
+		{
+			return children.ToArray();
+		}
+
 		public IEnumerator GetEnumerator()
 		{
 			return children.ToArray().GetEnumerator();
