@@ -112,5 +112,10 @@ namespace UnityEngine
 		{
 			return new System.Collections.Generic.List<Object>(Host.FindAll(type, false)).ToArray();
 		}
+
+		public static T[] FindObjectsOfType<T>() where T : Object
+		{
+			return System.Array.ConvertAll(FindObjectsOfType(typeof(T)), o => (T)o);
+		}
 	}
 }

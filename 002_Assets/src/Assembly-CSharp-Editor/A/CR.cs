@@ -1,6 +1,7 @@
 namespace GameCore
 {
 	using UnityEngine;
+	using Util;
 	
 	public sealed class PlayerPrefsUtil
 	{
@@ -51,7 +52,7 @@ namespace GameCore
 			{
 				if (!string.IsNullOrEmpty(result))
 				{
-					result = result.Decrypt_string(szKey);
+					result = result.Decrypt(szKey);
 				}
 			}
 			return result;
@@ -88,7 +89,7 @@ namespace GameCore
 			
 			if (bIsBase64Encoding)
 			{
-				szValue = szValue.Encrypt_string(szKey);
+				szValue = szValue.Encrypt(szKey);
 			}
 			PlayerPrefs.SetString(szKey, szValue);
 		}

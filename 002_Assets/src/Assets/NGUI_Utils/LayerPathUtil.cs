@@ -72,19 +72,19 @@ public static class LayerPathUtil
 		return getPath (l, MainDataManager.lobby_type);
 	}
 	
-	private static string getPath (Layer l, MainDataManager.TW lt)
+	private static string getPath (Layer l, MainDataManager.LobbyType lt)
 	{
 		string ret = string.Empty;
 		if (dicClassicPath == null || dicNewPath == null) {
 			initDic ();
 		}
 		
-		if (lt == MainDataManager.TW.C) {
+		if (lt == MainDataManager.LobbyType.NEW) {
 			//当前大厅类型为天2时，检查dicNewPath
 			if (dicNewPath.ContainsKey (l)) {
 				ret = dicNewPath [l];
 			}
-		} else if (lt == MainDataManager.TW.B) {
+		} else if (lt == MainDataManager.LobbyType.CLASSIC) {
 			//当前大厅类型为天1时，检查dicClassicPath
 			if (dicClassicPath.ContainsKey (l)) {
 				ret = dicClassicPath [l];
@@ -103,7 +103,7 @@ public static class LayerPathUtil
 		return getLayer (path, MainDataManager.lobby_type);
 	}
 	
-	private static Layer getLayer (string path, MainDataManager.TW lt)
+	private static Layer getLayer (string path, MainDataManager.LobbyType lt)
 	{
 		Layer ret = Layer.EMPTY;
 		
@@ -152,7 +152,7 @@ public static class LayerPathUtil
 	/// <param name="layer">Layer.</param>
 	private static void checkLobbyTransform (Layer layer)
 	{
-		if (MainDataManager.lobby_type == MainDataManager.TW.B) {
+		if (MainDataManager.lobby_type == MainDataManager.LobbyType.CLASSIC) {
 			return;
 		}
 		LobbyPosition lp = LobbyPosition.CENTER;

@@ -80,7 +80,7 @@ namespace A
 
         public void B(string address, Action<string> onComplete)
         {
-            HRB.set_B(address);
+            this.set_B(address);
             onComplete("COMPLETE");
         }
         #endregion
@@ -357,7 +357,7 @@ namespace A
                 float value = 0;
                 if (float.TryParse(purchasePrice, out value))
                 {
-                    chs.B(purchaseProduct.CASH_PRODUCT_SEQ.ToString(), value, value, purchaseCurrency);
+                    chs.B(purchaseProduct.CASH_PRODUCT_SEQ.ToString(), value, value, purchaseCurrency, global::MainDataManager.GetEquipCharManager().gmn().ACCOUNT_LV);
                 }
 
                 GameObject.Find("00_Common").GetComponent<MainViewController>().closePaymentGemLayer();
@@ -382,7 +382,7 @@ namespace A
             XC response = this.ParseResponse(json);
             if (response.serviceId == "getMyGameFriends")
             {
-                this.G(response);
+                this.OnMyFriendsResult(response);
             }
             else if (response.serviceId == "getMyFriends")
             {
@@ -455,11 +455,11 @@ namespace A
                 requestModel.transactionId = random.Next(0, 100000000).ToString();
                 StringBuilder sb = new StringBuilder();
                 KB jsonWriter = new KB(sb);
-                jsonWriter.K();
-                jsonWriter.E("isLine");
+                jsonWriter.Obj();
+                jsonWriter.Key("isLine");
                 mLoginType = PlayerPrefsUtil.GetInt("LINE_LOGIN_TYPE", -1, true);
-                jsonWriter.E(mLoginType == 0 && true);
-                jsonWriter.J();
+                jsonWriter.Value(mLoginType == 0 && true);
+                jsonWriter.ObjE();
                 requestModel.request = sb.ToString();
             }
             else
@@ -718,7 +718,7 @@ namespace A
             WC requestModel = new WC();
             requestModel.serviceId = "getProductsInfo";
             requestModel.transactionId = random.Next(0, 100000000).ToString();
-            requestModel.request = parameters.B();
+            requestModel.request = parameters.getJsonString();
             lb.callNative(OnProductsInfoResponse, requestModel);
         }
 
@@ -928,10 +928,10 @@ namespace A
 
             StringBuilder sb = new StringBuilder();
             KB jsonWriter = new KB(sb);
-            jsonWriter.K();
-            jsonWriter.E("isLine");
-            jsonWriter.E(mLoginType == 0 && true);
-            jsonWriter.J();
+            jsonWriter.Obj();
+            jsonWriter.Key("isLine");
+            jsonWriter.Value(mLoginType == 0 && true);
+            jsonWriter.ObjE();
 
             mLoginType = -1;
             PlayerPrefsUtil.SetInt("LINE_LOGIN_TYPE", mLoginType, true);
@@ -1056,10 +1056,10 @@ namespace A
 
             StringBuilder sb = new StringBuilder();
             KB jsonWriter = new KB(sb);
-            jsonWriter.K();
-            jsonWriter.E("requestToServer");
-            jsonWriter.E(true);
-            jsonWriter.J();
+            jsonWriter.Obj();
+            jsonWriter.Key("requestToServer");
+            jsonWriter.Value(true);
+            jsonWriter.ObjE();
             string transactionId = random.Next(0, 100000000).ToString();
 
             global::LGUnityBehavior lb = MainDataManager.instance.LGBehavior;
@@ -1080,10 +1080,10 @@ namespace A
 
             StringBuilder sb = new StringBuilder();
             KB jsonWriter = new KB(sb);
-            jsonWriter.K();
-            jsonWriter.E("languageCode");
-            jsonWriter.D(MR.C());
-            jsonWriter.J();
+            jsonWriter.Obj();
+            jsonWriter.Key("languageCode");
+            jsonWriter.Value(MR.C());
+            jsonWriter.ObjE();
 
             global::LGUnityBehavior lb = MainDataManager.instance.LGBehavior;
             WC requestModel = new WC();
@@ -1218,13 +1218,13 @@ namespace A
         {
             StringBuilder stringBuilder = new StringBuilder();
             KB jsonWriter = new KB(stringBuilder);
-            jsonWriter.K();
+            jsonWriter.Obj();
             foreach (KeyValuePair<string, object> current in values)
             {
-                jsonWriter.E(current.Key);
-                jsonWriter.B(current.Value);
+                jsonWriter.Key(current.Key);
+                jsonWriter.Value(current.Value);
             }
-            jsonWriter.J();
+            jsonWriter.ObjE();
             return stringBuilder.ToString();
         }
 

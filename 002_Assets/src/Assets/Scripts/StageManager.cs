@@ -13,6 +13,77 @@ public sealed class StageManager : FU
 	private Dictionary<int, KNB> heroesByIdx = new Dictionary<int, KNB>();
 	private Dictionary<int, RecipeInfo> recipesByIdx = new Dictionary<int, RecipeInfo>();
 	private List<MarketProductInfo> marketProducts = new List<MarketProductInfo>();
+	private string[] rankExps = new string[0];
+	private string[] buildExps = new string[0];
+	private string[] levelExps = new string[0];
+	private string[] accountLevelExps = new string[0];
+	private Dictionary<int, Item> itemsByIdx = new Dictionary<int, Item>();
+	private Dictionary<int, BMB> accessoriesByIdx = new Dictionary<int, BMB>();
+	private Dictionary<int, AMB> accEffectsByIdx = new Dictionary<int, AMB>();
+	private Dictionary<int, VMB> essencesByIdx = new Dictionary<int, VMB>();
+	private Dictionary<int, YNB> leaguesByIdx = new Dictionary<int, YNB>();
+	private Dictionary<int, Dictionary<string, GradeValueInfo>> vipByGrade = new Dictionary<int, Dictionary<string, GradeValueInfo>>();
+	private Dictionary<int, SummonInfo> summonsBySeq = new Dictionary<int, SummonInfo>();
+	private Dictionary<int, LevelOpenInfo> trainingSlotsByIdx = new Dictionary<int, LevelOpenInfo>();
+	private Dictionary<string, ContentOpenInfo> openInfos = new Dictionary<string, ContentOpenInfo>();
+	private Dictionary<string, TryLimitInfo> tryLimits = new Dictionary<string, TryLimitInfo>();
+	private HMB attendReward;
+	private HMB eventAttendReward;
+	private Dictionary<string, Helptip> helptipsByKey = new Dictionary<string, Helptip>();
+
+	// 게임의 설정값 ("default_config" 표)
+	public sealed class DefaultConfig
+	{
+		public int skillResetCost;
+		public int infiniteResetCost;
+		public int ticketProvideInterval = 20;
+		public int ticketProvideCount = 10;
+		public int onemoreSummonValue = 1000;
+		public int onemoreSummonGem = 1000;
+		public int onemoreSummonType = 1;
+		public int heroBagExtendCount = 3;
+		public int heroBagExtendGem = 10;
+		public int itemBagExtendCount = 3;
+		public int itemBagExtendGem = 10;
+		public int baseCampCost = 7000;
+		public int buildupGrowthRate = 2;
+		public int rankupGrowthRate = 15;
+		public int guildCreateGoldCost = 100000;
+		public int guildDonateGold = 30000;
+		public int guildDonateGem = 10;
+		public int awakenSkillCost = 50;
+		public int heroItemCost = 150;
+		public int rankupExpValueByHero = 4;
+		public string skillResetCostType = "GEM";
+		public string infiniteResetCostType = "GEM";
+		public int heroBagMaxCount = 200;
+		public int itemBagMaxCount = 200;
+		public int jobResetCost = 300;
+		public int basecampPointResetCost = 30;
+		public int showConnectImgMilliSec = 200;
+		public int goldExchangeGemCost = 1;
+		public int minExchangeGold = 400;
+		public int maxExchangeGold = 800;
+		public string exchangeAptFormula = string.Empty;
+		public int skillUpCost = 200;
+		public int exchangeAPTPerRank = 25;
+		public int heroBuildUpCostByRank = 1000;
+		public int equipLevelUpCostByRank = 500;
+		public int sidekickUseGold = 100;
+	}
+
+	// 경험치 표 ("max_exps": 쉼표로 나눈 값들)
+	private sealed class ExpTable
+	{
+		public string RANK_EXP = string.Empty;
+		public string BUILD_EXP = string.Empty;
+		public string LEVEL_EXP = string.Empty;
+		public string ITEM_LEVEL_EXP = string.Empty;
+		public string ACC_LEVEL_EXP = string.Empty;
+		public string ACCOUNT_LEVEL_EXPS = string.Empty;
+	}
+
+	public DefaultConfig cjf = new DefaultConfig();
 
 	// 로비에 들어가기 전에 표를 받는다 (MainDataManager 의 로딩 단계)
 	public void RequestLobbyData(Action onLoaded)
@@ -50,6 +121,21 @@ public sealed class StageManager : FU
 		loader.C("hero_list", new Action<string>(OnHeroList));
 		loader.C("recipe_list", new Action<string>(OnRecipeList));
 		loader.C("market_product", new Action<string>(OnMarketProducts));
+		loader.C("default_config", new Action<string>(OnDefaultConfig));
+		loader.C("max_exps", new Action<string>(OnMaxExps));
+		loader.C("item_list", new Action<string>(OnItemList));
+		loader.C("accessory_list", new Action<string>(OnAccessoryList));
+		loader.C("acc_effect_list", new Action<string>(OnAccEffectList));
+		loader.C("essence_list", new Action<string>(OnEssenceList));
+		loader.C("league_list", new Action<string>(OnLeagueList));
+		loader.C("vip", new Action<string>(OnVip));
+		loader.C("summon_list", new Action<string>(OnSummonList));
+		loader.C("training_slot", new Action<string>(OnTrainingSlots));
+		loader.C("level_open_list", new Action<string>(OnLevelOpenList));
+		loader.C("try_cnt", new Action<string>(OnTryCounts));
+		loader.C("help_desc", new Action<string>(OnHelpDesc));
+		loader.D("user_resource/attend_reward_list", delegate(string json) { attendReward = JsonMapper.ToObject<HMB>(json); });
+		loader.D("user_resource/event_attend_reward_list", delegate(string json) { eventAttendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.B(onDone);
 	}
 
@@ -75,6 +161,338 @@ public sealed class StageManager : FU
 	private void OnMarketProducts(string json)
 	{
 		marketProducts = JsonMapper.ToObject<List<MarketProductInfo>>(json);
+	}
+
+	private void OnDefaultConfig(string json)
+	{
+		cjf = JsonMapper.ToObject<DefaultConfig>(json);
+	}
+
+	private void OnMaxExps(string json)
+	{
+		ExpTable table = JsonMapper.ToObject<ExpTable>(json);
+		rankExps = table.RANK_EXP.Split(',');
+		buildExps = table.BUILD_EXP.Split(',');
+		levelExps = table.LEVEL_EXP.Split(',');
+		accountLevelExps = table.ACCOUNT_LEVEL_EXPS.Split(',');
+	}
+
+	private void OnItemList(string json)
+	{
+		itemsByIdx = new Dictionary<int, Item>();
+		foreach (Item item in JsonMapper.ToObject<List<Item>>(json))
+		{
+			itemsByIdx[item.ITEM_IDX] = item;
+		}
+	}
+
+	private void OnAccessoryList(string json)
+	{
+		accessoriesByIdx = new Dictionary<int, BMB>();
+		foreach (BMB accessory in JsonMapper.ToObject<List<BMB>>(json))
+		{
+			accessoriesByIdx[accessory.ACCESSORY_IDX] = accessory;
+		}
+	}
+
+	private void OnAccEffectList(string json)
+	{
+		accEffectsByIdx = new Dictionary<int, AMB>();
+		foreach (AMB effect in JsonMapper.ToObject<List<AMB>>(json))
+		{
+			accEffectsByIdx[effect.EFFECT_IDX] = effect;
+		}
+	}
+
+	private void OnEssenceList(string json)
+	{
+		essencesByIdx = new Dictionary<int, VMB>();
+		foreach (VMB essence in JsonMapper.ToObject<List<VMB>>(json))
+		{
+			essencesByIdx[essence.ESSENCE_IDX] = essence;
+		}
+	}
+
+	private void OnLeagueList(string json)
+	{
+		leaguesByIdx = new Dictionary<int, YNB>();
+		foreach (YNB league in JsonMapper.ToObject<List<YNB>>(json))
+		{
+			leaguesByIdx[league.LEAGUE_IDX] = league;
+		}
+	}
+
+	// VIP 등급마다 (KEY_TYPE_KEY_IDX -> 값)
+	private void OnVip(string json)
+	{
+		vipByGrade = new Dictionary<int, Dictionary<string, GradeValueInfo>>();
+		foreach (GradeValueInfo value in JsonMapper.ToObject<List<GradeValueInfo>>(json))
+		{
+			Dictionary<string, GradeValueInfo> grade;
+			if (!vipByGrade.TryGetValue(value.GRADE, out grade))
+			{
+				grade = new Dictionary<string, GradeValueInfo>();
+				vipByGrade[value.GRADE] = grade;
+			}
+			grade[value.KEY_TYPE + "_" + value.KEY_IDX] = value;
+		}
+	}
+
+	private void OnSummonList(string json)
+	{
+		summonsBySeq = new Dictionary<int, SummonInfo>();
+		foreach (SummonInfo summon in JsonMapper.ToObject<List<SummonInfo>>(json))
+		{
+			summonsBySeq[summon.SEQ] = summon;
+		}
+	}
+
+	private void OnTrainingSlots(string json)
+	{
+		trainingSlotsByIdx = new Dictionary<int, LevelOpenInfo>();
+		foreach (LevelOpenInfo slot in JsonMapper.ToObject<List<LevelOpenInfo>>(json))
+		{
+			trainingSlotsByIdx[slot.IDX] = slot;
+		}
+	}
+
+	// 컨텐츠가 열리는 조건 (OPEN_TYPE_OPEN_VALUE -> 조건)
+	private void OnLevelOpenList(string json)
+	{
+		openInfos = new Dictionary<string, ContentOpenInfo>();
+		foreach (ContentOpenInfo info in JsonMapper.ToObject<List<ContentOpenInfo>>(json))
+		{
+			openInfos[info.OPEN_TYPE + "_" + info.OPEN_VALUE] = info;
+		}
+	}
+
+	// 횟수 제한 (KEY_TYPE_KEY_IDX -> 제한)
+	private void OnTryCounts(string json)
+	{
+		tryLimits = new Dictionary<string, TryLimitInfo>();
+		foreach (TryLimitInfo limit in JsonMapper.ToObject<List<TryLimitInfo>>(json))
+		{
+			tryLimits[limit.KEY_TYPE + "_" + limit.KEY_IDX] = limit;
+		}
+	}
+
+	private void OnHelpDesc(string json)
+	{
+		helptipsByKey = new Dictionary<string, Helptip>();
+		foreach (Helptip tip in JsonMapper.ToObject<List<Helptip>>(json))
+		{
+			helptipsByKey[tip.HELP_KEY] = tip;
+		}
+	}
+
+	public Helptip GetHelptip(string key)
+	{
+		Helptip tip;
+		helptipsByKey.TryGetValue(key, out tip);
+		return tip;
+	}
+
+	// 쉼표로 나눈 표의 index 번째 값 (표보다 크면 마지막 값)
+	private static float ExpAt(string[] exps, int index)
+	{
+		if (exps.Length == 0)
+		{
+			return 0f;
+		}
+		if (index >= exps.Length)
+		{
+			index = exps.Length - 1;
+		}
+		if (index < 0)
+		{
+			index = 0;
+		}
+		float value;
+		float.TryParse(exps[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
+		return value;
+	}
+
+	// 랭크업에 드는 경험치
+	public float ggx(int rank)
+	{
+		return ExpAt(rankExps, rank);
+	}
+
+	// 강화 (빌드업) 에 드는 경험치
+	public float C(int rank)
+	{
+		return ExpAt(buildExps, rank);
+	}
+
+	// 레벨의 최대 경험치
+	public float ggy(int level)
+	{
+		return ExpAt(levelExps, level);
+	}
+
+	// 계정 레벨업에 드는 경험치
+	public float D(int accountLevel)
+	{
+		return ExpAt(accountLevelExps, accountLevel);
+	}
+
+	public Item ghb(int itemIdx)
+	{
+		Item item;
+		itemsByIdx.TryGetValue(itemIdx, out item);
+		return item;
+	}
+
+	// 표의 아이템으로 만든 새 유저 아이템 (1 레벨)
+	public UserItem ghc(int itemIdx)
+	{
+		if (ghb(itemIdx) == null)
+		{
+			return null;
+		}
+		UserItem item = new UserItem();
+		item.ITEM_IDX = itemIdx;
+		item.LEVEL = 1;
+		return item;
+	}
+
+	public BMB ghg(int accessoryIdx)
+	{
+		BMB accessory;
+		accessoriesByIdx.TryGetValue(accessoryIdx, out accessory);
+		return accessory;
+	}
+
+	// 악세사리의 효과 설명 (레벨의 값을 넣는다), C 는 값에 색을 입힌다
+	public string B(int accessoryIdx, int level)
+	{
+		return AccessoryDescription(accessoryIdx, level, false);
+	}
+
+	public string C(int accessoryIdx, int level)
+	{
+		return AccessoryDescription(accessoryIdx, level, true);
+	}
+
+	private string AccessoryDescription(int accessoryIdx, int level, bool colored)
+	{
+		BMB accessory = ghg(accessoryIdx);
+		if (accessory == null)
+		{
+			return string.Empty;
+		}
+		string result = string.Empty;
+		foreach (int effectIdx in new int[] { accessory.EFFECT_IDX1, accessory.EFFECT_IDX2, accessory.EFFECT_IDX3 })
+		{
+			string text = EffectDescription(effectIdx, level, colored);
+			if (string.IsNullOrEmpty(text))
+			{
+				continue;
+			}
+			result = result.Length == 0 ? text : result + "\n" + text;
+		}
+		return result;
+	}
+
+	private string EffectDescription(int effectIdx, int level, bool colored)
+	{
+		AMB effect;
+		if (effectIdx == 0 || !accEffectsByIdx.TryGetValue(effectIdx, out effect))
+		{
+			return string.Empty;
+		}
+		string[] values = new string[]
+		{
+			(effect.ACTIVE_RATE + level * effect.ACTIVE_RATE_LVUP).ToString(),
+			(effect.EFFECT_VALUE + level * effect.EFFECT_VALUE_LVUP).ToString(),
+			(effect.EFFECT_FIX_VALUE + level * effect.EFFECT_FIX_VALUE_LVUP).ToString(),
+			(effect.CONT_TIME + level * effect.CONT_TIME_LVUP).ToString()
+		};
+		string description = effect.DESCRIPTION;
+		for (int i = 0; i < values.Length; i++)
+		{
+			description = description.Replace("_N" + (i + 1) + "_", colored ? "[00b4ff]" + values[i] + "[-]" : values[i]);
+		}
+		return description;
+	}
+
+	public VMB ghi(int essenceIdx)
+	{
+		VMB essence;
+		essencesByIdx.TryGetValue(essenceIdx, out essence);
+		return essence;
+	}
+
+	public YNB ghe(int leagueIdx)
+	{
+		YNB league;
+		leaguesByIdx.TryGetValue(leagueIdx, out league);
+		return league;
+	}
+
+	// VIP 등급의 값들 (KEY_TYPE_KEY_IDX -> 값), 없는 등급은 null
+	public Dictionary<string, GradeValueInfo> ghn(int vipGrade)
+	{
+		Dictionary<string, GradeValueInfo> grade;
+		vipByGrade.TryGetValue(vipGrade, out grade);
+		return grade;
+	}
+
+	public SummonInfo ghr(long summonSeq)
+	{
+		SummonInfo summon;
+		summonsBySeq.TryGetValue((int)summonSeq, out summon);
+		return summon;
+	}
+
+	// 훈련 슬롯의 정보 (EXP)
+	public LevelOpenInfo ght(int slot)
+	{
+		LevelOpenInfo info;
+		trainingSlotsByIdx.TryGetValue(slot, out info);
+		return info;
+	}
+
+	public ContentOpenInfo gif(string openType, int openValue)
+	{
+		ContentOpenInfo info;
+		openInfos.TryGetValue(openType + "_" + openValue, out info);
+		return info;
+	}
+
+	// 컨텐츠가 열렸는가: 조건이 계정 레벨 (LEVEL) 이면 계정 레벨로, 스테이지 (STAGE) 이면 마지막으로 깬 스테이지로 본다.
+	// 조건이 없는 컨텐츠는 열려 있다.
+	public bool gie(string openType, int openValue)
+	{
+		ContentOpenInfo info = gif(openType, openValue);
+		if (info == null)
+		{
+			return true;
+		}
+		if (info.CHECK_TYPE == "LEVEL")
+		{
+			UserAccount account = MainDataManager.GetEquipCharManager().gmn();
+			return account != null && info.LEVEL <= account.ACCOUNT_LV;
+		}
+		if (info.CHECK_TYPE == "STAGE")
+		{
+			int stage = MainDataManager.GetEquipCharManager().got();
+			return stage != 0 && info.LEVEL <= stage;
+		}
+		return true;
+	}
+
+	public TryLimitInfo gig(string keyType, int keyIdx)
+	{
+		TryLimitInfo limit;
+		tryLimits.TryGetValue(keyType + "_" + keyIdx, out limit);
+		return limit;
+	}
+
+	// 출석 보상 (NORMAL: 일반, 그 밖: 이벤트)
+	public HMB ggq(string attendType)
+	{
+		return attendType == "NORMAL" ? attendReward : eventAttendReward;
 	}
 
 	// 영웅 표의 한 줄

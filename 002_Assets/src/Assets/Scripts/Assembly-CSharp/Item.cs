@@ -104,6 +104,14 @@ public class Item : BLB
 		}
 	}
 
+	public string SPRITE_NAME
+	{
+		get
+		{
+			return this.B;
+		}
+	}
+
 	private string ToFourDigits(string value)
 	{
 		string padded = "0000" + value;

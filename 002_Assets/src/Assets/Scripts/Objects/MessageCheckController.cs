@@ -5,7 +5,7 @@ public class MessageCheckController : MonoBehaviour {
 	public GameObject newIconLayer;
 
 	void Start () {
-		MainDataManager.getMsgCount (CR.FriendType.INFO_NEW_MSG_COUNT, this.gameObject, this.checkMessageCount);
+		MainDataManager.getMsgCount (A.MEB.WBB.O, this.gameObject, this.checkMessageCount);
 	}
 
 	void OnEnable () {

@@ -298,6 +298,21 @@ public partial class MainViewController : MonoBehaviour {
 		}
 	} 
 
+	// 로딩 팝업을 띄운다 (isForce: loadingEnd(true) 로만 닫힌다). 도는 표시는 10 초 동안 돈다.
+	public void loadingStart(bool isForce = false)
+	{
+		if(loadingPopup == null) {
+			return;
+		}
+
+		if(isForce) {
+			isForceLoading = true;
+		}
+		loadingPopup.SetActive(true);
+		StopCoroutine("SetVisibleLoadingDelay");
+		StartCoroutine("SetVisibleLoadingDelay", delayInstance);
+	}
+
 	public void loadingEnd(bool isForce = false)
 	{
 		if(loadingPopup == null) {

@@ -55,6 +55,9 @@ public class MainDataManager : MonoBehaviour
 	{
 		Lesson,
 		Hell,
+		// 천1 (클래식 로비), 천2 (새 로비)
+		CLASSIC = Lesson,
+		NEW = Hell,
 	}
 
 	public enum CheckType
@@ -62,6 +65,34 @@ public class MainDataManager : MonoBehaviour
 		Tutorial,
 		Endless,
 		Btn,
+	}
+
+	// LobbyType 의 다른 이름 (B, CLASSIC: 천1, C, New: 천2)
+	public static class TW
+	{
+		public const LobbyType B = LobbyType.CLASSIC;
+		public const LobbyType C = LobbyType.NEW;
+		public const LobbyType CLASSIC = LobbyType.CLASSIC;
+		public const LobbyType New = LobbyType.NEW;
+	}
+
+	// CheckType 의 다른 이름 (컨텐츠가 무엇으로 열리는가: 퀘스트, 계정 레벨, 기본)
+	public static class OPEN_CHECK_TYPE
+	{
+		public const CheckType QUEST = CheckType.Tutorial;
+		public const CheckType ACCOUNT_LV = CheckType.Endless;
+		public const CheckType DEFAULT = CheckType.Btn;
+	}
+
+	// 컨텐츠 (CONT_TYPE) 가 다음에 열리는 때. 남은 시간이 0 보다 작으면 열려 있다.
+	public sealed class OpenInfo
+	{
+		public string CONT_TYPE = string.Empty;
+		public DateTime OPEN_AT;
+
+		public TimeSpan remainTime() {
+			return OPEN_AT - DateTime.Now;
+		}
 	}
 
 	// Initialize MainDataManager.
@@ -893,6 +924,139 @@ public class MainDataManager : MonoBehaviour
 		RequestEscKeyPress (false);
 		
 		QuitApplication();
+	}
+
+	// 이름이 다른 호출들 (같은 것을 한다)
+	public static A.TBB getBattleManager() {
+		return GetBattleManager();
+	}
+
+	public static A.MV getFriendManager() {
+		return GetFriendManager();
+	}
+
+	public static void N() {
+		QuitApplication();
+	}
+
+	public string gfd() {
+		return GetContentChannel();
+	}
+
+	public static void loadScene(string levelName) {
+		LoadLevel(levelName);
+	}
+
+	public static void gotoScene(string levelName) {
+		LoadLevel(levelName);
+	}
+
+	public static string Localization(string text) {
+		return Localizer.Translate(text);
+	}
+
+	public static string languageCode() {
+		return A.MR.B();
+	}
+
+	// PlayerPrefsUtil 이 키 이름을 바꿀 때 쓰는 설정 (MainDataManager 의 설정)
+	public static MainDataManager GetSettings() {
+		return instance;
+	}
+
+	// 키 이름 앞에 설정의 PREFS_PREFIX (계정이나 서버마다 다른 값) 를 붙인다. 없으면 그대로.
+	public string ChangeKeyName(string key) {
+		return GetSetting("PREFS_PREFIX") + key;
+	}
+
+	public A.KNB GetHeroData(int heroIdx) {
+		return GetStageManager().ghw(heroIdx);
+	}
+
+	public Item getItem(int itemIdx) {
+		return GetStageManager().ghb(itemIdx);
+	}
+
+	public A.UserAccount getUser() {
+		return GetEquipCharManager().gmn();
+	}
+
+	public Helptip getHelptip(string key) {
+		return GetStageManager().GetHelptip(key);
+	}
+
+	public string getStaticOption(string key) {
+		return defineManager.gik(key);
+	}
+
+	public void LoadLobbyData() {
+		stageManager.RequestLobbyData(delegate {
+			SendMessageSetProgressBar(string.Empty);
+		});
+	}
+
+	// 새 메시지 수가 바뀔 때 (type) owner 가 살아 있는 동안 callback 을 부른다
+	public static void getMsgCount(A.MEB.WBB type, GameObject owner, A.MEB.YBB callback) {
+		GetEquipCharManager().B(type, owner, callback);
+	}
+
+	public static void getMsgCount(A.MEB.ACB callback) {
+		GetEquipCharManager().B(callback);
+	}
+
+	// 화면이 듣는 알림: AddView/Subscribe 로 (알림, 화면, 할 일) 을 적고 NotifyView 로 부른다. 없어진 화면은 빠진다.
+	public const string msg_ChatUpdated = "msg_ChatUpdated";
+
+	private sealed class ViewListener {
+		public string message;
+		public GameObject owner;
+		public Action callback;
+	}
+
+	private List<ViewListener> viewListeners = new List<ViewListener>();
+
+	public void AddView(string message, GameObject owner, Action callback) {
+		ViewListener listener = new ViewListener();
+		listener.message = message;
+		listener.owner = owner;
+		listener.callback = callback;
+		viewListeners.Add(listener);
+	}
+
+	public void Subscribe(object code, GameObject owner, Action callback) {
+		AddView(Convert.ToString(code), owner, callback);
+	}
+
+	public void NotifyView(object code) {
+		string message = Convert.ToString(code);
+		viewListeners.RemoveAll(delegate(ViewListener l) { return l.owner == null; });
+		foreach (ViewListener listener in viewListeners.ToArray()) {
+			if (listener.message == message) {
+				listener.callback();
+			}
+		}
+	}
+
+	// 화면 사이에 넘기는 상태
+	public bool isPlayStageMove;
+	public bool isTriggerSpecialProduct;
+	private string bossRoomId = string.Empty;
+	private string bossBattleRoomId = string.Empty;
+
+	public void setBossRoomId(string roomId) {
+		bossRoomId = roomId;
+	}
+
+	public string getBossRoomId() {
+		return bossRoomId;
+	}
+
+	public void setBossBattleRoomId(string roomId) {
+		bossBattleRoomId = roomId;
+	}
+
+	public string getBossBattleRoomId() {
+		return bossBattleRoomId;
 	}
 
 	public static A.MEB GetEquipCharManager() {

@@ -71,6 +71,12 @@ namespace A
 			return login != null && !string.IsNullOrEmpty(login.CHARGE_ENABLE);
 		}
 
+		// LINE 으로 로그인하는 빌드인가
+		public static bool isLineBuild()
+		{
+			return global::BuildConfig.UseSdkLogin;
+		}
+
 		// 채널에 들어간다
 		public void B(string channel)
 		{

@@ -25,7 +25,7 @@ public class PartyUserController : MonoBehaviour
 		WaitSlotLayer.SetActive(true);
 		BlankSlotLayer.SetActive(false);
 		base.gameObject.SetActive(true);
-		CDebug.Log("user_seq : " + user_seq);
+		GameLog.Print("user_seq : " + user_seq);
 		MainDataManager.GetEquipCharManager().B(Convert.ToInt64(user_seq), _setUserInfo);
 	}
 
@@ -34,7 +34,7 @@ public class PartyUserController : MonoBehaviour
 		return user_seq;
 	}
 
-	private void _setUserInfo(UserInfo userInfo)
+	private void _setUserInfo(A.UserLoginInfo userInfo)
 	{
 		UIHelper.SetImageFrom(ImageTexture, userInfo.IMG_URL);
 		UserNameLabel.text = userInfo.USER_NAME;

@@ -206,6 +206,96 @@ public partial class Table : MonoBehaviour
 	}
 
 
+	/**
+	 * 열의 너비 (aol), 행의 높이 (aom), 칸의 왼쪽 위 위치 (aon) 를 구합니다
+	 * 한 칸짜리 td 의 width/height (0 이면 innerWidth/innerHeight) 중 가장 큰 것이 열·행의 크기가 됩니다
+	 * fixed table layout 이면 너비가 없는 열들이 tableWidth 의 남은 너비를 나눠 갖습니다
+	 */
+	private void J()
+	{
+		aol = new float[Cols];
+		aom = new float[Rows];
+		foreach (var td in aok)
+		{
+			float w = td.width > 0 ? td.width : td.innerWidth;
+			float h = td.height > 0 ? td.height : td.innerHeight;
+			if (td.colSpan <= 1 && td.colIndex < Cols)
+				aol[td.colIndex] = Mathf.Max(aol[td.colIndex], w);
+			if (td.rowSpan <= 1 && td.rowIndex < Rows)
+				aom[td.rowIndex] = Mathf.Max(aom[td.rowIndex], h);
+		}
+
+		if (FixedTabledLayout && tableWidth > 0)
+		{
+			float used = 0f;
+			int empty = 0;
+			for (var j = 0; j < Cols; j++)
+			{
+				used += aol[j];
+				if (aol[j] <= 0f)
+					empty++;
+			}
+			if (empty > 0 && used < tableWidth)
+			{
+				for (var j = 0; j < Cols; j++)
+				{
+					if (aol[j] <= 0f)
+						aol[j] = (tableWidth - used) / empty;
+				}
+			}
+		}
+
+		float y = 0f;
+		for (var i = 0; i <= Rows; i++)
+		{
+			float x = 0f;
+			for (var j = 0; j <= Cols; j++)
+			{
+				aon[i][j] = new global::A.ER(x, y);
+				if (j < Cols)
+					x += aol[j];
+			}
+			if (i < Rows)
+				y += aom[i];
+		}
+	}
+
+	/**
+	 * td들을 자기 칸 (span 만큼) 안에 align, verticalAlign 에 맞춰 놓습니다 (y 는 아래로 -)
+	 * 표 전체는 tableAlign 에 맞춰 놓입니다 (B 왼쪽, C 가운데, D 오른쪽)
+	 */
+	private void K()
+	{
+		float total = aon[0][Cols].B;
+		float shift = tableAlign == DR.C ? -total / 2f : (tableAlign == DR.D ? -total : 0f);
+
+		foreach (var td in aok)
+		{
+			int lastRow = Mathf.Min(td.rowIndex + Mathf.Max(td.rowSpan, 1), Rows);
+			int lastCol = Mathf.Min(td.colIndex + Mathf.Max(td.colSpan, 1), Cols);
+			var topLeft = aon[td.rowIndex][td.colIndex];
+			float cellWidth = aon[td.rowIndex][lastCol].B - topLeft.B;
+			float cellHeight = aon[lastRow][td.colIndex].C - topLeft.C;
+			float w = td.width > 0 ? td.width : td.innerWidth;
+			float h = td.height > 0 ? td.height : td.innerHeight;
+
+			float x = topLeft.B;
+			if (td.align == Td.FR.C)
+				x += (cellWidth - w) / 2f;
+			else if (td.align == Td.FR.D)
+				x += cellWidth - w;
+
+			float y = topLeft.C;
+			if (td.verticalAlign == Td.GR.C)
+				y += (cellHeight - h) / 2f;
+			else if (td.verticalAlign == Td.GR.D)
+				y += cellHeight - h;
+
+			var pos = td.transform.localPosition;
+			td.transform.localPosition = new Vector3(x + shift, -y, pos.z);
+		}
+	}
+
 	private static int CompareByName(Td first, Td second)
 	{
 		return first.name.CompareTo(second.name);

@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.SleepTimeout: the values of Screen.sleepTimeout that are not a number of seconds.
+namespace UnityEngine
+{
+	public sealed class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
+	}
+}
