@@ -1390,8 +1390,8 @@ public class UnitInfo : BLB
 		get
 		{	if (HERO_TYPE == "GROW")
 			{
-				bool ret_is_new = IS_NEW == "Y";
-				return ret_is_new;
+				bool ret_new = IS_NEW == "Y";
+				return ret_new;
 			}
 
 			bool ret_pt = ADDABLE_SKILL_PT();

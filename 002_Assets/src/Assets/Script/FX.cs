@@ -579,7 +579,7 @@ namespace A
             var usersResponse = (AC)response.RstMsg.get_C("userList");
             XB total = response.RstMsg.get_C("total");
 
-            MainDataManager.GetFriendManager().B(usersResponse, total.get_J());
+            MainDataManager.GetFriendManager().B(usersResponse.ToString(), total.get_J());
         }
 
         public void E(int page, int pageSize)

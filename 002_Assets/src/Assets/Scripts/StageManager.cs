@@ -30,6 +30,7 @@ public sealed class StageManager : FU
 	private HMB attendReward;
 	private HMB eventAttendReward;
 	private Dictionary<string, Helptip> helptipsByKey = new Dictionary<string, Helptip>();
+	private Dictionary<int, CMB> achievementsByIdx = new Dictionary<int, CMB>();
 
 	// 게임의 설정값 ("default_config" 표)
 	public sealed class DefaultConfig
@@ -134,6 +135,7 @@ public sealed class StageManager : FU
 		loader.C("level_open_list", new Action<string>(OnLevelOpenList));
 		loader.C("try_cnt", new Action<string>(OnTryCounts));
 		loader.C("help_desc", new Action<string>(OnHelpDesc));
+		loader.C("achievement_list", new Action<string>(OnAchievementList));
 		loader.D("user_resource/attend_reward_list", delegate(string json) { attendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.D("user_resource/event_attend_reward_list", delegate(string json) { eventAttendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.B(onDone);
@@ -283,6 +285,23 @@ public sealed class StageManager : FU
 		{
 			helptipsByKey[tip.HELP_KEY] = tip;
 		}
+	}
+
+	private void OnAchievementList(string json)
+	{
+		achievementsByIdx = new Dictionary<int, CMB>();
+		foreach (CMB achievement in JsonMapper.ToObject<List<CMB>>(json))
+		{
+			achievementsByIdx[achievement.ACHIEVEMENT_IDX] = achievement;
+		}
+	}
+
+	// 업적 표의 한 줄
+	public CMB B(int achievementIdx)
+	{
+		CMB achievement;
+		achievementsByIdx.TryGetValue(achievementIdx, out achievement);
+		return achievement;
 	}
 
 	public Helptip GetHelptip(string key)

@@ -257,6 +257,29 @@ using LitJson2;
       return this.userAccount;
     }
 
+    // 컨텐츠가 다음에 열리는 때 (CONT_TYPE 마다). "DAILY_*" 는 하루 한 번: 처음 물으면 지금 열려 있다.
+    private Dictionary<string, global::MainDataManager.OpenInfo> openInfos = new Dictionary<string, global::MainDataManager.OpenInfo>();
+
+    public global::MainDataManager.OpenInfo findOpenInfoByContType(string contType) {
+      global::MainDataManager.OpenInfo info;
+      if (!this.openInfos.TryGetValue(contType, out info) && contType.StartsWith("DAILY_")) {
+        info = new global::MainDataManager.OpenInfo();
+        info.CONT_TYPE = contType;
+        info.OPEN_AT = DateTime.Now;
+        this.openInfos[contType] = info;
+      }
+      return info;
+    }
+
+    // 오늘 접속했음을 서버에 적고, 하루 한 번 열리는 "DAILY_00" 을 내일 0 시로 미룬다
+    public void myConnectRecordDaily() {
+      QP request = new QP("user_resource/connect_record_daily");
+      request.B(new YO.VO(delegate(string response) {
+      }), null);
+      global::MainDataManager.OpenInfo info = this.findOpenInfoByContType("DAILY_00");
+      info.OPEN_AT = DateTime.Today.AddDays(1);
+    }
+
     public void B(int theme) {
       this.loadedThemes.Remove(theme);
       this.lastTheme = theme;

@@ -705,6 +705,71 @@ namespace A
 			{
 			}
 		}
+		// 이름이 다른 호출들 (같은 것을 한다)
+		public System.Collections.Generic.List<A.ANB> ingameFriendList
+		{
+			get { return this.gej(); }
+		}
+		public System.Collections.Generic.List<A.ANB> playerKakaoFriendList
+		{
+			get { return this.gem(); }
+		}
+		public void setKakaoFriendList(System.Collections.Generic.List<A.ANB> list)
+		{
+			this.lineGameFriends = list;
+		}
+		public void sendKaKaoFriendGetIngameFriendList(System.Action callback)
+		{
+			this.B(callback);
+		}
+		public bool checDupleTouch(string type)
+		{
+			return this.gel(type);
+		}
+		public void setTouchEnd(string type)
+		{
+			this.E(type);
+		}
+		public void setTargetUser(long userSeq)
+		{
+			this.B(userSeq);
+		}
+		public void setRoute(string route)
+		{
+			this.D(route);
+		}
+		public A.BNB getMyBuddyInfo()
+		{
+			return this.gdz();
+		}
+		public void reqKakaoFriendSendGift(A.MV.SU callback)
+		{
+			this.B(callback);
+		}
+		public void releaseFriend(long friendUserSeq, string type, A.MV.SU callback)
+		{
+			this.B(friendUserSeq, type, callback);
+		}
+		public void addPendingQueue(UnityEngine.GameObject target, A.ANB friend, string giftType, int giftQuantity)
+		{
+			this.B(target, friend, giftType, giftQuantity);
+		}
+		public void addPendingQueue(UnityEngine.GameObject target, A.ANB friend)
+		{
+			this.B(target, friend);
+		}
+		public int calcLatestLogin(string laterDate, string earlierDate)
+		{
+			return this.C(laterDate, earlierDate);
+		}
+		public void getFriendInfo(long friendUserSeq, System.Action<A.ANB> callback)
+		{
+			this.B(friendUserSeq, callback);
+		}
+		public string localKakaoMsgStatusMsg(int status)
+		{
+			return this.B(status);
+		}
 		public delegate void HU(bool ret);
 		public delegate void RU(System.Collections.Generic.List<A.ANB> ret);
 		public delegate void PU(System.Collections.Generic.Dictionary<string, string> ret);

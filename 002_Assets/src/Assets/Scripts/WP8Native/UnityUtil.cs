@@ -1,6 +1,4 @@
 using UnityEngine;
-using SimpleJson;
-using Fx;
 using Util;
 
 namespace A
@@ -39,7 +37,7 @@ namespace A
 			if (hpSlider == null) {
 				return;
 			}
-			hpSlider.foreground.gameObject.GetComponent<UISprite> ().spriteName = unit.HERO.E;
+			hpSlider.foreground.gameObject.GetComponent<UISprite> ().spriteName = unit.HERO.StarIconName;
 		}
 		public static void B (UISlider hpSlider, int monsterID)
 		{
@@ -47,7 +45,7 @@ namespace A
 				return;
 			}
 			KNB munit = MainDataManager.GetStageManager().ghw(monsterID);
-			hpSlider.foreground.gameObject.GetComponent<UISprite> ().spriteName = munit.E;
+			hpSlider.foreground.gameObject.GetComponent<UISprite> ().spriteName = munit.StarIconName;
 		}
 
 		public static void B (UISlider hpSlider, KNB unit)
@@ -55,7 +53,7 @@ namespace A
 			if (hpSlider == null) {
 				return;
 			}
-			hpSlider.foreground.gameObject.GetComponent<UISprite> ().spriteName = unit.E;
+			hpSlider.foreground.gameObject.GetComponent<UISprite> ().spriteName = unit.StarIconName;
 		}
 		
 		public static void B (GameObject t)

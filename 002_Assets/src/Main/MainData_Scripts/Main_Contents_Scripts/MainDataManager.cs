@@ -84,6 +84,18 @@ public class MainDataManager : MonoBehaviour
 		public const CheckType DEFAULT = CheckType.Btn;
 	}
 
+	// MEB.VBB 의 다른 이름 (GetEquipCharManager().B(...) 로 다시 받을 정보)
+	public static class JBB
+	{
+		public const A.MEB.VBB B = A.MEB.VBB.B;
+		public const A.MEB.VBB C = A.MEB.VBB.C;
+		public const A.MEB.VBB D = A.MEB.VBB.D;
+		public const A.MEB.VBB E = A.MEB.VBB.E;
+		public const A.MEB.VBB G = A.MEB.VBB.G;
+		public const A.MEB.VBB H = A.MEB.VBB.H;
+		public const A.MEB.VBB I = A.MEB.VBB.I;
+	}
+
 	// 컨텐츠 (CONT_TYPE) 가 다음에 열리는 때. 남은 시간이 0 보다 작으면 열려 있다.
 	public sealed class OpenInfo
 	{
@@ -979,6 +991,30 @@ public class MainDataManager : MonoBehaviour
 
 	public A.UserAccount getUser() {
 		return GetEquipCharManager().gmn();
+	}
+
+	// 컨텐츠 (type, value) 가 열렸는가, 그 열리는 조건
+	public bool checkOpenContents(string type, int value) {
+		return GetStageManager().gie(type, value);
+	}
+
+	public bool isAbleOpenContent(string type, int value) {
+		return GetStageManager().gie(type, value);
+	}
+
+	public A.ContentOpenInfo getContentOpenCondition(string type, int value) {
+		return GetStageManager().gif(type, value);
+	}
+
+	public A.ContentOpenInfo getPossibleContentsOption(string type, int value) {
+		return GetStageManager().gif(type, value);
+	}
+
+	// 화면의 글 (guid 의 글, 없으면 기본 글의 번역)
+	public ParagraphData paragraphData = new ParagraphData();
+
+	public A.UserAccount getMainData() {
+		return getUser();
 	}
 
 	public Helptip getHelptip(string key) {

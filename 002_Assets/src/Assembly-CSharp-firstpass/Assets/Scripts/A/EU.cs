@@ -1345,6 +1345,17 @@ namespace A
 			return this.battleMode;
 		}
 
+		// 이름이 다른 호출들 (같은 것을 한다)
+		public void setTeams(string mode)
+		{
+			this.I(mode);
+		}
+
+		public void requestGetDefenceTeam(long userSeq, EU.LS callback)
+		{
+			this.B(userSeq, callback);
+		}
+
 		public void B(long logSeq, bool flag, long targetUserSeq)
 		{
 			this.isReplayFlag = flag;
