@@ -9,6 +9,19 @@ namespace UnityEngine
 
 		public int cullingMask { get; set; } = -1;
 
+		// Half the height of the view in world units (an orthographic camera, as NGUI's are).
+		public float orthographicSize { get; set; } = 1f;
+
+		// A screen point (pixels, origin at the bottom left) to the world, through the camera's orthographic view
+		// centred on its position; z is the distance in front of the camera.
+		public Vector3 ScreenToWorldPoint(Vector3 position)
+		{
+			float unitsPerPixel = 2f * orthographicSize / Screen.height;
+			Vector3 at = transform.position;
+			return new Vector3(at.x + (position.x - Screen.width * 0.5f) * unitsPerPixel,
+				at.y + (position.y - Screen.height * 0.5f) * unitsPerPixel, at.z + position.z);
+		}
+
 		// The part of the screen it draws to, from (0, 0) to (1, 1).
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 

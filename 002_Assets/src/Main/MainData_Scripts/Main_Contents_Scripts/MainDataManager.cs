@@ -1017,6 +1017,67 @@ public class MainDataManager : MonoBehaviour
 		return getUser();
 	}
 
+	// 스테이지 표 (A.QY 가 가진다)
+	public A.StageInfo getStageByIdx(int stage) {
+		return GetQuestManager().git(stage);
+	}
+
+	public A.StageInfo getBossStageInfoByStageCode(int stage) {
+		return GetQuestManager().git(stage);
+	}
+
+	public List<A.StageInfo> getStageListByTheme(int theme) {
+		return GetQuestManager().giv(theme);
+	}
+
+	// 스테이지의 웨이브들 (웨이브마다 유닛들)
+	public void setStageInformation(int stage, Action<List<List<UnitInfo>>> callback) {
+		GetQuestManager().B(stage, callback);
+	}
+
+	// 채팅 채널: 나라 채널 (resetChat) 과 길드 채널 (resetGuildChat, getGuildChannel)
+	public void resetChat(string channel) {
+		SaveServerChannel(channel);
+	}
+
+	public void resetGuildChat(string channel) {
+		SaveContent(channel);
+	}
+
+	public string getGuildChannel() {
+		return GetContentChannel();
+	}
+
+	// 유저의 서버 기록들 (A.MEB 가 받는다)
+	public void getServerNextLoginReadyTime(A.MEB.ACB callback) {
+		GetEquipCharManager().C(callback);
+	}
+
+	public void getAttendInfo(string attendType, A.MEB.LCB callback) {
+		GetEquipCharManager().B(attendType, callback);
+	}
+
+	public void getBeHelpedLog(A.MEB.HCB callback) {
+		GetEquipCharManager().B(callback);
+	}
+
+	public void setLastLogin(A.MEB.ZBB callback) {
+		GetEquipCharManager().B(callback);
+	}
+
+	// 튜토리얼의 진행 (main, sub 단계와 상태 "DOING"/"DONE") 을 서버에 적는다
+	public void saveTutorial(int mainIdx, int subIdx, string status, Action<JsonData> callback) {
+		A.QP request = new A.QP("tutorial/save_tutorial");
+		request.B("main_tuto_idx", mainIdx);
+		request.B("sub_tuto_idx", subIdx);
+		request.C("status", status);
+		request.B(new A.YO.VO(delegate(string json) {
+			if (callback != null) {
+				callback(JsonMapper.ToObject<JsonData>(json));
+			}
+		}), null);
+	}
+
 	public Helptip getHelptip(string key) {
 		return GetStageManager().GetHelptip(key);
 	}
