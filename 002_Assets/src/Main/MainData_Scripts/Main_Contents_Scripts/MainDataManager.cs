@@ -1035,6 +1035,91 @@ public class MainDataManager : MonoBehaviour
 		GetQuestManager().B(stage, callback);
 	}
 
+	// 전투에 들어가기: 고른 스테이지, 출전 유닛, 전투 방
+	private A.StageInfo currentSelectedStage;
+	private A.StageInfo bossClearedStage;
+	private UnitInfo selectedUnitInfo;
+	private string battleRoomId = string.Empty;
+	private bool adventureStage;
+
+	public void setCurrentSelectedStageInformation(A.StageInfo stage) {
+		currentSelectedStage = stage;
+	}
+
+	public A.StageInfo getCurrentSelectedStageInformation() {
+		return currentSelectedStage;
+	}
+
+	// 깬 보스 스테이지 (보스 화면이 다음 보스를 고를 때 본다, 보고 나면 null)
+	public void setBossClearedStageInfo(A.StageInfo stage) {
+		bossClearedStage = stage;
+	}
+
+	public A.StageInfo getBossClearedStageInfo() {
+		return bossClearedStage;
+	}
+
+	// 지금 보스 테마: 고른 스테이지의 테마가 보스 테마면 그것, 아니면 첫 보스 테마
+	public A.ThemeInfo getCurrentBossTheme() {
+		List<A.ThemeInfo> bossThemes = GetQuestManager().G();
+		if (bossThemes == null || bossThemes.Count == 0) {
+			return null;
+		}
+		if (currentSelectedStage != null) {
+			foreach (A.ThemeInfo theme in bossThemes) {
+				if (theme.THEME == currentSelectedStage.THEME) {
+					return theme;
+				}
+			}
+		}
+		return bossThemes[0];
+	}
+
+	public void setSelectedUnitInfo(UnitInfo unit) {
+		selectedUnitInfo = unit;
+	}
+
+	public UnitInfo getSelectedUnitInfo() {
+		return selectedUnitInfo;
+	}
+
+	public void setBattleRoomId(string roomId) {
+		battleRoomId = roomId;
+	}
+
+	public string getBattleRoomId() {
+		return battleRoomId;
+	}
+
+	// 모험 (일반) 스테이지인가 (정예가 아닌 테마)
+	public void isAdventureStage(bool value) {
+		adventureStage = value;
+	}
+
+	public bool getIsAdventureStage() {
+		return adventureStage;
+	}
+
+	// 스테이지에 들어간다 (stage/start_battle), isStageFreeTry: 무료 도전으로 들어간다 (stage/start_battle_)
+	public void changeSelectStage(int theme, int stage, A.QY.TX callback) {
+		GetQuestManager().D(theme, stage, callback);
+	}
+
+	public void isStageFreeTry(int theme, int stage, A.QY.TX callback) {
+		GetQuestManager().E(theme, stage, callback);
+	}
+
+	// 스테이지의 유닛 배치 (웨이브) 를 받아 두고 callback
+	public void setCurrentSpawnPosInfo(int theme, int stage, Action callback) {
+		GetQuestManager().B(stage, delegate(List<List<UnitInfo>> waves) {
+			callback();
+		});
+	}
+
+	public A.TryCountResult getBossTryCount(string keyType, int keyIdx) {
+		return GetEquipCharManager().gou(keyType, keyIdx);
+	}
+
 	// 채팅 채널: 나라 채널 (resetChat) 과 길드 채널 (resetGuildChat, getGuildChannel)
 	public void resetChat(string channel) {
 		SaveServerChannel(channel);
