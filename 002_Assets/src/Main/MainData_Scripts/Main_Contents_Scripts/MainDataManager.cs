@@ -76,6 +76,24 @@ public class MainDataManager : MonoBehaviour
 		public const LobbyType New = LobbyType.NEW;
 	}
 
+	// LobbyType 의 다른 이름: 숫자에서 바꾼 것 ((LOBBY_TYPE)숫자) 이 LobbyType 이 된다
+	public struct LOBBY_TYPE
+	{
+		private readonly LobbyType value;
+
+		private LOBBY_TYPE(LobbyType value) {
+			this.value = value;
+		}
+
+		public static explicit operator LOBBY_TYPE(int value) {
+			return new LOBBY_TYPE((LobbyType)value);
+		}
+
+		public static implicit operator LobbyType(LOBBY_TYPE type) {
+			return type.value;
+		}
+	}
+
 	// CheckType 의 다른 이름 (컨텐츠가 무엇으로 열리는가: 퀘스트, 계정 레벨, 기본)
 	public static class OPEN_CHECK_TYPE
 	{
@@ -1118,6 +1136,34 @@ public class MainDataManager : MonoBehaviour
 
 	public A.TryCountResult getBossTryCount(string keyType, int keyIdx) {
 		return GetEquipCharManager().gou(keyType, keyIdx);
+	}
+
+	// 유저의 스테이지 기록 (A.MEB 가 가진다)
+	public A.UserStageInfo getStageClearInformation(int theme, int stage) {
+		return GetEquipCharManager().B(theme, stage);
+	}
+
+	// 새로 얻은 영웅이 있는가
+	public bool isNew() {
+		List<UnitInfo> heroes = GetBattleManager().gkp();
+		if (heroes == null) {
+			return false;
+		}
+		foreach (UnitInfo hero in heroes) {
+			if (hero.IS_NEW == "Y") {
+				return true;
+			}
+		}
+		return false;
+	}
+
+	// 나의 유저 정보, 다른 유저의 정보 (user_resource/get_user_info)
+	public A.UserLoginInfo CreateUserInfo() {
+		return GetEquipCharManager().gmq();
+	}
+
+	public void requestUserInfo(long userSeq, Action<A.UserLoginInfo> callback) {
+		GetEquipCharManager().B(userSeq, callback);
 	}
 
 	// 채팅 채널: 나라 채널 (resetChat) 과 길드 채널 (resetGuildChat, getGuildChannel)
