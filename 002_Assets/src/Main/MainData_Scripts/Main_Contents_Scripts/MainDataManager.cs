@@ -1138,6 +1138,22 @@ public class MainDataManager : MonoBehaviour
 		return GetEquipCharManager().gou(keyType, keyIdx);
 	}
 
+	// 유저의 재화 (GEM, TICKET…) 와 로그인 정보 (이름, 지역)
+	public A.UserInfo getUserInfo() {
+		return GetEquipCharManager().gmp();
+	}
+
+	public A.UserLoginInfo uInfo {
+		get { return GetEquipCharManager().gmq(); }
+	}
+
+	// 표들 (스테이지, 테마, 업적)
+	public TableManager tableManager = new TableManager();
+
+	public static TableManager getTableData() {
+		return instance.tableManager;
+	}
+
 	// 유저의 스테이지 기록 (A.MEB 가 가진다)
 	public A.UserStageInfo getStageClearInformation(int theme, int stage) {
 		return GetEquipCharManager().B(theme, stage);
