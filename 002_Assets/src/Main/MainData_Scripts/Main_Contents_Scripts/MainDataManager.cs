@@ -1056,7 +1056,6 @@ public class MainDataManager : MonoBehaviour
 	// 전투에 들어가기: 고른 스테이지, 출전 유닛, 전투 방
 	private A.StageInfo currentSelectedStage;
 	private A.StageInfo bossClearedStage;
-	private UnitInfo selectedUnitInfo;
 	private string battleRoomId = string.Empty;
 	private bool adventureStage;
 
@@ -1093,12 +1092,32 @@ public class MainDataManager : MonoBehaviour
 		return bossThemes[0];
 	}
 
+	// 전투에 데려갈 친구 유닛 (null: 없음), 전투의 종류 (A.EU 가 가진다)
 	public void setSelectedUnitInfo(UnitInfo unit) {
-		selectedUnitInfo = unit;
+		GetLeagueManager().B(unit);
 	}
 
 	public UnitInfo getSelectedUnitInfo() {
-		return selectedUnitInfo;
+		return GetLeagueManager().gce();
+	}
+
+	public void setBattleType(A.EU.BattleType type) {
+		GetLeagueManager().B(type);
+	}
+
+	// 메뉴에서 고른 스테이지와 그 테마
+	private A.ThemeInfo stageTheme;
+
+	public void setStage(A.StageInfo stage) {
+		setCurrentSelectedStageInformation(stage);
+	}
+
+	public void setStageTheme(A.ThemeInfo theme) {
+		stageTheme = theme;
+	}
+
+	public A.ThemeInfo getStageTheme() {
+		return stageTheme;
 	}
 
 	public void setBattleRoomId(string roomId) {
