@@ -1,8 +1,10 @@
-// Stand-in for UnityEngine.TextMesh: the 3D text of an object (damage numbers); it holds its text, nothing is drawn.
+// Stand-in for UnityEngine.TextMesh: 3D text; it holds its text, nothing is drawn.
 namespace UnityEngine
 {
 	public class TextMesh : Component
 	{
-		public string text;
+		public string text { get; set; } = "";
+
+		public Color color { get; set; } = Color.white;
 	}
 }

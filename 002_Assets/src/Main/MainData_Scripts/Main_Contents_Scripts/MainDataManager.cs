@@ -55,6 +55,9 @@ public class MainDataManager : MonoBehaviour
 	{
 		Lesson,
 		Hell,
+		// 천1 (클래식 로비), 천2 (새 로비)
+		CLASSIC = Lesson,
+		NEW = Hell,
 	}
 
 	public enum CheckType
@@ -62,6 +65,64 @@ public class MainDataManager : MonoBehaviour
 		Tutorial,
 		Endless,
 		Btn,
+	}
+
+	// LobbyType 의 다른 이름 (B, CLASSIC: 천1, C, New: 천2)
+	public static class TW
+	{
+		public const LobbyType B = LobbyType.CLASSIC;
+		public const LobbyType C = LobbyType.NEW;
+		public const LobbyType CLASSIC = LobbyType.CLASSIC;
+		public const LobbyType New = LobbyType.NEW;
+	}
+
+	// LobbyType 의 다른 이름: 숫자에서 바꾼 것 ((LOBBY_TYPE)숫자) 이 LobbyType 이 된다
+	public struct LOBBY_TYPE
+	{
+		private readonly LobbyType value;
+
+		private LOBBY_TYPE(LobbyType value) {
+			this.value = value;
+		}
+
+		public static explicit operator LOBBY_TYPE(int value) {
+			return new LOBBY_TYPE((LobbyType)value);
+		}
+
+		public static implicit operator LobbyType(LOBBY_TYPE type) {
+			return type.value;
+		}
+	}
+
+	// CheckType 의 다른 이름 (컨텐츠가 무엇으로 열리는가: 퀘스트, 계정 레벨, 기본)
+	public static class OPEN_CHECK_TYPE
+	{
+		public const CheckType QUEST = CheckType.Tutorial;
+		public const CheckType ACCOUNT_LV = CheckType.Endless;
+		public const CheckType DEFAULT = CheckType.Btn;
+	}
+
+	// MEB.VBB 의 다른 이름 (GetEquipCharManager().B(...) 로 다시 받을 정보)
+	public static class JBB
+	{
+		public const A.MEB.VBB B = A.MEB.VBB.B;
+		public const A.MEB.VBB C = A.MEB.VBB.C;
+		public const A.MEB.VBB D = A.MEB.VBB.D;
+		public const A.MEB.VBB E = A.MEB.VBB.E;
+		public const A.MEB.VBB G = A.MEB.VBB.G;
+		public const A.MEB.VBB H = A.MEB.VBB.H;
+		public const A.MEB.VBB I = A.MEB.VBB.I;
+	}
+
+	// 컨텐츠 (CONT_TYPE) 가 다음에 열리는 때. 남은 시간이 0 보다 작으면 열려 있다.
+	public sealed class OpenInfo
+	{
+		public string CONT_TYPE = string.Empty;
+		public DateTime OPEN_AT;
+
+		public TimeSpan remainTime() {
+			return OPEN_AT - DateTime.Now;
+		}
 	}
 
 	// Initialize MainDataManager.
@@ -893,6 +954,372 @@ public class MainDataManager : MonoBehaviour
 		RequestEscKeyPress (false);
 		
 		QuitApplication();
+	}
+
+	// 이름이 다른 호출들 (같은 것을 한다)
+	public static A.TBB getBattleManager() {
+		return GetBattleManager();
+	}
+
+	public static A.MV getFriendManager() {
+		return GetFriendManager();
+	}
+
+	public static void N() {
+		QuitApplication();
+	}
+
+	public string gfd() {
+		return GetContentChannel();
+	}
+
+	public static void loadScene(string levelName) {
+		LoadLevel(levelName);
+	}
+
+	public static void gotoScene(string levelName) {
+		LoadLevel(levelName);
+	}
+
+	public static string Localization(string text) {
+		return Localizer.Translate(text);
+	}
+
+	public static string languageCode() {
+		return A.MR.B();
+	}
+
+	// PlayerPrefsUtil 이 키 이름을 바꿀 때 쓰는 설정 (MainDataManager 의 설정)
+	public static MainDataManager GetSettings() {
+		return instance;
+	}
+
+	// 키 이름 앞에 설정의 PREFS_PREFIX (계정이나 서버마다 다른 값) 를 붙인다. 없으면 그대로.
+	public string ChangeKeyName(string key) {
+		return GetSetting("PREFS_PREFIX") + key;
+	}
+
+	public A.KNB GetHeroData(int heroIdx) {
+		return GetStageManager().ghw(heroIdx);
+	}
+
+	public Item getItem(int itemIdx) {
+		return GetStageManager().ghb(itemIdx);
+	}
+
+	public A.UserAccount getUser() {
+		return GetEquipCharManager().gmn();
+	}
+
+	// 컨텐츠 (type, value) 가 열렸는가, 그 열리는 조건
+	public bool checkOpenContents(string type, int value) {
+		return GetStageManager().gie(type, value);
+	}
+
+	public bool isAbleOpenContent(string type, int value) {
+		return GetStageManager().gie(type, value);
+	}
+
+	public A.ContentOpenInfo getContentOpenCondition(string type, int value) {
+		return GetStageManager().gif(type, value);
+	}
+
+	public A.ContentOpenInfo getPossibleContentsOption(string type, int value) {
+		return GetStageManager().gif(type, value);
+	}
+
+	// 화면의 글 (guid 의 글, 없으면 기본 글의 번역)
+	public ParagraphData paragraphData = new ParagraphData();
+
+	public A.UserAccount getMainData() {
+		return getUser();
+	}
+
+	// 스테이지 표 (A.QY 가 가진다)
+	public A.StageInfo getStageByIdx(int stage) {
+		return GetQuestManager().git(stage);
+	}
+
+	public A.StageInfo getBossStageInfoByStageCode(int stage) {
+		return GetQuestManager().git(stage);
+	}
+
+	public List<A.StageInfo> getStageListByTheme(int theme) {
+		return GetQuestManager().giv(theme);
+	}
+
+	// 스테이지의 웨이브들 (웨이브마다 유닛들)
+	public void setStageInformation(int stage, Action<List<List<UnitInfo>>> callback) {
+		GetQuestManager().B(stage, callback);
+	}
+
+	// 전투에 들어가기: 고른 스테이지, 출전 유닛, 전투 방
+	private A.StageInfo currentSelectedStage;
+	private A.StageInfo bossClearedStage;
+	private string battleRoomId = string.Empty;
+	private bool adventureStage;
+
+	public void setCurrentSelectedStageInformation(A.StageInfo stage) {
+		currentSelectedStage = stage;
+	}
+
+	public A.StageInfo getCurrentSelectedStageInformation() {
+		return currentSelectedStage;
+	}
+
+	// 깬 보스 스테이지 (보스 화면이 다음 보스를 고를 때 본다, 보고 나면 null)
+	public void setBossClearedStageInfo(A.StageInfo stage) {
+		bossClearedStage = stage;
+	}
+
+	public A.StageInfo getBossClearedStageInfo() {
+		return bossClearedStage;
+	}
+
+	// 지금 보스 테마: 고른 스테이지의 테마가 보스 테마면 그것, 아니면 첫 보스 테마
+	public A.ThemeInfo getCurrentBossTheme() {
+		List<A.ThemeInfo> bossThemes = GetQuestManager().G();
+		if (bossThemes == null || bossThemes.Count == 0) {
+			return null;
+		}
+		if (currentSelectedStage != null) {
+			foreach (A.ThemeInfo theme in bossThemes) {
+				if (theme.THEME == currentSelectedStage.THEME) {
+					return theme;
+				}
+			}
+		}
+		return bossThemes[0];
+	}
+
+	// 전투에 데려갈 친구 유닛 (null: 없음), 전투의 종류 (A.EU 가 가진다)
+	public void setSelectedUnitInfo(UnitInfo unit) {
+		GetLeagueManager().B(unit);
+	}
+
+	public UnitInfo getSelectedUnitInfo() {
+		return GetLeagueManager().gce();
+	}
+
+	public void setBattleType(A.EU.BattleType type) {
+		GetLeagueManager().B(type);
+	}
+
+	// 메뉴에서 고른 스테이지와 그 테마
+	private A.ThemeInfo stageTheme;
+
+	public void setStage(A.StageInfo stage) {
+		setCurrentSelectedStageInformation(stage);
+	}
+
+	public void setStageTheme(A.ThemeInfo theme) {
+		stageTheme = theme;
+	}
+
+	public A.ThemeInfo getStageTheme() {
+		return stageTheme;
+	}
+
+	public void setBattleRoomId(string roomId) {
+		battleRoomId = roomId;
+	}
+
+	public string getBattleRoomId() {
+		return battleRoomId;
+	}
+
+	// 모험 (일반) 스테이지인가 (정예가 아닌 테마)
+	public void isAdventureStage(bool value) {
+		adventureStage = value;
+	}
+
+	public bool getIsAdventureStage() {
+		return adventureStage;
+	}
+
+	// 스테이지에 들어간다 (stage/start_battle), isStageFreeTry: 무료 도전으로 들어간다 (stage/start_battle_)
+	public void changeSelectStage(int theme, int stage, A.QY.TX callback) {
+		GetQuestManager().D(theme, stage, callback);
+	}
+
+	public void isStageFreeTry(int theme, int stage, A.QY.TX callback) {
+		GetQuestManager().E(theme, stage, callback);
+	}
+
+	// 스테이지의 유닛 배치 (웨이브) 를 받아 두고 callback
+	public void setCurrentSpawnPosInfo(int theme, int stage, Action callback) {
+		GetQuestManager().B(stage, delegate(List<List<UnitInfo>> waves) {
+			callback();
+		});
+	}
+
+	public A.TryCountResult getBossTryCount(string keyType, int keyIdx) {
+		return GetEquipCharManager().gou(keyType, keyIdx);
+	}
+
+	// 유저의 재화 (GEM, TICKET…) 와 로그인 정보 (이름, 지역)
+	public A.UserInfo getUserInfo() {
+		return GetEquipCharManager().gmp();
+	}
+
+	public A.UserLoginInfo uInfo {
+		get { return GetEquipCharManager().gmq(); }
+	}
+
+	// 표들 (스테이지, 테마, 업적)
+	public TableManager tableManager = new TableManager();
+
+	public static TableManager getTableData() {
+		return instance.tableManager;
+	}
+
+	// 유저의 스테이지 기록 (A.MEB 가 가진다)
+	public A.UserStageInfo getStageClearInformation(int theme, int stage) {
+		return GetEquipCharManager().B(theme, stage);
+	}
+
+	// 새로 얻은 영웅이 있는가
+	public bool isNew() {
+		List<UnitInfo> heroes = GetBattleManager().gkp();
+		if (heroes == null) {
+			return false;
+		}
+		foreach (UnitInfo hero in heroes) {
+			if (hero.IS_NEW == "Y") {
+				return true;
+			}
+		}
+		return false;
+	}
+
+	// 나의 유저 정보, 다른 유저의 정보 (user_resource/get_user_info)
+	public A.UserLoginInfo CreateUserInfo() {
+		return GetEquipCharManager().gmq();
+	}
+
+	public void requestUserInfo(long userSeq, Action<A.UserLoginInfo> callback) {
+		GetEquipCharManager().B(userSeq, callback);
+	}
+
+	// 채팅 채널: 나라 채널 (resetChat) 과 길드 채널 (resetGuildChat, getGuildChannel)
+	public void resetChat(string channel) {
+		SaveServerChannel(channel);
+	}
+
+	public void resetGuildChat(string channel) {
+		SaveContent(channel);
+	}
+
+	public string getGuildChannel() {
+		return GetContentChannel();
+	}
+
+	// 유저의 서버 기록들 (A.MEB 가 받는다)
+	public void getServerNextLoginReadyTime(A.MEB.ACB callback) {
+		GetEquipCharManager().C(callback);
+	}
+
+	public void getAttendInfo(string attendType, A.MEB.LCB callback) {
+		GetEquipCharManager().B(attendType, callback);
+	}
+
+	public void getBeHelpedLog(A.MEB.HCB callback) {
+		GetEquipCharManager().B(callback);
+	}
+
+	public void setLastLogin(A.MEB.ZBB callback) {
+		GetEquipCharManager().B(callback);
+	}
+
+	// 튜토리얼의 진행 (main, sub 단계와 상태 "DOING"/"DONE") 을 서버에 적는다
+	public void saveTutorial(int mainIdx, int subIdx, string status, Action<JsonData> callback) {
+		A.QP request = new A.QP("tutorial/save_tutorial");
+		request.B("main_tuto_idx", mainIdx);
+		request.B("sub_tuto_idx", subIdx);
+		request.C("status", status);
+		request.B(new A.YO.VO(delegate(string json) {
+			if (callback != null) {
+				callback(JsonMapper.ToObject<JsonData>(json));
+			}
+		}), null);
+	}
+
+	public Helptip getHelptip(string key) {
+		return GetStageManager().GetHelptip(key);
+	}
+
+	public string getStaticOption(string key) {
+		return defineManager.gik(key);
+	}
+
+	public void LoadLobbyData() {
+		stageManager.RequestLobbyData(delegate {
+			SendMessageSetProgressBar(string.Empty);
+		});
+	}
+
+	// 새 메시지 수가 바뀔 때 (type) owner 가 살아 있는 동안 callback 을 부른다
+	public static void getMsgCount(A.MEB.WBB type, GameObject owner, A.MEB.YBB callback) {
+		GetEquipCharManager().B(type, owner, callback);
+	}
+
+	public static void getMsgCount(A.MEB.ACB callback) {
+		GetEquipCharManager().B(callback);
+	}
+
+	// 화면이 듣는 알림: AddView/Subscribe 로 (알림, 화면, 할 일) 을 적고 NotifyView 로 부른다. 없어진 화면은 빠진다.
+	public const string msg_ChatUpdated = "msg_ChatUpdated";
+
+	private sealed class ViewListener {
+		public string message;
+		public GameObject owner;
+		public Action callback;
+	}
+
+	private List<ViewListener> viewListeners = new List<ViewListener>();
+
+	public void AddView(string message, GameObject owner, Action callback) {
+		ViewListener listener = new ViewListener();
+		listener.message = message;
+		listener.owner = owner;
+		listener.callback = callback;
+		viewListeners.Add(listener);
+	}
+
+	public void Subscribe(object code, GameObject owner, Action callback) {
+		AddView(Convert.ToString(code), owner, callback);
+	}
+
+	public void NotifyView(object code) {
+		string message = Convert.ToString(code);
+		viewListeners.RemoveAll(delegate(ViewListener l) { return l.owner == null; });
+		foreach (ViewListener listener in viewListeners.ToArray()) {
+			if (listener.message == message) {
+				listener.callback();
+			}
+		}
+	}
+
+	// 화면 사이에 넘기는 상태
+	public bool isPlayStageMove;
+	public bool isTriggerSpecialProduct;
+	private string bossRoomId = string.Empty;
+	private string bossBattleRoomId = string.Empty;
+
+	public void setBossRoomId(string roomId) {
+		bossRoomId = roomId;
+	}
+
+	public string getBossRoomId() {
+		return bossRoomId;
+	}
+
+	public void setBossBattleRoomId(string roomId) {
+		bossBattleRoomId = roomId;
+	}
+
+	public string getBossBattleRoomId() {
+		return bossBattleRoomId;
 	}
 
 	public static A.MEB GetEquipCharManager() {
