@@ -1007,6 +1007,19 @@ public class MainDataManager : MonoBehaviour
 		return GetStageManager().ghb(itemIdx);
 	}
 
+	// 보상 표시에 쓰는 표의 한 줄: 악세사리, 정수, 소환
+	public A.BMB getAccessoryDB(int accessoryIdx) {
+		return GetStageManager().ghg(accessoryIdx);
+	}
+
+	public A.VMB getJobEssenceDB(int essenceIdx) {
+		return GetStageManager().ghi(essenceIdx);
+	}
+
+	public A.SummonInfo getSummonDB(int summonSeq) {
+		return GetStageManager().ghr(summonSeq);
+	}
+
 	public A.UserAccount getUser() {
 		return GetEquipCharManager().gmn();
 	}

@@ -10,6 +10,14 @@ namespace A
 			}
 		}
 
+		public string SPRITE_NAME
+		{
+			get
+			{
+				return this.B;
+			}
+		}
+
 		public string C
 		{
 			get

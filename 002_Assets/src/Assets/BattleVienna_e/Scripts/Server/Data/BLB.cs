@@ -515,6 +515,11 @@ namespace A
             get { return "Acc_" + PadIconNumber(ICON); }
 		}
 
+		public string SPRITE_NAME
+		{
+            get { return D; }
+		}
+
 		private string PadIconNumber(string icon)
 		{
 			string text = "0000" + icon;
