@@ -1,8 +1,11 @@
 // Stand-in for UnityEngine.Resources: a text resource is read from the Resources folders that ship
-// beside the program; any other path is a prefab, handed out as a placeholder object.
+// beside the program, a data asset (a ScriptableObject of the game) from a "<path>.asset" file there: JSON
+// that names the asset's class ("type") and holds its serialized fields; any other path is a prefab,
+// handed out as a placeholder object.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.Json;
 
 namespace UnityEngine
 {
@@ -20,6 +23,12 @@ namespace UnityEngine
 
 		public static Object Load(string path, Type type)
 		{
+			if (typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(Object))
+			{
+				Object asset = LoadAsset(path);
+				if (asset != null || type != typeof(Object))
+					return asset;
+			}
 			if (type == typeof(Object) || type == typeof(TextAsset))
 			{
 				TextAsset text = LoadText(path);
@@ -40,6 +49,29 @@ namespace UnityEngine
 		public static T Load<T>(string path) where T : Object
 		{
 			return Load(path, typeof(T)) as T;
+		}
+
+		static Object LoadAsset(string path)
+		{
+			foreach (string folder in Folders)
+			{
+				string file = Path.Combine(folder, path + ".asset");
+				if (!File.Exists(file))
+					continue;
+				string json = File.ReadAllText(file);
+				string typeName = JsonDocument.Parse(json).RootElement.GetProperty("type").GetString();
+				foreach (System.Reflection.Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+				{
+					Type type = assembly.GetType(typeName);
+					if (type != null)
+					{
+						Object asset = (Object)JsonSerializer.Deserialize(json, type, new JsonSerializerOptions { IncludeFields = true });
+						asset.name = Path.GetFileName(path);
+						return asset;
+					}
+				}
+			}
+			return null;
 		}
 
 		static TextAsset LoadText(string path)

@@ -3,10 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// The build's version asset, Resources/ver: model.B is the version name shown on the loading screen
-/// and sent to the server. In Unity an asset object (a ScriptableObject); here a plain engine object
-/// until the engine stand-in serves such assets from Resources.
+/// and sent to the server: a data asset (a ScriptableObject).
 /// </summary>
-public sealed class ProgramVersion : UnityEngine.Object
+public sealed class ProgramVersion : ScriptableObject
 {
 	[Serializable]
 	public sealed class Model
