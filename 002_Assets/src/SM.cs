@@ -110,19 +110,19 @@ namespace A {
             }
 
             switch (kind) {
-                case VTB.A:
+                case VTB.B:
                     if (!filter.B) {
                         return false;
                     }
 
                     break;
-                case VTB.B:
+                case VTB.C:
                     if (!filter.C) {
                         return false;
                     }
 
                     break;
-                case VTB.C:
+                case VTB.D:
                     if (!filter.D) {
                         return false;
                     }

@@ -16,7 +16,7 @@ namespace A
 		}
 		public static bool B(SM unit, MSB condition)
 		{
-			return (condition.I() && unit.fuu() == BUB.E) || (condition.G() && unit.fuu() == BUB.A) || (condition.H() && unit.fuu() == BUB.C) || (condition.E() && unit.fuu() == BUB.B) || (condition.D() && unit.fuu() == BUB.F);
+			return (condition.I() && unit.fuu() == BUB.E) || (condition.G() && unit.fuu() == BUB.G) || (condition.H() && unit.fuu() == BUB.C) || (condition.E() && unit.fuu() == BUB.B) || (condition.D() && unit.fuu() == BUB.D);
 		}
 		public bool B()
 		{

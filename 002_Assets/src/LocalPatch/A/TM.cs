@@ -213,7 +213,7 @@ namespace A
 			return this.afu;
 		}
 
-		public abstract bool B();
+		public abstract bool UpdateAction();
 
 		public virtual bool H()
 		{

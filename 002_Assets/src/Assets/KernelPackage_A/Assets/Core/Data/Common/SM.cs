@@ -566,11 +566,11 @@ namespace A
 			EH jobSkill = null;
 			foreach (EH skill in this.aej)
 			{
-				if (skill.rz == VTB.BurstSkill)
+				if (skill.rz == VTB.D)
 				{
 					return skill;
 				}
-				if (skill.rz == VTB.JobSkill)
+				if (skill.rz == VTB.C)
 				{
 					jobSkill = skill;
 				}
@@ -621,7 +621,7 @@ namespace A
 			FUB newState;
 			if (this.C())
 			{
-				newState = FUB.Dead;
+				newState = FUB.G;
 			}
 			else
 			{
@@ -669,7 +669,7 @@ namespace A
 			}
 			foreach (EH skill in this.aej)
 			{
-				if (skill.rz != VTB.BurstSkill && skill.U((SL)this))
+				if (skill.rz != VTB.D && skill.U((SL)this))
 				{
 					this.ada = skill;
 					return true;
@@ -678,7 +678,7 @@ namespace A
 			return true;
 		}
 
-		private bool UpdateAction()
+		public override bool UpdateAction()
 		{
 			if (base.get_J() > 0)
 			{
@@ -757,7 +757,7 @@ namespace A
 				this.Q();
 				return true;
 			}
-			if (this.ada != null && this.acl && this.ada.rz != VTB.JobSkill)
+			if (this.ada != null && this.acl && this.ada.rz != VTB.C)
 			{
 				this.Q();
 			}
@@ -811,7 +811,7 @@ namespace A
 
 		public void fxe(EH skill)
 		{
-			if (skill.rz == VTB.BurstSkill && this.aep != null)
+			if (skill.rz == VTB.D && this.aep != null)
 			{
 				this.aep.fta();
 			}
@@ -868,14 +868,14 @@ namespace A
 				{
 					continue;
 				}
-				if (skill.rz == VTB.JobSkill)
+				if (skill.rz == VTB.C)
 				{
 					if (!jobSkillAllowed)
 					{
 						continue;
 					}
 				}
-				else if (skill.rz == VTB.BurstSkill)
+				else if (skill.rz == VTB.D)
 				{
 					if (!burstSkillAllowed)
 					{
@@ -932,13 +932,13 @@ namespace A
 		{
 			switch (hitType)
 			{
-			case CUB.Normal:
+			case CUB.B:
 				this.ShowText(text, base.B.ajg.C(flag));
 				return;
-			case CUB.Critical:
+			case CUB.C:
 				this.ShowText(text, base.B.ajg.B(flag));
 				return;
-			case CUB.Miss:
+			case CUB.D:
 				this.ShowText(text, base.B.ajg.D(flag));
 				return;
 			default:
@@ -1040,7 +1040,7 @@ namespace A
 			}
 			this.aeg = II.E(this.afr, this.adu.B());
 			this.Q();
-			this.I(FUB.Idle);
+			this.I(FUB.B);
 			this.acl = false;
 			this.ack = false;
 			this.aen.O();
@@ -1130,7 +1130,7 @@ namespace A
 			{
 				return false;
 			}
-			this.I(FUB.Attack);
+			this.I(FUB.C);
 			return true;
 		}
 
@@ -1168,7 +1168,7 @@ namespace A
 
 		private void OnActionIdle()
 		{
-			this.I(FUB.Idle);
+			this.I(FUB.B);
 		}
 
 		private void OnAttackHit()

@@ -73,7 +73,7 @@ namespace A
     			this.K = 0;
     			return;
     		}
-    		if (this.rz == VTB.A)
+    		if (this.rz == VTB.C)
     		{
     			this.K = 30;
     			return;

@@ -103,7 +103,7 @@ namespace A
     					return (key != "ori") ? null : new TRB(num4);
     				});
     				break;
-    			case BUB.A:
+    			case BUB.G:
     				num4 = this.E.gpc(delegate(string key)
     				{
     					return (key != "ori") ? null : new TRB(num4);

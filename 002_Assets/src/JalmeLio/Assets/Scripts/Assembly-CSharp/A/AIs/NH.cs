@@ -44,7 +44,7 @@ namespace A
     				return (key != "ori") ? null : new TRB(num3);
     			});
     		}
-    		KF obj = new KF(VTB.A, DUB.B, CUB.A, num3, flag, true);
+    		KF obj = new KF(VTB.B, DUB.B, CUB.B, num3, flag, true);
     		if (defender.I(this.sz, num3, 0, this.sv) > 0)
     		{
     			context.B(obj);

@@ -63,13 +63,13 @@ namespace A
     		return this.D > 0;
     	}
     	
-    	public override bool B()
+    	public override bool UpdateAction()
     	{
     		if (this.abs)
     		{
     			return this.J();
     		}
-    		int num = this.I(this.abq, this.abo, 0, this.abp.U().bi == AUB.A && true, null);
+    		int num = this.I(this.abq, this.abo, 0, this.abp.U().bi == AUB.B && true, null);
     		if (num == 0 || this.abr)
     		{
     			this.abp.S(this.abo, new NL());

@@ -24,7 +24,7 @@ namespace A
     		this.framesLeft = data.C;
     	}
 
-    	public override bool B()
+    	public override bool UpdateAction()
     	{
     		if (this.framesLeft > 0)
     		{
