@@ -56,6 +56,19 @@ namespace A {
                     (uh as QG).R(target, settings, listener);
             }
         }
+
+        // 이 액션의 효과와 이동 (KG, EG) 을 대상에게 한다
+        public void U(SL target, NL listener) {
+            U(this, target, listener);
+        }
+
+        // 자식 액션 (QG) 을 모두 대상에게 한다: 이 액션이 그 트리거다
+        public void S(SL target, NL listener) {
+            foreach (var uh in children) {
+                if (uh is QG)
+                    (uh as QG).R(this, target, listener);
+            }
+        }
         private readonly List<UH> children;
         public readonly LK ta;
         public int C;

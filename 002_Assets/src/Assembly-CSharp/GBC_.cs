@@ -293,11 +293,11 @@ namespace A
                     }
                     if (this.qd)
                     {
-                        this.pw.I(this.B, this.pw.I + 10000000, 0, 0, 0, true, null);
+                        this.pw.I(this.B.gpe(), this.pw.get_I() + 10000000, 0, 0, 0, true, null);
                     }
                     else
                     {
-                        this.pw.I(this.B, this.pw.I - 10000000, 0, 0, 0, true, null);
+                        this.pw.I(this.B.gpe(), this.pw.get_I() - 10000000, 0, 0, 0, true, null);
                     }
                     result = true;
                 }
@@ -325,7 +325,7 @@ namespace A
             else
             {
                 this.Q();
-                result = this.B.gpd(delegate(string key)
+                result = (int)this.B.gpd(delegate(string key)
                 {
                     TRB resolved;
                     if (key == "ori")
@@ -534,6 +534,18 @@ namespace A
             this.pw.remove_J(new SM.ZL(this.U));
             base.E();
         }
+
+        // 유닛 (unit) 이 source 의 버프 (buff) 를 받을 때: 한 프레임에 한 번, 그 버프를 트리거로 자식 액션을 유닛에게 한다
+        public void U(SM a, SM b, SD c)
+        {
+            if (!this.U(a))
+            {
+                return;
+            }
+            NL context = new NL();
+            context.B(c);
+            this.S(a, context);
+        }
     }
 
     public sealed partial class HE : WG
@@ -552,6 +564,18 @@ namespace A
         {
             this.pw.remove_I(new SM.ZL(this.U));
             base.E();
+        }
+
+        // 유닛 (unit) 이 source 의 버프 (buff) 를 받을 때: 한 프레임에 한 번, 그 버프를 트리거로 자식 액션을 유닛에게 한다
+        public void U(SM a, SM b, SD c)
+        {
+            if (!this.U(a))
+            {
+                return;
+            }
+            NL context = new NL();
+            context.B(c);
+            this.S(a, context);
         }
     }
 
@@ -652,6 +676,18 @@ namespace A
             this.pw.remove_J(new SM.XL(this.U));
             base.E();
         }
+
+        // 유닛 (unit) 과 source 사이에 타격 (hit) 이 있을 때: 한 프레임에 한 번, 그 타격을 트리거로 자식 액션을 source 에게 한다
+        public void U(SM a, SM b, KF c)
+        {
+            if (b == null || !this.U(b))
+            {
+                return;
+            }
+            NL context = new NL();
+            context.B(c);
+            this.S(b, context);
+        }
     }
 
     public sealed partial class ME : WG
@@ -670,6 +706,18 @@ namespace A
         {
             this.pw.remove_I(new SM.XL(this.U));
             base.E();
+        }
+
+        // 유닛 (unit) 과 source 사이에 타격 (hit) 이 있을 때: 한 프레임에 한 번, 그 타격을 트리거로 자식 액션을 source 에게 한다
+        public void U(SM a, SM b, KF c)
+        {
+            if (b == null || !this.U(b))
+            {
+                return;
+            }
+            NL context = new NL();
+            context.B(c);
+            this.S(b, context);
         }
     }
 
@@ -719,7 +767,7 @@ namespace A
             }
             else
             {
-                result = this.B.gpd(delegate(string key)
+                result = (int)this.B.gpd(delegate(string key)
                 {
                     TRB resolved;
                     if (key == "ori")
@@ -1202,10 +1250,10 @@ namespace A
             FI battle = owner.afr as FI;
             if (battle != null)
             {
-                int index = b.I;
+                int index = b.get_I();
                 if (B.B == EUB.D)
                 {
-                    index = owner.I;
+                    index = owner.get_I();
                 }
                 battle.B(II.D(owner.afr, index), B);
             }

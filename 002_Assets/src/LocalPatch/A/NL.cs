@@ -33,5 +33,21 @@ namespace A
 		{
 			this.abi.Insert(0, B_TRIGGERS_BEFORE);
 		}
+
+		/// <summary>
+		/// 해당 형식의 첫 트리거를 찾습니다. 없으면 null.
+		/// </summary>
+		public T B<T>() where T : class
+		{
+			foreach (object trigger in this.abi)
+			{
+				T found = trigger as T;
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return null;
+		}
 	}
 }

@@ -181,6 +181,32 @@ namespace A
 			return this.I( totalSec, px, 0, playSec, playSec, true, row);
 		}
 
+		/// <summary>
+		/// 타겟 좌표를 향해 이번 프레임에 최대 speed 만큼 이동합니다. 타겟과 stopX(가로), stopY(세로) 거리 안에 들면 멈추고 arrived를 부릅니다.
+		/// face 이면 가는 쪽을 봅니다. 남은 가로 거리를 돌려줍니다(도착하면 0).
+		/// </summary>
+		public int I( int speed, int targetX, int targetY, int stopX, int stopY, bool face, PRB arrived)
+		{
+			int step = Mathf.Abs( speed);
+			int dx = targetX - this.afv;
+			int remaining = Mathf.Max( 0, Mathf.Abs( dx) - stopX);
+			int moveX = Mathf.Min( step, remaining);
+			if (face && dx != 0 && this.afs != null)
+			{
+				this.afs.C( dx < 0);
+			}
+			this.afv += (dx < 0) ? -moveX : moveX;
+			int dy = targetY - this.C;
+			int moveY = Mathf.Min( step, Mathf.Max( 0, Mathf.Abs( dy) - stopY));
+			this.C += (dy < 0) ? -moveY : moveY;
+			remaining -= moveX;
+			if (remaining == 0 && arrived != null)
+			{
+				arrived();
+			}
+			return remaining;
+		}
+
 		public void O()
 		{
 			if (this.afs != null)

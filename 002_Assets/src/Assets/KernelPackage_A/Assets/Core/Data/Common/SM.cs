@@ -331,7 +331,7 @@ namespace A
 
 		public BUB fuu()
 		{
-			return this.acv.B;
+			return this.acv.B();
 		}
 
 		public int O()
@@ -765,11 +765,11 @@ namespace A
 			{
 				if (this.TryActivateSkill())
 				{
-					if (this.ael.I > base.I)
+					if (this.ael.get_I() > base.get_I())
 					{
 						((AL)this.aen).C(true);
 					}
-					else if (this.ael.I < base.I)
+					else if (this.ael.get_I() < base.get_I())
 					{
 						((AL)this.aen).C(false);
 					}
