@@ -331,7 +331,7 @@ namespace A
 
 		public BUB fuu()
 		{
-			return this.acv.B();
+			return this.acv.B().B;
 		}
 
 		public int O()
