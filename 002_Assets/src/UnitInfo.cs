@@ -733,7 +733,7 @@ public class UnitInfo : BLB
 
 	int getStat2Value(string exp)
 	{
-		ZEB cal = new ZEB(ZEB.ZKB.B(), exp);
+		ZEB cal = new ZEB(ZKB.B(), exp);
 
 		cal.B (new URB(_getData));
 

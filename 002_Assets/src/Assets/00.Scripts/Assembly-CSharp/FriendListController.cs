@@ -304,14 +304,14 @@ public partial class FriendListController : MonoBehaviour
 		else
 		{
 			str = "[" + result.RESULT_CODE + "] " + Localizer.Translate("선물 전송 중 오류가 발생했습니다.");
-			MainDataManager.GetFriendManager().getMyBuddyInfo().getBuddyParentObj().GetComponent<FriendSlotController>().setGiftOnButton(true);
+			MainDataManager.GetFriendManager().getMyBuddyInfo().gpw().GetComponent<FriendSlotController>().setGiftOnButton(true);
 		}
 		MainViewController.ToastAlert(str);
 	}
 
 	private void setSentGift()
 	{
-		MainDataManager.GetFriendManager().getMyBuddyInfo().getBuddyParentObj().GetComponent<FriendSlotController>()
+		MainDataManager.GetFriendManager().getMyBuddyInfo().gpw().GetComponent<FriendSlotController>()
 			.setButtonAlready();
 		long friendUserSeq = MainDataManager.GetFriendManager().getMyBuddyInfo().fr.FR_USER_SEQ;
 		List<A.ANB> playerKakaoFriendList = MainDataManager.GetFriendManager().playerKakaoFriendList;

@@ -1335,6 +1335,177 @@ public class MainDataManager : MonoBehaviour
 		return bossBattleRoomId;
 	}
 
+	// 나의 사용자 정보 (번호, 업적 보상, 다시 받기)
+	private static UserData userData = new UserData();
+
+	public static UserData getUserData() {
+		return userData;
+	}
+
+	// 로그인 정보 (특별 상품 번호들 BUY_SPECIAL_CASH_PRD_PRE/POST 도 있다)
+	public A.UserLoginInfo getRecvFBS() {
+		return GetEquipCharManager().gmq();
+	}
+
+	// 설정 표 (static option) 의 값: 특별 상품의 그림 주소 같은 것
+	public string getIxmetroCSV(string key) {
+		return getStaticOption(key);
+	}
+
+	// 번호로 찾는 특별 (이벤트 팝업) 상품
+	public A.StoreProductInfo getProductBySeqAll(int productSeq) {
+		return GetEquipCharManager().gow(productSeq);
+	}
+
+	// 서버에서 다시 받아올 정보: TOPMenu 는 재화 (골드, 보석, 티켓)
+	public void insertUpdateRecvList(E_UPDATE_RECV_LIST kind) {
+		switch (kind) {
+		case E_UPDATE_RECV_LIST.TOPMenu:
+			GetEquipCharManager().D();
+			break;
+		}
+	}
+
+	// 소환 상점의 영웅: 영웅 표의 한 줄에서 이름과 작은 그림
+	public PayService.SaleHeroDB getSummonShopHero(int heroIdx) {
+		A.KNB hero = GetHeroData(heroIdx);
+		if (hero == null) {
+			return null;
+		}
+		PayService.SaleHeroDB sale = new PayService.SaleHeroDB();
+		sale.HERO_IDX = hero.HERO_IDX;
+		sale.HERO_NAME = hero.HERO_NAME;
+		sale.SMALL_SPRITE_NAME = hero.HeroSpriteName;
+		return sale;
+	}
+
+	// 테마의 보스 스테이지들의 보상을 받아 두고 (getStageRewardInfo 가 준다), 무료 도전인가를 알린다:
+	// 테마의 스테이지를 아직 한 번도 도전하지 않았으면 무료 (RESULT true)
+	private Dictionary<int, List<A.RewardInfo>> stageRewards = new Dictionary<int, List<A.RewardInfo>>();
+
+	public void isStageFreeTry(int theme, A.QY.TX callback) {
+		List<A.StageInfo> stages = getStageListByTheme(theme) ?? new List<A.StageInfo>();
+		A.VLB result = new A.VLB();
+		result.RESULT = true;
+		foreach (A.StageInfo stage in stages) {
+			A.UserStageInfo record = getStageClearInformation(theme, stage.STAGE);
+			if (record != null && record.TRY_CNT > 0) {
+				result.RESULT = false;
+			}
+		}
+		int waiting = stages.Count;
+		if (waiting == 0) {
+			callback(result);
+			return;
+		}
+		foreach (A.StageInfo stage in stages) {
+			int stageIdx = stage.STAGE;
+			GetQuestManager().B(theme, stageIdx, delegate(List<A.RewardInfo> rewards) {
+				stageRewards[stageIdx] = rewards ?? new List<A.RewardInfo>();
+				waiting--;
+				if (waiting == 0) {
+					callback(result);
+				}
+			});
+		}
+	}
+
+	public List<A.RewardInfo> getStageRewardInfo(int stage) {
+		List<A.RewardInfo> rewards;
+		if (stageRewards.TryGetValue(stage, out rewards)) {
+			return rewards;
+		}
+		return new List<A.RewardInfo>();
+	}
+
+	// 받아 둔 것을 버린다 (다음에 서버에 다시 묻는다). BATTLE: 들어갈 전투의 스테이지 보상
+	public void clearCachedData(CachedDataType kind) {
+		switch (kind) {
+		case CachedDataType.BATTLE:
+			stageRewards.Clear();
+			break;
+		}
+	}
+
+	// 리그 방어 기록 (내가 공격당한 기록), 알림에 보여 줄 것, 콘텐츠별 지난 시즌 기록
+	private List<AttackLog> findBattleLogs = new List<AttackLog>();
+
+	public void getFindBattleLog(Action<List<AttackLog>> callback) {
+		A.QP request = new A.QP("league/defence_log_list");
+		request.B<List<AttackLog>>(callback, 5, null);
+	}
+
+	public void setFindBattleLogData(List<AttackLog> logs) {
+		findBattleLogs = logs;
+	}
+
+	public List<AttackLog> getFindBattleLogData() {
+		return findBattleLogs;
+	}
+
+	public void getUserLeagueInfoMap(Action<Dictionary<string, Reward_User>> callback) {
+		A.QP request = new A.QP("league/user_league_info");
+		request.B<Dictionary<string, Reward_User>>(callback, 5, null);
+	}
+
+	// 친구를 도와준 기록 (user_resource/help_log_message_list)
+	public void getBeHelpedLog(Action<List<HelpLog>> callback) {
+		A.QP request = new A.QP("user_resource/help_log_message_list");
+		request.B<List<HelpLog>>(callback, 5, null);
+	}
+
+	// 보스 전투 방: 들어간 방 (battle_id) 과 방장이 잠근 (시작한) 방을 앱을 다시 켜도 기억한다
+	public void addPersistenceBossBattle_Battle_id(string battleId) {
+		PlayerPrefsUtil.SetString("BOSS_BATTLE_ID", battleId);
+	}
+
+	public string getPersistenceBossBattle_Battle_id() {
+		return PlayerPrefsUtil.GetString("BOSS_BATTLE_ID", string.Empty);
+	}
+
+	public void addPersistenceBossBattle_AdminLock(string battleId) {
+		PlayerPrefsUtil.SetString("BOSS_BATTLE_ADMIN_LOCK", battleId);
+	}
+
+	// 친구 찾기, 친구들의 접속 상태, 친구 목록 (A.MV 가 가진다)
+	public void SearchForFriend(string query, bool withLoginInfo, A.MV.RU callback) {
+		GetFriendManager().B(query, withLoginInfo, callback);
+	}
+
+	public void GetOnlineStatus(A.MV.PU callback) {
+		GetFriendManager().B(callback);
+	}
+
+	public List<A.ANB> getFriendList() {
+		return GetFriendManager().gdw();
+	}
+
+	// 나의 유닛: 영웅 번호로, 유닛 번호로. updateUnitInfo: 바뀐 자리 (POSITION) 를 유닛에 적고 알린다
+	public UnitInfo getUnit(int heroIdx) {
+		return GetBattleManager().gla(heroIdx);
+	}
+
+	public UnitInfo getMyUnit(long unitSeq) {
+		return GetBattleManager().glv(unitSeq);
+	}
+
+	public void updateUnitInfo(UnitInfo unit, UnitInfo changes) {
+		unit.POSITION = changes.POSITION;
+		GetBattleManager().B(unit);
+	}
+
+	// 진행 중인 퀘스트
+	public A.UserQuest localUserInfo {
+		get { return GetEquipCharManager().gmy(); }
+	}
+
+	// 튜토리얼을 마친 것을 이 기기에 적는다 (LogCheckController 가 "TUTORIAL_" + 유저 번호 가 -99 이면 출석을 본다)
+	public void saveCheckpointsTutorial(bool done) {
+		if (done) {
+			PlayerPrefs.SetInt("TUTORIAL_" + getMainData().USER_SEQ, -99);
+		}
+	}
+
 	public static A.MEB GetEquipCharManager() {
 		return instance.equipCharManager;
 	}

@@ -6,7 +6,7 @@ public class UserMiniInfoController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		UserData userData = MainDataManager.instance.getUserData ();
+		UserData userData = MainDataManager.getUserData ();
 		UserSeqLabel.text = userData.USER_SEQ.ToString ();
 	}
 
@@ -18,9 +18,9 @@ public class UserMiniInfoController : MonoBehaviour {
 	public void cbCopyClipboard(string data)
 	{
 		if (!string.IsNullOrEmpty (data) && data == "COMPLETE") {
-			MainViewController.ToastAlert (StringMgr.instance.getText ("복사했습니다."));
+			MainViewController.ToastAlert (A.MR.B ("복사했습니다."));
 		} else {
-			MainViewController.ToastAlert (StringMgr.instance.getText ("복사 중 에러가 발생했습니다."));
+			MainViewController.ToastAlert (A.MR.B ("복사 중 에러가 발생했습니다."));
 		}
 	}
 }

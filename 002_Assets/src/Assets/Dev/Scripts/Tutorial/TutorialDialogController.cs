@@ -44,7 +44,7 @@ public class TutorialDialogController : MonoBehaviour {
         {
             string path = _btn_path;
 
-            if (MainDataManager.lobby_type == MainDataManager.TW.T)
+            if (MainDataManager.lobby_type == MainDataManager.TW.New)
             {
                 path = LayerPathUtil.getNewPath(path);
             }

@@ -127,5 +127,11 @@ namespace A
 			float x = Mathf.Abs(scale.x);
 			this.root.transform.localScale = new Vector3(this.flip ? -x : x, scale.y, scale.z);
 		}
+
+		// 동작을 바꾼다 (보통의 빠르기)
+		public void setState(FUB next)
+		{
+			this.C(next, 1f);
+		}
 	}
 }

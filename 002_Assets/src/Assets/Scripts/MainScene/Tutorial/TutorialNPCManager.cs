@@ -351,7 +351,7 @@ public class TutorialNPCManager : MonoBehaviour {
 			targetObj.SetActive(true);
 		} else if (npcTextureDic.ContainsKey (n)) {
 			NpcTextureInfo info = npcTextureDic[n];
-			A.FQ.B(NpcTexture, "hero_" + info.HERO_IDX + "_" + info.JOB_IDX, true, ()=>{
+			FQ.B(NpcTexture, "hero_" + info.HERO_IDX + "_" + info.JOB_IDX, true, ()=>{
 				NpcTexture.transform.localPosition = getCustomNPCPos(n, p) + new Vector3(0, -230, 0);
 				NpcTexture.transform.localScale = NpcTexture.transform.localScale * 1.5f;
 				NpcTexture.flip = p == POSITION.LEFT ? UITexture.Flip.Nothing : UITexture.Flip.Horizontally;

@@ -91,7 +91,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         } else if (summon.REWARD_TYPE == "ACCESSORY") {
             setLayer(false);
             setAccessoryInfo();
-            A.BMB _item = MainDataManager.instance.getAccessoryItemInfo(summon.REWARD_VALUE);
+            A.BMB _item = MainDataManager.instance.getAccessoryDB(summon.REWARD_VALUE);
             int _rank;
             if (_item.GRADE >= 5) {
                 _rank = 3;
@@ -107,7 +107,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         } else if (summon.REWARD_TYPE == "ESSENCE") {
             setLayer(false);
             setEssenceInfo();
-            A.VMB _item = MainDataManager.instance.getEssenceItemInfo(summon.REWARD_VALUE);
+            A.VMB _item = MainDataManager.instance.getJobEssenceDB(summon.REWARD_VALUE);
             rank = _item.RANK - 1;
         } else {
             setLayer(true);
@@ -150,7 +150,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         A.KR.B(EquipJobIconSprite, item.JOB_TYPE);
     }
     void setAccessoryInfo() {
-        A.BMB item = MainDataManager.instance.getAccessoryItemInfo(summon.REWARD_VALUE);
+        A.BMB item = MainDataManager.instance.getAccessoryDB(summon.REWARD_VALUE);
         EquipIconSprite.spriteName = item.D;
         setRank(item.GRADE);
         EquipNameLabel.text = item.NAME;
@@ -158,7 +158,7 @@ public class SummonEquipResult2Controller : MonoBehaviour {
         EquipJobIconSprite.gameObject.SetActive(false);
     }
     void setEssenceInfo() {
-        A.VMB item = MainDataManager.instance.getEssenceItemInfo(summon.REWARD_VALUE);
+        A.VMB item = MainDataManager.instance.getJobEssenceDB(summon.REWARD_VALUE);
         EquipIconSprite.spriteName = item.B;
         setRank(item.RANK);
         EquipNameLabel.text = item.NAME;

@@ -52,7 +52,7 @@ public class SummonHeroResultController : MonoBehaviour {
     float b_speed = 0;
     // Use this for initialization
     void Start() {
-        MainDataManager.instance.bind(NotiKeys.TEAM_CHANGE, gameObject, teamChanged);
+        MainDataManager.instance.Subscribe(NotiKeys.TEAM_CHANGE, gameObject, teamChanged);
     }
 
     // Update is called once per frame
@@ -100,7 +100,7 @@ public class SummonHeroResultController : MonoBehaviour {
                 _bundleLoader.AddComponent<Self_destroy>().LifeTime = 5;
                 _loadObject.AddComponent<Self_destroy>().LifeTime = 5;
                 var su = A.SR.C(hero, _bundleLoader, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), _loadObject);
-                su.setState(SpawnUnit.STATE.NORMAL);
+                su.setState(A.FUB.B);
             }
 
         }
@@ -120,7 +120,7 @@ public class SummonHeroResultController : MonoBehaviour {
         BtnTouchLayer.SetActive(!is_last);
 
         this.summon = summon;
-        A.KNB hero = MainDataManager.instance.getHero(summon.REWARD_VALUE);
+        A.KNB hero = MainDataManager.instance.GetHeroData(summon.REWARD_VALUE);
 
         A.KR.B(HeroJobIconSprite, hero.JobType);
         HeroJobLabel.text = hero.JobName;

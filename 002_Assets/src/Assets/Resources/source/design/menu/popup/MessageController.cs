@@ -1,5 +1,4 @@
 using System;
-using GameBase;
 using UnityEngine;
 using Util;
 

@@ -1,0 +1,31 @@
+using System;
+using A;
+
+// 나의 사용자 정보 (MainDataManager.getUserData): 유저 번호, 업적 보상 받기, 서버에서 다시 받기. A.MEB 가 가진 것을 부른다.
+public class UserData
+{
+    public long USER_SEQ
+    {
+        get
+        {
+            UserAccount account = MainDataManager.GetEquipCharManager().gmn();
+            return account == null ? 0L : account.USER_SEQ;
+        }
+    }
+
+    // 업적 (user_achiev_seq) 의 보상을 받는다 (achievement/reward)
+    public void getAchievReward(long userAchievSeq, Action<VLB> callback)
+    {
+        MainDataManager.GetEquipCharManager().B(userAchievSeq, callback);
+    }
+
+    // GetData: 사용자 정보와 재화를 서버에서 다시 받아온다
+    public void setPlayer(UserDataManager.PlayerInfoType type)
+    {
+        if (type == UserDataManager.PlayerInfoType.GetData)
+        {
+            MainDataManager.GetEquipCharManager().G();
+            MainDataManager.GetEquipCharManager().D();
+        }
+    }
+}
