@@ -69,7 +69,7 @@ public sealed partial class WorldMap2 : TeamCommon
 	// Use this for initialization
 	void Awake()
 	{
-		base.setLayer( teamLayer == null ? this.gameObject : teamLayer );
+		base.CreateRoot( teamLayer == null ? this.gameObject : teamLayer );
 
 		mapTouchController = new MapTouchController( 30 );
 
@@ -422,7 +422,7 @@ public sealed partial class WorldMap2 : TeamCommon
 		
 		if(color.HasValue)
 		{
-			battleBG.SetBackgroundColor (color.Value);
+			battleBG.B (color.Value);
 		}
 	}
 		

@@ -1506,6 +1506,18 @@ public class MainDataManager : MonoBehaviour
 		}
 	}
 
+	// 로비가 쓰는 데이터: 나의 방어 팀 (UserDataMng), 친구의 기지 (FriendBaseCampDataMng)
+	private static UserDataMng userDataMng = new UserDataMng();
+	private static FriendBaseCampDataMng friendBaseCampDataMng = new FriendBaseCampDataMng();
+
+	public static UserDataMng GetUserDataMng() {
+		return userDataMng;
+	}
+
+	public static FriendBaseCampDataMng GetFriendBaseCampDataMng() {
+		return friendBaseCampDataMng;
+	}
+
 	public static A.MEB GetEquipCharManager() {
 		return instance.equipCharManager;
 	}
