@@ -5,5 +5,7 @@ namespace A
     /// </summary>
     public interface UG
     {
+        // Applies its stat changes again.
+        void O();
     }
 }

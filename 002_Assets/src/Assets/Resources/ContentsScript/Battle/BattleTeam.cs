@@ -57,7 +57,7 @@ namespace A
         {
             foreach (KO team in this.teams)
             {
-                if (team.gan() != 0f)
+                if (team.GetHpRate() != 0f)
                 {
                     return;
                 }
@@ -144,7 +144,7 @@ namespace A
         {
             foreach (KO team in this.teams)
             {
-                if (team.gam())
+                if (team.HasAliveCharacter())
                 {
                     return true;
                 }
@@ -160,7 +160,7 @@ namespace A
             foreach (KO team in this.teams)
             {
                 count++;
-                total += team.gan();
+                total += team.GetHpRate();
             }
         
             if (count == 0)

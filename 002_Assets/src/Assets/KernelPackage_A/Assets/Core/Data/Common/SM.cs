@@ -642,7 +642,7 @@ namespace A
 			{
 				return 0;
 			}
-			return (((this.acw.GetHashCode() ^ this.acx.GetHashCode()) - (this.get_N() ^ KYB.C(this.aek) ^ KYB.C(base.B.ajk))) ^ aey) + base.B.D();
+			return (((this.acw.GetHashCode() ^ this.acx.GetHashCode()) - (this.get_N() ^ KYB.C(this.aek) ^ KYB.C(base.B.ajk))) ^ aey) + base.B.ComputeStateHash();
 		}
 
 		public bool S()
@@ -923,7 +923,7 @@ namespace A
 			DamageTextMesh damageTextMesh = gameObject.GetComponent<DamageTextMesh>() ?? gameObject.GetComponentInChildren<DamageTextMesh>();
 			if (damageTextMesh != null)
 			{
-				damageTextMesh.B(text);
+				damageTextMesh.Input(text);
 			}
 			gameObject.transform.Translate(base.B.ajg.C() * UnityEngine.Random.Range(0f, 1f) + base.B.ajg.B());
 		}
