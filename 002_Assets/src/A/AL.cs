@@ -27,6 +27,14 @@ namespace A
         }
 
         /// <summary>
+        /// prefab 으로 만들고 왼쪽(true)이나 오른쪽을 보게 합니다.
+        /// </summary>
+        public AL(string name, GameObject prefab, bool faceLeft) : this(name, prefab)
+        {
+            C(faceLeft);
+        }
+
+        /// <summary>
         /// 부모 아래에 놓습니다.
         /// </summary>
         public void C(Transform parent)

@@ -7,8 +7,70 @@ namespace A
 	/// C(Transform) 로 붙인 오브젝트 ("이름") 가 유닛의 모습이며, 그림이 없는 곳에서는 빈 오브젝트다.
 	/// B(): 프레임마다 동작을 진행한다, D(진행): 동작의 진행 (0~1) 을 정한다.
 	/// </summary>
-	public class HL
+	public class HL : AL
 	{
+		// 유닛 머리 위의 체력 막대 (KO 가 붙인다)
+		public GameObject aae;
+		// 팀 리소스 (UN) 의 aif/aie/aid 가 꺼져 있으면 true
+		public bool aaf;
+		public bool aag;
+		public bool aah;
+		// J(): 동작을 멈춘 동안 true, M(): 입힌 색으로 깜빡이는 동안 true
+		private bool paused;
+		private bool blinking;
+		// C(bool, Vector3, float): 크기를 바꾼 채로 남은 시간
+		private float scaleTime;
+
+		// child 를 유닛 모습의 path 자리 (없으면 모습 자체) 에 붙인다
+		public void C(GameObject child, string path)
+		{
+			if (child == null || this.root == null)
+			{
+				return;
+			}
+			Transform at = this.root.transform.Find(path);
+			child.transform.parent = at != null ? at : this.root.transform;
+			child.transform.localPosition = Vector3.zero;
+		}
+
+		// 동작을 멈춘다 (N() 까지)
+		public void J()
+		{
+			this.paused = true;
+		}
+
+		// C(Color32) 로 입힌 색으로 깜빡이기 시작한다 (N() 까지)
+		public void M()
+		{
+			this.blinking = true;
+		}
+
+		// 멈춤과 깜빡임을 풀고 동작을 잇는다
+		public void N()
+		{
+			this.paused = false;
+			this.blinking = false;
+		}
+
+		// 처음 상태로: 서 있는 동작, 멈춤/깜빡임/크기 효과 없음
+		public void O()
+		{
+			this.N();
+			this.C(FUB.B, 1f);
+			this.C(false, Vector3.one, 0f);
+		}
+
+		// enable 이면 모습의 크기를 scale 로 duration 초 동안 바꾸고, 아니면 scale 로 되돌린다 (좌우 방향은 그대로)
+		public void C(bool enable, Vector3 scale, float duration)
+		{
+			this.scaleTime = enable ? duration : 0f;
+			if (this.root == null)
+			{
+				return;
+			}
+			this.root.transform.localScale = new Vector3(this.flip ? -Mathf.Abs(scale.x) : Mathf.Abs(scale.x), scale.y, scale.z);
+		}
+
 		private readonly string name;
 		private readonly string resource;
 		private readonly bool isUI;
@@ -22,8 +84,9 @@ namespace A
 		private float progress;
 		private Color32 color = new Color32(255, 255, 255, 255);
 
-		public HL(string name, UK character, bool flip, bool isUI)
+		public HL(string name, UK character, bool flip, bool isUI) : base(name, true)
 		{
+			this.root = this.zy;
 			this.name = name;
 			this.character = character;
 			this.resource = character == null ? string.Empty : "hero_" + KYB.C(character.heroIndex) + "_" + KYB.C(character.jobIndex);
@@ -77,6 +140,18 @@ namespace A
 
 		public void B()
 		{
+			if (this.scaleTime > 0f)
+			{
+				this.scaleTime -= Time.deltaTime;
+				if (this.scaleTime <= 0f)
+				{
+					this.C(false, Vector3.one, 0f);
+				}
+			}
+			if (this.paused)
+			{
+				return;
+			}
 			this.time += Time.deltaTime * this.speed;
 		}
 

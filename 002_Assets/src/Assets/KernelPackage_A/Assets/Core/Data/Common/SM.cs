@@ -133,6 +133,217 @@ namespace A
 			aey = 323340203;
 		}
 
+		// 팀 안의 자리 (1 부터): 식의 "position"
+		public int aes;
+
+		// 발사체가 나가는 자리 (유닛 기준, 직업 데이터 QK.H())
+		public Vector3 aeu;
+
+		/// <summary>
+		/// 팀 (body) 의 유닛: position 번째 자리, 화면 좌표 (x, y, z), 유닛 데이터 (unit), 모습 (view), 불러낸 유닛 (summoner).
+		/// noHp 이면 체력이 없는 유닛이다 (get_N() 이 -1).
+		/// </summary>
+		public SM(KO body, int position, int x, int y, int z, UK unit, HL view, SM summoner, bool noHp)
+			: base(body.ait, view, body, unit.unitName, x, y, z, (int)unit.B().B().ew)
+		{
+			this.aes = position;
+			this.acu = unit;
+			this.acv = unit.B();
+			this.acx = CopyFields(unit.stat ?? new ZXB());
+			this.acw = unit.stat2 ?? new WXB();
+			this.acy = CopyFields(this.acw);
+			this.aef = unit.unitName;
+			this.aen = view;
+			this.aeq = summoner;
+			this.aew = summoner;
+			this.aet = noHp;
+			this.aeu = this.acv.H();
+			this.SetFormulas(this.acv.B());
+			foreach (JSB job in this.acv.E())
+			{
+				this.AddSkill(job, new LK(new URB(this.ResolveSkillLevelVariable), string.Empty));
+			}
+			this.aek = KYB.B(this.get_N());
+		}
+
+		/// <summary>
+		/// 팀 (body) 의 진지 같은, 체력이 없고 스킬 (job) 하나만 가진 유닛: 스킬의 levelTag 레벨은 level 이다.
+		/// </summary>
+		public SM(KO body, string name, JSB job, string levelTag, int level)
+			: base(body.ait, new HL(name, null, body.ajd, false), body, name, 0, 0, 0, 0)
+		{
+			this.acx = new ZXB();
+			this.acw = new WXB();
+			this.acy = CopyFields(this.acw);
+			this.aef = name;
+			this.aen = this.afs as HL;
+			this.aet = true;
+			this.SetFormulas(new BXB());
+			this.AddSkill(job, new LK(new URB(delegate(string key)
+			{
+				return key.ToLower() == levelTag.ToLower() ? new TRB(() => level) : null;
+			}), string.Empty));
+			this.aek = KYB.B(1);
+		}
+
+		private static T CopyFields<T>(T source) where T : new()
+		{
+			T copy = new T();
+			foreach (System.Reflection.FieldInfo field in typeof(T).GetFields())
+			{
+				field.SetValue(copy, field.GetValue(source));
+			}
+			return copy;
+		}
+
+		// 직업 (BXB) 의 식: 이동 속도 (M), 명중 (H), 회피 (I), 상태이상 저항 (J), 질병 저항 (K)
+		private void SetFormulas(BXB job)
+		{
+			this.adu = this.fxu(job.M);
+			this.ady = this.fxu(job.H);
+			this.adz = this.fxu(job.I);
+			this.aea = this.fxu(job.J);
+			this.aeb = this.fxu(job.K);
+		}
+
+		// 스킬 (EH) 을 더한다: 직업 스킬 (VTB.C) 은 aep, 필살기 (VTB.D) 는 aeo
+		private void AddSkill(JSB job, LK origin)
+		{
+			if (job == null)
+			{
+				return;
+			}
+			EH skill = new EH(this, job, origin);
+			this.aej.Add(skill);
+			if (skill.rz == VTB.C)
+			{
+				this.aep = skill;
+			}
+			else if (skill.rz == VTB.D)
+			{
+				this.aeo = skill;
+				this.aeh = true;
+			}
+		}
+
+		/// <summary>
+		/// skill 의 대상: 이 유닛이 칠 수 있는 (SL.E) 가장 가까운 유닛, 없으면 null.
+		/// </summary>
+		public SL I(EH skill)
+		{
+			SL found = null;
+			int nearest = int.MaxValue;
+			foreach (TM element in this.afr.M())
+			{
+				SL unit = element as SL;
+				if (unit == null || unit == this || !unit.E(this))
+				{
+					continue;
+				}
+				int distance = base.I(element);
+				if (distance < nearest)
+				{
+					nearest = distance;
+					found = unit;
+				}
+			}
+			return found;
+		}
+
+		/// <summary>
+		/// attacker 에게 amount 만큼 피해를 입는다: 체력은 minHp (nonLethal 이면 1 이상) 밑으로 내려가지 않는다.
+		/// 체력이 바뀌면 afe, 죽으면 쓰러지는 동작과 aff 를 부른다. 실제로 줄어든 체력을 돌려준다.
+		/// </summary>
+		public int I(SM attacker, int amount, int minHp, bool nonLethal)
+		{
+			if (this.C() || amount <= 0)
+			{
+				return 0;
+			}
+			int hp = KYB.C(this.aek);
+			int floor = nonLethal ? Mathf.Max(minHp, 1) : Mathf.Max(minHp, 0);
+			int next = Mathf.Max(hp - amount, floor);
+			if (next >= hp)
+			{
+				return 0;
+			}
+			this.aek = KYB.B(next);
+			if (this.afe != null)
+			{
+				this.afe(this, null, null);
+			}
+			if (this.C())
+			{
+				this.Q();
+				this.I(FUB.G);
+				if (this.aff != null)
+				{
+					this.aff(this);
+				}
+			}
+			return hp - next;
+		}
+
+		/// <summary>
+		/// 치명타 확률 (0~100): 치명 (cri_power) 스탯.
+		/// </summary>
+		public float I(VTB kind, CUB mode, DUB level)
+		{
+			return (float)KYB.C(this.acy.I);
+		}
+
+		/// <summary>
+		/// target 을 hit 으로 친다: 막는 효과 (PG 가 OG.E) 가 있으면 false. 이 유닛의 효과 (MG) 와 대상의 효과 (NG) 로 피해를 고치고,
+		/// 대상이 피해를 입고 (nonLethal: 죽이지 않는다), 숫자를 보이고 (hit.C), afg (대상) 와 afh (이 유닛) 를 부른다.
+		/// </summary>
+		public bool I(SL target, KF hit, bool flagG, bool flagDc, bool nonLethal)
+		{
+			SM defender = target as SM;
+			if (defender == null || defender.C())
+			{
+				return false;
+			}
+			foreach (SD buff in defender.adc)
+			{
+				PG guard = buff as PG;
+				if (guard != null && guard.I(this, hit.rj) == OG.E)
+				{
+					return false;
+				}
+			}
+			int amount = hit.ri;
+			foreach (SD buff in this.adc.ToArray())
+			{
+				MG outgoing = buff as MG;
+				if (outgoing != null)
+				{
+					amount = outgoing.J(target, amount);
+				}
+			}
+			foreach (SD buff in defender.adc.ToArray())
+			{
+				NG incoming = buff as NG;
+				if (incoming != null)
+				{
+					amount = incoming.M(this, amount);
+				}
+			}
+			hit.ri = defender.I(this, amount, 0, nonLethal);
+			if (hit.C)
+			{
+				defender.ShowDamageText(hit.ri.ToString(), hit.rg, hit.rj);
+			}
+			if (defender.afg != null)
+			{
+				defender.afg(defender, this, hit);
+			}
+			if (this.afh != null)
+			{
+				this.afh(this, defender, hit);
+			}
+			return true;
+		}
+
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
 		[System.Runtime.CompilerServices.SpecialName]
 		public void add_I(VL handler)

@@ -18,6 +18,47 @@ namespace A
     	public CH sa;
     	public bool sd;
     	public readonly SM sf;
+    	// 이 스킬을 쓴 횟수
+    	public int J;
+
+    	// 시전 중이면 true
+    	public bool X
+    	{
+    		get { return this.sa != CH.B; }
+    	}
+
+    	/// <summary>
+    	/// 스킬을 대상에게 쓴다: 준비되었으면 시전을 시작하고, 시전 중이면 진행해서 시전 시간 (B.D 초) 이 차면 효과 (자식 액션) 를 대상에게 하고 끝낸다.
+    	/// 시전을 시작했거나 아직 시전 중이면 true.
+    	/// </summary>
+    	public bool U(SL target)
+    	{
+    		if (target == null)
+    		{
+    			return false;
+    		}
+    		if (this.sa == CH.B)
+    		{
+    			if (!this.fsy())
+    			{
+    				return false;
+    			}
+    			this.sa = CH.E;
+    			this.rq = 0;
+    			this.J++;
+    			this.sf.I(this.B.an);
+    			return true;
+    		}
+    		this.rq++;
+    		if (this.rq < II.B(this.sf.afr, this.B.D))
+    		{
+    			return true;
+    		}
+    		this.S(target, new NL());
+    		this.sf.fxe(this);
+    		this.fsx();
+    		return false;
+    	}
 
     	public EH(SM owner, JSB definition, LK origin) : base(owner, (GSB) definition, origin)
     	{
