@@ -31,5 +31,13 @@ namespace A
         public int LAST_STAGE;
 
         public int CNT_STAGE;
+
+        // 로비에 그릴 배경 ("" 또는 "LOBBY": 베이스캠프)
+        public string BG_TYPE = string.Empty;
+
+        public string GetBGType()
+        {
+            return BG_TYPE;
+        }
     }
 }

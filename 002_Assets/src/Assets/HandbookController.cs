@@ -130,22 +130,22 @@ public class HandbookController : MonoBehaviour {
 	}
 	
 	void setHeroInfo(int hero_idx) {
-		var hero	= MainDataManager.instance.myHeroManager.getHero(hero_idx);
+		var hero	= MainDataManager.instance.GetHeroData(hero_idx);
 		
 		if(FrameSprite != null) {
 			SR.C(FrameSprite, hero);
 		}
 		
 		if(TargetThumbSprite != null) {
-			TargetThumbSprite.spriteName	= hero.Thumbnail;
+			TargetThumbSprite.spriteName	= hero.HeroSpriteName;
 		}
 		
 		if(TargetJobIcon != null) {
-			JobResource.Instance.Set(TargetJobIcon, hero.JOB);
+			A.KR.B(TargetJobIcon, hero.JobType);
 		}
 		
 		if(TargetJobLabel != null) {
-			TargetJobLabel.text	= hero.JOB;
+			TargetJobLabel.text	= hero.JobName;
 		}
 		
 		if(TargetNameLabel != null) {

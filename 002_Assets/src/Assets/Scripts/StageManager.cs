@@ -31,6 +31,7 @@ public sealed class StageManager : FU
 	private HMB eventAttendReward;
 	private Dictionary<string, Helptip> helptipsByKey = new Dictionary<string, Helptip>();
 	private Dictionary<int, CMB> achievementsByIdx = new Dictionary<int, CMB>();
+	private Dictionary<int, QuestInfo> questsByIdx = new Dictionary<int, QuestInfo>();
 
 	// 게임의 설정값 ("default_config" 표)
 	public sealed class DefaultConfig
@@ -136,6 +137,7 @@ public sealed class StageManager : FU
 		loader.C("try_cnt", new Action<string>(OnTryCounts));
 		loader.C("help_desc", new Action<string>(OnHelpDesc));
 		loader.C("achievement_list", new Action<string>(OnAchievementList));
+		loader.C("quest_list", new Action<string>(OnQuestList));
 		loader.D("user_resource/attend_reward_list", delegate(string json) { attendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.D("user_resource/event_attend_reward_list", delegate(string json) { eventAttendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.B(onDone);
@@ -294,6 +296,23 @@ public sealed class StageManager : FU
 		{
 			achievementsByIdx[achievement.ACHIEVEMENT_IDX] = achievement;
 		}
+	}
+
+	private void OnQuestList(string json)
+	{
+		questsByIdx = new Dictionary<int, QuestInfo>();
+		foreach (QuestInfo quest in JsonMapper.ToObject<List<QuestInfo>>(json))
+		{
+			questsByIdx[quest.IDX] = quest;
+		}
+	}
+
+	// 퀘스트 표의 한 줄
+	public QuestInfo GetQuest(int questIdx)
+	{
+		QuestInfo quest;
+		questsByIdx.TryGetValue(questIdx, out quest);
+		return quest;
 	}
 
 	// 업적 표의 한 줄

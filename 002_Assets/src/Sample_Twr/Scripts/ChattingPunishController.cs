@@ -49,6 +49,7 @@ public class ChattingPunishController : MonoBehaviour
 
     private void setGuildUserInfo(GNB gui)
     {
+        MainDataManager.instance.Mine = gui;
         if (gui.STATUS == "MEMBER" && (gui.GRADE == "MEMBER" || gui.GRADE == "MASTER"))
             this.GuildChannelBtnLayer.SetActive(true);
         else

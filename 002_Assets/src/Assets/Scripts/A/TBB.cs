@@ -726,7 +726,7 @@ namespace A{
 			ApplyAttackTeam();
 			Notify( TBB.HZ.J );
 		}
-		private void ApplyAttackTeam(){
+		public void ApplyAttackTeam(){
 			if( attackTeam == null ){
 				return;
 			}

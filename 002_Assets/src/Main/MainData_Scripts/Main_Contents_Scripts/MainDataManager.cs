@@ -1494,6 +1494,11 @@ public class MainDataManager : MonoBehaviour
 		GetBattleManager().B(unit);
 	}
 
+	// 퀘스트 표의 한 줄 (StageManager 가 받은 "quest_list" 표)
+	public A.QuestInfo getQuestByIdx(int questIdx) {
+		return GetStageManager().GetQuest(questIdx);
+	}
+
 	// 진행 중인 퀘스트
 	public A.UserQuest localUserInfo {
 		get { return GetEquipCharManager().gmy(); }
@@ -1506,9 +1511,36 @@ public class MainDataManager : MonoBehaviour
 		}
 	}
 
+	// 글을 클립보드에 넣고, 들어갔으면 "COMPLETE" 를 callback 에 준다 (아니면 빈 글)
+	public void copyToClipboard(string text, Action<string> callback) {
+		GUIUtility.systemCopyBuffer = text;
+		if (callback != null) {
+			callback(GUIUtility.systemCopyBuffer == text ? "COMPLETE" : string.Empty);
+		}
+	}
+
+	// 저장된 공격 팀을 유닛들에 다시 적는다 (메뉴에서 바꾸다 만 것을 되돌린다)
+	public void resetUnitTeam() {
+		GetBattleManager().ApplyAttackTeam();
+	}
+
+	// 이름으로 여는 팝업 ("Popup/Popup_" + 이름)
+	public PopupManager popupManager = new PopupManager();
+
+	public void showPopup(string name) {
+		popupManager.showPopup(name);
+	}
+
+	// 나의 길드 정보 (guild/user_point_info 로 받은 것), 내가 들어간 파티
+	public A.GNB Mine;
+	public Party party = new Party();
+
 	// 로비가 쓰는 데이터: 나의 방어 팀 (UserDataMng), 친구의 기지 (FriendBaseCampDataMng)
 	private static UserDataMng userDataMng = new UserDataMng();
 	private static FriendBaseCampDataMng friendBaseCampDataMng = new FriendBaseCampDataMng();
+	private static FriendUserDataMng friendUserDataMng = new FriendUserDataMng();
+	private static FriendTeamDataMng friendTeamDataMng = new FriendTeamDataMng();
+	private static BaseCampDataMng baseCampDataMng = new BaseCampDataMng();
 
 	public static UserDataMng GetUserDataMng() {
 		return userDataMng;
@@ -1516,6 +1548,25 @@ public class MainDataManager : MonoBehaviour
 
 	public static FriendBaseCampDataMng GetFriendBaseCampDataMng() {
 		return friendBaseCampDataMng;
+	}
+
+	// 찾아간 친구, 그 친구의 방어 팀, 베이스캠프 표
+	public static FriendUserDataMng GetFriendUserDataMng() {
+		return friendUserDataMng;
+	}
+
+	public static FriendTeamDataMng GetFriendTeamDataMng() {
+		return friendTeamDataMng;
+	}
+
+	public static BaseCampDataMng GetBaseCampDataMng() {
+		return baseCampDataMng;
+	}
+
+	// 고른 (마지막에 들어간) 테마. 아직 없으면 테마가 없는 것 (로비는 베이스캠프를 그린다)
+	public static A.ThemeInfo GetSelectedTheme() {
+		A.ThemeInfo theme = GetQuestManager().giz();
+		return theme != null ? theme : new A.ThemeInfo();
 	}
 
 	public static A.MEB GetEquipCharManager() {

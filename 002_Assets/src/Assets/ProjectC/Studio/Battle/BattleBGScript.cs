@@ -44,6 +44,42 @@ public sealed class BattleBGScript : MonoBehaviour
 		}
 	}
 
+	// 배경 (bgIndex) 을 그린다: 프리팹 "BattleBG/BattleBG_" + bgIndex 를 root 로 두고, 그 자식들을 층 (Layer) 으로 쓴다.
+	// 층은 쿼드 (폭은 localScale.x), 앞의 자식일수록 뒤의 층이라 카메라를 느리게 따라간다 (스스로 흐르지는 않는다).
+	public void InitialSetting(BattleBGOption option, int bgIndex)
+	{
+		this.StopSound();
+		if (this.root != null)
+		{
+			UnityEngine.Object.Destroy(this.root);
+		}
+		this.layers = new Layer[0];
+		GameObject prefab = (GameObject)Resources.Load("BattleBG/BattleBG_" + bgIndex, typeof(GameObject));
+		if (prefab == null)
+		{
+			this.root = null;
+			return;
+		}
+		this.root = (GameObject)UnityEngine.Object.Instantiate(prefab);
+		this.root.transform.parent = this.transform;
+		this.root.transform.localPosition = Vector3.zero;
+		this.root.transform.localScale = Vector3.one;
+		int count = this.root.transform.childCount;
+		System.Collections.Generic.List<Layer> list = new System.Collections.Generic.List<Layer>();
+		for (int i = 0; i < count; i++)
+		{
+			Transform child = this.root.transform.GetChild(i);
+			float width = child.localScale.x;
+			if (child.renderer == null || width <= 0f)
+			{
+				continue;
+			}
+			float parallax = (float)(i + 1) / count;
+			list.Add(new Layer(child.gameObject, width, parallax, 0f, false));
+		}
+		this.layers = list.ToArray();
+	}
+
 	public void B(Color32 color)
 	{
 		foreach (BattleBGScript.Layer layer in this.layers)
