@@ -45,7 +45,7 @@ public sealed class BattleBGScript : MonoBehaviour
 	}
 
 	// 배경 (bgIndex) 을 그린다: 프리팹 "BattleBG/BattleBG_" + bgIndex 를 root 로 두고, 그 자식들을 층 (Layer) 으로 쓴다.
-	// 층은 쿼드 (폭은 localScale.x), 앞의 자식일수록 뒤의 층이라 카메라를 느리게 따라간다 (스스로 흐르지는 않는다).
+	// 층은 쿼드 (폭은 localScale.x), 앞의 자식일수록 뒤의 (먼) 층이라 카메라가 움직일 때 화면에서 느리게 움직인다 (스스로 흐르지는 않는다).
 	public void InitialSetting(BattleBGOption option, int bgIndex)
 	{
 		this.StopSound();
