@@ -76,8 +76,14 @@ namespace Player
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
 				GameObject go = MakePath(root.Path);
-				foreach (string name in root.Components)
+				foreach (string spec in root.Components)
 				{
+					// "<Component> -field -field": the references that this scene leaves unset
+					string[] words = spec.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					string name = words[0];
+					foreach (string word in words)
+						if (word.StartsWith("-"))
+							Host.Unwired.Add(name + "." + word.Substring(1));
 					Type type = FindType(name);
 					if (type == null)
 						missing.Add(name);
@@ -89,20 +95,13 @@ namespace Player
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
 		}
 
-		// A leading '!' makes a plain object: one whose references the scene left unset.
 		static GameObject MakePath(string path)
 		{
-			bool plain = path.StartsWith("!");
 			Transform at = null;
-			foreach (string part in path.TrimStart('!').Split('/'))
+			foreach (string part in path.Split('/'))
 			{
 				Transform next = at == null ? FindRoot(part) : at.Find(part);
-				if (next == null)
-				{
-					next = plain ? new GameObject(part).transform : Host.Placeholder(part, at).transform;
-					next.parent = at;
-				}
-				at = next;
+				at = next != null ? next : Host.Placeholder(part, at).transform;
 			}
 			return at.gameObject;
 		}

@@ -28,6 +28,9 @@ namespace UnityEngine
 		// Called by Application.LoadLevel and its variants: scene name, additive.
 		public static Action<string, bool> SceneRequested;
 
+		// The references ("Type.field") that the host's scenes leave unset on their placeholders.
+		public static readonly HashSet<string> Unwired = new HashSet<string>();
+
 		// Whether the host has the named scene (Application.CanStreamedLevelBeLoaded).
 		public static Func<string, bool> SceneAvailable;
 

@@ -37,7 +37,7 @@ namespace UnityEngine
 					f.SetValue(c, Activator.CreateInstance(type));
 				else if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
 					f.SetValue(c, Activator.CreateInstance(type));
-				else if (placeholder && f.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && Nesting(c.transform) < Depth)
+				else if (placeholder && f.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && Nesting(c.transform) < Depth && !Host.Unwired.Contains(c.GetType().Name + "." + f.Name))
 					f.SetValue(c, Wire(c, f.Name, type));
 			}
 		}
