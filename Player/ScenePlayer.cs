@@ -38,12 +38,15 @@ namespace Player
 			Quit = true;
 		}
 
+		// Frames take real time too (10 ms each), so that the server's answers, which come on other threads, arrive
+		// between them as they would between Unity's frames.
 		public void Frames(int count)
 		{
 			for (int i = 0; i < count && !Quit; i++)
 			{
 				Host.Frame();
 				LoadRequested();
+				System.Threading.Thread.Sleep(10);
 			}
 		}
 
@@ -73,6 +76,18 @@ namespace Player
 			}
 			output.WriteLine("scene " + scene + (additive ? " (additive)" : ""));
 			List<string> missing = new List<string>();
+			// As Unity loads a scene: every object is there before the first Awake and OnEnable of its scripts.
+			HashSet<GameObject> before = new HashSet<GameObject>(Host.Roots());
+			List<GameObject> made = new List<GameObject>();
+			foreach (SceneTable.Root root in table.RootsOf(scene))
+			{
+				GameObject top = MakePath(root.Path).transform.root.gameObject;
+				if (!before.Contains(top) && !made.Contains(top))
+				{
+					top.SetActive(false);
+					made.Add(top);
+				}
+			}
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
 				GameObject go = MakePath(root.Path);
@@ -91,6 +106,8 @@ namespace Player
 						go.AddComponent(type);
 				}
 			}
+			foreach (GameObject top in made)
+				top.SetActive(true);
 			if (missing.Count > 0)
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
 		}

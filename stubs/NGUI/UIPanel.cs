@@ -32,6 +32,11 @@ public class UIPanel : MonoBehaviour
 		return new Vector3(dx, dy, 0f);
 	}
 
+	// The fonts' textures changed: the panels would redraw their labels; nothing is drawn here.
+	public static void FontTextureChanged()
+	{
+	}
+
 	static float Constrain(float lo, float hi, float viewLo, float viewHi, float viewSize, bool alignLow)
 	{
 		if (viewSize <= 0f)

@@ -45,7 +45,19 @@ namespace UnityEngine
 					return;
 				}
 				IEnumerator top = stack.Peek();
-				if (!top.MoveNext())
+				bool more;
+				try
+				{
+					more = top.MoveNext();
+				}
+				catch (System.Exception e)
+				{
+					// as in Unity: the exception is logged and the routine ends
+					Debug.LogException(e);
+					done = true;
+					return;
+				}
+				if (!more)
 				{
 					stack.Pop();
 					continue;

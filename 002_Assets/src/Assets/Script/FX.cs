@@ -26,7 +26,7 @@ namespace A
         private Action purchaseFinishedCallback;
 
         private string verifyTokenValue;
-        private int loginTypeValue;
+        private int loginTypeValue = -1;
         private string userIdValue;
         private string profileValue;
         private string displayNameValue;

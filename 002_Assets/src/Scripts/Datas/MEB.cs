@@ -216,7 +216,7 @@ using LitJson2;
       if (isFirst) {
         global::ProgramVersion version = Resources.Load("ver") as global::ProgramVersion;
         string versionName = version.model.B;
-        global::PerftestManager.J("PERFTEST_APP_KEY", this.userAccount.USER_SEQ.ToString(), "LineFantasyStars", versionName);
+        global::PerftestManager.J("PERFTEST_APP_KEY", this.userInfo.USER_SEQ.ToString(), "LineFantasyStars", versionName);
         FX.chr.B(this.userInfo);
         FX.chs.B(this.userInfo.USER_SEQ, false);
         if (this.userInfo.NEW_CHANNEL > 0) {
