@@ -2,7 +2,8 @@
 // [SerializeField]) hold empty strings, arrays and lists rather than null; on a placeholder (an object
 // that a scene or prefab would have made), its unset fields of a GameObject or component type get the
 // placeholder objects the scene would have wired, as children named after the field (the game's own
-// scripts only: a widget's unset target means itself).
+// scripts only: a widget's unset target means itself); a field of a component type that the object's
+// hierarchy already holds is wired to that component.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -56,6 +57,10 @@ namespace UnityEngine
 				return Host.Placeholder(name, owner.transform);
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))
 				return null;
+			if (type != typeof(Transform))
+				foreach (Component existing in owner.transform.root.GetComponentsInChildren<Component>(true))
+					if (existing.GetType() == type && existing != owner)
+						return existing;
 			GameObject go = Host.Placeholder(name, owner.transform);
 			return type == typeof(Transform) ? go.transform : go.GetComponent(type);
 		}
