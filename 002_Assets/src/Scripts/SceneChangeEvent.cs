@@ -18,7 +18,7 @@ public class SceneChangeEvent : MonoBehaviour
 	{
 		gameObject.transform.parent.gameObject.SetActive(false);
 		MainDataManager.instance.SetReservedSceneName(scene);
-		MainDataManager.ChangeScene("LoadingScene");
+		MainDataManager.LoadLevel("LoadingScene");
 	}
 
 	public void ReturnToWorld()

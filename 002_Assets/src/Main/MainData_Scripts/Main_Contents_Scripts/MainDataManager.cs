@@ -114,6 +114,14 @@ public class MainDataManager : MonoBehaviour
 		public const A.MEB.VBB I = A.MEB.VBB.I;
 	}
 
+	// MEB.WBB 의 다른 이름: addEventListener 로 듣는, A.MEB 가 알리는 정보의 바뀜 (재화, 로그인 정보, 계정)
+	public static class DataEvent
+	{
+		public const A.MEB.WBB CHANGE_USER_RESOURCE = A.MEB.WBB.B;
+		public const A.MEB.WBB CHANGE_USER_INFO = A.MEB.WBB.E;
+		public const A.MEB.WBB CHANGE_USER_ACCOUNT = A.MEB.WBB.H;
+	}
+
 	// 컨텐츠 (CONT_TYPE) 가 다음에 열리는 때. 남은 시간이 0 보다 작으면 열려 있다.
 	public sealed class OpenInfo
 	{
@@ -1278,6 +1286,37 @@ public class MainDataManager : MonoBehaviour
 
 	public static void getMsgCount(A.MEB.ACB callback) {
 		GetEquipCharManager().B(callback);
+	}
+
+	// A.MEB 가 정보를 다시 받으면 (type) owner 가 살아 있는 동안 callback 을 부른다
+	public void addEventListener(A.MEB.WBB type, GameObject owner, A.MEB.YBB callback) {
+		GetEquipCharManager().B(type, owner, callback);
+	}
+
+	// 로그인 정보 (이름, 사진) 를 서버에서 다시 받는다 (user_resource/user_info)
+	public void getUserDataFromServer() {
+		GetEquipCharManager().G();
+	}
+
+	// 티켓, 리그 티켓이 시간이 되어 찼는지 서버에 묻고 재화를 다시 받는다
+	public void requestTicketUpdate() {
+		GetEquipCharManager().D();
+	}
+
+	public void requestLeagueTicketUpdate() {
+		GetEquipCharManager().E();
+	}
+
+	// 기기 시각 - 서버 시각 (재화를 받을 때 잰다)
+	public TimeSpan timeGap {
+		get { return GetEquipCharManager().cre; }
+	}
+
+	// 로딩 장면 (LoadingScene) 다음에 갈 장면
+	private string reservedSceneName = string.Empty;
+
+	public void SetReservedSceneName(string sceneName) {
+		reservedSceneName = sceneName;
 	}
 
 	// 화면이 듣는 알림: AddView/Subscribe 로 (알림, 화면, 할 일) 을 적고 NotifyView 로 부른다. 없어진 화면은 빠진다.

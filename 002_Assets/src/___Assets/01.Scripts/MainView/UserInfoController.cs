@@ -8,8 +8,8 @@ public class UserInfoController : MonoBehaviour {
 	public UILabel AccountLevelLabel;
 	public UISlider AccountSlider;
 
-	private AccountData ua;
-	private UserData userInfo;
+	private A.UserAccount ua;
+	private A.UserLoginInfo userInfo;
 
 	bool is_popup_account_lvup;
 
@@ -27,7 +27,7 @@ public class UserInfoController : MonoBehaviour {
 	
 	void OnEnable(){
 	
-		if (MainDataManager.instance.getUserData () == null || PlayerPrefs.GetInt ("LEAD_LINE_LOGIN", 0) == 1) {
+		if (MainDataManager.instance.uInfo == null || PlayerPrefs.GetInt ("LEAD_LINE_LOGIN", 0) == 1) {
 			PlayerPrefs.SetInt ("LEAD_LINE_LOGIN", 0);
 			
 			MainDataManager.instance.getUserDataFromServer ();
@@ -45,7 +45,7 @@ public class UserInfoController : MonoBehaviour {
 			PlayerPrefs.SetInt ("CHECKED_ACC_LV", 1);
 		}
 		
-		AccountData userAccountData = MainDataManager.instance.getAccountData ();
+		A.UserAccount userAccountData = MainDataManager.instance.getUser ();
 		
 		if(acct_lv != userAccountData.ACCOUNT_LV)
 		{
@@ -55,7 +55,7 @@ public class UserInfoController : MonoBehaviour {
 
 	void setUserInfo()
 	{
-		userInfo = MainDataManager.instance.getUserData();
+		userInfo = MainDataManager.instance.uInfo;
 
         if (userInfo != null)
         {
@@ -63,17 +63,17 @@ public class UserInfoController : MonoBehaviour {
             {
                 if (PlatformText.WP8 == true)
                 {
-                    if (MainDataManager.instance.mLoginType == 1)
+                    if (MainDataManager.GetFirebaseManager().mLoginType == 1)
                     {
                         userImage.material.mainTexture = Resources.Load("Image/Photo_Empty", typeof(Texture)) as Texture;
                     }
                     else{
-                        TextureController.setTexture(userImage, userInfo.IMG_URL);
+                        UIHelper.SetImageFrom(userImage, userInfo.IMG_URL);
                     }
                 }
                 else
                 {
-                    TextureController.setTexture(userImage, userInfo.IMG_URL);
+                    UIHelper.SetImageFrom(userImage, userInfo.IMG_URL);
                 }
             }
 
@@ -94,13 +94,13 @@ public class UserInfoController : MonoBehaviour {
 	}
 
 	void loadUserAcct() {
-		ua = MainDataManager.instance.getAccountData ();
+		ua = MainDataManager.instance.getUser ();
 		setUserAccountInfo ();
 	}
 
 	void setUserAccountInfo()
 	{
-		AccountData userAccountData = MainDataManager.instance.getAccountData ();
+		A.UserAccount userAccountData = MainDataManager.instance.getUser ();
 
 		if (AccountLevelLabel != null) {
 			AccountLevelLabel.text = userAccountData.ACCOUNT_LV.ToString ();
@@ -116,7 +116,7 @@ public class UserInfoController : MonoBehaviour {
 		}
 
 		if (AccountSlider != null) {
-			AccountSlider.sliderValue = userAccountData.CHARGE_EXP / 100f;
+			AccountSlider.sliderValue = userAccountData.ACCOUNT_EXP_PERC / 100f;
 		}
 
 		ua = userAccountData;

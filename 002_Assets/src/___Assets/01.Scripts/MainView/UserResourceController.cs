@@ -22,7 +22,7 @@ public class UserResourceController : MonoBehaviour {
 	public UILabel friendPointLabel;
 
 	private MainDataManager userDataMgr;
-	private UserResourceData userResource;
+	private A.UserInfo userResource;
 
 	private bool updated;
 
@@ -56,28 +56,28 @@ public class UserResourceController : MonoBehaviour {
 
 	void updateUserResourceInfo(bool is_init)
 	{
-		userResource = userDataMgr.getUserResourceData();
+		userResource = userDataMgr.getUserInfo();
 
 		if (userResource != null) {
 			if (gemLabel != null) {
 				if(is_init || !gemLabel.gameObject.activeInHierarchy)
 				{
-					gemLabel.GetComponent<NumberSpinner>().setNumberImmediatly(userResource.GEM);
+					gemLabel.GetComponent<NumberSpinner>().SetValueNow(userResource.GEM);
 				}
 				else
 				{
-					gemLabel.GetComponent<NumberSpinner>().setNumberToDePlay(userResource.GEM);
+					gemLabel.GetComponent<NumberSpinner>().BeInterpolatedTo(userResource.GEM);
 				}
 			}
 			
 			if (goldLabel != null) {
 				if(is_init || !goldLabel.gameObject.activeInHierarchy)
 				{
-					goldLabel.GetComponent<NumberSpinner>().setNumberImmediatly(userResource.GOLD);
+					goldLabel.GetComponent<NumberSpinner>().SetValueNow(userResource.GOLD);
 				}
 				else
 				{
-					goldLabel.GetComponent<NumberSpinner>().setNumberToDePlay(userResource.GOLD);
+					goldLabel.GetComponent<NumberSpinner>().BeInterpolatedTo(userResource.GOLD);
 				}
 			}
 			
@@ -88,11 +88,11 @@ public class UserResourceController : MonoBehaviour {
 			if (ticketLabel != null) {
 				if(is_init || !ticketLabel.gameObject.activeInHierarchy)
 				{
-					ticketLabel.GetComponent<NumberSpinner>().setNumberImmediatly(userResource.TICKET);
+					ticketLabel.GetComponent<NumberSpinner>().SetValueNow(userResource.TICKET);
 				}
 				else
 				{
-					ticketLabel.GetComponent<NumberSpinner>().setNumberToDePlay(userResource.TICKET);
+					ticketLabel.GetComponent<NumberSpinner>().BeInterpolatedTo(userResource.TICKET);
 				}
 				ticketMaxLabel.text = "/" + userResource.TICKET_COUNT;
 				chkTicketRemainTime();
@@ -101,11 +101,11 @@ public class UserResourceController : MonoBehaviour {
 			if (l_ticketLabel != null) {
 				if(is_init || !l_ticketLabel.gameObject.activeInHierarchy)
 				{
-					l_ticketLabel.GetComponent<NumberSpinner>().setNumberImmediatly(userResource.L_TICKET);
+					l_ticketLabel.GetComponent<NumberSpinner>().SetValueNow(userResource.L_TICKET);
 				}
 				else
 				{
-					l_ticketLabel.GetComponent<NumberSpinner>().setNumberToDePlay(userResource.L_TICKET);
+					l_ticketLabel.GetComponent<NumberSpinner>().BeInterpolatedTo(userResource.L_TICKET);
 				}
 				l_ticketMaxLabel.text = "/" + userResource.L_TICKET_COUNT;
 				chkL_TicketRemainTime();
@@ -113,7 +113,7 @@ public class UserResourceController : MonoBehaviour {
 
 			if (leagueIconSprite != null)
 			{
-				leagueIconSprite.spriteName = userResource.LEAGUE_CL;
+				leagueIconSprite.spriteName = userResource.LeagueImage;
 			}
 
 			if (badgeLabel != null)
@@ -145,7 +145,7 @@ public class UserResourceController : MonoBehaviour {
 			return ;
 		}
 		
-		ticketLabel.GetComponent<NumberSpinner> ().setNumberToDePlay (userResource.TICKET);
+		ticketLabel.GetComponent<NumberSpinner> ().BeInterpolatedTo (userResource.TICKET);
 		ticketMaxLabel.text = "/" + userResource.TICKET_COUNT;
 		chkTicketRemainTime ();
 	}
@@ -156,7 +156,7 @@ public class UserResourceController : MonoBehaviour {
 			return ;
 		}
 		
-		l_ticketLabel.GetComponent<NumberSpinner> ().setNumberToDePlay (userResource.L_TICKET);
+		l_ticketLabel.GetComponent<NumberSpinner> ().BeInterpolatedTo (userResource.L_TICKET);
 		l_ticketMaxLabel.text = "/" + userResource.L_TICKET_COUNT;
 		chkL_TicketRemainTime ();
 	}
@@ -195,7 +195,7 @@ public class UserResourceController : MonoBehaviour {
 				} else {
 					if(!updated)
 					{
-						DebugMgr.LogPrint("UPDATE TICKET!");
+						GameLog.Print("UPDATE TICKET!");
 
 						updated = true;
 						userDataMgr.requestTicketUpdate ();
@@ -231,7 +231,7 @@ public class UserResourceController : MonoBehaviour {
 				} else {
 					if(!updated)
 					{
-						DebugMgr.LogPrint("UPDATE TICKET!");
+						GameLog.Print("UPDATE TICKET!");
 
 						updated = true;
 						userDataMgr.requestLeagueTicketUpdate ();
