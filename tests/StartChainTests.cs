@@ -44,5 +44,19 @@ namespace Tests
 			Assert.Equal("MainLoadingScene", player.CurrentScene);
 			Assert.Contains("buttonDevLabel  [UILabel text=\"ID를 입력하세요\"]", output.ToString());
 		}
+
+		[Fact]
+		public void AnIdTheServerLacksIsRefusedAndTheDataIsNotLoaded()
+		{
+			using (GameServer.Server server = GameServer.Server.Start(TextWriter.Null))
+			{
+				StringWriter output = new StringWriter();
+				ScenePlayer player = LogIn("nobody", output, 3);
+				new Commands(player, output).Run("show Center/textScript");
+
+				Assert.Equal("MainLoadingScene", player.CurrentScene);
+				Assert.Contains("textScript  [UILabel text=\"\"]", output.ToString());
+			}
+		}
 	}
 }

@@ -2,8 +2,8 @@
 // [SerializeField]) hold empty strings, arrays and lists rather than null; on a placeholder (an object
 // that a scene or prefab would have made), its unset fields of a GameObject or component type get the
 // placeholder objects the scene would have wired, as children named after the field (the game's own
-// scripts only: a widget's unset target means itself); a field of a component type that the object's
-// hierarchy already holds is wired to that component.
+// scripts only: a widget's unset target means itself); a field of a script type of the game that the
+// object's hierarchy already holds is wired to that script.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -57,7 +57,7 @@ namespace UnityEngine
 				return Host.Placeholder(name, owner.transform);
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))
 				return null;
-			if (type != typeof(Transform))
+			if (type.Assembly.GetName().Name == "Assembly-CSharp")
 				foreach (Component existing in owner.transform.root.GetComponentsInChildren<Component>(true))
 					if (existing.GetType() == type && existing != owner)
 						return existing;
