@@ -9,33 +9,10 @@ public static class NGUITools
 			go.SetActive(state);
 	}
 
-	public static bool GetActive(GameObject go)
-	{
-		return go != null && go.activeInHierarchy;
-	}
-
-	// The component of that type on the object or the nearest of its parents.
-	public static T FindInParents<T>(GameObject go) where T : Component
-	{
-		for (Transform t = go == null ? null : go.transform; t != null; t = t.parent)
-		{
-			T found = t.GetComponent<T>();
-			if (found != null)
-				return found;
-		}
-		return null;
-	}
-
 	public static void DestroyChildren(Transform t)
 	{
 		foreach (Transform child in t)
 			Object.Destroy(child.gameObject);
-	}
-
-	// The children of a widget container (a grid, a table…).
-	public static void DestroyChildren(Component c)
-	{
-		DestroyChildren(c.transform);
 	}
 
 	// Centres a laid-out table on itself: its active children are moved together so that the box around their

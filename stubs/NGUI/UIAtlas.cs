@@ -7,7 +7,6 @@ public class UIAtlas : MonoBehaviour
 	public enum Coordinates
 	{
 		Pixels,
-		TexCoords,
 	}
 
 	// A sprite's place on the sheet and its padding (fractions of its width and height).

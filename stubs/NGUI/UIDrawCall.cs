@@ -6,6 +6,5 @@ public class UIDrawCall : MonoBehaviour
 	public enum Clipping
 	{
 		None,
-		AlphaClip,
 	}
 }

@@ -8,7 +8,6 @@ public class UIGrid : MonoBehaviour
 	public enum Arrangement
 	{
 		Horizontal,
-		Vertical,
 	}
 
 	// Where a line starts: at the grid (Left), or centred on it.

@@ -5,8 +5,6 @@ public class UILabel : UIWidget
 {
 	[SerializeField] string mText = "";
 	[SerializeField] UIFont mFont;
-	[SerializeField] Color mEffectColor = Color.black;
-	[SerializeField] Vector2 mEffectDistance = Vector2.one;
 
 	public string text
 	{
@@ -18,17 +16,5 @@ public class UILabel : UIWidget
 	{
 		get { return mFont; }
 		set { mFont = value; }
-	}
-
-	public Color effectColor
-	{
-		get { return mEffectColor; }
-		set { mEffectColor = value; }
-	}
-
-	public Vector2 effectDistance
-	{
-		get { return mEffectDistance; }
-		set { mEffectDistance = value; }
 	}
 }

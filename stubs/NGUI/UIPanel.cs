@@ -14,12 +14,6 @@ public class UIPanel : MonoBehaviour
 		set { mClipRange = value; }
 	}
 
-	public Vector2 clipSoftness
-	{
-		get { return mClipSoftness; }
-		set { mClipSoftness = value; }
-	}
-
 	// The move that brings the content's rectangle [min, max] into the clip region: content larger than the
 	// region is kept covering it, smaller content is kept at the region's left and top.
 	public Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)

@@ -6,7 +6,6 @@ public class UISprite : UIWidget
 {
 	[SerializeField] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName = "";
-	[SerializeField] float mFillAmount = 1f;
 
 	public UIAtlas atlas
 	{
@@ -18,11 +17,5 @@ public class UISprite : UIWidget
 	{
 		get { return mSpriteName; }
 		set { mSpriteName = value ?? ""; }
-	}
-
-	public float fillAmount
-	{
-		get { return mFillAmount; }
-		set { mFillAmount = Mathf.Clamp01(value); }
 	}
 }

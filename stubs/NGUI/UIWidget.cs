@@ -13,20 +13,9 @@ public class UIWidget : MonoBehaviour
 		set { mColor = value; }
 	}
 
-	public float alpha
-	{
-		get { return mColor.a; }
-		set { mColor.a = value; }
-	}
-
 	public int depth
 	{
 		get { return mDepth; }
 		set { mDepth = value; }
-	}
-
-	// Sizes the widget to its art; there is no art.
-	public virtual void MakePixelPerfect()
-	{
 	}
 }

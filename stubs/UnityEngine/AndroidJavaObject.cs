@@ -33,10 +33,6 @@ namespace UnityEngine
 			return default(T);
 		}
 
-		public void Call(string methodName, params object[] args)
-		{
-		}
-
 		long FreeBytes()
 		{
 			string path = args.Length > 0 && args[0] is string s && s.Length > 0 ? s : Directory.GetCurrentDirectory();

@@ -32,10 +32,6 @@ namespace UnityEngine
 			return false;
 		}
 
-		public void Stop()
-		{
-		}
-
 		public void Stop(string name)
 		{
 		}

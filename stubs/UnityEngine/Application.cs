@@ -56,11 +56,6 @@ namespace UnityEngine
 			Host.RequestScene(name, false, null);
 		}
 
-		public static void LoadLevelAdditive(string name)
-		{
-			Host.RequestScene(name, true, null);
-		}
-
 		public static AsyncOperation LoadLevelAsync(string name)
 		{
 			AsyncOperation op = new AsyncOperation();
@@ -78,11 +73,6 @@ namespace UnityEngine
 		public static bool CanStreamedLevelBeLoaded(string name)
 		{
 			return Host.SceneAvailable != null && Host.SceneAvailable(name);
-		}
-
-		public static void OpenURL(string url)
-		{
-			Debug.Log("OpenURL " + url);
 		}
 
 		public static void Quit()

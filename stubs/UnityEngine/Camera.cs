@@ -24,18 +24,5 @@ namespace UnityEngine
 
 		// The part of the screen it draws to, from (0, 0) to (1, 1).
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-
-		// The enabled cameras of the loaded scenes.
-		public static Camera[] allCameras
-		{
-			get
-			{
-				List<Camera> found = new List<Camera>();
-				foreach (Object o in Host.FindAll(typeof(Camera), false))
-					if (((Camera)o).enabled)
-						found.Add((Camera)o);
-				return found.ToArray();
-			}
-		}
 	}
 }

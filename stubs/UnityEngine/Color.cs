@@ -16,18 +16,9 @@ namespace UnityEngine
 			this.a = a;
 		}
 
-		public Color(float r, float g, float b) : this(r, g, b, 1f)
-		{
-		}
-
 		public static Color white
 		{
 			get { return new Color(1f, 1f, 1f, 1f); }
-		}
-
-		public static Color black
-		{
-			get { return new Color(0f, 0f, 0f, 1f); }
 		}
 
 		public static Color red

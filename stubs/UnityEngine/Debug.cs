@@ -11,20 +11,10 @@ namespace UnityEngine
 			Application.Logged(message, LogType.Log);
 		}
 
-		public static void Log(object message, Object context)
-		{
-			Log(message);
-		}
-
 		public static void LogWarning(object message)
 		{
 			Console.WriteLine("Warning: " + message);
 			Application.Logged(message, LogType.Warning);
-		}
-
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
 		}
 
 		public static void LogError(object message)
@@ -33,31 +23,10 @@ namespace UnityEngine
 			Application.Logged(message, LogType.Error);
 		}
 
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
-		}
-
 		public static void LogException(Exception exception)
 		{
 			Console.Error.WriteLine("Exception: " + exception);
 			Application.Logged(exception, LogType.Exception);
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest)
-		{
 		}
 	}
 }

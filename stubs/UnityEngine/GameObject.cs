@@ -188,16 +188,6 @@ namespace UnityEngine
 				Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
 		}
 
-		public void BroadcastMessage(string methodName)
-		{
-			BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
-
-		public void BroadcastMessage(string methodName, object value)
-		{
-			BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		}
-
 		public void BroadcastMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!activeInHierarchy)
@@ -210,14 +200,6 @@ namespace UnityEngine
 		public static GameObject Find(string name)
 		{
 			return Host.Find(name);
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			foreach (GameObject go in Host.FindAll(typeof(GameObject), false))
-				if (go.tag == tag)
-					return go;
-			return null;
 		}
 	}
 }

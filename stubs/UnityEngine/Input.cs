@@ -19,16 +19,6 @@ namespace UnityEngine
 			get { return new Touch[0]; }
 		}
 
-		public static Touch GetTouch(int index)
-		{
-			throw new System.ArgumentException("Index out of bounds.");
-		}
-
-		public static bool GetKey(KeyCode key)
-		{
-			return false;
-		}
-
 		// A key by its name ("s", "escape"…); there is no keyboard, so no key is held.
 		public static bool GetKey(string name)
 		{
@@ -36,11 +26,6 @@ namespace UnityEngine
 		}
 
 		public static bool GetKeyDown(KeyCode key)
-		{
-			return false;
-		}
-
-		public static bool GetMouseButton(int button)
 		{
 			return false;
 		}

@@ -4,7 +4,6 @@ namespace UnityEngine
 	public enum LogType
 	{
 		Error,
-		Assert,
 		Warning,
 		Log,
 		Exception,

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 
 		public static float Abs(float f)
 		{
@@ -42,39 +41,14 @@ namespace UnityEngine
 			return (int)Math.Round(f, MidpointRounding.ToEven);
 		}
 
-		public static int FloorToInt(float f)
-		{
-			return (int)Math.Floor(f);
-		}
-
 		public static float Floor(float f)
 		{
 			return (float)Math.Floor(f);
 		}
 
-		public static float Ceil(float f)
-		{
-			return (float)Math.Ceiling(f);
-		}
-
 		public static float Pow(float f, float p)
 		{
 			return (float)Math.Pow(f, p);
-		}
-
-		public static float Sqrt(float f)
-		{
-			return (float)Math.Sqrt(f);
-		}
-
-		public static float Atan(float f)
-		{
-			return (float)Math.Atan(f);
-		}
-
-		public static float Log(float f)
-		{
-			return (float)Math.Log(f);
 		}
 
 		public static float Log10(float f)
@@ -87,11 +61,6 @@ namespace UnityEngine
 			return value < min ? min : value > max ? max : value;
 		}
 
-		public static int Clamp(int value, int min, int max)
-		{
-			return value < min ? min : value > max ? max : value;
-		}
-
 		public static float Clamp01(float value)
 		{
 			return Clamp(value, 0f, 1f);
@@ -100,11 +69,6 @@ namespace UnityEngine
 		public static float Lerp(float a, float b, float t)
 		{
 			return a + (b - a) * Clamp01(t);
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
 		}
 	}
 }

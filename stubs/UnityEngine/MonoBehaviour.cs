@@ -29,17 +29,6 @@ namespace UnityEngine
 			Host.StopCoroutines(this, methodName);
 		}
 
-		public void StopCoroutine(Coroutine routine)
-		{
-			if (routine != null)
-				routine.done = true;
-		}
-
-		public void StopAllCoroutines()
-		{
-			Host.StopCoroutines(this, null);
-		}
-
 		public void Invoke(string methodName, float time)
 		{
 			Host.Schedule(this, methodName, time, -1f);
@@ -50,24 +39,9 @@ namespace UnityEngine
 			Host.Schedule(this, methodName, time, repeatRate);
 		}
 
-		public void CancelInvoke()
-		{
-			Host.CancelInvoke(this, null);
-		}
-
 		public void CancelInvoke(string methodName)
 		{
 			Host.CancelInvoke(this, methodName);
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return Host.IsInvoking(this, methodName);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
 		}
 	}
 }

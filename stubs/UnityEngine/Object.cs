@@ -57,18 +57,6 @@ namespace UnityEngine
 			return Cloner.Clone(original, null);
 		}
 
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object clone = Cloner.Clone(original, null);
-			Transform t = Cloner.TransformOf(clone);
-			if (t != null)
-			{
-				t.position = position;
-				t.rotation = rotation;
-			}
-			return clone;
-		}
-
 		public static T Instantiate<T>(T original) where T : Object
 		{
 			return (T)Cloner.Clone(original, null);

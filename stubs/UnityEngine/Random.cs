@@ -5,11 +5,6 @@ namespace UnityEngine
 	{
 		static readonly System.Random source = new System.Random();
 
-		public static float value
-		{
-			get { return (float)source.NextDouble(); }
-		}
-
 		// Inclusive of both ends.
 		public static float Range(float min, float max)
 		{

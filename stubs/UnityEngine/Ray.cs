@@ -23,10 +23,5 @@ namespace UnityEngine
 			get { return directionValue; }
 			set { directionValue = value.normalized; }
 		}
-
-		public Vector3 GetPoint(float distance)
-		{
-			return originValue + directionValue * distance;
-		}
 	}
 }

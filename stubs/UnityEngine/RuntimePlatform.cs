@@ -4,8 +4,6 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
 		LinuxPlayer = 13
 	}
 }

@@ -3,7 +3,6 @@ namespace UnityEngine
 {
 	public enum SystemLanguage
 	{
-		English = 10,
 		Japanese = 22,
 		Korean = 23
 	}

@@ -18,11 +18,6 @@ namespace UnityEngine
 
 		internal static float levelLoadedAt;
 
-		public static float realtimeSinceStartup
-		{
-			get { return (float)clock.Elapsed.TotalSeconds; }
-		}
-
 		internal static void Advance(float step)
 		{
 			deltaTime = step;

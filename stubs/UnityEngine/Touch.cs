@@ -4,7 +4,5 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
-
-		public TouchPhase phase { get; set; }
 	}
 }

@@ -124,12 +124,6 @@ namespace UnityEngine
 			set { rotation = Quaternion.Euler(value.x, value.y, value.z); }
 		}
 
-		public Vector3 localEulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value.x, value.y, value.z); }
-		}
-
 		public void Translate(Vector3 translation)
 		{
 			localPosition += translation;

@@ -64,27 +64,10 @@ namespace UnityEngine
 			return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 		}
 
-		public static float Distance(Vector3 a, Vector3 b)
-		{
-			return (a - b).magnitude;
-		}
-
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
 		{
 			t = Mathf.Clamp01(t);
 			return a + (b - a) * t;
-		}
-
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 d = target - current;
-			float m = d.magnitude;
-			return m <= maxDistanceDelta || m == 0f ? target : current + d / m * maxDistanceDelta;
-		}
-
-		public static Vector3 Cross(Vector3 a, Vector3 b)
-		{
-			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
 		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b)
@@ -97,19 +80,9 @@ namespace UnityEngine
 			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		}
 
-		public static Vector3 operator -(Vector3 a)
-		{
-			return new Vector3(-a.x, -a.y, -a.z);
-		}
-
 		public static Vector3 operator *(Vector3 a, float d)
 		{
 			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
-		public static Vector3 operator *(float d, Vector3 a)
-		{
-			return a * d;
 		}
 
 		public static Vector3 operator /(Vector3 a, float d)

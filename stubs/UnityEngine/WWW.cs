@@ -36,21 +36,6 @@ namespace UnityEngine
 
 		public string error { get; private set; }
 
-		public bool isDone
-		{
-			get { return true; }
-		}
-
-		public float progress
-		{
-			get { return 1f; }
-		}
-
-		public string text
-		{
-			get { return Encoding.UTF8.GetString(bytes); }
-		}
-
 		public void Dispose()
 		{
 		}

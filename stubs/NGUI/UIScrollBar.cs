@@ -1,6 +1,0 @@
-// Stand-in for NGUI's UIScrollBar: a scroll bar.
-using UnityEngine;
-
-public class UIScrollBar : MonoBehaviour
-{
-}
