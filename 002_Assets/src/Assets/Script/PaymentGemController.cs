@@ -8,7 +8,7 @@ public class PaymentGemController : MonoBehaviour
 {
 	public UIGrid grid;
 	public GameObject slot;
-	private List<ProductInfo> product_list;
+	private List<A.MMB> product_list;
 	private int idx;
 	private string PRODUCT_TYPE = "NORMAL";
 
@@ -26,10 +26,10 @@ public class PaymentGemController : MonoBehaviour
 
 	private void cancelLoading()
 	{
-		if (GameData.cancelCall != null)
+		if (DataChef.GameData.cancelCall != null)
 		{
-			GameData.cancelCall();
-			GameData.cancelCall = null;
+			DataChef.GameData.cancelCall();
+			DataChef.GameData.cancelCall = null;
 		}
 	}
 
@@ -37,31 +37,31 @@ public class PaymentGemController : MonoBehaviour
 	{
 		if (PlatformInfo.isApplePlatform)
 		{
-			MainDataManager.instance.getProductListV3(this.PRODUCT_TYPE, new Action<List<ProductInfo>>(this.getProductsInfo));
+			MainDataManager.GetEquipCharManager().B(this.PRODUCT_TYPE, new Action<List<A.MMB>>(this.getProductsInfo));
 		}
 		else
 		{
-			MainDataManager.instance.getProductListV3(this.PRODUCT_TYPE, new Action<List<ProductInfo>>(this.setPaymentGemList));
+			MainDataManager.GetEquipCharManager().B(this.PRODUCT_TYPE, new Action<List<A.MMB>>(this.setPaymentGemList));
 		}
 	}
 
-	private void getProductsInfo(List<ProductInfo> list)
+	private void getProductsInfo(List<A.MMB> list)
 	{
 		MainViewController.forceLoadingStart();
 		this.product_list = list;
 		ArrayList arrayList = new ArrayList();
-		foreach (ProductInfo current in this.product_list)
+		foreach (A.MMB current in this.product_list)
 		{
 			arrayList.Add(current.PRODUCT_ID);
-			DebugLogger.Log("Add sProductsArray " + current.PRODUCT_ID);
+			GameLog.Print("Add sProductsArray " + current.PRODUCT_ID);
 		}
-		MainDataManager.purchaseInstance.loadProductsInfo(arrayList, new Action<Dictionary<string, string>>(this.cbGetPaymentGemList));
+		MainDataManager.GetFirebaseManager().B(arrayList, new Action<Dictionary<string, string>>(this.cbGetPaymentGemList));
 	}
 
 	private void cbGetPaymentGemList(Dictionary<string, string> dic_display_price)
 	{
-		List<ProductInfo> list = new List<ProductInfo>();
-		foreach (ProductInfo current in this.product_list)
+		List<A.MMB> list = new List<A.MMB>();
+		foreach (A.MMB current in this.product_list)
 		{
 			if (dic_display_price.ContainsKey(current.PRODUCT_ID))
 			{
@@ -72,23 +72,23 @@ public class PaymentGemController : MonoBehaviour
 		this.setPaymentGemList(list);
 	}
 
-	private void setPaymentGemList(List<ProductInfo> list)
+	private void setPaymentGemList(List<A.MMB> list)
 	{
 		this.cancelLoading();
 		MainViewController.forceLoadingEnd();
 		this.clearProductList();
-		using (List<ProductInfo>.Enumerator enumerator = list.GetEnumerator())
+		using (List<A.MMB>.Enumerator enumerator = list.GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{
-				ProductInfo current = enumerator.Current;
+				A.MMB current = enumerator.Current;
 				this.makeSlot(current);
 			}
 		}
 		this.grid.Reposition();
 	}
 
-	private void makeSlot(ProductInfo product)
+	private void makeSlot(A.MMB product)
 	{
 		GameObject gameObject = UnityEngine.Object.Instantiate(this.slot) as GameObject;
 		gameObject.transform.parent = this.grid.transform;

@@ -7,7 +7,7 @@ public class PaymentGemSlotController : MonoBehaviour
 	public UILabel productValueLabel;
 	public UILabel paymentValueLabel;
 	public UISprite gemImageSprite;
-	private ProductInfo product;
+	private A.MMB product;
 
 	private void Start()
 	{
@@ -17,7 +17,7 @@ public class PaymentGemSlotController : MonoBehaviour
 	{
 	}
 
-	public void setProductInfo(ProductInfo product)
+	public void setProductInfo(A.MMB product)
 	{
 		this.product = product;
 		if (product.F_PRODUCT_VALUE > 0)
@@ -47,19 +47,19 @@ public class PaymentGemSlotController : MonoBehaviour
 	{
 		if (PlatformInfo.isApplePlatform)
 		{
-			MainDataManager.purchaseInstance.productPurchase(this.product);
+			MainDataManager.GetFirebaseManager().B(this.product);
 		}
 		else
 		{
-			MainDataManager.instance.payProductV3(this.product.CASH_PRODUCT_SEQ, new Action<ResultInfo>(this.cbBuyCashProduct));
+			MainDataManager.GetEquipCharManager().C(this.product.CASH_PRODUCT_SEQ, new Action<A.VLB>(this.cbBuyCashProduct));
 		}
 	}
 
-	private void cbBuyCashProduct(ResultInfo result)
+	private void cbBuyCashProduct(A.VLB result)
 	{
 		if (result.RESULT)
 		{
-			GameObject gameObject = GameObjectUtil.Find("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
+			GameObject gameObject = GameObject.Find("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
 			if (gameObject != null)
 			{
 				gameObject.GetComponent<MessageCheckController>().checkMessageCount();

@@ -1,9 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MAT.Script.MainScene.SocketContainer;
-using MAT.Script.Manager;
-using MAT.Client.Network;
-using MAT.Shared.Struct;
 using Util;
 
 public class BuyProductController : MonoBehaviour
@@ -31,21 +27,21 @@ public class BuyProductController : MonoBehaviour
 
     public void getProductList(string store_type)
     {
-        MainDataManager.instance.getProductList(store_type, cbGetProductList);
+        MainDataManager.GetEquipCharManager().B(store_type, cbGetProductList);
     }
 
-    private void cbGetProductList(List<BST> list)
+    private void cbGetProductList(List<A.StoreProductInfo> list)
     {
         clearProductList();
 
-        foreach (BST product in list)
+        foreach (A.StoreProductInfo product in list)
         {
             makeSlot(product);
         }
         grid.Reposition();
     }
 
-    private void makeSlot(BST product)
+    private void makeSlot(A.StoreProductInfo product)
     {
         GameObject go = (GameObject)Instantiate(slot);
         go.transform.parent = grid.transform;

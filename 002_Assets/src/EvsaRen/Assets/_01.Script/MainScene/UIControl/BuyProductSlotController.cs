@@ -1,10 +1,5 @@
 using UnityEngine;
-using MAT.Shared.Struct;
-using MAT.Script.MainScene.SocketContainer;
-using MAT.Script.Manager;
-using MAT.Client.Network;
 using System;
-using MAT.Script.Helper.RenderHelper;
 using GameCore;
 
 public class BuyProductSlotController : MonoBehaviour
@@ -14,7 +9,7 @@ public class BuyProductSlotController : MonoBehaviour
     public UISprite paymentTypeSprite;
     public UISprite gemImageSprite;
 
-    private BST product;
+    private A.StoreProductInfo product;
 
     void Start ()
     {
@@ -24,7 +19,7 @@ public class BuyProductSlotController : MonoBehaviour
     {
     }
 
-    public void setProductInfo(BST product)
+    public void setProductInfo(A.StoreProductInfo product)
     {
         this.product = product;
 
@@ -34,29 +29,29 @@ public class BuyProductSlotController : MonoBehaviour
         productValueLabel.text = product.PRODUCT_DP_NAME;
         paymentValueLabel.text = product.PAYMENT_DP_VALUE;
 
-        PayRenderHelper.setSpriteForPaymentType(paymentTypeSprite, product.PAYMENT_TYPE);
+        A.JR.B(paymentTypeSprite, product.PAYMENT_TYPE);
         gemImageSprite.spriteName = product.SPRITE_NAME;
     }
 
     public void purchase()
     {
-        string currency = PayRenderHelper.setTextForPaymentType(product.PRODUCT_TYPE);
+        string currency = A.JR.C(product.PRODUCT_TYPE);
         string message = Localizer.Translate("_TYPE_ _VALUE_개를 구매하시겠습니까?").Replace("_TYPE_", currency).Replace("_VALUE_", product.PRODUCT_VALUE.ToString());
         GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(message, _purchase);
     }
 
     public void _purchase()
     {
-        if (!PayRenderHelper.checkForPaymentValue(product.PAYMENT_TYPE, (int)product.PAYMENT_VALUE))
+        if (!A.JR.B(product.PAYMENT_TYPE, (int)product.PAYMENT_VALUE))
         {
-            MainViewController.ToastAlert(Localizer.Translate(PayRenderHelper.getShortageTextForPaymentType(product.PAYMENT_TYPE)));
+            MainViewController.ToastAlert(Localizer.Translate(A.JR.B(product.PAYMENT_TYPE)));
             return;
         }
 
-        MainDataManager.instance.doPayment(product.PRODUCT_SEQ, cbBuyProduct);
+        MainDataManager.GetEquipCharManager().B(product.PRODUCT_SEQ, (Action<A.VLB>)cbBuyProduct);
     }
 
-    private void cbBuyProduct(DC result)
+    private void cbBuyProduct(A.VLB result)
     {
         if (result.RESULT)
         {

@@ -10,6 +10,9 @@ namespace DataChef
 	{
 		private static readonly GameData instance = new GameData();
 
+		// 불러오는 중인 요청을 취소하는 일 (그 요청이 걸어 두고, 결과를 받은 쪽이 불러 지운다)
+		public static Action cancelCall;
+
 		public static GameData Instance
 		{
 			get { return instance; }
