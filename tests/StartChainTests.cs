@@ -29,8 +29,12 @@ namespace Tests
 				StringWriter output = new StringWriter();
 				ScenePlayer player = LogIn("tester", output, 30);
 
+				player.Frames(5);
+				new Commands(player, output).Run("show 00_Common/TopMenu");
+
 				Assert.Equal("Worldmap", player.CurrentScene);
-				Assert.Equal("tester", MainDataManager.GetEquipCharManager().gmq().USER_NAME);
+				Assert.Contains("nicknameLabel  [UILabel text=\"tester\"]", output.ToString());
+				Assert.Contains("label  [UILabel text=\"10000\"]", output.ToString());
 			}
 		}
 
