@@ -5,22 +5,18 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
-using System.Threading;
 
 namespace GameServer
 {
-	public sealed class HttpApi
+	public sealed class HttpApi : LoopbackListener
 	{
 		static readonly Regex SafePath = new Regex("^[A-Za-z0-9_\\-]+(/[A-Za-z0-9_\\-]+)*$");
 
 		readonly ServerSettings settings;
 		readonly TextWriter log;
-		TcpListener listener;
-		volatile bool stopping;
 
 		public HttpApi(ServerSettings settings, TextWriter log)
 		{
@@ -30,42 +26,11 @@ namespace GameServer
 
 		public void Start()
 		{
-			listener = new TcpListener(IPAddress.Loopback, settings.HttpPort);
-			listener.Start();
-			Thread thread = new Thread(Accept);
-			thread.IsBackground = true;
-			thread.Name = "GameServer HTTP";
-			thread.Start();
-		}
-
-		public void Stop()
-		{
-			stopping = true;
-			if (listener != null)
-				listener.Stop();
-		}
-
-		void Accept()
-		{
-			while (!stopping)
-			{
-				TcpClient client;
-				try
-				{
-					client = listener.AcceptTcpClient();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				Thread thread = new Thread(delegate() { Serve(client); });
-				thread.IsBackground = true;
-				thread.Start();
-			}
+			Listen(settings.HttpPort, "GameServer HTTP");
 		}
 
 		// One request a connection (the answer closes it).
-		void Serve(TcpClient client)
+		protected override void Serve(TcpClient client)
 		{
 			using (client)
 			{
@@ -151,23 +116,6 @@ namespace GameServer
 		static string Error(string code, string detail)
 		{
 			return "{\"RESULT\":false,\"RESULT_CODE\":\"" + code + "\",\"MESSAGE\":" + System.Text.Json.JsonSerializer.Serialize(detail) + "}";
-		}
-
-		static string ReadHead(NetworkStream stream)
-		{
-			List<byte> bytes = new List<byte>();
-			while (true)
-			{
-				int b = stream.ReadByte();
-				if (b < 0)
-					return null;
-				bytes.Add((byte)b);
-				int n = bytes.Count;
-				if (n >= 4 && bytes[n - 4] == 13 && bytes[n - 3] == 10 && bytes[n - 2] == 13 && bytes[n - 1] == 10)
-					return Encoding.ASCII.GetString(bytes.ToArray(), 0, n - 4);
-				if (n > 65536)
-					return null;
-			}
 		}
 
 		static void Answer(NetworkStream stream, int status, string json)

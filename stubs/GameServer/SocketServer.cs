@@ -8,24 +8,20 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
-using System.Threading;
 
 namespace GameServer
 {
-	public sealed class SocketServer
+	public sealed class SocketServer : LoopbackListener
 	{
 		public const string NoRegisterUser = "E_USER_RESOURCE_NO_REGISTER_USER";
 
 		readonly ServerSettings settings;
 		readonly TextWriter log;
 		readonly List<TcpClient> clients = new List<TcpClient>();
-		TcpListener listener;
-		volatile bool stopping;
 
 		public SocketServer(ServerSettings settings, TextWriter log)
 		{
@@ -35,19 +31,12 @@ namespace GameServer
 
 		public void Start()
 		{
-			listener = new TcpListener(IPAddress.Loopback, settings.SocketPort);
-			listener.Start();
-			Thread thread = new Thread(Accept);
-			thread.IsBackground = true;
-			thread.Name = "GameServer socket";
-			thread.Start();
+			Listen(settings.SocketPort, "GameServer socket");
 		}
 
-		public void Stop()
+		public override void Stop()
 		{
-			stopping = true;
-			if (listener != null)
-				listener.Stop();
+			base.Stop();
 			lock (clients)
 			{
 				foreach (TcpClient client in clients)
@@ -56,33 +45,18 @@ namespace GameServer
 			}
 		}
 
-		void Accept()
+		protected override void Accepted(TcpClient client)
 		{
-			while (!stopping)
-			{
-				TcpClient client;
-				try
-				{
-					client = listener.AcceptTcpClient();
-				}
-				catch (Exception)
-				{
-					return;
-				}
-				lock (clients)
-					clients.Add(client);
-				Thread thread = new Thread(delegate() { Serve(client); });
-				thread.IsBackground = true;
-				thread.Start();
-			}
+			lock (clients)
+				clients.Add(client);
 		}
 
-		void Serve(TcpClient client)
+		protected override void Serve(TcpClient client)
 		{
 			try
 			{
 				NetworkStream stream = client.GetStream();
-				if (ReadHeader(stream) == null)
+				if (ReadHead(stream) == null)
 					return;
 				byte[] accept = Encoding.ASCII.GetBytes("HTTP/1.1 101 Switching Protocols\r\nConnection: upgrade\r\nUpgrade: websocket\r\n\r\n");
 				stream.Write(accept, 0, accept.Length);
@@ -189,21 +163,6 @@ namespace GameServer
 			Buffer.BlockCopy(body, 0, frame, 5, body.Length);
 			lock (stream)
 				stream.Write(frame, 0, frame.Length);
-		}
-
-		static string ReadHeader(NetworkStream stream)
-		{
-			List<byte> bytes = new List<byte>();
-			while (true)
-			{
-				int b = stream.ReadByte();
-				if (b < 0 || bytes.Count > 65536)
-					return null;
-				bytes.Add((byte)b);
-				int n = bytes.Count;
-				if (n >= 4 && bytes[n - 4] == 13 && bytes[n - 3] == 10 && bytes[n - 2] == 13 && bytes[n - 1] == 10)
-					return Encoding.ASCII.GetString(bytes.ToArray(), 0, n - 4);
-			}
 		}
 
 		static bool ReadFully(NetworkStream stream, byte[] buffer)
