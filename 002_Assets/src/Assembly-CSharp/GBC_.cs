@@ -534,18 +534,6 @@ namespace A
             this.pw.remove_J(new SM.ZL(this.U));
             base.E();
         }
-
-        // 유닛 (unit) 이 source 의 버프 (buff) 를 받을 때: 한 프레임에 한 번, 그 버프를 트리거로 자식 액션을 유닛에게 한다
-        public void U(SM a, SM b, SD c)
-        {
-            if (!this.U(a))
-            {
-                return;
-            }
-            NL context = new NL();
-            context.B(c);
-            this.S(a, context);
-        }
     }
 
     public sealed partial class HE : WG
@@ -564,18 +552,6 @@ namespace A
         {
             this.pw.remove_I(new SM.ZL(this.U));
             base.E();
-        }
-
-        // 유닛 (unit) 이 source 의 버프 (buff) 를 받을 때: 한 프레임에 한 번, 그 버프를 트리거로 자식 액션을 유닛에게 한다
-        public void U(SM a, SM b, SD c)
-        {
-            if (!this.U(a))
-            {
-                return;
-            }
-            NL context = new NL();
-            context.B(c);
-            this.S(a, context);
         }
     }
 
@@ -676,18 +652,6 @@ namespace A
             this.pw.remove_J(new SM.XL(this.U));
             base.E();
         }
-
-        // 유닛 (unit) 과 source 사이에 타격 (hit) 이 있을 때: 한 프레임에 한 번, 그 타격을 트리거로 자식 액션을 source 에게 한다
-        public void U(SM a, SM b, KF c)
-        {
-            if (b == null || !this.U(b))
-            {
-                return;
-            }
-            NL context = new NL();
-            context.B(c);
-            this.S(b, context);
-        }
     }
 
     public sealed partial class ME : WG
@@ -706,18 +670,6 @@ namespace A
         {
             this.pw.remove_I(new SM.XL(this.U));
             base.E();
-        }
-
-        // 유닛 (unit) 과 source 사이에 타격 (hit) 이 있을 때: 한 프레임에 한 번, 그 타격을 트리거로 자식 액션을 source 에게 한다
-        public void U(SM a, SM b, KF c)
-        {
-            if (b == null || !this.U(b))
-            {
-                return;
-            }
-            NL context = new NL();
-            context.B(c);
-            this.S(b, context);
         }
     }
 
@@ -1646,6 +1598,30 @@ namespace A
             }
             this.B.Add(a);
             return true;
+        }
+
+        // 유닛 (unit) 이 source 의 버프 (buff) 를 받을 때: 한 프레임에 한 번, 그 버프를 트리거로 자식 액션을 유닛에게 한다
+        public void U(SM a, SM b, SD c)
+        {
+            if (!this.U(a))
+            {
+                return;
+            }
+            NL context = new NL();
+            context.B(c);
+            this.S(a, context);
+        }
+
+        // 유닛 (unit) 과 source 사이에 타격 (hit) 이 있을 때: 한 프레임에 한 번, 그 타격을 트리거로 자식 액션을 source 에게 한다
+        public void U(SM a, SM b, KF c)
+        {
+            if (b == null || !this.U(b))
+            {
+                return;
+            }
+            NL context = new NL();
+            context.B(c);
+            this.S(b, context);
         }
     }
 }
