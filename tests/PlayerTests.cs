@@ -29,6 +29,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ClickTouchesAScreensTabAndNotItsHiddenLayers()
+		{
+			string output = Play("open MembershipConfigController", "click MembershipConfigController/Tab1Checkbox",
+				"click MembershipConfigController/SoundConfigLayer", "call MembershipConfigController.setSoundConfigLayer",
+				"show MembershipConfigController");
+
+			Assert.Contains("Tab1Checkbox  [UICheckbox isChecked=False]", output);
+			Assert.Contains("MembershipConfigController/SoundConfigLayer is not active", output);
+			Assert.Contains("NoticeLayer (inactive)", output);
+		}
+
+		[Fact]
 		public void UnknownCommandsComponentsAndPathsGetOneLineAndThePlayerGoesOn()
 		{
 			string output = Play("jump", "open NoSuchScreen", "click Nowhere/Button", "call GetGoldController.setGold 1", "open GetGoldController", "call GetGoldController.nothing");
