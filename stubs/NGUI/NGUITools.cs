@@ -43,4 +43,22 @@ public static class NGUITools
 			if (child.gameObject.activeSelf)
 				child.localPosition = child.localPosition + shift;
 	}
+
+	// Whether the object is active in the scene (itself and its parents).
+	public static bool GetActive(GameObject go)
+	{
+		return go != null && go.activeInHierarchy;
+	}
+
+	// The nearest component of type T on the object or its parents (none is added to a placeholder).
+	public static T FindInParents<T>(GameObject go) where T : Component
+	{
+		for (Transform t = go != null ? go.transform : null; t != null; t = t.parent)
+		{
+			T[] found = t.gameObject.GetComponents<T>();
+			if (found.Length > 0)
+				return found[0];
+		}
+		return null;
+	}
 }

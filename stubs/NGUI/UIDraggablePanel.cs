@@ -10,6 +10,9 @@ public class UIDraggablePanel : MonoBehaviour
 	// The axes it scrolls along.
 	public Vector3 scale = new Vector3(1f, 0f, 0f);
 	public OnDragFinished onDragFinished;
+	// The bars that show where the view is along the content, on each axis (none: null).
+	public UIScrollBar horizontalScrollBar;
+	public UIScrollBar verticalScrollBar;
 
 	public UIPanel panel
 	{
@@ -61,5 +64,32 @@ public class UIDraggablePanel : MonoBehaviour
 		Vector3 move = new Vector3(cx - clip.x, cy - clip.y, 0f);
 		p.clipRange = new Vector4(cx, cy, clip.z, clip.w);
 		transform.localPosition -= move;
+	}
+
+	// Sets the scroll bars to the view: each bar's size is the part of the content the clip region shows, its value
+	// where the region is between the start and the end of the content. The bounds are measured each time here, so
+	// recalculateBounds changes nothing.
+	public void UpdateScrollbars(bool recalculateBounds)
+	{
+		Bounds b = bounds;
+		Vector4 clip = panel.clipRange;
+		if (horizontalScrollBar != null)
+			UpdateBar(horizontalScrollBar, b.min.x, b.max.x, clip.x - clip.z * 0.5f, clip.x + clip.z * 0.5f);
+		if (verticalScrollBar != null)
+			UpdateBar(verticalScrollBar, -b.max.y, -b.min.y, -(clip.y + clip.w * 0.5f), -(clip.y - clip.w * 0.5f));
+	}
+
+	static void UpdateBar(UIScrollBar bar, float contentMin, float contentMax, float viewMin, float viewMax)
+	{
+		float content = contentMax - contentMin;
+		float view = viewMax - viewMin;
+		if (content <= view || content <= 0f)
+		{
+			bar.barSize = 1f;
+			bar.scrollValue = 0f;
+			return;
+		}
+		bar.barSize = view / content;
+		bar.scrollValue = (viewMin - contentMin) / (content - view);
 	}
 }

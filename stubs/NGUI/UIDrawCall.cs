@@ -1,4 +1,5 @@
-// Stand-in for NGUI's UIDrawCall: the batch a panel draws; only its kinds of clipping are used.
+// Stand-in for NGUI's UIDrawCall: the batch a panel draws; only its kinds of clipping are used (AlphaClip: the
+// edges fade out over the panel's clipSoftness).
 using UnityEngine;
 
 public class UIDrawCall : MonoBehaviour
@@ -6,5 +7,6 @@ public class UIDrawCall : MonoBehaviour
 	public enum Clipping
 	{
 		None,
+		AlphaClip,
 	}
 }

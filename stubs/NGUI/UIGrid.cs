@@ -81,4 +81,22 @@ public class UIGrid : MonoBehaviour
 			cells[i].localPosition = at;
 		}
 	}
+
+	// Empties the grid at once: its children are detached now and destroyed at the end of the frame, so that
+	// the cells made after it are the only ones laid out.
+	public void ALLCLEAR()
+	{
+		foreach (Transform child in transform)
+		{
+			child.parent = null;
+			Destroy(child.gameObject);
+		}
+	}
+
+	// The cells are all made: lays them out now, and drops a layout asked for the next frame.
+	public void COMPLETE()
+	{
+		repositionNow = false;
+		Reposition();
+	}
 }

@@ -45,4 +45,11 @@ public class UIPanel : MonoBehaviour
 		}
 		return alignLow ? viewLo - lo : viewHi - hi;
 	}
+
+	// How far the clipped edges fade out (AlphaClip), in the panel's space.
+	public Vector2 clipSoftness
+	{
+		get { return mClipSoftness; }
+		set { mClipSoftness = value; }
+	}
 }

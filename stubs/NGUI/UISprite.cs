@@ -6,6 +6,7 @@ public class UISprite : UIWidget
 {
 	[SerializeField] UIAtlas mAtlas;
 	[SerializeField] string mSpriteName = "";
+	[SerializeField] float mFillAmount = 1f;
 
 	public UIAtlas atlas
 	{
@@ -17,5 +18,23 @@ public class UISprite : UIWidget
 	{
 		get { return mSpriteName; }
 		set { mSpriteName = value ?? ""; }
+	}
+
+	// How much of the sprite is drawn, from 0 (none) to 1 (all), for a filled sprite.
+	public float fillAmount
+	{
+		get { return mFillAmount; }
+		set { mFillAmount = Mathf.Clamp01(value); }
+	}
+
+	// Snaps the sprite to whole pixels: its place is rounded, and its scale is its sprite's size on the atlas when
+	// the atlas has the sprite (the art is missing here, so it has none and the scale is kept).
+	public void MakePixelPerfect()
+	{
+		Vector3 p = transform.localPosition;
+		transform.localPosition = new Vector3(Mathf.RoundToInt(p.x), Mathf.RoundToInt(p.y), p.z);
+		UIAtlas.Sprite sprite = mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
+		if (sprite != null)
+			transform.localScale = new Vector3(Mathf.RoundToInt(sprite.outer.width), Mathf.RoundToInt(sprite.outer.height), 1f);
 	}
 }

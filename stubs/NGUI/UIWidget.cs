@@ -18,4 +18,11 @@ public class UIWidget : MonoBehaviour
 		get { return mDepth; }
 		set { mDepth = value; }
 	}
+
+	// The colour's opacity, from 0 to 1.
+	public float alpha
+	{
+		get { return mColor.a; }
+		set { mColor.a = value; }
+	}
 }

@@ -79,5 +79,17 @@ namespace UnityEngine
 		{
 			Host.SceneRequested?.Invoke(null, false);
 		}
+
+		// Opens a web page in the device's browser: there is none here, so it is written to the console.
+		public static void OpenURL(string url)
+		{
+			Debug.Log("Open URL: " + url);
+		}
+
+		// Calls a function of the web page that holds a web player: there is no page, so it is written to the console.
+		public static void ExternalCall(string functionName, params object[] args)
+		{
+			Debug.Log("External call: " + functionName + "(" + string.Join(", ", args) + ")");
+		}
 	}
 }

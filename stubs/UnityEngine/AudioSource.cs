@@ -19,5 +19,8 @@ namespace UnityEngine
 		public void Stop()
 		{
 		}
+
+		// From 0 (silent) to 1 (full); there is no sound, so it is only kept.
+		public float volume { get; set; } = 1f;
 	}
 }

@@ -28,5 +28,14 @@ namespace UnityEngine
 			Console.Error.WriteLine("Exception: " + exception);
 			Application.Logged(exception, LogType.Exception);
 		}
+
+		// Lines drawn in the editor's scene view: there is none.
+		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest)
+		{
+		}
+
+		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest)
+		{
+		}
 	}
 }

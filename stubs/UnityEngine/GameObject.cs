@@ -53,6 +53,11 @@ namespace UnityEngine
 			get { return GetComponent<Camera>(); }
 		}
 
+		public Rigidbody rigidbody
+		{
+			get { return GetComponent<Rigidbody>(); }
+		}
+
 		public int layer { get; set; }
 
 		public bool isStatic { get; set; }
@@ -153,6 +158,16 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			Attach(c);
 			return c;
+		}
+
+		// A component by its type's name; null when no loaded assembly has a component type of that name.
+		public Component AddComponent(string className)
+		{
+			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				foreach (Type t in a.GetTypes())
+					if (t.Name == className && typeof(Component).IsAssignableFrom(t) && !t.IsAbstract)
+						return AddComponent(t);
+			return null;
 		}
 
 		internal void Attach(Component c)

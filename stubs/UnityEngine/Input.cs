@@ -34,5 +34,16 @@ namespace UnityEngine
 		{
 			return false;
 		}
+
+		// The finger of that index; no finger touches (touchCount is 0), so any index is out of range.
+		public static Touch GetTouch(int index)
+		{
+			return touches[index];
+		}
+
+		public static bool GetMouseButton(int button)
+		{
+			return false;
+		}
 	}
 }

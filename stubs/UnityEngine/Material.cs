@@ -27,5 +27,7 @@ namespace UnityEngine
 		public Texture mainTexture { get; set; }
 
 		public Vector2 mainTextureOffset { get; set; }
+
+		public Vector2 mainTextureScale { get; set; } = new Vector2(1f, 1f);
 	}
 }

@@ -62,6 +62,19 @@ namespace UnityEngine
 			return (T)Cloner.Clone(original, null);
 		}
 
+		// A copy placed at position, turned by rotation.
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+		{
+			Object copy = Cloner.Clone(original, null);
+			Transform t = copy is GameObject go ? go.transform : (copy as Component)?.transform;
+			if (t != null)
+			{
+				t.position = position;
+				t.rotation = rotation;
+			}
+			return copy;
+		}
+
 		public static void Destroy(Object obj)
 		{
 			Host.MarkDestroy(obj);

@@ -16,5 +16,11 @@ namespace UnityEngine
 		{
 			return max <= min ? min : source.Next(min, max);
 		}
+
+		// From 0 to 1, both ends included.
+		public static float value
+		{
+			get { return (float)source.NextDouble(); }
+		}
 	}
 }

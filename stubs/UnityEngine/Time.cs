@@ -23,5 +23,11 @@ namespace UnityEngine
 			deltaTime = step;
 			time += step;
 		}
+
+		// Real seconds since the player started, whatever the frames.
+		public static float realtimeSinceStartup
+		{
+			get { return (float)clock.Elapsed.TotalSeconds; }
+		}
 	}
 }

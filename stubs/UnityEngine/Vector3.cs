@@ -124,5 +124,25 @@ namespace UnityEngine
 		{
 			return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ")";
 		}
+
+		public static float Distance(Vector3 a, Vector3 b)
+		{
+			return (a - b).magnitude;
+		}
+
+		// A step from current towards target, no longer than maxDistanceDelta and not past target.
+		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
+		{
+			Vector3 d = target - current;
+			float m = d.magnitude;
+			if (m <= maxDistanceDelta || m == 0f)
+				return target;
+			return current + d / m * maxDistanceDelta;
+		}
+
+		public static Vector3 Cross(Vector3 a, Vector3 b)
+		{
+			return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
+		}
 	}
 }

@@ -1,6 +1,4 @@
 using UnityEngine;
-using JsonObject = JsonFx.Json.JsonObject;
-using MsgPack.Serialization;
 
 public class DailyMenuAdventureInitializer : MonoBehaviour
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using JsonObject = JsonFx.Json.JsonObject;
-using MsgPack.Serialization;
 using System;
 using GameCore;
 
@@ -86,7 +84,7 @@ public class MarketPopupController : MonoBehaviour
 
   private void buyConfirm() {
     if(!Util.isCostEnough(product.COST_TYPE, product.get_B())) {
-      Util.delayCall (this, () => { 
+      Util.GameExtensions.InvokeDelayed (this, () => { 
         MainViewController.ToastAlert(Util.getCostNotEnoughMessage(product.COST_TYPE));
       }, 0.2f);
       return;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using JsonObject = JsonFx.Json.JsonObject;
-using MsgPack.Serialization;
 using System;
 using GameCore;
 
@@ -126,7 +124,7 @@ public class MarketPopupProductController : MonoBehaviour {
     drawStat2 (item => {return item.S_SKILL_ATTACK_SPEED;}, item => {return item.NM_SKILL_ATTACK_SPEED;}, i);
     drawStat2 (item => {return item.S_REGISTCC;}, item => {return item.NM_REGISTCC;}, i);
     drawStat2 (item => {return item.S_REGISTDISEASE;}, item => {return item.NM_REGISTDISEASE;}, i);
-    Util.delayCall (this, ItemOptionGrid.Reposition, 0.2f);
+    Util.GameExtensions.InvokeDelayed (this, ItemOptionGrid.Reposition, 0.2f);
   }
 
   void drawStat1(int stat, string label) {

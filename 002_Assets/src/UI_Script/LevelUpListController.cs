@@ -280,7 +280,7 @@ public class LevelUpListController : MonoBehaviour
 				continue_ess = ue;
 				pressed = true;
 				check_scroll=true;
-				Util.delayCall(this,delayStart,0.5f);
+				Util.GameExtensions.InvokeDelayed(this,delayStart,0.5f);
 
 		}
 
@@ -369,7 +369,7 @@ public class LevelUpListController : MonoBehaviour
 						} else {
 								sp = 0.1f;
 						}
-						Util.delayCall (this, blk, sp);
+						Util.GameExtensions.InvokeDelayed (this, blk, sp);
 				}
 
 		}

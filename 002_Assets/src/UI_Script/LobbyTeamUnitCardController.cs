@@ -102,7 +102,7 @@ public class LobbyTeamUnitCardController : MonoBehaviour
 				}
 				unitObject.ChangeState (unitObject.getAttackState (), 1.0f);
 				
-				Util.delayCall (this, unitIdle, 1f);
+				Util.GameExtensions.InvokeDelayed (this, unitIdle, 1f);
 		}
 		
 		void unitIdle ()

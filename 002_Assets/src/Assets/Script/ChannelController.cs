@@ -8,7 +8,7 @@ public class ChannelController : MonoBehaviour {
 		this.channelLabel.text = idx.ToString();
 	}
 	public void goChannel(){
-		DebugLog.log("-----------");
+		GameLog.Print("-----------");
 	}
 
 }

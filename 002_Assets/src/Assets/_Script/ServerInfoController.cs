@@ -34,7 +34,7 @@ public class ServerInfoController : MonoBehaviour {
 		serverInfoList = list;
 
 		idx = 0;
-		Util.DestroyChildren(serverListGrid);
+		Util.GameExtensions.DestroyChildren(serverListGrid);
 		foreach (ServerInfo row in list)
 		{
 			makeServerSlot(row);

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using MATWP8;
-using datalib;
 
 public class ContinueAttendListController : MonoBehaviour {
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using MATWP8;
-using datalib;
 
 /**
  * 미션 공지 UI 클래

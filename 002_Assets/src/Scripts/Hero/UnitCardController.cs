@@ -1,5 +1,4 @@
 using UnityEngine;
-using datalib;
 using A;
 using GameCore;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using datalib;
 
 public class UnitCountController : MonoBehaviour {
 

@@ -19,7 +19,7 @@ public class IconLabelController : MonoBehaviour {
 	}
 
 	public void arrange(){
-		float w = label.printedSize().x * label.transform.localScale.x;
+		float w = label.printedSize.x * label.transform.localScale.x;
 		float w2 = icon.gameObject.transform.localScale.x;
 		icon.transform.localPosition = new Vector3(label.transform.localPosition.x - w/2 - w2 * 2/3,
 			label.transform.localPosition.y, icon.transform.localScale.z);

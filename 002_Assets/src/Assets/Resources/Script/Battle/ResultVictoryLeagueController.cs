@@ -42,7 +42,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
 
     void Start()
     {
-        Util.WaitForFunc(this, battleEnd, 0.2f);
+        Util.GameExtensions.InvokeDelayed(this, battleEnd, 0.2f);
     }
 
     private void InitDataManager()
@@ -62,7 +62,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
             if (alive_helper_cnt > 0) grade = 1;
         }
         
-        Log.R((object)("BATTLE END!! :" + battleDataMgr.battle_scene_id + "  " + grade));
+        GameLog.Print((object)("BATTLE END!! :" + battleDataMgr.battle_scene_id + "  " + grade));
         showResultGrade();
 
         leagueBattleEnd();
@@ -82,7 +82,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
 
             t = t.Replace("_NAME_", userData.USER_NAME);
             gradeObject[i].text = t;
-            Log.R("text : "+gradeObject[i].text);
+            GameLog.Print("text : "+gradeObject[i].text);
         }
 
         UILabel grade = gradeObject[this.grade - 1];
@@ -127,7 +127,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
         setLayer(false);
         setResultNumber(this.BuddyAPT, br.A_PT);
 
-        Util.WaitForFunc(this, showOKButton, 0.3f);
+        Util.GameExtensions.InvokeDelayed(this, showOKButton, 0.3f);
     }
 
     private void displayResultStageWin(BattleResult br)
@@ -149,7 +149,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
         setResultNumber(Gold,  br.GOLD);
         setResultNumber(Badge, br.BADGE);
 
-        Util.WaitForFunc(this , firstStep , 0.3f);
+        Util.GameExtensions.InvokeDelayed(this , firstStep , 0.3f);
     }
 
     private void setContinueResult()
@@ -203,7 +203,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
 
     private void showOKButton()
     {
-        Util.WaitForFunc(this, delegate
+        Util.GameExtensions.InvokeDelayed(this, delegate
         {
             this.btnLayer.SetActive(true);
         }, 0.3f);
@@ -235,7 +235,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
 
     private void setLayer(bool is_league)
     {
-        Log.D("is_league : " + is_league);
+        GameLog.Print("is_league : " + is_league);
         if (RewardLeagueLayer != null)
         {
             RewardLeagueLayer.SetActive(is_league);

@@ -40,7 +40,7 @@ public class VictorySummonController : MonoBehaviour {
 		cardControllers[(rand + 1 + rand_p)%3].setReward ( reward2 );
 		cardControllers[(rand + 2 - rand_p)%3].setReward ( reward3 );
 	 
-		Util.WaitForFunc ( this , eventOpen, 1.5f );
+		Util.GameExtensions.InvokeDelayed ( this , eventOpen, 1.5f );
 
 	}
 	
@@ -163,7 +163,7 @@ public class VictorySummonController : MonoBehaviour {
 		this.gameObject.SetActive ( true );// Mesh Renderer 리프레시
 		eventReturn = true;
 
-		Util.WaitForFunc ( this , eventOpen, 1.5f );
+		Util.GameExtensions.InvokeDelayed ( this , eventOpen, 1.5f );
 	}
 	
 	void setCardFirst( int i )

@@ -7,13 +7,13 @@ public class EndingController : MonoBehaviour {
 
 	public void ApplicationQuit()
 	{
-		Log.R("===ApplicationQuit===");
+		GameLog.Print("===ApplicationQuit===");
 		MainDataManager.ApplicationQuit();
 	}
 
 	public void launchEndingCGP()
 	{
-		Log.R("=============launchEndingCGP==============");
+		GameLog.Print("=============launchEndingCGP==============");
 	}
 
 

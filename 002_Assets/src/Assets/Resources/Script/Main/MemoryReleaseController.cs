@@ -4,13 +4,13 @@ public class MemoryReleaseController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		Util.WaitForFunc ( this, releaseMm, 30.0f );
+		Util.GameExtensions.InvokeDelayed ( this, releaseMm, 30.0f );
 	}
 	
 	void releaseMm()
 	{
 		AsyncOperation operation = Resources.UnloadUnusedAssets ();
 			
-		Util.WaitForFunc ( this, releaseMm, 30.0f );
+		Util.GameExtensions.InvokeDelayed ( this, releaseMm, 30.0f );
 	}
 }

@@ -11,7 +11,7 @@ public class AdventureStartController : MonoBehaviour {
 
 	void setAdventureLayer()
 	{
-		Util.WaitForFunc ( this, () => {
+		Util.GameExtensions.InvokeDelayed ( this, () => {
 			GameObject.Find("00_Common").GetComponent<MenuController>().setAdventureLayer();
 		}, 0.1f );
 	}

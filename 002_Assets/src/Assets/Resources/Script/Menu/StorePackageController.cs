@@ -55,7 +55,7 @@ public class StorePackageController : MonoBehaviour
 	{
 		this.product_idx = idx;
 		
-		Log.R("product_idx : " + product_idx);
+		GameLog.Print("product_idx : " + product_idx);
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm ( "해당 상품을 구매하시겠습니까?".dataT (), _buyProduct);
 	}
 	

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.ActClasses;
 
 using A;
 using Util;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CodeStage.AntiCheat.ObscuredTypes;
-using CodeStage.AntiCheat.ActClasses;
 
 using A;
 using Util;

@@ -4,7 +4,6 @@ using EnumDefine;
 using MiniJSON;
 using BestHTTP;
 using UnityEngine;
-using datalib;
 
 public class InvenEquipInfoController : MonoBehaviour
 {

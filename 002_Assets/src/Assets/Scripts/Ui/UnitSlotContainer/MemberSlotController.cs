@@ -633,10 +633,10 @@ public class MemberSlotController : MonoBehaviour
     public void pressMember()
     {
 		
-        BaseDebug.log("$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$");
-        BaseDebug.log(myUnit);
-        BaseDebug.log("PRESS MEMBER! " + myUnit.UNIT_SEQ);
-        BaseDebug.log("myUnit.JOB_TYPE : " + myUnit.JOB_TYPE);
+        GameLog.Print("$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$");
+        GameLog.Print(myUnit);
+        GameLog.Print("PRESS MEMBER! " + myUnit.UNIT_SEQ);
+        GameLog.Print("myUnit.JOB_TYPE : " + myUnit.JOB_TYPE);
         if (myUnit.JOB_TYPE==10)
         {
             MainDataManager.GetBattleManager().D(0);

@@ -81,7 +81,7 @@ public partial class MonsterListController : MonoBehaviour
     private void drawMonsterList()
     {
         List<UnitInfo> monsterList = MainDataManager.GetBattleManager().glf();
-        BaseDebug.log(monsterList.Count);
+        GameLog.Print(monsterList.Count);
 
         MonsterSlotList = new List<GameObject>();
         MonsterSlotDic = new Dictionary<long, GameObject>();

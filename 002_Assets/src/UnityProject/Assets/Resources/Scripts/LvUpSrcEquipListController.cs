@@ -95,7 +95,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 
 		SelectedList = new List<UserEquip> ();
 
-		Util.DestroyChildren (EquipGrid);
+		Util.GameExtensions.DestroyChildren (EquipGrid);
 
 		List<UserEquip> list = MainDataManager.instance ().getEquipAllList ();
 

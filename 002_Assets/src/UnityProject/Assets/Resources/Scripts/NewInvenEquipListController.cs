@@ -165,7 +165,7 @@ public class NewInvenEquipListController : MonoBehaviour
 
 	private void clearEquips()
 	{
-		Util.DestroyChildren (EquipGrid);
+		Util.GameExtensions.DestroyChildren (EquipGrid);
 
 	}
 

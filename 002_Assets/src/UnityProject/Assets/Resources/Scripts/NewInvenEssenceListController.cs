@@ -198,7 +198,7 @@ public class NewInvenEssenceListController : MonoBehaviour
 
 	void clearGrid()
 	{
-		Util.DestroyChildren (EssGrid);
+		Util.GameExtensions.DestroyChildren (EssGrid);
 	}
 
 	private void OnOrderChange(string sel) {

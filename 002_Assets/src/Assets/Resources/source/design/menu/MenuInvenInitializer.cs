@@ -1,6 +1,4 @@
 using A;
-using Base;
-using GameBase;
 using UnityEngine;
 
 public class MenuInvenInitializer : MonoBehaviour
@@ -23,7 +21,7 @@ public class MenuInvenInitializer : MonoBehaviour
 
 	public void initInventoryLayer()
 	{
-		Log.Debug("initInventory");
+		GameLog.Print("initInventory");
 		this.showItemList();
 		this.EquipSort1.selection = this.EquipSort1.items[0];
 		this.EquipSort2.selection = this.EquipSort2.items[0];

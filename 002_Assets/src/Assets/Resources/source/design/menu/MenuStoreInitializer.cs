@@ -1,5 +1,4 @@
 using A;
-using GameBase;
 using UnityEngine;
 
 public class MenuStoreInitializer : MonoBehaviour

@@ -1,6 +1,4 @@
 using A;
-using Base;
-using GameBase;
 using UnityEngine;
 
 public class MenuTeamInitializer : MonoBehaviour
@@ -63,7 +61,7 @@ public class MenuTeamInitializer : MonoBehaviour
 		this.MyHeroInfoLayer.SendMessage("setUnitFromCard", unit);
 	}
 
-	private void showNotOwnHeroInfo(Lansavia_Character hero)
+	private void showNotOwnHeroInfo(HeroData hero)
 	{
 		this.HeroInfoLayer.SetActive(true);
 		this.HeroInfoLayer.SendMessage("setHero", hero);
@@ -71,7 +69,7 @@ public class MenuTeamInitializer : MonoBehaviour
 
 	private void setTeamPositionChangeMode()
 	{
-		Log.Debug("setTeamPositionChangeMode");
+		GameLog.Print("setTeamPositionChangeMode");
 		this.MyHeroInfoLayer.SetActive(false);
 		this.attackController.setTeamPositionChangeMode();
 	}

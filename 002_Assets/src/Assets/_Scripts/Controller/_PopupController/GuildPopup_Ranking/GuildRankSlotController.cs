@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DataLib;
 using GameCore;
 
 public class GuildRankSlotController : MonoBehaviour {
@@ -9,9 +8,9 @@ public class GuildRankSlotController : MonoBehaviour {
     public UILabel RankingLabel;
     public UISprite EmblemSprite;
     public UILabel PointLabel;
-    private DataLib.GuildInfo guildInfo;
+    private A.DNB guildInfo;
 
-    public void setGuildInfo(DataLib.GuildInfo guildInfo) {
+    public void setGuildInfo(A.DNB guildInfo) {
         this.guildInfo = guildInfo;
         GuildNameLabel.text = guildInfo.GUILD_NAME;
         RankingLabel.text = Localizer.Translate("_RANKING_위").Replace ("_RANKING_", guildInfo.RANKING.ToString ());

@@ -31,7 +31,7 @@ public class TutorialWaitUnitSelection : MonoBehaviour {
 		UIGrid uiGrid = grid.GetComponent <UIGrid>();
 		
 		if (uiGrid != null) {
-			foreach(Transform gridChild in uiGrid.transform.GetChildren()) {
+			foreach(Transform gridChild in uiGrid.transform.C()) {
 				
 				NGUILockButton unitBtn = gridChild.gameObject.AddComponent<NGUILockButton>();	//임시 락 버튼
 				UIButtonMessage buttonMsg =  gridChild.gameObject.AddComponent<UIButtonMessage>();	//다음 버튼

@@ -240,7 +240,7 @@ public class MainUnitListController : UnitListController
 			makeMemberSlot (ui, -1, true, selectSlot);
 		}
 		
-		Util.delay (this, () => {
+		Util.GameExtensions.InvokeDelayed (this, () => {
 			repositionSlot ();
 		}, 0.3f);
 	}

@@ -1,5 +1,4 @@
 using A;
-using datalib;
 using UnityEngine;
 
 public class TutorialCheckResourceController : MonoBehaviour

@@ -1,6 +1,4 @@
 using A;
-using Base;
-using GameBase;
 using UnityEngine;
 
 public class NewMenuInvenInitializer : MonoBehaviour

@@ -135,7 +135,7 @@ public class ItemUpgradeController : MonoBehaviour {
 	void clearUnits() {
 		drawIndex = 0;
 		itemSlotList = new List<ItemSlotController>();
-		Util.DestroyChildren( slotGrid );
+		Util.GameExtensions.DestroyChildren( slotGrid );
 	}
 
 	void makeItemSlot( UserItem userItem, int idx ) {
@@ -365,7 +365,7 @@ public class ItemUpgradeController : MonoBehaviour {
 		if( panelY > 0 && panelY > ( rows - 1 ) * 200 - 100 ) {
 			panelY = ( rows - 1 ) * 200 - 100;
 			if( panelY < 0 ) panelY = 0;
-			Util.DelayCallback( this, ()=>{
+			Util.GameExtensions.InvokeDelayed( this, ()=>{
 				UIPanel uiPanel = slotGrid.transform.parent.gameObject.GetComponent<UIPanel>();
 				slotGrid.transform.parent.transform.localPosition = new Vector3( slotGrid.transform.parent.transform.localPosition.x, panelY, slotGrid.transform.parent.transform.localPosition.z );
 				uiPanel.clipRange = new Vector4( uiPanel.clipRange.x, -80.0f - panelY, 1280, 390 );
