@@ -29,6 +29,22 @@ namespace UnityEngine
 			Application.Logged(exception, LogType.Exception);
 		}
 
+		// The object a message is about (context) has no console of its own: the message is written as without it.
+		public static void Log(object message, Object context)
+		{
+			Log(message);
+		}
+
+		public static void LogWarning(object message, Object context)
+		{
+			LogWarning(message);
+		}
+
+		public static void LogError(object message, Object context)
+		{
+			LogError(message);
+		}
+
 		// Lines drawn in the editor's scene view: there is none.
 		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest)
 		{

@@ -10,7 +10,7 @@ public class DailyMenuAdventureInitializer : MonoBehaviour
   }
 
   void setStageListView() { 
-    float windowWidth = ScreenUtil.getWindow ();
+    float windowWidth = ScreenUtil.C ();
 
     Vector4 originClipRange = ThemeListLayer.GetComponent<UIPanel> ().clipRange;
     Vector3 originAnchor = ThemeListLayer.transform.localPosition;
@@ -24,7 +24,7 @@ public class DailyMenuAdventureInitializer : MonoBehaviour
   }
 
   void OnDisable() {
-    float windowWidth = ScreenUtil.getWindow ();
+    float windowWidth = ScreenUtil.C ();
 
     Vector4 originClipRange = ThemeListLayer.GetComponent<UIPanel> ().clipRange;
     Vector3 originAnchor = ThemeListLayer.transform.localPosition;

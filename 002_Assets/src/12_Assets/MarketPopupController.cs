@@ -50,8 +50,8 @@ public class MarketPopupController : MonoBehaviour
 
   public void buyProduct() {
     if (product.SELL_TYPE == "HERO") {
-        UserProperty up = MainDataManager.instance.userProperty();
-        List<UnitInfo> units= MainDataManager.instance.unitsInfo();
+        A.UserInfo up = MainDataManager.GetEquipCharManager().gmp();
+        List<UnitInfo> units= MainDataManager.GetBattleManager().gkp();
 
         if (up.UNIT_COUNT - units.Count < product.CNT) {
           gameObject.SetActive(false);   
@@ -62,8 +62,8 @@ public class MarketPopupController : MonoBehaviour
     }
 
     if (product.SELL_TYPE == "ITEM" || product.SELL_TYPE == "ACCESSORY") {
-      UserProperty up = MainDataManager.instance.userProperty();
-      int items= MainDataManager.instance.countOfUserItem();
+      A.UserInfo up = MainDataManager.GetEquipCharManager().gmp();
+      int items= MainDataManager.GetBattleManager().gjq().Count;
       if (up.ITEM_COUNT - items < product.CNT) {
         gameObject.SetActive(false);   
         GameObject.Find ("00_Common").GetComponent<MainViewController> ().showCheckItemInvenPopup (null, null, product.CNT);
@@ -90,6 +90,6 @@ public class MarketPopupController : MonoBehaviour
       return;
     }
 
-    MainDataManager.instance.purchaseMarketProduct(product.MARKET_TYPE, product.PRODUCT_IDX, purchase_cb); 
+    MainDataManager.GetEquipCharManager().B(product.MARKET_TYPE, product.PRODUCT_IDX, purchase_cb); 
   }
 }

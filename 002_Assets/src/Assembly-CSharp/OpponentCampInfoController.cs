@@ -13,11 +13,11 @@ public class OpponentCampInfoController : MonoBehaviour
 	{
 	}
 
-	public void SetUserBaseCamp(BaseCampService.UserBaseCamp userBaseCamp)
+	public void SetUserBaseCamp(A.UserBaseCamp userBaseCamp)
 	{
-		BaseCampDB.BaseCampDetailDB baseCampDetailDB = MainDataManager.instance.getBaseCampDetailDB(userBaseCamp.BASE_CAMP_IDX);
+		A.LMB baseCampDetailDB = MainDataManager.GetBaseCampDataMng().GetBaseCampVO(userBaseCamp.BASE_CAMP_IDX);
 		this.CampLevelLabel.text = userBaseCamp.LEVEL.ToString();
-		this.DescriptionLabel.text = ((!userBaseCamp.IS_BUILD) ? Localizer.Translate("[ff0000]캠프를 설치하세요.[-]") : baseCampDetailDB.getCampDesc(userBaseCamp.LEVEL));
+		this.DescriptionLabel.text = ((!userBaseCamp.IS_BUILD) ? Localizer.Translate("[ff0000]캠프를 설치하세요.[-]") : baseCampDetailDB.B(userBaseCamp.LEVEL));
 		this.CampThumbnailSprite.spriteName = "Basecamp_" + baseCampDetailDB.THUMB_SPRITE_NAME;
 		if (!userBaseCamp.IS_BUILD)
 		{

@@ -35,5 +35,11 @@ namespace A
 		public int ADD_POINT_COST;
 		public string STATUS = string.Empty;
 		public string DEFAULT_YN = "N";
+
+		// 캠프가 설치되어 있는가
+		public bool IS_BUILD
+		{
+			get { return this.STATUS == "INSTALLED"; }
+		}
 	}
 }

@@ -21,7 +21,7 @@ public class BackController : MonoBehaviour {
 		bool ret = comCamera.setBack();
 		if (ret == false) {
 			GameLog.Print((object)"종료");
-			MainDataManager.quitApplication();
+			MainDataManager.QuitApplication();
 		}
 		
 	}

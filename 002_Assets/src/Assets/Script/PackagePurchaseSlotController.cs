@@ -8,7 +8,7 @@ public class PackagePurchaseSlotController : MonoBehaviour
 	public GameObject repaymentObject;
 	public UILabel repaymentLabel;
 	private GameObject popupPayment;
-	private ProductInfo product;
+	private A.MMB product;
 
 	private void Start()
 	{
@@ -22,7 +22,7 @@ public class PackagePurchaseSlotController : MonoBehaviour
 		}
 	}
 
-	public void setProductInfo(GameObject go, ProductInfo product, int vip_lv, string text_bonus_gem = "")
+	public void setProductInfo(GameObject go, A.MMB product, int vip_lv, string text_bonus_gem = "")
 	{
 		this.popupPayment = go;
 		this.product = product;

@@ -572,4 +572,10 @@ public sealed class StageManager : FU
 		}
 		return null;
 	}
+
+	// 모든 리그 (표의 순서)
+	public List<YNB> GetLeagueInfoList()
+	{
+		return new List<YNB>(leaguesByIdx.Values);
+	}
 }

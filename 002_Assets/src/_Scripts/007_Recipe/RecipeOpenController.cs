@@ -1,4 +1,3 @@
-using AssemblyCSharp;
 using UnityEngine;
 
 public class RecipeOpenController : MonoBehaviour
@@ -7,7 +6,7 @@ public class RecipeOpenController : MonoBehaviour
 
 	private void OnEnable()
 	{
-		RepeatTimer.StartTimer(this, delegate
+		Util.GameExtensions.InvokeDelayed(this, delegate
 		{
 			this.unitEquipController.startRecipe();
 		}, 0.2f);

@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using AssemblyCSharp;
 using UnityEngine;
 
 public class SlotController : MonoBehaviour

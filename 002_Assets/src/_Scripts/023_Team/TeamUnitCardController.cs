@@ -1,5 +1,4 @@
 using System;
-using AssemblyCSharp;
 using UnityEngine;
 
 public class TeamUnitCardController : MonoBehaviour
@@ -172,7 +171,7 @@ public class TeamUnitCardController : MonoBehaviour
 	{
 		if (base.gameObject.transform.parent.FindChild("SELECT_POSITION").gameObject.activeSelf)
 		{
-			UnitInfo selectUnitInfo = MainDataManager.instance.getSelectUnitInfo();
+			UnitInfo selectUnitInfo = MainDataManager.instance.getSelectedUnitInfo();
 			UnitInfo unitInfo = this.myUnit;
 			if (unitInfo == null)
 			{

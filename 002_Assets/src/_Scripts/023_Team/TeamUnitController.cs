@@ -1,5 +1,4 @@
 using System;
-using AssemblyCSharp;
 using UnityEngine;
 
 public class TeamUnitController : MonoBehaviour
@@ -32,7 +31,7 @@ public class TeamUnitController : MonoBehaviour
 	{
 		this.selectPositionLayer.SetActive(show);
 		this.selectPositionLayer.transform.eulerAngles = new Vector3(0f, 0f, 0f);
-		UnitInfo selectUnitInfo = MainDataManager.instance.getSelectUnitInfo();
+		UnitInfo selectUnitInfo = MainDataManager.instance.getSelectedUnitInfo();
 		if (selectUnitInfo == null)
 		{
 			return;

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using FormulaBase;
-using DataLoader;
 using ProtocolEnum;
 
 public class LeagueDefenceTeamController : MonoBehaviour

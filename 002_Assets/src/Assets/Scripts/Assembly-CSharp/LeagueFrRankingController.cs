@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DataLoader;
 using FormulaBase;
 
 //리그 메인 - 주간리그 - 친구

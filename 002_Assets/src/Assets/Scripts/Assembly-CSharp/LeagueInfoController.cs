@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataLoader;
 
 public class LeagueInfoController : MonoBehaviour
 {
@@ -8,7 +7,7 @@ public class LeagueInfoController : MonoBehaviour
 	public UILabel leaguePointRangeLabel;//리그 명예 포인트 범위
 	public UILabel goldBonusLabel;//추가된 골드 보상 정보
 
-	public void setLeagueInfo(LeagueInfo league)//리스트셋
+	public void setLeagueInfo(A.YNB league)//리스트셋
 	{
 		leagueIconSprite.spriteName = league.LEAGUE_IMG;
 		leagueNameLabel.text = league.LEAGUE_NAME;

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using DataLoader;
 using System.Collections.Generic;
 
 //리그 보상, 리그 예약, 리그 리그 상위 리그정보 리스트업
@@ -17,11 +16,11 @@ public class LeagueInfoListController : MonoBehaviour
     //상위 리그 정보 리스트업
     public void drawLeagueInfoList()
     {
-        List<LeagueInfo> data = MainDataManager.MasterLeagueDataMgr().GetLeagueInfoList(); //리그정보 리스트
+        List<A.YNB> data = MainDataManager.GetStageManager().GetLeagueInfoList(); //리그정보 리스트
         data.Sort((l1, l2) => l2.LEAGUE_IDX.ToString().CompareTo(l1.LEAGUE_IDX.ToString())); //인덱스 역순으로 정렬
 
         int i = 0;
-        foreach (LeagueInfo league in data)
+        foreach (A.YNB league in data)
         {
             GameObject slotObj = (GameObject)Instantiate(leagueInfoSlotObj);
             slotObj.transform.parent = gridSlot.transform;
@@ -40,10 +39,10 @@ public class LeagueInfoListController : MonoBehaviour
         UIPanel pt = gridSlot.transform.parent.gameObject.GetComponent<UIPanel>();
         if (pt != null)
         {
-            float w = ScreenUtil.Width();
+            float w = ScreenUtil.C();
             float s = 190;
             float e = (w / 2f) - (s / 2f) - 20;
-            pt.clipRange = new Vector4(e, 0, ScreenUtil.Width(), 0);
+            pt.clipRange = new Vector4(e, 0, ScreenUtil.C(), 0);
             gridSlot.transform.parent.gameObject.transform.localPosition = new Vector3(-e, gridSlot.transform.parent.gameObject.transform.localPosition.y, 0);
         }
     }

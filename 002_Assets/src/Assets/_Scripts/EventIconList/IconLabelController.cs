@@ -10,7 +10,7 @@ public class IconLabelController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		is_start = true;
-		CommonSystemPopUpManager.instance.MonoBehaviour_Invoke(this, arrange, 0.1f);
+		Util.GameExtensions.InvokeDelayed(this, arrange, 0.1f);
 	}
 	
 	void OnEnable () {

@@ -11,7 +11,7 @@ public class PackageIconController : MonoBehaviour {
 	}
 
 	void OnEnable () {
-		CommonSystemPopUpManager.instance.MonoBehaviour_Invoke(this, startLoad, 1.0f);
+		Util.GameExtensions.InvokeDelayed(this, startLoad, 1.0f);
 	}
 
 	void Update(){
@@ -31,7 +31,7 @@ public class PackageIconController : MonoBehaviour {
 		}
 		else
 		{
-			CommonSystemPopUpManager.instance.MonoBehaviour_Invoke(this, startLoad, 1.0f);
+			Util.GameExtensions.InvokeDelayed(this, startLoad, 1.0f);
 		}
 	}
 
@@ -39,7 +39,7 @@ public class PackageIconController : MonoBehaviour {
 		MainDataManager.instance.doWhenUserSpecialProduct(_loadPackage);
 	}
 
-	void _loadPackage(List<ProductInfo> list){
+	void _loadPackage(List<A.MMB> list){
 		loaded = true;
 		PackageIconLayer.SetActive(true);
 		PackageIconLayer.SendMessage("drawList");

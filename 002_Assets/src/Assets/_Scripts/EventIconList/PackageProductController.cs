@@ -9,7 +9,7 @@ public class PackageProductController : MonoBehaviour {
 
 	public GameObject Layer;
 
-	List <ProductInfo> list;
+	List <A.MMB> list;
 	int now_idx;
 	// Use this for initialization
 	void Start () {
@@ -36,12 +36,12 @@ public class PackageProductController : MonoBehaviour {
 
 	public void startShowPackage(int idx){
 		now_idx = idx;
-		ProductInfo pp = list[idx];
+		A.MMB pp = list[idx];
 		showPackageProduct2(pp);
 	}
 
-	ProductInfo selected_product ;
-	public void setSummaryInfo(ProductInfo pp){
+	A.MMB selected_product ;
+	public void setSummaryInfo(A.MMB pp){
 		selected_product = pp;
 
 		String image_url = string.Empty;
@@ -76,12 +76,12 @@ public class PackageProductController : MonoBehaviour {
 	}
 
 	bool no_next;
-	public void showPackageProduct(ProductInfo pp){
+	public void showPackageProduct(A.MMB pp){
 		no_next = true;
 		list = null;
 		showPackageProduct2(pp);
 	}
-	public void showPackageProduct2(ProductInfo pp){
+	public void showPackageProduct2(A.MMB pp){
 		selected_product = pp;
 
 		String image_url = string.Empty;

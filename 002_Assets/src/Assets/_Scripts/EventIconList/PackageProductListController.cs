@@ -20,11 +20,11 @@ public class PackageProductListController : MonoBehaviour {
 		MainDataManager.instance.doWhenUserSpecialProduct(drawList);
 	}
 
-	void drawList(List<ProductInfo> list){
+	void drawList(List<A.MMB> list){
 		int cnt = 0;
 
-		ProductInfo pp = null;
-		foreach(ProductInfo product_info in list)
+		A.MMB pp = null;
+		foreach(A.MMB product_info in list)
 		{
 			if(product_info.MAX_PURCHASE_CNT > product_info.PURCHASE_CNT)
 			{

@@ -1876,4 +1876,9 @@ public class MainDataManager : MonoBehaviour
 		public delegate void Callback();
 		public delegate void Step(Callback next);
 	}
+
+	// 패키지 상품 목록을 (서버에서 새로) 받아 callback 으로
+	public void doWhenUserSpecialProduct(Action<List<A.MMB>> callback) {
+		GetEquipCharManager().B(callback);
+	}
 }

@@ -208,5 +208,16 @@ namespace A
 		{
 			this.C(next, 1f);
 		}
+
+		// 유닛 모습의 path 자리 (없으면 모습 자체) 의 위치
+		public Vector3 fui(string path)
+		{
+			if (this.root == null)
+			{
+				return Vector3.zero;
+			}
+			Transform at = this.root.transform.Find(path);
+			return (at != null ? at : this.root.transform).position;
+		}
 	}
 }

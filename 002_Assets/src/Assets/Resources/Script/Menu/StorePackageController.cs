@@ -6,7 +6,7 @@ public class StorePackageController : MonoBehaviour
 	public UITexture imageTexture;
 	
 	private int product_idx;
-	private ProductInfo product;
+	private A.MMB product;
 
 	// Use this for initialization
 	void Start ()

@@ -119,4 +119,15 @@ public partial class MonsterListController : MonoBehaviour
         MonsterSlotList.Add(prefab);
         MonsterSlotDic[monster.UNIT_SEQ] = prefab;
     }
+
+    // 꺼 둔 채 만든 카드들을 켜고 줄을 맞춘다
+    private void blm()
+    {
+        foreach (GameObject slot in MonsterSlotList)
+        {
+            if (slot != null)
+                slot.SetActive(true);
+        }
+        MonsterGrid.Reposition();
+    }
 }

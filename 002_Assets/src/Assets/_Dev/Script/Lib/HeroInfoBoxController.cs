@@ -19,7 +19,7 @@ public class HeroInfoBoxController : MonoBehaviour
 	private void OnDisable()
 	{
 		//여기서 갱신
-		GameObject popHero = ResourceManager.getResource("World/Scene/UI Root (2D)/Camera/04_Team/99_Popup/Popup_Hero");
+		GameObject popHero = RR.B("World/Scene/UI Root (2D)/Camera/04_Team/99_Popup/Popup_Hero");
 		if (popHero != null)
 		{
 			if (popHero.GetComponent<UnitInfoController>() != null)

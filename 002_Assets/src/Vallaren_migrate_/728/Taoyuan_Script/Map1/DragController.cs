@@ -99,7 +99,7 @@ public class DragController : MonoBehaviour {
         Vector3 pos = Input.mousePosition;
         float qq = pos.y - touchPos.y;
 
-		float pixY = ScreenUtil.getPixelHeight ();
+		float pixY = ScreenUtil.gbs ();
 		float rr = pixY / Screen.height;
 		qq *= rr;
 		setTop (yy + qq);
@@ -115,7 +115,7 @@ public class DragController : MonoBehaviour {
 		enTime = Time.time;
 		endYY = transform.localPosition.y;
 
-		float pixY = ScreenUtil.getPixelHeight ();
+		float pixY = ScreenUtil.gbs ();
 		float rr = pixY / Screen.height;
 		float real = ((endYY-yy)*rr)/(enTime-stTime);
 		if (Mathf.Abs(real) > 500f) {

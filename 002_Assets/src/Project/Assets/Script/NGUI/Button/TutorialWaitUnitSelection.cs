@@ -26,7 +26,7 @@ public class TutorialWaitUnitSelection : MonoBehaviour {
 
 
 	private void unlockGrid(){
-		PrefsUtil.SetString ( "NGUIUnlockDrag" , "Y" , false, false );
+		GameCore.PlayerPrefsUtil.SetString ( "NGUIUnlockDrag" , "Y" , false, false );
 
 		UIGrid uiGrid = grid.GetComponent <UIGrid>();
 		
@@ -47,6 +47,6 @@ public class TutorialWaitUnitSelection : MonoBehaviour {
 	}
 
 	void OnDisable(){
-		PrefsUtil.DeleteKey ( "NGUIUnlockDrag" , false );
+		GameCore.PlayerPrefsUtil.DeleteKey ( "NGUIUnlockDrag" , false );
 	}
 }

@@ -90,7 +90,7 @@ public class MessageMainController : MonoBehaviour {
 		GameData.Instance.rec_attachAll (selected_msg_type,receiveAttachResult);
 	}
 
-	void receiveAttachResult(cost_type ret) {
+	void receiveAttachResult(A.CNB ret) {
 		lastMsgListController.loadMessageInit ();
 		if (ret.ACCESSORY >= 0) {
 			Server.GetMyResource2 ();

@@ -19,7 +19,7 @@ public class SummonController : MonoBehaviour {
 		GameData.Instance.rec_attach (msg_seq,setSummonResult);
 	}
 
-	void setSummonResult(summon_type summon) {
+	void setSummonResult(A.RankRewardResult summon) {
 		if (summon.REWARD_TYPE == "HERO") {
 			MainViewController.doSummon (summon, "GACHA_HERO", 1);
 		} else {

@@ -19,7 +19,7 @@ public class TicketController : MonoBehaviour {
 		GameData.Instance.rec_attach (msg_seq,giftCallBack);
 	}
 
-	void giftCallBack (cost_type cost) {
+	void giftCallBack (A.SMB cost) {
 		// cost 뽑기권 정보
 		if (cost.GOLD > 0) {
 			MainViewController.ToastAlert(GameData.Instance.getLocalizeString("_GOLD_ 골드를 선물 받았습니다.").Replace("_GOLD_",cost.GOLD.ToString()));

@@ -73,6 +73,24 @@ namespace DataChef
 		{
 			MainDataManager.GetLeagueManager().setTeams(playType);
 		}
+
+		// 설정 값 (서버가 정하는 "Y"/"N" 같은 값): 이 게임의 정의 관리자(SX)가 가진다
+		public string GetSettingData(string key)
+		{
+			return MainDataManager.GetDefineManager().gik(key);
+		}
+
+		// 편지 한 통의 첨부를 받아 callback 으로: 뽑기 결과
+		public void rec_attach(long msgSeq, Action<A.RankRewardResult> callback)
+		{
+			MainDataManager.GetEquipCharManager().B(msgSeq, callback);
+		}
+
+		// 편지 한 통의 첨부를 받아 callback 으로: 재화
+		public void rec_attach(long msgSeq, Action<A.SMB> callback)
+		{
+			MainDataManager.GetEquipCharManager().B(msgSeq, new A.MEB.ICB(callback));
+		}
 	}
 }
 
