@@ -72,7 +72,7 @@ public class MarketPopupController : MonoBehaviour
       }
     }
 
-  GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm(Localizer.Translate("이 상품을 _COST_TYPE_ _COST_개로 구매하시겠습니까?").Replace ("_COST_TYPE_", Util.getCostTypeName(product.COST_TYPE)).Replace ("_COST_", string.Format ("{0:n0}", product.get_B ()))  , buyConfirm);
+  GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm(Localizer.Translate("이 상품을 _COST_TYPE_ _COST_개로 구매하시겠습니까?").Replace ("_COST_TYPE_", A.JR.C(product.COST_TYPE)).Replace ("_COST_", string.Format ("{0:n0}", product.get_B ()))  , buyConfirm);
   }
 
   public void close() {
@@ -83,9 +83,9 @@ public class MarketPopupController : MonoBehaviour
 
 
   private void buyConfirm() {
-    if(!Util.isCostEnough(product.COST_TYPE, product.get_B())) {
+    if(!A.JR.B(product.COST_TYPE, product.get_B())) {
       Util.GameExtensions.InvokeDelayed (this, () => { 
-        MainViewController.ToastAlert(Util.getCostNotEnoughMessage(product.COST_TYPE));
+        MainViewController.ToastAlert(A.JR.B(product.COST_TYPE));
       }, 0.2f);
       return;
     }

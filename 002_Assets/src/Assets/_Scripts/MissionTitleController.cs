@@ -8,7 +8,7 @@ using MATWP8;
 public class MissionTitleController : MonoBehaviour {
 
 	public UILabel	missionTitleLabel;
-	private List<Achievement> readyList;
+	private List<A.CMB> readyList;
 	private int dpIdx = 0;
 
 	void Start () {
@@ -20,9 +20,9 @@ public class MissionTitleController : MonoBehaviour {
 		Debug.LogWarning("여기 왜와???");
 	}
 
-	public void _loadAchievement(List<Achievement> list)
+	public void _loadAchievement(List<A.CMB> list)
 	{
-		readyList = new List<Achievement>();
+		readyList = new List<A.CMB>();
 	}
 	
 	private void dpStart() {
@@ -31,7 +31,7 @@ public class MissionTitleController : MonoBehaviour {
 		} else if (readyList.Count == 0) {
 			missionTitleLabel.text = "모든 일일 미션 완료".Localize();
 		} else {
-			Achievement ac = readyList[dpIdx];
+			A.CMB ac = readyList[dpIdx];
 			missionTitleLabel.text = ac.TITLE + " : " + ac.SUB_TITLE;
 			dpIdx ++;
 			if (dpIdx >= readyList.Count) {

@@ -128,7 +128,7 @@ public class UnitInfoController : MonoBehaviour
 	void OnDisable()
 	{
 		DrawedUnit = null;
-		ResourceManager.ExpireUnasyncCounter(UnitLayer);
+		A.SR.B(UnitLayer);
 		statInfoController.set_is_reposition(true);
 		
 		if ( skillPointChanged )
@@ -205,11 +205,11 @@ public class UnitInfoController : MonoBehaviour
 		else
 			BGRare.spriteName = "BGRare_0";
 		
-		ResourceManager.setRankSprite ( BGSprite, unit );
+		A.SR.B ( BGSprite, unit );
 		
 		HeroNameLabel.text = unit.HERO_NAME;
 		
-		ResourceManager.setRankSprite ( RankSlider, unit );
+		A.SR.B ( RankSlider, unit );
 		RankSlider.sliderValue = (float)unit.RANK/6;
 		
 		PowerLabel.text = unit.POWER.ToString();
@@ -317,11 +317,11 @@ public class UnitInfoController : MonoBehaviour
 			
 			DrawedUnit = unit;
 			
-			ResourceManager.ExpireUnasyncCounter(UnitLayer);
+			A.SR.B(UnitLayer);
 			
 			GameObject tmpCounter = new GameObject();
 			
-			unitObject = ResourceManager.loadUnitFromHeroCode( unit, UnitLayer, true, tmpCounter, true );
+			unitObject = A.SR.B( unit, UnitLayer, true, tmpCounter, true );
 		}
 		catch ( Exception e )
 		{

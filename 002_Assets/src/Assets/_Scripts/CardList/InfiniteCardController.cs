@@ -38,8 +38,8 @@ public class InfiniteCardController : MonoBehaviour {
 
 		HeroIconSprite.spriteName = unit.SPRITE_NAME;
 	
-		ResourceManager.instance.setFrame(FrameSprite, unit);
-		ResourceManager.instance.setSliderRank(RankSlider, unit);
+		A.SR.C(FrameSprite, unit);
+		A.SR.B(RankSlider, unit);
 		RankSlider.sliderValue = (float)unit.RANK / 6.0f;
 		
 		JobTypeManager.instance.setJobTypeSprite(JobTypeSprite, unit.JOB_TYPE);
@@ -65,8 +65,8 @@ public class InfiniteCardController : MonoBehaviour {
 
 		HeroIconSprite.spriteName = unit.SPRITE_NAME;
 	
-		ResourceManager.instance.setFrame(FrameSprite, unit);
-		ResourceManager.instance.setSliderRank(RankSlider, unit);
+		A.SR.C(FrameSprite, unit);
+		A.SR.B(RankSlider, unit);
 		RankSlider.sliderValue = (float)unit.RANK/6.0f;
 		
 		JobTypeManager.instance.setJobTypeSprite(JobTypeSprite, unit.JOB_TYPE);

@@ -27,8 +27,8 @@ public class InfiniteHeroController : MonoBehaviour {
 				LVLabel.text = unit.LEVEL+(unit.BUILDUP_PT > 0 ? "[00c8ff]+"+unit.BUILDUP_PT+"[-]" : string.Empty);
 				this.RankSlider.sliderValue = (float)unit.RANK / 7.0f;
 			}
-			ResourceManager.instance.setFrame(FrameSprite, unit);
-			ResourceManager.instance.setSliderRank(RankSlider, unit);
+			A.SR.C(FrameSprite, unit);
+			A.SR.B(RankSlider, unit);
 		}
 		else
 		{

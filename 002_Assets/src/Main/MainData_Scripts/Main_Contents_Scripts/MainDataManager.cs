@@ -1881,4 +1881,9 @@ public class MainDataManager : MonoBehaviour
 	public void doWhenUserSpecialProduct(Action<List<A.MMB>> callback) {
 		GetEquipCharManager().B(callback);
 	}
+
+	// 무한 던전에 데려갈 수 있는 영웅들 (죽은 영웅도 INFINITE_STATUS 로 함께): 부르는 쪽이 정렬하므로 새 목록으로
+	public List<UnitInfo> getInfiniteActUnits() {
+		return new List<UnitInfo>(GetBattleManager().gkp());
+	}
 }

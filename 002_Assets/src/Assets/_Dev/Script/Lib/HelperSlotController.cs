@@ -132,7 +132,7 @@ public class HelperSlotController : MonoBehaviour
 
 	private void setHelperInfo()
 	{
-		UserImageResources.setImageTexture(userImage, myUnit.IMG_URL, true);
+		FQ.B(userImage, myUnit.IMG_URL, true);
 
 		if (helperNameLabel != null)
 		{

@@ -78,7 +78,7 @@ public class InfiniteHeroListController : MonoBehaviour {
         if (selected) {
             if (emptySlot != null) {
                 cardDic[unit_seq].setSelected(selected);
-                emptySlot.setUnit(MainDataManager.instance.getUnit(unit_seq));
+                emptySlot.setUnit(MainDataManager.instance.getMyUnit(unit_seq));
             }
         } else {
             cardDic[unit_seq].setSelected(selected);

@@ -260,7 +260,7 @@ public class ItemUpgradeController : MonoBehaviour {
 	void _setUpgradeCost( int cost ) {
 		last_cost = cost;
 
-		upgradeGoldLabel.GetComponent<NumberSpinner>().SetNumber( cost );
+		upgradeGoldLabel.GetComponent<NumberSpinner>().SetValueNow( cost );
 	}
 
 	public string fillZero( int rank ) {
