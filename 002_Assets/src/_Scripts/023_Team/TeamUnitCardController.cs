@@ -171,7 +171,7 @@ public class TeamUnitCardController : MonoBehaviour
 	{
 		if (base.gameObject.transform.parent.FindChild("SELECT_POSITION").gameObject.activeSelf)
 		{
-			UnitInfo selectUnitInfo = MainDataManager.instance.getSelectedUnitInfo();
+			UnitInfo selectUnitInfo = MainDataManager.instance.getSelectUnitInfo();
 			UnitInfo unitInfo = this.myUnit;
 			if (unitInfo == null)
 			{
