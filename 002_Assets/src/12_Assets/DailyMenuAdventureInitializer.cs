@@ -1,6 +1,4 @@
 using UnityEngine;
-using JsonObject = JsonFx.Json.JsonObject;
-using MsgPack.Serialization;
 
 public class DailyMenuAdventureInitializer : MonoBehaviour
 {
@@ -12,7 +10,7 @@ public class DailyMenuAdventureInitializer : MonoBehaviour
   }
 
   void setStageListView() { 
-    float windowWidth = ScreenUtil.getWindow ();
+    float windowWidth = ScreenUtil.C ();
 
     Vector4 originClipRange = ThemeListLayer.GetComponent<UIPanel> ().clipRange;
     Vector3 originAnchor = ThemeListLayer.transform.localPosition;
@@ -26,7 +24,7 @@ public class DailyMenuAdventureInitializer : MonoBehaviour
   }
 
   void OnDisable() {
-    float windowWidth = ScreenUtil.getWindow ();
+    float windowWidth = ScreenUtil.C ();
 
     Vector4 originClipRange = ThemeListLayer.GetComponent<UIPanel> ().clipRange;
     Vector3 originAnchor = ThemeListLayer.transform.localPosition;

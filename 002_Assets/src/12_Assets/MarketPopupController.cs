@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using JsonObject = JsonFx.Json.JsonObject;
-using MsgPack.Serialization;
 using System;
 using GameCore;
 
@@ -52,8 +50,8 @@ public class MarketPopupController : MonoBehaviour
 
   public void buyProduct() {
     if (product.SELL_TYPE == "HERO") {
-        UserProperty up = MainDataManager.instance.userProperty();
-        List<UnitInfo> units= MainDataManager.instance.unitsInfo();
+        A.UserInfo up = MainDataManager.GetEquipCharManager().gmp();
+        List<UnitInfo> units= MainDataManager.GetBattleManager().gkp();
 
         if (up.UNIT_COUNT - units.Count < product.CNT) {
           gameObject.SetActive(false);   
@@ -64,8 +62,8 @@ public class MarketPopupController : MonoBehaviour
     }
 
     if (product.SELL_TYPE == "ITEM" || product.SELL_TYPE == "ACCESSORY") {
-      UserProperty up = MainDataManager.instance.userProperty();
-      int items= MainDataManager.instance.countOfUserItem();
+      A.UserInfo up = MainDataManager.GetEquipCharManager().gmp();
+      int items= MainDataManager.GetBattleManager().gjq().Count;
       if (up.ITEM_COUNT - items < product.CNT) {
         gameObject.SetActive(false);   
         GameObject.Find ("00_Common").GetComponent<MainViewController> ().showCheckItemInvenPopup (null, null, product.CNT);
@@ -74,7 +72,7 @@ public class MarketPopupController : MonoBehaviour
       }
     }
 
-  GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm(Localizer.Translate("이 상품을 _COST_TYPE_ _COST_개로 구매하시겠습니까?").Replace ("_COST_TYPE_", Util.getCostTypeName(product.COST_TYPE)).Replace ("_COST_", string.Format ("{0:n0}", product.get_B ()))  , buyConfirm);
+  GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm(Localizer.Translate("이 상품을 _COST_TYPE_ _COST_개로 구매하시겠습니까?").Replace ("_COST_TYPE_", A.JR.C(product.COST_TYPE)).Replace ("_COST_", string.Format ("{0:n0}", product.get_B ()))  , buyConfirm);
   }
 
   public void close() {
@@ -85,13 +83,13 @@ public class MarketPopupController : MonoBehaviour
 
 
   private void buyConfirm() {
-    if(!Util.isCostEnough(product.COST_TYPE, product.get_B())) {
-      Util.delayCall (this, () => { 
-        MainViewController.ToastAlert(Util.getCostNotEnoughMessage(product.COST_TYPE));
+    if(!A.JR.B(product.COST_TYPE, product.get_B())) {
+      Util.GameExtensions.InvokeDelayed (this, () => { 
+        MainViewController.ToastAlert(A.JR.B(product.COST_TYPE));
       }, 0.2f);
       return;
     }
 
-    MainDataManager.instance.purchaseMarketProduct(product.MARKET_TYPE, product.PRODUCT_IDX, purchase_cb); 
+    MainDataManager.GetEquipCharManager().B(product.MARKET_TYPE, product.PRODUCT_IDX, purchase_cb); 
   }
 }

@@ -20,8 +20,8 @@ public class BackController : MonoBehaviour {
 		MenuController comCamera = GameObject.Find("00_Common").GetComponent<MenuController>();
 		bool ret = comCamera.setBack();
 		if (ret == false) {
-			DebugLog.debug((object)"종료");
-			MainDataManager.quitApplication();
+			GameLog.Print((object)"종료");
+			MainDataManager.QuitApplication();
 		}
 		
 	}

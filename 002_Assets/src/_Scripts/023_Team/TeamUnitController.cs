@@ -1,5 +1,4 @@
 using System;
-using AssemblyCSharp;
 using UnityEngine;
 
 public class TeamUnitController : MonoBehaviour

@@ -81,7 +81,7 @@ public partial class MonsterListController : MonoBehaviour
     private void drawMonsterList()
     {
         List<UnitInfo> monsterList = MainDataManager.GetBattleManager().glf();
-        BaseDebug.log(monsterList.Count);
+        GameLog.Print(monsterList.Count);
 
         MonsterSlotList = new List<GameObject>();
         MonsterSlotDic = new Dictionary<long, GameObject>();
@@ -118,5 +118,16 @@ public partial class MonsterListController : MonoBehaviour
 
         MonsterSlotList.Add(prefab);
         MonsterSlotDic[monster.UNIT_SEQ] = prefab;
+    }
+
+    // 꺼 둔 채 만든 카드들을 켜고 줄을 맞춘다
+    private void blm()
+    {
+        foreach (GameObject slot in MonsterSlotList)
+        {
+            if (slot != null)
+                slot.SetActive(true);
+        }
+        MonsterGrid.Reposition();
     }
 }

@@ -26,12 +26,12 @@ public class TutorialWaitUnitSelection : MonoBehaviour {
 
 
 	private void unlockGrid(){
-		PrefsUtil.SetString ( "NGUIUnlockDrag" , "Y" , false, false );
+		GameCore.PlayerPrefsUtil.SetString ( "NGUIUnlockDrag" , "Y" , false, false );
 
 		UIGrid uiGrid = grid.GetComponent <UIGrid>();
 		
 		if (uiGrid != null) {
-			foreach(Transform gridChild in uiGrid.transform.GetChildren()) {
+			foreach(Transform gridChild in uiGrid.transform.C()) {
 				
 				NGUILockButton unitBtn = gridChild.gameObject.AddComponent<NGUILockButton>();	//임시 락 버튼
 				UIButtonMessage buttonMsg =  gridChild.gameObject.AddComponent<UIButtonMessage>();	//다음 버튼
@@ -47,6 +47,6 @@ public class TutorialWaitUnitSelection : MonoBehaviour {
 	}
 
 	void OnDisable(){
-		PrefsUtil.DeleteKey ( "NGUIUnlockDrag" , false );
+		GameCore.PlayerPrefsUtil.DeleteKey ( "NGUIUnlockDrag" , false );
 	}
 }
