@@ -8,7 +8,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 	public UISprite IconStatusSprite = null;
 	public UISprite IconSprite = null;
 	private UnitInfo unit = null;
-	private UserAccessory userAccessory = null;
+	private A.UserAccessory userAccessory = null;
 
 	public void setUserAccessory(UnitInfo unit)
 	{

@@ -13,7 +13,7 @@ public class AccEquipSlotController : MonoBehaviour
 	public GameObject PointerLayer;
 	public UILabel LevelLabel = null;
 	private UnitInfo unit = null;
-	private UserAccessory userAccessory = null;
+	private A.UserAccessory userAccessory = null;
 
 	public void setUserAccessory(UnitInfo unit)
 	{

@@ -33,7 +33,7 @@ public class EquipUpgradeController : MonoBehaviour
 
     void Start()
     {
-        MainDataManager.instance.addListener(MainDataManager.EventType.GOLD_CHAGE, this.gameObject, setGoldLabel);
+        MainDataManager.instance.addEventListener(MainDataManager.EventType.GOLD_CHAGE, this.gameObject, setGoldLabel);
     }
 
     public void setUpgradeSrcItem(UserItem user_item)
@@ -275,7 +275,7 @@ public class EquipUpgradeController : MonoBehaviour
                 TDebug.Trace("sel_unit_seq : " + sel_unit_seq);
                 UserItem result_item = MainDataManager.instance.getDoItemRecipeResultEquipInfo(result_equip_seq);
 
-                UnitInfo cur_unit_info = MainDataManager.instance.getUnitInfoByUnitSeq(sel_unit_seq);
+                UnitInfo cur_unit_info = MainDataManager.instance.getUnitInfo(sel_unit_seq);
                 if (cur_unit_info != null && result_item.RANK <= cur_unit_info.RANK)
                 {
                     MainDataManager.instance.setEquipChange(result_equip_seq, sel_unit_seq, slot_idx,
@@ -324,7 +324,7 @@ public class EquipUpgradeController : MonoBehaviour
                 long sel_unit_seq = owner_unit_seq;
                 UserAccessory result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
 
-                UnitInfo cur_unit_info = MainDataManager.instance.getUnitInfoByUnitSeq(sel_unit_seq);
+                UnitInfo cur_unit_info = MainDataManager.instance.getUnitInfo(sel_unit_seq);
                 if (cur_unit_info != null && result_acc.RANK <= cur_unit_info.RANK)
                 {
                     MainDataManager.instance.setAccessoryChange(result_equip_seq, sel_unit_seq, UnitInfo.SLOT_ACCESSORY,

@@ -16,7 +16,7 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 	private UIPanel m_dragPannel = null;
 	private Bounds m_desiredBounds;
 	private string url = string.Empty;
-	private Friend fr;
+	private ANB fr;
 
 	// Use this for initialization
 	void Start ()
@@ -30,7 +30,7 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 	
 	}
 
-	public void setFriendInfo(Friend friend) {
+	public void setFriendInfo(ANB friend) {
 		this.fr = friend;
 
 		if(honorLabel != null)
@@ -45,7 +45,7 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 		}
 
 		url = friend.IMG_URL;
-		MR.instance.setImageTexture(userImage, url);
+		UIHelper.SetImageFrom(userImage, url);
 
 		if(friend.IS_INVITED == 1) {
 			if(btnInviteAlready != null) btnInviteAlready.SetActive(true);
@@ -55,20 +55,20 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 	}
 
 	public void visitFriendLobby() {
-		MainDataManager.instance.loadTeam(fr.FR_USER_SEQ);
-		MainDataManager.instance.setFromScene("GUILD");
+		MainDataManager.instance.setTargetUserSeq(fr.FR_USER_SEQ);
+		MainDataManager.instance.setLobby("GUILD");
 		long memberUserSeq = fr.FR_USER_SEQ;
-		MainDataManager.instance.getFriendDefenceTeam(memberUserSeq, showDefenceTeam);
+		MainDataManager.instance.getDefenceTeam(memberUserSeq, showDefenceTeam);
 	}
 	
 	public void showDefenceTeam(List<UnitInfo> defenceList) {
-		MainDataManager.instance.setToSceneName("WORLDMAP_BUDDY");
+		MainDataManager.instance.setBeforeScene("WORLDMAP_BUDDY");
 		MainDataManager.ChangeScene("LoadingScene");
 	}
 	
 	public void inviteGuild() {
-		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
-		User userData = MainDataManager.instance.getUserData ();
+		DNB guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+		UserLoginInfo userData = MainDataManager.instance.getRecvFBS ();
 		if (guildInfo.MASTER_USER_SEQ != userData.USER_SEQ) {
 			GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (MR.B("_USER_NAME_님을 길드마스터에게 초대 요청 하시겠습니까?").Replace ("_USER_NAME_", fr.USER_NAME), _inviteGuild);
 		} else {
@@ -77,17 +77,17 @@ public class GuildInviteFriendSlotController : MonoBehaviour
 	}
 
 	private void _inviteGuild() {
-		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+		DNB guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
 		MainDataManager.instance.inviteGuild(guildInfo.GUILD_SEQ, fr.FR_USER_SEQ, cbInviteGuild);
 	}
 	
-	private void cbInviteGuild(Result result) {
+	private void cbInviteGuild(VLB result) {
 		if(result.RESULT) {
 			if(btnInviteOn != null) btnInviteOn.SetActive(false);
 			if(btnInviteAlready != null) btnInviteAlready.SetActive(true);
 			
-			Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
-			User userData = MainDataManager.instance.getUserData ();
+			DNB guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+			UserLoginInfo userData = MainDataManager.instance.getRecvFBS ();
 			if (guildInfo.MASTER_USER_SEQ != userData.USER_SEQ) {
 				MainViewController.ToastAlert (MR.B("길드 마스터에게 초대 요청을 완료하였습니다."));
 			} else {

@@ -15,7 +15,7 @@ public class GuildInviteRequestController : MonoBehaviour {
 	public GameObject AcceptLayer;
 	public GameObject VisitBtnLayer;
 
-	private GuildRequestMember memberInfo;
+	private GNB memberInfo;
 
 	// Use this for initialization
 	void Start () {
@@ -27,24 +27,24 @@ public class GuildInviteRequestController : MonoBehaviour {
 	
 	}
 
-	public void setMemberInfo(GuildRequestMember memberInfo) {
+	public void setMemberInfo(GNB memberInfo) {
 		this.memberInfo = memberInfo;
 
-		MR.instance.setImageTexture(UserImgTexture, memberInfo.IMG_URL, true);
+		UIHelper.SetImageFrom(UserImgTexture, memberInfo.IMG_URL);
 		UserNameLabel.text = memberInfo.USER_NAME;
 		HonorLabel.text = memberInfo.HONOR.ToString();
 		int diffDay = MainDataManager.instance.getDiffDays(memberInfo.CURRENT_AT, memberInfo.LAST_LOGIN_AT);
 		LastLoginLabel.text = diffDay > 0 ? MR.B("최종 접속 _DAYS_일 전").Replace("_DAYS_", diffDay.ToString()) : MR.B("최종 접속 오늘");
 		InviteUserNameLabel.text = "초대 : " + memberInfo.INVITE_USER_NAME;
 
-		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
-		User userData = MainDataManager.instance.getUserData ();
+		DNB guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+		UserLoginInfo userData = MainDataManager.instance.getRecvFBS ();
 		
 		RejectLayer.SetActive(guildInfo.MASTER_USER_SEQ == userData.USER_SEQ);
 		AcceptLayer.SetActive(guildInfo.MASTER_USER_SEQ == userData.USER_SEQ);	
 		
 		if(VisitBtnLayer != null) {
-			VisitBtnLayer.SetActive(memberInfo.USER_SEQ == MainDataManager.instance.getUserData().USER_SEQ ? false : true);
+			VisitBtnLayer.SetActive(memberInfo.USER_SEQ == MainDataManager.instance.getRecvFBS().USER_SEQ ? false : true);
 		}
 	}
 	
@@ -54,7 +54,7 @@ public class GuildInviteRequestController : MonoBehaviour {
 		});
 	}
 	
-	private void _rejectApply(Result ret) {
+	private void _rejectApply(VLB ret) {
 		if(ret.RESULT) {
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("[_USER_NAME_]님의 길드 초대 요청을 거절했습니다.").Replace("_USER_NAME_",memberInfo.USER_NAME), delegate() {
 				reloadRequestList();
@@ -70,7 +70,7 @@ public class GuildInviteRequestController : MonoBehaviour {
 		});
 	}
 	
-	private void _acceptApply(Result ret) {
+	private void _acceptApply(VLB ret) {
 		if(ret.RESULT) {
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("[_USER_NAME_]님의 길드 초대를 허용했습니다.").Replace("_USER_NAME_",memberInfo.USER_NAME), delegate() {		
 				GameObject.Find("10_Guild/Popup_InviteRequest").SendMessage("loadGuildReqMemberCnt");
@@ -82,14 +82,14 @@ public class GuildInviteRequestController : MonoBehaviour {
 	}
 
 	private void visitMemberLobby() {
-		MainDataManager.instance.loadTeam(memberInfo.USER_SEQ);
-		MainDataManager.instance.setFromScene("GUILD");
+		MainDataManager.instance.setTargetUserSeq(memberInfo.USER_SEQ);
+		MainDataManager.instance.setLobby("GUILD");
 		long memberUserSeq = memberInfo.USER_SEQ;
-		MainDataManager.instance.getFriendDefenceTeam(memberUserSeq, showDefenceTeam);
+		MainDataManager.instance.getDefenceTeam(memberUserSeq, showDefenceTeam);
 	}
 	
 	public void showDefenceTeam(List<UnitInfo> defenceList) {
-		MainDataManager.instance.setToSceneName("WORLDMAP_BUDDY");
+		MainDataManager.instance.setBeforeScene("WORLDMAP_BUDDY");
 		MainDataManager.ChangeScene("LoadingScene");
 	}
 

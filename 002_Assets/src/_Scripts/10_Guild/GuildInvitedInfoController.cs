@@ -35,7 +35,7 @@ public class GuildInvitedInfoController : MonoBehaviour
 		});
 	}
 
-	private void _rejectInvite(Result ret) {
+	private void _rejectInvite(VLB ret) {
 		if(ret.RESULT) {
 			Destroy(this.gameObject);
 			GameObject.Find("10_Guild/Popup_InvitedGuild").SendMessage("RepositionGrid");
@@ -52,7 +52,7 @@ public class GuildInvitedInfoController : MonoBehaviour
 		});
 	}
 
-	private void _acceptInvite(Result ret) {
+	private void _acceptInvite(VLB ret) {
 		MainDataManager.instance.getInvitedGuild();
 	
 		if(ret.RESULT) {

@@ -10,7 +10,7 @@ public class LobbyTeamUnitController : MonoBehaviour {
 
 	void Awake()
 	{
-		MainDataManager.instance.AddCallback(MainDataManager.CallListType.LOBBY, gameObject, LoadTeamUnit);
+		MainDataManager.instance.addListener(MainDataManager.CallListType.LOBBY, gameObject, LoadTeamUnit);
 	}
 	// Use this for initialization
 	void Start () 

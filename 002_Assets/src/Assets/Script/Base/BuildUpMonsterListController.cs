@@ -51,7 +51,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 		string str = TipLabel.text;
 		TipLabel.text = Localizer.Translate(str).Replace("_B_R_", MainDataManager.instance.masterData.buildupGrowthRate.ToString());
 
-		MainDataManager.instance.AddObserveField(MainDataManager.PLAYER_INFO_FIELD.GOLD, gameObject, setGoldLabel);
+		MainDataManager.instance.addEventListener(MainDataManager.PLAYER_INFO_FIELD.GOLD, gameObject, setGoldLabel);
 	}
 	
 	void OnEnable () {

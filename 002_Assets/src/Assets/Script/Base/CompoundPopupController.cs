@@ -13,7 +13,7 @@ public class CompoundPopupController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		MainDataManager.instance.AddObserveField(MainDataManager.PLAYER_INFO_FIELD.GOLD, gameObject, setMyCompoundPT);
+		MainDataManager.instance.addEventListener(MainDataManager.PLAYER_INFO_FIELD.GOLD, gameObject, setMyCompoundPT);
 	}
 
 	void setCompoundReadyInfo(MonsterCompoundReady cr) {

@@ -103,7 +103,7 @@ public class UnitInfoController : MonoBehaviour
 	void Start()
 	{
 		// 팀 정보가 변경 된 경우 갱신
-		MainDataManager.instance.addNoticeEvent(MainDataManager.Notice.TEAM_CHANGED, gameObject, reloadTeam);
+		MainDataManager.instance.addListener(MainDataManager.Notice.TEAM_CHANGED, gameObject, reloadTeam);
 	}
 	
 	void OnEnable()

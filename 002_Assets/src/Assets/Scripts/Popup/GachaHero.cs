@@ -36,8 +36,8 @@ public class GachaHero : MonoBehaviour {
 	private GameObject Summon10Layer;
 
 	void Start(){
-		MainDataManager.instance.AddEventListener(MainDataManager.EVENT_TYPE.UPDATE_RESOURCE,this.gameObject,updateResource);
-		MainDataManager.instance.AddEventListener(MainDataManager.EVENT_TYPE.UPDATE_VIP,this.gameObject,updateVipBonus);
+		MainDataManager.instance.addEventListener(MainDataManager.EVENT_TYPE.UPDATE_RESOURCE,this.gameObject,updateResource);
+		MainDataManager.instance.addEventListener(MainDataManager.EVENT_TYPE.UPDATE_VIP,this.gameObject,updateVipBonus);
 	}
 	void OnEnable(){
 		is_tutorial = GameObject.Find("TutorialManager") != null;

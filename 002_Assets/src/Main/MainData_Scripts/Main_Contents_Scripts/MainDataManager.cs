@@ -1876,4 +1876,202 @@ public class MainDataManager : MonoBehaviour
 		public delegate void Callback();
 		public delegate void Step(Callback next);
 	}
+
+	// 길드 (A.PV 가 가진다): 나의 길드, 길드 스킬 표, 멤버의 가입/탈퇴/기부, 초대
+	public void getMyGuild(Action<A.DNB> callback) {
+		GetDropManager().B(callback);
+	}
+
+	public A.DNB getMyGuild() {
+		return GetDropManager().gep();
+	}
+
+	public A.DNB getMyGuildWithNotifyData() {
+		return GetDropManager().gep();
+	}
+
+	public void setMyGuild(A.DNB guild) {
+		GetDropManager().setGuildInfo(guild);
+	}
+
+	public A.FNB getTableGuild(int guildSkillSeq) {
+		return GetDropManager().B(guildSkillSeq);
+	}
+
+	public int getGuildSkillCnt() {
+		return GetDropManager().C();
+	}
+
+	public void upgradeGuildSkill(long guildSeq, int guildSkillSeq, Action<A.VLB> callback) {
+		GetDropManager().B(guildSeq, guildSkillSeq, callback);
+	}
+
+	public void getMyGuildUserInfo(Action<A.GNB> callback) {
+		GetDropManager().B(callback);
+	}
+
+	public void memberGuildDonate(Action<A.VLB> callback) {
+		GetDropManager().D(callback);
+	}
+
+	public void memberGuildDonateByGold(Action<A.VLB> callback) {
+		GetDropManager().C(callback);
+	}
+
+	public void memberGuildCancel(Action<A.VLB> callback) {
+		GetDropManager().E(callback);
+	}
+
+	public void memberGuildQuit(Action<A.VLB> callback) {
+		GetDropManager().M(callback);
+	}
+
+	public void deleteGuild(Action<A.VLB> callback) {
+		GetDropManager().O(callback);
+	}
+
+	public void memberGuildReject(long guildSeq, long guildUserSeq, Action<A.VLB> callback) {
+		GetDropManager().G(guildSeq, guildUserSeq, callback);
+	}
+
+	public void memberGuildAccept(long guildSeq, long guildUserSeq, Action<A.VLB> callback) {
+		GetDropManager().H(guildSeq, guildUserSeq, callback);
+	}
+
+	public void rejectInviteGuild(long guildSeq, long guildUserSeq, Action<A.VLB> callback) {
+		GetDropManager().I(guildSeq, guildUserSeq, callback);
+	}
+
+	public void acceptInviteGuild(long guildSeq, long guildUserSeq, Action<A.VLB> callback) {
+		GetDropManager().J(guildSeq, guildUserSeq, callback);
+	}
+
+	public void transferGuildMaster(long guildSeq, long guildUserSeq, Action<A.VLB> callback) {
+		GetDropManager().N(guildSeq, guildUserSeq, callback);
+	}
+
+	public void inviteGuild(long guildSeq, long friendUserSeq, Action<A.VLB> callback) {
+		GetDropManager().P(guildSeq, friendUserSeq, callback);
+	}
+
+	// 나를 초대한 길드들: 목록을 다시 받고, 수락하거나 거절한다
+	public void getInvitedGuild() {
+		GetDropManager().B();
+	}
+
+	public void acceptInvitedGuild(long guildSeq, Action<A.VLB> callback) {
+		GetDropManager().E(guildSeq, callback);
+	}
+
+	public void rejectInvitedGuild(long guildSeq, Action<A.VLB> callback) {
+		GetDropManager().D(guildSeq, callback);
+	}
+
+	// 게임의 설정값 (StageManager 가 받은 "default_config" 표)
+	public StageManager.DefaultConfig getFixedDataTable() {
+		return GetStageManager().cjf;
+	}
+
+	// 두 시각 (서버가 준 글) 사이의 날 수: 마지막 접속이 며칠 전인가
+	public int getDiffDays(string currentAt, string pastAt) {
+		DateTime current;
+		DateTime past;
+		if (!DateTime.TryParse(currentAt, out current) || !DateTime.TryParse(pastAt, out past)) {
+			return 0;
+		}
+		return (current.Date - past.Date).Days;
+	}
+
+	// 다른 유저의 로비 구경: 그 유저 (A.MV), 어디서 왔는가, 그의 방어 팀, 그 뒤에 갈 곳 (A.EU)
+	public void setTargetUserSeq(long userSeq) {
+		GetFriendManager().setTargetUser(userSeq);
+	}
+
+	public void setLobby(string route) {
+		GetFriendManager().setRoute(route);
+	}
+
+	public void getDefenceTeam(long userSeq, A.EU.LS callback) {
+		GetLeagueManager().requestGetDefenceTeam(userSeq, callback);
+	}
+
+	public void setBeforeScene(string mode) {
+		GetLeagueManager().setTeams(mode);
+	}
+
+	public static void ChangeScene(string levelName) {
+		LoadLevel(levelName);
+	}
+
+	// 화면이 듣는 알림의 다른 이름들 (AddView/Subscribe 와 같다): callback 은 인자 없는 것
+	public void AddEvent(object code, GameObject owner, Delegate callback) {
+		Subscribe(code, owner, delegate() {
+			callback.DynamicInvoke();
+		});
+	}
+
+	public void AddEventListener(object code, GameObject owner, Delegate callback) {
+		AddEvent(code, owner, callback);
+	}
+
+	// A.TBB 가 알리는 일 (유닛 목록, 팀, 아이템, 장신구가 바뀜): addListener 로 (일, 화면, 할 일) 을 적는다
+	public static class SIGNAL
+	{
+		public const A.TBB.HZ USER_ITEM_CHANGED = A.TBB.HZ.H;
+		public const A.TBB.HZ USER_ACC_CHANGED = A.TBB.HZ.N;
+	}
+
+	public static class CallListType
+	{
+		public const A.TBB.HZ LOBBY = A.TBB.HZ.J;
+	}
+
+	public static class ListenType
+	{
+		public const A.TBB.HZ HERO_LIST = A.TBB.HZ.B;
+	}
+
+	public static class Notice
+	{
+		public const A.TBB.HZ TEAM_CHANGED = A.TBB.HZ.J;
+	}
+
+	public void addListener(A.TBB.HZ trigger, GameObject owner, A.TBB.IZ callback) {
+		GetBattleManager().B(trigger, owner, callback);
+	}
+
+	// A.MEB 가 알리는 일 (재화, 계정): addEventListener 로 듣는다
+	public static class PLAYER_INFO_FIELD
+	{
+		public const A.MEB.WBB GOLD = A.MEB.WBB.B;
+	}
+
+	public static class EVENT_TYPE
+	{
+		public const A.MEB.WBB UPDATE_RESOURCE = A.MEB.WBB.B;
+		public const A.MEB.WBB UPDATE_VIP = A.MEB.WBB.H;
+	}
+
+	public static class EventType
+	{
+		public const A.MEB.WBB GOLD_CHAGE = A.MEB.WBB.B;
+	}
+
+	// 나의 유닛, 아이템, 장신구 (A.TBB 가 가진다)
+	public UnitInfo getUnitInfo(long unitSeq) {
+		return getMyUnit(unitSeq);
+	}
+
+	public UserItem getUserItem(long userItemSeq) {
+		return GetBattleManager().glu(userItemSeq);
+	}
+
+	public A.UserAccessory getUserAccessoryBySeq(long userAccessorySeq) {
+		return GetBattleManager().B(userAccessorySeq);
+	}
+
+	// 공격 팀의 유닛들 (POSITION 이 자리)
+	public List<UnitInfo> get_lobby_team_unit_list() {
+		return GetBattleManager().gmd();
+	}
 }

@@ -63,7 +63,7 @@ public class MainUserItemInfoController : MonoBehaviour
 
 	public void refreshItem() {
         if (!gameObject.activeSelf) return;
-		UserItem newItem = MainDataManager.instance.GetUserItemBySeq(userItem.USER_ITEM_SEQ);
+		UserItem newItem = MainDataManager.instance.getUserItem(userItem.USER_ITEM_SEQ);
 		setUserItem(newItem);
 	}
 
@@ -166,7 +166,7 @@ public class MainUserItemInfoController : MonoBehaviour
 		if(userItem != null){
 			long userItemSeq = MainDataManager.instance.GetSelectedUserItemSeq();
 
-			UserItem newItem = MainDataManager.instance.GetUserItemBySeq(userItemSeq);
+			UserItem newItem = MainDataManager.instance.getUserItem(userItemSeq);
 
 			setItemInfo(newItem);
 		}

@@ -41,7 +41,7 @@ public class UnitAccessoryInfoController : MonoBehaviour
         {
             long userItemSeq = MainDataManager.instance.GetSelectedUserAccessorySeq();
 		
-   			UserAccessory item = MainDataManager.instance.GetUserAccessoryBySeq (userItemSeq);
+   			UserAccessory item = MainDataManager.instance.getUserAccessoryBySeq (userItemSeq);
 			
             int equipSlot = 1;
             
@@ -62,7 +62,7 @@ public class UnitAccessoryInfoController : MonoBehaviour
 
     public void unitUpdate()
     {
-        setUnit(MainDataManager.instance.GetUnitInfoWithUnitSeq(unit.UNIT_SEQ));
+        setUnit(MainDataManager.instance.getUnitInfo(unit.UNIT_SEQ));
     }
 
 

@@ -105,7 +105,7 @@ public class UnitItemController : MonoBehaviour
 		}        
 		
 		if (selectedUserItemSeq > 0) {
-			UserItem selecteUserItem = MainDataManager.instance.GetUserItemBySeq(selectedUserItemSeq);                
+			UserItem selecteUserItem = MainDataManager.instance.getUserItem(selectedUserItemSeq);                
 			itemSlotCtrl.setCompareItem(selecteUserItem);
 		}else{
 			itemSlotCtrl.setCompareItem(null);

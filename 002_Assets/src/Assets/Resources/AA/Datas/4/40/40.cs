@@ -376,5 +376,11 @@ namespace A
 
 			internal PV owner;
 		}
+
+		// 나의 길드 정보를 바꾼다 (스킬 레벨업 뒤, 길드가 없으면 null)
+		public void setGuildInfo(DNB guild)
+		{
+			this.guildInfo = guild;
+		}
 	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using extra;
 public class MyGuildController : MonoBehaviour {
 
 	public GameObject	EnableLayer;
@@ -19,7 +18,7 @@ public class MyGuildController : MonoBehaviour {
 		MainDataManager.instance.getMyGuild (this.cbLoadGuildInfo);
 	}
 	
-	private void cbLoadGuildInfo(DataGuild guildInfo) {
+	private void cbLoadGuildInfo(A.DNB guildInfo) {
 		if (guildInfo.GUILD_SEQ == 0) {
 			// 길드 없음
 			MainDataManager.instance.setMyGuild(null);

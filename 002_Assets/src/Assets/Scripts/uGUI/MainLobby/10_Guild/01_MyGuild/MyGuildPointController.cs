@@ -1,5 +1,4 @@
 using UnityEngine;
-using extra;
 using A;
 using GameCore;
 
@@ -25,7 +24,7 @@ public class MyGuildPointController : MonoBehaviour {
 	public UILabel		GoldDonationCostLabel;
 	public UILabel		GemDonationCostLabel;
 
-	private DataMemberGuild	guildUserInfo;
+	private GNB	guildUserInfo;
 
 	// Use this for initialization
 	void Start () {
@@ -41,9 +40,9 @@ public class MyGuildPointController : MonoBehaviour {
 		MainDataManager.instance.getMyGuildUserInfo (this.setGuildUserInfo);
 	}
 	
-	private void setGuildUserInfo(DataMemberGuild guildUserInfo) {
+	private void setGuildUserInfo(GNB guildUserInfo) {
 		this.guildUserInfo = guildUserInfo;
-		DataTableUser userInfo = MainDataManager.instance.getUserTableInfo();
+		UserLoginInfo userInfo = MainDataManager.instance.getRecvFBS();
 		
 		this.UserNameLabel.text = userInfo.USER_NAME;
 		
@@ -99,7 +98,7 @@ public class MyGuildPointController : MonoBehaviour {
 			return;
 		}
 		
-		DataUserAsset userAsset = MainDataManager.instance.getUserAssetInfo ();
+		UserInfo userAsset = MainDataManager.instance.getUserInfo ();
 
 		if (userAsset.GEM < MainDataManager.instance.getFixedDataTable().guildDonateGem) {
 			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("기부하기 위한 보석이 부족합니다."));
@@ -122,7 +121,7 @@ public class MyGuildPointController : MonoBehaviour {
 			return;
 		}
 		
-		DataUserAsset userAsset = MainDataManager.instance.getUserAssetInfo ();
+		UserInfo userAsset = MainDataManager.instance.getUserInfo ();
 		
 		if (userAsset.GOLD < MainDataManager.instance.getFixedDataTable().guildDonateGold) {
 			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("기부하기 위한 골드가 부족합니다."));
@@ -134,8 +133,8 @@ public class MyGuildPointController : MonoBehaviour {
 		});
 	}
 	
-	private void cbDonate(RetMsg ret) {
-		MainDataManager.instance.getUserAsset ();
+	private void cbDonate(VLB ret) {
+		MainDataManager.instance.requestTicketUpdate ();
 		
 		loadGuildPoint ();
 		this.gameObject.SendMessage ("loadGuildInfo");
@@ -149,7 +148,7 @@ public class MyGuildPointController : MonoBehaviour {
 		MainDataManager.instance.memberGuildCancel (this._cancelApply);
 	}
 	
-	private void _cancelApply(RetMsg ret) {
+	private void _cancelApply(VLB ret) {
 		if (ret.RESULT) {
 			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("길드 가입 신청을 취소했습니다."), () => {
 				RR.B("10_Guild/01_MyGuild").SendMessage("LoadGuildInfo");
@@ -165,7 +164,7 @@ public class MyGuildPointController : MonoBehaviour {
 		});
 	}
 	
-	private void _quitMember(RetMsg ret) {
+	private void _quitMember(VLB ret) {
 		if (ret.RESULT) {
 			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("길드 탈퇴를 완료했습니다."), () => {
 				RR.B("10_Guild/01_MyGuild").SendMessage("LoadGuildInfo");
@@ -186,7 +185,7 @@ public class MyGuildPointController : MonoBehaviour {
 		});
 	}
 	
-	private void _deleteGuild(RetMsg ret) {
+	private void _deleteGuild(VLB ret) {
 		if (ret.RESULT) {
 			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert (Localizer.Translate("길드 삭제를 완료했습니다."), () => {
 				RR.B("10_Guild/01_MyGuild").SendMessage("LoadGuildInfo");

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using extra;
 using A;
 using GameCore;
 
@@ -14,7 +13,7 @@ public class GuildRequestController : MonoBehaviour {
 	public GameObject AcceptLayer;
 	public GameObject VisitBtnLayer;
 	
-	private DataMemberGuild memberInfo;
+	private GNB memberInfo;
 
 	// Use this for initialization
 	void Start () {
@@ -26,25 +25,25 @@ public class GuildRequestController : MonoBehaviour {
 	
 	}
 
-	public void setMemberInfo(DataMemberGuild memberInfo) {
+	public void setMemberInfo(GNB memberInfo) {
 		this.memberInfo = memberInfo;
 		
-		ImageDownLoader.Load( UserImgTexture, memberInfo.IMG_URL, true );
+		UIHelper.SetImageFrom( UserImgTexture, memberInfo.IMG_URL );
 		
 		this.UserNameLabel.text = memberInfo.USER_NAME;
 		this.HonorLabel.text = memberInfo.HONOR.ToString();
 		
-		int lastLoginDays = MainDataManager.instance.getDays(memberInfo.CURRENT_AT, memberInfo.LAST_LOGIN_AT);
+		int lastLoginDays = MainDataManager.instance.getDiffDays(memberInfo.CURRENT_AT, memberInfo.LAST_LOGIN_AT);
 		this.LastLoginLabel.text = (lastLoginDays > 0) ? Localizer.Translate("최종 접속 _DAYS_일 전").Replace("_DAYS_",lastLoginDays.ToString()) : Localizer.Translate("최종 접속 오늘");
 		
-		DataGuild myGuild = MainDataManager.instance.getMyGuild();
-		DataTableUser userInfo = MainDataManager.instance.getUserTableInfo();
+		DNB myGuild = MainDataManager.instance.getMyGuild();
+		UserLoginInfo userInfo = MainDataManager.instance.getRecvFBS();
 
 		this.RejectLayer.SetActive (myGuild.MASTER_USER_SEQ == userInfo.USER_SEQ);
 		this.AcceptLayer.SetActive (myGuild.MASTER_USER_SEQ == userInfo.USER_SEQ);
 
 		if (VisitBtnLayer != null) {
-			VisitBtnLayer.SetActive(memberInfo.USER_SEQ != MainDataManager.instance.getUserTableInfo().USER_SEQ);
+			VisitBtnLayer.SetActive(memberInfo.USER_SEQ != MainDataManager.instance.getRecvFBS().USER_SEQ);
 		}
 	}
 	
@@ -54,7 +53,7 @@ public class GuildRequestController : MonoBehaviour {
 		});
 	}
 	
-	private void _rejectApply(RetMsg ret) {
+	private void _rejectApply(VLB ret) {
 		if (ret.RESULT) {
 			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(Localizer.Translate("[_USER_NAME_]님의 길드 가입을 거절했습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), () => {
 				RR.B("10_Guild/Popup_MyMember").SendMessage("loadGuildReqMemberList");
@@ -70,7 +69,7 @@ public class GuildRequestController : MonoBehaviour {
 		});
 	}
 	
-	private void _acceptApply(RetMsg ret) {
+	private void _acceptApply(VLB ret) {
 		if (ret.RESULT) {
 			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(Localizer.Translate("[_USER_NAME_]님의 길드 가입을 허용했습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), () => {
 				RR.B("10_Guild/Popup_MyMember").SendMessage("loadGuildReqMemberList");
@@ -91,6 +90,6 @@ public class GuildRequestController : MonoBehaviour {
 
 	public void showDefenceTeam(List<UnitInfo> defenceList){
 		MainDataManager.instance.setBeforeScene("WORLDMAP_BUDDY");
-		MainDataManager.DoNextSceneProcess ("LoadingScene");
+		MainDataManager.gotoScene ("LoadingScene");
 	}
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using extra;
 using GameCore;
 
 public class GuildSkillController : MonoBehaviour {
@@ -19,7 +18,7 @@ public class GuildSkillController : MonoBehaviour {
 	public UILabel	remainPoint;
 	public GameObject	guildInfoLayer;
 	
-	private DataGuild	guild_info;
+	private A.DNB	guild_info;
 	private int			guild_skill_seq;
 	private bool		is_possible_update_skill;
 	// Use this for initialization
@@ -32,13 +31,13 @@ public class GuildSkillController : MonoBehaviour {
         
 	}
 
-	public void showGuildSkill(DataGuild guild_info, int guild_skill_seq, bool is_possible_update_skill) {
+	public void showGuildSkill(A.DNB guild_info, int guild_skill_seq, bool is_possible_update_skill) {
 		this.is_possible_update_skill = is_possible_update_skill;
 		this.btnLevelUp.SetActive (false);
 		this.guild_info = guild_info;
 		this.guild_skill_seq = guild_skill_seq;
 
-		DataTableGuild tableGuild = MainDataManager.instance.getTableGuild (guild_skill_seq);
+		A.FNB tableGuild = MainDataManager.instance.getTableGuild (guild_skill_seq);
 
 		int guild_skill_level = getGuildSkillLevel();
 		this.guildSkillLevel.text = guild_skill_level.ToString();
@@ -50,8 +49,8 @@ public class GuildSkillController : MonoBehaviour {
 		} else {
 			this.nextGuildSkillDesc.text = tableGuild.GUILD_SKILL_DESC.Replace("[POINT]", ((guild_skill_level + 1) * tableGuild.POINT_PER_LEVEL).ToString());
 
-			bool isMasterUser = guild_info.MASTER_USER_SEQ == MainDataManager.instance.getUserTableInfo().USER_SEQ;
-			int remain_point = guild_info.getRemainPoint();
+			bool isMasterUser = guild_info.MASTER_USER_SEQ == MainDataManager.instance.getRecvFBS().USER_SEQ;
+			int remain_point = guild_info.B();
 			
 			if (isMasterUser && is_possible_update_skill && remain_point > 0) {
 				this.remainPoint.text = "(" + remain_point + ")";
@@ -124,7 +123,7 @@ public class GuildSkillController : MonoBehaviour {
 		});
 	}
 
-	private void cbLevelUpGuildSkill(RetMsg result) {
+	private void cbLevelUpGuildSkill(A.VLB result) {
 		if (result.RESULT) {
 			switch(guild_skill_seq) {
 				case 1:

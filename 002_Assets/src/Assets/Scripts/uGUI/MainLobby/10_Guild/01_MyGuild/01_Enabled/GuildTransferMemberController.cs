@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using extra;
 using A;
 using GameCore;
 
@@ -13,7 +12,7 @@ public class GuildTransferMemberController : MonoBehaviour {
 	public UILabel		PointLabel;
 	public GameObject 	TransferBtnLayer;
 	
-	private DataMemberGuild memberInfo;
+	private GNB memberInfo;
 	// Use this for initialization
 	void Start () {
 	
@@ -24,10 +23,10 @@ public class GuildTransferMemberController : MonoBehaviour {
 	
 	}
 
-	public void setMemberInfo(DataMemberGuild memberInfo) {
+	public void setMemberInfo(GNB memberInfo) {
 		this.memberInfo = memberInfo;
 
-		ImageDownLoader.Load( UserImgTexture, memberInfo.IMG_URL, true );
+		UIHelper.SetImageFrom( UserImgTexture, memberInfo.IMG_URL );
 
 
 		this.UserNameLabel.text = memberInfo.USER_NAME;
@@ -42,7 +41,7 @@ public class GuildTransferMemberController : MonoBehaviour {
 		});
 	}
 	
-	private void _transferMaster(RetMsg ret) {
+	private void _transferMaster(VLB ret) {
 		if (ret.RESULT) {
 			GameObject.Find(NGUIPath.path_00_Common).GetComponent<MainViewController>().alert(Localizer.Translate("[_USER_NAME_]님이 길드 마스터가 되었습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), () => {
 				RR.B("10_Guild/01_MyGuild/01_Enabled").SendMessage("loadGuildInfo");
@@ -62,6 +61,6 @@ public class GuildTransferMemberController : MonoBehaviour {
 	
 	public void showDefenceTeam(List<UnitInfo> defenceList){
 		MainDataManager.instance.setBeforeScene("WORLDMAP_BUDDY");
-		MainDataManager.DoNextSceneProcess ("LoadingScene");
+		MainDataManager.gotoScene ("LoadingScene");
 	}
 }
