@@ -58,7 +58,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 				this.IconStatusSprite.spriteName = "Icon_Plus_Mini_Dimed";
 			}
 		}
-		else if (this.userAccessory.RANK == this.unit.RANK)
+		else if (this.userAccessory.GRADE == this.unit.RANK)
 		{
 			this.IconStatusSprite.gameObject.SetActive(false);
 		}

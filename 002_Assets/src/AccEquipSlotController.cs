@@ -62,7 +62,7 @@ public class AccEquipSlotController : MonoBehaviour
 			if (this.RankSlider != null)
 			{
 				this.RankSlider.gameObject.SetActive(true);
-				this.RankSlider.sliderValue = (float)this.userAccessory.RANK / 7f;
+				this.RankSlider.sliderValue = (float)this.userAccessory.GRADE / 7f;
 			}
 			if (this.LevelLabel != null)
 			{
@@ -94,7 +94,7 @@ public class AccEquipSlotController : MonoBehaviour
 				this.IconStatusSprite.spriteName = "SlotIcon_Plus_Green";
 			}
 		}
-		else if (this.userAccessory.RANK < this.unit.RANK)
+		else if (this.userAccessory.GRADE < this.unit.RANK)
 		{
 			int num2 = MainDataManager.getDataManager().GetAvaliableAccessoryCount(this.slotIndex, this.unit);
 			if (num2 > 0)
@@ -112,7 +112,7 @@ public class AccEquipSlotController : MonoBehaviour
 				}
 			}
 		}
-		else if (this.userAccessory.RANK == this.unit.RANK && this.userAccessory.LEVEL < this.userAccessory.getAccessoryData().MAX_LEVEL)
+		else if (this.userAccessory.GRADE == this.unit.RANK && this.userAccessory.LEVEL < this.userAccessory.getAccessoryData().MAX_LEVEL)
 		{
 			this.IconStatusSprite.spriteName = "SlotIcon_Up_Yellow";
 			this.IconStatusSprite.gameObject.SetActive(true);

@@ -21,7 +21,7 @@ public class RewardHeroInfoController : MonoBehaviour {
         }
 
 		HeroNameLabel.text = unit.HERO_NAME;
-		Utility.setJobTypeIcon(JobIconSprite, unit.JOB_TYPE);
+		A.KR.B(JobIconSprite, unit.JOB_TYPE);
         JobNameLabel.text = unit.JOB_NAME;
         JobTable.repositionNow = true;
         Utility.setRankSliderText(RankSlider, unit);

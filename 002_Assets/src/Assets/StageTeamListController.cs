@@ -69,7 +69,7 @@ public class StageTeamListController : MonoBehaviour {
 		}
 		
 		HeroGrid.Reposition();
-		Utility.refreshScrollView(HeroGrid);
+		Util.GameExtensions.ResetDraggablePanel(HeroGrid);
 		
 		setTeam();
 	}

@@ -98,7 +98,7 @@ public class TeamUnitCardController : MonoBehaviour
 		this.nameLabel.text = this.myUnit.HERO_NAME;
 		this.levelLabel.text = this.myUnit.LEVEL.ToString();
 		this.rankSlider.sliderValue = (float)this.myUnit.RANK / 6f;
-		Util.setJobTypeSprite(this.jobIconSprite, this.myUnit.JOB_TYPE);
+		A.KR.B(this.jobIconSprite, this.myUnit.JOB_TYPE);
 		this.HeroSprite.spriteName = this.myUnit.SPRITE_NAME;
 		this.setCompoundInfo();
 		this.makeUnit();

@@ -9,7 +9,7 @@ public class AchievListController : MonoBehaviour {
 
 	private void Start ()
 	{
-		MainDataManager.instance.registerAchievementListener(MainDataManager.ACHIEVEMENT_EVENT.STATUS_CHANGED_POPUP, gameObject, delegate
+		MainDataManager.instance.addEventListener(MainDataManager.ACHIEVEMENT_EVENT.STATUS_CHANGED_POPUP, gameObject, delegate
 		{
 			loadAchievements();
 		});
@@ -27,7 +27,7 @@ public class AchievListController : MonoBehaviour {
 
 	public void loadAchievements(){
 		List<UserAchievement> userAchievementList = MainDataManager.instance.getUserAchievements(achievementType);
-		UIGridUtil.Reposition (slotGrid);
+		Util.GameExtensions.RepositionGrid (slotGrid);
 		{
 			var achievementList = userAchievementList;
 			var count = achievementList.Count;

@@ -41,7 +41,7 @@ public class UnitItemInfoController : MonoBehaviour
 		heroHeadSprite.spriteName = unit.SPRITE_NAME;
 		levelLabel.text = unit.LEVEL.ToString();
 		rankSlider.sliderValue = (float)unit.RANK/7f;
-		jobIconSprite.setJobSpriteByType(unit.JOB_TYPE);
+		A.KR.B(jobIconSprite, unit.JOB_TYPE);
 
 		compoundLayer.SetActive((unit.BUILDUP_PT > 0));
 		compoundPTLabel.text = "+"+unit.BUILDUP_PT.ToString();

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using A;
-using A.GASA;
 
 public class UserAccessoryInfoController : MonoBehaviour {
 
@@ -29,7 +28,7 @@ public class UserAccessoryInfoController : MonoBehaviour {
 
 	void setUserAccessoryInfo() {
 
-		long accSeq = MainDataManager.instance.getSelectedUserAccessorySeq();
+		long accSeq = MainDataManager.instance.GetSelectedUserAccessorySeq();
 		
 		if(accSeq == 0) {
 			if(accessoryInfoLayer != null) accessoryInfoLayer.SetActive(false);
@@ -41,11 +40,11 @@ public class UserAccessoryInfoController : MonoBehaviour {
 		UserAccessory accessory = MainDataManager.instance.getUserAccessoryBySeq(accSeq);
 		accessoryNameLabel.text = accessory.NAME;
 		accessoryLevelLabel.text = "" + accessory.LEVEL;
-		RankSlider.sliderValue = (float) accessory.RANK/7f;
+		RankSlider.sliderValue = (float) accessory.GRADE/7f;
 		accessoryIconSprite.spriteName = "Acc_" + iconName(accessory.ICON);
 
 		if(accessoryDescLabel != null) {
-			accessoryDescLabel.text = MainDataManager.getTextManager().getAccessoryDesc(accessory.ACCESSORY_IDX, accessory.LEVEL);
+			accessoryDescLabel.text = MainDataManager.GetStageManager().B(accessory.ACCESSORY_IDX, accessory.LEVEL);
 		}
 	}
 	

@@ -2074,4 +2074,41 @@ public class MainDataManager : MonoBehaviour
 	public List<UnitInfo> get_lobby_team_unit_list() {
 		return GetBattleManager().gmd();
 	}
+
+	// 업적, 일일 미션 (A.MEB 가 가진다): 목록이 다시 오면 STATUS_CHANGED_POPUP 을 알린다
+	public static class ACHIEVEMENT_EVENT
+	{
+		public const A.MEB.WBB STATUS_CHANGED_POPUP = A.MEB.WBB.M;
+	}
+
+	public bool isAchievementChanged(string type) {
+		return GetEquipCharManager().goa(type);
+	}
+
+	public void refreshAchievements(string type) {
+		GetEquipCharManager().X(type);
+	}
+
+	public List<A.UserAchievement> getUserAchievements(string type) {
+		return GetEquipCharManager().gnp(type);
+	}
+
+	// 장신구를 고르고 (A.TBB 가 기억한다) 고른 것을 알린다, 유닛에 낀다
+	public void SelectUserAccessory(long userAccessorySeq) {
+		GetBattleManager().glz(GetBattleManager().B(userAccessorySeq));
+		NotifyView(Defines.MPEvent.SELECT_USER_ACCESSORY);
+	}
+
+	public long GetSelectedUserAccessorySeq() {
+		A.UserAccessory selected = GetBattleManager().gjz();
+		return selected == null ? 0L : selected.USER_ACCESSORY_SEQ;
+	}
+
+	public void UnitEquipeAccessory(long userAccessorySeq, long unitSeq, int equipSlot, A.TBB.IZ callback) {
+		GetBattleManager().D(userAccessorySeq, unitSeq, equipSlot, callback);
+	}
+
+	public List<UnitInfo> GetAllUnits() {
+		return GetBattleManager().gls();
+	}
 }

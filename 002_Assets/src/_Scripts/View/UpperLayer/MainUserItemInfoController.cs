@@ -34,7 +34,7 @@ public class MainUserItemInfoController : MonoBehaviour
 
     void Start()
     {
-        MainDataManager.instance.AddListener(Defines.MPEvent.UPGRADE_ITEM, gameObject, refreshItem);
+        MainDataManager.instance.Subscribe(Defines.MPEvent.UPGRADE_ITEM, gameObject, refreshItem);
     }
 	
 	public void setUnitItemInfo(UserItem userItem){

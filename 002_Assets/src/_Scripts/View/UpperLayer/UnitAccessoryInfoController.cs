@@ -17,7 +17,7 @@ public class UnitAccessoryInfoController : MonoBehaviour
 
     void Start()
     {
-        MainDataManager.instance.AddListener(Defines.MPEvent.SELECT_USER_ACCESSORY, gameObject, doneUpdate);
+        MainDataManager.instance.Subscribe(Defines.MPEvent.SELECT_USER_ACCESSORY, gameObject, doneUpdate);
     }
 
 	public void setUnit(UnitInfo unit)
@@ -48,10 +48,10 @@ public class UnitAccessoryInfoController : MonoBehaviour
             long unitSeq = 0;
             unitSeq = unit.UNIT_SEQ;
 			MainDataManager.instance.UnitEquipeAccessory(item.USER_ACCESSORY_SEQ, unitSeq, equipSlot, null);
-			LSCoroutine.DelayedCall(MainDataManager.instance, unitUpdate, 1f);
+			Util.GameExtensions.InvokeDelayed(MainDataManager.instance, unitUpdate, 1f);
         }else {
 			if(unit.ACCESSORY != null){//착용상태이면
-				LSCoroutine.DelayedCall(MainDataManager.instance, unitUpdate, 1f);                
+				Util.GameExtensions.InvokeDelayed(MainDataManager.instance, unitUpdate, 1f);                
 			}
 		}
     }

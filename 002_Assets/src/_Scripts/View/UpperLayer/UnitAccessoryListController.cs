@@ -12,7 +12,7 @@ public class UnitAccessoryListController : MonoBehaviour
 
 	void Start()
     {
-		MainDataManager.instance.AddListener(Defines.MPEvent.SELECT_USER_ACCESSORY, gameObject, endPointer);
+		MainDataManager.instance.Subscribe(Defines.MPEvent.SELECT_USER_ACCESSORY, gameObject, endPointer);
     }
 
 	void OnEnable()
@@ -22,7 +22,7 @@ public class UnitAccessoryListController : MonoBehaviour
 	
 	private void drawUnitList()
 	{
-        LSCoroutine.DestroyChildren(gridSlot);
+        Util.GameExtensions.DestroyChildren(gridSlot);
 		
 		drawIndex = 0;
         unitAccessoryList = new List<UnitAccessoryInfoController>();

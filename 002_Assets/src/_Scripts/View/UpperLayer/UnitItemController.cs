@@ -38,7 +38,7 @@ public class UnitItemController : MonoBehaviour
 
     void Start()
     {
-        MainDataManager.instance.AddListener(Defines.MPEvent.UPGRADE_ITEM, gameObject, doneUpdate);
+        MainDataManager.instance.Subscribe(Defines.MPEvent.UPGRADE_ITEM, gameObject, doneUpdate);
     }
 	
 	void drawItemList()
@@ -63,7 +63,7 @@ public class UnitItemController : MonoBehaviour
 	void clearUnits()
 	{
 		itemSlotList = new List<ItemSlotController>();
-		LSCoroutine.DestroyChildren(slotGrid);
+		Util.GameExtensions.DestroyChildren(slotGrid);
 		drawIndex = 0;
 	}
 	

@@ -112,7 +112,7 @@ public class InvenEquipListController : MonoBehaviour {
 		
 		EquipGrid.Reposition ();
 		
-		GFunc.setScrollViewTop(EquipGrid);
+		Util.GameExtensions.ResetDraggablePanel(EquipGrid);
 	}
 
 	void setItemEmpty(UserItem item) {

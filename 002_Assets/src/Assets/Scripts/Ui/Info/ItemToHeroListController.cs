@@ -35,7 +35,7 @@ public class ItemToHeroListController : MonoBehaviour {
 			obj.SendMessage("setUnit", unit);
 			obj.SendMessage ("setTargetSlot", slot);
 		}
-		GFunc.setScrollViewTop(HeroGrid);
+		Util.GameExtensions.ResetDraggablePanel(HeroGrid);
 		GameExtensions.InvokeDelayed(this, HeroGrid.Reposition, 0.2f);
 	}
 	
@@ -59,7 +59,7 @@ public class ItemToHeroListController : MonoBehaviour {
 			obj.SendMessage("setUnit", unit);
 			obj.SendMessage ("setTargetSlot", slot);
 		}
-		GFunc.setScrollViewTop(HeroGrid);
+		Util.GameExtensions.ResetDraggablePanel(HeroGrid);
 		GameExtensions.InvokeDelayed(this, HeroGrid.Reposition, 0.2f);
 	}
 

@@ -29,7 +29,7 @@ public class SelectedSrcEquipController : MonoBehaviour {
 		this.user_item_seq=0;
 		this.user_acc_seq=user_acc_seq;
 		
-		UserAcc ua = MainDataManager.instance.getUserAcc(user_acc_seq);
+		A.UserAccessory ua = MainDataManager.instance.getUserAccessoryBySeq(user_acc_seq);
 		EquipIconSprite.spriteName = ua.SPRITE_NAME;
 	}
 }
