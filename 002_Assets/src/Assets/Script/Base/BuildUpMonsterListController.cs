@@ -82,7 +82,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 
 
 	void setGoldLabel() {
-		GoldLabel.text = string.Format("{0:#,0}", MainDataManager.instance.playerStatus.getGold());
+		GoldLabel.text = string.Format("{0:#,0}", MainDataManager.instance.getUserInfo().GOLD);
 	}
 
 	void drawMonsterList() {
@@ -422,7 +422,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 			return;
 		}
 
-		PlayerStatus status = MainDataManager.instance.playerStatus;
+		A.UserInfo status = MainDataManager.instance.getUserInfo();
 		if(status.GOLD < cost) {
 			MainViewController.ToastAlert(Localizer.Translate("강화 비용이 부족합니다."));
 			return;

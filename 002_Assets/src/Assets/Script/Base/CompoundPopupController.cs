@@ -16,7 +16,7 @@ public class CompoundPopupController : MonoBehaviour {
 		MainDataManager.instance.addEventListener(MainDataManager.PLAYER_INFO_FIELD.GOLD, gameObject, setMyCompoundPT);
 	}
 
-	void setCompoundReadyInfo(MonsterCompoundReady cr) {
+	void setCompoundReadyInfo(A.NMB cr) {
 
 		if(cr.UNIT_COMPOUND_PT == 5) {
 			gameObject.SetActive(false);
@@ -30,14 +30,14 @@ public class CompoundPopupController : MonoBehaviour {
 		bonusRateLabel.text = "(+"+cr.BONUS_RATE+"%)";
 		needCompoundPTLabel.text = cr.COMPOUND_PT + "";
 
-		PlayerStatus status = MainDataManager.instance.playerStatus;
+		A.UserInfo status = MainDataManager.instance.getUserInfo();
 		myCompoundPTLabel.text = "(" + status.COMPOUND_PT + ")";
 
 
 	}
 
 	void setMyCompoundPT() {
-		PlayerStatus status = MainDataManager.instance.playerStatus;
+		A.UserInfo status = MainDataManager.instance.getUserInfo();
 		myCompoundPTLabel.text = "(" + status.COMPOUND_PT + ")";
 	}
 }

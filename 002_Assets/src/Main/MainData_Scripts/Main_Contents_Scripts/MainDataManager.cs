@@ -2010,6 +2010,10 @@ public class MainDataManager : MonoBehaviour
 		});
 	}
 
+	public void AddEvent(A.MEB.WBB type, GameObject owner, A.MEB.YBB callback) {
+		addEventListener(type, owner, callback);
+	}
+
 	public void AddEventListener(object code, GameObject owner, Delegate callback) {
 		AddEvent(code, owner, callback);
 	}
@@ -2110,5 +2114,14 @@ public class MainDataManager : MonoBehaviour
 
 	public List<UnitInfo> GetAllUnits() {
 		return GetBattleManager().gls();
+	}
+
+	public List<UnitInfo> getHeroUnits() {
+		return GetBattleManager().gkp();
+	}
+
+	// 서버가 가진 지금의 튜토리얼 단계 (A.EZ 가 받는다)
+	public void sendGetTutorial(A.EZ.XY callback) {
+		GetToolManager().B(callback);
 	}
 }

@@ -22,11 +22,11 @@ public class QuestNewController : MonoBehaviour {
     }
 
     void setQuestNew() {
-        TblUserQuestData uq = MainDataManager.instance.getUserQuestInfo();
+        A.UserQuest uq = MainDataManager.instance.localUserInfo;
         NewIconLayer.SetActive(uq.QUEST_STATUS != "DOING");
         DoingIconLayer.SetActive(uq.QUEST_STATUS == "DOING");
 
-        TblQuestData quest = MainDataManager.instance.getQuestInfo(uq.QUEST_IDX);
+        A.QuestInfo quest = MainDataManager.instance.getQuestByIdx(uq.QUEST_IDX);
 
         if(quest != null) {
             gameObject.SetActive(true);
@@ -34,10 +34,10 @@ public class QuestNewController : MonoBehaviour {
             gameObject.SetActive(false);
         }
 
-        if(Utils.getCommonDataIntRemoveErrorFromTable("TUTORIAL_"+uq.USER_SEQ) == -99) {
+        if(PlayerPrefs.GetInt("TUTORIAL_"+uq.USER_SEQ) == -99) {
             doQuestProceed(uq, quest);
         } else {
-            MainDataManager.instance.sendGetTutorial(delegate(TblTutorialData t) {
+            MainDataManager.instance.sendGetTutorial(delegate(A.TutorialInfo t) {
                 if(t == null) return;
                 if(t.MAIN_TUTO_IDX == 0 && t.SUB_TUTO_IDX == -99) {
                     doQuestProceed(uq, quest);
@@ -51,7 +51,7 @@ public class QuestNewController : MonoBehaviour {
     /// </summary>
     /// <param name="uq"></param>
     /// <param name="quest"></param>
-    void doQuestProceed(TblUserQuestData uq, TblQuestData quest) {
+    void doQuestProceed(A.UserQuest uq, A.QuestInfo quest) {
         if(uq.QUEST_STATUS != "DOING") {
             showQuestPopup();
         } else {
@@ -69,7 +69,7 @@ public class QuestNewController : MonoBehaviour {
 
     void showQuestPopup() {
         if(GameObject.Find("TutorialManager")!=null || MainDataManager.instance.is_attend == true) {
-            Utils.delayRun(this, 0.5f, showQuestPopup);
+            Util.GameExtensions.InvokeDelayed(this, showQuestPopup, 0.5f);
             return;
         }
         GameObject.Find("00_Common").SendMessage("showQuestPopup");
@@ -77,11 +77,11 @@ public class QuestNewController : MonoBehaviour {
 
 
     void checkTutorial() {
-        string tut = Utils.saveGetData("QuestGuide", null, false, false);
+        string tut = GameCore.PlayerPrefsUtil.GetString("QuestGuide", null, false, false);
         if(tut == "N") return;
 
-        TblUserQuestData uq = MainDataManager.instance.getUserQuestInfo();
-        TblQuestData quest = MainDataManager.instance.getQuestInfo(uq.QUEST_IDX);
+        A.UserQuest uq = MainDataManager.instance.localUserInfo;
+        A.QuestInfo quest = MainDataManager.instance.getQuestByIdx(uq.QUEST_IDX);
         if(quest == null || quest.TUTORIAL.ToUpper() == "N") return;
 
         if(uq == null || uq.QUEST_STATUS != "DOING") return;

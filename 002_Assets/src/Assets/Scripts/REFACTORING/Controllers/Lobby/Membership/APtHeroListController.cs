@@ -66,14 +66,14 @@ public class APtHeroListController : MonoBehaviour {
 
 
     void setAPTLabel() {
-        APtLabel.text = string.Format("{0:#,0}", MainDataManager.instance.getUserData().A_PT);
+        APtLabel.text = string.Format("{0:#,0}", MainDataManager.instance.getUserInfo().A_PT);
         int add_apt = 0;
         if (SelectedSlotDic != null) {
             foreach (KeyValuePair<long, GameObject> KVP in SelectedSlotDic) {
                 add_apt += MainDataManager.instance.getUnitExchangeAPT(KVP.Key);
             }
         }
-        AfterLabel.text = string.Format("{0:#,0}", MainDataManager.instance.getUserData().A_PT + add_apt);
+        AfterLabel.text = string.Format("{0:#,0}", MainDataManager.instance.getUserInfo().A_PT + add_apt);
     }
 
 
