@@ -2003,6 +2003,13 @@ public class MainDataManager : MonoBehaviour
 		LoadLevel(levelName);
 	}
 
+	// 이번 프레임을 마치고 장면을 바꾼다 (결과 화면의 버튼들)
+	public static void LoadSceneLater(string levelName) {
+		Util.GameExtensions.InvokeDelayed(instance, delegate() {
+			LoadLevel(levelName);
+		}, 0f);
+	}
+
 	// 화면이 듣는 알림의 다른 이름들 (AddView/Subscribe 와 같다): callback 은 인자 없는 것
 	public void AddEvent(object code, GameObject owner, Delegate callback) {
 		Subscribe(code, owner, delegate() {
@@ -2123,5 +2130,24 @@ public class MainDataManager : MonoBehaviour
 	// 서버가 가진 지금의 튜토리얼 단계 (A.EZ 가 받는다)
 	public void sendGetTutorial(A.EZ.XY callback) {
 		GetToolManager().B(callback);
+	}
+
+	// 보석, 골드를 산 것과 받은 것 (store/purchase_info)
+	public void PurchaseInfo(Action<A.WalletInfo> callback) {
+		GetEquipCharManager().B(callback);
+	}
+
+	// 받아 둔 패키지 상품들, 자리 (location) 마다의 공지
+	public List<A.MMB> getPackageProducts() {
+		return GetEquipCharManager().gmx();
+	}
+
+	public void getNotifications(string location, Action<List<A.ULB>> callback) {
+		GetEquipCharManager().B(location, callback);
+	}
+
+	// 재료로 쓰는 유닛이 주는 경험치 표 (unit/levelup_material_exp) 를 받아 callback 에 준다
+	public void addExpCallback(Action<Dictionary<string, int>> callback) {
+		GetBattleManager().B(callback);
 	}
 }

@@ -10,7 +10,7 @@ public class PurchaseInfoPopupController : MonoBehaviour {
 		MainDataManager.instance.PurchaseInfo(setPurchaseInfo);
 	}
 
-	private void setPurchaseInfo(PurchaseInfo purchase_info){
+	private void setPurchaseInfo(WalletInfo purchase_info){
 		CashGemLabel.text = string.Format("{0:#,0}",purchase_info.CASH_GEM);
 		FreeGemLabel.text = string.Format("{0:#,0}",purchase_info.FREE_GEM);
 		CashGoldLabel.text = string.Format("{0:#,0}",purchase_info.CASH_GOLD);
