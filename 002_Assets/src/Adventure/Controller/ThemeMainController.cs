@@ -22,7 +22,7 @@ public class ThemeMainController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		viewScreenWidth = ScreenUtil.GetMaxWidth();
+		viewScreenWidth = ScreenUtil.C();
 		leftMax = viewScreenWidth / 2 * -1;
 
 		// 테마 그리기

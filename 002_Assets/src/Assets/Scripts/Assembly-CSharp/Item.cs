@@ -117,4 +117,7 @@ public class Item : BLB
 		string padded = "0000" + value;
 		return padded.Substring(padded.Length - 4);
 	}
+
+	// 아이템 설명 (표의 DESCRIPTION)
+	public string DESCRIPTION = string.Empty;
 }

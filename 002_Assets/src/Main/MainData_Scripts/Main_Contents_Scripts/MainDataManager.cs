@@ -2150,4 +2150,41 @@ public class MainDataManager : MonoBehaviour
 	public void addExpCallback(Action<Dictionary<string, int>> callback) {
 		GetBattleManager().B(callback);
 	}
+
+	// 고른 아이템 (A.TBB 가 기억한다), 유닛에서 빼기, 팔 값, 팔기
+	public void SelectUserItem(long userItemSeq) {
+		GetBattleManager().glp(GetBattleManager().glu(userItemSeq));
+	}
+
+	public long GetSelectedUserItemSeq() {
+		UserItem selected = GetBattleManager().gjy();
+		return selected == null ? 0L : selected.USER_ITEM_SEQ;
+	}
+
+	public void ClearUnitItem(long userItemSeq, Action<A.VLB> callback) {
+		GetBattleManager().H(userItemSeq, callback);
+	}
+
+	public void GetGoldForSellingItem(long userItemSeq, Action<A.SMB> callback) {
+		GetBattleManager().C(userItemSeq, callback);
+	}
+
+	public void SellUnitItem(long userItemSeq, long ownerUnitSeq) {
+		GetBattleManager().Q(userItemSeq, ownerUnitSeq);
+	}
+
+	// 유닛에 끼지 않은 아이템들, 아이템을 유닛의 자리에 끼기
+	public List<UserItem> GetUnEquipItemList() {
+		List<UserItem> list = new List<UserItem>();
+		foreach (UserItem userItem in GetBattleManager().gjq()) {
+			if (userItem.OWNER_UNIT_SEQ == 0L) {
+				list.Add(userItem);
+			}
+		}
+		return list;
+	}
+
+	public void EquipItem(long userItemSeq, long unitSeq, int equipSlot, A.TBB.IZ callback) {
+		GetBattleManager().B(userItemSeq, unitSeq, equipSlot, callback);
+	}
 }

@@ -46,7 +46,7 @@ public class RuneListController : MonoBehaviour {
 
 	private void clear()
 	{
-		slotGrid.ClearChild();
+		Util.GameExtensions.DestroyChildren(slotGrid);
 	}
 
 

@@ -135,7 +135,7 @@ public class SelectHelperController : MonoBehaviour {
 	{
 		if(slotGrid != null)
 		{
-			slotGrid.ClearChild();
+			Util.GameExtensions.DestroyChildren(slotGrid);
 		}
 
 		helperMemberList = new List<HelperSlotController>();

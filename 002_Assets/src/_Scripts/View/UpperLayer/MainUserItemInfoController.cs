@@ -101,7 +101,7 @@ public class MainUserItemInfoController : MonoBehaviour
 		setStat(intelligenceLabel, intelligenceSprite, userItem.INTELLIGENCE);
 		setStat(agilityLabel, agilitySprite, userItem.AGILITY);
 
-		var itemData = MainDataManager.instance.GetItem(userItem.ITEM_IDX);
+		var itemData = MainDataManager.instance.getItem(userItem.ITEM_IDX);
 		if(itemData != null) {
 			HeroItemDescLabel.text = itemData.DESCRIPTION;
 		}
@@ -142,7 +142,7 @@ public class MainUserItemInfoController : MonoBehaviour
 		MainDataManager.instance.ClearUnitItem(userItem.USER_ITEM_SEQ, _clearUnitItem);
 	}
 	
-	public void _clearUnitItem(ClearUnitItemRtn ret){
+	public void _clearUnitItem(A.VLB ret){
 		gameObject.SetActive(false);
 	}
 	
@@ -150,7 +150,7 @@ public class MainUserItemInfoController : MonoBehaviour
 		MainDataManager.instance.GetGoldForSellingItem(userItem.USER_ITEM_SEQ, _sellItem);
 	}
 	
-	public void _sellItem(GetGoldForSellingItemRtn br){
+	public void _sellItem(A.SMB br){
         MainViewController mvc = GameObject.Find("00_Common").GetComponent<MainViewController>();
         mvc.confirm("<"+ userItem.NAME+">\n[FFFF00]"+br.GOLD+" 골드[-]에 판매하시겠습니까?", doSellItem); 	
 	}

@@ -111,7 +111,7 @@ public class UnitItemController : MonoBehaviour
 			itemSlotCtrl.setCompareItem(null);
 		}
 
-		itemSlotCtrl.setSlot(ItemSlot, userItem, isAlways, selectItem);
+		itemSlotCtrl.setSlot(ItemSlot, userItem, isAlways, selectItem, false);
 		itemSlotList.Add(itemSlotCtrl);
 		
 		drawIndex++;
@@ -120,7 +120,7 @@ public class UnitItemController : MonoBehaviour
 	public void OnItemTypeChange(string mSelectedItem)
 	{
         mSelectedItem = mSelectedItem.Trim();
-        LSDebug.Log("mSelectedItem : [" + mSelectedItem + "] [" + Localizer.Translate("물리공격") + "]" );
+        Debug.Log("mSelectedItem : [" + mSelectedItem + "] [" + Localizer.Translate("물리공격") + "]" );
 
 		if (mSelectedItem.Equals(Localizer.Translate("물리공격"))) { //물리 공격
 			showItemType = 1;
@@ -137,7 +137,7 @@ public class UnitItemController : MonoBehaviour
 		else { //"전체"
 			showItemType = 0;
 		}
-		LSDebug.Log("showItemType : " + showItemType);
+		Debug.Log("showItemType : " + showItemType);
 
 		if (firstTypeSelectLoad) setShowItemType();
 		firstTypeSelectLoad = true;
@@ -172,7 +172,7 @@ public class UnitItemController : MonoBehaviour
 				ic.gameObject.SetActive(true);
 				showItemSlot = ic;               
 			}else{
-				LSDebug.Log("S : " + showItemType + "  " + ic.getUserItem().TYPE);
+				Debug.Log("S : " + showItemType + "  " + ic.getUserItem().TYPE);
 				if (showItemType == ic.getUserItem().TYPE){
 					ic.gameObject.SetActive(true);
 					showItemSlot = ic;  
@@ -238,7 +238,7 @@ public class UnitItemController : MonoBehaviour
 		if (itemSlotList == null) return;
 		
 		foreach (ItemSlotController item in itemSlotList) {
-			item.setName(orderIdx);
+			item.setName(orderIdx, false);
 		}
 
 		Transform nameTransform = slotGrid.transform;
@@ -279,10 +279,10 @@ public class UnitItemController : MonoBehaviour
 				float item = 190f;
 				float clipMargin = 20f;
 
-                float tempCon = ((ScreenUtil.GetScreenWidth() / 2) - item / 2 - clipMargin);
+                float tempCon = ((ScreenUtil.C() / 2) - item / 2 - clipMargin);
 
                 panel.clipRange = new Vector4(tempCon
-                                              , 0, ScreenUtil.GetScreenWidth(), 0);
+                                              , 0, ScreenUtil.C(), 0);
 
                 slotGrid.transform.parent.gameObject.transform.localPosition = new Vector3(-tempCon, 0, -1);
             }
@@ -293,7 +293,7 @@ public class UnitItemController : MonoBehaviour
 			float margin = 240f;
 			float comparePx = 190f;
 			
-			float endPx = ScreenUtil.GetScreenWidth();
+			float endPx = ScreenUtil.C();
             
             float center = -(endPx/2) + margin + (comparePx/2);
             

@@ -374,6 +374,9 @@ namespace A
 		public string			IMG_URL_TH_BANNER	=	string.Empty;
 		public string			LINK_TH				=	string.Empty;
 		public string			LINK_TH_NOTICE_ID	=	string.Empty;
+
+		// TYPE 의 값: 동영상 공지 (배너로 보이지 않는다)
+		public const string		MOVIE				=	"MOVIE";
 	}
 
 	/// <summary>
