@@ -12,7 +12,7 @@ public class UpgradeEquipInfoController : MonoBehaviour {
 	public GameObject Node2Layer;
 	public GameObject Node3Layer;
 
-	private List<RECIPE_R> recipe_list;
+	private List<A.RecipeInfo> recipe_list;
 	
 	private long equip_seq;
 
@@ -48,7 +48,7 @@ public class UpgradeEquipInfoController : MonoBehaviour {
 		recipe_list = MainDataManager.instance.getRecipeByResult(type, idx);
 
 		int i = 0;
-		foreach (RECIPE_R recipe in recipe_list)
+		foreach (A.RecipeInfo recipe in recipe_list)
 		{
 			setRecipeParent(ParentLayers[i], recipe);
 			
@@ -72,7 +72,7 @@ public class UpgradeEquipInfoController : MonoBehaviour {
 
 
 
-	void setRecipeParent(GameObject srcLayer, RECIPE_R recipe)
+	void setRecipeParent(GameObject srcLayer, A.RecipeInfo recipe)
 	{
 		srcLayer.SetActive(true);
 

@@ -31,7 +31,7 @@ public class UnitItemListController : MonoBehaviour
 		drawIndex = 0;
 		unitItemList = new List<UnitItemInfoController>();
 		
-		List<UnitInfo> unitList = MainDataManager.instance.getUnitList();
+		List<UnitInfo> unitList = MainDataManager.instance.GetAllUnits();
 		
 		unitList.Sort((UnitInfo first, UnitInfo second) => {	return first.CompareTo(second); } );
 		

@@ -2187,4 +2187,31 @@ public class MainDataManager : MonoBehaviour
 	public void EquipItem(long userItemSeq, long unitSeq, int equipSlot, A.TBB.IZ callback) {
 		GetBattleManager().B(userItemSeq, unitSeq, equipSlot, callback);
 	}
+
+	// 직업 (jobType) 이 같고 등급이 minRank, otherMinRank 이상인 유닛들: 아이템을 낄 수 있는 유닛
+	public List<UnitInfo> getUnitList(int jobType, int minRank, int otherMinRank) {
+		return GetBattleManager().C(jobType, minRank, otherMinRank);
+	}
+
+	// 아이템, 장신구를 유닛의 자리에 끼고, 목록을 다시 받은 뒤 callback 을 부른다
+	public void requestEquipItem(long userItemSeq, long unitSeq, int equipSlot, Action<A.VLB> callback) {
+		GetBattleManager().B(userItemSeq, unitSeq, equipSlot, callback);
+	}
+
+	public void requestEquipAcc(long userAccessorySeq, long unitSeq, int equipSlot, Action<A.VLB> callback) {
+		GetBattleManager().C(userAccessorySeq, unitSeq, equipSlot, callback);
+	}
+
+	// 성장 화면: 결과로 찾는 레시피, 고른 장비 (종류, 번호, 장비 번호) 와 레시피를 A.TBB 가 기억한다
+	public List<A.RecipeInfo> getRecipeByResult(string resultType, int resultIdx) {
+		return GetStageManager().B(resultType, resultIdx);
+	}
+
+	public void updateSelectEquip(string type, int idx, long equipSeq) {
+		GetBattleManager().B(type, idx, equipSeq);
+	}
+
+	public void updateSelectRecipe(A.RecipeInfo recipe) {
+		GetBattleManager().B(recipe);
+	}
 }

@@ -118,7 +118,7 @@ public class SelectHelperController : MonoBehaviour {
 		_slot.name = "FRIEND_SLOT_" + fillZero(idx);
 		
 		HelperSlotController hsc = _slot.GetComponent<HelperSlotController>();
-		UIDragPanelContents dragpanel = _slot.AddComponent("UIDragPanelContents") as UIDragPanelContents;
+		UIDragPanelContents dragpanel = _slot.AddComponent<UIDragPanelContents>();
 
 		hsc.setUnit(unit, TYPE);
 		hsc.addEventHandler(new HelperSlotController._eventHandler(selectSlot));

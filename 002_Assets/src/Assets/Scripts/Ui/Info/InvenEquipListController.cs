@@ -334,7 +334,7 @@ public class InvenEquipListController : MonoBehaviour {
 			}
 		}
 		if (type == "ACCESSORY") {
-			UserAccessory acc = MainDataManager.instance.getUserAccessory (seq);
+			UserAccessory acc = MainDataManager.instance.getUserAccessoryBySeq (seq);
 			setAccEmpty(acc);
 			foreach (GameObject slot in slot_list) {
 				slot.GetComponent<UserEquipMiniInfoController>().setChecked(type, seq);

@@ -42,7 +42,7 @@ public class ItemToHeroListController : MonoBehaviour {
 	void drawHeroListAcc() {
 		sel_acc_seq = MainDataManager.instance.selected_acc_seq;
 		sel_item_seq = 0;
-		UserAccessory item = MainDataManager.instance.getUserAccessory (sel_acc_seq);
+		UserAccessory item = MainDataManager.instance.getUserAccessoryBySeq (sel_acc_seq);
 		
 		List<UnitInfo> unit_list = null;
 		unit_list = MainDataManager.instance.getUnitListByAcc (item.ACCESSORY_IDX);
@@ -80,7 +80,7 @@ public class ItemToHeroListController : MonoBehaviour {
 		}
 	}
 
-	void cbSelectUnit(PktMsgType pkt) {
+	void cbSelectUnit(VLB pkt) {
 		RR.B("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
 		MainDataManager.instance.refreshWaitingCount(MainDataManager.WAITING_LIST.UNIT_EQUIP);
 

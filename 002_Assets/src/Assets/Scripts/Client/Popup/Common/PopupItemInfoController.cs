@@ -179,7 +179,7 @@ public class ItemInfoPopupController : MonoBehaviour {
 		if(label != null) {
 			numberSpinner = label.gameObject.GetComponent<NumberSpinner>();
 			if(numberSpinner == null) {
-				label.gameObject.AddComponent("NumberSpinner");
+				label.gameObject.AddComponent<NumberSpinner>();
 				numberSpinner = label.gameObject.GetComponent<NumberSpinner>();
 				numberSpinner.preFix = "+";
 			}
