@@ -586,4 +586,18 @@ public sealed class StageManager : FU
 		}
 		return list;
 	}
+
+	// 자리 (SLOT) 의 모든 아이템 (도감)
+	public List<Item> GetItemsBySlot(int slot)
+	{
+		List<Item> list = new List<Item>();
+		foreach (Item item in itemsByIdx.Values)
+		{
+			if (item.SLOT == slot)
+			{
+				list.Add(item);
+			}
+		}
+		return list;
+	}
 }

@@ -186,7 +186,7 @@ public class ResultReplayController : MonoBehaviour {
 			if(val < 0) {
 				ns.preFix = string.Empty;
 			}
-			ns.setEndNumber(val);	
+			ns.BeInterpolatedTo(val);	
 		}
 		else {
 			label.text = (val > 0 ? "+" + val : val + "");

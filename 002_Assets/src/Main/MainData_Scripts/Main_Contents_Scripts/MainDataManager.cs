@@ -2214,4 +2214,25 @@ public class MainDataManager : MonoBehaviour
 	public void updateSelectRecipe(A.RecipeInfo recipe) {
 		GetBattleManager().B(recipe);
 	}
+
+	// 도감: 자리의 모든 아이템, 가져 본 아이템/장신구 번호들과 새로 얻은 것들 (A.TBB 가 가진다)
+	public List<Item> getAllItemData(int slot) {
+		return GetStageManager().GetItemsBySlot(slot);
+	}
+
+	public Dictionary<int, string> getMyAllNewItemList() {
+		return GetBattleManager().glj();
+	}
+
+	public Dictionary<int, string> getMyAllNewCheckItem() {
+		return GetBattleManager().glr();
+	}
+
+	public Dictionary<int, string> getMyAllNewAccList() {
+		return GetBattleManager().gmc();
+	}
+
+	public Dictionary<int, string> getMyAllNewCheckAcc() {
+		return GetBattleManager().gmg();
+	}
 }

@@ -118,7 +118,7 @@ public class MainUserItemInfoController : MonoBehaviour
 			}
 		}
 		
-		ns.setNum(value);
+		ns.SetValueNow(value);
 		
 		if(value == 0){
 			label.alpha = 32;
