@@ -34,7 +34,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 		if (this.userAccessory != null && this.userAccessory.USER_ACCESSORY_SEQ > 0L)
 		{
 			this.IconSprite.gameObject.SetActive(true);
-			this.IconSprite.spriteName = this.userAccessory.ICON_IMG;
+			this.IconSprite.spriteName = this.userAccessory.SPRITE_NAME;
 		}
 		else
 		{

@@ -58,7 +58,7 @@ public class AccEquipSlotController : MonoBehaviour
 		if (this.userAccessory != null && this.userAccessory.USER_ACCESSORY_SEQ > 0L)
 		{
 			this.IconSprite.gameObject.SetActive(true);
-			this.IconSprite.spriteName = this.userAccessory.ICON_IMG;
+			this.IconSprite.spriteName = this.userAccessory.SPRITE_NAME;
 			if (this.RankSlider != null)
 			{
 				this.RankSlider.gameObject.SetActive(true);
@@ -105,14 +105,14 @@ public class AccEquipSlotController : MonoBehaviour
 			else
 			{
 				List<UpgradeGroup> list = MainDataManager.m_ItemData.GetUpgradesByItemIdx("ACCESSORY", this.userAccessory.ACCESSORY_IDX);
-				if (this.userAccessory.LEVEL < this.userAccessory.getAccessoryData().MAX_LEVEL || list.Count > 0)
+				if (this.userAccessory.LEVEL < this.userAccessory.ACCESSORY.MAX_LEVEL || list.Count > 0)
 				{
 					this.IconStatusSprite.spriteName = "SlotIcon_Up_Yellow";
 					this.IconStatusSprite.gameObject.SetActive(true);
 				}
 			}
 		}
-		else if (this.userAccessory.GRADE == this.unit.RANK && this.userAccessory.LEVEL < this.userAccessory.getAccessoryData().MAX_LEVEL)
+		else if (this.userAccessory.GRADE == this.unit.RANK && this.userAccessory.LEVEL < this.userAccessory.ACCESSORY.MAX_LEVEL)
 		{
 			this.IconStatusSprite.spriteName = "SlotIcon_Up_Yellow";
 			this.IconStatusSprite.gameObject.SetActive(true);

@@ -34,7 +34,7 @@ public class AchievMainController : MonoBehaviour {
 	}
 
 	public void BTN_receiveAll(){
-		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Res.getStringForKey("모든 미션 보상을 받으시겠습니까?"), new MainViewController.confirmCallBack(this.receiveAll));
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MR.B("모든 미션 보상을 받으시겠습니까?"), new MainViewController.confirmCallBack(this.receiveAll));
 	}
 
 	private void receiveAll(){
@@ -43,12 +43,12 @@ public class AchievMainController : MonoBehaviour {
 			type = "DAILY_MISSION";
 		}
 
-		MainDataManager.instance.requestReceiveAllRewards(type, delegate(RewardResult ret){
+		MainDataManager.instance.requestReceiveAllRewards(type, delegate(VLB ret){
 			this._getReward(ret);
 		});
 	}
 
-	public void _getReward(RewardResult ret){
+	public void _getReward(VLB ret){
 		MainDataManager.instance.requestAchievements(MainDataManager.REQUEST_TYPE_GET_ACHIEVEMENT.MISSION_REWARD_POPUP);
 	}
 }

@@ -2104,6 +2104,22 @@ public class MainDataManager : MonoBehaviour
 		return GetEquipCharManager().gnp(type);
 	}
 
+	// 업적/미션 보상을 모두 받는다 (achievement/reward_all)
+	public void requestReceiveAllRewards(string achievType, Action<A.VLB> callback) {
+		GetEquipCharManager().C(achievType, callback);
+	}
+
+	// 업적과 일일 미션 목록을 다시 받는다 (받으면 STATUS_CHANGED_POPUP 을 알린다): 왜 다시 받는가
+	public static class REQUEST_TYPE_GET_ACHIEVEMENT
+	{
+		public const string MISSION_REWARD_POPUP = "MISSION_REWARD_POPUP";
+	}
+
+	public void requestAchievements(string requestType) {
+		GetEquipCharManager().X("ACHIEVEMENT");
+		GetEquipCharManager().X("DAILY_MISSION");
+	}
+
 	// 장신구를 고르고 (A.TBB 가 기억한다) 고른 것을 알린다, 유닛에 낀다
 	public void SelectUserAccessory(long userAccessorySeq) {
 		GetBattleManager().glz(GetBattleManager().B(userAccessorySeq));
