@@ -8,7 +8,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 	public UISprite IconStatusSprite = null;
 	public UISprite IconSprite = null;
 	private UnitInfo unit = null;
-	private UserAccessory userAccessory = null;
+	private A.UserAccessory userAccessory = null;
 
 	public void setUserAccessory(UnitInfo unit)
 	{
@@ -34,7 +34,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 		if (this.userAccessory != null && this.userAccessory.USER_ACCESSORY_SEQ > 0L)
 		{
 			this.IconSprite.gameObject.SetActive(true);
-			this.IconSprite.spriteName = this.userAccessory.ICON_IMG;
+			this.IconSprite.spriteName = this.userAccessory.SPRITE_NAME;
 		}
 		else
 		{
@@ -58,7 +58,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 				this.IconStatusSprite.spriteName = "Icon_Plus_Mini_Dimed";
 			}
 		}
-		else if (this.userAccessory.RANK == this.unit.RANK)
+		else if (this.userAccessory.GRADE == this.unit.RANK)
 		{
 			this.IconStatusSprite.gameObject.SetActive(false);
 		}

@@ -13,7 +13,7 @@ public class AccEquipSlotController : MonoBehaviour
 	public GameObject PointerLayer;
 	public UILabel LevelLabel = null;
 	private UnitInfo unit = null;
-	private UserAccessory userAccessory = null;
+	private A.UserAccessory userAccessory = null;
 
 	public void setUserAccessory(UnitInfo unit)
 	{
@@ -58,11 +58,11 @@ public class AccEquipSlotController : MonoBehaviour
 		if (this.userAccessory != null && this.userAccessory.USER_ACCESSORY_SEQ > 0L)
 		{
 			this.IconSprite.gameObject.SetActive(true);
-			this.IconSprite.spriteName = this.userAccessory.ICON_IMG;
+			this.IconSprite.spriteName = this.userAccessory.SPRITE_NAME;
 			if (this.RankSlider != null)
 			{
 				this.RankSlider.gameObject.SetActive(true);
-				this.RankSlider.sliderValue = (float)this.userAccessory.RANK / 7f;
+				this.RankSlider.sliderValue = (float)this.userAccessory.GRADE / 7f;
 			}
 			if (this.LevelLabel != null)
 			{
@@ -94,7 +94,7 @@ public class AccEquipSlotController : MonoBehaviour
 				this.IconStatusSprite.spriteName = "SlotIcon_Plus_Green";
 			}
 		}
-		else if (this.userAccessory.RANK < this.unit.RANK)
+		else if (this.userAccessory.GRADE < this.unit.RANK)
 		{
 			int num2 = MainDataManager.getDataManager().GetAvaliableAccessoryCount(this.slotIndex, this.unit);
 			if (num2 > 0)
@@ -105,14 +105,14 @@ public class AccEquipSlotController : MonoBehaviour
 			else
 			{
 				List<UpgradeGroup> list = MainDataManager.m_ItemData.GetUpgradesByItemIdx("ACCESSORY", this.userAccessory.ACCESSORY_IDX);
-				if (this.userAccessory.LEVEL < this.userAccessory.getAccessoryData().MAX_LEVEL || list.Count > 0)
+				if (this.userAccessory.LEVEL < this.userAccessory.ACCESSORY.MAX_LEVEL || list.Count > 0)
 				{
 					this.IconStatusSprite.spriteName = "SlotIcon_Up_Yellow";
 					this.IconStatusSprite.gameObject.SetActive(true);
 				}
 			}
 		}
-		else if (this.userAccessory.RANK == this.unit.RANK && this.userAccessory.LEVEL < this.userAccessory.getAccessoryData().MAX_LEVEL)
+		else if (this.userAccessory.GRADE == this.unit.RANK && this.userAccessory.LEVEL < this.userAccessory.ACCESSORY.MAX_LEVEL)
 		{
 			this.IconStatusSprite.spriteName = "SlotIcon_Up_Yellow";
 			this.IconStatusSprite.gameObject.SetActive(true);

@@ -578,4 +578,32 @@ public sealed class StageManager : FU
 	{
 		return new List<YNB>(leaguesByIdx.Values);
 	}
+
+	// 결과 (종류, 번호) 로 찾는 레시피들: 그 아이템, 장신구를 만드는 레시피
+	public List<RecipeInfo> B(string resultType, int resultIdx)
+	{
+		List<RecipeInfo> list = new List<RecipeInfo>();
+		foreach (RecipeInfo recipe in recipesByIdx.Values)
+		{
+			if (recipe.RECIPE_TYPE == resultType && recipe.RESULT_IDX == resultIdx)
+			{
+				list.Add(recipe);
+			}
+		}
+		return list;
+	}
+
+	// 자리 (SLOT) 의 모든 아이템 (도감)
+	public List<Item> GetItemsBySlot(int slot)
+	{
+		List<Item> list = new List<Item>();
+		foreach (Item item in itemsByIdx.Values)
+		{
+			if (item.SLOT == slot)
+			{
+				list.Add(item);
+			}
+		}
+		return list;
+	}
 }

@@ -1886,4 +1886,379 @@ public class MainDataManager : MonoBehaviour
 	public List<UnitInfo> getInfiniteActUnits() {
 		return new List<UnitInfo>(GetBattleManager().gkp());
 	}
+
+	// 길드 (A.PV 가 가진다): 나의 길드, 길드 스킬 표, 멤버의 가입/탈퇴/기부, 초대
+	public void getMyGuild(Action<A.DNB> callback) {
+		GetDropManager().B(callback);
+	}
+
+	public A.DNB getMyGuild() {
+		return GetDropManager().gep();
+	}
+
+	public A.DNB getMyGuildWithNotifyData() {
+		return GetDropManager().gep();
+	}
+
+	public void setMyGuild(A.DNB guild) {
+		GetDropManager().setGuildInfo(guild);
+	}
+
+	public A.FNB getTableGuild(int guildSkillSeq) {
+		return GetDropManager().B(guildSkillSeq);
+	}
+
+	public int getGuildSkillCnt() {
+		return GetDropManager().C();
+	}
+
+	public void upgradeGuildSkill(long guildSeq, int guildSkillSeq, Action<A.VLB> callback) {
+		GetDropManager().B(guildSeq, guildSkillSeq, callback);
+	}
+
+	public void getMyGuildUserInfo(Action<A.GNB> callback) {
+		GetDropManager().B(callback);
+	}
+
+	public void memberGuildDonate(Action<A.VLB> callback) {
+		GetDropManager().D(callback);
+	}
+
+	public void memberGuildDonateByGold(Action<A.VLB> callback) {
+		GetDropManager().C(callback);
+	}
+
+	public void memberGuildCancel(Action<A.VLB> callback) {
+		GetDropManager().E(callback);
+	}
+
+	public void memberGuildQuit(Action<A.VLB> callback) {
+		GetDropManager().M(callback);
+	}
+
+	public void deleteGuild(Action<A.VLB> callback) {
+		GetDropManager().O(callback);
+	}
+
+	public void memberGuildReject(long guildSeq, long guildUserSeq, Action<A.VLB> callback) {
+		GetDropManager().G(guildSeq, guildUserSeq, callback);
+	}
+
+	public void memberGuildAccept(long guildSeq, long guildUserSeq, Action<A.VLB> callback) {
+		GetDropManager().H(guildSeq, guildUserSeq, callback);
+	}
+
+	public void rejectInviteGuild(long guildSeq, long guildUserSeq, Action<A.VLB> callback) {
+		GetDropManager().I(guildSeq, guildUserSeq, callback);
+	}
+
+	public void acceptInviteGuild(long guildSeq, long guildUserSeq, Action<A.VLB> callback) {
+		GetDropManager().J(guildSeq, guildUserSeq, callback);
+	}
+
+	public void transferGuildMaster(long guildSeq, long guildUserSeq, Action<A.VLB> callback) {
+		GetDropManager().N(guildSeq, guildUserSeq, callback);
+	}
+
+	public void inviteGuild(long guildSeq, long friendUserSeq, Action<A.VLB> callback) {
+		GetDropManager().P(guildSeq, friendUserSeq, callback);
+	}
+
+	// 나를 초대한 길드들: 목록을 다시 받고, 수락하거나 거절한다
+	public void getInvitedGuild() {
+		GetDropManager().B();
+	}
+
+	public void acceptInvitedGuild(long guildSeq, Action<A.VLB> callback) {
+		GetDropManager().E(guildSeq, callback);
+	}
+
+	public void rejectInvitedGuild(long guildSeq, Action<A.VLB> callback) {
+		GetDropManager().D(guildSeq, callback);
+	}
+
+	// 게임의 설정값 (StageManager 가 받은 "default_config" 표)
+	public StageManager.DefaultConfig getFixedDataTable() {
+		return GetStageManager().cjf;
+	}
+
+	// 두 시각 (서버가 준 글) 사이의 날 수: 마지막 접속이 며칠 전인가
+	public int getDiffDays(string currentAt, string pastAt) {
+		DateTime current;
+		DateTime past;
+		if (!DateTime.TryParse(currentAt, out current) || !DateTime.TryParse(pastAt, out past)) {
+			return 0;
+		}
+		return (current.Date - past.Date).Days;
+	}
+
+	// 다른 유저의 로비 구경: 그 유저 (A.MV), 어디서 왔는가, 그의 방어 팀, 그 뒤에 갈 곳 (A.EU)
+	public void setTargetUserSeq(long userSeq) {
+		GetFriendManager().setTargetUser(userSeq);
+	}
+
+	public void setLobby(string route) {
+		GetFriendManager().setRoute(route);
+	}
+
+	public void getDefenceTeam(long userSeq, A.EU.LS callback) {
+		GetLeagueManager().requestGetDefenceTeam(userSeq, callback);
+	}
+
+	public void setBeforeScene(string mode) {
+		GetLeagueManager().setTeams(mode);
+	}
+
+	public static void ChangeScene(string levelName) {
+		LoadLevel(levelName);
+	}
+
+	// 이번 프레임을 마치고 장면을 바꾼다 (결과 화면의 버튼들)
+	public static void LoadSceneLater(string levelName) {
+		Util.GameExtensions.InvokeDelayed(instance, delegate() {
+			LoadLevel(levelName);
+		}, 0f);
+	}
+
+	// 화면이 듣는 알림의 다른 이름들 (AddView/Subscribe 와 같다): callback 은 인자 없는 것
+	public void AddEvent(object code, GameObject owner, Delegate callback) {
+		Subscribe(code, owner, delegate() {
+			callback.DynamicInvoke();
+		});
+	}
+
+	public void AddEvent(A.MEB.WBB type, GameObject owner, A.MEB.YBB callback) {
+		addEventListener(type, owner, callback);
+	}
+
+	public void AddEventListener(object code, GameObject owner, Delegate callback) {
+		AddEvent(code, owner, callback);
+	}
+
+	// A.TBB 가 알리는 일 (유닛 목록, 팀, 아이템, 장신구가 바뀜): addListener 로 (일, 화면, 할 일) 을 적는다
+	public static class SIGNAL
+	{
+		public const A.TBB.HZ USER_ITEM_CHANGED = A.TBB.HZ.H;
+		public const A.TBB.HZ USER_ACC_CHANGED = A.TBB.HZ.N;
+	}
+
+	public static class CallListType
+	{
+		public const A.TBB.HZ LOBBY = A.TBB.HZ.J;
+	}
+
+	public static class ListenType
+	{
+		public const A.TBB.HZ HERO_LIST = A.TBB.HZ.B;
+	}
+
+	public static class Notice
+	{
+		public const A.TBB.HZ TEAM_CHANGED = A.TBB.HZ.J;
+	}
+
+	public void addListener(A.TBB.HZ trigger, GameObject owner, A.TBB.IZ callback) {
+		GetBattleManager().B(trigger, owner, callback);
+	}
+
+	// A.MEB 가 알리는 일 (재화, 계정): addEventListener 로 듣는다
+	public static class PLAYER_INFO_FIELD
+	{
+		public const A.MEB.WBB GOLD = A.MEB.WBB.B;
+	}
+
+	public static class EVENT_TYPE
+	{
+		public const A.MEB.WBB UPDATE_RESOURCE = A.MEB.WBB.B;
+		public const A.MEB.WBB UPDATE_VIP = A.MEB.WBB.H;
+	}
+
+	public static class EventType
+	{
+		public const A.MEB.WBB GOLD_CHAGE = A.MEB.WBB.B;
+	}
+
+	// 나의 유닛, 아이템, 장신구 (A.TBB 가 가진다)
+	public UnitInfo getUnitInfo(long unitSeq) {
+		return getMyUnit(unitSeq);
+	}
+
+	public UserItem getUserItem(long userItemSeq) {
+		return GetBattleManager().glu(userItemSeq);
+	}
+
+	public A.UserAccessory getUserAccessoryBySeq(long userAccessorySeq) {
+		return GetBattleManager().B(userAccessorySeq);
+	}
+
+	// 공격 팀의 유닛들 (POSITION 이 자리)
+	public List<UnitInfo> get_lobby_team_unit_list() {
+		return GetBattleManager().gmd();
+	}
+
+	// 업적, 일일 미션 (A.MEB 가 가진다): 목록이 다시 오면 STATUS_CHANGED_POPUP 을 알린다
+	public static class ACHIEVEMENT_EVENT
+	{
+		public const A.MEB.WBB STATUS_CHANGED_POPUP = A.MEB.WBB.M;
+	}
+
+	public bool isAchievementChanged(string type) {
+		return GetEquipCharManager().goa(type);
+	}
+
+	public void refreshAchievements(string type) {
+		GetEquipCharManager().X(type);
+	}
+
+	public List<A.UserAchievement> getUserAchievements(string type) {
+		return GetEquipCharManager().gnp(type);
+	}
+
+	// 업적/미션 보상을 모두 받는다 (achievement/reward_all)
+	public void requestReceiveAllRewards(string achievType, Action<A.VLB> callback) {
+		GetEquipCharManager().C(achievType, callback);
+	}
+
+	// 업적과 일일 미션 목록을 다시 받는다 (받으면 STATUS_CHANGED_POPUP 을 알린다): 왜 다시 받는가
+	public static class REQUEST_TYPE_GET_ACHIEVEMENT
+	{
+		public const string MISSION_REWARD_POPUP = "MISSION_REWARD_POPUP";
+	}
+
+	public void requestAchievements(string requestType) {
+		GetEquipCharManager().X("ACHIEVEMENT");
+		GetEquipCharManager().X("DAILY_MISSION");
+	}
+
+	// 장신구를 고르고 (A.TBB 가 기억한다) 고른 것을 알린다, 유닛에 낀다
+	public void SelectUserAccessory(long userAccessorySeq) {
+		GetBattleManager().glz(GetBattleManager().B(userAccessorySeq));
+		NotifyView(Defines.MPEvent.SELECT_USER_ACCESSORY);
+	}
+
+	public long GetSelectedUserAccessorySeq() {
+		A.UserAccessory selected = GetBattleManager().gjz();
+		return selected == null ? 0L : selected.USER_ACCESSORY_SEQ;
+	}
+
+	public void UnitEquipeAccessory(long userAccessorySeq, long unitSeq, int equipSlot, A.TBB.IZ callback) {
+		GetBattleManager().D(userAccessorySeq, unitSeq, equipSlot, callback);
+	}
+
+	public List<UnitInfo> GetAllUnits() {
+		return GetBattleManager().gls();
+	}
+
+	public List<UnitInfo> getHeroUnits() {
+		return GetBattleManager().gkp();
+	}
+
+	// 서버가 가진 지금의 튜토리얼 단계 (A.EZ 가 받는다)
+	public void sendGetTutorial(A.EZ.XY callback) {
+		GetToolManager().B(callback);
+	}
+
+	// 보석, 골드를 산 것과 받은 것 (store/purchase_info)
+	public void PurchaseInfo(Action<A.WalletInfo> callback) {
+		GetEquipCharManager().B(callback);
+	}
+
+	// 받아 둔 패키지 상품들, 자리 (location) 마다의 공지
+	public List<A.MMB> getPackageProducts() {
+		return GetEquipCharManager().gmx();
+	}
+
+	public void getNotifications(string location, Action<List<A.ULB>> callback) {
+		GetEquipCharManager().B(location, callback);
+	}
+
+	// 재료로 쓰는 유닛이 주는 경험치 표 (unit/levelup_material_exp) 를 받아 callback 에 준다
+	public void addExpCallback(Action<Dictionary<string, int>> callback) {
+		GetBattleManager().B(callback);
+	}
+
+	// 고른 아이템 (A.TBB 가 기억한다), 유닛에서 빼기, 팔 값, 팔기
+	public void SelectUserItem(long userItemSeq) {
+		GetBattleManager().glp(GetBattleManager().glu(userItemSeq));
+	}
+
+	public long GetSelectedUserItemSeq() {
+		UserItem selected = GetBattleManager().gjy();
+		return selected == null ? 0L : selected.USER_ITEM_SEQ;
+	}
+
+	public void ClearUnitItem(long userItemSeq, Action<A.VLB> callback) {
+		GetBattleManager().H(userItemSeq, callback);
+	}
+
+	public void GetGoldForSellingItem(long userItemSeq, Action<A.SMB> callback) {
+		GetBattleManager().C(userItemSeq, callback);
+	}
+
+	public void SellUnitItem(long userItemSeq, long ownerUnitSeq) {
+		GetBattleManager().Q(userItemSeq, ownerUnitSeq);
+	}
+
+	// 유닛에 끼지 않은 아이템들, 아이템을 유닛의 자리에 끼기
+	public List<UserItem> GetUnEquipItemList() {
+		List<UserItem> list = new List<UserItem>();
+		foreach (UserItem userItem in GetBattleManager().gjq()) {
+			if (userItem.OWNER_UNIT_SEQ == 0L) {
+				list.Add(userItem);
+			}
+		}
+		return list;
+	}
+
+	public void EquipItem(long userItemSeq, long unitSeq, int equipSlot, A.TBB.IZ callback) {
+		GetBattleManager().B(userItemSeq, unitSeq, equipSlot, callback);
+	}
+
+	// 직업 (jobType) 이 같고 등급이 minRank, otherMinRank 이상인 유닛들: 아이템을 낄 수 있는 유닛
+	public List<UnitInfo> getUnitList(int jobType, int minRank, int otherMinRank) {
+		return GetBattleManager().C(jobType, minRank, otherMinRank);
+	}
+
+	// 아이템, 장신구를 유닛의 자리에 끼고, 목록을 다시 받은 뒤 callback 을 부른다
+	public void requestEquipItem(long userItemSeq, long unitSeq, int equipSlot, Action<A.VLB> callback) {
+		GetBattleManager().B(userItemSeq, unitSeq, equipSlot, callback);
+	}
+
+	public void requestEquipAcc(long userAccessorySeq, long unitSeq, int equipSlot, Action<A.VLB> callback) {
+		GetBattleManager().C(userAccessorySeq, unitSeq, equipSlot, callback);
+	}
+
+	// 성장 화면: 결과로 찾는 레시피, 고른 장비 (종류, 번호, 장비 번호) 와 레시피를 A.TBB 가 기억한다
+	public List<A.RecipeInfo> getRecipeByResult(string resultType, int resultIdx) {
+		return GetStageManager().B(resultType, resultIdx);
+	}
+
+	public void updateSelectEquip(string type, int idx, long equipSeq) {
+		GetBattleManager().B(type, idx, equipSeq);
+	}
+
+	public void updateSelectRecipe(A.RecipeInfo recipe) {
+		GetBattleManager().B(recipe);
+	}
+
+	// 도감: 자리의 모든 아이템, 가져 본 아이템/장신구 번호들과 새로 얻은 것들 (A.TBB 가 가진다)
+	public List<Item> getAllItemData(int slot) {
+		return GetStageManager().GetItemsBySlot(slot);
+	}
+
+	public Dictionary<int, string> getMyAllNewItemList() {
+		return GetBattleManager().glj();
+	}
+
+	public Dictionary<int, string> getMyAllNewCheckItem() {
+		return GetBattleManager().glr();
+	}
+
+	public Dictionary<int, string> getMyAllNewAccList() {
+		return GetBattleManager().gmc();
+	}
+
+	public Dictionary<int, string> getMyAllNewCheckAcc() {
+		return GetBattleManager().gmg();
+	}
 }

@@ -34,7 +34,7 @@ public class MainUserItemInfoController : MonoBehaviour
 
     void Start()
     {
-        MainDataManager.instance.AddListener(Defines.MPEvent.UPGRADE_ITEM, gameObject, refreshItem);
+        MainDataManager.instance.Subscribe(Defines.MPEvent.UPGRADE_ITEM, gameObject, refreshItem);
     }
 	
 	public void setUnitItemInfo(UserItem userItem){
@@ -63,7 +63,7 @@ public class MainUserItemInfoController : MonoBehaviour
 
 	public void refreshItem() {
         if (!gameObject.activeSelf) return;
-		UserItem newItem = MainDataManager.instance.GetUserItemBySeq(userItem.USER_ITEM_SEQ);
+		UserItem newItem = MainDataManager.instance.getUserItem(userItem.USER_ITEM_SEQ);
 		setUserItem(newItem);
 	}
 
@@ -101,7 +101,7 @@ public class MainUserItemInfoController : MonoBehaviour
 		setStat(intelligenceLabel, intelligenceSprite, userItem.INTELLIGENCE);
 		setStat(agilityLabel, agilitySprite, userItem.AGILITY);
 
-		var itemData = MainDataManager.instance.GetItem(userItem.ITEM_IDX);
+		var itemData = MainDataManager.instance.getItem(userItem.ITEM_IDX);
 		if(itemData != null) {
 			HeroItemDescLabel.text = itemData.DESCRIPTION;
 		}
@@ -118,7 +118,7 @@ public class MainUserItemInfoController : MonoBehaviour
 			}
 		}
 		
-		ns.setNum(value);
+		ns.SetValueNow(value);
 		
 		if(value == 0){
 			label.alpha = 32;
@@ -142,7 +142,7 @@ public class MainUserItemInfoController : MonoBehaviour
 		MainDataManager.instance.ClearUnitItem(userItem.USER_ITEM_SEQ, _clearUnitItem);
 	}
 	
-	public void _clearUnitItem(ClearUnitItemRtn ret){
+	public void _clearUnitItem(A.VLB ret){
 		gameObject.SetActive(false);
 	}
 	
@@ -150,7 +150,7 @@ public class MainUserItemInfoController : MonoBehaviour
 		MainDataManager.instance.GetGoldForSellingItem(userItem.USER_ITEM_SEQ, _sellItem);
 	}
 	
-	public void _sellItem(GetGoldForSellingItemRtn br){
+	public void _sellItem(A.SMB br){
         MainViewController mvc = GameObject.Find("00_Common").GetComponent<MainViewController>();
         mvc.confirm("<"+ userItem.NAME+">\n[FFFF00]"+br.GOLD+" 골드[-]에 판매하시겠습니까?", doSellItem); 	
 	}
@@ -166,7 +166,7 @@ public class MainUserItemInfoController : MonoBehaviour
 		if(userItem != null){
 			long userItemSeq = MainDataManager.instance.GetSelectedUserItemSeq();
 
-			UserItem newItem = MainDataManager.instance.GetUserItemBySeq(userItemSeq);
+			UserItem newItem = MainDataManager.instance.getUserItem(userItemSeq);
 
 			setItemInfo(newItem);
 		}

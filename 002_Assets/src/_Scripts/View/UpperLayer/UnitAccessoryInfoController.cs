@@ -17,7 +17,7 @@ public class UnitAccessoryInfoController : MonoBehaviour
 
     void Start()
     {
-        MainDataManager.instance.AddListener(Defines.MPEvent.SELECT_USER_ACCESSORY, gameObject, doneUpdate);
+        MainDataManager.instance.Subscribe(Defines.MPEvent.SELECT_USER_ACCESSORY, gameObject, doneUpdate);
     }
 
 	public void setUnit(UnitInfo unit)
@@ -41,17 +41,17 @@ public class UnitAccessoryInfoController : MonoBehaviour
         {
             long userItemSeq = MainDataManager.instance.GetSelectedUserAccessorySeq();
 		
-   			UserAccessory item = MainDataManager.instance.GetUserAccessoryBySeq (userItemSeq);
+   			UserAccessory item = MainDataManager.instance.getUserAccessoryBySeq (userItemSeq);
 			
             int equipSlot = 1;
             
             long unitSeq = 0;
             unitSeq = unit.UNIT_SEQ;
 			MainDataManager.instance.UnitEquipeAccessory(item.USER_ACCESSORY_SEQ, unitSeq, equipSlot, null);
-			LSCoroutine.DelayedCall(MainDataManager.instance, unitUpdate, 1f);
+			Util.GameExtensions.InvokeDelayed(MainDataManager.instance, unitUpdate, 1f);
         }else {
 			if(unit.ACCESSORY != null){//착용상태이면
-				LSCoroutine.DelayedCall(MainDataManager.instance, unitUpdate, 1f);                
+				Util.GameExtensions.InvokeDelayed(MainDataManager.instance, unitUpdate, 1f);                
 			}
 		}
     }
@@ -62,7 +62,7 @@ public class UnitAccessoryInfoController : MonoBehaviour
 
     public void unitUpdate()
     {
-        setUnit(MainDataManager.instance.GetUnitInfoWithUnitSeq(unit.UNIT_SEQ));
+        setUnit(MainDataManager.instance.getUnitInfo(unit.UNIT_SEQ));
     }
 
 
