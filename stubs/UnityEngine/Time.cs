@@ -23,5 +23,11 @@ namespace UnityEngine
 			deltaTime = step;
 			time += step;
 		}
+
+		// seconds of real time since the game started (not scaled, not stepped by the host)
+		public static float realtimeSinceStartup
+		{
+			get { return (float)clock.Elapsed.TotalSeconds; }
+		}
 	}
 }

@@ -151,7 +151,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 		{
 			frdSlotList.Clear ();
 		}
-		A.FQ.ClearProfileImages ();
+		FQ.ClearProfileImages ();
 		Util.GameExtensions.DestroyChildren (lineFriendGrid);
 
 		AsyncOperation async = Resources.UnloadUnusedAssets ();

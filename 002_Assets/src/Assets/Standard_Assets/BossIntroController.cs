@@ -23,6 +23,6 @@ public class BossIntroController : MonoBehaviour {
 	{
 		BossNameLabel.text = unit_info.HERO_NAME;
 		BossDescriptionLabel.text = unit_info.HERO.HERO_DIALOG;
-		A.FQ.B(HeroTexture, unit_info.SPRITE_NAME, true,null);
+		FQ.B(HeroTexture, unit_info.SPRITE_NAME, true,null);
 	}
 }

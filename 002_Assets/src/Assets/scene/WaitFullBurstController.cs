@@ -10,7 +10,7 @@ public partial class WaitFullBurstController : MonoBehaviour {
 		battleScript = BattleScript.instance;
 		battleScript.RB ();
 		team = battleScript.ftc ();
-		team.C += burstCheck;
+		team.OnBurstChanged += burstCheck;
 		
 		GameExtensions.InvokeDelayed (MainDataManager.instance, fullBurst, 1f);
 	}
@@ -23,7 +23,7 @@ public partial class WaitFullBurstController : MonoBehaviour {
 				gameObject.SendMessage ("BTN_next");
 				pauseScene();
 			}, 1f);
-			team.C -= burstCheck;
+			team.OnBurstChanged -= burstCheck;
 		}
 	}
 

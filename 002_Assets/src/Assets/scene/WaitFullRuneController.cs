@@ -10,7 +10,7 @@ public partial class WaitFullRuneController : MonoBehaviour {
 		battleScript = BattleScript.instance;
 		battleScript.RB ();
 		team = battleScript.ftc ();
-		team.ajt.B += runeCheck;
+		team.ajt.Changed += runeCheck;
 		
 		GameExtensions.InvokeDelayed (MainDataManager.instance, fullBurst, 1f);
 	}
@@ -24,7 +24,7 @@ public partial class WaitFullRuneController : MonoBehaviour {
 				gameObject.SendMessage ("BTN_next");
 				pauseScene();
 			}, 1f);
-			team.ajt.B -= runeCheck;
+			team.ajt.Changed -= runeCheck;
 		}
 	}
 	

@@ -543,5 +543,61 @@ namespace A
 				num += this.ajd ? spacing : -spacing;
 			}
 		}
+
+		// 팀 유닛의 필살 포인트가 바뀔 때마다 그 값을 알린다 (튜토리얼이 필살 게이지가 찼는지, 필살기를 썼는지 본다)
+		private Action<int> burstChanged;
+
+		private readonly List<SM> burstWatched = new List<SM>();
+
+		public event Action<int> OnBurstChanged
+		{
+			add
+			{
+				if (this.burstChanged == null && this.burstWatched.Count == 0)
+				{
+					foreach (SM sm in this.aiv)
+					{
+						this.WatchBurst(sm);
+					}
+					this.OnCharacterChanged += this.WatchBurst;
+				}
+				this.burstChanged += value;
+			}
+			remove
+			{
+				this.burstChanged -= value;
+			}
+		}
+
+		private void WatchBurst(SM sm)
+		{
+			if (this.burstWatched.Contains(sm))
+			{
+				return;
+			}
+			this.burstWatched.Add(sm);
+			sm.add_I(new SM.AM(this.RaiseBurstChanged));
+		}
+
+		private void RaiseBurstChanged(SM unit, int points)
+		{
+			if (this.burstChanged != null)
+			{
+				this.burstChanged(points);
+			}
+		}
+
+		// 살아 있는 유닛의 필살 포인트를 가득 채운다 (최대 I)
+		public void gak()
+		{
+			foreach (SM sm in this.aiv)
+			{
+				if (sm.C())
+				{
+					continue;
+				}
+				sm.fxi(KYB.C(this.I));
+			}
+		}
 	}
 }

@@ -4,7 +4,7 @@ public class BattlePauseController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		BattleScript.instance.battleStart = false;
-		BattleScript.instance.readyBattle();
+		BattleScript.instance.QB();
 		gameObject.SendMessage("BTN_next");
 	}
 }

@@ -4,6 +4,6 @@ public class BattleResumeController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		BattleScript.instance.battleStart = false;
-		BattleScript.instance.startBattle2();
+		BattleScript.instance.RB();
 	}
 }

@@ -21,18 +21,18 @@ public partial class BurstButtonClickController : MonoBehaviour {
 		grid.Reposition();
 		
 		battleScript = BattleScript.instance;
-		team = battleScript.g_Team_0;
-		team.burstStackLvChanged += burstCheck;
+		team = battleScript.ftc();
+		team.OnBurstChanged += burstCheck;
 
-		battleScript.readyBattle();
+		battleScript.QB();
 	}
 
 	void burstCheck(int amount) {
-		bool f = amount < team.teamBurstStackMax;
+		bool f = amount < team.ajg.ahy.B;
 
 		if (f) {
 			guideLayer.SetActive(false);			
-			team.burstStackLvChanged -= burstCheck;
+			team.OnBurstChanged -= burstCheck;
 			GameExtensions.InvokeDelayed(this, delegate() {
 				gameObject.SendMessage("BTN_next");
 			}, 4.0f);

@@ -3,6 +3,6 @@ using UnityEngine;
 public class BurstEndController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
-		BattleScript.instance.startBattle2();		
+		BattleScript.instance.RB();		
 	}
 }

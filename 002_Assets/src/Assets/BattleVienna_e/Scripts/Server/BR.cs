@@ -133,5 +133,11 @@ namespace A
 				E(message);
 			}
 		}
+
+		// 실시간 전투 서버에 알리는 인증 토큰: 로그인이 준 세션의 UUID (HTTP API 가 보내는 uuid 와 같다)
+		public static string gbh()
+		{
+			return NetworkManager.GetUUID();
+		}
 	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using KBN;
+using Util;
 using GameCore;
 
 public class TutorialDoExtraController : MonoBehaviour {
@@ -101,7 +101,7 @@ public class TutorialDoExtraController : MonoBehaviour {
     }
 
     private void callCheckStage() {
-        this.schedule_once(() => {
+        this.InvokeDelayed(() => {
             StageData.Stage s = MainDataManager.getStageManager().get_stage(int.Parse(extraValue));
             MainDataManager.getStageManager().set_current_stage(s);
 
@@ -130,7 +130,7 @@ public class TutorialDoExtraController : MonoBehaviour {
                     if (retry_cnt < 3) {
                         if (_grid.transform.childCount == 0) {
                             retry_cnt++;
-                            this.schedule_once(setGridLock, 0.7f);
+                            this.InvokeDelayed(setGridLock, 0.7f);
                             return;
                         }
                     }
@@ -152,7 +152,7 @@ public class TutorialDoExtraController : MonoBehaviour {
     }
 
     private void resetObject() {
-        GameObject targetObj = CommonResourceHolder.find(extraValue);
+        GameObject targetObj = A.RR.B(extraValue);
 
         if (targetObj != null) {
             TutorialBasicController _ctrl = targetObj.GetComponent<TutorialBasicController>();
@@ -188,7 +188,7 @@ public class TutorialDoExtraController : MonoBehaviour {
     }
 
     private void getSummonPath() {
-        GachaScriptData.GachaGroup group = MainDataManager.getGachaManager().get_data(extraValue);
+        A.SummonProductInfo group = MainDataManager.getGachaManager().get_data(extraValue);
 
         if (group == null) {
             goNext();
@@ -229,7 +229,7 @@ public class TutorialDoExtraController : MonoBehaviour {
 
         long hunt_unit_seq = -1;
 
-        foreach (UnitInfo _unit in MainDataManager.getUnitManager().get_unit_list()) {
+        foreach (UnitInfo _unit in MainDataManager.GetBattleManager().gls()) {
             if (_unit.HERO_IDX == hero_idx) {
                 if (_unit.ATTACK_TEAM == 0) {
                     hunt_unit_seq = _unit.UNIT_SEQ;
@@ -238,10 +238,10 @@ public class TutorialDoExtraController : MonoBehaviour {
             }
         }
 
-        UnitInfo data = MainDataManager.getUnitManager().get_data(hunt_unit_seq);
+        UnitInfo data = MainDataManager.GetBattleManager().glv(hunt_unit_seq);
 
         if (data != null) {
-            MainDataManager.getUnitManager().update_team(data, info);
+            MainDataManager.instance.updateUnitInfo(data, info);
         }
 
         goNext();

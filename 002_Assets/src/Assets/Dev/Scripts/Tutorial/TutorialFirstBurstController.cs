@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using KBN;
+using Util;
 
 public partial class TutorialFirstBurstController : MonoBehaviour {
     
@@ -22,12 +22,12 @@ public partial class TutorialFirstBurstController : MonoBehaviour {
         if (!start) {
             if (BattleScript.instance != null) {
                 start = true;
-                this.schedule_once(StartBattle, 0.4f);
+                this.InvokeDelayed(StartBattle, 0.4f);
             }
         }
 
         if (targetObj == null) {
-            targetObj = CommonResourceHolder.find(btn_path);
+            targetObj = A.RR.B(btn_path);
 
             if (targetObj != null) {
                 if (targetObj.GetComponent<NGUILockButton>() == null) {
@@ -44,7 +44,7 @@ public partial class TutorialFirstBurstController : MonoBehaviour {
         }
 
         foreach (string _btn_path in Add_btn_path) {
-            GameObject _targetObj = CommonResourceHolder.find(_btn_path);
+            GameObject _targetObj = A.RR.B(_btn_path);
 
             if (_targetObj != null) {
                 if (_targetObj.GetComponent<NGUILockButton>() == null) {
@@ -57,15 +57,15 @@ public partial class TutorialFirstBurstController : MonoBehaviour {
     private void StartBattle() {
         battleScript = BattleScript.instance;
 
-        team = battleScript.get_team();
-        team.BURST_C += burstCheck;
+        team = battleScript.ftc();
+        team.OnBurstChanged += burstCheck;
 
-        MainDataManager.instance.schedule_once(fullBurst, 0.2f);
+        MainDataManager.instance.InvokeDelayed(fullBurst, 0.2f);
     }
 
     private void burstCheck(int amount) {
-        if (amount >= team.burst_point.INIT) {
-            team.BURST_C -= burstCheck;
+        if (amount >= team.ajg.ahy.B) {
+            team.OnBurstChanged -= burstCheck;
         }
     }
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using KBN;
+using Util;
 
 public partial class TutorialFirstRuneController : MonoBehaviour {
     
@@ -22,12 +22,12 @@ public partial class TutorialFirstRuneController : MonoBehaviour {
         if (!start) {
             if (BattleScript.instance != null) {
                 start = true;
-                this.schedule_once(StartBattle, 0.4f);
+                this.InvokeDelayed(StartBattle, 0.4f);
             }
         }
 
         if (targetObj == null) {
-            targetObj = CommonResourceHolder.find(btn_path);
+            targetObj = A.RR.B(btn_path);
 
             if (targetObj != null) {
                 if (targetObj.GetComponent<NGUILockButton>() == null) {
@@ -44,7 +44,7 @@ public partial class TutorialFirstRuneController : MonoBehaviour {
         }
 
         foreach (string _btn_path in Add_btn_path) {
-            GameObject _targetObj = CommonResourceHolder.find(_btn_path);
+            GameObject _targetObj = A.RR.B(_btn_path);
 
             if (_targetObj != null) {
                 if (_targetObj.GetComponent<NGUILockButton>() == null) {
@@ -57,28 +57,28 @@ public partial class TutorialFirstRuneController : MonoBehaviour {
     private void StartBattle() {
         battleScript = BattleScript.instance;
 
-        team = battleScript.get_team();
-        team.BURST_C += burstCheck;
+        team = battleScript.ftc();
+        team.OnBurstChanged += burstCheck;
 
-        MainDataManager.instance.schedule_once(fullBurst, 0.2f);
+        MainDataManager.instance.InvokeDelayed(fullBurst, 0.2f);
     }
 
     private void fullBurst() {
-        BattleScript.instance.get_team().burst_add();
+        BattleScript.instance.ftc().gak();
     }
 
     private void burstCheck(int amount) {
-        if (amount >= team.burst_point.INIT) {
-            this.schedule_once(() => {
+        if (amount >= team.ajg.ahy.B) {
+            this.InvokeDelayed(() => {
                 setBurstClick();
             }, 1.0f);
 
-            team.BURST_C -= burstCheck;
+            team.OnBurstChanged -= burstCheck;
         }
     }
 
     private void setBurstClick() {
-        GameObject burstButton = CommonResourceHolder.find("UI Root (2D)/Camera/Bottom_PlayMode/BottomRight/RuneButton");
+        GameObject burstButton = A.RR.B("UI Root (2D)/Camera/Bottom_PlayMode/BottomRight/RuneButton");
         NGUILockButton _lock = burstButton.AddComponent<NGUILockButton>();
 
         UIButtonMessage _nextCall = burstButton.AddComponent<UIButtonMessage>();

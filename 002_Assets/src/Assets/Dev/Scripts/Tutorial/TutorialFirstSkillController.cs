@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using KBN;
 
 public class TutorialFirstSkillController : MonoBehaviour {
     
@@ -27,7 +26,7 @@ public class TutorialFirstSkillController : MonoBehaviour {
         }
 
         foreach (string _btn_path in btn_path) {
-            GameObject targetObj = CommonResourceHolder.find(_btn_path);
+            GameObject targetObj = A.RR.B(_btn_path);
 
             if (targetObj != null) {
                 if (targetObj.GetComponent<NGUILockButton>() == null) {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-using KBN;
+using Util;
 
 public class TutorialGoLobbyController : MonoBehaviour {
     
@@ -24,7 +24,7 @@ public class TutorialGoLobbyController : MonoBehaviour {
 
             GameObject.Find("New_Result_Victory(Clone)").SendMessage("WorldMap");
 
-            this.schedule_once(() => {
+            this.InvokeDelayed(() => {
                 GameObject.Find("TutorialManager").SendMessage("NextTutorial");
             }, 1.0f);
         }

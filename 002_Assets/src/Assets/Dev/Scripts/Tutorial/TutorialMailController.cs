@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using KBN;
 using GameCore;
 
 public class TutorialMailController : MonoBehaviour {

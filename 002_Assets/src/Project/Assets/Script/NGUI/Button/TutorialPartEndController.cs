@@ -26,11 +26,11 @@ public class TutorialPartEndController : MonoBehaviour {
 		GameObject tutorialCtrl = RR.B("World/Scene/UI Root (2D)/Camera/90_Tutorial");
 
 		if (tutorialCtrl != null && tutorialCtrl.activeInHierarchy) {
-			UnityExtensions.DelayCall(this, () => {
+			Util.GameExtensions.InvokeDelayed(this, () => {
 				tutorialCtrl.SendMessage ("StartTutorialManager"); 
 			},0.3f);
 		} else { 
-			UnityExtensions.DelayCall(this, noticePartEnded, 0.3f);
+			Util.GameExtensions.InvokeDelayed(this, noticePartEnded, 0.3f);
 		}
 
 	}

@@ -25,7 +25,7 @@ public partial class TutorialWaitWithAutoBurstFull : MonoBehaviour
             if (BattleScript.instance != null)
             {
                 start = true;
-				UnityExtensions.DelayCall(this, StartBattle, burstDelay);
+				Util.GameExtensions.InvokeDelayed(this, StartBattle, burstDelay);
             }
         }
 
@@ -59,25 +59,25 @@ public partial class TutorialWaitWithAutoBurstFull : MonoBehaviour
 
             return;
         }
-		team = battleScript.BattleManager;
+		team = battleScript.ftc();
 		team.OnBurstChanged += burstCheck;
-		UnityExtensions.DelayCall(MainDataManager.instance, fullBurst, 0.2f);
+		Util.GameExtensions.InvokeDelayed(MainDataManager.instance, fullBurst, 0.2f);
     }
 
     void fullBurst()
     {
         GameLog.Write ( "FULL" );
-        BattleScript.instance.BattleManager.fullBurst();
+        BattleScript.instance.ftc().gak();
     }
 
     void burstCheck(int amount)
     {
-        bool over = amount >= team.Status.TotalBurstMax.Value;
+        bool over = amount >= team.ajg.ahy.B;
 
         if (over)
         {
 			team.OnBurstChanged -= burstCheck;
-			UnityExtensions.DelayCall(this, () => { this.start = false; }, burstDelay);
+			Util.GameExtensions.InvokeDelayed(this, () => { this.start = false; }, burstDelay);
         }
     }
 }

@@ -54,7 +54,7 @@ public class BannerController : MonoBehaviour {
 			break;
 		}		
 
-		FQ.loadImage(imageTexture, url, ()=>{
+		FQ.B(imageTexture, url, true, ()=>{
 			imageTexture.gameObject.SetActive(true);
 			imageTexture.gameObject.transform.localScale = new Vector3(400, 80, 1f);
 		});
@@ -78,7 +78,7 @@ public class BannerController : MonoBehaviour {
 		}		
 		
 
-		FQ.loadImage(imageTexture, url, ()=>{
+		FQ.B(imageTexture, url, true, ()=>{
 			imageTexture.gameObject.SetActive(true);
 			imageTexture.gameObject.transform.localScale = new Vector3(400, 80, 1f);
 		});

@@ -14,7 +14,7 @@ public partial class RuneButtonClickController : MonoBehaviour {
 		BattleScript.instance.ftm(false);
 		battleScript = BattleScript.instance;
 		team = battleScript.ftc();
-		team.ajt.add_B(runeCheck); 
+		team.ajt.Changed += runeCheck; 
 		battleScript.QB();
 	}
 	#endregion
@@ -23,7 +23,7 @@ public partial class RuneButtonClickController : MonoBehaviour {
 	private void runeCheck() {
 		if (!team.ajt.C()) {
 			guideLayer.SetActive(false);
-			team.ajt.remove_B(runeCheck);
+			team.ajt.Changed -= runeCheck;
 			GameExtensions.InvokeDelayed(this, delegate {
 				this.SendMessage("BTN_next");
 			}, 3f);
@@ -32,7 +32,7 @@ public partial class RuneButtonClickController : MonoBehaviour {
 	
 	private void nnnext() {
 		guideLayer.SetActive(false);
-		team.ajt.remove_B(runeCheck);
+		team.ajt.Changed -= runeCheck;
 		GameExtensions.InvokeDelayed(this, delegate {
 			this.SendMessage("BTN_next");
 		}, 3f);
