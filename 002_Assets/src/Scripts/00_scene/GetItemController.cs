@@ -7,7 +7,7 @@ public class GetItemController : MonoBehaviour {
 	public GameObject slotGrid;
 
 	private UnitDataManager unitDataMgr;
-	private BattleResult battleResult;
+	private A.FLB battleResult;
 	private bool start;
 	private int pickedItemIdx;
 
@@ -25,7 +25,7 @@ public class GetItemController : MonoBehaviour {
 		}
 	}
 
-	public void setBattleResult(BattleResult br) {
+	public void setBattleResult(A.FLB br) {
 		battleResult = br;
 	}
 
@@ -57,7 +57,7 @@ public class GetItemController : MonoBehaviour {
 		foreach(UserItem userItem in userItemList) {
 			makeMemberItemSlot(userItem);
 		}
-		ExecuteTimer.Run(this, reposition, 0.1f);
+		Util.GameExtensions.InvokeDelayed(this, reposition, 0.1f);
 	}
 
 	private void makeMemberItemSlot(UserItem userItem) {
@@ -74,7 +74,7 @@ public class GetItemController : MonoBehaviour {
 
 		ItemController ctrl = go.GetComponent<ItemController>();
 		ctrl.setUserItem(userItem);
-		ExecuteTimer.Run(this, reposition, 0.1f);
+		Util.GameExtensions.InvokeDelayed(this, reposition, 0.1f);
 	}
 
 	private void close() {

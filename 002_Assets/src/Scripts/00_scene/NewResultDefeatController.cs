@@ -19,7 +19,7 @@ public class NewResultDefeatController : MonoBehaviour
 	private UnitDataManager unitDataMgr;
 	private BattleManager battleDataMgr;
 	
-	private BattleResult br;
+	private A.FLB br;
 	private int wave = -1;
 	// Use this for initialization
 	void Start ()
@@ -40,7 +40,7 @@ public class NewResultDefeatController : MonoBehaviour
 		unitDataMgr = MainDataManager.UnitDataMgr();
 		battleDataMgr = MainDataManager.BattleMgr();
 
-        ExecuteTimer.Run(this, battleEnd, 0.2f);
+        Util.GameExtensions.InvokeDelayed(this, battleEnd, 0.2f);
 	}
 	
 	private void battleEnd()
@@ -72,14 +72,14 @@ public class NewResultDefeatController : MonoBehaviour
 		StageNameLabel.text = info.STAGE_NAME;
 	}
 
-	private void displayResultStage(BattleResult br)
+	private void displayResultStage(A.FLB br)
 	{
 		unitDataMgr.UpdateUnitInfo(UnitDataManager.WhereCall.ETC);
 		userInfoDataMgr.UpdateUserInfo(UserInfoManager.WhereCall.BATTLE);
 		userInfoDataMgr.UpdateItemInfo(CryptoPlayerPrefs.GetInt("BATTLE_THEME"));
 		this.br = br;
 
-        ExecuteTimer.Run(this, showStep2, 2.5f);
+        Util.GameExtensions.InvokeDelayed(this, showStep2, 2.5f);
 	}
 	
 	private void showStep2()
@@ -88,7 +88,7 @@ public class NewResultDefeatController : MonoBehaviour
 		Step2Layer.SetActive(true);
 		setValue(Gold, br.GOLD);
 
-        ExecuteTimer.Run(this, showBtns, 1f);
+        Util.GameExtensions.InvokeDelayed(this, showBtns, 1f);
 	}
 	
 	private void showBtns()

@@ -49,7 +49,7 @@ public class NewResultInfiniteDungeonController : MonoBehaviour {
 		battleResult = result;
 
 		if(result.REWARD_KEYS.Count > 0) {
-			ExecuteTimer.Run(this, showRewardLayer, step2Delay);
+			Util.GameExtensions.InvokeDelayed(this, showRewardLayer, step2Delay);
 			drawRewards();
 		} else {
 			setNoReward();
@@ -68,7 +68,7 @@ public class NewResultInfiniteDungeonController : MonoBehaviour {
 
 	void setNoReward()
 	{
-		ExecuteTimer.Run(this, showNoRewardLayer, step2Delay);
+		Util.GameExtensions.InvokeDelayed(this, showNoRewardLayer, step2Delay);
 
 		InfiniteDungeonInfo idi = MainDataManager.ItemData().GetInfiniteDungeonInfo(battleResult.RECEIVED_KILL + 20);
 

@@ -12,7 +12,7 @@ public partial class BurstButtonClickController : MonoBehaviour {
 	void Start () {
 		BattleScript.instance.battleStart = false;
 		
-		var li = MainDataManager.unit.getSelectUnitList();
+		var li = MainDataManager.GetBattleManager().gmd();
 
 		for (int i = 0; i < li.Count; ++i) {
 			slotLayers[i].SetActive(true);				

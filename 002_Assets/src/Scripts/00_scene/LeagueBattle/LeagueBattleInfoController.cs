@@ -44,7 +44,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 	}
 
 	private float rerollTimer;
-	private BattleResult battleResult;
+	private A.FLB battleResult;
 
 	// Update is called once per frame
 	void Update () {
@@ -112,7 +112,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 		}
 	}
 
-	private void setReward(BattleResult br) {
+	private void setReward(A.FLB br) {
 		battleResult = br;
 		rewardGold.text = br.GOLD + "";
 		rewardBadge.text = br.BADGE + "";

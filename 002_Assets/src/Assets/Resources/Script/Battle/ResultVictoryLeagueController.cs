@@ -28,7 +28,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
     public GameObject continueVictoryLayer;
 
     private BattleDataManager battleDataMgr;
-    private BattleResult battleResult;
+    private A.HLB battleResult;
 
     private int alive_helper_cnt;
     private int alive_myunit_cnt;
@@ -118,7 +118,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
         }
     }
 
-    private void displayResultBuddyWin(BattleResult br)
+    private void displayResultBuddyWin(A.HLB br)
     {
 
         MainDataManager.instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
@@ -130,7 +130,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
         Util.WaitForFunc(this, showOKButton, 0.3f);
     }
 
-    private void displayResultStageWin(BattleResult br)
+    private void displayResultStageWin(A.HLB br)
     {
 
 

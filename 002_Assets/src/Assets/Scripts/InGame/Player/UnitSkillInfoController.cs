@@ -43,7 +43,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 
 			if(ResetBtnLayer!=null){
 				ResetBtnLayer.SetActive(unit.TALENT_LV>0);
-				ResetCostLabel.text = (MainDataManager.instance.gameData.skillResetCost * unit.TALENT_LV).ToString();
+				ResetCostLabel.text = (MainDataManager.GetStageManager().cjf.skillResetCost * unit.TALENT_LV).ToString();
 			}
 		}
 		if(SkillMaxPointLabel!=null){
@@ -65,7 +65,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 		OpenLayer.SetActive(true);
 		is_a_skill = true;
 
-		CommonSkillInfo activeSkill = SkillManager.Instance.getActiveSkill(unit.ACTIVE_SKILL_IDX);
+		A.XNB activeSkill = MainDataManager.GetCharManager().B(unit.ACTIVE_SKILL_IDX);
 
 		SkillIconSprite.spriteName = activeSkill.SPRITE_NAME;
 
@@ -101,7 +101,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 			}
 
 			if(TierInfoLabel!=null){
-				TierInfoLabel.text = MultiLanguageManager.getInstance().getStringByKey(tier+"차 직업");
+				TierInfoLabel.text = A.MR.B(tier+"차 직업");
 			}
 
 			OpenLayer.SetActive(false);
@@ -116,7 +116,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 			
 			OpenLayer.SetActive(true);
 			
-			CommonSkillInfo passiveSkill = SkillManager.Instance.getPassiveSkill (skill_idx);
+			A.XNB passiveSkill = MainDataManager.GetCharManager().C (skill_idx);
 			
 			SkillIconSprite.spriteName = passiveSkill.SPRITE_NAME;
 			
@@ -126,7 +126,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 		}
 	}
 
-	public void setSkillInfo(CommonSkillInfo skill, int lv){
+	public void setSkillInfo(A.XNB skill, int lv){
 		SkillNameLabel.text = skill.SKILL_NAME;
 
 		if (SkillPointLabel != null) {
@@ -134,7 +134,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 
 			if(ResetBtnLayer!=null){
 				ResetBtnLayer.SetActive(lv>0);
-				ResetCostLabel.text = (MainDataManager.instance.gameData.skillResetCost * lv).ToString();
+				ResetCostLabel.text = (MainDataManager.GetStageManager().cjf.skillResetCost * lv).ToString();
 			}
 		}
 
@@ -200,7 +200,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 
 	void setCost(){
 		if (CostLayer != null) {
-			int cost = MainDataManager.instance.gameData.skillUpCost;
+			int cost = MainDataManager.GetStageManager().cjf.skillUpCost;
 			CostLayer.SetActive(cost>0);
 			CostLabel.text = cost.ToString ("n0");
 		}

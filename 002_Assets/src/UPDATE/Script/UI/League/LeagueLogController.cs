@@ -20,7 +20,7 @@ public class LeagueLogController : MonoBehaviour
 	public GameObject revengedBtnLayer;
 	public GameObject onlineBtnLayer;
 	private UserInfo user;
-	private BattleInfo battleInfo;
+	private A.DLB battleInfo;
 	private long replay_target_user_seq = 0;
 	private string visit_from_layer = string.Empty;
 	private bool dp_all = true;
@@ -37,7 +37,7 @@ public class LeagueLogController : MonoBehaviour
 		defeatObject.SetActive(true);
 	}
 	
-	public void setBattleInfo( BattleHistory battleHistory )
+	public void setBattleInfo( A.CLB battleHistory )
 	{
 		battleInfo = battleHistory.BATTLE_INFO;
 		
@@ -77,7 +77,7 @@ public class LeagueLogController : MonoBehaviour
 		
 		userName.text = battleInfo.USER_NAME;
 		honor.text = battleInfo.HONOR + string.Empty;
-		userImage.LoadImageWithURL( battleInfo.IMG_URL, true );
+		FQ.B( userImage, battleInfo.IMG_URL, true );
 		if( AccLvLabel != null )
 		{
 			AccLvLabel.text = "LV" + battleInfo.ACCOUNT_LV;
@@ -111,7 +111,7 @@ public class LeagueLogController : MonoBehaviour
 		// 보상
 		rewardGold.text = "0";
 		rewardHonor.text = "0";
-		List<BattleLog> BATTLE_LOG = battleHistory.BATTLE_LOG;
+		List<A.ELB> BATTLE_LOG = battleHistory.BATTLE_LOG;
 		int gold_cnt = 0;
 		int tic_cnt = 0;
 		int honor_cnt = 0;
@@ -120,7 +120,7 @@ public class LeagueLogController : MonoBehaviour
 		{
 			if( BATTLE_LOG.Count > 0 )
 			{
-				foreach( BattleLog bl in BATTLE_LOG )
+				foreach( A.ELB bl in BATTLE_LOG )
 				{
 					if(bl.TYPE.Equals( "GOLD+" ))
 					{
@@ -248,7 +248,7 @@ public class LeagueLogController : MonoBehaviour
 	
 	public void revenge()
 	{
-		LeagueUser lgu = MainDataManager.GetUserDataManager().getLeagueUser( "LEAGUE" );
+		PlayerLeagueData lgu = MainDataManager.GetUserDataManager().getLeagueUser( "LEAGUE" );
 		GameObject pmObject = (GameObject)Instantiate( Resources.Load( "Popup/Popup_LeagueInfo", typeof( GameObject ) ) );
 		if( GameObject.Find( "03_Plunder" ) !=  null)
 		{
@@ -291,6 +291,6 @@ public class LeagueLogController : MonoBehaviour
 	public void showDefenceTeam( List<UnitInfo> defenceList )
 	{
 		MainDataManager.GetBattleDataManager().setFromLayer( "WORLDMAP_BUDDY" );
-		MainDataManager.LoadLobbyScene( "LoadingScene" );
+		MainDataManager.LoadLevel( "LoadingScene" );
 	}
 }

@@ -34,7 +34,7 @@ public class LeagueLogListController : MonoBehaviour
 		}
 	}
 	
-	public void showList( List<BattleHistory> leagueList )
+	public void showList( List<CLB> leagueList )
 	{
 		if( cellHeight == 0 )
 		{
@@ -43,7 +43,7 @@ public class LeagueLogListController : MonoBehaviour
 		CommonUtil.ScheduleDelete( slotGrid );
 		
 		int i = 0;
-		foreach( BattleHistory bh in leagueList )
+		foreach( CLB bh in leagueList )
 		{
 			GameObject item = (GameObject)Instantiate( userSlot );
 			item.transform.parent = slotGrid.transform;
