@@ -88,7 +88,7 @@ public partial class BattleScript : MonoBehaviour, GI
 		}
 	}
 
-	// 한 틱: 요소들이 움직이고, 그 사이에 J() 로 맡겨진 일들을 부른다
+	// 한 틱: 요소들이 움직인 뒤, 그동안 J() 로 맡겨진 일들을 부른다
 	private void Step()
 	{
 		this.tick++;
@@ -114,6 +114,7 @@ public partial class BattleScript : MonoBehaviour, GI
 		return this.ourTeam.teams[0];
 	}
 
+	// battleStart 를 정한다
 	public void ftm(bool start)
 	{
 		this.battleStart = start;
