@@ -18,13 +18,4 @@ public class UISprite : UIWidget
 		get { return mSpriteName; }
 		set { mSpriteName = value ?? ""; }
 	}
-
-	[SerializeField] float mFillAmount = 1f;
-
-	// how much of the sprite is drawn, 0 to 1 (a filled sprite: a skill's cool-down, a gauge)
-	public float fillAmount
-	{
-		get { return mFillAmount; }
-		set { mFillAmount = Mathf.Clamp01(value); }
-	}
 }

@@ -24,7 +24,7 @@ namespace UnityEngine
 			time += step;
 		}
 
-		// seconds of real time since the game started (not scaled, not stepped by the host)
+		// Real seconds since the player started, whatever the frames.
 		public static float realtimeSinceStartup
 		{
 			get { return (float)clock.Elapsed.TotalSeconds; }

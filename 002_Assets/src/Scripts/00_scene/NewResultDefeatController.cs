@@ -19,7 +19,7 @@ public class NewResultDefeatController : MonoBehaviour
 	private UnitDataManager unitDataMgr;
 	private BattleManager battleDataMgr;
 	
-	private A.FLB br;
+	private FLB br;
 	private int wave = -1;
 	// Use this for initialization
 	void Start ()
@@ -72,7 +72,7 @@ public class NewResultDefeatController : MonoBehaviour
 		StageNameLabel.text = info.STAGE_NAME;
 	}
 
-	private void displayResultStage(A.FLB br)
+	private void displayResultStage(FLB br)
 	{
 		unitDataMgr.UpdateUnitInfo(UnitDataManager.WhereCall.ETC);
 		userInfoDataMgr.UpdateUserInfo(UserInfoManager.WhereCall.BATTLE);

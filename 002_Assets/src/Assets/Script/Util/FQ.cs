@@ -51,21 +51,4 @@ public static class FQ
 		}
 		return loaded;
 	}
-
-	// 보관한 프로필 그림 (url 로 받은 그림) 을 버린다: 친구 목록을 다시 그릴 때
-	public static void ClearProfileImages()
-	{
-		List<string> urls = new List<string>();
-		foreach (string key in cache.Keys)
-		{
-			if (key.StartsWith("http", StringComparison.OrdinalIgnoreCase))
-			{
-				urls.Add(key);
-			}
-		}
-		foreach (string url in urls)
-		{
-			cache.Remove(url);
-		}
-	}
 }
