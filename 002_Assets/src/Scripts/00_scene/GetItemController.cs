@@ -12,7 +12,7 @@ public class GetItemController : MonoBehaviour {
 	private int pickedItemIdx;
 
 	void Start () {
-		unitDataMgr = MainDataManager.UnitDataMgr();
+		unitDataMgr = MainDataManager.GetBattleManager();
 		start = true;
 	}
 

@@ -37,7 +37,7 @@ public class NewResultDefeatController : MonoBehaviour
 	{
 		stageDataMgr = MainDataManager.StageData();
 		userInfoDataMgr = MainDataManager.UserInfoMgr();
-		unitDataMgr = MainDataManager.UnitDataMgr();
+		unitDataMgr = MainDataManager.GetBattleManager();
 		battleDataMgr = MainDataManager.BattleMgr();
 
         Util.GameExtensions.InvokeDelayed(this, battleEnd, 0.2f);

@@ -17,7 +17,7 @@ public class UserItemListController : MonoBehaviour {
 	public GameObject ParentObject;
 	
 	void Start () {
-		MainDataManager.unit.addListener(UnitDataManager.eLIST_TYPE.USER_ITEM, gameObject, reloadInfo);
+		MainDataManager.GetBattleManager().addListener(UnitDataManager.eLIST_TYPE.USER_ITEM, gameObject, reloadInfo);
 	}
 
 	void reloadInfo(){
@@ -27,7 +27,7 @@ public class UserItemListController : MonoBehaviour {
 	public void setUserItemList(UnitInfo unit, int slot_idx){
 		GameExtensions.DestroyChildren(ItemGrid);
 		UserItem eqItem = unit.GetUserItem(slot_idx);
-		List<UserItem> items = MainDataManager.unit.getUserItemListBySlotIdx(unit, slot_idx);
+		List<UserItem> items = MainDataManager.GetBattleManager().getUserItemListBySlotIdx(unit, slot_idx);
 
 		if(eqItem != null){
 			EquipedItemLayer.SetActive(true);
@@ -77,7 +77,7 @@ public class UserItemListController : MonoBehaviour {
 	public void setUserAccList(UnitInfo unit){
 		GameExtensions.DestroyChildren(ItemGrid);
 		USER_ACCESSORY eqAccessory = unit.ITEM_5;
-		List<USER_ACCESSORY> accessorys = MainDataManager.unit.getUserAccessoryListByRank(unit.RANK);
+		List<USER_ACCESSORY> accessorys = MainDataManager.GetBattleManager().getUserAccessoryListByRank(unit.RANK);
 		
 		if(eqAccessory != null){
 			EquipedItemLayer.SetActive(true);
