@@ -19,16 +19,16 @@ public class RaidRewardController : MonoBehaviour {
             return;
         }
 
-        RewardInfo info = new RewardInfo();
+        A.RewardInfo info = new A.RewardInfo();
         info.REWARD_TYPE = type;
         info.REWARD_VALUE = value;
         info.REWARD_CNT = cnt;
         setReward(info);
     }
 
-    public void setReward(DropRewardData reward)
+    public void setReward(A.OLB reward)
     {
-        RewardInfo info = new RewardInfo();
+        A.RewardInfo info = new A.RewardInfo();
         info.REWARD_TYPE = reward.REWARD_TYPE;
         info.REWARD_VALUE = reward.REWARD_VALUE;
         info.REWARD_CNT = reward.REWARD_CNT;
@@ -41,7 +41,7 @@ public class RaidRewardController : MonoBehaviour {
         setReward(info);
     }
 
-    public void setReward(RewardInfo reward)
+    public void setReward(A.RewardInfo reward)
     {
         ResourceLayer.SetActive(false);
         NotResourceLayer.SetActive(false);
@@ -52,7 +52,7 @@ public class RaidRewardController : MonoBehaviour {
             heroSprite.gameObject.SetActive(true);
             itemSprite.gameObject.SetActive(false);
 
-            UnitInfo unit = MainDataManager.instance.getUnitInfo(reward.REWARD_VALUE);
+            UnitInfo unit = MainDataManager.instance.getUnit(reward.REWARD_VALUE);
             heroSprite.spriteName = unit.SPRITE_NAME;
 
             int rank = (reward.REWARD_CNT > 0) ? reward.REWARD_CNT : unit.RANK;
@@ -74,7 +74,7 @@ public class RaidRewardController : MonoBehaviour {
             itemSprite.gameObject.SetActive(true);
 
             Item item = MainDataManager.instance.getItem(reward.REWARD_VALUE);
-            itemSprite.spriteName = item.getIconImageName();
+            itemSprite.spriteName = item.SPRITE_NAME;
             setRank(item.RANK);
 
             if (RewardCntLabel != null)
@@ -92,8 +92,8 @@ public class RaidRewardController : MonoBehaviour {
             heroSprite.gameObject.SetActive(false);
             itemSprite.gameObject.SetActive(true);
 
-            Essence essence = MainDataManager.instance.getEssence(reward.REWARD_VALUE);
-            itemSprite.spriteName = essence.getIconImageName();
+            A.VMB essence = MainDataManager.instance.getJobEssenceDB(reward.REWARD_VALUE);
+            itemSprite.spriteName = essence.SPRITE_NAME;
             setRank(essence.RANK);
 
             if (RewardCntLabel != null)
@@ -111,8 +111,8 @@ public class RaidRewardController : MonoBehaviour {
             heroSprite.gameObject.SetActive(false);
             itemSprite.gameObject.SetActive(true);
 
-            Accessory accessory = MainDataManager.instance.getAccessory(reward.REWARD_VALUE);
-            itemSprite.spriteName = accessory.getIconImageName();
+            A.BMB accessory = MainDataManager.instance.getAccessoryDB(reward.REWARD_VALUE);
+            itemSprite.spriteName = accessory.SPRITE_NAME;
             setRank(accessory.GRADE);
 
             if (RewardCntLabel != null)
@@ -128,8 +128,8 @@ public class RaidRewardController : MonoBehaviour {
         {
             ResourceLayer.SetActive(true);
 
-            SummonInfo summon = MainDataManager.instance.getSummon(reward.REWARD_VALUE);
-            ResourceSprite.spriteName = summon.getIconImageName();
+            A.SummonInfo summon = MainDataManager.instance.getSummonDB(reward.REWARD_VALUE);
+            ResourceSprite.spriteName = summon.SpriteName;
             ResourceLabel.text = "";
 
             if (RewardCntLabel != null)

@@ -14,13 +14,13 @@ public class RecipeDropLocationController : MonoBehaviour {
         gameObject.SetActive(false);
     }
 
-    public void setRecipeSrc(RecipeSource recipe_src)
+    public void setRecipeSrc(A.RecipeSource recipe_src)
     {
         if (recipe_src.SRC_TYPE == "ITEM")
         {
             Item item = MainDataManager.instance.getItem(recipe_src.SRC_IDX);
             NameLabel.text = item.NAME;
-            MaterialSprite.spriteName = item.getIconImageName();
+            MaterialSprite.spriteName = item.SPRITE_NAME;
             DescLabel.text = "";
             TypeLabel.text = "";
             DropLocCtrl.setData("ITEM", recipe_src.SRC_IDX);
@@ -28,9 +28,9 @@ public class RecipeDropLocationController : MonoBehaviour {
 
         if (recipe_src.SRC_TYPE == "ACCESSORY")
         {
-            Accessory accessory = MainDataManager.instance.getAccessory(recipe_src.SRC_IDX);
+            A.BMB accessory = MainDataManager.instance.getAccessoryDB(recipe_src.SRC_IDX);
             NameLabel.text = accessory.NAME;
-            MaterialSprite.spriteName = accessory.getIconImageName();
+            MaterialSprite.spriteName = accessory.SPRITE_NAME;
             DescLabel.text = "";
             TypeLabel.text = "";
             DropLocCtrl.setData("ACCESSORY", recipe_src.SRC_IDX);
@@ -38,9 +38,9 @@ public class RecipeDropLocationController : MonoBehaviour {
 
         if (recipe_src.SRC_TYPE == "ESSENCE")
         {
-            Essence essence = MainDataManager.instance.getEssence(recipe_src.SRC_IDX);
+            A.VMB essence = MainDataManager.instance.getJobEssenceDB(recipe_src.SRC_IDX);
             NameLabel.text = essence.NAME;
-            MaterialSprite.spriteName = essence.getIconImageName();
+            MaterialSprite.spriteName = essence.SPRITE_NAME;
             DescLabel.text = essence.DESCRIPTION;
             TypeLabel.text = (essence.TYPE == 1) ? Localizer.Translate("장비제작재료") : Localizer.Translate("전직재료");
             DropLocCtrl.setData("ESSENCE", recipe_src.SRC_IDX);

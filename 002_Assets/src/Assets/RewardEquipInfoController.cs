@@ -17,7 +17,7 @@ public class RewardEquipInfoController : MonoBehaviour {
     
     private int idx;
 
-    public void setReward(RewardData reward)
+    public void setReward(A.RewardInfo reward)
     {
         if (reward.REWARD_TYPE == "ITEM")
         {
@@ -27,10 +27,10 @@ public class RewardEquipInfoController : MonoBehaviour {
             setAccessory(reward);
     }
 
-    public void setItem(RewardData reward)
+    public void setItem(A.RewardInfo reward)
     {
         Item item = MainDataManager.instance.getItem(reward.REWARD_VALUE);
-        EquipIconSprite.spriteName = item.getIconImageName();
+        EquipIconSprite.spriteName = item.SPRITE_NAME;
         EquipNameLabel.text = item.NAME;
         RankSlider.sliderValue = item.RANK / 7.0f;
         JobTypeIconSprite.gameObject.SetActive(true);
@@ -111,23 +111,23 @@ public class RewardEquipInfoController : MonoBehaviour {
         }
     }
 
-    public void setAccessory(RewardData reward)
+    public void setAccessory(A.RewardInfo reward)
     {
-        Accessory accessory = MainDataManager.instance.getAccessory(reward.REWARD_VALUE);
+        A.BMB accessory = MainDataManager.instance.getAccessoryDB(reward.REWARD_VALUE);
 		EquipNameLabel.text = accessory.NAME;
         RankSlider.sliderValue = accessory.GRADE / 7.0f;
-        EquipIconSprite.spriteName = accessory.getIconImageName();
+        EquipIconSprite.spriteName = accessory.SPRITE_NAME;
         JobTypeIconSprite.gameObject.SetActive(false);
         JobTypeLabel.gameObject.SetActive(false);
         AccLabel.gameObject.SetActive(true);
         setAccOptions(accessory);
     }
 
-    private void setAccOptions(Accessory acc)
+    private void setAccOptions(A.BMB acc)
     {
         clearOptions(ItemOptionGrid);
 		GameObject obj = (GameObject)Instantiate(AccOptionPrefab);
-		obj.transform.FindChild("Label").GetComponent<UILabel>().text = acc.OPT_CONT;
+		obj.transform.FindChild("Label").GetComponent<UILabel>().text = acc.C;
 		obj.transform.parent = ItemOptionGrid.transform;
 		obj.transform.localScale = new Vector3(1, 1, 1);
 		obj.transform.localPosition = new Vector3(0, 0 - (idx * ItemOptionGrid.cellHeight), -10);

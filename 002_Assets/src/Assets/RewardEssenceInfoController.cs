@@ -7,11 +7,11 @@ public class RewardEssenceInfoController : MonoBehaviour {
     public UILabel DescLabel;
     public UILabel TypeLabel;
 
-    public void setReward(RewardData reward)
+    public void setReward(A.RewardInfo reward)
     {
-        Essence essence = MainDataManager.instance.getEssence(reward.REWARD_VALUE);
+        A.VMB essence = MainDataManager.instance.getJobEssenceDB(reward.REWARD_VALUE);
         NameLabel.text = essence.NAME;
-        EssenceSprite.spriteName = essence.getIconImageName();
+        EssenceSprite.spriteName = essence.SPRITE_NAME;
         DescLabel.text = essence.DESCRIPTION;
         TypeLabel.text = (essence.TYPE == 1) ? Localizer.Translate("장비제작재료") : Localizer.Translate("전직재료");
     }

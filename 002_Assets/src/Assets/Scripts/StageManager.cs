@@ -572,4 +572,17 @@ public sealed class StageManager : FU
 		}
 		return null;
 	}
+
+	// 결과물(종류, 번호)을 만드는 레시피
+	public RecipeInfo gia(string recipeType, int resultIdx)
+	{
+		foreach (RecipeInfo recipe in recipesByIdx.Values)
+		{
+			if (recipe.RECIPE_TYPE == recipeType && recipe.RESULT_IDX == resultIdx)
+			{
+				return recipe;
+			}
+		}
+		return null;
+	}
 }

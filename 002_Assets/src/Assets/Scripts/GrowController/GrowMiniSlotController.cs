@@ -16,7 +16,7 @@ public class GrowMiniSlotController : MonoBehaviour {
 	private int sel_order = 0;
 	
 	public void setUserEssence(UserEssence ess) {
-		EssenceSprite.spriteName = ess.ICON;
+		EssenceSprite.spriteName = ess.SPRITE_NAME;
 		
 		if(NameLabel != null) NameLabel.text = ess.NAME;
 		
@@ -25,7 +25,7 @@ public class GrowMiniSlotController : MonoBehaviour {
 		RankSlider.sliderValue = (float) ess.RANK/7f;
 
 		ess_info = ess;
-		this.gameObject.name = ess_info.getSortedName(sel_order);
+		this.gameObject.name = ess_info.GetSortKey(sel_order);
 	}
 
 	public void selectGrow() {
@@ -48,27 +48,27 @@ public class GrowMiniSlotController : MonoBehaviour {
 	
 	public void setName(int i) {
 		sel_order = i;
-		this.gameObject.name = ess_info.getSortedName(i);
+		this.gameObject.name = ess_info.GetSortKey(i);
 	}
 	
 	void selectEssence() {
 		if(ess_info != null) {
-			Controller.getObject ("06_01_Inventory/Left/Info_Material").SendMessage("setUserEssence", ess_info);
+			RR.B ("06_01_Inventory/Left/Info_Material").SendMessage("setUserEssence", ess_info);
 		}
 	}
 	
 	void addUnitExp() {
-		Controller.getObject ("Camera/04_Team/99_Popup/Popup_Hero/04_LevelUpLayer").SendMessage ("addUnitExp", ess_info);
+		RR.B ("Camera/04_Team/99_Popup/Popup_Hero/04_LevelUpLayer").SendMessage ("addUnitExp", ess_info);
 	}
 	
 	void addUnitExps() {
-		Controller.getObject ("Camera/04_Team/99_Popup/Popup_Hero/04_LevelUpLayer").SendMessage ("startUnitExp", ess_info);
-		DLog.Log ("addExp ");
+		RR.B ("Camera/04_Team/99_Popup/Popup_Hero/04_LevelUpLayer").SendMessage ("startUnitExp", ess_info);
+		Debug.Log ("addExp ");
 	}
 	
 	void endUnitExps() {
-		Controller.getObject ("Camera/04_Team/99_Popup/Popup_Hero/04_LevelUpLayer").SendMessage ("endUnitExp", ess_info);
-		DLog.Log ("endExp ");
+		RR.B ("Camera/04_Team/99_Popup/Popup_Hero/04_LevelUpLayer").SendMessage ("endUnitExp", ess_info);
+		Debug.Log ("endExp ");
 	}
 
 }

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class AllAccessoryListController : MonoBehaviour {
 	public GameObject RowPrefab;
 	public GameObject CategoryPrefab;
-	List<Accessory> accList;
+	List<A.BMB> accList;
 
 	List<RowItem> rowList;
 
@@ -50,7 +50,7 @@ public class AllAccessoryListController : MonoBehaviour {
 	void clearUnits ()
 	{
 	}
-	IEnumerator lateDraw(List<Accessory> accList){
+	IEnumerator lateDraw(List<A.BMB> accList){
 
 		GameObject parent = null;
 		RowItem rfparentRow = null;
@@ -76,7 +76,7 @@ public class AllAccessoryListController : MonoBehaviour {
 		
 		parent = null;
 		for(i=0; i<accList.Count; i++) {
-			Accessory tmp = accList[i];
+			A.BMB tmp = accList[i];
 			
 			if(parent == null) {
 				parent = (GameObject)Instantiate(RowPrefab);
@@ -88,7 +88,7 @@ public class AllAccessoryListController : MonoBehaviour {
 				rowList.Add(rfparentRow);
 			}
 			
-			ItemBookInfoController itemBind = rfparentRow.bindItemAccessory(tmp, i, accInfoController);
+			ItemBookInfoController itemBind = rfparentRow.AddAccessoryItem(tmp, i, accInfoController);
 			accBookDic[tmp.ACCESSORY_IDX] = itemBind;
 			if(i==0) {
 				accInfoController.setAccessoryInfo (tmp);

@@ -6,7 +6,7 @@ public class EssenceInfoController : MonoBehaviour {
 	public UISprite EssenceIconSprite;
 	public UILabel DescriptionLabel;
 
-	void setEssenceInfo(Essence essence){
+	public void setEssenceInfo(A.VMB essence){
 		EssenceNameLabel.text = essence.NAME;
 		RankSlider.sliderValue = essence.RANK/7f;
 		EssenceIconSprite.spriteName = "Essence_"+ essence.ICON;

@@ -21,7 +21,7 @@ public class RowItem : MonoBehaviour
 		return itemCtrl;
 	}
 
-	public ItemBookInfoController AddAccessoryItem(Accessory accessory, int slotIndex, ItemDetailInfoController controller)
+	public ItemBookInfoController AddAccessoryItem(A.BMB accessory, int slotIndex, ItemDetailInfoController controller)
 	{
 		ItemBookInfoController itemCtrl = itemControllers[index];
 		index++;
@@ -36,7 +36,7 @@ public class RowItem : MonoBehaviour
 		return itemCtrl;
 	}
 
-	public ItemBookInfoController AddAccessoryItem(Accessory accessory, int slotIndex, AccDetailInfoController controller)
+	public ItemBookInfoController AddAccessoryItem(A.BMB accessory, int slotIndex, AccDetailInfoController controller)
 	{
 		ItemBookInfoController itemCtrl = itemControllers[index];
 		index++;
@@ -52,7 +52,7 @@ public class RowItem : MonoBehaviour
 	}
 
 
-	public ItemBookInfoController AddEssenceItem(Essence essence, int slotIndex, EssenceDetailInfoController controller)
+	public ItemBookInfoController AddEssenceItem(A.VMB essence, int slotIndex, EssenceInfoController controller)
 	{
 		ItemBookInfoController itemCtrl = itemControllers[index];
 		index++;

@@ -7,7 +7,7 @@ public class ItemBookInfoController : MonoBehaviour {
 	public GameObject NewIconLayer;
 	private Item item;
 	private ItemDetailInfoController itemInfoController;
-	private EssenceDetailInfoController essInfoController;
+	private EssenceInfoController essInfoController;
 	private BMB acc;
 	private VMB ess;
 	
@@ -35,7 +35,7 @@ public class ItemBookInfoController : MonoBehaviour {
 	}
 	public void setAccInfoController(AccDetailInfoController accInfoController) {
 	}
-	public void setEssenceInfoController(EssenceDetailInfoController essInfoController) {
+	public void setEssenceInfoController(EssenceInfoController essInfoController) {
 		this.essInfoController = essInfoController;
 	}
 	public void setAccessoryInfo(BMB acc) {
@@ -56,17 +56,17 @@ public class ItemBookInfoController : MonoBehaviour {
 	}
 	
 	public void setImg (Item item) {
-		itemImgSprite.spriteName = item.get_B();
+		itemImgSprite.spriteName = item.B;
 		itemImgSprite.alpha = 0.3137255f;
 	}
 	
 	public void setAccImg (BMB acc) {
-		itemImgSprite.spriteName= acc.get_D();
+		itemImgSprite.spriteName= acc.D;
 		itemImgSprite.alpha = 0.3137255f;
 	}
 	
 	public void setEssenceImg (VMB ess) {
-		itemImgSprite.spriteName= ess.get_B();
+		itemImgSprite.spriteName= ess.B;
 	}
 
 	//이미 몇개를 가진 아이템이라 이미지 원본으로 출력

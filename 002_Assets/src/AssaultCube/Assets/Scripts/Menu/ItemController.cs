@@ -114,8 +114,8 @@ public class ItemController : MonoBehaviour {
 			label.text = text;
 			return;
 		}
-		if (ani) ns.D((int)value);
-		else ns.C((int)value);
+		if (ani) ns.BeInterpolatedTo((int)value);
+		else ns.SetValueNow((int)value);
 	}
 
 	void setSlider(UISlider slider, float value, bool ani) {

@@ -20,7 +20,7 @@ public class ItemDetailInfoController : MonoBehaviour {
 		this.acc = null;
 		NameLabel.text = this.item.NAME;	
 		RankSlider.sliderValue = item.RANK/7.0f;
-		IconSprite.spriteName = item.get_B();
+		IconSprite.spriteName = item.B;
 		setItemOptions();
 		if (DropLocCtrl != null) DropLocCtrl.setData("ITEM", item.ITEM_IDX);
 		recipe = MainDataManager.GetStageManager().gia("ITEM", item.ITEM_IDX);
@@ -33,7 +33,7 @@ public class ItemDetailInfoController : MonoBehaviour {
 		this.item = null;
 		NameLabel.text = acc.NAME;	
 		RankSlider.sliderValue = acc.GRADE/7.0f;
-		IconSprite.spriteName = acc.get_D();
+		IconSprite.spriteName = acc.D;
 		setAccOptions();
 		if (DropLocCtrl != null) DropLocCtrl.setData("ACCESSORY", acc.ACCESSORY_IDX);
 		recipe = MainDataManager.GetStageManager().gia("ACCESSORY", acc.ACCESSORY_IDX);
@@ -44,7 +44,7 @@ public class ItemDetailInfoController : MonoBehaviour {
 		clearOptions(ItemOptionGrid);
 		GameObject option_20 = (GameObject) Instantiate(AccOptionPrefab);
 		option_20.transform.FindChild("Label").GetComponent<UILabel>().text 
-			= acc.get_C();
+			= acc.C;
 		option_20.transform.parent = ItemOptionGrid.transform;
 		option_20.transform.localScale = new Vector3(1,1,1);
 		option_20.transform.localPosition = new Vector3(0,0-idx*ItemOptionGrid.cellHeight,-10);

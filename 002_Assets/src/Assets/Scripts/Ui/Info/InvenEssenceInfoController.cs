@@ -23,30 +23,30 @@ public class InvenEssenceInfoController : MonoBehaviour {
 	public InvenEssenceListController ListController;
 	public NewInvenEssenceListController NewListController;
 
-	Essence ess_info;
+	UserEssence ess_info;
 
-	public void setUserEssence(Essence ess) {
+	public void setUserEssence(UserEssence ess) {
 		ess_info = ess;
 
 		if (ess.USER_SEQ == 0) {
 			EmptyLayer.SetActive (true);
 			ItemLayer.SetActive (false);
 		} else {
-			MainDataManager.instance.getExpRankEssenceByUserExp(ess.ESSENCE_IDX);
+			MainDataManager.instance.getJobEssenceDB(ess.ESSENCE_IDX);
 
 			EmptyLayer.SetActive (false);
 			ItemLayer.SetActive (true);
 			
-			NameLabel.text = ess.EssenceInfo.NAME;
-			EssenceSprite.spriteName = ess.EssenceInfo.SPRITE_NAME;
+			NameLabel.text = ess.ESSENCE.NAME;
+			EssenceSprite.spriteName = ess.ESSENCE.SPRITE_NAME;
 			CountLabel.text = MR.B("보유") + " : " + ess.CNT;
-			TypeLabel.text = ess.EssenceInfo.TypeName;
+			TypeLabel.text = ess.ESSENCE.C;
 
 			if (RankSlider != null) {
-				RankSlider.sliderValue = ((float)ess.EssenceInfo.RANK)/7.0f;
+				RankSlider.sliderValue = ((float)ess.ESSENCE.RANK)/7.0f;
 			}
 
-			if (ess.EssenceInfo.TYPE == 3) {
+			if (ess.ESSENCE.TYPE == 3) {
 				DropLocController2.gameObject.SetActive(true);
 				DropLocController.gameObject.SetActive(false);
 				DropLocController2.setData ("ESSENCE", ess.ESSENCE_IDX);
@@ -63,7 +63,7 @@ public class InvenEssenceInfoController : MonoBehaviour {
 		EssenceSellPopupLayer.SendMessage ("setUserEssence", ess_info);
 	}
 
-	public Essence getUserEssence() {
+	public UserEssence getUserEssence() {
 		return ess_info;
 	}
 
