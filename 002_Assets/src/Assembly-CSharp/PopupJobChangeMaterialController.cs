@@ -13,9 +13,9 @@ public class PopupJobChangeMaterialController : MonoBehaviour
 
 	public DropLocationController DropLocCtrl;
 
-	public void setMaterial(RewardService.Reward reward)
+	public void setMaterial(A.RewardInfo reward)
 	{
-		FormationDB.JobEssenceDB jobEssenceDB = MainDataManager.instance.getJobEssenceDB(reward.REWARD_VALUE);
+		A.VMB jobEssenceDB = MainDataManager.instance.getJobEssenceDB(reward.REWARD_VALUE);
 		this.NameLabel.text = jobEssenceDB.NAME;
 		this.EssenceSprite.spriteName = jobEssenceDB.SPRITE_NAME;
 		this.DescLabel.text = jobEssenceDB.DESCRIPTION;

@@ -36,7 +36,7 @@ public class RewardSummaryController : MonoBehaviour
 		{
 			heroSprite.gameObject.SetActive ( true );
 			
-			UnitInfo unitInfo = MainDataManager.GetTableDataMgr().GetUnitInfo (reward.REWARD_VALUE );
+			UnitInfo unitInfo = MainDataManager.GetStageManager().ggz (reward.REWARD_VALUE );
 
 			heroSprite.spriteName = unitInfo.SPRITE_NAME;
 
@@ -54,14 +54,14 @@ public class RewardSummaryController : MonoBehaviour
 				rankStarts[i].SetActive ( i + 1 == rank );
 			}
 
-			UnitSpriteUtil.SetFrameToSprite ( FrameSprite, unitInfo );
+			SR.C ( FrameSprite, unitInfo );
 
 
 		} else if ( reward.REWARD_TYPE.Equals ( "ITEM" ) )
 		{
 			itemSprite.gameObject.SetActive ( true );
 			
-			Item item = MainDataManager.GetTableDataMgr().GetItemInfo ( reward.REWARD_VALUE );
+			Item item = MainDataManager.GetStageManager().ghb ( reward.REWARD_VALUE );
 
 
 			itemSprite.spriteName = item.ICON;
@@ -73,7 +73,7 @@ public class RewardSummaryController : MonoBehaviour
 		{
 			essenceSprite.gameObject.SetActive ( true );
 
-			EssenceInfo essenceInfo = MainDataManager.GetTableDataMgr().GetUnitAttributeInfo( reward.REWARD_VALUE );
+			VMB essenceInfo = MainDataManager.GetStageManager().ghi( reward.REWARD_VALUE );
 
 			essenceSprite.spriteName = "Essence_" + essenceInfo.ICON;
 			for ( int i=0; i<rankStarts.Length; i++ )

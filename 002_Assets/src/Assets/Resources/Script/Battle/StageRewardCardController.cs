@@ -120,9 +120,9 @@ public class StageRewardCardController : MonoBehaviour {
 	
 	public void setHeroInfo( RewardInfo reward )
 	{
-		UnitInfo heroInfo = MainDataManager.GetTableDataMgr().GetUnitInfo(reward.REWARD_VALUE);
+		UnitInfo heroInfo = MainDataManager.GetStageManager().ggz(reward.REWARD_VALUE);
 
-		jobIconSprite.SetJobTypeIcon ( heroInfo.JOB_TYPE );
+		KR.B ( jobIconSprite, heroInfo.JOB_TYPE );
 		if ( jobNameLabel != null )
 		{
 			jobNameLabel.text = heroInfo.JOB_NAME;
@@ -143,33 +143,33 @@ public class StageRewardCardController : MonoBehaviour {
 			heroRankSlider.sliderValue = heroInfo.RANK / 7f;
 		}
 
-		UnitSpriteUtil.SetSliderColor(heroRankSlider, heroInfo);
+		SR.B(heroRankSlider, heroInfo);
 
-		UnitSpriteUtil.SetAltarToSprite ( heroAltarSprite, heroInfo );
+		SR.B ( heroAltarSprite, heroInfo );
 
-		UnitSpriteUtil.InitBackOBJ(unitLayer);
-		HeroLoader heroLoader = UnitSpriteUtil.SetHeroSpriteToParent(heroInfo, unitLayer, true);
+		SR.B(unitLayer);
+		HL heroLoader = SR.B(heroInfo, unitLayer, true);
 		
 	}
 	
 	public void setItemInfo( RewardInfo reward )
 	{
-		Item itemInfo = MainDataManager.GetTableDataMgr().GetItemInfo(reward.REWARD_VALUE);
+		Item itemInfo = MainDataManager.GetStageManager().ghb(reward.REWARD_VALUE);
 		itemRankSlider.sliderValue = itemInfo.RANK / 7f;
 		itemNameLabel.text = itemInfo.NAME;
 		itemIconSprite.spriteName = itemInfo.ICON;
 
-		itemJobTypeSprite.SetJobTypeIcon ( itemInfo.JOB_TYPE );
+		KR.B ( itemJobTypeSprite, itemInfo.JOB_TYPE );
 		itemJobTypeSprite.gameObject.SetActive ( true );
 		itemCntLabel.text = string.Empty;
 	}
 	
 	public void setAccInfo( RewardInfo reward )
 	{
-		AccessoryInfo accInfo = MainDataManager.GetTableDataMgr().GetAccessoryInfo(reward.REWARD_VALUE);
+		BMB accInfo = MainDataManager.GetStageManager().ghg(reward.REWARD_VALUE);
 		itemRankSlider.sliderValue = accInfo.GRADE / 7f;
 		itemNameLabel.text = accInfo.NAME;
-		itemIconSprite.spriteName = accInfo.IMAGE;
+		itemIconSprite.spriteName = accInfo.SPRITE_NAME;
 
 		itemJobTypeSprite.gameObject.SetActive ( false );
 		itemCntLabel.text = string.Empty;
@@ -177,7 +177,7 @@ public class StageRewardCardController : MonoBehaviour {
 	
 	public void setEssenceInfo( RewardInfo reward )
 	{
-		EssenceInfo essenceInfo = MainDataManager.GetTableDataMgr().GetUnitAttributeInfo ( reward.REWARD_VALUE );
+		VMB essenceInfo = MainDataManager.GetStageManager().ghi ( reward.REWARD_VALUE );
 		EssenceIconSprite.spriteName = "Essence_" + essenceInfo.ICON;
 		EssenceNameLabel.text = essenceInfo.NAME;
 		EssenceRankSlider.sliderValue = essenceInfo.RANK / 7f;

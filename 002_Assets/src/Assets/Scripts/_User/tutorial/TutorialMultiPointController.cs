@@ -113,7 +113,7 @@ public class TutorialMultiPointController : MonoBehaviour {
     }
 
     private void setSkillUpUnit() {
-        List<UnitInfo> ownedUnits = MainDataManager.instance.getOwnedUnits();
+        List<UnitInfo> ownedUnits = MainDataManager.GetBattleManager().gls();
         foreach(UnitInfo ui in ownedUnits) {
             if(ui.LEFT_SKILL_POINT > 0) {
                 string path = "World/Scene/UI Root (2D)/Camera/04_Team/01_List/00_Unit_All_New/DraggablePanel/Grid/UNIT_0_" + ui.HERO_IDX.ToString("000000");
@@ -163,7 +163,7 @@ public class TutorialMultiPointController : MonoBehaviour {
     }
 
     private void setJobChange() {
-        List<UnitInfo> ownedUnits = MainDataManager.instance.getOwnedUnits();
+        List<UnitInfo> ownedUnits = MainDataManager.GetBattleManager().gls();
 
         foreach(UnitInfo ui in ownedUnits) {
             bool isValidable = false;
@@ -189,12 +189,12 @@ public class TutorialMultiPointController : MonoBehaviour {
     private void setEquip() {
         List<int> itemTypes = new List<int>();
 
-        foreach(UserItem ui in MainDataManager.instance.getOwnedItems()) {
+        foreach(UserItem ui in MainDataManager.GetBattleManager().gjq()) {
             if(ui.OWNER_UNIT_SEQ == 0) {
-                List<UnitInfo> ownedUnits = MainDataManager.instance.getOwnedUnits();
+                List<UnitInfo> ownedUnits = MainDataManager.GetBattleManager().gls();
 
                 foreach(UnitInfo unitInfo in ownedUnits) {
-                    if(ItemInfoUtil.canEquipment(unitInfo, ui)) {
+                    if(SR.B(unitInfo, ui)) {
                         if(!itemTypes.Contains(unitInfo.HERO_IDX)) {
                             itemTypes.Add(unitInfo.HERO_IDX);
 
@@ -227,7 +227,7 @@ public class TutorialMultiPointController : MonoBehaviour {
     }
 
     private void setBuildUp() {
-        List<UnitInfo> ownedUnits = MainDataManager.instance.getOwnedUnits();
+        List<UnitInfo> ownedUnits = MainDataManager.GetBattleManager().gls();
 
         foreach(UnitInfo ui in ownedUnits) {
             if(ui.BUILDUP_PT < ui.BUILDUP_PT_MAX) {
@@ -242,7 +242,7 @@ public class TutorialMultiPointController : MonoBehaviour {
     }
 
     private void setRankUp() {
-        List<UnitInfo> ownedUnits = MainDataManager.instance.getOwnedUnits();
+        List<UnitInfo> ownedUnits = MainDataManager.GetBattleManager().gls();
 
         foreach(UnitInfo ui in ownedUnits) {
             if(ui.BUILDUP_PT == ui.BUILDUP_PT_MAX) {

@@ -10,19 +10,19 @@ public class SellEssenceInfoController : MonoBehaviour {
 	public UIInput SellCountLabel;
 	public UILabel SellCostLabel;
 	
-	EssencePakage ess_info;
+	A.UserEssence ess_info;
 	
-	SellEssence cost;
+	A.SMB cost;
 
-	public void setUserEssence(EssencePakage ess){
+	public void setUserEssence(A.UserEssence ess){
 		ess_info = ess;
 
-		MainDataManager.instance.getSellEssenceInfoISellingPrice(ess_info.ESSENCE_IDX,
-		                                                                     delegate (SellEssence cost) {
+		MainDataManager.GetBattleManager().B(ess_info.ESSENCE_IDX,
+		                                                                     delegate (A.SMB cost) {
 												this.cost = cost;
 		});
 
-		NameLabel.text = ess.E_NAME;
+		NameLabel.text = ess.NAME;
 		EssenceSprite.spriteName = ess.SPRITE_NAME;
 		CountLabel.text = Localizer.Translate("보유")+" : "+ess.CNT;
 		
@@ -74,11 +74,11 @@ public class SellEssenceInfoController : MonoBehaviour {
 		UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
 			Localizer.Translate("_COST_골드에 판매하시겠습니까?").Replace("_COST_",cost+""),
 			delegate() {
-				MainDataManager.instance.sellEssence(ess_info.ESSENCE_IDX, cnt, _sellEssence);
+				MainDataManager.GetBattleManager().G(ess_info.ESSENCE_IDX, cnt, _sellEssence);
 			});
 	}
 	
-	void _sellEssence(STAGE_CLEAR_RETURN ret){
+	void _sellEssence(A.VLB ret){
 		gameObject.SetActive(false);
 	}
 }

@@ -47,8 +47,8 @@ public class FriendUnitEquipInfoController : MonoBehaviour {
 		EquipExpPercLabel.text = user_item.ITEM_EXP_PERC+ "%";
 		EquipExpSlider.sliderValue = ((float)user_item.ITEM_EXP_PERC / 100f);
 		JobTypeTable.gameObject.SetActive(true);
-		KR.setEquipTypeIcon(JobTypeIconSprite, user_item.JOB_TYPE);
-		JobTypeLabel.text =	KR.getEquipTypeName(user_item.JOB_TYPE, user_item.SLOT);
+		KR.B(JobTypeIconSprite, user_item.JOB_TYPE);
+		JobTypeLabel.text =	KR.B(user_item.JOB_TYPE, user_item.SLOT);
 		JobTypeTable.repositionNow = true;
 		
 		OwnHeroSprite.spriteName = unit.SPRITE_NAME;	
@@ -140,7 +140,7 @@ public class FriendUnitEquipInfoController : MonoBehaviour {
 		clearGrid(ItemOptionGrid);
 
 		GameObject item = (GameObject)Instantiate(AccOptionPrefab);
-		item.transform.FindChild("Label").GetComponent<UILabel>().text = user_acc.D;
+		item.transform.FindChild("Label").GetComponent<UILabel>().text = user_acc.STAT_VALUE;
 		item.transform.parent = ItemOptionGrid.transform;
 		item.transform.localScale = new Vector3(1f, 1f, 1f);
 		item.transform.localPosition = new Vector3(0f, (0f - idx * ItemOptionGrid.cellHeight), -10f); 

@@ -49,8 +49,8 @@ public class FriendUnitInfoController: MonoBehaviour {
 		initLayer();
 	}
 	void OnDisable(){
-		SR.releaseChildren(UnitLayer); 		
-		statInfoController.is_reposition = true;
+		SR.B(UnitLayer); 		
+		statInfoController.set_is_reposition(true);
 	}
 	
 	void initLayer(){
@@ -64,15 +64,15 @@ public class FriendUnitInfoController: MonoBehaviour {
 	public void setUnit(UnitInfo unit){
 		this.unit = unit; 
 		HeroNameLabel.text = unit.HERO_NAME;		
-		SR.setHeroRareSprite(HeroRareSprite, unit);		
+		SR.B(HeroRareSprite, unit);		
 		RareMark.spriteName = "RareMark_" + unit.HERO.RARE + "_CN";
 
-		SR.setUnitRank(RankSlider, unit);
+		SR.B(RankSlider, unit);
 		RankSlider.sliderValue = ((float)unit.RANK / 6f);
 		
 		
 		setJobInfo();
-		KR.setJobIcon(JobIconSprite, unit.JOB_TYPE);
+		KR.B(JobIconSprite, unit.JOB_TYPE);
 		JobNameLabel.text = unit.JOB_NAME;
 		HeroLevelLabel.text = unit.LEVEL.ToString();
 		HeroLevelExpLabel.text = unit.EXP_PERC + "%";
@@ -105,9 +105,9 @@ public class FriendUnitInfoController: MonoBehaviour {
 	}
 	void drawUnitLayer(){
 		try{
-		SR.releaseChildren(UnitLayer);
+		SR.B(UnitLayer);
 
-		HL layer = SR.drawHero(unit, UnitLayer, true);
+		HL layer = SR.B(unit, UnitLayer, true);
 		} catch(Exception ex){
 			GameLog.Print(ex.Message);
 		}
