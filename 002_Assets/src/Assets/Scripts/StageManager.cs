@@ -585,4 +585,22 @@ public sealed class StageManager : FU
 		}
 		return null;
 	}
+
+	// 재료(종류, 번호)를 쓰는 레시피들 : 그 장비로 올라갈 수 있는 것
+	public List<RecipeInfo> B(string srcType, int srcIdx)
+	{
+		List<RecipeInfo> list = new List<RecipeInfo>();
+		foreach (RecipeInfo recipe in recipesByIdx.Values)
+		{
+			foreach (RecipeSource source in recipe.Sources)
+			{
+				if (source.SRC_TYPE == srcType && source.SRC_IDX == srcIdx)
+				{
+					list.Add(recipe);
+					break;
+				}
+			}
+		}
+		return list;
+	}
 }

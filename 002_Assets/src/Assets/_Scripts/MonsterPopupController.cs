@@ -1,5 +1,4 @@
 using UnityEngine;
-using MATWP8;
 
 public class MonsterPopupController : MonoBehaviour {
 
@@ -29,25 +28,25 @@ public class MonsterPopupController : MonoBehaviour {
 		HeroNameLabel.text = unit.HERO_NAME;
 		RankSlider.sliderValue = unit.RANK / 7.0f;
 		
-		CommonFunction.deleteAllChild(UnitLayer );
-		var go = CommonFunction.setWorldmap_UnitChangeHero(unit, UnitLayer, true);
+		A.SR.B(UnitLayer );
+		var go = A.SR.B(unit, UnitLayer, true);
 		
-		CommonFunction.setHeroJobIcon(JobIconSprite, unit.JOB_TYPE);
+		A.KR.B(JobIconSprite, unit.JOB_TYPE);
 	}
 	
 	public void sellHero() {
-		MainDataManager.instance.getSellHeroInfo(unit.UNIT_SEQ, _sellHero);
+		MainDataManager.GetBattleManager().B(unit.UNIT_SEQ, _sellHero);
 	}
 	
-	public void _sellHero(SellHeroInfo_BR br) {
+	public void _sellHero(A.SMB br) {
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm("<_HERO_NAME_>\n[FFFF00]_GOLD_ 골드[-]에 판매하시겠습니까?".Localize().Replace("_HERO_NAME_", unit.HERO_NAME).Replace("_GOLD_", br.GOLD.ToString()), doSellHero);
 	}
 
 	public void doSellHero() {
-		MainDataManager.instance.sellHero(unit.UNIT_SEQ, selledHero);
+		MainDataManager.GetBattleManager().G(unit.UNIT_SEQ, selledHero);
 	}
 
-	public void selledHero(Result ret) {
+	public void selledHero(A.VLB ret) {
 		GameObject go = GameObject.Find("Camera/04_Team/01_List/02_Unit_Monster_All");
 		Debug.LogWarning("GGG :" + go.name);
 		go.SendMessage("rearrangeList");

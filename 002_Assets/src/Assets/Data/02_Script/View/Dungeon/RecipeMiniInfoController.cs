@@ -12,7 +12,7 @@ public class RecipeMiniInfoController : MonoBehaviour
     private int acc_idx;
     private bool check;
 
-    public void setRecipe(Recipe recipe)
+    public void setRecipe(A.RecipeInfo recipe)
     {
         if (recipe.RECIPE_TYPE == "ITEM")
         {
@@ -30,9 +30,9 @@ public class RecipeMiniInfoController : MonoBehaviour
         item_idx = 0;
         essence_idx = 0;
 
-        Accessory e = MainDataManager.getTableData().getAcc(idx);
+        A.BMB e = MainDataManager.GetStageManager().ghg(idx);
 
-        EquipIconSprite.spriteName = e.ICO_1;
+        EquipIconSprite.spriteName = e.SPRITE_NAME;
 
         if (RankSlider != null)
         {
@@ -49,9 +49,9 @@ public class RecipeMiniInfoController : MonoBehaviour
         essence_idx = 0;
         acc_idx = 0;
 
-        Item e = MainDataManager.getTableData().getItem(idx);
+        Item e = MainDataManager.GetStageManager().ghb(idx);
 
-        EquipIconSprite.spriteName = e.ICO_1;
+        EquipIconSprite.spriteName = e.SPRITE_NAME;
 
         if (RankSlider != null)
         {
@@ -68,7 +68,7 @@ public class RecipeMiniInfoController : MonoBehaviour
         essence_idx = idx;
         acc_idx = 0;
 
-        Essence e = MainDataManager.getTableData().getEssence(idx);
+        A.VMB e = MainDataManager.GetStageManager().ghi(idx);
 
         EquipIconSprite.spriteName = "Essence_" + e.ICON;
 
@@ -92,20 +92,20 @@ public class RecipeMiniInfoController : MonoBehaviour
 
             if (item_idx > 0)
             {
-                own = MainDataManager.getItemData().getItemCount(item_idx);
-                isCreatable = MainDataManager.getItemData().getCreatableCount(item_idx);
+                own = MainDataManager.GetBattleManager().gkw(item_idx);
+                isCreatable = MainDataManager.GetBattleManager().C(item_idx);
                 diff = own - isCreatable;
             }
             if (acc_idx > 0)
             {
-                own = MainDataManager.getItemData().getAccCount(acc_idx);
-                isCreatable = MainDataManager.getItemData().getAccCreatableCount(acc_idx);
+                own = MainDataManager.GetBattleManager().D(acc_idx);
+                isCreatable = MainDataManager.GetBattleManager().E(acc_idx);
 
                 diff = own - isCreatable;
             }
             if (essence_idx > 0)
             {
-                isCreatable = MainDataManager.getUserData().getOwnEssenceCount(essence_idx);
+                isCreatable = MainDataManager.GetEquipCharManager().gox(essence_idx);
                 diff = 0;
             }
 
