@@ -603,4 +603,23 @@ public sealed class StageManager : FU
 		}
 		return list;
 	}
+
+	// 영웅이 그 슬롯에 낄 수 있는 장비들 (6 번 슬롯은 그 영웅의 전용 장비), 등급 순
+	public List<Item> B(UnitInfo unit, int slotIdx)
+	{
+		List<Item> list = new List<Item>();
+		foreach (Item item in itemsByIdx.Values)
+		{
+			if (item.SLOT != slotIdx)
+			{
+				continue;
+			}
+			if (slotIdx == 6 ? item.HERO_IDX == unit.HERO_IDX : item.JOB_TYPE == unit.JOB_TYPE)
+			{
+				list.Add(item);
+			}
+		}
+		list.Sort(delegate(Item a, Item b) { return a.RANK != b.RANK ? a.RANK.CompareTo(b.RANK) : a.ITEM_IDX.CompareTo(b.ITEM_IDX); });
+		return list;
+	}
 }

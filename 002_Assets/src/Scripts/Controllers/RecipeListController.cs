@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
-using A.MEB;
 using Util;
 
 public class RecipeListController : MonoBehaviour {

@@ -47,8 +47,8 @@ public class SummonEquipResultController : MonoBehaviour {
     }
 
     void setItemInfo() {
-        Item item = MainDataManager.instance().getItem(summon.REWARD_VALUE);
-        EquipIconSprite.spriteName = item.get_B();
+        Item item = MainDataManager.instance.getItem(summon.REWARD_VALUE);
+        EquipIconSprite.spriteName = item.B;
         setRank(item.RANK);
         EquipNameLabel.text = item.NAME;
         EquipDescLabel.text = string.Empty;
@@ -57,16 +57,16 @@ public class SummonEquipResultController : MonoBehaviour {
         EquipTypeTable.repositionNow = true;
     }
     void setAccessoryInfo() {
-        AccessoryItemInfo item = MainDataManager.instance().getAccessoryItemInfo(summon.REWARD_VALUE);
-        EquipIconSprite.spriteName = item.get_D();
+        A.BMB item = MainDataManager.instance.getAccessoryDB(summon.REWARD_VALUE);
+        EquipIconSprite.spriteName = item.D;
         setRank(item.GRADE);
         EquipNameLabel.text = item.NAME;
         EquipDescLabel.text = string.Empty;
         EquipTypeTable.gameObject.SetActive(false);
     }
     void setEssenceInfo() {
-        EssenceItemInfo item = MainDataManager.instance().getEssenceItemInfo(summon.REWARD_VALUE);
-        EquipIconSprite.spriteName = item.get_B();
+        A.VMB item = MainDataManager.instance.getJobEssenceDB(summon.REWARD_VALUE);
+        EquipIconSprite.spriteName = item.B;
         setRank(item.RANK);
         EquipNameLabel.text = item.NAME;
         EquipDescLabel.text = "X " + summon.REWARD_CNT;

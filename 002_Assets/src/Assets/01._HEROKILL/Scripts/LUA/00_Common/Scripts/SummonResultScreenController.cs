@@ -1,5 +1,4 @@
 using A;
-using datalib;
 using System;
 using UnityEngine;
 
@@ -86,8 +85,8 @@ public class SummonResultScreenController : MonoBehaviour
     {
         this.HeroLayer.SetActive(true);
         KNB heroInfo = MainDataManager.GetStageManager().ghw(this.summon.REWARD_VALUE);
-        KR.B(this.HeroJobIconSprite, heroInfo.get_B());
-        this.HeroJobLabel.text = heroInfo.get_B();
+        KR.B(this.HeroJobIconSprite, heroInfo.JobType);
+        this.HeroJobLabel.text = heroInfo.JobName;
         this.HeroNameLabel.text = heroInfo.HERO_NAME;
         if (heroInfo.RARE > 1)
         {
@@ -112,7 +111,7 @@ public class SummonResultScreenController : MonoBehaviour
     {
         this.ItemLayer.SetActive(true);
         Item itemInfoByKey = MainDataManager.GetStageManager().ghb(this.summon.REWARD_VALUE);
-        this.EquipIconSprite.spriteName = itemInfoByKey.get_B();
+        this.EquipIconSprite.spriteName = itemInfoByKey.B;
         this.EquipRankSlider.sliderValue = (float)itemInfoByKey.RANK / 7f;
         this.EquipNameLabel.text = itemInfoByKey.NAME;
         this.EquipDescLabel.text = string.Empty;
@@ -127,7 +126,7 @@ public class SummonResultScreenController : MonoBehaviour
     {
         this.ItemLayer.SetActive(true);
         BMB accessoryInfo = MainDataManager.GetStageManager().ghg(this.summon.REWARD_VALUE);
-        this.EquipIconSprite.spriteName = accessoryInfo.get_D();
+        this.EquipIconSprite.spriteName = accessoryInfo.D;
         this.EquipRankSlider.sliderValue = (float)accessoryInfo.GRADE / 7f;
         this.EquipNameLabel.text = accessoryInfo.NAME;
         this.EquipDescLabel.text = string.Empty;
@@ -140,7 +139,7 @@ public class SummonResultScreenController : MonoBehaviour
     {
         this.ItemLayer.SetActive(true);
         VMB essenceInfo = MainDataManager.GetStageManager().ghi(this.summon.REWARD_VALUE);
-        this.EquipIconSprite.spriteName = essenceInfo.get_B();
+        this.EquipIconSprite.spriteName = essenceInfo.B;
         this.EquipRankSlider.sliderValue = (float)essenceInfo.RANK / 7f;
         this.EquipNameLabel.text = essenceInfo.NAME;
         this.EquipDescLabel.text = "X " + this.summon.REWARD_CNT;
