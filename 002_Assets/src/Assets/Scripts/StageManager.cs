@@ -622,4 +622,30 @@ public sealed class StageManager : FU
 		list.Sort(delegate(Item a, Item b) { return a.RANK != b.RANK ? a.RANK.CompareTo(b.RANK) : a.ITEM_IDX.CompareTo(b.ITEM_IDX); });
 		return list;
 	}
+
+	// 계정 레벨 (CHECK_TYPE LEVEL) 이 그 레벨이 되면 열리는 컨텐츠들
+	public List<ContentOpenInfo> ghm(int level)
+	{
+		return OpenInfosAt("LEVEL", level);
+	}
+
+	// 그 스테이지 (CHECK_TYPE STAGE) 를 깨면 열리는 컨텐츠들
+	public List<ContentOpenInfo> ghx(int stage)
+	{
+		return OpenInfosAt("STAGE", stage);
+	}
+
+	private List<ContentOpenInfo> OpenInfosAt(string checkType, int value)
+	{
+		List<ContentOpenInfo> list = new List<ContentOpenInfo>();
+		foreach (ContentOpenInfo info in openInfos.Values)
+		{
+			if (info.CHECK_TYPE == checkType && info.LEVEL == value)
+			{
+				list.Add(info);
+			}
+		}
+		list.Sort(delegate(ContentOpenInfo a, ContentOpenInfo b) { return a.IDX.CompareTo(b.IDX); });
+		return list;
+	}
 }

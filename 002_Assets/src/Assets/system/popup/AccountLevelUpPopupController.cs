@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using GallaDexFramework;
 using MEC;
 using UnityEngine;
 using A;
@@ -109,7 +108,7 @@ public class AccountLevelUpPopupController : MonoBehaviour{
 		}
 
 		if(needUpdate){
-			MainDataManager.GetEquipCharManager().B(USER_INFO.THEME_CAPACITY);
+			MainDataManager.GetEquipCharManager().B(MEB.VBB.E);
 		}
 	}
 
