@@ -1876,4 +1876,7 @@ public class MainDataManager : MonoBehaviour
 		public delegate void Callback();
 		public delegate void Step(Callback next);
 	}
+
+	// 장비 표
+	public ItemDataManager itemData = new ItemDataManager();
 }
