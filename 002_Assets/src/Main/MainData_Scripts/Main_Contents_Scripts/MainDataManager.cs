@@ -1879,4 +1879,18 @@ public class MainDataManager : MonoBehaviour
 
 	// 장비 표
 	public ItemDataManager itemData = new ItemDataManager();
+
+	// LoadLevel 의 다른 이름 (결과 화면들)
+	public static void LoadScene(string levelName) {
+		LoadLevel(levelName);
+	}
+
+	// getMyUnit 의 다른 이름들: 유닛 번호로 나의 유닛
+	public UnitInfo getUnitBySeq(long unitSeq) {
+		return getMyUnit(unitSeq);
+	}
+
+	public UnitInfo getUnitInfoFromUnitSeq(long unitSeq) {
+		return getMyUnit(unitSeq);
+	}
 }
