@@ -30,14 +30,14 @@ public class UnitForItemInfoController : MonoBehaviour {
 		
 		HeroIconSprite.spriteName = unit.SPRITE_NAME;
 		
-		if(HeroRareSprite!=null)HeroRareSprite.spriteName = unit.HERO.rankSprite;
+		if(HeroRareSprite!=null)HeroRareSprite.spriteName = unit.HERO.G;
 		
 		
-		RankSlider.setUnit(unit);
+		A.SR.B(RankSlider, unit);
 		RankSlider.sliderValue = (float)unit.RANK / 6f;
 		
 		
-		JobIconSprite.setJobSprite(unit.JOB_TYPE);
+		A.KR.B(JobIconSprite, unit.JOB_TYPE);
 		
 		HeroLevelLabel.text = unit.LEVEL+"";
 		
