@@ -606,4 +606,80 @@ public sealed class StageManager : FU
 		}
 		return list;
 	}
+
+	// 결과물(종류, 번호)을 만드는 레시피
+	public RecipeInfo gia(string recipeType, int resultIdx)
+	{
+		foreach (RecipeInfo recipe in recipesByIdx.Values)
+		{
+			if (recipe.RECIPE_TYPE == recipeType && recipe.RESULT_IDX == resultIdx)
+			{
+				return recipe;
+			}
+		}
+		return null;
+	}
+
+	// 재료(종류, 번호)를 쓰는 레시피들 : 그 장비로 올라갈 수 있는 것
+	public List<RecipeInfo> B(string srcType, int srcIdx)
+	{
+		List<RecipeInfo> list = new List<RecipeInfo>();
+		foreach (RecipeInfo recipe in recipesByIdx.Values)
+		{
+			foreach (RecipeSource source in recipe.Sources)
+			{
+				if (source.SRC_TYPE == srcType && source.SRC_IDX == srcIdx)
+				{
+					list.Add(recipe);
+					break;
+				}
+			}
+		}
+		return list;
+	}
+
+	// 영웅이 그 슬롯에 낄 수 있는 장비들 (6 번 슬롯은 그 영웅의 전용 장비), 등급 순
+	public List<Item> B(UnitInfo unit, int slotIdx)
+	{
+		List<Item> list = new List<Item>();
+		foreach (Item item in itemsByIdx.Values)
+		{
+			if (item.SLOT != slotIdx)
+			{
+				continue;
+			}
+			if (slotIdx == 6 ? item.HERO_IDX == unit.HERO_IDX : item.JOB_TYPE == unit.JOB_TYPE)
+			{
+				list.Add(item);
+			}
+		}
+		list.Sort(delegate(Item a, Item b) { return a.RANK != b.RANK ? a.RANK.CompareTo(b.RANK) : a.ITEM_IDX.CompareTo(b.ITEM_IDX); });
+		return list;
+	}
+
+	// 계정 레벨 (CHECK_TYPE LEVEL) 이 그 레벨이 되면 열리는 컨텐츠들
+	public List<ContentOpenInfo> ghm(int level)
+	{
+		return OpenInfosAt("LEVEL", level);
+	}
+
+	// 그 스테이지 (CHECK_TYPE STAGE) 를 깨면 열리는 컨텐츠들
+	public List<ContentOpenInfo> ghx(int stage)
+	{
+		return OpenInfosAt("STAGE", stage);
+	}
+
+	private List<ContentOpenInfo> OpenInfosAt(string checkType, int value)
+	{
+		List<ContentOpenInfo> list = new List<ContentOpenInfo>();
+		foreach (ContentOpenInfo info in openInfos.Values)
+		{
+			if (info.CHECK_TYPE == checkType && info.LEVEL == value)
+			{
+				list.Add(info);
+			}
+		}
+		list.Sort(delegate(ContentOpenInfo a, ContentOpenInfo b) { return a.IDX.CompareTo(b.IDX); });
+		return list;
+	}
 }
