@@ -79,5 +79,11 @@ namespace UnityEngine
 		{
 			Host.SceneRequested?.Invoke(null, false);
 		}
+
+		// A page is opened in the device's browser, which the host has not: the address is written to the console.
+		public static void OpenURL(string url)
+		{
+			Console.WriteLine("OpenURL " + url);
+		}
 	}
 }

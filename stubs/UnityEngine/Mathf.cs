@@ -70,5 +70,10 @@ namespace UnityEngine
 		{
 			return a + (b - a) * Clamp01(t);
 		}
+
+		public static float Ceil(float f)
+		{
+			return (float)Math.Ceiling(f);
+		}
 	}
 }

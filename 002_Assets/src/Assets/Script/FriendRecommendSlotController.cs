@@ -101,7 +101,7 @@ public partial class FriendRecommendSlotController : MonoBehaviour
 		{
 			this.isProcessingRequestFriend = true;
 			this.request_fr_user_seq = this.fr.FR_USER_SEQ;
-			MainDataManager.GetFriendManager().requestFriend(this.request_fr_user_seq, new A.MV.SU(this.cbRequestFriend));
+			MainDataManager.GetFriendManager().B(this.request_fr_user_seq, new A.MV.SU(this.cbRequestFriend));
 		}
 	}
 
@@ -117,7 +117,7 @@ public partial class FriendRecommendSlotController : MonoBehaviour
 			this.requestFriendDone();
 			if (result.RESULT_CODE == "ALREADY_BOTH")
 			{
-				MainDataManager.GetFriendManager().getFriendStatus(new A.MV.QU(this.cbGetNewFriendStatus));
+				MainDataManager.GetFriendManager().B(new A.MV.QU(this.cbGetNewFriendStatus));
 			}
 		}
 		else if (result.RESULT_CODE == "E_FRIEND_MAX_INGAME_FRIEND_COUNT")
@@ -165,5 +165,15 @@ public partial class FriendRecommendSlotController : MonoBehaviour
 
 	private void cbGetNewFriendStatus(bool result)
 	{
+	}
+
+	// 신청한 슬롯을 감춘 뒤 목록(부모 UIGrid)을 다시 배치한다
+	private void repositionGrid()
+	{
+		UIGrid grid = (this.transform.parent == null) ? null : this.transform.parent.GetComponent<UIGrid>();
+		if (grid != null)
+		{
+			grid.Reposition();
+		}
 	}
 }

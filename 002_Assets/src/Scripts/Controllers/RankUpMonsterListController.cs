@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using A;
-using A.MEB;
+using static A.MEB;
 using Util;
 
 public partial class RankUpMonsterListController : MonoBehaviour {
@@ -285,5 +285,19 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 		gameObject.transform.parent.SendMessage("reloadUnit");
 		reloadList();
 		loading = false;
+	}
+
+	// 목록을 다시 맞춘 뒤: 감춰 둔 카드를 보이고 그리드를 다시 배치한다
+	void blo() {
+		foreach (GameObject slot in MonsterSlotList) {
+			slot.SetActive(true);
+		}
+		MonsterGrid.Reposition();
+	}
+
+	// 처음 그린 뒤: 클리핑을 맞추고 카드를 보이고 그리드를 배치한다
+	void blp() {
+		setClipping();
+		blo();
 	}
 }

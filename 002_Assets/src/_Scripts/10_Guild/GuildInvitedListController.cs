@@ -18,17 +18,17 @@ public class GuildInvitedListController : MonoBehaviour
 	}
 
 	private void loadInvitedList() {
-		MainDataManager.instance.loadInvitedGuild(setGuildList);
+		MainDataManager.GetDropManager().B(setGuildList);
 	}
 
-	void setGuildList(List<InviteGuild> list) {
+	void setGuildList(List<A.ENB> list) {
 		GameExtensions.DestroyChildren(GuildGrid);
 		var coroutine = StartCoroutine(lateDraw(list));
 	}
 	
-	private IEnumerator lateDraw(List<InviteGuild> list) {
+	private IEnumerator lateDraw(List<A.ENB> list) {
 		for(var i = 0; i < list.Count; i++) {
-			InviteGuild info = list[i];
+			A.ENB info = list[i];
 			makeSlot(info, i);
 			
 			if(i%10 == 0) {
@@ -38,7 +38,7 @@ public class GuildInvitedListController : MonoBehaviour
 		yield return null;
 	}
 	
-	void makeSlot(InviteGuild info, int idx) {
+	void makeSlot(A.ENB info, int idx) {
 		GameObject obj = (GameObject)Instantiate(GuildPrefab);
 		obj.transform.parent = GuildGrid.transform;
 		obj.transform.localScale = new Vector3(1f, 1f, 1f);

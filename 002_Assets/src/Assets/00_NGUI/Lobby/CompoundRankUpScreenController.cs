@@ -32,9 +32,9 @@ public class CompoundRankUpScreenController : MonoBehaviour {
 	}
 	// Use this for initialization
 	public void setRankupInfo () {
-		long unit_seq = MainDataManager.instance.unit_base_seq;
+		long unit_seq = MainDataManager.GetBattleManager().gll();
 		
-		UnitInfo rankup_unit = MainDataManager.instance.getCharInfo(unit_seq);
+		UnitInfo rankup_unit = MainDataManager.GetBattleManager().glv(unit_seq);
 
 		UnitInfo pre_unit = new UnitInfo();
 		pre_unit.RANK = rankup_unit.RANK - 1;

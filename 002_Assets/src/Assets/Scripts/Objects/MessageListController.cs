@@ -79,16 +79,16 @@ public class MessageListController : MonoBehaviour {
 	public void loadMessageInit() {
 		this.page = 1;
 		this.setOnOff (isOn);
-		MainDataManager.getMsgList (this.messageType, page, this.showList);
-		MainDataManager.getMsgCount (this.messageType, this.setCount);
+		MainDataManager.GetEquipCharManager().B (this.messageType, page, this.showList);
+		MainDataManager.GetEquipCharManager().B (this.messageType, (Action<A.VLB>)this.setCount);
 	}
 	
 	//새로운 list를 갱신
 	public void loadMessage() {
 		this.page += pageAdd;
 		this.setOnOff (isOn);
-		MainDataManager.getMsgList (this.messageType, page, this.showList);
-		MainDataManager.getMsgCount (this.messageType, this.setCount);
+		MainDataManager.GetEquipCharManager().B (this.messageType, page, this.showList);
+		MainDataManager.GetEquipCharManager().B (this.messageType, (Action<A.VLB>)this.setCount);
 	}
 
 	public void setOnOff(bool isOn) {
@@ -104,14 +104,14 @@ public class MessageListController : MonoBehaviour {
 		slotGrid.GetComponent<UIGrid>().Reposition();
 	}
 
-	private void setCount(ReturnValueInt ret) {
+	private void setCount(A.VLB ret) {
 		this.msg_cnt = ret.INT_VALUE;
 		CntLabel.text = Localizer.Translate("총 _CNT_건").Replace ("_CNT_", ret.INT_VALUE.ToString());
 		NewIconLayer.SetActive (msg_cnt > 0);
 		EmptyLayer.SetActive (msg_cnt == 0);
 	}
 
-	private void showList(List<MessageDataInfo> messageList) {
+	private void showList(List<A.MailInfo> messageList) {
 		has_next = messageList.Count > pageSize;
 		if(messageList.Count > pageSize) {
 			messageList.RemoveAt(pageSize);
@@ -127,7 +127,7 @@ public class MessageListController : MonoBehaviour {
 		msgInfoList = new List<MessageInfoController> ();
 		ZH.NGUITools.DestroyChildren (slotGrid);
 		for (int i=0; i<messageList.Count; i++) {
-			MessageDataInfo msg = messageList [i];
+			A.MailInfo msg = messageList [i];
 			makeMessageSlot (msg, i);
 		}
 		if (msgInfoList.Count > 0) {
@@ -140,7 +140,7 @@ public class MessageListController : MonoBehaviour {
 		return this.msg_cnt;
 	}
 
-	private void makeMessageSlot(MessageDataInfo msg, int idx) {	
+	private void makeMessageSlot(A.MailInfo msg, int idx) {	
 		GameObject slot = (GameObject)Instantiate (messageSlot);
 		slot.transform.parent = slotGrid.transform;
 		slot.transform.localPosition = new Vector3 (0, 0, -10);

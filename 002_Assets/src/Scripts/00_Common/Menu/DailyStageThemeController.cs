@@ -19,7 +19,7 @@ public class DailyStageThemeController : MonoBehaviour {
 
 		drawStage();
 
-		MainDataManager.instance.Notify(MainDataEvent.DAILY_SET_FINISH);
+		MainDataManager.instance.NotifyView(MainDataEvent.DAILY_SET_FINISH);
 	}
 
 	private void drawStage()

@@ -7,12 +7,12 @@ public class KakaoFriendSlotController : MonoBehaviour {
     public UILabel nameLabel;		// friend's nickname label
     public UITexture friendPic;     // friend's profile image
     public GameObject btnInvite;    // invite btn (invite when game is installed and user need to join in the game)
-    private FriendDetailInfo friendInfo;
+    private A.ANB friendInfo;
        
     /// <summary>
 	/// set friend information
     /// </summary>
-    public void setFriend(FriendDetailInfo fi) 
+    public void setFriend(A.ANB fi) 
     {
         friendInfo = fi;
 
@@ -21,7 +21,7 @@ public class KakaoFriendSlotController : MonoBehaviour {
 						
         drawProfileImage();
 
-        EZValueControl.B(btnInvite, !MainDataManager.GetFriendManager().geo(fi.LINE_ID));
+        Util.GameExtensions.SetActiveSafe(btnInvite, !MainDataManager.GetFriendManager().geo(fi.LINE_ID));
     }
 		   
     /// <summary>
@@ -34,7 +34,7 @@ public class KakaoFriendSlotController : MonoBehaviour {
             if (friendPic != null) 
 			{
                 if (friendPic != null && gameObject != null) {
-					EZValueControl.C(friendPic, friendInfo.IMG_URL);			                					
+					Util.GameExtensions.LoadTexture(friendPic, friendInfo.IMG_URL);			                					
                 }
             }
         }
@@ -51,12 +51,12 @@ public class KakaoFriendSlotController : MonoBehaviour {
 			Localizer.Translate("LINE으로 초대 메시지가 발송됩니다. 초대하시겠습니까?"), 
 			delegate() {
 				
-				EZValueControl.B(btnInvite, false);										
+				Util.GameExtensions.SetActiveSafe(btnInvite, false);										
 				MainDataManager.GetFriendManager().B(friendInfo, cbSendInviteMessage);
 		} );
     }	
 	
-	void cbSendInviteMessage(SFReturnBox r) 
+	void cbSendInviteMessage(A.VLB r) 
 	{						
 		MainViewController.forceLoadingEnd();					
 		if(r.RESULT)
@@ -72,7 +72,7 @@ public class KakaoFriendSlotController : MonoBehaviour {
 		}
 		else
 		{
-			EZValueControl.B(btnInvite, true);
+			Util.GameExtensions.SetActiveSafe(btnInvite, true);
 			MainViewController.ToastAlert(r.RESULT_MSG);
 		}						
 	}

@@ -11,7 +11,7 @@ public class GuildIconController : MonoBehaviour
 	
 	void OnEnable() 
 	{
-		DNB gi = MainDataManager.GetDropManager().gep();
+		A.DNB gi = MainDataManager.GetDropManager().gep();
 		if(gi == null || gi.GUILD_SEQ == 0)
 		{	
 			checkNew();
@@ -41,7 +41,7 @@ public class GuildIconController : MonoBehaviour
 			EmblemSprite.spriteName = "GuildEmblem_00";
 		}	
 		
-		MainDataManager.GetDropManager().Q(delegate(SFReturnBox ret) {
+		MainDataManager.GetDropManager().Q(delegate(A.VLB ret) {
 			NewIconLayer.SetActive(ret.INT_VALUE > 0);						
 		});
 	}

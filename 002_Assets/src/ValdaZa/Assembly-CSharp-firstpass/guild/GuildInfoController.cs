@@ -32,7 +32,7 @@ public class GuildInfoController : MonoBehaviour
 	public GameObject MasterBtnLayer;	// 마스터 전용 버튼 레이어
 	public GameObject MemberBtnLayer;	// 길드원 전용 버튼 레이어
 	
-	private DNB gi;
+	private A.DNB gi;
 	
 	private bool is_first = true;
 	
@@ -59,7 +59,7 @@ public class GuildInfoController : MonoBehaviour
 	/// 받아온 길드정보를 팝업에 뿌려준다
 	/// </summary>
 	/// <param name="guildInfo">길드정보</param>
-	private void setGuildInfo(DNB guildInfo)
+	private void setGuildInfo(A.DNB guildInfo)
 	{		
 		if(guildInfo == null || guildInfo.GUILD_SEQ == 0)
 		{
@@ -84,7 +84,7 @@ public class GuildInfoController : MonoBehaviour
 		setGuildSkillLevel(guildInfo);
 		MasterNameLabel.text = Localizer.Translate("마스터 : _MASTER_NAME_").Replace("_MASTER_NAME_", guildInfo.MASTER_NAME);		
 		
-		UserStatus user_status = MainDataManager.GetEquipCharManager().gmq();
+		A.UserLoginInfo user_status = MainDataManager.GetEquipCharManager().gmq();
 		
 		// 길마일 경우 공지사항 변경 가능
 		if(user_status.USER_SEQ == guildInfo.MASTER_USER_SEQ)
@@ -124,7 +124,7 @@ public class GuildInfoController : MonoBehaviour
 	/// 가입 신청 방법 세팅
 	/// </summary>
 	/// <param name="gi">Guild info.</param>
-	private void setRequestType(DNB gi)
+	private void setRequestType(A.DNB gi)
 	{		
 		
 		if(gi.REQUEST_TYPE == "ALL")
@@ -141,7 +141,7 @@ public class GuildInfoController : MonoBehaviour
 		}
 	}
 	
-	public void setGuildSkillLevel(DNB gi)
+	public void setGuildSkillLevel(A.DNB gi)
 	{
 		GuildRemainGuildSkillPointLabel.text 	= Localizer.Translate("남은 POINT (_REMAIN_GUILD_SKILL_POINT_)").Replace("_REMAIN_GUILD_SKILL_POINT_", gi.B().ToString());
 		SkillStageGoldLabel.text 			= gi.SKILL_STAGE_GOLD.ToString();
@@ -155,7 +155,7 @@ public class GuildInfoController : MonoBehaviour
 	// 공지시항 수정
 	public void SubmitNotice()
 	{
-		DNB gi = MainDataManager.GetDropManager().gep();
+		A.DNB gi = MainDataManager.GetDropManager().gep();
 		
 		string new_noti = NoticeInput.text;
 		
@@ -173,7 +173,7 @@ public class GuildInfoController : MonoBehaviour
 		}
 	}
 	
-	private void cbSubmitNotice(SFReturnBox ret) 
+	private void cbSubmitNotice(A.VLB ret) 
 	{	
 		if(ret.RESULT)
 		{
@@ -203,7 +203,7 @@ public class GuildInfoController : MonoBehaviour
 	
 	private void updateRequestType(string request_type)
 	{
-		DNB guildInfo = MainDataManager.GetDropManager().gep();
+		A.DNB guildInfo = MainDataManager.GetDropManager().gep();
 		
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
 			Localizer.Translate("길드 가입 신청 방법을 변경하시겠습니까?"),
@@ -218,9 +218,9 @@ public class GuildInfoController : MonoBehaviour
 	}
 	
 	
-	public void cbSetRequestType(SFReturnBox result)
+	public void cbSetRequestType(A.VLB result)
 	{
-		DNB guildInfo = MainDataManager.GetDropManager().gep();
+		A.DNB guildInfo = MainDataManager.GetDropManager().gep();
 		
 		if(result.RESULT)
 		{
@@ -246,7 +246,7 @@ public class GuildInfoController : MonoBehaviour
 		}
 	}
 	
-	public DNB getGuildInfo()
+	public A.DNB getGuildInfo()
 	{
 		return this.gi;
 	}

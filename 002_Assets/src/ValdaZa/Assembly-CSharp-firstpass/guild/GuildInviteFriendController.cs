@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MessagePack;
 
 public class GuildInviteFriendController : MonoBehaviour {
 	
@@ -74,7 +73,7 @@ public class GuildInviteFriendController : MonoBehaviour {
 	{
 		ConstValue.selectServerDataCallback = MainViewController.SetLoading();
 		
-		EZValueControl.B(this, delegate() {		    
+		Util.GameExtensions.InvokeDelayed(this, delegate() {		    
 			refreshFriendList(false);
 		}, 1f);
 	}
@@ -96,11 +95,11 @@ public class GuildInviteFriendController : MonoBehaviour {
 	
 	private void loadToInviteFriendList()
 	{
-		DNB gi = MainDataManager.GetDropManager().gep();
+		A.DNB gi = MainDataManager.GetDropManager().gep();
 		MainDataManager.GetDropManager().B(gi.GUILD_SEQ, page + pageAdd, setFriendList);
 	}
 	
-	private void setFriendList(List<FriendDetailInfo> friendList)
+	private void setFriendList(List<A.ANB> friendList)
 	{
 		int listCount = (friendList == null) ? 0 : friendList.Count;			
 		has_more_page = listCount > friendListRange;
@@ -112,7 +111,7 @@ public class GuildInviteFriendController : MonoBehaviour {
 			clearFriends();								
 			isEmptyList = friendList.Count == 0;
 			
-			foreach(FriendDetailInfo friend in friendList)
+			foreach(A.ANB friend in friendList)
 			{	
 				if(frIndex >= friendListRange)
 				{
@@ -198,7 +197,7 @@ public class GuildInviteFriendController : MonoBehaviour {
 		friendListGrid.Reposition();
 	}
 	
-	private void makeFriendSlot(FriendDetailInfo friend)
+	private void makeFriendSlot(A.ANB friend)
 	{
 		if(cellHeight == 0)
 		{
@@ -218,7 +217,7 @@ public class GuildInviteFriendController : MonoBehaviour {
 	
 	private void clearFriends() 
 	{			
-		EZValueControl.B(friendListGrid);
+		Util.GameExtensions.DestroyChildren(friendListGrid);
 	}
 	
 	public void showFriendList()
@@ -245,7 +244,7 @@ public class GuildInviteFriendController : MonoBehaviour {
 		MainDataManager.GetFriendManager().B(text, false, _setSearchList); 		
 	}
 	
-	private void _setSearchList(List<FriendDetailInfo> searchList)
+	private void _setSearchList(List<A.ANB> searchList)
 	{
 		page = 1;
 		is_change_list_type = true;

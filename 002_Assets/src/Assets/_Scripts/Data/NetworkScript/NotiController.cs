@@ -32,7 +32,7 @@ public class NotiController : MonoBehaviour {
 	public void setNoticeInfo(ULB notice){
 		link_url = string.Empty;
 
-		switch(rs.PlayerLang)
+		switch(MR.B())
 		{
 		case "ja":
 			link_url = notice.LINK_JA;
@@ -55,7 +55,7 @@ public class NotiController : MonoBehaviour {
 		noticeTexture.gameObject.SetActive(false);
 
 		string texture_url = string.Empty;
-		switch(rs.PlayerLang)
+		switch(MR.B())
 		{
 		case "ja":
 			texture_url = notice.IMG_URL_JA;
@@ -75,7 +75,7 @@ public class NotiController : MonoBehaviour {
 		}
 
 
-		TextureDownloader.Download(noticeTexture, texture_url, delegate() {
+		FQ.B(noticeTexture, texture_url, true, delegate() {
 			noticeTexture.gameObject.SetActive(true);
 		});
 
@@ -193,7 +193,7 @@ public class NotiController : MonoBehaviour {
 	public void loadLobbyNotice(){
 
 		if (GameObject.Find ("RESULT_GACHA") == null) {
-			CoroutineHelper.DelayActionMono( this, delegate() {
+			Util.GameExtensions.InvokeDelayed( this, delegate() {
 				_loadLobbyNotice();
 			}, 0.8f);
 		}
@@ -208,7 +208,7 @@ public class NotiController : MonoBehaviour {
 
 		is_first_check = true;
 
-		MainDataManager.instance.GetNoticeLobby ("LOBBY",_loading);
+		MainDataManager.GetEquipCharManager().B ("LOBBY",_loading);
 	}
 	public void _loading(List<ULB> list){
 		dpPopupList = new List<ULB>();
@@ -277,7 +277,7 @@ public class NotiController : MonoBehaviour {
 			lastNotice = popupInfo;
 			link_url = string.Empty;
 			notice_id = string.Empty;
-			switch(rs.PlayerLang)
+			switch(MR.B())
 			{
 			case "ja":
 				link_url = popupInfo.LINK_JA;
@@ -304,7 +304,7 @@ public class NotiController : MonoBehaviour {
 			noticeTexture.gameObject.SetActive(false);
 			
 			string texture_url = string.Empty;
-			switch(rs.PlayerLang)
+			switch(MR.B())
 			{
 			case "ja":
 				texture_url = popupInfo.IMG_URL_JA;
@@ -324,7 +324,7 @@ public class NotiController : MonoBehaviour {
 			}
 			
 			
-			TextureDownloader.Download(noticeTexture, texture_url, delegate() {
+			FQ.B(noticeTexture, texture_url, true, delegate() {
 				noticeTexture.gameObject.SetActive(true);
 			});
 			
@@ -352,8 +352,8 @@ public class NotiController : MonoBehaviour {
 	private void showFirstQuest(){
 		if ( MainDataManager.instance.ShowFirstQuest) {
 			MainDataManager.instance.ShowFirstQuest = false;
-			CachedObjectFinder.Find ("00_Common").SendMessage ("showQuestPopup");
-			CachedObjectFinder.Find ("99_PopUp/03_Center_PopUp").SendMessage ("DelayCheckAchievement");
+			RR.B ("00_Common").SendMessage ("showQuestPopup");
+			RR.B ("99_PopUp/03_Center_PopUp").SendMessage ("DelayCheckAchievement");
 		} else {
 
 			GameObject.Find ("04_Button_Quest").SendMessage ("setQuestNew");

@@ -14,7 +14,7 @@ public class NotiInfoPopupController : MonoBehaviour {
 	public void setNoticeInfo(A.ULB notice){
 		link_url = string.Empty;
 
-		switch(rs.PlayerLang)
+		switch(MR.B())
 		{
 		case "ja":
 			link_url = notice.LINK_JA;
@@ -42,7 +42,7 @@ public class NotiInfoPopupController : MonoBehaviour {
 		noticeTexture.gameObject.SetActive(false);
 
 		string texture_url = string.Empty;
-		switch(rs.PlayerLang)
+		switch(MR.B())
 		{
 		case "ja":
 			texture_url = notice.IMG_URL_JA;
@@ -61,7 +61,7 @@ public class NotiInfoPopupController : MonoBehaviour {
 			break;
 		}
 
-		TextureDownloader.Download(noticeTexture, texture_url, delegate() {
+		FQ.B(noticeTexture, texture_url, true, delegate() {
 			noticeTexture.gameObject.SetActive(true);
 		});
 		GoBtnLayer.SetActive(!string.IsNullOrEmpty(notice_id));

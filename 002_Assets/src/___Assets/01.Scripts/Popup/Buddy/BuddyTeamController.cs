@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using emotion;
 
 public class BuddyTeamController : MonoBehaviour {
 
@@ -15,16 +14,16 @@ public class BuddyTeamController : MonoBehaviour {
 	}
 
 	private void drawMembers() {
-		long myBuddyUuid = MainDataManager.instance.getPlayDataDao ().getMyBuddyUuid ();
+		long myBuddyUuid = MainDataManager.GetFriendUserDataMng ().Fuid;
 
 		if (myBuddyUuid == 0) {
 			myBuddyUuid = 1;
 		}
 
-		List<List<UnitInfo>> formationList = MainDataManager.instance.getBuddyTeamsDao ().getBuddy ();
+		List<List<UnitInfo>> formationList = MainDataManager.GetFriendTeamDataMng ().GetTeamCacheList ();
 
 		if (formationList == null) {
-			MainDataManager.instance.getBuddyTeamsDao ().requestBuddyTeam (myBuddyUuid, _drawFriendUnits);
+			MainDataManager.GetFriendTeamDataMng ().FriendDefensiveTeam (myBuddyUuid, _drawFriendUnits);
 		} else {
 			_drawFriendUnits (formationList[0]);
 		}
@@ -60,7 +59,7 @@ public class BuddyTeamController : MonoBehaviour {
 	}
 
 	public void selectSlot(MemberSlotController selectedMsc) {
-		DebugMgr.LogPrint ("selectedMsc.myUnit.HERO_NAME " + selectedMsc.myUnit.HERO_NAME);	
+		GameLog.Print ("selectedMsc.myUnit.HERO_NAME " + selectedMsc.myUnit.HERO_NAME);	
 
 		friendUnitInfoController.gameObject.SetActive (true);
 		friendUnitInfoController.setUnit (selectedMsc.myUnit);

@@ -376,5 +376,11 @@ namespace A
 
 			internal PV owner;
 		}
+
+		// 바뀐 길드 정보 (공지, 가입 방법...) 로 가지고 있는 것을 바꾼다
+		public void B(DNB guild)
+		{
+			this.guildInfo = guild;
+		}
 	}
 }
