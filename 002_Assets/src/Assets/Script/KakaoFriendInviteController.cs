@@ -21,8 +21,8 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	void Start()
 	{
-		MainDataManager.GetFriendManager ().setCallBack (A.MV.IU.C, gameObject, new A.MV.JU(drawFriends));
-		MainDataManager.GetFriendManager ().setCallBack (A.MV.IU.D, gameObject, new A.MV.JU(refreshInviteStatus));
+		MainDataManager.GetFriendManager ().B (A.MV.IU.C, gameObject, new A.MV.JU(drawFriends));
+		MainDataManager.GetFriendManager ().B (A.MV.IU.D, gameObject, new A.MV.JU(refreshInviteStatus));
 
 		if (dragPanel == null) {
 			dragPanel = lineFriendGrid.transform.parent.GetComponent<UIDraggablePanel> ();
@@ -34,7 +34,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	void OnEnable()
 	{
-		A.UserLoginInfo mr = MainDataManager.GetEquipCharManager().getMRM();
+		A.UserLoginInfo mr = MainDataManager.GetEquipCharManager().gmq();
 
 		if (mr.HAS_EXTERNAL == "N" || MainDataManager.GetFirebaseManager().mLoginType != 0)
 		{
@@ -44,7 +44,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 		}
 
 		Util.GameExtensions.SetActiveSafe(lineLoginButton, false);
-		MainDataManager.GetFriendManager().getInvitedList(delegate(List<string> invitedList)
+		MainDataManager.GetFriendManager().B(delegate(List<string> invitedList)
 		{
 			setInviteStatus();
 			showLineFriends(1);
@@ -82,7 +82,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	private void drawFriends()
 	{
-		A.UserLoginInfo mr = MainDataManager.GetEquipCharManager().getMRM();
+		A.UserLoginInfo mr = MainDataManager.GetEquipCharManager().gmq();
 		// kakao 연결 X
 		if (mr.HAS_EXTERNAL == "N")
 		{
@@ -91,7 +91,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 			return;
 		}
 
-		List<A.ANB>  allFriendList = MainDataManager.GetFriendManager().getInvitedList();
+		List<A.ANB>  allFriendList = MainDataManager.GetFriendManager().E();
 		if (allFriendList == null)
 		{
 			page--;
@@ -151,7 +151,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 		{
 			frdSlotList.Clear ();
 		}
-		A.FQ.ClearProfileImages ();
+		FQ.ClearProfileImages ();
 		Util.GameExtensions.DestroyChildren (lineFriendGrid);
 
 		AsyncOperation async = Resources.UnloadUnusedAssets ();
@@ -183,7 +183,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	public void LoginWithLine()
 	{
-		MainDataManager.GetFirebaseManager().loginWithKakao(null, false);
+		MainDataManager.GetFirebaseManager().B(null, false);
 	}
 
 	private void setInviteStatus()
@@ -198,7 +198,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 			{
 				num2 = Mathf.Max(current.INVITE_CNT, num2);
 			}
-			num = MainDataManager.GetFriendManager().getInviteCountCache();
+			num = MainDataManager.GetFriendManager().gea();
 			string text2 = (num <= num2) ? Mathf.Min(num, num2).ToString() : (num2 + "+");
 			inviteStatusLabel.text = text.Replace("_CURRENT_", text2).Replace("_MAX_", num2.ToString("n0"));
 		}
@@ -206,7 +206,7 @@ public class KakaoFriendInviteController : MonoBehaviour
 
 	public void refreshInviteStatus()
 	{
-		MainDataManager.GetFriendManager().getInvitedList(delegate(List<string> invitedList)
+		MainDataManager.GetFriendManager().B(delegate(List<string> invitedList)
 		{
 			setInviteStatus();
 		});

@@ -572,4 +572,25 @@ public sealed class StageManager : FU
 		}
 		return null;
 	}
+
+	private List<RNB> inviteRewards;
+
+	// 친구 초대 보상 표 ("resource/invite_reward_list"). 처음 부를 때 받기 시작하고, 받을 때까지는 빈 목록이다
+	public List<RNB> getInviteRewardInfoList()
+	{
+		if (inviteRewards == null)
+		{
+			inviteRewards = new List<RNB>();
+			QP request = new QP("resource/invite_reward_list");
+			request.C("lang_type", MR.B());
+			request.C<List<RNB>>(delegate(List<RNB> rewards)
+			{
+				if (rewards != null)
+				{
+					inviteRewards.AddRange(rewards);
+				}
+			}, null);
+		}
+		return inviteRewards;
+	}
 }

@@ -53,7 +53,7 @@ public class GuildInviteReqListController : MonoBehaviour {
 
 	private void loadGuildReqMemberCnt() {
 		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
-		MainDataManager.instance.getGuildRequestMemberCount(guildInfo.GUILD_SEQ, cbLoadInviteRequestMemberCnt);
+		MainDataManager.GetDropManager().C(guildInfo.GUILD_SEQ, cbLoadInviteRequestMemberCnt);
 	}
 
 	private void loadGuildReqMemberList() {
@@ -63,7 +63,7 @@ public class GuildInviteReqListController : MonoBehaviour {
 		pageAdd = 0;
 
 		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
-		MainDataManager.instance.getGuildRequestMemberList(guildInfo.GUILD_SEQ, page, cbLoadRequestMemberList);
+		MainDataManager.GetDropManager().B(guildInfo.GUILD_SEQ, page, cbLoadRequestMemberList);
 
 		PageLabel.text = page + "/" + maxPage;
 	}
@@ -84,16 +84,16 @@ public class GuildInviteReqListController : MonoBehaviour {
 			}
 		}
 
-		YFStatic.ale = MainViewController.SetLoading();
+		WaitNetworkManager.loadingCallback = MainViewController.SetLoading();
 		GameExtensions.InvokeDelayed(this, () => {
 			loadGuildReqMemberList();
 		}, 0.5f);
 	}
 
 	private void cancelLoading() {
-		if(YFStatic.ale != null) {
-			YFStatic.ale();
-			YFStatic.ale = null;
+		if(WaitNetworkManager.loadingCallback != null) {
+			WaitNetworkManager.loadingCallback();
+			WaitNetworkManager.loadingCallback = null;
 		}
 	}
 

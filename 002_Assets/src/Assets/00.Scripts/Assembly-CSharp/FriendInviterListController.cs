@@ -22,7 +22,7 @@ public class FriendInviterListController : MonoBehaviour
 
 	private UIDraggablePanel dragPanel;
 
-	private List<FriendDataInfo> friendList;
+	private List<A.ANB> friendList;
 
 	private int friendCount;
 
@@ -72,7 +72,7 @@ public class FriendInviterListController : MonoBehaviour
 	private void getList()
 	{
 		YKL.setEndAction = MainViewController.SetLoading();
-		this.DelayCoroutine(delegate
+		Util.GameExtensions.InvokeDelayed(this, delegate
 		{
 			showList(false);
 		}, 1f);
@@ -94,10 +94,10 @@ public class FriendInviterListController : MonoBehaviour
 
 	private void InitUserInfoDataManager()
 	{
-		MainDataManager.GetFriendManager().sendKakaoFriendGetIngamRequestList(setFriendList);
+		MainDataManager.GetFriendManager().B(setFriendList);
 	}
 
-	public void setTotalLabel(int changed, FriendDataInfo fr)
+	public void setTotalLabel(int changed, A.ANB fr)
 	{
 		friendCount += changed;
 		if (changed < 0 && fr != null)
@@ -133,7 +133,7 @@ public class FriendInviterListController : MonoBehaviour
 		}
 	}
 
-	private void setFriendList(List<FriendDataInfo> frList)
+	private void setFriendList(List<A.ANB> frList)
 	{
 		friendList = frList;
 		showList(true);
@@ -151,10 +151,10 @@ public class FriendInviterListController : MonoBehaviour
 			friendCount = ((friendList == null) ? 0 : friendList.Count);
 		}
 		setTotalLabel(0, null);
-		List<FriendDataInfo> list = new List<FriendDataInfo>();
+		List<A.ANB> list = new List<A.ANB>();
 		if (friendCount > 0 && friendCount > curPage * friendListRange)
 		{
-			List<FriendDataInfo> range = friendList;
+			List<A.ANB> range = friendList;
 			int index = curPage * friendListRange;
 			int count;
 			if (curPage * friendListRange + friendListRange > friendCount)
@@ -177,7 +177,7 @@ public class FriendInviterListController : MonoBehaviour
 		if (!isEmptyList)
 		{
 			clearFriends();
-			foreach (FriendDataInfo item in list)
+			foreach (A.ANB item in list)
 			{
 				makeFriendSlot(item);
 			}
@@ -227,7 +227,7 @@ public class FriendInviterListController : MonoBehaviour
 		friendListGrid.Reposition();
 	}
 
-	private void makeFriendSlot(FriendDataInfo friend)
+	private void makeFriendSlot(A.ANB friend)
 	{
 		GameObject gameObject = (GameObject)Instantiate(friendSlot);
 		gameObject.transform.parent = friendListGrid.transform;

@@ -18,7 +18,7 @@ public class FriendRecommendListController : MonoBehaviour
 
 	private int friendCount;
 
-	private List<FriendDataInfo> recommendList;
+	private List<A.ANB> recommendList;
 
 	private int frIndex;
 
@@ -34,7 +34,7 @@ public class FriendRecommendListController : MonoBehaviour
 	private void InitUserInfoDataManager()
 	{
 		friendType = "RECOMMEND";
-		MainDataManager.GetFriendManager().sendKakaoFriendRecommendUserListGet(setFirstList);
+		MainDataManager.GetFriendManager().C(setFirstList);
 	}
 
 	public void setTotalLabel(int changed)
@@ -50,19 +50,19 @@ public class FriendRecommendListController : MonoBehaviour
 		}
 	}
 
-	private void setFirstList(List<FriendDataInfo> friendList)
+	private void setFirstList(List<A.ANB> friendList)
 	{
 		recommendList = friendList;
 		setFriendList(friendList);
 	}
 
-	private void setFriendList(List<FriendDataInfo> friendList)
+	private void setFriendList(List<A.ANB> friendList)
 	{
 		clearFriends();
 		friendCount = ((friendList == null) ? 0 : friendList.Count);
 		setTotalLabel(0);
 		frIndex = 0;
-		foreach (FriendDataInfo friend in friendList)
+		foreach (A.ANB friend in friendList)
 		{
 			makeFriendSlot(friend);
 		}
@@ -98,7 +98,7 @@ public class FriendRecommendListController : MonoBehaviour
 		InitUserInfoDataManager();
 	}
 
-	private void makeFriendSlot(FriendDataInfo friend)
+	private void makeFriendSlot(A.ANB friend)
 	{
 		if (cellHeight == 0f)
 		{
@@ -124,10 +124,10 @@ public class FriendRecommendListController : MonoBehaviour
 
 	private void setSearchList(string text)
 	{
-		MainDataManager.GetFriendManager().sendKakaoFriendSearchUserList(text, _setSearchList);
+		MainDataManager.GetFriendManager().B(text, _setSearchList);
 	}
 
-	private void _setSearchList(List<FriendDataInfo> searchList)
+	private void _setSearchList(List<A.ANB> searchList)
 	{
 		setFriendList(searchList);
 	}
@@ -139,7 +139,7 @@ public class FriendRecommendListController : MonoBehaviour
 			return;
 		}
 		int num = 0;
-		foreach (FriendDataInfo recommend in recommendList)
+		foreach (A.ANB recommend in recommendList)
 		{
 			if (recommend.FR_USER_SEQ == fr_user_seq)
 			{

@@ -51,4 +51,10 @@ public static class FQ
 		}
 		return loaded;
 	}
+
+	// 받아 둔 그림 (친구 프로필 등) 을 모두 버린다. 다음에는 다시 받는다
+	public static void ClearProfileImages()
+	{
+		cache.Clear();
+	}
 }

@@ -1882,12 +1882,4 @@ public class MainDataManager : MonoBehaviour
 
 	// 첫 진입일때 공지가 끝나면 퀘스트 팝업을 띄운다 (한 번만)
 	public bool ShowFirstQuest = true;
-
-	// 공지 팝업의 "바로가기": 공지 게시판의 그 공지 (notice id) 를 연다
-	public void GoNotice(string noticeId) {
-		if (string.IsNullOrEmpty(noticeId)) {
-			return;
-		}
-		Application.OpenURL(GetSetting("NOTICE_URL") + noticeId);
-	}
 }

@@ -244,7 +244,7 @@ public class NotiController : MonoBehaviour {
 	public void goNotice(){
 		BTN_startDisplayPopup();
 		
-		MainDataManager.instance.GoNotice(notice_id);
+		MainDataManager.GetFirebaseManager().N(notice_id);
 	}
 	
 	void _startDisplayPopup () {

@@ -79,6 +79,6 @@ public class NotiInfoPopupController : MonoBehaviour {
 
 	public void goNotice(){
 		close(); 
-		MainDataManager.instance.GoNotice(notice_id);
+		MainDataManager.GetFirebaseManager().N(notice_id);
 	}
 }

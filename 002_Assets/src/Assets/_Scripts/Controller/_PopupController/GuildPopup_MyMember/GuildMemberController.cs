@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using DataLib;
 using A;
 using GameCore;
 
@@ -18,7 +17,7 @@ public class GuildMemberController : MonoBehaviour
     public GameObject DeleteBtnLayer;
     public GameObject TransferBtnLayer;
 
-    private DataLib.GuildMemberInfo memberInfo;
+    private A.GNB memberInfo;
 
     void Start()
     {
@@ -29,35 +28,35 @@ public class GuildMemberController : MonoBehaviour
 	
 	}
 
-    public void setMemberInfo(DataLib.GuildMemberInfo memberInfo) {
+    public void setMemberInfo(A.GNB memberInfo) {
 
 	    this.memberInfo = memberInfo;
-	    CommonUtils.setTextureFromWeb(UserImgTexture, memberInfo.IMG_URL, true);
+	    FQ.B(UserImgTexture, memberInfo.IMG_URL, true);
 	    UserNameLabel.text = memberInfo.USER_NAME;
 	    RankingLabel.text = Localizer.Translate("_RANKING_위").Replace ("_RANKING_", memberInfo.USER_RANKING.ToString ());
 	    MemberTypeLabel.text = memberInfo.GRADE == "MASTER" ? Localizer.Translate("마스터") : Localizer.Translate("멤버");
 	    DonationLabel.text = memberInfo.DONATION_WEEKLY + "/700";
 	    PointLabel.text = memberInfo.POINT_WEEKLY + "/700";
 
-	    GuildInfo gInfo = DataManager.getInstance().getMyGuildInfo();
-	    UserInfo uInfo = UserInfoManager.getInstance().getUserInfo();
+	    A.DNB gInfo = MainDataManager.GetDropManager().gep();
+	    UserInfo uInfo = MainDataManager.instance.getUserInfo();
 
 	    if(DeleteBtnLayer != null) {
 	        DeleteBtnLayer.SetActive(gInfo != null && gInfo.MASTER_USER_SEQ == uInfo.USER_SEQ && gInfo.MASTER_USER_SEQ != memberInfo.USER_SEQ && memberInfo.GUILD_SEQ == gInfo.GUILD_SEQ);
 	    }
 
         if (VisitBtnLayer != null) {
-            VisitBtnLayer.SetActive(memberInfo.USER_SEQ != UserInfoManager.getInstance().getUserInfo().USER_SEQ);
+            VisitBtnLayer.SetActive(memberInfo.USER_SEQ != MainDataManager.instance.getUserInfo().USER_SEQ);
         }
 	}
 
     void banMember() {
         GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (Localizer.Translate("[_USER_NAME_]님을 길드에서 탈퇴 시키겠습니까?").Replace("_USER_NAME_", memberInfo.USER_NAME), ()=>{
-	        DataManager.getInstance().deleteGuild(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _banMember);
+	        MainDataManager.GetDropManager().K(memberInfo.GUILD_SEQ, memberInfo.USER_SEQ, _banMember);
 		});
     }
 
-    void _banMember(DataLib.VResult ret) {
+    void _banMember(A.VLB ret) {
         if (ret.RESULT) {
 			GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("[_USER_NAME_]님을 길드에서 탈퇴 시켰습니다.").Replace("_USER_NAME_", memberInfo.USER_NAME), ()=>{
 	            GameObject.Find ("10_Guild/Popup_MyMember").SendMessage("loadGuildMemberList");
@@ -69,15 +68,15 @@ public class GuildMemberController : MonoBehaviour
 
     void visitMemberLobby() {
 
-		UserInfoManager.getInstance ().setVisitSeq (memberInfo.USER_SEQ);
-		UserInfoManager.getInstance().setVisitFrom("GUILD");
+		MainDataManager.GetFriendManager().setTargetUser(memberInfo.USER_SEQ);
+		MainDataManager.GetFriendManager().setRoute("GUILD");
 
-	    DataManager.getInstance().getUserUnitsDefence(memberInfo.USER_SEQ, showDefenceTeam);
+	    MainDataManager.GetLeagueManager().requestGetDefenceTeam(memberInfo.USER_SEQ, showDefenceTeam);
     }
 
     public void showDefenceTeam(List<UnitInfo> defenceList) {
 
-        DataManager.getInstance().setVisitUnitInfo("WORLDMAP_BUDDY");
+        MainDataManager.GetLeagueManager().setTeams("WORLDMAP_BUDDY");
 
         Application.LoadLevel("LoadingScene");
     }

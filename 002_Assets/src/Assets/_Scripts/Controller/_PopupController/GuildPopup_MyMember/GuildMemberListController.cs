@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using DataLib;
 using A;
 
 public class GuildMemberListController : MonoBehaviour {
@@ -34,13 +33,13 @@ public class GuildMemberListController : MonoBehaviour {
 
     public void showGuildMemberList(long guild_seq) {
         NGUITools.DestroyChildren (this.MemberGrid.transform);
-        DataManager.getInstance ().getGuildMemberList (guild_seq, cbLoadGuildMemberList);
+        MainDataManager.GetDropManager().B(guild_seq, cbLoadGuildMemberList);
     }
 
     //길드 마스터 교체 시
     public void showTransferMemberList() {
-	    DataLib.GuildInfo gInfo = DataManager.getInstance ().getMyGuildInfo ();
-		UserInfo uInfo = UserInfoManager.getInstance().getUserInfo();
+	    A.DNB gInfo = MainDataManager.GetDropManager().gep();
+		UserInfo uInfo = MainDataManager.instance.getUserInfo();
         //본인이 마스터인 경우에만 실행
 		if(uInfo.USER_SEQ == gInfo.MASTER_USER_SEQ) {
             loadGuildMemberList2();
@@ -58,26 +57,26 @@ public class GuildMemberListController : MonoBehaviour {
         show_master = true;
         NGUITools.DestroyChildren (this.MemberGrid.transform);
 
-	    DataLib.GuildInfo gInfo = DataManager.getInstance().getMyGuildInfo();
-	    DataManager.getInstance ().getGuildMemberList (gInfo.GUILD_SEQ, cbLoadGuildMemberList);
+	    A.DNB gInfo = MainDataManager.GetDropManager().gep();
+	    MainDataManager.GetDropManager().B(gInfo.GUILD_SEQ, cbLoadGuildMemberList);
     }
 
     void loadGuildMemberList2() {
         show_master = false;
         NGUITools.DestroyChildren (this.MemberGrid.transform);
 
-	    DataLib.GuildInfo gInfo = DataManager.getInstance ().getMyGuildInfo ();
-	    DataManager.getInstance ().getGuildMemberList (gInfo.GUILD_SEQ, cbLoadGuildMemberList);
+	    A.DNB gInfo = MainDataManager.GetDropManager().gep();
+	    MainDataManager.GetDropManager().B(gInfo.GUILD_SEQ, cbLoadGuildMemberList);
     }
 
     void loadGuildReqMemberList() {
         if (RequestGrid == null) return;
         NGUITools.DestroyChildren (this.RequestGrid.transform);
-	    DataLib.GuildInfo gInfo = DataManager.getInstance().getMyGuildInfo();
-	    DataManager.getInstance ().getGuildReqMemberList (gInfo.GUILD_SEQ, cbLoadRequestMemberList);
+	    A.DNB gInfo = MainDataManager.GetDropManager().gep();
+	    MainDataManager.GetDropManager().C(gInfo.GUILD_SEQ, cbLoadRequestMemberList);
     }
 
-    public void cbLoadGuildMemberList(List<GuildMemberInfo> memberList) {
+    public void cbLoadGuildMemberList(List<A.GNB> memberList) {
         if (show_master) {
             MemberCntLabel.text = memberList.Count.ToString () + "/50";
         } else {
@@ -86,7 +85,7 @@ public class GuildMemberListController : MonoBehaviour {
         StartCoroutine(lateMemberDraw(memberList));
     }
 
-    public void cbLoadRequestMemberList(List<GuildMemberInfo> memberList) {
+    public void cbLoadRequestMemberList(List<A.GNB> memberList) {
 		UnityEngine.Debug.Log("REQ CNT : " + memberList.Count);
         RequestCntLabel.text = memberList.Count.ToString () + "/50";
         StartCoroutine(lateReqMemberDraw(memberList));
@@ -97,13 +96,13 @@ public class GuildMemberListController : MonoBehaviour {
 	}
 
     // 길드원 리스트
-    IEnumerator lateMemberDraw(List<DataLib.GuildMemberInfo> memberList) {
+    IEnumerator lateMemberDraw(List<A.GNB> memberList) {
         int idx = 0;
         int curScore = -1;
         int curRanking = 0;
 
         for (int i = 0; i < memberList.Count; i++) {
-            GuildMemberInfo gInfo = memberList[i] ;
+            A.GNB gInfo = memberList[i] ;
 
             if(curScore != gInfo.POINT_WEEKLY + gInfo.DONATION_WEEKLY) {
                 curScore = gInfo.POINT_WEEKLY + gInfo.DONATION_WEEKLY;
@@ -141,7 +140,7 @@ public class GuildMemberListController : MonoBehaviour {
         MemberGrid.Reposition ();
     }
 
-    void makeGuildMemberSlot(DataLib.GuildMemberInfo info, int idx)
+    void makeGuildMemberSlot(A.GNB info, int idx)
     {
         GameObject slotObj = (GameObject)Instantiate(MemberPrefab);
         slotObj.transform.parent = MemberGrid.transform;
@@ -162,9 +161,9 @@ public class GuildMemberListController : MonoBehaviour {
 
 
     // 가입 신청 리스트
-    IEnumerator lateReqMemberDraw(List<DataLib.GuildMemberInfo> memberList) {
+    IEnumerator lateReqMemberDraw(List<A.GNB> memberList) {
         for (int i = 0; i < memberList.Count; i++) {
-            GuildMemberInfo gInfo = memberList[i] ;
+            A.GNB gInfo = memberList[i] ;
             makeGuildReqMemberSlot(gInfo, i);
             if(i % 10 == 0) yield return 0;
         }
@@ -184,7 +183,7 @@ public class GuildMemberListController : MonoBehaviour {
 	    RequestGrid.Reposition ();
     }
 
-    void makeGuildReqMemberSlot(DataLib.GuildMemberInfo info, int idx)
+    void makeGuildReqMemberSlot(A.GNB info, int idx)
     {
         GameObject slotObj = (GameObject)Instantiate(RequestPrefab);
         slotObj.transform.parent = RequestGrid.transform;

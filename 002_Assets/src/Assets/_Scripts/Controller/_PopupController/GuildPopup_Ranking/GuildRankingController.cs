@@ -27,16 +27,16 @@ public class GuildRankingController : MonoBehaviour {
 	public UILabel MasterNameLabel;
 
 	private bool isSearch;
-	private List<DataLib.GuildInfo> curGuildList;
+	private List<A.DNB> curGuildList;
 	private UIDraggablePanel dragPanel;
 	private int page = 1;
 	private int pageAdd = 0;
 	private bool loading = false;
 	private float cellHeight;
-	private DataLib.GuildInfo selectedGuildInfo;
+	private A.DNB selectedGuildInfo;
 
 	void OnEnable() {
-        DataManager.getInstance().getGuildList(page, cbLoadRankingList);
+        MainDataManager.GetDropManager().B(page, cbLoadRankingList);
 	}
 
 	void Start() {
@@ -71,26 +71,26 @@ public class GuildRankingController : MonoBehaviour {
             return;
         }
         loading = true;
-        GlobalValue.closeLoading = MainViewController.SetLoading();
-		CommonUtils.delay(this, ()=>{
+        WaitNetworkManager.loadingCallback = MainViewController.SetLoading();
+		Util.GameExtensions.InvokeDelayed(this, ()=>{
 			LoadRankingList();
 		}, 1f);
     }
 
 	void cancelLoading() {
-		if (GlobalValue.closeLoading != null) {
-            GlobalValue.closeLoading();
-			GlobalValue.closeLoading = null;
+		if (WaitNetworkManager.loadingCallback != null) {
+            WaitNetworkManager.loadingCallback();
+			WaitNetworkManager.loadingCallback = null;
 		}
 	}
 
 	void LoadRankingList() {
 		if (pageAdd != 0) {
-			DataManager.getInstance ().getGuildList (page + pageAdd, cbLoadRankingList);
+			MainDataManager.GetDropManager().B(page + pageAdd, cbLoadRankingList);
 		}
 	}
 
-	void cbLoadRankingList(List<DataLib.GuildInfo> guildList) {
+	void cbLoadRankingList(List<A.DNB> guildList) {
         loading = false;
 		if (guildList != null ) {
 			if (guildList.Count > 0) {
@@ -109,16 +109,16 @@ public class GuildRankingController : MonoBehaviour {
 	}
 
 	// 랭킹 리스트
-	IEnumerator lateDraw(List<DataLib.GuildInfo> guildList) {
+	IEnumerator lateDraw(List<A.DNB> guildList) {
 		for (int i = 0; i < guildList.Count; i++) {
-			DataLib.GuildInfo gInfo = guildList [i];
+			A.DNB gInfo = guildList [i];
 			makeGuildSlot (gInfo, i);
 			if(i % 10 == 0) yield return 0;
 		}
 		yield return 0;
 	}
 
-	void makeGuildSlot(DataLib.GuildInfo gInfo, int idx)
+	void makeGuildSlot(A.DNB gInfo, int idx)
 	{
 	    if(cellHeight == 0) {
 	        cellHeight = RankingGrid.cellHeight;
@@ -143,10 +143,10 @@ public class GuildRankingController : MonoBehaviour {
 
 	// 선택한 길드 정보 보여주기
 	void showGuildInfo(long guild_seq) {
-		DataManager.getInstance().getGuildInfo(guild_seq, setGuildInfo);
+		MainDataManager.GetDropManager().B(guild_seq, setGuildInfo);
 	}
 
-	void setGuildInfo(DataLib.GuildInfo guildInfo) {
+	void setGuildInfo(A.DNB guildInfo) {
 
 		selectedGuildInfo = guildInfo;
 
@@ -171,7 +171,7 @@ public class GuildRankingController : MonoBehaviour {
 	//가입하기
 	void applyGuild() {
 
-		DataLib.GuildInfo gInfo = DataManager.getInstance().getMyGuildInfo();
+		A.DNB gInfo = MainDataManager.GetDropManager().gep();
 
 		if(gInfo == null || gInfo.GUILD_SEQ == 0) {
 		    if (selectedGuildInfo.REQUEST_TYPE == "INVITE") {
@@ -199,10 +199,10 @@ public class GuildRankingController : MonoBehaviour {
 
 	//가입하기 CALLBACK
 	void _applyGuild() {
-		DataManager.getInstance ().applyGuild (selectedGuildInfo.GUILD_SEQ, __applyGuild);
+		MainDataManager.GetDropManager().B(selectedGuildInfo.GUILD_SEQ, __applyGuild);
 	}
 
-	void __applyGuild(DataLib.VResult ret) {
+	void __applyGuild(A.VLB ret) {
         if (ret.RESULT) {
 			GameObject.Find ("00_Common").GetComponent<MainViewController> ().alert (Localizer.Translate("길드 가입 신청을 완료했습니다."), ()=>{
                 GameObject.Find("10_Guild").SendMessage("showMyGuild");
@@ -245,16 +245,16 @@ public class GuildRankingController : MonoBehaviour {
     }
 
     private void setSearchList(string text) {
-        DataManager.getInstance().searchGuild(text, cbSearchKeywardGuildList);
+        MainDataManager.GetDropManager().B(text, cbSearchKeywardGuildList);
     }
 
-    public void cbSearchKeywardGuildList(List<DataLib.GuildInfo> guildList) {
+    public void cbSearchKeywardGuildList(List<A.DNB> guildList) {
         clearRankingList();
         StartCoroutine(lateDraw(guildList));
         dragPanel.ResetPosition();
     }
 
-    public DataLib.GuildInfo getGuildInfo() {
+    public A.DNB getGuildInfo() {
         return selectedGuildInfo;
     }
     
