@@ -12,7 +12,7 @@ public class NewGuildController : MonoBehaviour {
 		}
 		
 		guildNameInput.text	= string.Empty;
-		CreateCostLabel.text	= string.Format("{0:#,0}", MainDataManager.instance.serverConfig.guildCreateGoldCost);
+		CreateCostLabel.text	= string.Format("{0:#,0}", MainDataManager.GetStageManager().cjf.guildCreateGoldCost);
 	}
 	
 	public static int GetStringLength(string s)
@@ -60,10 +60,10 @@ public class NewGuildController : MonoBehaviour {
 		}
 		
 		// 유저 정보
-		A.UserInfo user	= MainDataManager.instance.userManager.GetMyUser();
+		A.UserInfo user	= MainDataManager.instance.getUserInfo();
 		
 		// 창설 골드 확인
-		int createGold	= MainDataManager.instance.serverConfig.guildCreateGoldCost;
+		int createGold	= MainDataManager.GetStageManager().cjf.guildCreateGoldCost;
 		
 		// 보유 골드 확인
 		if(user.GOLD < createGold) {
@@ -72,14 +72,14 @@ public class NewGuildController : MonoBehaviour {
 		}
 		
 		UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MainDataManager.instance.paragraphData.GetParagraphByGuid("UC2EmFiM", "_GOLD_골드를 사용하여 [_GUILD_NAME_] 길드를 생성하시겠습니까?").Replace("_GOLD_", createGold.ToString()).Replace("_GUILD_NAME_", guildName), delegate () {
-				MainDataManager.instance.guildManager.makeGuild(emblem, guildName, cbMakeGuild);
+				MainDataManager.GetDropManager().B(emblem, guildName, cbMakeGuild);
 			});
 	}
 	
-	void cbMakeGuild(A.ActionStateNoTokenRoot ret) {
+	void cbMakeGuild(A.VLB ret) {
 		if(ret.RESULT) {
 			this.gameObject.SetActive(false);
-			MainDataManager.instance.userManager.GuildBadgeOff(A.MainJson.BadgeType.GUILD_REG);
+			MainDataManager.GetDropManager().GuildBadgeOff(A.MainJson.BadgeType.GUILD_REG);
 			MyGuildLayer.SendMessage("LoadGuildInfo");
 		}
 		else {
@@ -98,7 +98,7 @@ public class NewGuildController : MonoBehaviour {
 		}
 	}
 	
-	void cbLoadGuildInfo(A.GuildInfoNeo guildInfo) {
-		MainDataManager.instance.guildManager.setGuild(guildInfo);
+	void cbLoadGuildInfo(A.DNB guildInfo) {
+		MainDataManager.GetDropManager().B(guildInfo);
 	}
 }

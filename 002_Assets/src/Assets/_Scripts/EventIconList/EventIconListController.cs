@@ -20,25 +20,25 @@ public class EventIconListController : MonoBehaviour {
 	DateTime last_time;
 
 	void Start(){
-		MainDataManager.instance.doWhenMessage(MessageEvent.CONTINUE_ATTEND_INIT,
+		MainDataManager.instance.addEventListener(A.MEB.WBB.R,
 			gameObject,delegate() {
-				MainDataManager.instance.doWhenContinueEvent(delegate(EventObject eo) {
+				MainDataManager.GetEquipCharManager().B(delegate(A.YMB eo) {
 	            	setAttendIcon(eo);
 					EventIconGrid.Reposition();
 				});
 			});
 
-		MainDataManager.instance.doWhenMessage(MessageEvent.CONTINUE_ATTEND_UPDATE,
+		MainDataManager.instance.addEventListener(A.MEB.WBB.S,
 			gameObject,delegate() {
-				MainDataManager.instance.doWhenUserAttendEvent(setUserAttendEvent);
+				MainDataManager.GetEquipCharManager().B(setUserAttendEvent);
 			});
 
-		MainDataManager.instance.doWhenMessage(MessageEvent.EVENT_UPDATE,
+		MainDataManager.instance.addEventListener(A.MEB.WBB.Q,
 			gameObject,delegate() {
-					MainDataManager.instance.doWhenUserEvent(setUserEvent);
+					MainDataManager.GetEquipCharManager().B(setUserEvent);
 			});
 		
-		MainDataManager.instance.doWhenContinueEvent(delegate(EventObject eo) {
+		MainDataManager.GetEquipCharManager().B(delegate(A.YMB eo) {
             setNotAttendIcon(eo);
 
 			setAttendIcon(eo);
@@ -49,7 +49,7 @@ public class EventIconListController : MonoBehaviour {
 	void OnEnable(){
 	}
 
-	void setNotAttendIcon(EventObject eo){
+	void setNotAttendIcon(A.YMB eo){
                 		// 첫 구매 아이콘.
 		if(FirstChargeLayer != null)
 		{
@@ -64,11 +64,11 @@ public class EventIconListController : MonoBehaviour {
 		if(eo.EVENT_OPEN)
 		{
 			int playtime_s = GamePlayTimeController.getTotalPlayTime();
-			MainDataManager.instance.doWhenUserEvent(playtime_s, setUserEvent);
+			MainDataManager.GetEquipCharManager().B(playtime_s, setUserEvent);
 		}
 	}
 
-	void setAttendIcon(EventObject eo){
+	void setAttendIcon(A.YMB eo){
         // 출석 보상 아이콘
 		if(ContinueEventLayer != null)
 		{
@@ -76,7 +76,7 @@ public class EventIconListController : MonoBehaviour {
 		}
 		if(eo.CONTINUE_ATTEND)
 		{
-			MainDataManager.instance.doWhenUserAttendEvent(setUserAttendEvent);
+			MainDataManager.GetEquipCharManager().B(setUserAttendEvent);
 		}
 
 		if(AttendLayer != null)
@@ -90,7 +90,7 @@ public class EventIconListController : MonoBehaviour {
 		}
 	}
 
-	void setUserAttendEvent(UserAttendEvent uae){
+	void setUserAttendEvent(A.UserAttendance uae){
  		if(ContinueIconNew == null)
 		{
 			return;

@@ -15,7 +15,7 @@ public class LegendHelperSlotController : MonoBehaviour
 	public UILabel RemainLabel;
 
 	//Data
-	LegendUnit lu;
+	LegendInfo lu;
 	bool selected;
 
 	private void Start()
@@ -35,7 +35,7 @@ public class LegendHelperSlotController : MonoBehaviour
 		{
 			if (lu.USE_YN == "Y")
 			{
-				TimeSpan ts = TimeManager.GetTIMESTAMP(lu.RESET_AT);
+				TimeSpan ts = OR.gbu(lu.RESET_AT);
 				string resultStr = string.Empty;
 				if (ts.Hours > 0)
 				{
@@ -62,7 +62,7 @@ public class LegendHelperSlotController : MonoBehaviour
 	}
 
 
-	public void setLegendId(LegendUnit lu)
+	public void setLegendId(LegendInfo lu)
 	{
 		this.lu = lu;
 		UnitInfo ui = MainDataManager.instance.getUnitInfo(lu.LEGEND_ID);

@@ -8,7 +8,7 @@ public partial class JobTierDrawController : MonoBehaviour {
     public JobTierDrawController NextTierController;
     public int Tier;
 
-    Dictionary<int, List<JOB_NODE_BASE>> job_tree_dic;
+    Dictionary<int, List<A.UNB>> job_tree_dic;
 
     Dictionary<int, Dictionary<int, GameObject>> position_dic;
     List<GameObject> card_list;
@@ -17,7 +17,7 @@ public partial class JobTierDrawController : MonoBehaviour {
 
     int idx;
 
-    public void setJobInfoDic(Dictionary<int, List<JOB_NODE_BASE>> job_tree_dic) {
+    public void setJobInfoDic(Dictionary<int, List<A.UNB>> job_tree_dic) {
         this.job_tree_dic = job_tree_dic;
         if (job_tree_dic.ContainsKey(Tier)) {
             startDraw();
@@ -31,10 +31,10 @@ public partial class JobTierDrawController : MonoBehaviour {
 
     void startDraw() {
         clearCard();
-        List<JOB_NODE_BASE> list = job_tree_dic[Tier];
+        List<A.UNB> list = job_tree_dic[Tier];
         idx = 0;
-        string job_name_list = JsonMaker.getConstValue("GuideNameFormat_JOB");
-        foreach (JOB_NODE_BASE node in list) {
+        string job_name_list = GameCore.PlayerPrefsUtil.GetString("GuideNameFormat_JOB");
+        foreach (A.UNB node in list) {
             if (position_dic.ContainsKey(node.PARENT_JOB_IDX) == false) {
                 position_dic[node.PARENT_JOB_IDX] = new Dictionary<int, GameObject>();
             }
@@ -72,7 +72,7 @@ public partial class JobTierDrawController : MonoBehaviour {
     }
 
     public void setNowUnit(UnitInfo unit) {
-        Dictionary<int, int> passed = DataManager.getInstance().getPassedJobList(unit.JOB_IDX);
+        Dictionary<int, int> passed = MainDataManager.GetCharManager().gev(unit.JOB_IDX);
         foreach (GameObject obj in card_list) {
             JobInfoCardController controller = obj.GetComponent<JobInfoCardController>();
             if (controller.getJobIdx() == unit.JOB_IDX) {
@@ -119,5 +119,16 @@ public partial class JobTierDrawController : MonoBehaviour {
             JobInfoCardController controller = obj.GetComponent<JobInfoCardController>();
             controller.setParentPosition(NextTierController.getChildObject(controller.getJobIdx()));
         }
+    }
+
+    // 그려 둔 카드를 지우고 새로 그릴 준비를 한다
+    void clearCard() {
+        if (card_list != null) {
+            foreach (GameObject obj in card_list) {
+                Destroy(obj);
+            }
+        }
+        card_list = new List<GameObject>();
+        position_dic = new Dictionary<int, Dictionary<int, GameObject>>();
     }
 }

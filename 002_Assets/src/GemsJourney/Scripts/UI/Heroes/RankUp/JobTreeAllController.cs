@@ -11,7 +11,7 @@ public class JobTreeAllController : MonoBehaviour {
     private int						hero_idx;
     private UnitInfo				sel_unit;
     
-    Dictionary<int, List<JOB_NODE_BASE>> job_tree_dic;
+    Dictionary<int, List<A.UNB>> job_tree_dic;
 
     void OnEnable() {
     }
@@ -19,9 +19,9 @@ public class JobTreeAllController : MonoBehaviour {
     public void setUnit(UnitInfo unit) {
         sel_unit = unit;
         hero_idx = unit.HERO_IDX;
-        HERO_BASE hero_data = DataManager.getInstance().getBaseHeroData(unit.HERO_IDX);
-        job_tree_dic = new Dictionary<int, List<JOB_NODE_BASE>>();
-        int tier = hero_data.BASE.TIER;
+        A.KNB hero_data = MainDataManager.instance.GetHeroData(unit.HERO_IDX);
+        job_tree_dic = new Dictionary<int, List<A.UNB>>();
+        int tier = hero_data.StartJob.TIER;
         makeData(0, hero_data.START_JOB_IDX, tier);
         drawTree();
 
@@ -33,13 +33,13 @@ public class JobTreeAllController : MonoBehaviour {
 
     void makeData(int parent_job_idx, int job_idx, int tier) {
         if (job_tree_dic.ContainsKey(tier) == false) {
-            job_tree_dic[tier] = new List<JOB_NODE_BASE>();
+            job_tree_dic[tier] = new List<A.UNB>();
         }
-        job_tree_dic[tier].Add(new JOB_NODE_BASE(parent_job_idx, job_idx, hero_idx));
-        JOB_BASE job = DataManager.getInstance().getBaseJobData(job_idx);
-        JOB_BASE job1 = DataManager.getInstance().getBaseJobData(job.NEXT_JOB_1);
-        JOB_BASE job2 = DataManager.getInstance().getBaseJobData(job.NEXT_JOB_2);
-        JOB_BASE job3 = DataManager.getInstance().getBaseJobData(job.NEXT_JOB_3);
+        job_tree_dic[tier].Add(new A.UNB(parent_job_idx, job_idx, hero_idx));
+        A.SNB job = MainDataManager.GetCharManager().gey(job_idx);
+        A.SNB job1 = MainDataManager.GetCharManager().gey(job.NEXT_JOB_1);
+        A.SNB job2 = MainDataManager.GetCharManager().gey(job.NEXT_JOB_2);
+        A.SNB job3 = MainDataManager.GetCharManager().gey(job.NEXT_JOB_3);
 
         if (job1 != null) {
             if (job1.OPEN_YN == "Y") {

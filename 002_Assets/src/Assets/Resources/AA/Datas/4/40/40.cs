@@ -382,5 +382,14 @@ namespace A
 		{
 			this.guildInfo = guild;
 		}
+
+		// 길드에 들어가면 (창설, 가입) 길드 가입 배지를 끈다: 받은 초대 수를 비운다
+		public void GuildBadgeOff(MainJson.BadgeType type)
+		{
+			if (type == MainJson.BadgeType.GUILD_REG)
+			{
+				this.inviteCount = 0;
+			}
+		}
 	}
 }

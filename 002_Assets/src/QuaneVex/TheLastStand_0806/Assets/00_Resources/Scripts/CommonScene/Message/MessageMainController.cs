@@ -87,22 +87,22 @@ public class MessageMainController : MonoBehaviour {
 	}
 
 	void receiveAll() {
-		GameData.Instance.rec_attachAll (selected_msg_type,receiveAttachResult);
+		MainDataManager.GetEquipCharManager().B (selected_msg_type,receiveAttachResult);
 	}
 
 	void receiveAttachResult(cost_type ret) {
 		lastMsgListController.loadMessageInit ();
 		if (ret.ACCESSORY >= 0) {
-			Server.GetMyResource2 ();
+			MainDataManager.GetEquipCharManager().B (A.MEB.VBB.C);
 		}
 		if (ret.HERO > 0) {
-			Server.GetMyHero ();
+			MainDataManager.GetBattleManager().B (A.TBB.GZ.B);
 		}
 		if (ret.ITEM > 0) {
-			Server.GetInventoryItem ();
+			MainDataManager.GetBattleManager().B (A.TBB.GZ.E);
 		}
 		if (ret.ESSENCE > 0) {
-			GameData.Instance.req_getMyInfo2 ();
+			MainDataManager.GetEquipCharManager().U ();
 		}
 	}
 	// #endregion
@@ -111,11 +111,11 @@ public class MessageMainController : MonoBehaviour {
 
 	public void BTN_close() {
 		this.gameObject.SetActive (false);
-		GameObject btn_message_check = DataRepositoryManager.Instance.RetrieveNGUI ("01_Lobby/01_TopRight/Buttons/01_Button_Mail");
+		GameObject btn_message_check = A.RR.B ("01_Lobby/01_TopRight/Buttons/01_Button_Mail");
 		if (btn_message_check != null)
 			btn_message_check.GetComponent<MessageCheckController> ().checkMessageCount ();
 
-		GameObject btn_message_check2 = DataRepositoryManager.Instance.RetrieveNGUI ("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
+		GameObject btn_message_check2 = A.RR.B ("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
 		if (btn_message_check2 != null)
 			btn_message_check2.GetComponent<MessageCheckController> ().checkMessageCount ();
 	}
