@@ -29,8 +29,8 @@ public partial class AllUnitListController : MonoBehaviour
 	private void Start()
 	{
 		this.drawUnitList();
-		MainDataManager.getDataManager().SetNotification(DatamanagerNoti.UPDATE_USER_HERO, base.gameObject, new DatamanagerNoti.NotiDelegate(this.UpdateList));
-		MainDataManager.getDataManager().SetNotification(DatamanagerNoti.CHANGE_ATTACK_TEAM, base.gameObject, new DatamanagerNoti.NotiDelegate(this.UpdateList));
+		MainDataManager.getDataManager().B(A.TBB.HZ.B, base.gameObject, new A.TBB.IZ(this.UpdateList));
+		MainDataManager.getDataManager().B(A.TBB.HZ.J, base.gameObject, new A.TBB.IZ(this.UpdateList));
 	}
 
 	private void OnEnable()
@@ -56,7 +56,7 @@ public partial class AllUnitListController : MonoBehaviour
 			return;
 		}
 		List<UnitInfo> userUnitList = null;
-		userUnitList = MainDataManager.getDataManager().GetUserUnitList();
+		userUnitList = MainDataManager.getDataManager().gls();
 		Dictionary<long, bool> dictionary = new Dictionary<long, bool>();
 		using (List<UnitInfo>.Enumerator enumerator = userUnitList.GetEnumerator())
 		{
@@ -138,7 +138,7 @@ public partial class AllUnitListController : MonoBehaviour
 		this.clearUnits();
 		this.unitCardMap = new Dictionary<long, UnitCardController>();
 		List<UnitInfo> userUnitList = null;
-		userUnitList = MainDataManager.getDataManager().GetUserUnitList();
+		userUnitList = MainDataManager.getDataManager().gls();
 		userUnitList.Sort(new Comparison<UnitInfo>(UnitInfo.CompareToType0));
 		this.draw_list(userUnitList);
 	}

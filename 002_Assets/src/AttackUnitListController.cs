@@ -5,12 +5,12 @@ public class AttackUnitListController : MonoBehaviour
 {
 
 	public TeamUnitController[] members;
-	private DatamanagerTeams unitDataMgr;
+	private A.TBB unitDataMgr;
 
 	private void Start()
 	{
 		this.unitDataMgr = MainDataManager.getDataManager();
-		this.unitDataMgr.SetNotification(DatamanagerNoti.CHANGE_ATTACK_TEAM, base.gameObject, new DatamanagerNoti.NotiDelegate(this.listUpdate));
+		this.unitDataMgr.B(A.TBB.HZ.J, base.gameObject, new A.TBB.IZ(this.listUpdate));
 		this.drawSlot();
 	}
 
@@ -26,7 +26,7 @@ public class AttackUnitListController : MonoBehaviour
 
 	private void setUnitList()
 	{
-		List<UnitInfo> selectedUnitList = this.unitDataMgr.GetSelectedUnitList();
+		List<UnitInfo> selectedUnitList = this.unitDataMgr.gmd();
 		Dictionary<string, UnitInfo> dictionary = new Dictionary<string, UnitInfo>();
 		using (List<UnitInfo>.Enumerator enumerator = selectedUnitList.GetEnumerator())
 		{

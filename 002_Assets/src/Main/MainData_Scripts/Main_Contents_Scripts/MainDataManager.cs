@@ -1882,4 +1882,9 @@ public class MainDataManager : MonoBehaviour
 
 	// 첫 진입일때 공지가 끝나면 퀘스트 팝업을 띄운다 (한 번만)
 	public bool ShowFirstQuest = true;
+
+	// 유닛 (영웅, 팀, 장비) 관리자 A.TBB 를 이 이름으로 부르는 곳들
+	public static A.TBB getDataManager() {
+		return GetBattleManager();
+	}
 }
