@@ -53,7 +53,7 @@ public class BuddyLobbyController : MonoBehaviour
 
 	private long fr_user_seq;
 
-	private FriendInfo fr;
+	private A.ANB fr;
 
 	private string process_friend_type;
 
@@ -73,13 +73,13 @@ public class BuddyLobbyController : MonoBehaviour
 		MainDataManager.GetFriendManager().B(fr_user_seq, _setUserResource);
 		MainDataManager.GetEquipCharManager().B(fr_user_seq, _setUserInfo);
 		MainDataManager.GetFriendManager().B(fr_user_seq, setContinueLabel);
-		MainDataManager.GetUnionSkillManager().B(fr_user_seq, setUserBasecamp);
-		MainDataManager.GetFriendManager().B(fr_user_seq, getFriendRelation);
+		MainDataManager.GetUnionSkillManager().RequestBaseCamp(fr_user_seq, setUserBasecamp);
+		MainDataManager.GetFriendManager().B(fr_user_seq, new A.MV.OU(getFriendRelation));
 		GuildLayer.SetActive(false);
 		MainDataManager.GetFriendManager().B(fr_user_seq, setGuildInfo);
 	}
 
-	private void setGuildInfo(GuildInfo gi)
+	private void setGuildInfo(A.DNB gi)
 	{
 		if (gi == null)
 		{
@@ -94,7 +94,7 @@ public class BuddyLobbyController : MonoBehaviour
 		GuildNameLabel.text = gi.GUILD_NAME;
 	}
 
-	private void getFriendRelation(FriendInfo friendInfo)
+	private void getFriendRelation(A.ANB friendInfo)
 	{
 		fr = friendInfo;
 		if (!(fr_user_seq == MainDataManager.GetEquipCharManager().gmq().USER_SEQ) && !friendInfo.STATUS.Equals("REQUEST"))
@@ -132,7 +132,7 @@ public class BuddyLobbyController : MonoBehaviour
 
 	private void battleFriend()
 	{
-		FriendInfo userInfo = fr;
+		A.ANB userInfo = fr;
 		userInfo.USER_SEQ = fr.FR_USER_SEQ;
 		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Popup/Popup_LeagueInfo", typeof(GameObject)));
 		gameObject.transform.parent = CommonLayer.transform;
@@ -169,10 +169,10 @@ public class BuddyLobbyController : MonoBehaviour
 	{
 		FPTButton.SetActive(false);
 		MainDataManager.GetFriendManager().B(base.gameObject, fr, "F_PT", 1);
-		MainDataManager.GetFriendManager().B(cbSendGiftResult);
+		MainDataManager.GetFriendManager().B(new A.MV.SU(cbSendGiftResult));
 	}
 
-	private void cbSendGiftResult(APIResultCode result)
+	private void cbSendGiftResult(A.VLB result)
 	{
 		MainViewController.forceLoadingEnd();
 		string msg = string.Empty;
@@ -198,8 +198,8 @@ public class BuddyLobbyController : MonoBehaviour
 	{
 		setGiftButton(true);
 		long frUserSeq = MainDataManager.GetFriendManager().gdz().fr.FR_USER_SEQ;
-		List<FriendInfo> myFriendList = MainDataManager.GetFriendManager().gdw();
-		foreach (FriendInfo item in myFriendList)
+		List<A.ANB> myFriendList = MainDataManager.GetFriendManager().gdw();
+		foreach (A.ANB item in myFriendList)
 		{
 			if (item.FR_USER_SEQ == frUserSeq)
 			{
@@ -221,10 +221,10 @@ public class BuddyLobbyController : MonoBehaviour
 		FriendBattleDoneButton.SetActive(is_done);
 	}
 
-	public void _setUserResource(UserResourceInfo frUserResource)
+	public void _setUserResource(A.UserInfo frUserResource)
 	{
-		leagueIconSprite.spriteName = frUserResource.LEAGUE_ICON;
-		leagueNameLabel.text = frUserResource.LEAGUE_NAME;
+		leagueIconSprite.spriteName = frUserResource.LeagueImage;
+		leagueNameLabel.text = frUserResource.LeagueName;
 		honorLabel.text = frUserResource.HONOR.ToString();
 		if (shieldLayer == null)
 		{
@@ -242,7 +242,7 @@ public class BuddyLobbyController : MonoBehaviour
 		}
 	}
 
-	public void _setUserInfo(UserInfo frUserInfo)
+	public void _setUserInfo(A.UserLoginInfo frUserInfo)
 	{
 		nameLabel.text = frUserInfo.USER_NAME;
 		accountLvLabel.text = frUserInfo.ACCOUNT_LV.ToString();
@@ -250,7 +250,7 @@ public class BuddyLobbyController : MonoBehaviour
 		UIHelper.SetImageFrom(imgTexture, frUserInfo.IMG_URL);
 	}
 
-	public void setContinueLabel(ContinueVictoryInfo bh)
+	public void setContinueLabel(A.PLB bh)
 	{
 		if (continueVictoryLabel != null)
 		{
@@ -262,9 +262,9 @@ public class BuddyLobbyController : MonoBehaviour
 		}
 	}
 
-	public void setUserBasecamp(UserBaseCampInfo userBaseCamp)
+	public void setUserBasecamp(A.UserBaseCamp userBaseCamp)
 	{
-		BaseCampInfo baseCampInfo = MainDataManager.GetStageManager().ghd(userBaseCamp.BASE_CAMP_IDX);
+		A.LMB baseCampInfo = MainDataManager.GetBaseCampDataMng().GetBaseCampVO(userBaseCamp.BASE_CAMP_IDX);
 		if (baseCampLevelLabel != null)
 		{
 			baseCampLevelLabel.text = string.Concat(userBaseCamp.LEVEL);
@@ -275,7 +275,7 @@ public class BuddyLobbyController : MonoBehaviour
 		}
 	}
 
-	private void setThumbnail(BaseCampInfo campInfo)
+	private void setThumbnail(A.LMB campInfo)
 	{
 		if (baseCampThumbSprite != null)
 		{
@@ -294,7 +294,7 @@ public class BuddyLobbyController : MonoBehaviour
 		MainDataManager.GetFriendManager().B(fr_user_seq, cbRequestFriend);
 	}
 
-	private void cbRequestFriend(APIResultCode result)
+	private void cbRequestFriend(A.VLB result)
 	{
 		string msg;
 		if (result.RESULT)
@@ -306,7 +306,7 @@ public class BuddyLobbyController : MonoBehaviour
 			else
 			{
 				msg = Localizer.Translate("친구 수락을 완료하였습니다.");
-				MainDataManager.GetFriendManager().B(cbGetNewFriendStatus);
+				MainDataManager.GetFriendManager().B(new A.MV.QU(cbGetNewFriendStatus));
 				setBattleButton(false);
 				setGiftButton(false);
 			}
@@ -362,7 +362,7 @@ public class BuddyLobbyController : MonoBehaviour
 		MainDataManager.GetFriendManager().B(fr_user_seq, cbRequestFriend);
 	}
 
-	private void cbInitTeamPower(APIResultCode result)
+	private void cbInitTeamPower(A.VLB result)
 	{
 		teamPowerLabel.text = result.INT_VALUE.ToString();
 	}
