@@ -124,16 +124,16 @@ public class LeagueDefenceTeamController : MonoBehaviour
             if (result.RESULT_CODE == "E_BATTLE_LOGIN_USER")
             {
                 isSendCloseObj = true;
-                GameObject.Find("00_Common").GetComponent<MainViewController>().alert(ConvertString.Convert("접속 중인 유저입니다."), closePopup);
+                GameObject.Find("00_Common").GetComponent<MainViewController>().alert(A.MR.B("접속 중인 유저입니다."), closePopup);
             }
             else if (result.RESULT_CODE == "E_BATTLE_LOCKED_USER")
             {
                 isSendCloseObj = true;
-                GameObject.Find("00_Common").GetComponent<MainViewController>().alert(ConvertString.Convert("이미 전투 중인 유저입니다."), closePopup);
+                GameObject.Find("00_Common").GetComponent<MainViewController>().alert(A.MR.B("이미 전투 중인 유저입니다."), closePopup);
             }
             else
             {
-                GameObject.Find("00_Common").GetComponent<MainViewController>().alert(ConvertString.Convert("전투 비용 지불 중 문제가 발생했습니다."), closePopup);
+                GameObject.Find("00_Common").GetComponent<MainViewController>().alert(A.MR.B("전투 비용 지불 중 문제가 발생했습니다."), closePopup);
             }
         }
     }
@@ -247,7 +247,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
 
         if (defenceList.Count == 0)
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(ConvertString.Convert("상대 팀이 배치되지 않았습니다."), closePopup);
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(A.MR.B("상대 팀이 배치되지 않았습니다."), closePopup);
             return;
         }
 
@@ -324,7 +324,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
         int myGold = MainDataManager.UserInfoDataMgr().getGold();
         if (myGold < battleCost)
         {
-            MainViewController.ToastAlert(ConvertString.Convert("검색 비용이 부족합니다."));
+            MainViewController.ToastAlert(A.MR.B("검색 비용이 부족합니다."));
             return;
         }
         findOpponent();
@@ -350,7 +350,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
             }
             else
             {
-                GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(ConvertString.Convert("현재 보호 중인 상태입니다.\n공격을 시작하면 보호가 풀려 다른 유저 역시 나를 공격할 수 있게 됩니다. 계속 하시겠습니까?"), _startBattle, closePopup);
+                GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(A.MR.B("현재 보호 중인 상태입니다.\n공격을 시작하면 보호가 풀려 다른 유저 역시 나를 공격할 수 있게 됩니다. 계속 하시겠습니까?"), _startBattle, closePopup);
             }
 
         }
@@ -366,7 +366,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
 
         if (ur.L_TICKET == 0)
         {
-            MainViewController.ToastAlert(ConvertString.Convert("리그 입장 티켓이 부족합니다."));
+            MainViewController.ToastAlert(A.MR.B("리그 입장 티켓이 부족합니다."));
             return;
         }
 

@@ -234,7 +234,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
         else
         {
             chk["RESULT"] = false;
-            MainViewController.ToastAlert(ConvertString.Convert("공격할 대상을 선택하세요."));
+            MainViewController.ToastAlert(A.MR.B("공격할 대상을 선택하세요."));
         }
     }
     
@@ -245,7 +245,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
         if (ur.GOLD < ur.GOLD_COST)
         {
             chk["RESULT"] = false;
-            MainViewController.ToastAlert(ConvertString.Convert("골드가 부족합니다."));
+            MainViewController.ToastAlert(A.MR.B("골드가 부족합니다."));
         }
         else
         {

@@ -220,7 +220,7 @@ public partial class LeagueWorldRankingController : MonoBehaviour
 			chk["RESULT"] = true;				
 		} else {
 			chk["RESULT"] = false;
-			GameObject.Find ("00_Common").GetComponent<MainViewController>().alert(LangUtil.Get("공격할 대상을 선택하세요."));
+			GameObject.Find ("00_Common").GetComponent<MainViewController>().alert(A.MR.B("공격할 대상을 선택하세요."));
 		}
 	}
 }
