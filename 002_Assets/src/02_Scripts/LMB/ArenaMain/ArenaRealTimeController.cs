@@ -150,7 +150,7 @@ public class ArenaRealTimeController : MonoBehaviour {
 		this.timer = false;
 		this.cb = cb;
 
-		USER_BASE_OUT userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
+		A.UserAccount userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
 		RealTimeManager.DataStruct Datas = new RealTimeManager.DataStruct ();
 		Datas.battle_id = this.battle_id;
@@ -177,7 +177,7 @@ public class ArenaRealTimeController : MonoBehaviour {
 	private void sendRoomRequest(){ //rtmsg패치
 		GameLog.Print("SEND ROOM REQUEST");
 		
-		USER_BASE_OUT userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
+		A.UserAccount userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
 		RealTimeManager.DataStruct Datas = new RealTimeManager.DataStruct ();
 		Datas.type = "ROOM_REQUEST";
@@ -192,7 +192,7 @@ public class ArenaRealTimeController : MonoBehaviour {
 	 */
 	private void sendRoomInfo( RealTimeManager.PrivateStruct msg ){ //rtmsg패치
 		GameLog.Print("SEND ROOM INFO!");
-		USER_BASE_OUT userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
+		A.UserAccount userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
 		RealTimeManager.DataStruct Datas = new RealTimeManager.DataStruct ();
 		Datas.type		= "ROOM_INFO";
@@ -233,7 +233,7 @@ public class ArenaRealTimeController : MonoBehaviour {
 	 * 2명 모이면 방장이 배틀 시작 요청!
 	 */
 	public void StartBattle(){ //rtmsg패치
-		USER_BASE_OUT userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
+		A.UserAccount userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
 		RealTimeManager.DataStruct Datas = new RealTimeManager.DataStruct ();
 		Datas.type 	 = "ROOM_START";
@@ -250,7 +250,7 @@ public class ArenaRealTimeController : MonoBehaviour {
 	public void _StartBattle(){
 		this.timer = false;
 		
-		USER_BASE_OUT userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
+		A.UserAccount userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
 		foreach (string u in arenaUsers) {
 			

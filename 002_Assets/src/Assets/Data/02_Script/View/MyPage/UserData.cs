@@ -28,4 +28,10 @@ public class UserData
             MainDataManager.GetEquipCharManager().D();
         }
     }
+
+    // 나의 기본 정보 (유저 번호, 이름...): A.MEB 가 가진 계정
+    public UserAccount getUserBaseInfo()
+    {
+        return MainDataManager.GetEquipCharManager().gmn();
+    }
 }
