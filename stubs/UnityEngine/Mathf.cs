@@ -98,5 +98,10 @@ namespace UnityEngine
 		{
 			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
 		}
+
+		public static float Ceil(float f)
+		{
+			return (float)Math.Ceiling(f);
+		}
 	}
 }
