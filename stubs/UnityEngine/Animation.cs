@@ -35,5 +35,10 @@ namespace UnityEngine
 		public void Stop(string name)
 		{
 		}
+
+		// stops every clip
+		public void Stop()
+		{
+		}
 	}
 }

@@ -70,5 +70,17 @@ namespace UnityEngine
 		{
 			return a + (b - a) * Clamp01(t);
 		}
+
+		public const float PI = (float)Math.PI;
+
+		public static float Sqrt(float f)
+		{
+			return (float)Math.Sqrt(f);
+		}
+
+		public static float Atan2(float y, float x)
+		{
+			return (float)Math.Atan2(y, x);
+		}
 	}
 }

@@ -16,5 +16,11 @@ namespace UnityEngine
 		{
 			return max <= min ? min : source.Next(min, max);
 		}
+
+		// Between 0 and 1.
+		public static float value
+		{
+			get { return (float)source.NextDouble(); }
+		}
 	}
 }

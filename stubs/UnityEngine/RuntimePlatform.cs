@@ -4,6 +4,7 @@ namespace UnityEngine
 	public enum RuntimePlatform
 	{
 		WindowsEditor = 7,
+		IPhonePlayer = 8,
 		LinuxPlayer = 13
 	}
 }

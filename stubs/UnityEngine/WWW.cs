@@ -39,5 +39,11 @@ namespace UnityEngine
 		public void Dispose()
 		{
 		}
+
+		// the fetched bytes as UTF-8 text
+		public string text
+		{
+			get { return Encoding.UTF8.GetString(bytes); }
+		}
 	}
 }

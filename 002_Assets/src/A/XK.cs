@@ -11,5 +11,10 @@ namespace A
         public XK()
         {
         }
+
+        public XK([NotNull] System.Collections.Generic.IEnumerable<UnitInfo> units)
+        {
+            this.units = System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Select(units, unit => unit.B()));
+        }
     }
 }

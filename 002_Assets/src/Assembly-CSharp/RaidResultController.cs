@@ -15,16 +15,16 @@ public class RaidResultController : MonoBehaviour
 
 	public RaidRewardController Bonus3Reward;
 
-	public void setRaidStageInfo(StageDB.StageDetailDB stageInfo, bool use_gem)
+	public void setRaidStageInfo(A.StageInfo stageInfo, bool use_gem)
 	{
-		MainDataManager.instance.raidStage(stageInfo.STAGE, use_gem, delegate(RaidService.RaidResult rr)
+		MainDataManager.GetQuestManager().B(stageInfo.STAGE, use_gem, delegate(A.GLB rr)
 		{
 			this.setRaidResult(rr);
 			MainDataManager.instance.getRankUserList(stageInfo.THEME);
 		});
 	}
 
-	private void setRaidResult(RaidService.RaidResult rr)
+	private void setRaidResult(A.GLB rr)
 	{
 		this.AccountExpLabel.text = rr.ACCOUNT_EXP.ToString();
 		this.GoldLabel.text = rr.GOLD.ToString();

@@ -50,6 +50,6 @@ public class SDKConfig : MonoBehaviour
 
 	public void LoginWithLine ()
 	{
-		MainDataManager.GetFirebaseManager().B(handler : null, isSilentMode : false);
+		MainDataManager.GetFirebaseManager().B(null, false);
 	}
 }

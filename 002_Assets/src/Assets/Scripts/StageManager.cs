@@ -572,4 +572,12 @@ public sealed class StageManager : FU
 		}
 		return null;
 	}
+
+	// 훈련 슬롯 표 전부 (IDX 순)
+	public List<LevelOpenInfo> ggm()
+	{
+		List<LevelOpenInfo> slots = new List<LevelOpenInfo>(trainingSlotsByIdx.Values);
+		slots.Sort(delegate(LevelOpenInfo a, LevelOpenInfo b) { return a.IDX.CompareTo(b.IDX); });
+		return slots;
+	}
 }

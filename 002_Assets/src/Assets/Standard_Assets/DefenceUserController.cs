@@ -22,7 +22,7 @@ public class DefenceUserController : MonoBehaviour {
 	/// </summary>
 	public void setDefenceUserImg()
 	{
-		if (battleDataMgr.B() != BLB.B) {
+		if (battleDataMgr.B() != EU.BattleType.stage) {
 			string fullImgurl = battleDataMgr.gcp();
 			
  			FQ.B(userImage, fullImgurl, true);

@@ -43,7 +43,7 @@ public class HelperController : MonoBehaviour
 
              string imgurl = battleDataMgr.gch(); 
 
-             if (battleDataMgr.B() == BLB.B)
+             if (battleDataMgr.B() == EU.BattleType.stage)
              {
                  FQ.B(userImage, imgurl, true);
              }

@@ -12,4 +12,16 @@ public static class PatchFileScript
     {
         return Resources.Load<T>(path);
     }
+
+    // 받은 패치의 버전 (받은 패치가 없으면 빈 문자열)
+    public static string version = string.Empty;
+
+    // 받은 패치 파일들의 주소 (패치를 받기 전에는 null)
+    public static System.Uri baseHeaderUris;
+
+    // 패치를 받기 전에 파일을 찾는 주소: 게임 서버
+    public static System.Uri defaultBaseHeaderUris
+    {
+        get { return new System.Uri(A.BR.anp); }
+    }
 }

@@ -48,16 +48,16 @@ public class UnitSimpleInfoController : MonoBehaviour {
 
 	void setUnit () {
 		UnitInfo currentUnit = unitDataMgr.getUnitInfo(selectedUnitSeq);
-		UnitFactory.getInstance().MergeController (unitLayer);
+		A.SR.B (unitLayer);
 
-		HeroController selectToShow = UnitFactory.getInstance().initUnit (
+		A.HL selectToShow = A.SR.B (
 			currentUnit, unitLayer, true
 		);
 
 	}
 
 	void setJobIcon (int jobType){
-		JobIconManager.setSprite (JobIcon, jobType);
+		A.KR.B (JobIcon, jobType);
 	}
 
 }

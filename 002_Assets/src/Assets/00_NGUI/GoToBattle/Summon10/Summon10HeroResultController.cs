@@ -17,7 +17,7 @@ public class Summon10HeroResultController : MonoBehaviour {
 	public GameObject[] Circle2List;
 	
 	List<UnitInfo> hero_list;
-	SOLIST[] summon_list;
+	A.RankRewardResult[] summon_list;
 	bool is_gem;
 	
 
@@ -50,13 +50,13 @@ public class Summon10HeroResultController : MonoBehaviour {
 	{
 		for(int i=0; i<10; i++)
 		{
-			SOLIST summon = summon_list[i];
+			A.RankRewardResult summon = summon_list[i];
 			
 			GameObject.Find("ChattingManager").GetComponent<ChattingController>().SendSummonHeroMessage(summon.REWARD_VALUE, summon.REWARD_RANK);
 		}
 	}
 
-	public void setSummon10List(SOLIST[] summon_list, bool is_gem)
+	public void setSummon10List(A.RankRewardResult[] summon_list, bool is_gem)
 	{
 		hero_list = new List<UnitInfo>();
 		
@@ -68,7 +68,7 @@ public class Summon10HeroResultController : MonoBehaviour {
 		for(int i=0; i<10; i++)
 		{
 			
-			SOLIST summon = summon_list[i];
+			A.RankRewardResult summon = summon_list[i];
 			UnitInfo unit = MainDataManager.instance.getUnitInfoByMaster(summon.REWARD_VALUE);
 			unit.RANK = summon.REWARD_RANK;
 			hero_list.Add(unit);
@@ -163,7 +163,7 @@ public class Summon10HeroResultController : MonoBehaviour {
 		
 		if(show_idx == 0)animation.Stop("NewGachaB");
 		
-		SOLIST result = summon_list[show_idx];
+		A.RankRewardResult result = summon_list[show_idx];
 		OneHeroController.setHeroInfo(result, is_gem ? "GEM" : string.Empty, false);
 		show_idx++;
 	}
@@ -174,7 +174,7 @@ public class Summon10HeroResultController : MonoBehaviour {
 
 		is_detail = true;
 		
-		SOLIST result = summon_list[idx];
+		A.RankRewardResult result = summon_list[idx];
 		OneHeroController.setHeroInfo(result, is_gem ? "GEM" : string.Empty, true);		
 	}
 	

@@ -9,7 +9,7 @@ public class Summon10ResultScreenController : MonoBehaviour {
 	
 	int idx;
 	
-	SOLIST[] summon_list;
+	A.RankRewardResult[] summon_list;
 	
 	void OnEnable()
 	{
@@ -21,7 +21,7 @@ public class Summon10ResultScreenController : MonoBehaviour {
 		}
 	}
 	
-	public void setSummon10List(SOLIST[] summon_list)
+	public void setSummon10List(A.RankRewardResult[] summon_list)
 	{
 		this.summon_list = summon_list;
 		
@@ -37,7 +37,7 @@ public class Summon10ResultScreenController : MonoBehaviour {
 			return;
 		}
 		
-		SOLIST reward = summon_list[idx];
+		A.RankRewardResult reward = summon_list[idx];
 		
 		RaidRewardList[idx].setReward(reward);
 		
@@ -47,7 +47,7 @@ public class Summon10ResultScreenController : MonoBehaviour {
 		
 		
 		
-		this.DelayCall(startSet, 0.3f);
+		Util.GameExtensions.InvokeDelayed(this, startSet, 0.3f);
 	}
 	
 	

@@ -5,6 +5,7 @@ public partial class SkillActivateScript : MonoBehaviour {
 	public float speed = 0.0f;
 	public GameObject prefabCollision = null;
 	public float z = 0.0f;
+	public A.SL target = null;
 
 	void Update () {
 		Vector2 vector2 = target.I ();

@@ -8,7 +8,7 @@ public class EndingController : MonoBehaviour {
 	public void ApplicationQuit()
 	{
 		Log.R("===ApplicationQuit===");
-		MainDataManager.ApplicationQuit();
+		MainDataManager.QuitApplication();
 	}
 
 	public void launchEndingCGP()
@@ -20,6 +20,6 @@ public class EndingController : MonoBehaviour {
 	
 	public void setBannerImage( string url )
 	{
-		AssetLoadManager.SpriteLoad( bannerImage, url, true ); 
+		FQ.B( bannerImage, url, true ); 
 	}
 }

@@ -41,8 +41,8 @@ public class JobChangeScreenController : MonoBehaviour {
 		UnitInfo unit2 = new UnitInfo();
 		MainDataManager.GetBattleManager().C(unit2, unit);
 		unit2.JOB_IDX = jobIdx;
-		HL heroInfoUnit1 = IconFactory.getInstance().getUnitCharacter(unit, unit1Layer, true);
-		HL heroInfoUnit2 = IconFactory.getInstance().getUnitCharacter(unit2, unit2Layer, true);
+		HL heroInfoUnit1 = SR.B(unit, unit1Layer, true);
+		HL heroInfoUnit2 = SR.B(unit2, unit2Layer, true);
 
 		prevStaminaLabel.text = unit.STAMINA.ToString();
 		prevStrengthLabel.text = unit.STRENGTH.ToString();
@@ -59,20 +59,20 @@ public class JobChangeScreenController : MonoBehaviour {
 		
 
 		
-		IconFactory.getInstance().setJobIcon(jobIconSprite, nextJobData.JOB_TYPE);
+		KR.B(jobIconSprite, nextJobData.JOB_TYPE);
 		jobNameLabel.text = nextJobData.JOB_NAME;
 		jobDescLabel.text = nextJobData.DESCRIPTION;
 		
-		IconFactory.getInstance().setRankSlider(rankSlider, unit);
+		SR.B(rankSlider, unit);
 		rankSlider.sliderValue = (float)unit.RANK / 7;
 		nameLabel.text = unit.HERO_NAME;
 		
 		XNB activeSkill = MainDataManager.GetCharManager().B(nextJobData.ACTIVE_SKILL_IDX);
-		IconFactory.getInstance().setSkillIconWithJobType(ActiveSkillIconSprite, activeSkill, unit.JOB_TYPE);
+		KR.B(ActiveSkillIconSprite, activeSkill, unit.JOB_TYPE);
 		ActiveSkillNameLabel.text = activeSkill.SKILL_NAME;
 		
 		XNB passiveSkill = MainDataManager.GetCharManager().C(nextJobData.PASSIVE_SKILL_IDX);
-		IconFactory.getInstance().setSkillIconWithJobType(PassiveSkillIconSprite, passiveSkill, unit.JOB_TYPE);
+		KR.B(PassiveSkillIconSprite, passiveSkill, unit.JOB_TYPE);
 		PassiveSkillNameLabel.text = passiveSkill.SKILL_NAME;
 		
 	}

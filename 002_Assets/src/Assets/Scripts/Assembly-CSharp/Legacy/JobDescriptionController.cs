@@ -93,10 +93,10 @@ public class JobDescriptionController : MonoBehaviour {
 		}
 		
 		Debug.Log("job.JOB_IDX : " + job.JOB_IDX);
-		IconFactory.getInstance().setJobSkillIcon2(jobSKillIconSprite, job.JOB_IDX);
+		KR.C(jobSKillIconSprite, job.JOB_IDX);
 		
-		IconFactory.getInstance().removeUnitCharacter(unitLayer);
-		HL heroInfoUnit = IconFactory.getInstance().getUnitCharacter(unit, unitLayer, true);
+		SR.B(unitLayer);
+		HL heroInfoUnit = SR.B(unit, unitLayer, true);
 	}
 	
 	private void setJobCost(int gold) {
@@ -107,7 +107,7 @@ public class JobDescriptionController : MonoBehaviour {
 	}
 	
 	private void setJobIcon(int jobType) {
-		IconFactory.getInstance().setJobIcon(jobIconSprite, jobType);
+		KR.B(jobIconSprite, jobType);
 	}
 	
 	private void setJobSkillInfo(int jobSkillIdx) {

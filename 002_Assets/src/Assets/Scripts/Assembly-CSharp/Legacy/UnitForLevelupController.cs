@@ -63,7 +63,7 @@ public class UnitForLevelupController : MonoBehaviour {
 		if(HeroFrameSprite != null) {
 			HeroFrameSprite.spriteName = unit.HERO.H;
 		}
-		IconFactory.getInstance().setRankSlider(RankSlider, unit);
+		SR.B(RankSlider, unit);
 		RankSlider.sliderValue = unit.RANK / 6f;
 		
 		
@@ -84,7 +84,7 @@ public class UnitForLevelupController : MonoBehaviour {
 			f.C(unit.EXP_PERC / 100f);
 		}
 		
-		IconFactory.getInstance().setJobIcon(JobIconSprite, unit.JOB_TYPE);
+		KR.B(JobIconSprite, unit.JOB_TYPE);
 		JobNameLabel.text = unit.JOB_NAME;
 		
 		gameObject.name = unit.LVUP_CARD_NAME(3);
@@ -184,7 +184,7 @@ public class UnitForLevelupController : MonoBehaviour {
 	bool check_scroll;
 	private void startExp() {
 		y = gameObject.transform.parent.parent.localPosition.y;
-		GameTimer.WaitFor(this, checkStart, 0.5f);
+		TimeoutHelper.ExecWithTimeout(this, checkStart, 0.5f);
 		continue_exp = true;
 		check_scroll = true;
 	}
@@ -287,7 +287,7 @@ public class UnitForLevelupController : MonoBehaviour {
 			send = true;
 		}
 		float delay = (use_cnt == 1) ? 0.3f : (use_cnt < 5) ? 0.2f : 0.1f;
-		GameTimer.WaitFor(this, _startUnitExp, delay);
+		TimeoutHelper.ExecWithTimeout(this, _startUnitExp, delay);
 	}
 	
 	private void sendExp() {

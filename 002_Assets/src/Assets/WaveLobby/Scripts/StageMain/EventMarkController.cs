@@ -27,7 +27,7 @@ public class EventMarkController : MonoBehaviour {
 
 	}
 
-	void getEventMark( LobbyNetWorkRet ret ) {
+	void getEventMark( A.VLB ret ) {
 
 		if( ret.RESULT_MSG == "Y" ) {
 			eventMarkLayer.SetActive( true );

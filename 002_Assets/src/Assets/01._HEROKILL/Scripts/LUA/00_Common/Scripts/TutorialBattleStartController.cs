@@ -1,5 +1,4 @@
 using A;
-using datalib;
 using System;
 using UnityEngine;
 using GameCore;
@@ -36,7 +35,7 @@ public class TutorialBattleStartController : MonoBehaviour
         PlayerPrefsUtil.SetInt("BATTLE_THEME", this.stageInfo.THEME, false);
         MainDataManager.GetLeagueManager().B(EU.BattleType.tutorial);
         MainDataManager.GetLeagueManager().B(null, true);
-        MainDataManager.GetLeagueManager().B(null);
+        MainDataManager.GetLeagueManager().B((UnitInfo)null);
         MainDataManager.GetLeagueManager().C(this.stageInfo.THEME, this.stageInfo.STAGE, new Action(this.__startBattle));
     }
 
