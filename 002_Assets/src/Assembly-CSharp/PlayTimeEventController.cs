@@ -15,23 +15,23 @@ public class PlayTimeEventController : MonoBehaviour
 
 	private Dictionary<int, EventRewardSlotController> slotDic;
 
-	private EventInfo.EventRewardStatus uae;
+	private A.UserEventInfo uae;
 
 	private void OnEnable()
 	{
 		this.slotDic = null;
 		this.uae = null;
-		CommonTransform.RemoveChildren(this.TicketGrid);
-		MainDataManager.instance.addUpdateEvent("PLAY_TIME", new Action<EventInfo.DayGoalMission>(this.setTicketUseRewardList));
-		MainDataManager.instance.addUpdateEvent("PLAY_TIME", new Action<EventInfo.EventRewardStatus>(this.setUserTicketUseEvent));
+		Util.GameExtensions.DestroyChildren(this.TicketGrid);
+		MainDataManager.GetEquipCharManager().B("PLAY_TIME", new Action<A.XMB>(this.setTicketUseRewardList));
+		MainDataManager.GetEquipCharManager().B("PLAY_TIME", new Action<A.UserEventInfo>(this.setUserTicketUseEvent));
 	}
 
-	private void setTicketUseRewardList(EventInfo.DayGoalMission car)
+	private void setTicketUseRewardList(A.XMB car)
 	{
 		this.DescriptionLabel.text = car.EVENT_INFO.DESCRIPTION;
 		this.slotDic = new Dictionary<int, EventRewardSlotController>();
 		int num = 0;
-		foreach (EventInfo.EventReward current in car.REWARDS)
+		foreach (A.ZMB current in car.REWARDS)
 		{
 			num++;
 			GameObject gameObject = UnityEngine.Object.Instantiate(this.TicketRewardPrefab) as GameObject;
@@ -48,11 +48,11 @@ public class PlayTimeEventController : MonoBehaviour
 			this.slotDic[num] = gameObject.GetComponent<EventRewardSlotController>();
 		}
 		this.TicketGrid.Reposition();
-		CommonTransform.AddChildren(this.TicketGrid);
+		Util.GameExtensions.ResetDraggablePanel(this.TicketGrid);
 		this.setUserInfo();
 	}
 
-	private void setUserTicketUseEvent(EventInfo.EventRewardStatus uae)
+	private void setUserTicketUseEvent(A.UserEventInfo uae)
 	{
 		int usePlayTIme = GamePlayTimeController.getUsePlayTIme();
 		this.PlayTimeLabel.text = usePlayTIme + Localizer.Translate("분");

@@ -5,8 +5,8 @@ public class QuestListener : MonoBehaviour
 {
 	private void Start()
 	{
-		MainDataManager.instance.addUpdateEvent(TutorialManager.TUTORIAL_STEP.POPUP_QUEST, base.gameObject, this.checkUpdate);
-		MainDataManager.instance.addUpdateEvent(TutorialManager.TUTORIAL_STEP.POPUP_ACHIEVEMENT, base.gameObject, this.checkAchievement);
+		MainDataManager.instance.addEventListener(A.MEB.WBB.K, base.gameObject, this.checkUpdate);
+		MainDataManager.instance.addEventListener(A.MEB.WBB.M, base.gameObject, this.checkAchievement);
 	}
 
 	private void OnEnable()
@@ -23,10 +23,10 @@ public class QuestListener : MonoBehaviour
 		}
 		if (GameObject.Find("TutorialManager") != null)
 		{
-			CommonTransform.Delay(this, new Action(this.checkUpdate), 1f);
+			TimeoutHelper.ExecWithTimeout(this, new Action(this.checkUpdate), 1f);
 			return;
 		}
-		string userQuestStatus = MainDataManager.instance.getUserQuestStatus();
+		string userQuestStatus = MainDataManager.GetEquipCharManager().goe();
 		if (userQuestStatus == "DONE")
 		{
 			CommonTransform.FindStackGameObject(base.gameObject, "Popup_Quest").SetActive(true);
@@ -35,7 +35,7 @@ public class QuestListener : MonoBehaviour
 
 	private void DelayCheckAchievement()
 	{
-		CommonTransform.Delay(this, new Action(this.checkAchievement), 1f);
+		TimeoutHelper.ExecWithTimeout(this, new Action(this.checkAchievement), 1f);
 	}
 
 	private void checkAchievement()
@@ -45,8 +45,8 @@ public class QuestListener : MonoBehaviour
 			return;
 		}
 		bool flag = false;
-		AchievementService.Achievement achievement = null;
-		foreach (AchievementService.Achievement current in MainDataManager.instance.getAchievementList("ACHIEVEMENT"))
+		A.UserAchievement achievement = null;
+		foreach (A.UserAchievement current in MainDataManager.GetEquipCharManager().gnp("ACHIEVEMENT"))
 		{
 			if (current.STATUS == "REWARD_DONE" && !flag)
 			{
@@ -56,7 +56,7 @@ public class QuestListener : MonoBehaviour
 		}
 		if (!flag)
 		{
-			foreach (AchievementService.Achievement current2 in MainDataManager.instance.getAchievementList("DAILY_MISSION"))
+			foreach (A.UserAchievement current2 in MainDataManager.GetEquipCharManager().gnp("DAILY_MISSION"))
 			{
 				if (current2.STATUS == "REWARD_DONE" && !flag)
 				{

@@ -13,25 +13,25 @@ public class TicketUseEventController : MonoBehaviour {
     public UILabel DescriptionLabel;
 
     private Dictionary<int, EventRewardSlotController> slotDic;
-    private TicketUseEventInfo uae;
+    private A.UserEventInfo uae;
 
 	void OnEnable(){
 		slotDic = null;
         uae = null;
 		GameExtensions.DestroyChildren(TicketGrid);
 		
-		MainDataManager.instance.requestEventData("TICKET_USE", new System.Action<CarnivalEventData>(setTicketUseRewardList));
-		MainDataManager.instance.requestEventData("TICKET_USE", new System.Action<TicketUseEventInfo>(setUserTicketUseEvent));
+		MainDataManager.GetEquipCharManager().B("TICKET_USE", new System.Action<A.XMB>(setTicketUseRewardList));
+		MainDataManager.GetEquipCharManager().B("TICKET_USE", new System.Action<A.UserEventInfo>(setUserTicketUseEvent));
 	}
 
-	private void setTicketUseRewardList(CarnivalEventData car){
+	private void setTicketUseRewardList(A.XMB car){
         DescriptionLabel.text = car.EVENT_INFO.DESCRIPTION;
 
         slotDic = new Dictionary<int, EventRewardSlotController>();
 
 		int i = 0;
-        List<CarnivalEventRewards> rewards = car.REWARDS;
-		foreach(CarnivalEventRewards reward in rewards){
+        List<A.ZMB> rewards = car.REWARDS;
+		foreach(A.ZMB reward in rewards){
 			i ++;
 			GameObject obj = (GameObject)Instantiate(TicketRewardPrefab);
 			obj.transform.parent = TicketGrid.transform;
@@ -53,7 +53,7 @@ public class TicketUseEventController : MonoBehaviour {
         setUserInfo();
 	}
 
-    private void setUserTicketUseEvent(TicketUseEventInfo uae)
+    private void setUserTicketUseEvent(A.UserEventInfo uae)
     {
         SumTicketLabel.text = uae.INT_VALUE.ToString();
         this.uae = uae;

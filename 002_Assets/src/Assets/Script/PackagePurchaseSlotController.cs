@@ -28,7 +28,7 @@ public class PackagePurchaseSlotController : MonoBehaviour
 		this.product = product;
 		if (!string.IsNullOrEmpty(product.EXTERNAL_IMG_URL))
 		{
-			ServerTextureLoader.LoadServerTextureToUITexture(this.imageTexture, product.EXTERNAL_IMG_URL, true);
+			FQ.B(this.imageTexture, product.EXTERNAL_IMG_URL, true);
 			if (this.repaymentObject != null)
 			{
 				this.repaymentObject.SetActive(product.RE_PAYMENT_AT > 0L);
@@ -57,7 +57,7 @@ public class PackagePurchaseSlotController : MonoBehaviour
 		}
 		else
 		{
-			MainDataManager.purchaseInstance.productPurchase(this.product);
+			MainDataManager.GetFirebaseManager().B(this.product);
 		}
 	}
 
@@ -65,8 +65,8 @@ public class PackagePurchaseSlotController : MonoBehaviour
 	{
 		if (result.RESULT)
 		{
-			GameObjectUtil.Find("Camera/01_Lobby/01_TopRight/Buttons/01_Button_Mail").GetComponent<MessageCheckController>().checkMessageCount();
-			GameObject gameObject = GameObjectUtil.Find("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
+			GameObject.Find("Camera/01_Lobby/01_TopRight/Buttons/01_Button_Mail").GetComponent<MessageCheckController>().checkMessageCount();
+			GameObject gameObject = GameObject.Find("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
 			if (gameObject != null)
 			{
 				gameObject.GetComponent<MessageCheckController>().checkMessageCount();

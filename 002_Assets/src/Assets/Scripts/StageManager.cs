@@ -580,4 +580,22 @@ public sealed class StageManager : FU
 		slots.Sort(delegate(LevelOpenInfo a, LevelOpenInfo b) { return a.IDX.CompareTo(b.IDX); });
 		return slots;
 	}
+
+	// 업적 idx 를 마친 뒤에 이어지는 업적들 (PRE_CONDITION_IDX 가 idx 인 것), 없으면 null
+	public List<CMB> getNextAchievements(int achievementIdx)
+	{
+		List<CMB> next = null;
+		foreach (CMB achievement in achievementsByIdx.Values)
+		{
+			if (achievement.PRE_CONDITION_IDX == achievementIdx)
+			{
+				if (next == null)
+				{
+					next = new List<CMB>();
+				}
+				next.Add(achievement);
+			}
+		}
+		return next;
+	}
 }

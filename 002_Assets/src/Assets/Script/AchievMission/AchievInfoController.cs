@@ -24,7 +24,7 @@ public class AchievInfoController : MonoBehaviour {
 	public void setAchievementInfo (UserAchievement user_achiev) {
 		this.user_achiev = user_achiev;
 
-		AchievementData achieveData = MainDataManager.getGameData().getAchievement(user_achiev.ACHIEVEMENT_IDX);
+		CMB achieveData = MainDataManager.GetStageManager().B(user_achiev.ACHIEVEMENT_IDX);
 		this.titleLabel.text = achieveData.TITLE;
 		this.title2Label.text = achieveData.SUB_TITLE;
 		this.goalLabel.transform.gameObject.SetActive(false);
@@ -32,20 +32,20 @@ public class AchievInfoController : MonoBehaviour {
 		this.AchievDoneLayer.SetActive(false);
 		if (user_achiev.STATUS.Equals("READY")){
 			this.goalLabel.text = "[FEF668]"+user_achiev.NOW_VALUE+"[-]/"+achieveData.GOAL;
-			this.doingStatusLabel.text = string.Empty+Res.getStringForKey("진행중")+string.Empty;
+			this.doingStatusLabel.text = string.Empty+GameCore.Localizer.Translate("진행중")+string.Empty;
 			this.goalLabel.transform.gameObject.SetActive(achieveData.GOAL_DP_TYPE == "Y");
 			this.doingStatusLabel.transform.gameObject.SetActive(true);
 			this.statusLabel.transform.gameObject.SetActive(false);
 			this.RewardButton.SetActive(false);
 		}else if (user_achiev.STATUS.Equals("ACHIEVEMENT_DONE")){
 			this.statusLabel.transform.gameObject.SetActive(false);
-			this.statusLabel.text = string.Empty+Res.getStringForKey("업적완료")+string.Empty;
+			this.statusLabel.text = string.Empty+GameCore.Localizer.Translate("업적완료")+string.Empty;
 			this.AchievDoneLayer.SetActive(true);
 			this.goalLabel.transform.gameObject.SetActive(false);
 			this.RewardButton.SetActive(false);
 		}else if (user_achiev.STATUS.Equals("REWARD_DONE")){
 			this.statusLabel.transform.gameObject.SetActive(true);
-			this.statusLabel.text = Res.getStringForKey(string.Empty);
+			this.statusLabel.text = GameCore.Localizer.Translate(string.Empty);
 			this.goalLabel.transform.gameObject.SetActive(false);
 			this.RewardButton.SetActive(true);
 		}
@@ -67,10 +67,10 @@ public class AchievInfoController : MonoBehaviour {
 
 	public void getReward(){
 		if (this.user_achiev.STATUS.Equals("REWARD_DONE")) {
-			MainDataManager.instance.requestAchievementReward(this.user_achiev.USER_ACHIEV_SEQ, delegate(RewardResult ret){
-				List<AchievementData> nextAchievList = MainDataManager.getGameData().getNextAchievements(this.user_achiev.ACHIEVEMENT_IDX);
+			MainDataManager.GetEquipCharManager().B(this.user_achiev.USER_ACHIEV_SEQ, delegate(VLB ret){
+				List<CMB> nextAchievList = MainDataManager.GetStageManager().getNextAchievements(this.user_achiev.ACHIEVEMENT_IDX);
 				if (nextAchievList == null) {
-					MainViewController.ToastAlert(Res.getStringForKey("업적을 완료했습니다."));
+					MainViewController.ToastAlert(GameCore.Localizer.Translate("업적을 완료했습니다."));
 				}else{
 					string nextAchievTitle = string.Empty;
 					foreach(var next in nextAchievList){
@@ -80,7 +80,7 @@ public class AchievInfoController : MonoBehaviour {
 							nextAchievTitle += next.SUB_TITLE;
 						}
 					}
-					MainViewController.ToastAlert(Res.getStringForKey("다음 업적[_NEXT_ACHIEV_]을 진행합니다.").Replace("_NEXT_ACHIEV_", nextAchievTitle));
+					MainViewController.ToastAlert(GameCore.Localizer.Translate("다음 업적[_NEXT_ACHIEV_]을 진행합니다.").Replace("_NEXT_ACHIEV_", nextAchievTitle));
 				}
 				MainDataManager.instance.refreshAchievements(this.user_achiev.TYPE);
 				

@@ -7,7 +7,7 @@ public class GachaListController : MonoBehaviour {
 	
 	public GameObject gachaPrefab;
 	public UIGrid gachaGrid;
-	List<SAVData> summonPrdList = null;
+	List<SummonProductInfo> summonPrdList = null;
 
 	void Start(){
 		this.drawProduct();
@@ -16,7 +16,7 @@ public class GachaListController : MonoBehaviour {
 	}
 	
 	void drawProduct(){
-		summonPrdList = MainDataManager.instance.getSummonList();
+		summonPrdList = MainDataManager.GetEquipCharManager().gmr();
 		if(summonPrdList == null)
 			return;
 		if(gachaPrefab == null)
@@ -24,7 +24,7 @@ public class GachaListController : MonoBehaviour {
 		if(gachaGrid == null)
 			return;
 
-		foreach(SAVData sav in summonPrdList){
+		foreach(SummonProductInfo sav in summonPrdList){
 			if(sav.DP_ORDER == 0){
 				continue;
 			}

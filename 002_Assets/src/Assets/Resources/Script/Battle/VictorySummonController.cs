@@ -104,13 +104,13 @@ public class VictorySummonController : MonoBehaviour {
 	{
 	}
 
-	void rewardResult( RequestResult result )
+	void rewardResult( A.VLB result )
 	{
 	}
 	
 	void oneMoreSummon()
 	{
-		AssetInfo assetInfo = MainDataManager.instance.GetAssetInfo();
+		A.UserInfo assetInfo = MainDataManager.GetEquipCharManager().gmp();
 		int summonCost = MainDataManager.GetTableDataMgr().config.onemoreSummonValue;
 		int type = MainDataManager.GetTableDataMgr().config.onemoreSummonType;
 		
@@ -121,17 +121,17 @@ public class VictorySummonController : MonoBehaviour {
 		{
 			balance = assetInfo.GOLD; 
 			method += "Gold";
-			toast = "골드가 부족합니다.".dataT ();
+			toast = "골드가 부족합니다.".Localize ();
 		} else if ( type == 2 )
 		{
 			balance = assetInfo.GEM; 
 			method += "Gem";
-			toast = "보석이 부족합니다.".dataT ();
+			toast = "보석이 부족합니다.".Localize ();
 		} else if ( type == 3 )
 		{
 			balance = assetInfo.TICKET;
 			method += "Ticket";
-			toast = "티켓이 부족합니다.".dataT ();
+			toast = "티켓이 부족합니다.".Localize ();
 		}
 		
 		if ( balance < summonCost )

@@ -22,7 +22,7 @@ public class StorePackageController : MonoBehaviour
 	
 	public void closePopup()
 	{
-		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm ( "정말 팝업을 닫으시겠습니까?\n팝업을 닫으셔도 상점에서 해당 가격의 상품 구매시\n동일한 혜택을 받으실 수 있습니다 :)".dataT (), _closePopup );
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm ( "정말 팝업을 닫으시겠습니까?\n팝업을 닫으셔도 상점에서 해당 가격의 상품 구매시\n동일한 혜택을 받으실 수 있습니다 :)".Localize (), _closePopup );
 	}
 	
 	public void closePopupForce()
@@ -56,7 +56,7 @@ public class StorePackageController : MonoBehaviour
 		this.product_idx = idx;
 		
 		Log.R("product_idx : " + product_idx);
-		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm ( "해당 상품을 구매하시겠습니까?".dataT (), _buyProduct);
+		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm ( "해당 상품을 구매하시겠습니까?".Localize (), _buyProduct);
 	}
 	
 	public void _buyProduct()
@@ -66,7 +66,7 @@ public class StorePackageController : MonoBehaviour
 		MainDataManager.instance.RequestPayment("Payment");
 	}
 	
-	private void _buyProductEnd( RequestResult result )
+	private void _buyProductEnd( A.VLB result )
 	{
 		if ( result.RESULT ) 
 		{
@@ -76,11 +76,11 @@ public class StorePackageController : MonoBehaviour
 			if (!string.IsNullOrEmpty(result.RESULT_MSG))
 				append = "\n" + result.RESULT_MSG;
 
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert("아이템 구매를 완료하였습니다.".dataT () + append, _closePopup);
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert("아이템 구매를 완료하였습니다.".Localize () + append, _closePopup);
 		} 
 		else 
 		{
-			GameObject.Find("00_Common").GetComponent<MainViewController>().alert("구매 중 오류가 발생했습니다.".dataT (), _closePopup);
+			GameObject.Find("00_Common").GetComponent<MainViewController>().alert("구매 중 오류가 발생했습니다.".Localize (), _closePopup);
 		}
 	}
 	
@@ -104,13 +104,13 @@ public class StorePackageController : MonoBehaviour
 		MainDataManager.GetTitleDataMgr().RequestTitleVariable ( titleCode, _showProduct );
 	}
 	
-	private void _showProduct( RequestResult result )
+	private void _showProduct( A.VLB result )
 	{
 			string imgUrl = result.STRING_VALUE;
 			
 			if ( ! string.IsNullOrEmpty (imgUrl) )
 			{
-				AssetLoadManager.SpriteLoad( imageTexture, imgUrl, true ); 
+				FQ.B( imageTexture, imgUrl, true ); 
 				this.gameObject.SetActive ( true );
 			}
 	}

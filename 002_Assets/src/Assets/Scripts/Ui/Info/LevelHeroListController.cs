@@ -16,7 +16,7 @@ public partial class LevelHeroListController : MonoBehaviour {
 	void OnEnable() {
 		SortPopup1List.selection = MR.B("전체");
 		SortPopup2List.selection = MR.B("레벨 낮은 순");
-		MainDataManager.instance.requestGetUnitLevelupExp (cbUnitLevelupExp);
+		MainDataManager.GetBattleManager().B (cbUnitLevelupExp);
 	}
 	
 	void cbUnitLevelupExp(Dictionary<string, int> expMap) {
@@ -30,7 +30,7 @@ public partial class LevelHeroListController : MonoBehaviour {
 
 		unitCardMap = new Dictionary<long, UnitForLevelupController>();
 
-		List<UnitInfo> list = MainDataManager.instance.getUnitListByIndex ();
+		List<UnitInfo> list = MainDataManager.GetBattleManager().gls ();
 		int total_count = 0;
 		
 		foreach (UnitInfo unit in list) {

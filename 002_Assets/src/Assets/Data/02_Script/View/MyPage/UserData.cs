@@ -28,4 +28,10 @@ public class UserData
             MainDataManager.GetEquipCharManager().D();
         }
     }
+
+    // 리뷰를 쓴 보상을 받는다 (tutorial/review_reward)
+    public void getReviewReward(Action<VLB> callback)
+    {
+        MainDataManager.GetEquipCharManager().E(callback);
+    }
 }
