@@ -1876,4 +1876,7 @@ public class MainDataManager : MonoBehaviour
 		public delegate void Callback();
 		public delegate void Step(Callback next);
 	}
+
+	// 스테이지 정보가 바뀌었다는 알림 (AddView 로 듣는다)
+	public const string msg_StageUpdated = "msg_StageUpdated";
 }

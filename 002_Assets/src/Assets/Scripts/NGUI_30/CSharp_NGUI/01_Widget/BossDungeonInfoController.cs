@@ -10,7 +10,7 @@ public class BossDungeonInfoController : MonoBehaviour
 	public UISprite thumbnailSprite;
 	public GameObject NewIconLayer;
 
-	private BossTheme bossTheme;
+	private A.ThemeInfo bossTheme;
 	private bool enterable;
 	
 	void Start()
@@ -23,7 +23,7 @@ public class BossDungeonInfoController : MonoBehaviour
 
 	}
 
-    public void setDungeonInfo(BossTheme bossTheme)
+    public void setDungeonInfo(A.ThemeInfo bossTheme)
 	{
         this.bossTheme = bossTheme;
 		nameLabel.text = bossTheme.TITLE;
@@ -33,7 +33,7 @@ public class BossDungeonInfoController : MonoBehaviour
 
 	private void setLock()
 	{
-	    bool shows = MainDataManager.instance.checkRestOpenLevelType("STAGE", bossTheme.FIRST_STAGE);
+	    bool shows = MainDataManager.GetStageManager().gie("STAGE", bossTheme.FIRST_STAGE);
         if (!shows)
 		{
 		    LockedDescLabel.text = Localizer.Translate("대기");
@@ -51,16 +51,16 @@ public class BossDungeonInfoController : MonoBehaviour
 	{
 		if(enterable)
 		{
-            DatalibUtil.instance.SetGameState("THEME", bossTheme.THEME, false);
-            MainDataManager.instance.curBoss = bossTheme;
-            ControllerUtil.getObject("Camera/02_10_Boss").SendMessage("showBossInfo");
+            PlayerPrefsUtil.SetInt("THEME", bossTheme.THEME, false);
+            MainDataManager.GetQuestManager().C(bossTheme);
+            A.RR.B("Camera/02_10_Boss").SendMessage("showBossInfo");
 		}
 		else
 		{
-            RestrictOpenLevel res = MainDataManager.instance.getRestrictOpenLevel("STAGE", bossTheme.FIRST_STAGE);
+            A.ContentOpenInfo res = MainDataManager.GetStageManager().gif("STAGE", bossTheme.FIRST_STAGE);
             if (res.CHECK_TYPE == "STAGE")
             {
-                StageData s = MainDataManager.instance.getBossTheme(res.LEVEL-1);
+                A.StageInfo s = MainDataManager.GetQuestManager().git(res.LEVEL-1);
                 if (s != null)
                 {
                     MainViewController.ToastAlert(Localizer.Translate("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", s.STAGE_NAME));

@@ -4,7 +4,7 @@ public class BossDungeonLayerController : MonoBehaviour
 {
     public BossDungeonStartController bossDungeonStartController;
 
-	public void setInvitedPopup(StageData stage)
+	public void setInvitedPopup(A.StageInfo stage)
 	{
         bossDungeonStartController.setInvitedPopup(stage);
 	}

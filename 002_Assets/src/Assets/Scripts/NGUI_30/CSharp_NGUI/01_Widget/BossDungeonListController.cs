@@ -30,14 +30,14 @@ public class BossDungeonListController : MonoBehaviour
         {
             is_drawed = true;
 
-            float width = ScreenUtil.screenWidth;
+            float width = ScreenUtil.C();
             float half_width = (width / 2) * -1f;
             drawLayer.transform.localPosition = new Vector3(half_width, drawLayer.transform.localPosition.y, drawLayer.transform.localPosition.z);
             drawLayer.GetComponent<UIPanel>().clipRange = new Vector4(-half_width, 86, width, 450);
-            List<BossTheme> lstThemes = MainDataManager.instance.getBossThemeList();
+            List<A.ThemeInfo> lstThemes = MainDataManager.GetQuestManager().G();
             bossDic = new Dictionary<int, BossDungeonInfoController>();
             int i = 0;
-            foreach (BossTheme m in lstThemes)
+            foreach (A.ThemeInfo m in lstThemes)
             {
                 GameObject newList = (GameObject)Instantiate(dungeonInfoObj);
                 newList.transform.parent = drawLayer.transform;
@@ -53,8 +53,8 @@ public class BossDungeonListController : MonoBehaviour
         }
         else
         {
-            List<BossTheme> lstThemes = MainDataManager.instance.getBossThemeList();
-            foreach (BossTheme m in lstThemes)
+            List<A.ThemeInfo> lstThemes = MainDataManager.GetQuestManager().G();
+            foreach (A.ThemeInfo m in lstThemes)
             {
                 bossDic[m.THEME].setDungeonInfo(m);
             }
@@ -63,7 +63,7 @@ public class BossDungeonListController : MonoBehaviour
 
     private void setSelected()
     {
-        StageData curBoss = MainDataManager.instance.getCurBossTheme();
+        A.ThemeInfo curBoss = MainDataManager.GetQuestManager().gjd();
         if (curBoss != null)
         {
             bossDic[curBoss.THEME].enterDungeon();
