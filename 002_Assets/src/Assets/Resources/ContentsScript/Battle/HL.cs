@@ -208,5 +208,11 @@ namespace A
 		{
 			this.C(next, 1f);
 		}
+
+		// 유닛 직업 모델의 종류 (BUB)
+		public BUB aad
+		{
+			get { return this.character.B().B().B; }
+		}
 	}
 }

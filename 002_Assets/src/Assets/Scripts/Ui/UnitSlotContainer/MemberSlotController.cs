@@ -191,7 +191,7 @@ public class MemberSlotController : MonoBehaviour
         if (unitObject == null)
             return;
 
-        bool sm = unitObject.C(FUB.A, 1f);
+        bool sm = unitObject.C(FUB.B, 1f);
     }
 	
     public void setUnit(UnitInfo unit)
@@ -406,11 +406,11 @@ public class MemberSlotController : MonoBehaviour
         {
             if (ani)
             {
-                ns.countFromTo(level);
+                ns.BeInterpolatedTo(level);
             }
             else
             {
-                ns.immediatelyCountTo(level);
+                ns.SetValueNow(level);
             }
         }
         else
@@ -526,11 +526,11 @@ public class MemberSlotController : MonoBehaviour
         {
             if (ani)
             {
-                ns.countFromTo((int)(perc * 100));
+                ns.BeInterpolatedTo((int)(perc * 100));
             }
             else
             {
-                ns.immediatelyCountTo((int)(perc * 100));
+                ns.SetValueNow((int)(perc * 100));
             }
         }
         else
@@ -547,12 +547,12 @@ public class MemberSlotController : MonoBehaviour
         if (ani)
         {
             ExpSlider.GetComponent<SliderFade>().oneIsZero = true;
-            ExpSlider.GetComponent<SliderFade>().fadeTo(perc);
+            ExpSlider.GetComponent<SliderFade>().B(perc);
         }
         else
         {
             ExpSlider.GetComponent<SliderFade>().oneIsZero = true;
-            ExpSlider.GetComponent<SliderFade>().setFade(perc);
+            ExpSlider.GetComponent<SliderFade>().C(perc);
         }
 
     }
@@ -633,10 +633,10 @@ public class MemberSlotController : MonoBehaviour
     public void pressMember()
     {
 		
-        BaseDebug.log("$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$");
-        BaseDebug.log(myUnit);
-        BaseDebug.log("PRESS MEMBER! " + myUnit.UNIT_SEQ);
-        BaseDebug.log("myUnit.JOB_TYPE : " + myUnit.JOB_TYPE);
+        GameLog.Print("$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$$");
+        GameLog.Print(myUnit);
+        GameLog.Print("PRESS MEMBER! " + myUnit.UNIT_SEQ);
+        GameLog.Print("myUnit.JOB_TYPE : " + myUnit.JOB_TYPE);
         if (myUnit.JOB_TYPE==10)
         {
             MainDataManager.GetBattleManager().D(0);
