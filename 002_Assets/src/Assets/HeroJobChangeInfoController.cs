@@ -19,7 +19,7 @@ public class HeroJobChangeInfoController : MonoBehaviour {
 	
 	public GameObject currentLayer;
 	
-	JobInfo job;
+	SNB job;
 	UnitInfo unit;
 	
 	void OnDisable() {
@@ -31,7 +31,7 @@ public class HeroJobChangeInfoController : MonoBehaviour {
 	void Update() {
 	}
 	
-	public void setJobInfo(UnitInfo unit, JobInfo job, int start_job_idx) {
+	public void setJobInfo(UnitInfo unit, SNB job, int start_job_idx) {
 		if(currentLayer != null) {
 			currentLayer.SetActive(start_job_idx == job.JOB_IDX);
 		}
@@ -39,7 +39,7 @@ public class HeroJobChangeInfoController : MonoBehaviour {
 		setJobInfo(unit, job);
 	}
 	
-	public void setJobInfo(UnitInfo unit, JobInfo job) {
+	public void setJobInfo(UnitInfo unit, SNB job) {
 		this.unit			= unit;
 		this.gameObject.SetActive(job != null);
 		if(job == null) {
@@ -76,10 +76,10 @@ public class HeroJobChangeInfoController : MonoBehaviour {
 		
 		if(focusLayer.activeSelf) {
 			if(arrowUpLayer != null) {
-				JobInfo myJob	= MainDataManager.instance.jobData.getJob(job_idx);
-				JobInfo job1	= MainDataManager.instance.jobData.getJob(myJob.NEXT_JOB_1);
-				JobInfo job2	= MainDataManager.instance.jobData.getJob(myJob.NEXT_JOB_2);
-				JobInfo job3	= MainDataManager.instance.jobData.getJob(myJob.NEXT_JOB_3);
+				SNB myJob	= MainDataManager.GetCharManager().gey(job_idx);
+				SNB job1	= MainDataManager.GetCharManager().gey(myJob.NEXT_JOB_1);
+				SNB job2	= MainDataManager.GetCharManager().gey(myJob.NEXT_JOB_2);
+				SNB job3	= MainDataManager.GetCharManager().gey(myJob.NEXT_JOB_3);
 				
 				if(job1 == null && job2 == null && job3 == null) {
 					return;
@@ -92,7 +92,7 @@ public class HeroJobChangeInfoController : MonoBehaviour {
 	
 	void initJobInfo() {
 		// job type
-		JobResource.Instance.Set(JobTypeIconSprite, job.JOB_TYPE);
+		KR.B(JobTypeIconSprite, job.JOB_TYPE);
 		
 		// job name
 		jobNameLabel.text	= job.JOB_NAME;
@@ -103,11 +103,11 @@ public class HeroJobChangeInfoController : MonoBehaviour {
 	
 	public void setUnitCharacter() {
 		//기존 캐릭터 삭제
-		HeroCharCache.Clean(unitLayer);
+		SR.B(unitLayer);
 		
 		UnitInfo user_unit	= unit;
 		
-		HeroLoadWrapper NGUIPlayer	= HeroCharCache.Load(new UnitInfo() {
+		HL NGUIPlayer	= SR.B(new UnitInfo() {
 			HERO_IDX		= user_unit.HERO_IDX,
 			JOB_IDX			= job.JOB_IDX,
 			ORIGINAL_JOB_IDX= user_unit.JOB_IDX+string.Empty,

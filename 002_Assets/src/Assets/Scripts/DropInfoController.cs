@@ -8,9 +8,9 @@ public class DropInfoController : MonoBehaviour
     public GameObject OpenLayer;
 
     private GameObject parentObject;
-    private global::MonsterBookDrop drop_info;
+    private A.TMB drop_info;
 
-    public void setDropInfo(global::MonsterBookDrop drop_info, GameObject parent, int z_idx)
+    public void setDropInfo(A.TMB drop_info, GameObject parent, int z_idx)
     {
         this.parentObject = parent;
         this.drop_info = drop_info;
@@ -21,7 +21,7 @@ public class DropInfoController : MonoBehaviour
         {
             detail_info = this.gameObject.transform.FindChild("Stage").gameObject;
 
-            Player_Theme themeInfo = MainDataManager.GetEquipCharManager().gon(drop_info.DROP_PARENT_IDX);
+            A.StageClearInfo themeInfo = MainDataManager.GetEquipCharManager().gon(drop_info.DROP_PARENT_IDX);
             if (themeInfo != null && themeInfo.STAGE >= drop_info.DROP_IDX)
             {
                 setLockLayer(false);
@@ -34,10 +34,10 @@ public class DropInfoController : MonoBehaviour
             bool dungeon_enter = MainDataManager.GetStageManager().gie("STAGE", drop_info.DROP_IDX);
             setLockLayer(!(dungeon_enter && drop_info.ENTERABLE));
         }
-        if (drop_info.DROP_TYPE == global::FIB.BLACK_MARKET || drop_info.DROP_TYPE == global::FIB.BADGE_MARKET)
+        if (drop_info.DROP_TYPE == A.MarketInfo.BLACK_MARKET || drop_info.DROP_TYPE == A.MarketInfo.BADGE_MARKET)
         {
-            if ((drop_info.DROP_TYPE == global::FIB.BLACK_MARKET && !MainDataManager.GetStageManager().gie("MARKET", 1)) ||
-                (drop_info.DROP_TYPE == global::FIB.BADGE_MARKET && !MainDataManager.GetStageManager().gie("L_MARKET", 1)))
+            if ((drop_info.DROP_TYPE == A.MarketInfo.BLACK_MARKET && !MainDataManager.GetStageManager().gie("MARKET", 1)) ||
+                (drop_info.DROP_TYPE == A.MarketInfo.BADGE_MARKET && !MainDataManager.GetStageManager().gie("L_MARKET", 1)))
             {
                 setLockLayer(true);
             }
@@ -110,7 +110,7 @@ public class DropInfoController : MonoBehaviour
     {
         if(drop_info.DROP_TYPE == "STAGE_REWARD") {
 
-            Player_Theme themeInfo = MainDataManager.GetEquipCharManager().gon(drop_info.DROP_PARENT_IDX);
+            A.StageClearInfo themeInfo = MainDataManager.GetEquipCharManager().gon(drop_info.DROP_PARENT_IDX);
             if (themeInfo != null && themeInfo.STAGE >= drop_info.DROP_IDX)
             {
                 int last_stage = MainDataManager.GetToolManager().gjm();
@@ -134,11 +134,11 @@ public class DropInfoController : MonoBehaviour
                 DailyStageInfoController controller = dungeonInfo.GetComponent<DailyStageInfoController>();
                 dungeonInfo.SetActive(true);
 
-                Player_Stage stageInfo = MainDataManager.GetQuestManager().git(drop_info.DROP_IDX);
+                A.StageInfo stageInfo = MainDataManager.GetQuestManager().git(drop_info.DROP_IDX);
 
-                MainDataManager.GetQuestManager().C(stageInfo.B());
+                MainDataManager.GetQuestManager().C(stageInfo.GetTheme());
 
-                PlayerTryCount tryCntInfo = MainDataManager.GetEquipCharManager().gou("DAILYCOUNT", stageInfo.B().THEME);
+                A.TryCountResult tryCntInfo = MainDataManager.GetEquipCharManager().gou("DAILYCOUNT", stageInfo.GetTheme().THEME);
 
                 controller.setStageInfo(stageInfo);
                 controller.setTryCntInfo(tryCntInfo);
@@ -151,10 +151,10 @@ public class DropInfoController : MonoBehaviour
             }
         }
 
-        if (drop_info.DROP_TYPE == global::FIB.BADGE_MARKET || drop_info.DROP_TYPE == global::FIB.BLACK_MARKET)
+        if (drop_info.DROP_TYPE == A.MarketInfo.BADGE_MARKET || drop_info.DROP_TYPE == A.MarketInfo.BLACK_MARKET)
         {
-            if ((drop_info.DROP_TYPE == global::FIB.BLACK_MARKET && !MainDataManager.GetStageManager().gie("MARKET", 1)) ||
-                (drop_info.DROP_TYPE == global::FIB.BADGE_MARKET && !MainDataManager.GetStageManager().gie("L_MARKET", 1)))
+            if ((drop_info.DROP_TYPE == A.MarketInfo.BLACK_MARKET && !MainDataManager.GetStageManager().gie("MARKET", 1)) ||
+                (drop_info.DROP_TYPE == A.MarketInfo.BADGE_MARKET && !MainDataManager.GetStageManager().gie("L_MARKET", 1)))
             {
                 return;
             }
@@ -172,7 +172,7 @@ public class DropInfoController : MonoBehaviour
 
             if (dungeon_enter)
             {
-                Player_Stage stageInfo = MainDataManager.GetQuestManager().git(drop_info.DROP_IDX);
+                A.StageInfo stageInfo = MainDataManager.GetQuestManager().git(drop_info.DROP_IDX);
 
                 MainDataManager.GetQuestManager().C(stageInfo);
                 GameObject.Find("00_Common").GetComponent<MenuController>().setBossLayer();
@@ -210,10 +210,10 @@ public class DropInfoController : MonoBehaviour
     {
         int stage_index = drop_info.DROP_IDX;
         if(last_stage < stage_index) {
-            List<global::Guide> guideList = MainDataManager.GetStageManager().ghx(stage_index);
+            List<A.ContentOpenInfo> guideList = MainDataManager.GetStageManager().ghx(stage_index);
 
             bool hasPrefab = false;
-            foreach(global::Guide guide in guideList) {
+            foreach(A.ContentOpenInfo guide in guideList) {
                 if(guide.REL_PREFAB != string.Empty) {
                     hasPrefab = true;
                     break;
@@ -236,9 +236,9 @@ public class DropInfoController : MonoBehaviour
         StageInfoController controller = stageInfo.GetComponent<StageInfoController>();
         stageInfo.SetActive(true);
 
-        Player_Stage stage = MainDataManager.GetQuestManager().git(drop_info.DROP_IDX);
+        A.StageInfo stage = MainDataManager.GetQuestManager().git(drop_info.DROP_IDX);
         MainDataManager.GetEquipCharManager().B(stage.THEME, ret => {
-            Player_Info playerInfo = MainDataManager.GetEquipCharManager().B(stage.THEME, stage.STAGE);
+            A.UserStageInfo playerInfo = MainDataManager.GetEquipCharManager().B(stage.THEME, stage.STAGE);
 
             controller.setStageInfo(stage, playerInfo);
             controller.setTeamButton(false);

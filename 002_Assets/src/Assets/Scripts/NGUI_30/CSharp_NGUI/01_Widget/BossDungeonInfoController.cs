@@ -52,7 +52,7 @@ public class BossDungeonInfoController : MonoBehaviour
 		if(enterable)
 		{
             PlayerPrefsUtil.SetInt("THEME", bossTheme.THEME, false);
-            MainDataManager.GetQuestManager().C(bossTheme);
+            MainDataManager.GetQuestManager().B(bossTheme);
             A.RR.B("Camera/02_10_Boss").SendMessage("showBossInfo");
 		}
 		else

@@ -63,7 +63,7 @@ public class BossDungeonListController : MonoBehaviour
 
     private void setSelected()
     {
-        A.ThemeInfo curBoss = MainDataManager.GetQuestManager().gjd();
+        A.StageInfo curBoss = MainDataManager.GetQuestManager().gjf();
         if (curBoss != null)
         {
             bossDic[curBoss.THEME].enterDungeon();
