@@ -35,13 +35,13 @@ public class ThemeInfoController : MonoBehaviour {
 		userTheme = MainDataManager.user.getUserTheme(thisTheme.THEME);
 
 		// 계정 레벨에 따른 잠금여부
-		bool isThemeLocked = MainDataManager.master.isLockedByAccountLevel("THEME", thisTheme.THEME_SEQ);
+		bool isThemeLocked = MainDataManager.GetStageManager().gie("THEME", thisTheme.THEME_SEQ);
 
 		themeSprite.alpha = 1.0f;
 		themeSprite.spriteName = thisTheme.SPRITE_NAME;
 
 		if(!isThemeLocked){
-			GDE_USER_GRADE userLevel = MainDataManager.master.getLevelByAccountLevel("THEME", thisTheme.THEME_SEQ);
+			ContentOpenInfo userLevel = MainDataManager.GetStageManager().gif("THEME", thisTheme.THEME_SEQ);
 			lockedTheme.SetActive(true);
 			LockedDescLabel.text = L.Get("계정LV _LEVEL_").Replace("_LEVEL_", userLevel.LEVEL.ToString());
 		}
@@ -61,14 +61,14 @@ public class ThemeInfoController : MonoBehaviour {
 
 	public void enterTheme(){
 		// 계정 레벨에 따른 잠금여부
-		bool isThemeLocked = MainDataManager.master.isLockedByAccountLevel("THEME", thisTheme.THEME_SEQ);
+		bool isThemeLocked = MainDataManager.GetStageManager().gie("THEME", thisTheme.THEME_SEQ);
 
 		if(!isThemeLocked){
 
-			GDE_USER_GRADE userLevel = MainDataManager.master.getLevelByAccountLevel("THEME", thisTheme.THEME_SEQ);
+			ContentOpenInfo userLevel = MainDataManager.GetStageManager().gif("THEME", thisTheme.THEME_SEQ);
 
 			if(userLevel.CHECK_TYPE == "STAGE"){
-				GDE_STAGE_DATA sdata = MainDataManager.stage.getStageByNo(userLevel.LEVEL - 1);
+				StageInfo sdata = MainDataManager.stage.getStageByNo(userLevel.LEVEL - 1);
 				if(sdata != null){
 					MainViewController.ToastAlert(L.Get("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", sdata.STAGE_NAME));
 				}
@@ -89,7 +89,7 @@ public class ThemeInfoController : MonoBehaviour {
 		RR.B("Camera/02_01_Adventure").SendMessage("showStageList");
 	}
 
-	public void _enterTheme(PKTNS_NCL_STAGE_CHECK ret){
+	public void _enterTheme(VLB ret){
 		MainDataManager.stage.setSelectTheme(thisTheme);
 		MainDataManager.stage.setEntranceAdventure(true);
 		

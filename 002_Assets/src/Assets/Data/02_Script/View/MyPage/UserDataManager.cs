@@ -8,4 +8,11 @@ public class UserDataManager
     {
         GetData,        // 서버에서 다시 받아온다
     }
+
+    // 사용자 정보의 어느 목록이 바뀌었는지 (리스너를 걸 때)
+    public enum eLIST_TYPE
+    {
+        USER_THEME,     // 테마 진행
+        USER_LEVEL,     // 계정 레벨
+    }
 }

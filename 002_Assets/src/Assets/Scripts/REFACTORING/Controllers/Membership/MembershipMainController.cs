@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using Datas;
-using SimpleDB;
 
 public class MembershipMainController : MonoBehaviour {
     public GameObject AccountInfoLayer;
@@ -25,20 +24,20 @@ public class MembershipMainController : MonoBehaviour {
     }
 
     void setIconNew() {
-        TblUserData userInfo = MainDataManager.instance.getUserData();
-        TblStoreData sInfo = MainDataManager.instance.getStoreData("STORE_POINT");
+        A.UserInfo userInfo = MainDataManager.GetEquipCharManager().gmp();
+        A.SummonProductInfo sInfo = MainDataManager.GetEquipCharManager().gne("STORE_POINT");
         iconNewGacha.SetActive(sInfo != null ? userInfo.A_PT >= sInfo.COST : false);
 
         bool new_flag = false;
         // 포인트샵 New
-        PMarketData mInfo = MainDataManager.instance.getPMarketInfo(PMarketData.POINT_MARKET);
+        A.MarketInfo mInfo = MainDataManager.GetEquipCharManager().gnq(A.MarketInfo.POINT_MARKET);
         for (int i = 0; i < mInfo.PRODUCT_IDX_ARR.Count; i++) {
             int idx = mInfo.PRODUCT_IDX_ARR[i];
             if (idx == 0) continue;
-            TblMarketPointData data = MainDataManager.instance.getMarketPointData(mInfo.MARKET_TYPE, idx);
+            A.MarketProductInfo data = MainDataManager.GetStageManager().gih(mInfo.MARKET_TYPE, idx);
             if (data != null) {
                 if (mInfo.PRODUCT_SOLD_YN_ARR[i] != "Y") {
-                    if (userInfo.A_PT >= data.SELL_PT) {
+                    if (userInfo.A_PT >= data.FinalCost) {
                         new_flag = true;
                         break;
                     }
