@@ -30,10 +30,10 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 	public UITexture User2Texture;
 	public UILabel RemainTimeLabel;
 
-	BossResultInfo battleResult;
-	BossUserInfo user1;
-	BossUserInfo user2;
-	BossUserInfo myInfo;
+	A.JLB battleResult;
+	A.LLB user1;
+	A.LLB user2;
+	A.LLB myInfo;
 	bool diced = false;
 	int my_rank;
 	string boss_battle_id = string.Empty;
@@ -51,12 +51,12 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
                                                  new BattleDataManager.BossResultListener(setBossResult));
 	}
 
-	private void setBossResult(BossResultInfo br) {
+	private void setBossResult(A.JLB br) {
 		MainDataManager.UserManager().InitBgMusicPlay(CrossReferManager.GetConstValue("BATTLE_THEME"));
-		UserDataInfo userInfo = MainDataManager.UserManager().GetUserData();
+		A.UserLoginInfo userInfo = MainDataManager.GetEquipCharManager().gmq();
 
 		this.battleResult = br;
-		foreach(BossUserInfo info in br.user_info) {
+		foreach(A.LLB info in br.user_info) {
 			if(info.user_seq != userInfo.USER_SEQ) {
 				if(user1 == null) {
 					user1 = info;
@@ -72,21 +72,21 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 		user1Layer.SetActive(user1 != null);
 		user2Layer.SetActive(user2 != null);
 		if(user1 != null) {
-			MainDataManager.UserManager().getOpponentInfo(user1.user_seq, _setUser1Info);
+			MainDataManager.GetEquipCharManager().B(user1.user_seq, _setUser1Info);
 		}
 		if(user2 != null) {
-			MainDataManager.UserManager().getOpponentInfo(user2.user_seq, _setUser2Info);
+			MainDataManager.GetEquipCharManager().B(user2.user_seq, _setUser2Info);
 		}
 		GameExtensions.InvokeDelayed(this, new Action(showStep2), 2f);
 	}
 
-	private void _setUser1Info(UserDataInfo user1Info) {
-		UrlTexture.SetUrlTexture(User1Texture, user1Info.IMG_URL, true);
+	private void _setUser1Info(A.UserLoginInfo user1Info) {
+		FQ.B(User1Texture, user1Info.IMG_URL, true);
 		User1NameLabel.text = user1Info.USER_NAME;
 		GameExtensions.InvokeDelayed(this, new Action(throwUser1Dice), 3f);
 	}
-	private void _setUser2Info(UserDataInfo user2Info) {
-		UrlTexture.SetUrlTexture(User2Texture, user2Info.IMG_URL, true);
+	private void _setUser2Info(A.UserLoginInfo user2Info) {
+		FQ.B(User2Texture, user2Info.IMG_URL, true);
 		User2NameLabel.text = user2Info.USER_NAME;
 		GameExtensions.InvokeDelayed(this, new Action(throwUser2Dice), 3f);
 	}
@@ -152,7 +152,7 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 		GameExtensions.InvokeDelayed(this, new Action(stopMyDice), 0.7f);
 	}
 
-	private void setRewardResult(BossRewardResultInfo result) {
+	private void setRewardResult(A.VLB result) {
 		if(result.RESULT_CODE.Equals("HERO")) {
 			MainDataManager.UnitManager().SendMessageInfo(UnitDataManager.MsgType.MSG_TYPE_BOSS_HERO);
 		}
