@@ -10,8 +10,8 @@ public class LevelUpRewardController : MonoBehaviour
 	{
 		if (type == "SUMMON")
 		{
-			FormationDB.SummonDB summonDB = MainDataManager.instance.getSummonDB((int)value);
-			this.ResourceTypeSprite.spriteName = summonDB.THUMB_SPRITE_NAME;
+			A.SummonInfo summonDB = MainDataManager.GetStageManager().ghr(value);
+			this.ResourceTypeSprite.spriteName = summonDB.SpriteName;
 			this.ResourceValueLabel.text = summonDB.TITLE;
 			return;
 		}

@@ -8,14 +8,14 @@ public class PopupRewardController : MonoBehaviour
 
 	public GameObject EssenceLayer;
 
-	private CommonReward common_reward;
+	private A.NLB common_reward;
 
 	public void setRewardInfo(RewardService.Reward reward)
 	{
 		this.HeroLayer.SetActive(false);
 		this.ItemLayer.SetActive(false);
 		this.EssenceLayer.SetActive(false);
-		this.common_reward = new CommonReward();
+		this.common_reward = new A.NLB();
 		this.common_reward.REWARD_TYPE = reward.REWARD_TYPE;
 		this.common_reward.REWARD_VALUE = reward.REWARD_VALUE;
 		this.common_reward.REWARD_RANK = ((!(reward.REWARD_TYPE == "HERO")) ? 1 : reward.REWARD_CNT);

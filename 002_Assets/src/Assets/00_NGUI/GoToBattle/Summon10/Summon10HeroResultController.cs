@@ -69,7 +69,7 @@ public class Summon10HeroResultController : MonoBehaviour {
 		{
 			
 			A.RankRewardResult summon = summon_list[i];
-			UnitInfo unit = MainDataManager.instance.getUnitInfoByMaster(summon.REWARD_VALUE);
+			UnitInfo unit = MainDataManager.GetStageManager().ggz(summon.REWARD_VALUE);
 			unit.RANK = summon.REWARD_RANK;
 			hero_list.Add(unit);
 			
@@ -79,7 +79,7 @@ public class Summon10HeroResultController : MonoBehaviour {
 			}
 			
 			GameObject card = CardList[i];
-			CompoundUnitManager.setRankSlider(card.transform.Find("Character/Rank").GetComponent<UISlider>(), unit);
+			A.SR.B(card.transform.Find("Character/Rank").GetComponent<UISlider>(), unit);
 			card.transform.Find("Character/Rank").GetComponent<UISlider>().sliderValue = unit.RANK/7.0f;
 			
 			CharacterImageInfo image = CompoundUnitManager.setCharacterImage(unit, MainLoadManager.searchTransform(card, "Character/Unit/UnitLayer"));
