@@ -12,21 +12,21 @@ public class BaseCampController : MonoBehaviour
 	public GameObject popupShieldLayer ;
 	public UILabel	  popupShieldRemainLabel;
 
-	private USER_BASE_CAMP_OUT userBaseCamp = null;
+	private A.UserBaseCamp userBaseCamp = null;
 	private bool	shieldCheck = false;
 
 
 	void Start()
 	{
-		MainDataManager.getBaseCampData().addItemListener( 
-		                                                  BaseCampDataManager.ListenerType.BASE_CAMP, 
+		MainDataManager.GetUnionSkillManager().AddListener( 
+		                                                  A.BaseCampManager.BaseCampEvent.BaseCampUpdated, 
 		                                                  base.gameObject, 
-		                                                  new BaseCampDataManager.BaseCampDataListener( loadBaseCampInfo ) );
+		                                                  new A.BaseCampManager.BaseCampEventHandler( loadBaseCampInfo ) );
 		
-		MainDataManager.getBaseCampData().addItemListener( 
-		                                                  BaseCampDataManager.ListenerType.SELECT_BASE_CAMP,
+		MainDataManager.GetUnionSkillManager().AddListener( 
+		                                                  A.BaseCampManager.BaseCampEvent.MyBaseCampChanged,
 		                                                  base.gameObject,
-		                                                  new BaseCampDataManager.BaseCampDataListener( loadBaseCampInfo ) );
+		                                                  new A.BaseCampManager.BaseCampEventHandler( loadBaseCampInfo ) );
 		
 
 		setShield();
@@ -54,10 +54,10 @@ public class BaseCampController : MonoBehaviour
 	
 	private void setBaseCampInfo()
 	{
-		userBaseCamp = MainDataManager.getBaseCampData().getCurrentBasecamp();
+		userBaseCamp = MainDataManager.GetUnionSkillManager().GetMyBaseCamp();
 		setLevel();
 		
-		BaseDGBCampInfo campInfo = MainDataManager.getDgbData().getBaseCamp( userBaseCamp.BASE_CAMP_IDX );
+		A.LMB campInfo = MainDataManager.GetBaseCampDataMng().GetBaseCampVO( userBaseCamp.BASE_CAMP_IDX );
 		if( campInfo != null )
 		{
 			setThumbnail( campInfo );
@@ -79,7 +79,7 @@ public class BaseCampController : MonoBehaviour
 		}
 
 
-		SELECT_INFO_OUT info = MainDataManager.getUserData().getUserInfo();
+		A.UserInfo info = MainDataManager.getUserData().getUserInfo();
 		
 		if( !string.IsNullOrEmpty( info.SHIELD_END_AT ) )
 		{
@@ -102,7 +102,7 @@ public class BaseCampController : MonoBehaviour
 	private void checkShield()
 	{
 
-		SELECT_INFO_OUT info = MainDataManager.getUserData().getUserInfo();
+		A.UserInfo info = MainDataManager.getUserData().getUserInfo();
 		
 		if( !string.IsNullOrEmpty( info.SHIELD_END_AT ) )
 		{		
@@ -153,16 +153,16 @@ public class BaseCampController : MonoBehaviour
 		return f+"";
 	}
 
-	private void setThumbnail( BaseDGBCampInfo campInfo )
+	private void setThumbnail( A.LMB campInfo )
 	{
 		if( this.baseCampThumbSprite != null )
 		{
 			this.baseCampThumbSprite.spriteName = "Basecamp_" + campInfo.THUMB_SPRITE_NAME;
 
 			if( userBaseCamp.IS_ENABLE )
-				this.baseCampThumbSprite.color = BaseDGBCampInfo.ENABLE_COLOR;
+				this.baseCampThumbSprite.color = A.LMB.ENABLE_COLOR;
 			else
-				this.baseCampThumbSprite.color = BaseDGBCampInfo.CURRENT_COLOR;
+				this.baseCampThumbSprite.color = A.LMB.CURRENT_COLOR;
 		}
 	}
 	
@@ -174,7 +174,7 @@ public class BaseCampController : MonoBehaviour
 		}
 	}
 
-	private void setBackground( BaseDGBCampInfo campInfo )
+	private void setBackground( A.LMB campInfo )
 	{
 		if( this.backgroundSprite != null )
 		{
@@ -182,7 +182,7 @@ public class BaseCampController : MonoBehaviour
 		}
 	}
 
-	private void setTitle( BaseDGBCampInfo campInfo )
+	private void setTitle( A.LMB campInfo )
 	{
 		if( this.baseTitleLabel != null )
 		{
@@ -207,11 +207,11 @@ public class BaseCampController : MonoBehaviour
 		}
 	}
 
-	private void setDescription( BaseDGBCampInfo campInfo )
+	private void setDescription( A.LMB campInfo )
 	{
 		if( this.descriptionLabel != null )
 		{
-			this.descriptionLabel.text = campInfo.GetDescription( userBaseCamp.LEVEL );
+			this.descriptionLabel.text = campInfo.B( userBaseCamp.LEVEL );
 		}
 	}
 

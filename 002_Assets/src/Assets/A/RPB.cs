@@ -35,5 +35,11 @@ namespace A
 		public int ADD_POINT_COST;
 		public string STATUS = string.Empty;
 		public string DEFAULT_YN = "N";
+
+		// 테마를 깨서 쓸 수 있게 된 베이스캠프 (STATUS "ENABLE")
+		public bool IS_ENABLE
+		{
+			get { return this.STATUS == "ENABLE"; }
+		}
 	}
 }

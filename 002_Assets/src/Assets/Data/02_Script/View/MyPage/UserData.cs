@@ -34,4 +34,10 @@ public class UserData
     {
         MainDataManager.GetEquipCharManager().E(callback);
     }
+
+    // 사용자 정보 (재화, 쉴드, 서버 시각…)
+    public UserInfo getUserInfo()
+    {
+        return MainDataManager.GetEquipCharManager().gmp();
+    }
 }
