@@ -16,9 +16,9 @@ public class BaseCampInfoController : MonoBehaviour {
 	public GameObject PlusButton;
 	public UILabel PlusCostLabel;
 	public GameObject LevelUPEffect;
-	private USER_BASE_CAMP_OUT userBaseCamp = null;
-	private USER_BASE_CAMP_OUT beforeUserBaseCamp = null;
-	private BaseDGBCampInfo	campInfo;
+	private A.UserBaseCamp userBaseCamp = null;
+	private A.UserBaseCamp beforeUserBaseCamp = null;
+	private A.LMB	campInfo;
 
 	private long base_camp_level = 1;
 
@@ -28,16 +28,16 @@ public class BaseCampInfoController : MonoBehaviour {
 
 	void Start()
 	{
-		MainDataManager.getBaseCampData().addItemListener( 
-		                                                  BaseCampDataManager.ListenerType.BASE_CAMP_LIST, 
+		MainDataManager.GetUnionSkillManager().AddListener( 
+		                                                  A.BaseCampManager.BaseCampEvent.ListChanged, 
 		                                                  base.gameObject, 
-		                                                  new BaseCampDataManager.BaseCampDataListener( loadBaseCampInfo ) );
+		                                                  new A.BaseCampManager.BaseCampEventHandler( loadBaseCampInfo ) );
 
 	}
 
 	private void loadBaseCampInfo()
 	{
-		USER_BASE_CAMP_OUT ucb = MainDataManager.getBaseCampData().getSelectBasecamp();
+		A.UserBaseCamp ucb = MainDataManager.GetUnionSkillManager().GetMyBaseCamp();
 
 		if( userBaseCamp.USER_BASE_CAMP_SEQ == ucb.USER_BASE_CAMP_SEQ )
 		{
@@ -52,7 +52,7 @@ public class BaseCampInfoController : MonoBehaviour {
 		
 	}
 	
-	public void setBaseCampInfo( USER_BASE_CAMP_OUT userBaseCamp )
+	public void setBaseCampInfo( A.UserBaseCamp userBaseCamp )
 	{
 		if( userBaseCamp == null )
 		{
@@ -65,7 +65,7 @@ public class BaseCampInfoController : MonoBehaviour {
 			this.checkThemeClear();
 		}
 
-		this.campInfo		=   MainDataManager.getDgbData().getBaseCamp( userBaseCamp.BASE_CAMP_IDX );
+		this.campInfo		=   MainDataManager.GetBaseCampDataMng().GetBaseCampVO( userBaseCamp.BASE_CAMP_IDX );
 		
 		if( this.campInfo != null )
 		{
@@ -85,7 +85,7 @@ public class BaseCampInfoController : MonoBehaviour {
 	{
 	}
 
-	public void updateBaseCampInfo(USER_BASE_CAMP_OUT updateUserBaseCamp)
+	public void updateBaseCampInfo(A.UserBaseCamp updateUserBaseCamp)
 	{
 		this.beforeUserBaseCamp = this.userBaseCamp;
 		this.userBaseCamp   = updateUserBaseCamp;
@@ -109,23 +109,23 @@ public class BaseCampInfoController : MonoBehaviour {
 
 	private void checkThemeClear()
 	{
-		USER_THEME_OUT userTheme = MainDataManager.getUserData().getTheme(userBaseCamp.BASE_CAMP_IDX);
+		A.StageClearInfo userTheme = MainDataManager.GetEquipCharManager().gon(userBaseCamp.BASE_CAMP_IDX);
 		if(userTheme != null)
 		{
 			if(userTheme.IS_CLEAR)
 			{
-				userBaseCamp.USER_SEQ = MainDataManager.getUserData().getUserBaseInfo().USER_SEQ;
+				userBaseCamp.USER_SEQ = MainDataManager.getUserData().USER_SEQ;
 				userBaseCamp.STATUS   = "ENABLE";
 			}
 		}
 	}
 
-	public USER_BASE_CAMP_OUT getBeforeUserBaseCamp()
+	public A.UserBaseCamp getBeforeUserBaseCamp()
 	{
 		return this.beforeUserBaseCamp;
 	}
 
-	public USER_BASE_CAMP_OUT getUserBaseCamp()
+	public A.UserBaseCamp getUserBaseCamp()
 	{
 		return this.userBaseCamp;
 	}
@@ -140,7 +140,7 @@ public class BaseCampInfoController : MonoBehaviour {
 		}
 	}
 
-	private void setThumbnail( BaseDGBCampInfo campInfo )
+	private void setThumbnail( A.LMB campInfo )
 	{
 		if( this.baseCampThumbSprite != null )
 		{
@@ -190,7 +190,7 @@ public class BaseCampInfoController : MonoBehaviour {
 		
 	}
 
-	private void setTitle( BaseDGBCampInfo campInfo )
+	private void setTitle( A.LMB campInfo )
 	{
 		if( this.baseTitleLabel != null )
 		{
@@ -220,7 +220,7 @@ public class BaseCampInfoController : MonoBehaviour {
 				if(this.lockedLabel != null)
 				{
 
-					THEME_OUT themeInfo = MainDataManager.getThemeData().getBasicTheme(userBaseCamp.BASE_CAMP_IDX);
+					A.ThemeInfo themeInfo = MainDataManager.GetQuestManager().C(userBaseCamp.BASE_CAMP_IDX);
 
 					this.lockedLabel.text = Localizer.Translate( this.lockedLabel.text ).Replace( "_THEME_", themeInfo.TITLE );
 					this.LockedLayer.SetActive(true);
@@ -237,7 +237,7 @@ public class BaseCampInfoController : MonoBehaviour {
 				this.PlusCostLabel.text = this.userBaseCamp.ADD_POINT_COST.ToString( "n0" );
 		}
 
-		SELECT_INFO_OUT userData = MainDataManager.getUserData().getUserInfo();
+		A.UserInfo userData = MainDataManager.getUserData().getUserInfo();
 		
 		if( this.userBaseCamp.USER_SEQ == 0 ||  ( campInfo != null && userBaseCamp.LEVEL >= campInfo.MAX_LEVEL ) || (campInfo != null && userBaseCamp.LEVEL >= userData.MAX_CAMP_POINT ) )
 		{
@@ -267,7 +267,7 @@ public class BaseCampInfoController : MonoBehaviour {
 
 	public void showBaseCampInfo()
 	{		
-		EnergyFlow.DelayedAction(this, () => {
+		TimeoutHelper.ExecWithTimeout(this, () => {
 
 			GameObject.Find("13_BaseCamp/Main").GetComponent<BasecampDetailController>().setBasecamp(this.userBaseCamp);
 			
@@ -277,7 +277,7 @@ public class BaseCampInfoController : MonoBehaviour {
 	public void showBaseCampInfo2()
 	{
 		
-		EnergyFlow.DelayedAction(this, () => {
+		TimeoutHelper.ExecWithTimeout(this, () => {
 			
 			GameObject.Find("13_BaseCamp/Main").GetComponent<BasecampDetailController>().setBasecamp2(this.userBaseCamp);
 			
@@ -287,7 +287,7 @@ public class BaseCampInfoController : MonoBehaviour {
 	public void changeBaseCamp()
 	{
 
-		MainDataManager.getBaseCampData().setSelectBasecamp( this.userBaseCamp );
+		MainDataManager.GetUnionSkillManager().SetDefaultBaseCamp( this.userBaseCamp );
 	}
 	
 	private void closePop()
@@ -297,18 +297,18 @@ public class BaseCampInfoController : MonoBehaviour {
 
 	public void addCampPoint()
 	{
-		SELECT_INFO_OUT userData = MainDataManager.getUserData().getUserInfo();
+		A.UserInfo userData = MainDataManager.getUserData().getUserInfo();
 		
 		if( userData.MAX_CAMP_POINT > userBaseCamp.LEVEL )
 		{
-			if (!GoodsManager.hasGoods ("GOLD", userBaseCamp.ADD_POINT_COST)) {
-				MainViewController.ToastAlert ( GoodsManager.getGoodsTxt("GOLD") );
+			if (!A.JR.B ("GOLD", userBaseCamp.ADD_POINT_COST)) {
+				MainViewController.ToastAlert ( A.JR.B("GOLD") );
 				return;
 			}
 			
 			this.setSafeActive( this.PlusButton, false );
 			
-			MainDataManager.getBaseCampData().levelupBaseCamp( this.userBaseCamp, ( _ucb ) => 
+			MainDataManager.GetUnionSkillManager().AddBaseCampPoint( this.userBaseCamp, ( _ucb ) => 
 			                                                  {
 				
 				GameObject effObj = ( GameObject )Instantiate( LevelUPEffect );
