@@ -35,6 +35,7 @@ namespace A
 		public int ADD_POINT_COST;
 		public string STATUS = string.Empty;
 		public string DEFAULT_YN = "N";
+		public bool IS_NEW;
 
 		// 테마를 깨서 쓸 수 있게 된 베이스캠프 (STATUS "ENABLE")
 		public bool IS_ENABLE
