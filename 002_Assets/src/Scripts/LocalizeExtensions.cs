@@ -6,4 +6,15 @@ public static class LocalizeExtensions
 	{
 		return GameCore.Localizer.Translate(defaultValue);
 	}
+
+	// 다른 이름으로 부르는 곳들: "텍스트".localize(), "텍스트".dataT()
+	public static string localize(this string defaultValue)
+	{
+		return Localize(defaultValue);
+	}
+
+	public static string dataT(this string defaultValue)
+	{
+		return Localize(defaultValue);
+	}
 }
