@@ -42,5 +42,11 @@ namespace A
 		{
 			get { return this.STATUS == "ENABLE"; }
 		}
+
+		// 받은 베이스캠프가 없다 (유저가 없는 빈 정보)
+		public bool IsNullData
+		{
+			get { return this.USER_SEQ <= 0L; }
+		}
 	}
 }

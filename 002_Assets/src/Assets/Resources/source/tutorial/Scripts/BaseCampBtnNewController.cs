@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using A;
 using UnityEngine;
-using vo;
 
 public class BaseCampBtnNewController : MonoBehaviour
 {
@@ -9,9 +8,9 @@ public class BaseCampBtnNewController : MonoBehaviour
 
 	private void Start()
 	{
-		MainDataManager.instance.AddNetworkLockAction(MainDataManager.LOCK_TYPE.BASECAMP, this.gameObject, new MainDataManager.LOCK_ACTION(this.checkNew));
-		MainDataManager.instance.baseCampDataManager.AddLockAction(BaseCampDataManager.LOCK_TYPE.ALL, this.gameObject, new BaseCampDataManager.LOCK_ACTION(this.checkNew));
-		MainDataManager.instance.baseCampDataManager.AddLockAction(BaseCampDataManager.LOCK_TYPE.REALTIME, this.gameObject, new BaseCampDataManager.LOCK_ACTION(this.checkNew));
+		MainDataManager.GetUnionSkillManager().AddListener(BaseCampManager.BaseCampEvent.MyBaseCampChanged, this.gameObject, new BaseCampManager.BaseCampEventHandler(this.checkNew));
+		MainDataManager.GetUnionSkillManager().AddListener(BaseCampManager.BaseCampEvent.ListChanged, this.gameObject, new BaseCampManager.BaseCampEventHandler(this.checkNew));
+		MainDataManager.GetUnionSkillManager().AddListener(BaseCampManager.BaseCampEvent.BaseCampUpdated, this.gameObject, new BaseCampManager.BaseCampEventHandler(this.checkNew));
 	}
 
 	private void OnEnable()
@@ -34,19 +33,19 @@ public class BaseCampBtnNewController : MonoBehaviour
 
 	private bool isNew()
 	{
-		List<MyDefenderData> myDefenderDataList = MainDataManager.instance.baseCampDataManager.getMyDefenderDataList();
+		List<UserBaseCamp> myDefenderDataList = MainDataManager.GetUnionSkillManager().GetBaseCampList();
 		bool flag = myDefenderDataList == null;
 		if (flag)
 		{
 			return true;
 		}
-		GameInfo gameInfo = MainDataManager.instance.getGameInfo();
-		foreach (MyDefenderData current in myDefenderDataList)
+		UserAccount gameInfo = MainDataManager.GetEquipCharManager().gmn();
+		foreach (UserBaseCamp current in myDefenderDataList)
 		{
 			bool flag2 = current.LEVEL < gameInfo.ACCOUNT_LV;
 			if (flag2)
 			{
-				DefenderSystem defenderSystem = MainDataManager.instance.getDefenderSystem(current.BASE_CAMP_IDX);
+				StageClearInfo defenderSystem = MainDataManager.GetEquipCharManager().gon(current.BASE_CAMP_IDX);
 				bool flag3 = defenderSystem != null && defenderSystem.IS_CLEAR;
 				if (flag3)
 				{
@@ -59,7 +58,7 @@ public class BaseCampBtnNewController : MonoBehaviour
 
 	private bool isNewReclaim()
 	{
-		MyDefenderData mainDefenderData = MainDataManager.instance.baseCampDataManager.getMainDefenderData();
+		UserBaseCamp mainDefenderData = MainDataManager.GetUnionSkillManager().GetMyBaseCamp();
 		bool isNullData = mainDefenderData.IsNullData;
 		bool result;
 		if (isNullData)
@@ -68,7 +67,7 @@ public class BaseCampBtnNewController : MonoBehaviour
 		}
 		else
 		{
-			List<MyDefenderData> myDefenderDataList = MainDataManager.instance.baseCampDataManager.getMyDefenderDataList();
+			List<UserBaseCamp> myDefenderDataList = MainDataManager.GetUnionSkillManager().GetBaseCampList();
 			bool flag = myDefenderDataList == null;
 			if (flag)
 			{
@@ -76,9 +75,9 @@ public class BaseCampBtnNewController : MonoBehaviour
 			}
 			else
 			{
-				foreach (MyDefenderData current in myDefenderDataList)
+				foreach (UserBaseCamp current in myDefenderDataList)
 				{
-					bool isNew = current.IsNew;
+					bool isNew = current.IS_NEW;
 					if (isNew)
 					{
 						result = true;
