@@ -40,5 +40,10 @@ namespace UnityEngine
 		public void Stop()
 		{
 		}
+
+		// stops every clip
+		public void Stop()
+		{
+		}
 	}
 }

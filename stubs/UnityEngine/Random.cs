@@ -22,5 +22,11 @@ namespace UnityEngine
 		{
 			get { return (float)source.NextDouble(); }
 		}
+
+		// Between 0 and 1.
+		public static float value
+		{
+			get { return (float)source.NextDouble(); }
+		}
 	}
 }

@@ -45,5 +45,11 @@ namespace UnityEngine
 		{
 			get { return Encoding.UTF8.GetString(bytes); }
 		}
+
+		// the fetched bytes as UTF-8 text
+		public string text
+		{
+			get { return Encoding.UTF8.GetString(bytes); }
+		}
 	}
 }

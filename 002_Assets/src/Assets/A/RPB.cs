@@ -41,5 +41,18 @@ namespace A
 		{
 			get { return this.STATUS == "INSTALLED"; }
 		}
+		public bool IS_NEW;
+
+		// 테마를 깨서 쓸 수 있게 된 베이스캠프 (STATUS "ENABLE")
+		public bool IS_ENABLE
+		{
+			get { return this.STATUS == "ENABLE"; }
+		}
+
+		// 받은 베이스캠프가 없다 (유저가 없는 빈 정보)
+		public bool IsNullData
+		{
+			get { return this.USER_SEQ <= 0L; }
+		}
 	}
 }

@@ -2289,4 +2289,7 @@ public class MainDataManager : MonoBehaviour
 	public static A.TBB getDataManager() {
 		return GetBattleManager();
 	}
+
+	// 스테이지 정보가 바뀌었다는 알림 (AddView 로 듣는다)
+	public const string msg_StageUpdated = "msg_StageUpdated";
 }

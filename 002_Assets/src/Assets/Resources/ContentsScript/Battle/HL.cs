@@ -219,5 +219,11 @@ namespace A
 			Transform at = this.root.transform.Find(path);
 			return (at != null ? at : this.root.transform).position;
 		}
+
+		// 유닛 직업 모델의 종류 (BUB)
+		public BUB aad
+		{
+			get { return this.character.B().B().B; }
+		}
 	}
 }

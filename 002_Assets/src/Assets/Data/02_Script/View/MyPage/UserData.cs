@@ -34,4 +34,16 @@ public class UserData
     {
         return MainDataManager.GetEquipCharManager().gmn();
     }
+
+    // 리뷰를 쓴 보상을 받는다 (tutorial/review_reward)
+    public void getReviewReward(Action<VLB> callback)
+    {
+        MainDataManager.GetEquipCharManager().E(callback);
+    }
+
+    // 사용자 정보 (재화, 쉴드, 서버 시각…)
+    public UserInfo getUserInfo()
+    {
+        return MainDataManager.GetEquipCharManager().gmp();
+    }
 }
