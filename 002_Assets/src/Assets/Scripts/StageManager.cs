@@ -572,4 +572,24 @@ public sealed class StageManager : FU
 		}
 		return null;
 	}
+
+	// 영웅 표의 모든 영웅
+	public List<KNB> ggb()
+	{
+		return new List<KNB>(heroesByIdx.Values);
+	}
+
+	// 이 업적을 먼저 이뤄야 열리는 업적들
+	public List<CMB> ggv(int achievementIdx)
+	{
+		List<CMB> list = new List<CMB>();
+		foreach (CMB achievement in achievementsByIdx.Values)
+		{
+			if (achievement.PRE_CONDITION_IDX == achievementIdx)
+			{
+				list.Add(achievement);
+			}
+		}
+		return list;
+	}
 }

@@ -12,7 +12,7 @@ public class ServerInfoController : MonoBehaviour {
     int idx;
     int serverId;
 
-    List<ServerInfo> serverInfoList = null;
+    List<A.WLB> serverInfoList = null;
 
 	// Use this for initialization
 	void Start () {
@@ -26,16 +26,16 @@ public class ServerInfoController : MonoBehaviour {
 
     void OnEnable()
     {
-        MainDataManager.getServerListLoader().requestServerList(cbSetServerList);
+        MainDataManager.GetStageManager().B(cbSetServerList);
     }
 
-	void cbSetServerList(List<ServerInfo> list)
+	void cbSetServerList(List<A.WLB> list)
     {
 		serverInfoList = list;
 
 		idx = 0;
 		Util.DestroyChildren(serverListGrid);
-		foreach (ServerInfo row in list)
+		foreach (A.WLB row in list)
 		{
 			makeServerSlot(row);
 		}
@@ -45,7 +45,7 @@ public class ServerInfoController : MonoBehaviour {
 		checkPrevSelectServer();
     }
 
-    void makeServerSlot(ServerInfo row)
+    void makeServerSlot(A.WLB row)
     {
         if (cellHeight == 0)
             cellHeight = serverListGrid.GetComponent<UIGrid>().cellHeight;
@@ -64,7 +64,7 @@ public class ServerInfoController : MonoBehaviour {
 
     void checkPrevSelectServer()
     {
-        serverId = GD.getSaveData("SERVERID");
+        serverId = GameCore.PlayerPrefsUtil.GetInt("SERVERID");
 		if (serverId == 0 || serverInfoList == null) {
 			showServerListLayer ();
 			return;
@@ -72,9 +72,9 @@ public class ServerInfoController : MonoBehaviour {
 
 		string selStatus = string.Empty;
 		int selServerIdx = 0;
-		ServerInfo selServer = null;
+		A.WLB selServer = null;
 
-		foreach (ServerInfo row in serverInfoList)
+		foreach (A.WLB row in serverInfoList)
 		{
 			++selServerIdx;
 			if (row.SERVER_ID == serverId)
@@ -93,7 +93,7 @@ public class ServerInfoController : MonoBehaviour {
 		if (isServerStatusCheck) {
 			showServerListLayer ();
 		} else {
-			selStatus = selServer.makeInfoText (selServerIdx);
+			selStatus = selServer.B (selServerIdx);
 			enterSelectServer (serverId, selStatus);
 		}
     }

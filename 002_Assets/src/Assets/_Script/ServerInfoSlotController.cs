@@ -3,7 +3,7 @@ using UnityEngine;
 public class ServerInfoSlotController : MonoBehaviour {
 
     public UILabel serverInfoLabel;
-	ServerInfo server;
+	A.WLB server;
 
 	// Use this for initialization
 	void Start () {
@@ -15,10 +15,10 @@ public class ServerInfoSlotController : MonoBehaviour {
 
 	}
 
-    public void setServer(int idx, ServerInfo row)
+    public void setServer(int idx, A.WLB row)
     {
 		server = row;
-		serverInfoLabel.text = (row.IS_EXIST_USER? "* ":string.Empty) + row.makeInfoText (idx + 1);
+		serverInfoLabel.text = (row.IS_EXIST_USER? "* ":string.Empty) + row.B (idx + 1);
     }
 
     public void selectServer()

@@ -7,7 +7,7 @@ public class SendFirstGiftController : MonoBehaviour {
 		MainDataManager.GetToolManager ().C (_next);
 	}
 
-	void _next(VLB result ){
+	void _next(A.VLB result ){
 		gameObject.SendMessage ("BTN_next"); 
 	}
 }

@@ -11,7 +11,7 @@ public class SlotController : MonoBehaviour
 
 	private UnitInfo unit;
 
-	private HERO hero;
+	private A.KNB hero;
 
 	public bool visible = true;
 
@@ -101,7 +101,7 @@ public class SlotController : MonoBehaviour
 		this.forceSel = true;
 	}
 
-	public void setSlot(GameObject memSlot, HERO hero, int drawIndex, MemberSlotController._eventHandler ss)
+	public void setSlot(GameObject memSlot, A.KNB hero, int drawIndex, MemberSlotController._eventHandler ss)
 	{
 		this.memSlot = memSlot;
 		this.hero = hero;
@@ -250,7 +250,7 @@ public class SlotController : MonoBehaviour
 
 	public void setUnitUpdate(UnitInfo newUnit)
 	{
-		DEBUG.Log("update unit!!!!");
+		Debug.Log("update unit!!!!");
 	}
 
 	private void delUnit()

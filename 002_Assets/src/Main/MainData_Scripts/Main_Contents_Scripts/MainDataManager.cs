@@ -1876,4 +1876,32 @@ public class MainDataManager : MonoBehaviour
 		public delegate void Callback();
 		public delegate void Step(Callback next);
 	}
+
+	// 쿠폰 코드를 서버에 보낸다 (coupon/process), 결과는 A.VLB (RESULT, RESULT_CODE)
+	public void processCoupon(string couponCode, A.MEB.ZBB callback) {
+		GetEquipCharManager().C(couponCode, callback);
+	}
+
+	// 설정 표 (static option) 의 값을 결과 (A.VLB 의 STRING_VALUE) 로 넘긴다
+	public void getIxmetroCSV(string key, A.MEB.ZBB callback) {
+		A.VLB result = new A.VLB();
+		result.STRING_VALUE = getIxmetroCSV(key);
+		result.RESULT = !string.IsNullOrEmpty(result.STRING_VALUE);
+		callback(result);
+	}
+
+	// 상점 (store_seq) 의 팝업 상품
+	public A.StoreProductInfo getProductBySeq(int storeSeq, int productSeq) {
+		return GetEquipCharManager().gov(storeSeq, productSeq);
+	}
+
+	// 재능 표의 한 줄
+	public A.TalentInfo getTalentByIdx(int talentIdx) {
+		return GetSpecialCharManager().B(talentIdx);
+	}
+
+	// 각성 스킬 표의 한 줄 (A.ZV 가 가진다)
+	public A.JMB getAwakenSkillByIdx(int awakenSkillIdx) {
+		return GetCharManager().gex(awakenSkillIdx);
+	}
 }

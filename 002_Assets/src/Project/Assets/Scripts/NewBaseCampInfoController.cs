@@ -9,9 +9,9 @@ public class NewBaseCampInfoController : MonoBehaviour
 	public UILabel descriptionLabel;
 	public UILabel summaryLabel;
 	
-	public void setBaseCampInfo(UserBaseCampData userBaseCamp)
+	public void setBaseCampInfo(UserBaseCamp userBaseCamp)
 	{
-		WeekBaseCampData wbc = MainDataManager.DataMgr().BASE_CAMP(userBaseCamp.BASE_CAMP_IDX);
+		LMB wbc = MainDataManager.DataMgr().BASE_CAMP(userBaseCamp.BASE_CAMP_IDX);
 		baseCampThumbSprite.spriteName = (wbc!=null)?wbc.THUMB_SPRITE_NAME:string.Empty;
 		baseTitleLabel.text = (wbc!=null)?wbc.NAME:string.Empty;
 	}

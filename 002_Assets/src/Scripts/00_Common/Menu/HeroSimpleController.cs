@@ -5,7 +5,7 @@ public class HeroSimpleController : MonoBehaviour {
 	public GameObject BossLayer;
 	public UISprite FrameSprite;
 
-	private HERO hero;
+	private A.KNB hero;
 	private int rank;
 	private int job_idx;
 	
@@ -37,7 +37,7 @@ public class HeroSimpleController : MonoBehaviour {
 		}
 	}
 	
-	public void drawHeroHead(HERO hero)
+	public void drawHeroHead(A.KNB hero)
 	{
 
 	}
@@ -62,7 +62,7 @@ public class HeroSimpleController : MonoBehaviour {
 	{
 		this.gameObject.SetActive(true);
 
-		UnitInfo unitInfo = MainDataManager.instance.get_unit_info_by_id(hero_idx);
+		UnitInfo unitInfo = MainDataManager.GetStageManager().ggz(hero_idx);
 
 		if (hero_job > 0)
         {

@@ -15,9 +15,9 @@ public class HeroInfoController : MonoBehaviour
 	public DropLocationController DropCtrl;
 	public GameObject JobChangeLayer;
 
-	HERO hero;
+	KNB hero;
 
-	public void setHero(HERO hero)
+	public void setHero(KNB hero)
 	{
 		this.hero = hero;
 
@@ -32,8 +32,8 @@ public class HeroInfoController : MonoBehaviour
 			BGSprite.spriteName = "BoxLine_2";
 		}
 
-		JobIconManager.setJobIcon(JobIconSprite, hero.JOB);
-		JobNameLabel.text = hero.JOB;
+		JobIconManager.setJobIcon(JobIconSprite, hero.JobType);
+		JobNameLabel.text = hero.JobName;
 
 		JobTable.repositionNow = true;
 
@@ -41,12 +41,12 @@ public class HeroInfoController : MonoBehaviour
 		ui.HERO_IDX = hero.HERO_IDX;
 		ui.RANK = hero.RANK;
 		ui.JOB_IDX = hero.START_JOB_IDX;
-		ui.ACTIVE_SKILL_IDX = hero.ACTIVE_SKILL_IDX;
+		ui.ACTIVE_SKILL_IDX = hero.ActiveSkillIdx;
 		ui.LEVEL = hero.START_LV;
 
 		this.TalentInfoController.setTalent(ui);
 
-		ResourceRepositoy.removeUiChild(UnitLayer);
+		UIManager.removeUiChild(UnitLayer);
 		HeroPortraitController hpc = UIManager.setCharSprite(ui, UnitLayer, true, new Vector3(100, 100, 1), new Vector3(0, -80, 0));
 		DropCtrl.setData("HERO", hero.HERO_IDX);
 

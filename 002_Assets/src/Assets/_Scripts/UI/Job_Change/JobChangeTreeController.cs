@@ -229,7 +229,7 @@ public class JobChangeTreeController : MonoBehaviour
 			A.VMB essence = MainDataManager.GetStageManager().ghi(this.job.REQUIRE_ESSENCE_IDX);
 			int oriCnt = MainDataManager.GetEquipCharManager().gox(this.job.REQUIRE_ESSENCE_IDX);
 			this.RequireEssenceLayer.SetActive(true);
-			this.RequireEssenceSprite.spriteName = essence.get_B();
+			this.RequireEssenceSprite.spriteName = essence.B;
 			this.RequireEssenceCntLabel.text = "/" + this.job.REQUIRE_ESSENCE_CNT;
 			UILabel ownCntLabel = this.RequireEssenceOwnCntLabel;
 			string ownCntText;

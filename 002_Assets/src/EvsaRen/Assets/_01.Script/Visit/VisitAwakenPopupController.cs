@@ -1,6 +1,4 @@
 using UnityEngine;
-using MAT.Shared.Struct;
-using MAT.Client.Data.Talent;
 
 public class VisitAwakenPopupController : MonoBehaviour 
 {
@@ -14,7 +12,7 @@ public class VisitAwakenPopupController : MonoBehaviour
 
     public void setAwakenSkill(int idx)
     {
-        JM awakenSkill = MainDataManager.instance.getAwakenSkillByIdx(idx);
+        A.JMB awakenSkill = MainDataManager.instance.getAwakenSkillByIdx(idx);
 
         AwakenSkillSprite.spriteName = "Talent_Awaken_" + form(awakenSkill.AWAKEN_SKILL_IDX);
         AwakenSkillNameLabel.text = awakenSkill.EFFECT_NAME;

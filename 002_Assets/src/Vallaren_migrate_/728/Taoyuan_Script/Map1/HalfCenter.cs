@@ -15,13 +15,13 @@ public class HalfCenter : MonoBehaviour {
 		
 		if (pivotLayer == null) {
 			if (position == "left") {
-				pivotLayer = TaoInitialPhoenix.Z_RR.findObject ("00_Pivot/Pivot_Left");
+				pivotLayer = A.RR.B ("00_Pivot/Pivot_Left");
 			}
 		}
 
 		if (pivotLayer == null) {
 			if (position == "right") {
-				pivotLayer = TaoInitialPhoenix.Z_RR.findObject ("00_Pivot/Pivot_Right");
+				pivotLayer = A.RR.B ("00_Pivot/Pivot_Right");
 			}
 		}
 		

@@ -1,9 +1,4 @@
 using UnityEngine;
-using MAT.Client.Network;
-using MAT.Shared.Struct;
-using MAT.Script.MainScene.SocketContainer;
-using MAT.Script.Manager;
-using MAT.Script.Helper.RenderHelper;
 using GameCore;
 
 public class PromotionController : MonoBehaviour 
@@ -23,7 +18,7 @@ public class PromotionController : MonoBehaviour
         MainDataManager.instance.processCoupon(sCode, cbProcessCoupon);
     }
 
-    private void cbProcessCoupon(DC result)
+    private void cbProcessCoupon(A.VLB result)
     {
         string Msg = string.Empty;
 

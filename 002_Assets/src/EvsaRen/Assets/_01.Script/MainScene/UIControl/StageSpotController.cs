@@ -1,15 +1,11 @@
 using UnityEngine;
-using MAT.Client.Network;
-using MAT.Shared.Struct;
-using MAT.Script.MainScene.SocketContainer;
-using MAT.Script.Manager;
 using GameCore;
 
 public class StageSpotController : MonoBehaviour 
 {
     public UITexture imageTexture;
     
-    private BST product = null;
+    private A.StoreProductInfo product = null;
     private int product_seq;
 
     private int store_seq = 22;
@@ -33,7 +29,7 @@ public class StageSpotController : MonoBehaviour
         MainDataManager.instance.showPopup("Payment");
     }
 
-    private void _buySpotEnd(DC ret)
+    private void _buySpotEnd(A.VLB ret)
     {
         if (ret.RESULT)
         {
@@ -50,7 +46,7 @@ public class StageSpotController : MonoBehaviour
 
     public void showSpot()
     {
-        product_seq = MainDataManager.instance.getRecvFBS().getValueOfKey("STAGE");
+        product_seq = MainDataManager.instance.getRecvFBS().GetSurpriseProductSeq("STAGE");
         string sKey = "PURCHASE_SRP_STAGE_" + product_seq + "_";
         #if UNITY_ANDROID
         sKey += "AOS";
@@ -67,7 +63,7 @@ public class StageSpotController : MonoBehaviour
         MainDataManager.instance.getIxmetroCSV(sKey, _showProduct);
     }
 
-    private void _showProduct(DC result)
+    private void _showProduct(A.VLB result)
     {
         string sImageUrl = result.STRING_VALUE;
 

@@ -1,11 +1,5 @@
 using UnityEngine;
-using MAT.Shared.Struct;
 using System;
-using MAT.Client.Network;
-using MAT.Script.MainScene.SocketContainer;
-using MAT.Script.Manager;
-using MAT.Script.Helper.RenderHelper;
-using MAT.Client.Data;
 
 public class TalentInfoController : MonoBehaviour
 {
@@ -49,9 +43,9 @@ public class TalentInfoController : MonoBehaviour
         if (talentUpgradeBtnLayer != null)
             talentUpgradeBtnLayer.SetActive(false);
 
-        TAB ta = MainDataManager.instance.getTalentByIdx(unit.TALENT_IDX);
+        A.TalentInfo ta = MainDataManager.instance.getTalentByIdx(unit.TALENT_IDX);
         
-        TalentRenderHelper.getTalentSpriteLabel(TalentIconSprite, TalentLevelSprite, unit.TALENT_IDX);
+        A.KR.B(TalentIconSprite, TalentLevelSprite, unit.TALENT_IDX);
 
         if (unit.TALENT_IDX == 0)
         {
@@ -73,7 +67,7 @@ public class TalentInfoController : MonoBehaviour
                 }
                 else
                 {
-                    TalentLevel.GetComponent<NumberSpinner>().setNumberTo(unit.TALENT_LV);
+                    TalentLevel.GetComponent<NumberSpinner>().BeInterpolatedTo(unit.TALENT_LV);
 
                     if ( talentUpgradeBtnLayer != null )
                         talentUpgradeBtnLayer.SetActive(true);
@@ -94,9 +88,9 @@ public class TalentInfoController : MonoBehaviour
         talentInfoLayer.SetActive(true);
         skillInfoLayer.SetActive(false);
 
-        TAB ta = MainDataManager.instance.getTalentByIdx(unit.TALENT_IDX);
+        A.TalentInfo ta = MainDataManager.instance.getTalentByIdx(unit.TALENT_IDX);
 
-        TalentRenderHelper.getTalentSpriteLabel(TalentIconSprite, TalentLevelSprite, unit.TALENT_IDX);
+        A.KR.B(TalentIconSprite, TalentLevelSprite, unit.TALENT_IDX);
 
         if (unit.TALENT_IDX == 0)
         {
@@ -122,12 +116,12 @@ public class TalentInfoController : MonoBehaviour
     }
 
     [Obsolete]
-    private void upgradeTalentResult(DC result)
+    private void upgradeTalentResult(A.VLB result)
     {
         if (result.RESULT)
         {
                 int nTalentLv = System.Convert.ToInt32(TalentLevel.text);
-                TAB ta = MainDataManager.instance.getTalentByIdx(unit.TALENT_IDX);
+                A.TalentInfo ta = MainDataManager.instance.getTalentByIdx(unit.TALENT_IDX);
 
                 if ((nTalentLv + 1) == ta.TALENT_MAX_LV)
                 {

@@ -25,7 +25,7 @@ public class BossRewardController : MonoBehaviour
             HeroLayer.SetActive(false);
             SummonLayer.SetActive(false);
 
-            Item item = MainDataManager.instance().getItem(reward.REWARD_VALUE);
+            Item item = MainDataManager.instance.getItem(reward.REWARD_VALUE);
             ItemSprite.spriteName = item.B;
         }
 
@@ -35,7 +35,7 @@ public class BossRewardController : MonoBehaviour
             HeroLayer.SetActive(false);
             SummonLayer.SetActive(false);
 
-            A.BMB accessory = MainDataManager.instance().getAccessory(reward.REWARD_VALUE);
+            A.BMB accessory = MainDataManager.instance.getAccessory(reward.REWARD_VALUE);
             ItemSprite.spriteName = accessory.D;
         }
 
@@ -45,7 +45,7 @@ public class BossRewardController : MonoBehaviour
             HeroLayer.SetActive(false);
             SummonLayer.SetActive(false);
 
-            A.VMB essence = MainDataManager.instance().getAccessoryChaos(reward.REWARD_VALUE);
+            A.VMB essence = MainDataManager.instance.getAccessoryChaos(reward.REWARD_VALUE);
             ItemSprite.spriteName = essence.B;
         }
 
@@ -55,8 +55,8 @@ public class BossRewardController : MonoBehaviour
             HeroLayer.SetActive(true);
             SummonLayer.SetActive(false);
 
-            A.KNB hero = MainDataManager.instance().getHeroInfo(reward.REWARD_VALUE);
-            heroSprite.spriteName = hero.D;
+            A.KNB hero = MainDataManager.instance.getHeroInfo(reward.REWARD_VALUE);
+            heroSprite.spriteName = hero.HeroSpriteName;
         }
 
         if (reward.REWARD_TYPE == "SUMMON")

@@ -1,5 +1,4 @@
 using A;
-using DataBank;
 
 namespace A
 {
@@ -9,8 +8,8 @@ namespace A
 
         public RRM_ERROR_TYPE error_type;
 
-        public FD sc;
+        public SC sc;
 
-        public _WC wc;
+        public WC wc;
     }
 }

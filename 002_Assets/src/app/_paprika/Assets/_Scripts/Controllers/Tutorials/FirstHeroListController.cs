@@ -58,7 +58,7 @@ public class FirstHeroListController : MonoBehaviour {
 			unitInfo.HERO_IDX = hero.HERO_IDX;
 			unitInfo.RANK = hero.RANK;
 			unitInfo.JOB_IDX = hero.START_JOB_IDX;
-			unitInfo.ACTIVE_SKILL_IDX = hero.get_C();
+			unitInfo.ACTIVE_SKILL_IDX = hero.ActiveSkillIdx;
 			unitInfo.LEVEL = 1;
 			
 			index++;
