@@ -34,5 +34,11 @@ namespace UnityEngine
 		{
 			return false;
 		}
+
+		// The finger of that index among the touches.
+		public static Touch GetTouch(int index)
+		{
+			return touches[index];
+		}
 	}
 }

@@ -70,5 +70,15 @@ namespace UnityEngine
 		{
 			return a + (b - a) * Clamp01(t);
 		}
+
+		public static bool Approximately(float a, float b)
+		{
+			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
+		}
+
+		public static int FloorToInt(float f)
+		{
+			return (int)Math.Floor(f);
+		}
 	}
 }

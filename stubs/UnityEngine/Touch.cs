@@ -4,5 +4,7 @@ namespace UnityEngine
 	public struct Touch
 	{
 		public Vector2 position { get; set; }
+
+		public TouchPhase phase { get; set; }
 	}
 }

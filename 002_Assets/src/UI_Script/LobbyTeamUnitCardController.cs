@@ -56,7 +56,7 @@ public class LobbyTeamUnitCardController : MonoBehaviour
 				myUnit = unit;
 				position = pos;
 				
-				MainViewController.clearUnitObject (unitLayer);
+				Util.GameExtensions.DestroyChildren (unitLayer);
 				
 				if (myUnit != null) {
 						setUnitInfo ();
@@ -79,7 +79,7 @@ public class LobbyTeamUnitCardController : MonoBehaviour
 
 				MainViewController.setUnitGradeSlider (rankSlider, myUnit);
 				rankSlider.sliderValue = myUnit.RANK/6f;
-				MainViewController.setJobIconSprite (jobIconSprite, myUnit.JOB_TYPE);
+				A.KR.B (jobIconSprite, myUnit.JOB_TYPE);
 				if (jobLabel.gameObject.activeInHierarchy) {
 						jobLabel.transform.parent.SendMessage("arrange");
 				}

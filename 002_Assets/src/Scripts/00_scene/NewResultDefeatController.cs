@@ -14,28 +14,28 @@ public class NewResultDefeatController : MonoBehaviour
 	public UILabel StageNameLabel;
 	
 	
-	private StageDataManager stageDataMgr;
+	private QY stageDataMgr;
 	private UserInfoManager userInfoDataMgr;
 	private UnitDataManager unitDataMgr;
 	private BattleManager battleDataMgr;
 	
-	private BattleResult br;
+	private FLB br;
 	private int wave = -1;
 	// Use this for initialization
 	void Start ()
 	{
 		InitDataManager();
 
-		DropBtnLayer.SetActive(MainDataManager.StageData().isDrop());
-		NormalBtnLayer.SetActive(!MainDataManager.StageData().isDrop());
+		DropBtnLayer.SetActive(MainDataManager.GetQuestManager().gja());
+		NormalBtnLayer.SetActive(!MainDataManager.GetQuestManager().gja());
 
 
-		CryptoPlayerPrefs.SetString("RESULT_CHK", "DEFEAT", false, false);
+		GameCore.PlayerPrefsUtil.SetString("RESULT_CHK", "DEFEAT", false, false);
 	}
 	
 	private void InitDataManager()
 	{
-		stageDataMgr = MainDataManager.StageData();
+		stageDataMgr = MainDataManager.GetQuestManager();
 		userInfoDataMgr = MainDataManager.UserInfoMgr();
 		unitDataMgr = MainDataManager.UnitDataMgr();
 		battleDataMgr = MainDataManager.BattleMgr();
@@ -61,22 +61,22 @@ public class NewResultDefeatController : MonoBehaviour
 	{
 		battleDataMgr.ChangeSkillNo(null);	
 		
-		int stage = CryptoPlayerPrefs.GetInt("BATTLE_STAGE");
-		int theme = CryptoPlayerPrefs.GetInt("BATTLE_THEME");
+		int stage = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
+		int theme = GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME");
 		int damage = battleDataMgr.myTotalDamage;
 		string myUsedHeroSkillNoList = BattleScript.instance.getUsedHeroNoAndSkillNoString();
-		stageDataMgr.AfterBattleResultStage(theme, stage, wave, damage, myUsedHeroSkillNoList, displayResultStage);
+		stageDataMgr.D(theme, stage, wave, damage, myUsedHeroSkillNoList, displayResultStage);
 
 
-		StageInfo info = MainDataManager.StageData().GetTargetStageInfo(stage);
+		StageInfo info = MainDataManager.GetQuestManager().git(stage);
 		StageNameLabel.text = info.STAGE_NAME;
 	}
 
-	private void displayResultStage(BattleResult br)
+	private void displayResultStage(FLB br)
 	{
 		unitDataMgr.UpdateUnitInfo(UnitDataManager.WhereCall.ETC);
 		userInfoDataMgr.UpdateUserInfo(UserInfoManager.WhereCall.BATTLE);
-		userInfoDataMgr.UpdateItemInfo(CryptoPlayerPrefs.GetInt("BATTLE_THEME"));
+		userInfoDataMgr.UpdateItemInfo(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME"));
 		this.br = br;
 
         ExecuteTimer.Run(this, showStep2, 2.5f);
@@ -101,7 +101,7 @@ public class NewResultDefeatController : MonoBehaviour
 		go.SetActive(true);
 		NumberSpinner ns = go.GetComponentInChildren<UILabel>().GetComponent<NumberSpinner>();
 		if (ns != null) {
-			ns.StartProcess( val); 
+			ns.BeInterpolatedTo( val); 
 		} else {
 			UILabel returnLabel = go.GetComponentInChildren<UILabel>();
 			string returnString = val > 0 ? "+" + val : val + "";
@@ -112,13 +112,13 @@ public class NewResultDefeatController : MonoBehaviour
 	public void returnToStage()
 	{
 		MainDataManager.UserInfoMgr().SetPreSceneName("STAGE_LIST");
-		MainDataManager.UserInfoMgr().preSelectedStage = CryptoPlayerPrefs.GetInt("BATTLE_STAGE");
+		MainDataManager.UserInfoMgr().preSelectedStage = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 		WorldMap();
 	}
 
 	public void retryStage() {
 		MainDataManager.UserInfoMgr().SetPreSceneName("STAGE");
-		MainDataManager.UserInfoMgr().preSelectedStage = CryptoPlayerPrefs.GetInt("BATTLE_STAGE");
+		MainDataManager.UserInfoMgr().preSelectedStage = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 		WorldMap();
 	}
 	

@@ -42,7 +42,7 @@ public class InfiniteCardController : MonoBehaviour {
 		ResourceManager.instance.setSliderRank(RankSlider, unit);
 		RankSlider.sliderValue = (float)unit.RANK / 6.0f;
 		
-		JobTypeManager.instance.setJobTypeSprite(JobTypeSprite, unit.JOB_TYPE);
+		A.KR.B(JobTypeSprite, unit.JOB_TYPE);
 		this.gameObject.name = unit.INFINITE_NAME;
 
 		LevelLabel.text = unit.LEVEL + (unit.BUILDUP_PT > 0 ? "[00c8ff]+"+unit.BUILDUP_PT+"[-]" : string.Empty);
@@ -53,7 +53,7 @@ public class InfiniteCardController : MonoBehaviour {
 
         if (TrainingLayer != null)
         {
-            TrainingController t = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
+            A.UserTraining t = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
             TrainingLayer.SetActive(t != null);
             is_training = t != null;
 		}
@@ -69,7 +69,7 @@ public class InfiniteCardController : MonoBehaviour {
 		ResourceManager.instance.setSliderRank(RankSlider, unit);
 		RankSlider.sliderValue = (float)unit.RANK/6.0f;
 		
-		JobTypeManager.instance.setJobTypeSprite(JobTypeSprite, unit.JOB_TYPE);
+		A.KR.B(JobTypeSprite, unit.JOB_TYPE);
 		this.gameObject.name = unit.STAGE_CARD_NAME;
 
 		LevelLabel.text = unit.LEVEL + (unit.BUILDUP_PT > 0 ? "[00c8ff]+"+unit.BUILDUP_PT+"[-]" : string.Empty);
@@ -78,7 +78,7 @@ public class InfiniteCardController : MonoBehaviour {
 
         if (TrainingLayer != null)
         {
-            TrainingController t = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
+            A.UserTraining t = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
             TrainingLayer.SetActive(t != null);
             is_training = t != null;
 		}
@@ -87,7 +87,7 @@ public class InfiniteCardController : MonoBehaviour {
 	void selectUnit(){
         if (is_training)
         {
-            MainViewController.ToastAlert(ConstValue.Get<String>("훈련중인 영웅은 팀에 배치할 수 없습니다."));
+            MainViewController.ToastAlert(GameCore.Localizer.Translate("훈련중인 영웅은 팀에 배치할 수 없습니다."));
         }
 
 		if(is_infinite == false || (is_infinite && unit.INFINITE_STATUS != "DEAD"))

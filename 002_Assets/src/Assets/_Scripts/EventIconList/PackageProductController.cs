@@ -20,7 +20,7 @@ public class PackageProductController : MonoBehaviour {
 	}
 
 	public void showAll(){
-		list = MainDataManager.instance.getSpecialProductList();
+		list = MainDataManager.GetEquipCharManager().gmx();
 
 		if(list.Count > 0)
 			startShowPackage(0);
@@ -28,7 +28,7 @@ public class PackageProductController : MonoBehaviour {
 		{
 			gameObject.SetActive(false);
 
-            GameObject submit_notice = ResourcesManager.instance.GetRes("03_Center_PopUp/Popup_Package_Purchase2");
+            GameObject submit_notice = A.RR.B("03_Center_PopUp/Popup_Package_Purchase2");
 			submit_notice.SetActive(true);
 			submit_notice.GetComponent<NotiController>().loadLoadingNotice();
 		}
@@ -45,7 +45,7 @@ public class PackageProductController : MonoBehaviour {
 		selected_product = pp;
 
 		String image_url = string.Empty;
-		String language = TranslationManager.GetLanguage();
+		String language = A.MR.B();
 		if(language == "ja")
 		{
 			image_url = pp.IMG_URL_JA_BANNER;
@@ -67,7 +67,7 @@ public class PackageProductController : MonoBehaviour {
 			image_url = pp.IMG_URL_TH_BANNER;
 		}
 
-		WebImageManager.instance.SetWebTexture(imageTexture, image_url);
+		FQ.C(imageTexture, image_url, true);
 	}
 
 	public void showProductInfo(){
@@ -85,7 +85,7 @@ public class PackageProductController : MonoBehaviour {
 		selected_product = pp;
 
 		String image_url = string.Empty;
-		String language = TranslationManager.GetLanguage();
+		String language = A.MR.B();
 		if(language == "ja")
 		{
 			image_url = pp.IMG_URL_JA;
@@ -107,7 +107,7 @@ public class PackageProductController : MonoBehaviour {
 			image_url = pp.IMG_URL_TH;
 		}
 		
-		PurchaseCntLabel.text = ConstValue.Get<String>("구매횟수")+" : " + pp.PURCHASE_CNT + " / " + pp.MAX_PURCHASE_CNT;
+		PurchaseCntLabel.text = GameCore.Localizer.Translate("구매횟수")+" : " + pp.PURCHASE_CNT + " / " + pp.MAX_PURCHASE_CNT;
 		PurchaseCntLabel.gameObject.SetActive(pp.MAX_PURCHASE_CNT > 0);
 
 		if(pp.PURCHASE_CNT >= pp.MAX_PURCHASE_CNT)
@@ -116,7 +116,7 @@ public class PackageProductController : MonoBehaviour {
 			return;
 		}
 
-		WebImageManager.instance.SetWebTexture(imageTexture, image_url);
+		FQ.C(imageTexture, image_url, true);
 
 		Layer.SetActive(true);
 		this.gameObject.SetActive(true);
@@ -138,7 +138,7 @@ public class PackageProductController : MonoBehaviour {
 		}
 		else
 		{
-            GameObject submit_notice = ResourcesManager.instance.GetRes("03_Center_PopUp/Popup_Package_Purchase2");
+            GameObject submit_notice = A.RR.B("03_Center_PopUp/Popup_Package_Purchase2");
             submit_notice.SetActive(true);
             submit_notice.GetComponent<NotiController>().loadLoadingNotice();
 		}
@@ -147,7 +147,7 @@ public class PackageProductController : MonoBehaviour {
 	public void buyProduct()
 	{
 		GameObject ss = GameObject.Find("00_Common");
-		ss.GetComponent<MainViewController>().confirm(ConstValue.Get<String>("해당 상품을 구매하시겠습니까?"), _buyProduct);
+		ss.GetComponent<MainViewController>().confirm(GameCore.Localizer.Translate("해당 상품을 구매하시겠습니까?"), _buyProduct);
 	}
 
 	public void _buyProduct()
@@ -159,32 +159,32 @@ public class PackageProductController : MonoBehaviour {
         is_steam = true;
 		#endif
 
-		if(GameMenuPopUpController.pay_off)
+		if(PlatformInfo.isApplePlatform)
 		{
 			is_steam = true;
 		}
 
 		if(!is_steam)
 		{
-			MainDataManager.instance.buyCashProduct(selected_product.CASH_PRODUCT_SEQ, cbBuyCashProduct);
+			MainDataManager.GetEquipCharManager().C(selected_product.CASH_PRODUCT_SEQ, cbBuyCashProduct);
 		}
 		else
 		{
-			MainDataManager.instance.buyPaymentProductWithSteam(selected_product, nextSpecialProduct);
+			MainDataManager.GetFirebaseManager().B(selected_product, nextSpecialProduct);
 		}
 	}
 
-	void cbBuyCashProduct(CashPurchaseResult result){
+	void cbBuyCashProduct(A.VLB result){
 		nextSpecialProduct();
 		if(result.RESULT == true)
 		{
-			GameObject mailButton = ResourcesManager.instance.GetRes("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
+			GameObject mailButton = A.RR.B("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
 			if(mailButton != null)
 			{
 				mailButton.GetComponent<MessageCheckController>().checkMessageCount();
 			}
 
-			MainViewController.ToastAlert(ConstValue.Get<String>("구매를 완료했습니다.\n편지함을 확인해 주세요."));
+			MainViewController.ToastAlert(GameCore.Localizer.Translate("구매를 완료했습니다.\n편지함을 확인해 주세요."));
 		}
 		else
 		{
@@ -192,8 +192,8 @@ public class PackageProductController : MonoBehaviour {
 
 			switch(str)
 			{
-			case "HAS_VALID_FLAT_RATE_PRODUCT" :	MainViewController.ToastAlert(ConstValue.Get<String>("마지막 보상 이전에 재구매 하실 수 없습니다."));		break;
-			case "PACKAGE_PRODUCT_TERM" :			MainViewController.ToastAlert(ConstValue.Get<String>("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));	break;
+			case "HAS_VALID_FLAT_RATE_PRODUCT" :	MainViewController.ToastAlert(GameCore.Localizer.Translate("마지막 보상 이전에 재구매 하실 수 없습니다."));		break;
+			case "PACKAGE_PRODUCT_TERM" :			MainViewController.ToastAlert(GameCore.Localizer.Translate("패키지 상품은 구매 후 7일 이후에 재구매 가능합니다."));	break;
 			default :
 				MainViewController.ToastAlert(result.RESULT_CODE);
 				break;

@@ -21,7 +21,7 @@ public class DialogueController : MonoBehaviour {
 		dialogueLayer.SetActive (false);
 	}
 
-	public void setTutorial(GDE_TUTORIAL_DATA tuto){
+	public void setTutorial(A.TutorialInfo tuto){
 		if(tuto.LAYER_NAME == "ARTHUR_BLACK"){
 			arthurLayer_Black.SetActive(true);
 			arthurLayer.SetActive(false);

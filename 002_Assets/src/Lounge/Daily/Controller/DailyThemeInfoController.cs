@@ -4,7 +4,7 @@ using A;
 public class DailyThemeInfoController : MonoBehaviour {
 	public GameObject lockedTheme;
 	public UISprite themeSprite;
-	public GDE_THEME_DATA thisTheme;
+	public ThemeInfo thisTheme;
 	
 	public UILabel themeNameLabel;
 	
@@ -14,7 +14,7 @@ public class DailyThemeInfoController : MonoBehaviour {
 	void Start () {
 	}
 	
-	public void setTheme(GDE_THEME_DATA theme){
+	public void setTheme(ThemeInfo theme){
 		thisTheme = theme;
 		name = "ThemeInfo_"+theme.THEME;
 		themeSprite.spriteName = theme.SPRITE_NAME;
@@ -36,7 +36,7 @@ public class DailyThemeInfoController : MonoBehaviour {
 		
 		// select theme
 		TempData.setString("THEME", thisTheme.THEME, false);
-		MainDataManager.stage.setSelectTheme(thisTheme);
+		MainDataManager.GetQuestManager().B(thisTheme);
 		
 		// goto adventure
 		RR.B("Camera/02_30_Daily").SendMessage("showStageList");

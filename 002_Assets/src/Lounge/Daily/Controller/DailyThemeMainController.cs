@@ -11,7 +11,7 @@ public class DailyThemeMainController : MonoBehaviour {
 	public GameObject themeObject;
 	
 	// 테마 모음
-	private USER_THEME lastTheme;
+	private A.StageClearInfo lastTheme;
 	private Dictionary<int,DailyThemeInfoController> themeInfoDic;
 
 	// 모험 레이어
@@ -35,15 +35,15 @@ public class DailyThemeMainController : MonoBehaviour {
 
 	void checkOnOff(){
 		if(themeInfoDic == null){return;}
-		MainDataManager.stage.callDayOfTheWeek(checkOnOff);
+		MainDataManager.GetQuestManager().B(new System.Action<List<A.StageClearInfo>>(checkOnOff));
 	}
 
-	void checkOnOff(List<USER_THEME> list){
+	void checkOnOff(List<A.StageClearInfo> list){
 		lastTheme = null;
 		foreach(KeyValuePair<int, DailyThemeInfoController> item in themeInfoDic){
 			item.Value.setOpen(false);
 		}
-		foreach(USER_THEME theme in list){
+		foreach(A.StageClearInfo theme in list){
 			if(lastTheme == null){ lastTheme = theme; }
 			themeInfoDic[theme.THEME].setOpen(true);
 		}
@@ -51,11 +51,11 @@ public class DailyThemeMainController : MonoBehaviour {
 		checkStage();
 
 		// 오픈던전이 선택 되어있으면 입장
-		GDE_THEME_DATA openTheme = MainDataManager.stage.getDayOfWeekTheme();
+		A.ThemeInfo openTheme = MainDataManager.GetQuestManager().gjd();
 		if(openTheme != null){
 			themeInfoDic[openTheme.THEME].enterTheme();
 			// 이후 처리
-			MainDataManager.stage.setDayOfWeekTheme(null);			
+			MainDataManager.GetQuestManager().C((A.ThemeInfo)null);			
 		}
 		if(first){
 			first = false;
@@ -67,8 +67,8 @@ public class DailyThemeMainController : MonoBehaviour {
 	void drawThemes(){
 		themeInfoDic = new Dictionary<int, DailyThemeInfoController>();
 		
-		List<GDE_THEME_DATA> themes = MainDataManager.stage.getThemeList ();
-		foreach(GDE_THEME_DATA theme in themes){
+		List<A.ThemeInfo> themes = MainDataManager.GetQuestManager().D ();
+		foreach(A.ThemeInfo theme in themes){
 			GameObject go = (GameObject)Instantiate(themeObject);
 			go.transform.parent = themeLayer.transform;
 			go.transform.localPosition = new Vector3(theme.POS_X,theme.POS_Y, 0.0f);

@@ -1904,4 +1904,7 @@ public class MainDataManager : MonoBehaviour
 	public A.JMB getAwakenSkillByIdx(int awakenSkillIdx) {
 		return GetCharManager().gex(awakenSkillIdx);
 	}
+
+	// 잠시 쥐고 있는 값들
+	public static TempData temp = new TempData();
 }

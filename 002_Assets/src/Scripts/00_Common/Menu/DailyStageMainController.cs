@@ -16,10 +16,10 @@ public class DailyStageMainController : MonoBehaviour {
 
 	public Dictionary<int, DailyStageThemeController> themeMap;
 
-	private DAILY_STAGE_GROUP theme;
+	private ThemeInfo theme;
 
 	//SET TRY COUNT AFTER SET CURRENT STAGE THEME
-	private DailyTryCntInfo dailyTryCntInfo = new DailyTryCntInfo();
+	private TryCountResult dailyTryCntInfo = new TryCountResult();
 
 	private bool is_pass_cooltime = false;
 	private bool is_enable_check_try_cnt = false;
@@ -32,7 +32,7 @@ public class DailyStageMainController : MonoBehaviour {
 
 		if(theme != null)
 		{
-			DAILY_STAGE_GROUP now_theme = MainDataManager.instance.get_current_daily_theme();
+			ThemeInfo now_theme = MainDataManager.GetQuestManager().giz();
 
 			if(now_theme != null && theme.THEME == now_theme.THEME){
 				is_enable_check_try_cnt = true;
@@ -42,7 +42,7 @@ public class DailyStageMainController : MonoBehaviour {
 	}
 
 	void Start(){
-		MainDataManager.instance.AddEventHandler(MainDataEvent.DAILY_UPDATE, this.gameObject, new MainDataManager._handler(checkTryCnt));
+		MainDataManager.instance.AddEventHandler(MainDataEvent.DAILY_UPDATE, this.gameObject, new A.MEB.YBB(checkTryCnt));
 	}
 
 	void Update(){
@@ -53,7 +53,7 @@ public class DailyStageMainController : MonoBehaviour {
 
 	public void setThemeStageList()
 	{
-		theme = MainDataManager.instance.get_current_daily_theme();
+		theme = MainDataManager.GetQuestManager().giz();
 
 		showStage(theme);
 
@@ -67,7 +67,7 @@ public class DailyStageMainController : MonoBehaviour {
 			return;
 		}
 
-		dailyTryCntInfo = MainDataManager.instance.get_daily_enter_cnt("DAILYCOUNT", theme.THEME);
+		dailyTryCntInfo = MainDataManager.instance.getBossTryCount("DAILYCOUNT", theme.THEME);
 
 		if(dailyTryCntInfo == null)
 		{
@@ -86,7 +86,7 @@ public class DailyStageMainController : MonoBehaviour {
 		setCooltime();
 	}
 
-	public void showStage(DAILY_STAGE_GROUP theme)
+	public void showStage(ThemeInfo theme)
 	{
 		if(themeMap == null)
 		{
@@ -118,11 +118,11 @@ public class DailyStageMainController : MonoBehaviour {
 			themeMap[theme.THEME] = themeCtrl;
 		}
 
-		DAILY_STAGE prev_stage = MainDataManager.instance.get_prev_daily_stage_info();
+		StageInfo prev_stage = MainDataManager.GetQuestManager().gjf();
 
 		if(prev_stage != null)
 		{
-			MainDataManager.instance.set_prev_daily_stage_info(null);
+			MainDataManager.GetQuestManager().C((StageInfo)null);
 			GameObject _button = GameObject.Find("Stage_Slot_" + prev_stage.STAGE);
 			_button.SendMessage("displayStageInfo");
 		}
@@ -139,7 +139,7 @@ public class DailyStageMainController : MonoBehaviour {
 	{
 	}
 
-	public DailyTryCntInfo getTryCntInfo()
+	public TryCountResult getTryCntInfo()
     {
         return dailyTryCntInfo;
     }

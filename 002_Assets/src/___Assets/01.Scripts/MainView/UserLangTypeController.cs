@@ -13,7 +13,7 @@ public class UserLangTypeController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		FormatUtil.UnityCallbackSequence(this, delegate()
+		Util.GameExtensions.InvokeDelayed(this, delegate()
 		{
 			grid.Reposition();
 		}, 0.3f);
@@ -26,7 +26,7 @@ public class UserLangTypeController : MonoBehaviour {
 
 	void setButton()
 	{
-		UserData user = MainDataManager.instance.getUserData ();
+		UserData user = MainDataManager.getUserData ();
 
 		string type = user.LANG_TYPE;
 
@@ -40,40 +40,40 @@ public class UserLangTypeController : MonoBehaviour {
 
 	void setLangType_ja()
 	{
-		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (StringMgr.instance.getText ("선택한 언어로 변경하겠습니까?"), delegate() {
-			MainDataManager.instance.setUserLangType("ja", cbLangType, true);
+		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (GameCore.Localizer.Translate ("선택한 언어로 변경하겠습니까?"), delegate() {
+			MainDataManager.GetEquipCharManager().B("ja", cbLangType, true);
 		}, setButton);
 	}
 
 	void setLangType_en()
 	{
-		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (StringMgr.instance.getText ("선택한 언어로 변경하겠습니까?"), delegate() {
-			MainDataManager.instance.setUserLangType("en", cbLangType, true);
+		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (GameCore.Localizer.Translate ("선택한 언어로 변경하겠습니까?"), delegate() {
+			MainDataManager.GetEquipCharManager().B("en", cbLangType, true);
 		}, setButton);
 	}
 
 	void setLangType_ko()
 	{
-		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (StringMgr.instance.getText ("선택한 언어로 변경하겠습니까?"), delegate() {
-			MainDataManager.instance.setUserLangType("ko", cbLangType, true);
+		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (GameCore.Localizer.Translate ("선택한 언어로 변경하겠습니까?"), delegate() {
+			MainDataManager.GetEquipCharManager().B("ko", cbLangType, true);
 		}, setButton);
 	}
 
 	void setLangType_zh_TW()
 	{
-		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (StringMgr.instance.getText ("선택한 언어로 변경하겠습니까?"), delegate() {
-			MainDataManager.instance.setUserLangType("zh-TW", cbLangType, true);
+		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (GameCore.Localizer.Translate ("선택한 언어로 변경하겠습니까?"), delegate() {
+			MainDataManager.GetEquipCharManager().B("zh-TW", cbLangType, true);
 		}, setButton);
 	}
 
 	void setLangType_th()
 	{
-		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (StringMgr.instance.getText ("선택한 언어로 변경하겠습니까?"), delegate() {
-			MainDataManager.instance.setUserLangType("th", cbLangType, true);
+		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (GameCore.Localizer.Translate ("선택한 언어로 변경하겠습니까?"), delegate() {
+			MainDataManager.GetEquipCharManager().B("th", cbLangType, true);
 		}, setButton);
 	}
 
-	private void cbLangType(ReceiveData ret)
+	private void cbLangType(A.VLB ret)
 	{
 	}
 }

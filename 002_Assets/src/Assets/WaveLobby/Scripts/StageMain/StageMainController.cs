@@ -26,11 +26,11 @@ public class StageMainController : MonoBehaviour {
 
 	public void setThemeStageList () {
 
-		ThemeInfo theme = MainDataManager.getThemeManager().getSelectedTheme();
+		ThemeInfo theme = MainDataManager.GetQuestManager().giz();
 
 		if( theme.THEME_TYPE == "SPECIAL" ) {
-			theme = MainDataManager.getThemeManager().getTheme(theme.PRE_THEME);
-			MainDataManager.getThemeManager().setSelectedTheme(theme);
+			theme = MainDataManager.GetQuestManager().C(theme.PRE_THEME);
+			MainDataManager.GetQuestManager().B(theme);
 		}
 
 		setBackground ();
@@ -43,14 +43,14 @@ public class StageMainController : MonoBehaviour {
 
 	void setBackground () {
 
-		ThemeInfo theme = MainDataManager.getThemeManager().getSelectedTheme();
+		ThemeInfo theme = MainDataManager.GetQuestManager().giz();
 
 		if( theme == null || (theme.THEME_TYPE != "STAGE" && theme.THEME_TYPE != "ELITE") ) {
 			if( drawedTheme == null ) {
 				return;
 			}
 			theme = drawedTheme;
-			MainDataManager.getThemeManager().setSelectedTheme(theme);
+			MainDataManager.GetQuestManager().B(theme);
 		}
 
 	}
@@ -73,10 +73,10 @@ public class StageMainController : MonoBehaviour {
 		drawedTheme = theme;
 
 		//왔다 갔다 스테이지 슬롯 열기 위해 동작하는 것.
-		StageInfo selStage = MainDataManager.getThemeManager().getSelectedStage();
+		StageInfo selStage = MainDataManager.GetQuestManager().gjf();
 		if( selStage != null ) {
 			UserStageInfo sm = MainDataManager.getUserManager().getUserStageInfo(theme.THEME, selStage.STAGE);
-			MainDataManager.getThemeManager().setSelectedStage(null);
+			MainDataManager.GetQuestManager().C((StageInfo)null);
 			GameObject guideObj = GameObject.Find("Stage_Slot_" + selStage.STAGE);
 			
 			if( guideObj != null && sm != null ) {
@@ -84,7 +84,7 @@ public class StageMainController : MonoBehaviour {
 			}
 		}
 		
-		UserThemeInfo s = MainDataManager.getUserManager().getUserThemeInfo(theme.THEME);
+		StageClearInfo s = MainDataManager.getUserManager().getUserThemeInfo(theme.THEME);
 
 		bool show_special = false;
 		if( s != null ) {
@@ -98,8 +98,8 @@ public class StageMainController : MonoBehaviour {
 
 		SpecialStageLayer.SetActive(show_special);
 		if( show_special == true ) {
-			ThemeInfo specialTheme = MainDataManager.getThemeManager().getSpecialTheme(theme.THEME);
-			List<StageInfo> specialStages = MainDataManager.getThemeManager().getStageList(specialTheme.THEME);
+			ThemeInfo specialTheme = MainDataManager.GetQuestManager().B(theme.THEME);
+			List<StageInfo> specialStages = MainDataManager.GetQuestManager().giv(specialTheme.THEME);
 			
 			SpecialStageLayer.GetComponent<StageController>().setStageInfo(specialStages[0]);
 		}

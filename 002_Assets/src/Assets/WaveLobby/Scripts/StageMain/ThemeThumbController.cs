@@ -16,7 +16,7 @@ public class ThemeThumbController : MonoBehaviour {
 
 	void Start() {
 
-		List<ThemeInfo> themeList = MainDataManager.getThemeManager().getThemeList();
+		List<ThemeInfo> themeList = MainDataManager.GetQuestManager().B();
 		max_theme = themeList.Count;
 	}
 
@@ -36,12 +36,12 @@ public class ThemeThumbController : MonoBehaviour {
 		//	next
 		int next_theme = this.theme.THEME + 1;
 
-		ThemeInfo nextTheme = MainDataManager.getThemeManager().getTheme( next_theme );
+		ThemeInfo nextTheme = MainDataManager.GetQuestManager().C( next_theme );
 		
 		//	prev
 		int prev_theme = this.theme.THEME - 1;
 
-		ThemeInfo prevTheme = MainDataManager.getThemeManager().getTheme( prev_theme );
+		ThemeInfo prevTheme = MainDataManager.GetQuestManager().C( prev_theme );
 
 		if( prevTheme == null ) {
 			PrevBtnLayer.SetActive(false);
@@ -58,10 +58,10 @@ public class ThemeThumbController : MonoBehaviour {
 	}
 
 	public void selectTheme( ThemeInfo t ) {
-		GameSetting.SetData("THEME", t.THEME, false);
+		GameCore.PlayerPrefsUtil.SetInt("THEME", t.THEME, false);
 
-		MainDataManager.getThemeManager().setSelectedTheme(t);
-		MainDataManager.getThemeManager().setNormalStage(t.THEME_TYPE == "STAGE");
+		MainDataManager.GetQuestManager().B(t);
+		MainDataManager.GetQuestManager().C(t.THEME_TYPE == "STAGE");
 		RR.B("Camera/02_01_Adventure").SendMessage("showStageList");
 	}
 
@@ -69,7 +69,7 @@ public class ThemeThumbController : MonoBehaviour {
 
 		int next_theme = theme.THEME + 1;
 		
-		ThemeInfo nextTheme = MainDataManager.getThemeManager().getTheme( next_theme );
+		ThemeInfo nextTheme = MainDataManager.GetQuestManager().C( next_theme );
 		if( nextTheme != null ) {
 			selectTheme(nextTheme);
 		}
@@ -79,7 +79,7 @@ public class ThemeThumbController : MonoBehaviour {
 
 		int prev_theme = theme.THEME - 1;
 		
-		ThemeInfo prevTheme = MainDataManager.getThemeManager().getTheme( prev_theme );
+		ThemeInfo prevTheme = MainDataManager.GetQuestManager().C( prev_theme );
 		if( prevTheme != null ) {
 			selectTheme(prevTheme);
 		}

@@ -30,14 +30,14 @@ public class DungeonStartController : MonoBehaviour
 
 	private bool is_free;
 
-	private InfiniteKillCntInfo kill;
+	private MNB kill;
 
-	private InfiniteTryCntInfo infiniteTryCntInfo = new InfiniteTryCntInfo();
+	private TryCountResult infiniteTryCntInfo = new TryCountResult();
 
 	private void Start()
 	{
 		initInfiniteDungeon();
-		MainDataManager.GetEquipCharManager().B(Protocol_NAME.INFINITE_RESET, base.gameObject, checkInfiniteResetCount);
+		MainDataManager.GetEquipCharManager().B(MEB.WBB.I, base.gameObject, checkInfiniteResetCount);
 	}
 
 	private void OnEnable()
@@ -47,7 +47,7 @@ public class DungeonStartController : MonoBehaviour
 		checkInfiniteResetCount();
 	}
 
-	private void _isFree(APIResultCode ret)
+	private void _isFree(VLB ret)
 	{
 		if (ret.RESULT)
 		{
@@ -95,7 +95,7 @@ public class DungeonStartController : MonoBehaviour
 	{
 		List<ThemeInfo> themeInfoList = MainDataManager.GetQuestManager().E();
 		ThemeInfo cur_theme_info = themeInfoList[0];
-		CDebug.PlayerPrefsSetInt("THEME", 20000);
+		PlayerPrefsUtil.SetInt("THEME", 20000);
 		MainDataManager.GetQuestManager().giu(20000);
 		MainDataManager.GetQuestManager().B(cur_theme_info);
 		stageInfo = MainDataManager.GetQuestManager().B(20000, 20000);
@@ -107,16 +107,16 @@ public class DungeonStartController : MonoBehaviour
 		{
 			ticketCostLabel.text = string.Concat(stageInfo.TICKET_COST);
 		}
-		CDebug.PlayerPrefsSetInt("BATTLE_STAGE", stageInfo.STAGE);
-		CDebug.PlayerPrefsSetInt("BATTLE_THEME", stageInfo.THEME);
+		PlayerPrefsUtil.SetInt("BATTLE_STAGE", stageInfo.STAGE);
+		PlayerPrefsUtil.SetInt("BATTLE_THEME", stageInfo.THEME);
 	}
 
 	public void setStageInfo(StageInfo stageInfo, UserStageInfo userStageInfo)
 	{
 		this.stageInfo = stageInfo;
 		ticketCostLabel.text = string.Concat(stageInfo.TICKET_COST);
-		CDebug.PlayerPrefsSetInt("BATTLE_STAGE", stageInfo.STAGE);
-		CDebug.PlayerPrefsSetInt("BATTLE_THEME", stageInfo.THEME);
+		PlayerPrefsUtil.SetInt("BATTLE_STAGE", stageInfo.STAGE);
+		PlayerPrefsUtil.SetInt("BATTLE_THEME", stageInfo.THEME);
 	}
 
 	public StageInfo getStage()
@@ -138,15 +138,15 @@ public class DungeonStartController : MonoBehaviour
 			MainViewController.ToastAlert(Localizer.Translate("티켓이 부족합니다."));
 			return;
 		}
-		CDebug.PlayerPrefsSetInt("BATTLE_STAGE", 20000);
-		CDebug.PlayerPrefsSetInt("BATTLE_THEME", 20000);
+		PlayerPrefsUtil.SetInt("BATTLE_STAGE", 20000);
+		PlayerPrefsUtil.SetInt("BATTLE_THEME", 20000);
 		_startBattle();
 	}
 
 	public void _startBattle()
 	{
 		MainDataManager.GetLeagueManager().B(BattleType.dungeon_infinite);
-		MainDataManager.GetLeagueManager().C(null);
+		MainDataManager.GetLeagueManager().C((UnitInfo)null);
 		MainDataManager.GetLeagueManager().C(20000, 20000, _cbStartBattle);
 	}
 
@@ -155,7 +155,7 @@ public class DungeonStartController : MonoBehaviour
 		MainDataManager.GetQuestManager().B(20000, 20000, _startBattle);
 	}
 
-	private void _startBattle(InfiniteKillCntInfo result)
+	private void _startBattle(MNB result)
 	{
 		if (result.RESULT)
 		{
@@ -164,7 +164,7 @@ public class DungeonStartController : MonoBehaviour
 			{
 				MainDataManager.GetLeagueManager().G(result.RESULT_CODE);
 				MainDataManager.GetLeagueManager().B(result.MAX_KILL);
-				MainDataManager.GetEquipCharManager().B(Protocol_NAME.USER_RESOURCE_LOAD);
+				MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
 				SceneManager.SendMessage("ChangeScene");
 			});
 		}
@@ -206,12 +206,12 @@ public class DungeonStartController : MonoBehaviour
 		heroListController.initSelectedList();
 	}
 
-	private void _setMyKillCnt(InfiniteKillCntInfo kill)
+	private void _setMyKillCnt(MNB kill)
 	{
 		this.kill = kill;
 		if (kill.IS_RELOAD_UNIT)
 		{
-			MainDataManager.GetBattleManager().B(Protocol_NAME.USER_UNIT_LOAD);
+			MainDataManager.GetBattleManager().B(TBB.GZ.B);
 		}
 		killCountLabel.text = kill.MAX_KILL.ToString();
 		rewardListController.setRewardPassed(kill.MAX_KILL);
@@ -300,14 +300,14 @@ public class DungeonStartController : MonoBehaviour
 		});
 	}
 
-	private void cbResetInfinite(APIResultCode result)
+	private void cbResetInfinite(VLB result)
 	{
 		if (result.RESULT)
 		{
 			checkInfiniteResetCount();
-			MainDataManager.GetEquipCharManager().B(Protocol_NAME.USER_RESOURCE_LOAD);
-			MainDataManager.GetEquipCharManager().B(Protocol_NAME.INFINITE_TRY_CNT_INFO_LOAD);
-			MainDataManager.GetBattleManager().B(delegate
+			MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
+			MainDataManager.GetEquipCharManager().B(MEB.VBB.H);
+			MainDataManager.GetBattleManager().B(delegate()
 			{
 				MainViewController.ToastAlert(Localizer.Translate("모든 영웅이 부활하였습니다."));
 			});

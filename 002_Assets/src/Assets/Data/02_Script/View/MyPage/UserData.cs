@@ -28,4 +28,14 @@ public class UserData
             MainDataManager.GetEquipCharManager().D();
         }
     }
+
+    // 사용자가 고른 언어 (ja, en, ko, zh-TW, th)
+    public string LANG_TYPE
+    {
+        get
+        {
+            UserLoginInfo info = MainDataManager.GetEquipCharManager().gmq();
+            return info == null ? string.Empty : info.LANG_TYPE;
+        }
+    }
 }

@@ -21,25 +21,25 @@ public class SkillInfoController : MonoBehaviour
 
     void OnEnable()
     {
-        List<UnitInfo> unitList = MainDataManager.instance.GetUnitList();
+        List<UnitInfo> unitList = MainDataManager.GetBattleManager().gkp();
         setUnitActiveSkillInfo(unitList[0]);
     }
 
     public void setUnitTalentInfo(UnitInfo unit)
     {
         SkillIconSprite.atlas = ActiveAtlas;
-        ConstValue.SetPassiveSkillSprite(SkillIconSprite, unit.TALENT_IDX);
+        A.KR.B(SkillIconSprite, (UISprite)null, unit.TALENT_IDX);
         SkillNameLabel.text = unit.TALENT_NAME;
         SkillLevelLabel.text = unit.TALENT_LV.ToString();
 
-        NowDescLabel.text = unit.TALENT.GetDescText(unit.TALENT_LV, unit);
+        NowDescLabel.text = unit.TALENT.GetDescription(unit.TALENT_LV, unit);
         if (unit.TALENT_LV == unit.TALENT_MAX_LV)
         {
             NextDescLabel.text = Localizer.Translate("최고 레벨입니다.");
         }
         else
         {
-            NextDescLabel.text = unit.TALENT.GetDescText(unit.TALENT_LV + 1, unit);
+            NextDescLabel.text = unit.TALENT.GetDescription(unit.TALENT_LV + 1, unit);
         }
         SkillTypeLabel.text = Localizer.Translate("재능");
         BurstLayer.SetActive(false);
@@ -49,42 +49,42 @@ public class SkillInfoController : MonoBehaviour
     public void setUnitActiveSkillInfo(UnitInfo unit)
     {
         SkillIconSprite.atlas = ActiveAtlas;
-        SkillData msd = MainDataManager.GetSkillDataManager().GetActiveSkill(unit.ACTIVE_SKILL_IDX);
+        A.XNB msd = MainDataManager.GetCharManager().B(unit.ACTIVE_SKILL_IDX);
         SkillIconSprite.spriteName = msd.SPRITE_NAME;
         SkillNameLabel.text = msd.SKILL_NAME;
         SkillLevelLabel.text = unit.ACTIVE_SKILL_LV.ToString();
         SkillTypeLabel.text = Localizer.Translate("액티브");
-        NowDescLabel.text = msd.GetDescText(unit.ACTIVE_SKILL_LV, unit);
+        NowDescLabel.text = msd.B(unit.ACTIVE_SKILL_LV, unit);
         if (msd.SKILL_MAX_LV == unit.ACTIVE_SKILL_LV)
         {
             NextDescLabel.text = Localizer.Translate("최고 스킬 레벨입니다.");
         }
         else
         {
-            NextDescLabel.text = msd.GetDescText(unit.ACTIVE_SKILL_LV + 1, unit);
+            NextDescLabel.text = msd.B(unit.ACTIVE_SKILL_LV + 1, unit);
         }
         BurstLayer.SetActive(true);
         NoBurstLayer.SetActive(false);
         BurstNameLabel.text = msd.BURST_NAME;
-        BurstDescLabel.text = msd.GetBurstDescText(unit.ACTIVE_SKILL_LV, unit);
+        BurstDescLabel.text = msd.C(unit.ACTIVE_SKILL_LV, unit);
     }
 
     public void setUnitPassiveSkillInfo(int skill_idx, int skill_lv, UnitInfo unit)
     {
         SkillIconSprite.atlas = PassiveAtlas;
-        SkillData psd = MainDataManager.GetSkillDataManager().GetPassiveSkill(skill_idx);
+        A.XNB psd = MainDataManager.GetCharManager().C(skill_idx);
         SkillIconSprite.spriteName = psd.SPRITE_NAME;
         SkillNameLabel.text = psd.SKILL_NAME;
         SkillLevelLabel.text = skill_lv.ToString();
         SkillTypeLabel.text = Localizer.Translate("패시브");
-        NowDescLabel.text = psd.GetDescText(skill_lv, unit);
+        NowDescLabel.text = psd.B(skill_lv, unit);
         if (psd.SKILL_MAX_LV == skill_lv)
         {
             NextDescLabel.text = Localizer.Translate("최고 스킬 레벨입니다.");
         }
         else
         {
-            NextDescLabel.text = psd.GetDescText(skill_lv + 1, unit);
+            NextDescLabel.text = psd.B(skill_lv + 1, unit);
         }
         BurstLayer.SetActive(false);
         NoBurstLayer.SetActive(true);

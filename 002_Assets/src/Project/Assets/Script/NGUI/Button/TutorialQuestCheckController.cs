@@ -12,7 +12,7 @@ public class TutorialQuestCheckController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		MainDataManager.GetPlayerData().AddAction( PlayerData.EventType.CLEAR, gameObject, new PlayerData.EventCallback(doneProcess) );
+		MainDataManager.GetEquipCharManager().B( A.MEB.WBB.K, gameObject, new A.MEB.YBB(doneProcess) );
 	}
 	
 	// Update is called once per frame
@@ -70,20 +70,20 @@ public class TutorialQuestCheckController : MonoBehaviour {
 
 	private void checkQuestCondition(string check_type){
 		if(check_type != string.Empty){
-			MainDataManager.GetPlayerData().checkQuests (check_type, cbCheckQuestCondition);
+			MainDataManager.GetEquipCharManager().D (check_type, cbCheckQuestCondition);
 		}else{
-			MainDataManager.GetPlayerData().questInfo (cbCheckQuestCondition);
+			MainDataManager.GetEquipCharManager().J (cbCheckQuestCondition);
 		}
 		
 	}
 
-	private void cbCheckQuestCondition( Victory r ){
+	private void cbCheckQuestCondition( A.VLB r ){
 		
 		if (r.RESULT) {
 			if(is_level_guide){ //레벨 퀘스트인 경우 병사를 육성시키고, 불러온다.
 				doneProcess();
 			}else{
-				MainDataManager.GetPlayerData().readQuest ("DONE");
+				MainDataManager.GetEquipCharManager().LB ("DONE");
 			}
 
 		} else {
@@ -94,13 +94,13 @@ public class TutorialQuestCheckController : MonoBehaviour {
 
 
 	private void doneProcess(){
-		MainDataManager.GetPlayerData().RemoveAction( PlayerData.EventType.CLEAR , gameObject , new PlayerData.EventCallback(doneProcess) );
+		MainDataManager.GetEquipCharManager().C( A.MEB.WBB.K , gameObject , new A.MEB.YBB(doneProcess) );
 		GameObject.Find ("TutorialManager").SendMessage("setNextTutorial",doneNextTutorial);
 		GameObject.Find ("TutorialManager").SendMessage("NextTutorial");
 	}
 
 	private void doingProcess(){
-		MainDataManager.GetPlayerData().RemoveAction( PlayerData.EventType.CLEAR , gameObject , new PlayerData.EventCallback(doneProcess) );
+		MainDataManager.GetEquipCharManager().C( A.MEB.WBB.K , gameObject , new A.MEB.YBB(doneProcess) );
 		GameObject.Find ("TutorialManager").SendMessage("setNextTutorial",doingNextTutorial);
 		GameObject.Find ("TutorialManager").SendMessage("NextTutorial");
 	}
@@ -109,7 +109,7 @@ public class TutorialQuestCheckController : MonoBehaviour {
 	private void skill_up(){
 		
 		bool flag = false;
-		UnitInfo unitInfo = MainDataManager.GetUnitData().GetUnitInfo(2);
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().gla(2);
 		
 		if (unitInfo != null) {			
 			if( unitInfo.TALENT_LV > 0 || unitInfo.ACTIVE_SKILL_LV > 0 || unitInfo.PASSIVE_SKILL_1_LV > 0 || unitInfo.PASSIVE_SKILL_2_LV > 0 || unitInfo.PASSIVE_SKILL_3_LV > 0 || unitInfo.PASSIVE_SKILL_4_LV > 0 ){
@@ -119,7 +119,7 @@ public class TutorialQuestCheckController : MonoBehaviour {
 		
 		if(flag){
 			
-			if( MainDataManager.open_check_type == OpenCheckType.LEVEL) { //스킬업이 완료가 되고 open_check_type 이 최초로그인에서 오픈된 경우, 
+			if( MainDataManager.open_check_type == MainDataManager.OPEN_CHECK_TYPE.ACCOUNT_LV) { //스킬업이 완료가 되고 open_check_type 이 최초로그인에서 오픈된 경우, 
 				//레벨 보상 진행을 위해 퀘스트 리로딩
 				is_level_guide = true;
 				checkQuestCondition("SKILL_POINT");
@@ -135,7 +135,7 @@ public class TutorialQuestCheckController : MonoBehaviour {
 	private void unit_buildup(){
 		int user_seq = 2;	//2번개체로 조회
 		
-		UnitInfo unitInfo = MainDataManager.GetUnitData().GetUnitInfo (user_seq);
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().gla (user_seq);
 
 		if (unitInfo != null && (unitInfo.RANK > 1 || unitInfo.BUILDUP_PT == unitInfo.BUILDUP_PT_MAX ) ) {
 			doneProcess();
@@ -148,7 +148,7 @@ public class TutorialQuestCheckController : MonoBehaviour {
 	private void unit_rankup(){
 		int user_seq = 2;	//2번개체로 조회
 		
-		UnitInfo unitInfo = MainDataManager.GetUnitData().GetUnitInfo (user_seq);
+		UnitInfo unitInfo = MainDataManager.GetBattleManager().gla (user_seq);
 
 		if (unitInfo != null && unitInfo.RANK > 1 ) {
 			doneProcess ();
@@ -159,15 +159,15 @@ public class TutorialQuestCheckController : MonoBehaviour {
 
 	//진화확인
 	private void unit_upgrade(){
-		MainDataManager.GetPlayerData().checkQuests ("UNIT_UPGRADE", onUpgradeChecked);
+		MainDataManager.GetEquipCharManager().D ("UNIT_UPGRADE", onUpgradeChecked);
 	}
 	//전직확인
 	private void unit_jobchange(){
-		MainDataManager.GetPlayerData().questInfo (onJobChangeChecked);
+		MainDataManager.GetEquipCharManager().J (onJobChangeChecked);
 	}
 
 	private void camp_install(){
-		openCityData openCityData = MainDataManager.GetCityData().GetOpenCityData();
+		A.UserBaseCamp openCityData = MainDataManager.GetUnionSkillManager().GetMyBaseCamp();
 		
 		if( openCityData.USER_SEQ > 0){
 			if(openCityData.STATUS == "INSTALLED"){
@@ -182,7 +182,7 @@ public class TutorialQuestCheckController : MonoBehaviour {
 	}
 
 	
-	private void onUpgradeChecked(Victory r){
+	private void onUpgradeChecked(A.VLB r){
 		
 
 		if (r.RESULT) {
@@ -193,7 +193,7 @@ public class TutorialQuestCheckController : MonoBehaviour {
 	
 	}
 
-	private void onJobChangeChecked(Victory r){
+	private void onJobChangeChecked(A.VLB r){
 		
 		if(r.RESULT){
 			checkQuestCondition();

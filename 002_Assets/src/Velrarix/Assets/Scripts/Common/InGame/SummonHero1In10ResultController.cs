@@ -11,7 +11,7 @@ public class SummonHero1In10ResultController : MonoBehaviour {
     public UISlider HeroRankSlider;
     public GameObject UnitLayer;
     public GameObject GemScreenLayer;
-    APB_INFO summon;
+    A.RankRewardResult summon;
     public GameObject[] Effect1List;
     public GameObject[] Effect2List;
     public GameObject BtnOkLayer;
@@ -37,7 +37,7 @@ public class SummonHero1In10ResultController : MonoBehaviour {
     float b_speed = 0;
     // Use this for initialization
     void Start() {
-        MainDataManager.instance().bind(NotiKeys.TEAM_CHANGE, gameObject, teamChanged);
+        MainDataManager.instance.bind(NotiKeys.TEAM_CHANGE, gameObject, teamChanged);
     }
 
     // Update is called once per frame
@@ -77,7 +77,7 @@ public class SummonHero1In10ResultController : MonoBehaviour {
     public void playBurstSound() {
         if (MainDataManager.languageCode() == "ja") {
 
-            UnitInfo hero = MainDataManager.instance().getUnit(summon.REWARD_VALUE);
+            UnitInfo hero = MainDataManager.instance.getUnit(summon.REWARD_VALUE);
             if (hero.HERO.RARE > 1) {
                 GameObject _bundleLoader = new GameObject();
                 GameObject _loadObject = new GameObject();
@@ -90,7 +90,7 @@ public class SummonHero1In10ResultController : MonoBehaviour {
         }
     }
 
-    public void setHeroInfo(APB_INFO summon, string resourceType, bool is_detail) {
+    public void setHeroInfo(A.RankRewardResult summon, string resourceType, bool is_detail) {
 
         if (resourceType == "GEM") {
             GemScreenLayer.SetActive(true);
@@ -99,9 +99,9 @@ public class SummonHero1In10ResultController : MonoBehaviour {
         }
         BtnOkLayer.SetActive(true);
         this.summon = summon;
-        HERO hero = MainDataManager.instance().getHero(summon.REWARD_VALUE);
+        A.KNB hero = MainDataManager.instance.getHero(summon.REWARD_VALUE);
 
-        MainUIController.J034_JobTypeIcon(HeroJobIconSprite, hero.get_B());
+        A.KR.B(HeroJobIconSprite, hero.get_B());
         HeroJobLabel.text = hero.get_B();
         HeroNameLabel.text = hero.HERO_NAME;
         hero.RANK = summon.REWARD_RANK;
@@ -139,11 +139,11 @@ public class SummonHero1In10ResultController : MonoBehaviour {
         BronzeHeroLayer2.SetActive(hero.RARE == 1);
         MonsterHeroLayer2.SetActive(hero.RARE == 0);
         MainUIController.J053_UnitRareSprite(HeroRareSprite, hero);
-        MainUIController.J034_JobTypeIcon(TalentIconSprite, null, hero.TALENT_IDX);
+        A.KR.B(TalentIconSprite, (UISprite)null, hero.TALENT_IDX);
         HeroJobTable.repositionNow = true;
         MainUIController.J066_HeroRankSlider(HeroRankSlider, hero);
         HeroRankSlider.sliderValue = summon.REWARD_RANK / 7f;
-        UnitInfo ui = MainDataManager.instance().getUnit(summon.REWARD_VALUE);
+        UnitInfo ui = MainDataManager.instance.getUnit(summon.REWARD_VALUE);
         MainUIController.J037_DeleteChildTransform(UnitLayer);
         SpawnUnit su = MainUIController.J041_NewUnitLoad(ui, UnitLayer, true);
         ui.LEVEL = 1;
@@ -208,9 +208,9 @@ public class SummonHero1In10ResultController : MonoBehaviour {
         UnitInfo ui = new UnitInfo();
         ui.POSITION = _pos;
 
-        UnitInfo ui2 = MainDataManager.instance().getMyUnit(summon.MY_SEQ);
+        UnitInfo ui2 = MainDataManager.instance.getMyUnit(summon.MY_SEQ);
         if (ui2 != null) {
-            MainDataManager.instance().updateUnitInfo(ui2, ui);
+            MainDataManager.instance.updateUnitInfo(ui2, ui);
         }
 
 

@@ -1,0 +1,9 @@
+// Stand-in for UnityEngine.TouchPhase: where a finger is in its touch.
+namespace UnityEngine
+{
+	public enum TouchPhase
+	{
+		Began,
+		Ended,
+	}
+}
