@@ -76,7 +76,7 @@ public partial class LockedUnitListController : MonoBehaviour
 
 				unitCardMap = new Dictionary<int, UnitCardController>();
 
-				List<HERO> fuis = MainDataManager.instance.getHeroMstrList ();
+				List<A.KNB> fuis = MainDataManager.instance.getHeroMstrList ();
 
 				for (int i = 0; i < fuis.Count; ++i) {
 						if (!myHeroDic.ContainsKey (fuis [i].HERO_IDX)) {
@@ -104,7 +104,7 @@ public partial class LockedUnitListController : MonoBehaviour
 
 	 
 
-		private void makeUnitCard (HERO hero, int i)
+		private void makeUnitCard (A.KNB hero, int i)
 		{
 				GameObject card = (GameObject)Instantiate (UnitPrefab);
 				card.transform.parent = UnitGrid.transform;

@@ -4,7 +4,7 @@ using A;
 public class ThemeInfoController : MonoBehaviour {
 	public GameObject lockedTheme;
 	public UISprite themeSprite;
-	public GDE_THEME_DATA thisTheme;
+	public ThemeInfo thisTheme;
 	
 	public UILabel themeNameLabel;
 
@@ -12,7 +12,7 @@ public class ThemeInfoController : MonoBehaviour {
 
 	public GameObject NewIconLayer;
 
-	private USER_THEME userTheme;
+	private StageClearInfo userTheme;
 
 	// Use this for initialization
 	void Start () {
@@ -20,7 +20,7 @@ public class ThemeInfoController : MonoBehaviour {
 		MainDataManager.user.addListener(UserDataManager.eLIST_TYPE.USER_LEVEL, gameObject, setUserTheme);
 	}
 
-	public void setTheme(GDE_THEME_DATA theme){
+	public void setTheme(ThemeInfo theme){
 		thisTheme = theme;
 		name = "ThemeInfo_"+theme.THEME;
 		themeSprite.spriteName = theme.SPRITE_NAME;
@@ -68,7 +68,7 @@ public class ThemeInfoController : MonoBehaviour {
 			GDE_USER_GRADE userLevel = MainDataManager.master.getLevelByAccountLevel("THEME", thisTheme.THEME_SEQ);
 
 			if(userLevel.CHECK_TYPE == "STAGE"){
-				GDE_STAGE_DATA sdata = MainDataManager.stage.getStageByNo(userLevel.LEVEL - 1);
+				GDE_STAGE_DATA sdata = MainDataManager.GetQuestManager().git(userLevel.LEVEL - 1);
 				if(sdata != null){
 					MainViewController.ToastAlert(L.Get("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", sdata.STAGE_NAME));
 				}
@@ -82,16 +82,16 @@ public class ThemeInfoController : MonoBehaviour {
 		
 		// select theme
 		TempData.setString("THEME", thisTheme.THEME, false);
-		MainDataManager.stage.setSelectTheme(thisTheme);
-		MainDataManager.stage.setEntranceAdventure(true);
+		MainDataManager.GetQuestManager().B(thisTheme);
+		MainDataManager.instance.isAdventureStage(true);
 
 		// goto adventure
 		RR.B("Camera/02_01_Adventure").SendMessage("showStageList");
 	}
 
 	public void _enterTheme(PKTNS_NCL_STAGE_CHECK ret){
-		MainDataManager.stage.setSelectTheme(thisTheme);
-		MainDataManager.stage.setEntranceAdventure(true);
+		MainDataManager.GetQuestManager().B(thisTheme);
+		MainDataManager.instance.isAdventureStage(true);
 		
 		// goto adventure
 		RR.B("Camera/02_01_Adventure").SendMessage("showStageList");

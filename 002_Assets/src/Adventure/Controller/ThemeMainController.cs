@@ -14,7 +14,7 @@ public class ThemeMainController : MonoBehaviour {
 	private float viewScreenWidth;
 	
 	// 테마 모음
-	private USER_THEME  normalLastTheme ;
+	private A.StageClearInfo  normalLastTheme ;
 	private Dictionary<int,ThemeInfoController> themeInfoDic;
 	
 	// 모험 레이어
@@ -33,8 +33,8 @@ public class ThemeMainController : MonoBehaviour {
 	void drawThemes(){
 		themeInfoDic = new Dictionary<int, ThemeInfoController>();
 
-		List<GDE_THEME_DATA> themes = MainDataManager.stage.getStageThemeList ();
-		foreach(GDE_THEME_DATA theme in themes){
+		List<A.ThemeInfo> themes = MainDataManager.GetQuestManager().B ();
+		foreach(A.ThemeInfo theme in themes){
 			GameObject go = (GameObject)Instantiate(themeObject);
 			go.transform.parent = themeLayer.transform;
 			go.transform.localPosition = new Vector3(theme.POS_X,theme.POS_Y, 0.0f);
@@ -67,7 +67,7 @@ public class ThemeMainController : MonoBehaviour {
 			themeLayer.transform.localPosition = new Vector3(leftMax, themeLayer.transform.localPosition.y, themeLayer.transform.localPosition.z);
 			themeLayer.GetComponent<UIPanel>().clipRange = new Vector4(leftMax * -1, themeLayer.GetComponent<UIPanel>().clipRange.y, viewScreenWidth, 0f);
 			
-			GDE_THEME_DATA tData = MainDataManager.stage.getTheme(theme);
+			A.ThemeInfo tData = MainDataManager.GetQuestManager().C(theme);
 			int left = tData.POS_X;
 			float move_left = left * -1;
 			if(move_left < leftMax){
@@ -89,7 +89,7 @@ public class ThemeMainController : MonoBehaviour {
 		string isMovebyBattle = MainDataManager.temp.getStagePacketCheck();
 		
 		if(isMovebyBattle.Equals("BATTLE")){
-			GDE_THEME_DATA wait = MainDataManager.stage.getRecentClearStageTheme();	// 방금전 스테이지
+			A.ThemeInfo wait = MainDataManager.stage.getRecentClearStageTheme();	// 방금전 스테이지
 			if(wait != null){
 				setNowCenter(wait.THEME, false);	// 해당 스테이지로 돌아가도록
 			} else {

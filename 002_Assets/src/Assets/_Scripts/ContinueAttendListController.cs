@@ -8,11 +8,11 @@ public class ContinueAttendListController : MonoBehaviour {
 	public UIGrid	AttendGrid;
 	public GameObject AttendRewardPrefab;
 	private Dictionary<int, ContinueAttendRewardSlotController>	slotDic;
-	private User_Attend uae = null;
+	private A.UserAttendance uae = null;
 
 	void Start () {
-		MainDataManager.instance.add(Protocol.CHANGE.INBOX_RECIEVE, gameObject, new Protocol.CHANGE.Callback( () => {
-			MainDataManager.instance.getAttendInfo(setUserAttendEvent);
+		MainDataManager.instance.addEventListener(A.MEB.WBB.O, gameObject, new A.MEB.YBB( () => {
+			MainDataManager.GetEquipCharManager().B(setUserAttendEvent);
 		}));
 	}
 
@@ -21,8 +21,8 @@ public class ContinueAttendListController : MonoBehaviour {
 		slotDic = null;
 		uae = null;
 		CommonFunction.setEnableButtons(AttendGrid, false);
-		MainDataManager.instance.getNormalAttendRewardList(setAttendRewardList);
-		MainDataManager.instance.getAttendInfo(setUserAttendEvent);
+		MainDataManager.GetEquipCharManager().B(setAttendRewardList);
+		MainDataManager.GetEquipCharManager().B(setUserAttendEvent);
 	}
 
 	void OnDisable ()
@@ -39,13 +39,13 @@ public class ContinueAttendListController : MonoBehaviour {
 	/**
 	 * 서버에서 받아온 연속출석 보상 리스트를 화면에 뿌려주는 함수 
 	 **/
-	private void setAttendRewardList(ReqResAttend.AttendResponse_RewardList car)
+	private void setAttendRewardList(A.QMB car)
 	{
 		slotDic = new Dictionary<int, ContinueAttendRewardSlotController>();
 		int day = 0;
 		
 		// List<EventReward>
-		foreach(EventReward reward in car.REWARDS)
+		foreach(A.RMB reward in car.REWARDS)
 		{
 			GameObject item = Object.Instantiate(AttendRewardPrefab) as GameObject;
 			item.transform.parent = AttendGrid.transform;
@@ -70,7 +70,7 @@ public class ContinueAttendListController : MonoBehaviour {
 	/**
 	 * 서버로 부터 유저의 출석정보를 받아 슬롯 상태를 갱신한다
 	 **/
-	private void setUserAttendEvent(User_Attend uae)
+	private void setUserAttendEvent(A.UserAttendance uae)
 	{
 		this.uae = uae;
 		setUserInfo();

@@ -1,6 +1,5 @@
 using UnityEngine;
 using Belvoto;
-using MEC;
 using A;
 using GameCore;
 using Util;

@@ -38,8 +38,8 @@ public class NewResultInfiniteDungeonController : MonoBehaviour {
 
 		MainDataManager.BattleMgr().ChangeSkillNo(null);	
 		
-		int stage = CryptoPlayerPrefs.GetInt("BATTLE_STAGE");
-		int theme = CryptoPlayerPrefs.GetInt("BATTLE_THEME");
+		int stage = PlayerPrefsUtil.GetInt("BATTLE_STAGE");
+		int theme = PlayerPrefsUtil.GetInt("BATTLE_THEME");
 		MainDataManager.StageData().AfterBattleResultInfiniteDungeon(theme, stage, killCnt, damage, prevKillCnt, nextStep);
 
 	}

@@ -21,7 +21,7 @@ public class PackageIconController : MonoBehaviour {
 		if(loaded)
 			return;
 
-        GameObject ddd = ResourcesManager.instance.GetRes("Camera/90_Tutorial/00_Dialogue_Panel");
+        GameObject ddd = A.RR.B("Camera/90_Tutorial/00_Dialogue_Panel");
         GameObject tutorial_manager = GameObject.Find("TutorialManager");
 		if(MainDataManager.instance.is_attend == false &&
             ddd != null &&

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using GallaDexFramework;
-using MEC;
 using UnityEngine;
 using A;
 using Util;

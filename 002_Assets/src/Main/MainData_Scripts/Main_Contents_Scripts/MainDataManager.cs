@@ -1907,4 +1907,15 @@ public class MainDataManager : MonoBehaviour
 
 	// 잠시 쥐고 있는 값들
 	public static TempData temp = new TempData();
+
+	// 출석 화면이 떠 있는 동안 미뤄 둔 업적 알림: 화면이 닫히면 퀘스트 창을 띄운다
+	private bool penddingAchievement;
+
+	public bool isPenddingAchievement() {
+		return penddingAchievement;
+	}
+
+	public void setPenddingAchievement(bool pendding) {
+		penddingAchievement = pendding;
+	}
 }

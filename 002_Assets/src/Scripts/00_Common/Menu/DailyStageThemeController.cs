@@ -6,11 +6,11 @@ public class DailyStageThemeController : MonoBehaviour {
 	public GameObject	stageParent;
 	public GameObject	stageTemplate;
 
-	DAILY_STAGE_GROUP thisTheme = null;
+	A.ThemeInfo thisTheme = null;
 	
 	private List<GameObject> stageObjList;
 	
-	public void setTheme(DAILY_STAGE_GROUP theme)
+	public void setTheme(A.ThemeInfo theme)
 	{
 		thisTheme = theme;
 		
@@ -31,9 +31,9 @@ public class DailyStageThemeController : MonoBehaviour {
 
 	private void _drawStage()
 	{
-		List<DAILY_STAGE> stageList = MainDataManager.instance.get_daily_stage_list_by_theme(thisTheme.THEME);
+		List<A.StageInfo> stageList = MainDataManager.instance.get_daily_stage_list_by_theme(thisTheme.THEME);
 
-		foreach(DAILY_STAGE stage in stageList)
+		foreach(A.StageInfo stage in stageList)
 		{
 			makeStage(stage);
 		}
@@ -41,7 +41,7 @@ public class DailyStageThemeController : MonoBehaviour {
 		this.gameObject.SendMessage("ResetPosition");
 	}
 
-	private void makeStage(DAILY_STAGE stage)
+	private void makeStage(A.StageInfo stage)
 	{
 		GameObject stageObject = Instantiate(stageTemplate) as GameObject;
 		stageObject.transform.parent = stageParent.transform;

@@ -11,7 +11,7 @@ public class DropTargetInfoController : MonoBehaviour {
 	private DROP_TABLE dt = null;
 
 	void Start () {
-		MainDataManager.instance.AddEventHandler(MainDataEvent.DAILY_SET_FINISH, this.gameObject, new MainDataManager._handler(on_change_target));
+		MainDataManager.instance.AddEventHandler(MainDataEvent.DAILY_SET_FINISH, this.gameObject, new MEB.YBB(on_change_target));
 		
 		MainDataManager.instance.AddEventHandler(ItemDataEvent.ITEM_UPDATE, this.gameObject, new ItemDataManager._updateHandler(on_change_target));
 		MainDataManager.instance.AddEventHandler(ItemDataEvent.ESSENCE_UPDATE, this.gameObject, new ItemDataManager._updateHandler(on_change_target));
@@ -70,7 +70,7 @@ public class DropTargetInfoController : MonoBehaviour {
 		ItemSprite.gameObject.SetActive(false);
 		EssenceSprite.gameObject.SetActive(false);
 		
-		HERO hero = MainDataManager.instance.get_hero_info_by_id(dt.IDX);
+		KNB hero = MainDataManager.instance.get_hero_info_by_id(dt.IDX);
 			
 		HeroSprite.spriteName = hero.get_SPRITE_NAME();
 		

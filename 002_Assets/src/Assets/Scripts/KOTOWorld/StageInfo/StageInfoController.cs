@@ -186,7 +186,7 @@ public class StageInfoController : MonoBehaviour {
 
         bool isEnable = true;
         if (themeInfo.THEME_TYPE == "ELITE" && userStageInfo != null) {
-            USER_THEME t = MainDataManager.GetEquipCharManager ().gon (themeInfo.PRE_THEME);
+            StageClearInfo t = MainDataManager.GetEquipCharManager ().gon (themeInfo.PRE_THEME);
             isEnable = t.IS_CLEAR;
         }
         

@@ -69,7 +69,7 @@ public class StageThemeController : MonoBehaviour {
 	}
 
 	void _drawStage() {
-		List<StageInfo> stageList = MainDataManager.getThemeManager().getStageList(thisTheme.THEME);
+		List<StageInfo> stageList = MainDataManager.GetQuestManager().giv(thisTheme.THEME);
 		foreach( StageInfo stage in stageList ) {
 			makeStage(stage);
 		}

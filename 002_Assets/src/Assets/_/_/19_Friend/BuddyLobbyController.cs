@@ -172,7 +172,7 @@ public class BuddyLobbyController : MonoBehaviour
 		MainDataManager.GetFriendManager().B(cbSendGiftResult);
 	}
 
-	private void cbSendGiftResult(APIResultCode result)
+	private void cbSendGiftResult(A.VLB result)
 	{
 		MainViewController.forceLoadingEnd();
 		string msg = string.Empty;
@@ -294,7 +294,7 @@ public class BuddyLobbyController : MonoBehaviour
 		MainDataManager.GetFriendManager().B(fr_user_seq, cbRequestFriend);
 	}
 
-	private void cbRequestFriend(APIResultCode result)
+	private void cbRequestFriend(A.VLB result)
 	{
 		string msg;
 		if (result.RESULT)
@@ -362,7 +362,7 @@ public class BuddyLobbyController : MonoBehaviour
 		MainDataManager.GetFriendManager().B(fr_user_seq, cbRequestFriend);
 	}
 
-	private void cbInitTeamPower(APIResultCode result)
+	private void cbInitTeamPower(A.VLB result)
 	{
 		teamPowerLabel.text = result.INT_VALUE.ToString();
 	}

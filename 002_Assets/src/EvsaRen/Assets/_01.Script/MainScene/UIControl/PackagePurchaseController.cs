@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MAT.Shared.Struct;
-using MAT.Script.Manager;
-using MAT.Client.Data.UserData;
 using GameCore;
 using Util;
 

@@ -1,7 +1,4 @@
 using UnityEngine;
-using MAT.Shared.Struct;
-using MAT.Script.MainScene.SocketContainer;
-using MAT.Script.Manager;
 using GameCore;
 
 public class UpboyPopupController : MonoBehaviour
@@ -57,7 +54,7 @@ public class UpboyPopupController : MonoBehaviour
         MainDataManager.instance.getSellHero(unit.UNIT_SEQ, selledHero);
     }
 
-    public void selledHero(DC ret)
+    public void selledHero(A.VLB ret)
     {
         gameObject.SetActive(false);
     }

@@ -24,7 +24,7 @@ public class TutorialSendUnitController : MonoBehaviour {
 
 	private void sendRequest(){
 		MainDataManager.GetGachaData().GetUnitGachaResult( request_key, 
-                                                   (Victory r) => {
+                                                   (A.VLB r) => {
 			if(r.RESULT){
 				if(r.RESULT_CODE == "UNIT"){
 					MainDataManager.GetUnitData().MyUnitInfoUpdate( UnitData.UnitGetType.GACHA);

@@ -15,7 +15,7 @@ public class SummonEquipResultController : MonoBehaviour {
     public UISprite getResourceSprite;
     public UILabel getResourceValueLabel;
 
-    APB_INFO summon;
+    A.RankRewardResult summon;
     // Use this for initialization
     void Start() {
 
@@ -26,7 +26,7 @@ public class SummonEquipResultController : MonoBehaviour {
 
     }
 
-    public void setEquipInfo(APB_INFO summon, string resourceType, int resourceValue) {
+    public void setEquipInfo(A.RankRewardResult summon, string resourceType, int resourceValue) {
         this.summon = summon;
 
         setUseResourceInfo(resourceType, resourceValue);
