@@ -406,5 +406,23 @@ namespace A
 
 			return false;
 		}
+	
+
+		// 오브젝트마다 붙은 TComponent 를 TResult 로 (붙지 않은 오브젝트는 건너뛴다)
+		public static IEnumerable<TResult> B<TComponent, TResult>(IEnumerable<GameObject> objects) where TComponent : Component
+		{
+			foreach (GameObject go in objects)
+			{
+				if (go == null)
+				{
+					continue;
+				}
+				TComponent component = go.GetComponent<TComponent>();
+				if (component is TResult)
+				{
+					yield return (TResult)(object)component;
+				}
+			}
+		}
 	}
 }
