@@ -101,7 +101,7 @@ public class SummonHero1In10ResultController : MonoBehaviour {
         this.summon = summon;
         A.KNB hero = MainDataManager.instance.getHero(summon.REWARD_VALUE);
 
-        A.KR.B(HeroJobIconSprite, hero.get_B());
+        MainUIController.J034_JobTypeIcon(HeroJobIconSprite, hero.get_B());
         HeroJobLabel.text = hero.get_B();
         HeroNameLabel.text = hero.HERO_NAME;
         hero.RANK = summon.REWARD_RANK;
