@@ -23,7 +23,7 @@ public class LobbyTeamUnitCardController : MonoBehaviour
 		public GameObject HeroLayer;
 
 		private int position;
-		private DunUnit unitObject;
+		private A.HL unitObject;
 
 		void Start ()
 		{
@@ -77,20 +77,20 @@ public class LobbyTeamUnitCardController : MonoBehaviour
 						levelLabel.gameObject.SetActive( false );
 				}
 
-				MainViewController.setUnitGradeSlider (rankSlider, myUnit);
+				A.SR.B (rankSlider, myUnit);
 				rankSlider.sliderValue = myUnit.RANK/6f;
 				A.KR.B (jobIconSprite, myUnit.JOB_TYPE);
 				if (jobLabel.gameObject.activeInHierarchy) {
 						jobLabel.transform.parent.SendMessage("arrange");
 				}
 
-				unitObject = MainViewController.createUnitObject (myUnit, unitLayer,true, new Vector3 (100, 100, 100), new Vector3 (0, 0, 0));
+				unitObject = A.SR.C (myUnit, unitLayer,true, new Vector3 (100, 100, 100), new Vector3 (0, 0, 0));
 				
 				setBuildUpInfo ();
 
 				if( AltarSprite != null )
 				{
-						MainViewController.setTeamAltarIcon( AltarSprite, myUnit );
+						A.SR.B( AltarSprite, myUnit );
 				}
 		}
 
@@ -100,7 +100,7 @@ public class LobbyTeamUnitCardController : MonoBehaviour
 				if (unitObject == null) {
 						return;
 				}
-				unitObject.ChangeState (unitObject.getAttackState (), 1.0f);
+				unitObject.C (unitObject.getAttackState (), 1.0f);
 				
 				Util.delayCall (this, unitIdle, 1f);
 		}
@@ -111,7 +111,7 @@ public class LobbyTeamUnitCardController : MonoBehaviour
 						return;
 				}
 				
-				unitObject.ChangeState (UnitState.Idle, 1.0f);
+				unitObject.C (A.FUB.B, 1.0f);
 		}
 
 		public void setBuildUpInfo ()

@@ -26,7 +26,7 @@ public class HeroSimpleController : MonoBehaviour {
 
 		setThumbnail(hero_idx, hero_job);
 
-		SpriteUtil.setFrame(FrameSprite, hero);
+		A.SR.C(FrameSprite, hero);
 	}
 
 	public void setBossLayer(bool is_boss)

@@ -45,7 +45,7 @@ public class BossRewardController : MonoBehaviour
             HeroLayer.SetActive(false);
             SummonLayer.SetActive(false);
 
-            A.VMB essence = MainDataManager.instance.getAccessoryChaos(reward.REWARD_VALUE);
+            A.VMB essence = MainDataManager.instance.getJobEssenceDB(reward.REWARD_VALUE);
             ItemSprite.spriteName = essence.B;
         }
 

@@ -37,7 +37,7 @@ public class SummonHero1In10ResultController : MonoBehaviour {
     float b_speed = 0;
     // Use this for initialization
     void Start() {
-        MainDataManager.instance.bind(NotiKeys.TEAM_CHANGE, gameObject, teamChanged);
+        MainDataManager.instance.Subscribe(NotiKeys.TEAM_CHANGE, gameObject, teamChanged);
     }
 
     // Update is called once per frame
@@ -83,8 +83,8 @@ public class SummonHero1In10ResultController : MonoBehaviour {
                 GameObject _loadObject = new GameObject();
                 _bundleLoader.AddComponent<Self_destroy>().LifeTime = 5;
                 _loadObject.AddComponent<Self_destroy>().LifeTime = 5;
-                SpawnUnit su = SpawnUnit.cloneCardBurst(hero, _bundleLoader, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), _loadObject);
-                su.setState(SpawnUnit.STATE.NORMAL);
+                A.HL su = A.SR.C(hero, _bundleLoader, false, new Vector3(0, 0, 0), new Vector3(0, 0, 0), _loadObject);
+                su.setState(A.FUB.B);
             }
 
         }
@@ -99,10 +99,10 @@ public class SummonHero1In10ResultController : MonoBehaviour {
         }
         BtnOkLayer.SetActive(true);
         this.summon = summon;
-        A.KNB hero = MainDataManager.instance.getHero(summon.REWARD_VALUE);
+        A.KNB hero = MainDataManager.instance.GetHeroData(summon.REWARD_VALUE);
 
-        MainUIController.J034_JobTypeIcon(HeroJobIconSprite, hero.get_B());
-        HeroJobLabel.text = hero.get_B();
+        A.KR.B(HeroJobIconSprite, hero.JobType);
+        HeroJobLabel.text = hero.JobName;
         HeroNameLabel.text = hero.HERO_NAME;
         hero.RANK = summon.REWARD_RANK;
 
@@ -138,14 +138,14 @@ public class SummonHero1In10ResultController : MonoBehaviour {
         SilverHeroLayer2.SetActive(hero.RARE == 2);
         BronzeHeroLayer2.SetActive(hero.RARE == 1);
         MonsterHeroLayer2.SetActive(hero.RARE == 0);
-        MainUIController.J053_UnitRareSprite(HeroRareSprite, hero);
+        A.SR.B(HeroRareSprite, hero);
         A.KR.B(TalentIconSprite, (UISprite)null, hero.TALENT_IDX);
         HeroJobTable.repositionNow = true;
-        MainUIController.J066_HeroRankSlider(HeroRankSlider, hero);
+        A.SR.B(HeroRankSlider, hero);
         HeroRankSlider.sliderValue = summon.REWARD_RANK / 7f;
         UnitInfo ui = MainDataManager.instance.getUnit(summon.REWARD_VALUE);
-        MainUIController.J037_DeleteChildTransform(UnitLayer);
-        SpawnUnit su = MainUIController.J041_NewUnitLoad(ui, UnitLayer, true);
+        A.SR.B(UnitLayer);
+        A.HL su = A.SR.B(ui, UnitLayer, true);
         ui.LEVEL = 1;
         ui.RANK = summon.REWARD_RANK;
         StrengthLabel.text = ui.STRENGTH.ToString();
