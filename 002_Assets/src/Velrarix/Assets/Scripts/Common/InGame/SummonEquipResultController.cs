@@ -52,7 +52,7 @@ public class SummonEquipResultController : MonoBehaviour {
         setRank(item.RANK);
         EquipNameLabel.text = item.NAME;
         EquipDescLabel.text = string.Empty;
-        MainUIController.J034_JobTypeIcon(EquipJobIconSprite, item.JOB_TYPE);
+        A.KR.B(EquipJobIconSprite, item.JOB_TYPE);
         EquipTypeTable.gameObject.SetActive(true);
         EquipTypeTable.repositionNow = true;
     }
@@ -75,7 +75,7 @@ public class SummonEquipResultController : MonoBehaviour {
 
     void setResource() {
         setRank(0);
-        MainUIController.J031_AssetIconSpriteSet(getResourceSprite, summon.REWARD_TYPE);
+        A.JR.B(getResourceSprite, summon.REWARD_TYPE);
         getResourceValueLabel.text = string.Format("{0:#,0}", summon.REWARD_VALUE);
         EquipTypeTable.gameObject.SetActive(false);
     }
@@ -115,7 +115,7 @@ public class SummonEquipResultController : MonoBehaviour {
                 ResourceSprite.spriteName = "Shop_Fpt";
                 break;
             default:
-                MainUIController.J031_AssetIconSpriteSet(ResourceSprite, resourceType);
+                A.JR.B(ResourceSprite, resourceType);
                 resourceImage = false;
                 break;
         }
