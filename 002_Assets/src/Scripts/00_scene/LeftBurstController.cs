@@ -38,7 +38,7 @@ public class LeftBurstController : MonoBehaviour {
 		currentHero.MakePixelPerfect();
 		currentHero.gameObject.SetActive(true);
 		
-		NetworkManager.GetTexture(HeroTexture, unit_info.SPRITE_NAME, true, null);
+		FQ.B(HeroTexture, unit_info.SPRITE_NAME, true, null);
 	}
 
 }

@@ -131,7 +131,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 	private void setAttackUserInfo() {
 		AccountInfo ai = MainDataManager.UserInfoMgr().getUserInfo();
 		LeagueInfoView liv = MainDataManager.UserInfoMgr().getUserLeagueInfo();
-		NetworkManager.GetTexture(attackUserImgTexture, ai.IMG_URL, true);
+		FQ.B(attackUserImgTexture, ai.IMG_URL, true);
 		attackUserNameLabel.text = ai.USER_NAME;
 		attackUserLeagueImgSprite.spriteName = liv.LEAGUE_IMG;
 	}
@@ -139,7 +139,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 	private void setDefenceUserInfo() {
 		LeagueTarget lt = MainDataManager.BattleMgr().LeagueTarget;
 
-		NetworkManager.GetTexture(defenceUserImgTexture, lt.IMG_URL, true);
+		FQ.B(defenceUserImgTexture, lt.IMG_URL, true);
 		defenceUserNameLabel.text = lt.USER_NAME;
 
 		LeagueBaseInfo lbi = MainDataManager.ItemData().getLeagueBaseInfo(lt.LEAGUE_IDX);

@@ -14,7 +14,7 @@ public class LeagueTargetController : MonoBehaviour {
 		if(battleMgr.CurrentBattleType == BattleCore.Data.BattleType.my_league || battleMgr.CurrentBattleType == BattleCore.Data.BattleType.revenge_league || battleMgr.CurrentBattleType == BattleCore.Data.BattleType.world_league) {
 			LeagueTarget lt = MainDataManager.BattleMgr().LeagueTarget;
 			userName.text = Localizer.Translate("[ffc800]_USER_NAME_[-]님과 대전합니다!").Replace("_USER_NAME_", lt.USER_NAME);
-			NetworkManager.GetTexture(userImage, lt.IMG_URL, true);
+			FQ.B(userImage, lt.IMG_URL, true);
 		}
 
 		Transform tr = userName.transform.parent;
