@@ -10,3 +10,12 @@ namespace UnityEngine
 		Canceled
 	}
 }
+// Stand-in for UnityEngine.TouchPhase: where a finger is in its touch.
+namespace UnityEngine
+{
+	public enum TouchPhase
+	{
+		Began,
+		Ended,
+	}
+}
