@@ -37,15 +37,4 @@ public class UISprite : UIWidget
 		if (sprite != null)
 			transform.localScale = new Vector3(Mathf.RoundToInt(sprite.outer.width), Mathf.RoundToInt(sprite.outer.height), 1f);
 	}
-
-	// Sizes the sprite to its pixels on the atlas; a sprite the atlas does not hold (the art is missing) keeps
-	// its size.
-	public void MakePixelPerfect()
-	{
-		UIAtlas.Sprite sprite = mAtlas != null ? mAtlas.GetSprite(mSpriteName) : null;
-		if (sprite == null)
-			return;
-		Vector3 scale = transform.localScale;
-		transform.localScale = new Vector3(sprite.outer.width, sprite.outer.height, scale.z);
-	}
 }

@@ -40,10 +40,5 @@ namespace UnityEngine
 		public void Stop()
 		{
 		}
-
-		// stops every clip
-		public void Stop()
-		{
-		}
 	}
 }

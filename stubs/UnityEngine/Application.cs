@@ -91,11 +91,5 @@ namespace UnityEngine
 		{
 			Debug.Log("External call: " + functionName + "(" + string.Join(", ", args) + ")");
 		}
-
-		// A page is opened in the device's browser, which the host has not: the address is written to the console.
-		public static void OpenURL(string url)
-		{
-			Console.WriteLine("OpenURL " + url);
-		}
 	}
 }

@@ -47,22 +47,5 @@ namespace UnityEngine
 			float width = height * Screen.width / Screen.height;
 			return new Vector3(0.5f + (position.x - at.x) / width, 0.5f + (position.y - at.y) / height, position.z - at.z);
 		}
-
-		// The enabled cameras of the scene.
-		public static Camera[] allCameras
-		{
-			get { return System.Array.FindAll(FindObjectsOfType<Camera>(), c => c.enabled); }
-		}
-
-		// A world point to the camera's view, from (0, 0) at the bottom left to (1, 1) at the top right (the
-		// inverse of ScreenToWorldPoint, over the screen's size); z is the distance in front of the camera.
-		public Vector3 WorldToViewportPoint(Vector3 position)
-		{
-			float unitsPerPixel = 2f * orthographicSize / Screen.height;
-			Vector3 at = transform.position;
-			float x = (position.x - at.x) / unitsPerPixel + Screen.width * 0.5f;
-			float y = (position.y - at.y) / unitsPerPixel + Screen.height * 0.5f;
-			return new Vector3(x / Screen.width, y / Screen.height, position.z - at.z);
-		}
 	}
 }

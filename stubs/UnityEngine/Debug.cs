@@ -53,30 +53,5 @@ namespace UnityEngine
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest)
 		{
 		}
-
-		// The object a message is about has no console of its own: the message is written as without it.
-		public static void Log(object message, Object context)
-		{
-			Log(message);
-		}
-
-		public static void LogWarning(object message, Object context)
-		{
-			LogWarning(message);
-		}
-
-		public static void LogError(object message, Object context)
-		{
-			LogError(message);
-		}
-
-		// Lines are drawn in the editor's scene view only, which the host has not: nothing to draw.
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration, bool depthTest)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration, bool depthTest)
-		{
-		}
 	}
 }

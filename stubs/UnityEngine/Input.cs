@@ -45,11 +45,5 @@ namespace UnityEngine
 		{
 			return false;
 		}
-
-		// The finger of that index among the touches.
-		public static Touch GetTouch(int index)
-		{
-			return touches[index];
-		}
 	}
 }

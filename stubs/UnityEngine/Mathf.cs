@@ -98,32 +98,5 @@ namespace UnityEngine
 		{
 			return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
 		}
-
-		public static float Ceil(float f)
-		{
-			return (float)Math.Ceiling(f);
-		}
-
-		public const float PI = (float)Math.PI;
-
-		public static float Sqrt(float f)
-		{
-			return (float)Math.Sqrt(f);
-		}
-
-		public static float Atan2(float y, float x)
-		{
-			return (float)Math.Atan2(y, x);
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
-		}
-
-		public static int FloorToInt(float f)
-		{
-			return (int)Math.Floor(f);
-		}
 	}
 }

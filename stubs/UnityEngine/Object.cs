@@ -75,19 +75,6 @@ namespace UnityEngine
 			return copy;
 		}
 
-		// The clone placed at position with rotation (the clone's own transform, or its game object's).
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object clone = Cloner.Clone(original, null);
-			Transform t = clone is GameObject go ? go.transform : clone is Component c ? c.transform : null;
-			if (t != null)
-			{
-				t.position = position;
-				t.rotation = rotation;
-			}
-			return clone;
-		}
-
 		public static void Destroy(Object obj)
 		{
 			Host.MarkDestroy(obj);

@@ -22,11 +22,5 @@ namespace UnityEngine
 		{
 			get { return (float)source.NextDouble(); }
 		}
-
-		// Between 0 and 1.
-		public static float value
-		{
-			get { return (float)source.NextDouble(); }
-		}
 	}
 }

@@ -10,12 +10,3 @@ namespace UnityEngine
 		Canceled
 	}
 }
-// Stand-in for UnityEngine.TouchPhase: where a finger is in its touch.
-namespace UnityEngine
-{
-	public enum TouchPhase
-	{
-		Began,
-		Ended,
-	}
-}

@@ -69,23 +69,5 @@ namespace UnityEngine
 			double cos = Math.Max(-1.0, Math.Min(1.0, (from.x * to.x + from.y * to.y) / m));
 			return (float)(Math.Acos(cos) * 180.0 / Math.PI);
 		}
-
-		public static float Distance(Vector2 a, Vector2 b)
-		{
-			float dx = a.x - b.x;
-			float dy = a.y - b.y;
-			return (float)Math.Sqrt(dx * dx + dy * dy);
-		}
-
-		// Moves current toward target by at most maxDistanceDelta, never past it.
-		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-		{
-			float dx = target.x - current.x;
-			float dy = target.y - current.y;
-			float dist = (float)Math.Sqrt(dx * dx + dy * dy);
-			if (dist <= maxDistanceDelta || dist == 0f)
-				return target;
-			return new Vector2(current.x + dx / dist * maxDistanceDelta, current.y + dy / dist * maxDistanceDelta);
-		}
 	}
 }

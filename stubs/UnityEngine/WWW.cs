@@ -45,11 +45,5 @@ namespace UnityEngine
 		{
 			get { return Encoding.UTF8.GetString(bytes); }
 		}
-
-		// the fetched bytes as UTF-8 text
-		public string text
-		{
-			get { return Encoding.UTF8.GetString(bytes); }
-		}
 	}
 }

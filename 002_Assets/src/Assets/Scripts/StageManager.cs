@@ -580,7 +580,7 @@ public sealed class StageManager : FU
 	}
 
 	// 결과 (종류, 번호) 로 찾는 레시피들: 그 아이템, 장신구를 만드는 레시피
-	public List<RecipeInfo> B(string resultType, int resultIdx)
+	public List<RecipeInfo> GetRecipesByResult(string resultType, int resultIdx)
 	{
 		List<RecipeInfo> list = new List<RecipeInfo>();
 		foreach (RecipeInfo recipe in recipesByIdx.Values)

@@ -2230,7 +2230,7 @@ public class MainDataManager : MonoBehaviour
 
 	// 성장 화면: 결과로 찾는 레시피, 고른 장비 (종류, 번호, 장비 번호) 와 레시피를 A.TBB 가 기억한다
 	public List<A.RecipeInfo> getRecipeByResult(string resultType, int resultIdx) {
-		return GetStageManager().B(resultType, resultIdx);
+		return GetStageManager().GetRecipesByResult(resultType, resultIdx);
 	}
 
 	public void updateSelectEquip(string type, int idx, long equipSeq) {
