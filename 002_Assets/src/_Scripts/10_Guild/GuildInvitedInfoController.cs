@@ -11,9 +11,9 @@ public class GuildInvitedInfoController : MonoBehaviour
 	public UILabel InviterNameLabel;
 	public UILabel LeftDayLabel;
 
-	private InviteGuild guildInfo;
+	private A.ENB guildInfo;
 
-	public void setGuildInfo(InviteGuild guildInfo) {
+	public void setGuildInfo(A.ENB guildInfo) {
 		this.guildInfo = guildInfo;
 
 		EmblemSprite.spriteName = "GuildEmblem_" + guildInfo.EMBLEM;

@@ -93,7 +93,7 @@ public class ArenaMainController : MonoBehaviour
 
 	public void setContinueLabel(LEAGUE_HISTORY_OUT hist)
 	{
-		SELECT_INFO_OUT info = MainDataManager.getUserData().getUserInfo();
+		A.UserInfo info = MainDataManager.getUserData().getUserInfo();
 
 		this.leagueIconSprite.spriteName = info.ICON;
 		this.leagueNameLabel.text		 = info.NAME;

@@ -18,7 +18,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 
 	public GameObject offlineLayer;
 
-	private FriendDataInfo fr;
+	private A.ANB fr;
 
 	private bool isProcessingAcceptFriend;
 
@@ -26,7 +26,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 
 	private int MINIMUM_FULL_COUNT = 5;
 
-	public void setFriendInfo(FriendDataInfo friend)
+	public void setFriendInfo(A.ANB friend)
 	{
 		fr = friend;
 		if (accountLvLabel != null)

@@ -309,7 +309,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
     }
 
     //상대 대본영 정보
-    public void setBaseCamp(UserBaseCampInfo userBaseCamp)
+    public void setBaseCamp(A.UserBaseCamp userBaseCamp)
     {
         BaseCampListInfo baseCampInfo = MainDataManager.MasterBaseCampDataMgr().getBaseCamp(userBaseCamp.BASE_CAMP_IDX);
         groundSprite.spriteName = baseCampInfo != null ? baseCampInfo.SPRITE_NAME : "";
@@ -333,7 +333,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
     {
         CancelInvoke("countDownBattleStart");
 
-        UserResourceInfo ur = MainDataManager.UserInfoDataMgr().getUserResourceInfo();
+        A.UserInfo ur = MainDataManager.UserInfoDataMgr().getUserResourceInfo();
 
         if (!string.IsNullOrEmpty(ur.SHIELD_END_AT))
         {
@@ -361,7 +361,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
 
     private void _startBattle()
     {
-        UserResourceInfo ur = userInfoDataMgr.getUserResourceInfo();
+        A.UserInfo ur = userInfoDataMgr.getUserResourceInfo();
 
         if (ur.L_TICKET == 0)
         {

@@ -24,7 +24,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
     private float cellHeight;
     private bool isReload = true;
 
-    private UserResourceInfo ur;
+    private A.UserInfo ur;
 
     private List<LeagueUserInfo> friendList;
 
@@ -99,7 +99,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
 
     public void updateUserResource()
     {
-        UserResourceInfo ur = userDataMgr.getUserResourceInfo();
+        A.UserInfo ur = userDataMgr.getUserResourceInfo();
         if (ur.HONOR != this.ur.HONOR) //명예점수 바뀔 시 리스트 갱신 필요
         {
             loadLeagueUserList();
@@ -240,7 +240,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
     //공격비용 체크
     public void checkCost(Dictionary<string, bool> chk)
     {
-        UserResourceInfo ur = MainDataManager.UserInfoDataMgr().getUserResourceInfo();
+        A.UserInfo ur = MainDataManager.UserInfoDataMgr().getUserResourceInfo();
         if (ur.GOLD < ur.GOLD_COST)
         {
             chk["RESULT"] = false;

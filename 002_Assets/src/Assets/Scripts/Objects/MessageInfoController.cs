@@ -13,9 +13,9 @@ public class MessageInfoController : MonoBehaviour {
 	public GameObject userLayer;
 	public UITexture userImgTexture;
 
-	public MessageDataInfo msg;
+	public A.MailInfo msg;
 
-	public void setMessage(MessageDataInfo msg) {
+	public void setMessage(A.MailInfo msg) {
 		this.msg = msg;
 	    this.messageLabel.text = msg.MESSAGE;
 	    TimeSpan remainTime = msg.CLOSE_AT - msg.CURRENT_AT;

@@ -9,7 +9,7 @@ public class NewHeroRewardController : MonoBehaviour {
     public GameObject   GrowLayer;
     public GameObject   HeroLayer;
 
-    public void setHero(HERO_BASE hero) {
+    public void setHero(A.KNB hero) {
         HeroNameLabel.text = hero.HERO_NAME;
         RankSlider.sliderValue = hero.RANK / 7f;
         DataManager.getInstance().commonClearUnitModel(UnitLayer);

@@ -64,7 +64,7 @@ public class SelectHelperController : MonoBehaviour {
 		if(LegendSlot != null)
 		{
 			MainDataManager.instance.GetLegendUnit(
-				delegate(LegendUnit lu) {
+				delegate(A.LegendInfo lu) {
 					this.legend_id = lu.LEGEND_ID;
 					LegendSlot.SetActive(true);
 					LegendSlot.GetComponent<LegendHelperSlotController>().setLegendId(lu);

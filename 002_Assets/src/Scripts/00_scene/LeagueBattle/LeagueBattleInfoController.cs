@@ -121,7 +121,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 	}
 
 	private void setBaseCampInfo() {
-		UserBaseCampInfo ubci = MainDataManager.BaseCamp().getUserBaseCamp();
+		A.UserBaseCamp ubci = MainDataManager.BaseCamp().getUserBaseCamp();
 
 		BaseCampMenuItemInfo info = MainDataManager.ItemData().getBaseCampItemInfo(ubci.BASE_CAMP_IDX);
 		baseCampLevelLabel.text = ubci.LEVEL.ToString();
@@ -207,7 +207,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 		}
 	}
 
-	private void setBaseCamp(UserBaseCampInfo ubc) {
+	private void setBaseCamp(A.UserBaseCamp ubc) {
 		MainDataManager.BattleMgr().GetTargetUserDefenceUnits(leagueTarget.USER_SEQ, NextBattleReady);		
 	}
 	

@@ -44,7 +44,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 	
 
 	
-	public void setSummon10List(SOLIST[] summon_list, bool is_gem)
+	public void setSummon10List(A.RankRewardResult[] summon_list, bool is_gem)
 	{
 
 		
@@ -52,7 +52,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 		
 		for(int i=0; i<10; i++)
 		{
-			SOLIST summon = summon_list[i];
+			A.RankRewardResult summon = summon_list[i];
 			
 			GameObject cardObject = ResultCardLayers[i];
 			
@@ -95,7 +95,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 		
 	}
 	
-	public void setResult(GameObject cardObject, SOLIST summon)
+	public void setResult(GameObject cardObject, A.RankRewardResult summon)
 	{
 		MainLoadManager.searchTransform(cardObject, "EquipLayer").SetActive(false);
 		MainLoadManager.searchTransform(cardObject, "ResourceLayer").SetActive(false);
@@ -120,7 +120,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 	}
 	
 	
-	void setItemInfo(GameObject card, SOLIST summon)
+	void setItemInfo(GameObject card, A.RankRewardResult summon)
 	{
 		Item item = MainDataManager.instance.getItemByMaster(summon.REWARD_VALUE);
 		
@@ -135,7 +135,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 		
 	}
 	
-	void setAccessoryInfo(GameObject card, SOLIST summon)
+	void setAccessoryInfo(GameObject card, A.RankRewardResult summon)
 	{		
 		AccessoryMasterData accMaster = MainDataManager.instance.getAccessoryMasterData(summon.REWARD_VALUE);
 		
@@ -149,7 +149,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 		card.transform.Find("EquipLayer/EquipThumbLayer/Reward_Count").GetComponent<UILabel>().text = summon.REWARD_CNT.ToString();
 	}
 	
-	void setEssenceInfo(GameObject card, SOLIST summon)
+	void setEssenceInfo(GameObject card, A.RankRewardResult summon)
 	{
 		EssenceMasterData essenceMaster = MainDataManager.instance.getEssenceMasterData(summon.REWARD_VALUE);
 		
@@ -163,7 +163,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 		card.transform.Find("EquipLayer/EquipThumbLayer/Reward_Count").GetComponent<UILabel>().text = summon.REWARD_CNT.ToString();
 	}
 	
-	void setResource(GameObject card, SOLIST summon)
+	void setResource(GameObject card, A.RankRewardResult summon)
 	{
 		MainLoadManager.searchTransform(card, "ResourceLayer").SetActive(true);
 		CommonResourceInfo.SetSprite(card.transform.Find("ResourceLayer/ResourceSprite").GetComponent<UISprite>(), summon.REWARD_TYPE);

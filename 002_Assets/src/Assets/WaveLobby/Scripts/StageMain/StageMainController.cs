@@ -36,7 +36,7 @@ public class StageMainController : MonoBehaviour {
 		setBackground ();
 		checkStage();
 
-		MainDataManager.getUserManager().loadUserStageInfo(theme.THEME, delegate(LobbyNetWorkRet ret) {
+		MainDataManager.getUserManager().loadUserStageInfo(theme.THEME, delegate(A.VLB ret) {
 			showStage(theme);
 		});
 	}

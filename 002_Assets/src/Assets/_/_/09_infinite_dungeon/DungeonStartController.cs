@@ -132,7 +132,7 @@ public class DungeonStartController : MonoBehaviour
 			MainViewController.ToastAlert(Localizer.Translate("무한던전에서 사용할 영웅을 선택하세요"));
 			return;
 		}
-		UserResourceInfo userResourceInfo = MainDataManager.GetEquipCharManager().gmp();
+		A.UserInfo userResourceInfo = MainDataManager.GetEquipCharManager().gmp();
 		if (userResourceInfo.TICKET < stageInfo.TICKET_COST)
 		{
 			MainViewController.ToastAlert(Localizer.Translate("티켓이 부족합니다."));

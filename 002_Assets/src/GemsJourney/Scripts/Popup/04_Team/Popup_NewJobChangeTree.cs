@@ -45,7 +45,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
 	private int		   start_job_idx;
 	private UnitInfo   job_unit;
 	private UnitInfo   unit;
-	private JOB_BASE   job;
+	private A.SNB   job;
 	private int		   chg_gold;
 	private int		   inst_gem;
 	private int		   sel_job_idx;
@@ -184,9 +184,9 @@ public class NewJobChangeTreeController : MonoBehaviour {
         }
 
         if (start_job_idx != job_idx) {
-			JOB_BASE now_job = DataManager.getInstance().getBaseJobData(start_job_idx);
+			A.SNB now_job = DataManager.getInstance().getBaseJobData(start_job_idx);
 			if (now_job.NEXT_JOB_1 == job_idx || now_job.NEXT_JOB_2 == job_idx || now_job.NEXT_JOB_3 == job_idx) {
-				JOB_BASE select_job = DataManager.getInstance().getBaseJobData(job_idx);
+				A.SNB select_job = DataManager.getInstance().getBaseJobData(job_idx);
 				
 				if (select_job.OPEN_YN == "N") {
 					return;
@@ -244,7 +244,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
 			}
 		} else {
 			if (unit.HERO_TYPE == "HERO") {
-				JOB_BASE now_job = DataManager.getInstance().getBaseJobData(start_job_idx);
+				A.SNB now_job = DataManager.getInstance().getBaseJobData(start_job_idx);
 				if (now_job.NEXT_JOB_1 == 0 && now_job.NEXT_JOB_2 == 0 && now_job.NEXT_JOB_3 == 0 && now_job.TIER == 4) {
 					jobResetCostLabel.text = DataManager.getInstance().tbl.jobResetCost.ToString("n0");
 				} else {
@@ -263,7 +263,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
     }
 
 	void setActiveSkillInfo(int jobIndex) {
-		JOB_BASE job = DataManager.getInstance().getBaseJobData(jobIndex);
+		A.SNB job = DataManager.getInstance().getBaseJobData(jobIndex);
 		SKILL_BASE skill = DataManager.getInstance().getBaseActiveSkillDataByInnerId(job.ACTIVE_SKILL_IDX);
 		DataManager.getInstance().commonChangedActiveSkillImage (ActiveSKillIconSprite, jobIndex);
 		if (skill.SKILL_IDX == 0) {
@@ -276,7 +276,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
 	}
 
 	void setPassiveSkillInfo(int jobIndex) {
-		JOB_BASE job = DataManager.getInstance().getBaseJobData(jobIndex);
+		A.SNB job = DataManager.getInstance().getBaseJobData(jobIndex);
 		SKILL_BASE skill = DataManager.getInstance().getBasePassiveSkillDataByInnerId(job.PASSIVE_SKILL_IDX);
 		DataManager.getInstance().commonChangedPassiveSkillImage (PassiveSKillIconSprite, jobIndex);
 		passive_skill_idx = job.PASSIVE_SKILL_IDX;

@@ -263,7 +263,7 @@ public class LeagueInitController : MonoBehaviour
 		continueTicketLabel.text = "+" + bh.CONTINUE_TICKET + string.Empty;
 		continueGoldLabel.text = "+" + bh.CONTINUE_GOLD + string.Empty;
 		
-		UserResourceInfo lf = MainDataManager.GetUserDataManager().GetUserResourceInfo();
+		A.UserInfo lf = MainDataManager.GetUserDataManager().GetUserResourceInfo();
 		leagueIconSprite.spriteName = lf.IMG_NAME;
 		leagueNameLabel.text = lf.LEAGUE_NAME;
 		LeagueRankingRewardInfo lrri = MainDataManager.GetRewardDataManager().GetLeagueRankingReward( lf.LEAGUE_IDX );

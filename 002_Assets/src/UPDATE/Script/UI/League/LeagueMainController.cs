@@ -49,7 +49,7 @@ public class LeagueMainController : MonoBehaviour
 	public void setContinueLabel(UserLeagueInfo bh)
 	{
 		continueGoldLabel.text = "+" + bh.CONTINUE_GOLD + string.Empty;
-		UserResourceInfo lf = MainDataManager.GetUserDataManager().GetUserResourceInfo();
+		A.UserInfo lf = MainDataManager.GetUserDataManager().GetUserResourceInfo();
 		leagueIconSprite.spriteName = lf.IMG_NAME;
 		leagueNameLabel.text = lf.LEAGUE_NAME;
 		victoryCntLabel.text = bh.V_CNT + string.Empty;

@@ -72,14 +72,14 @@ public partial class LeagueRankingController : MonoBehaviour
 	
 	public void updateUserResource()
 	{
-		UserResourceInfo ui = userDataMgr.GetUserResourceInfo();
+		A.UserInfo ui = userDataMgr.GetUserResourceInfo();
 		if( ui.HONOR != ur.HONOR )
 		{
 			loadLeagueUserList();
 		}
 	}
 	
-	UserResourceInfo ur;
+	A.UserInfo ur;
 	public void loadLeagueUserList()
 	{
 		ur = userDataMgr.GetUserResourceInfo();
@@ -228,7 +228,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	
 	public void checkCost( Dictionary<string,bool> chk )
 	{
-		UserResourceInfo user = MainDataManager.GetUserDataManager().GetUserResourceInfo();
+		A.UserInfo user = MainDataManager.GetUserDataManager().GetUserResourceInfo();
 		if( user.GOLD < user.GOLD_COST )
 		{
 			chk[ "RESULT" ] = false;
