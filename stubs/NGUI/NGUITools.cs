@@ -15,6 +15,11 @@ public static class NGUITools
 			Object.Destroy(child.gameObject);
 	}
 
+	public static void DestroyChildren(UIGrid grid)
+	{
+		DestroyChildren(grid.transform);
+	}
+
 	// Centres a laid-out table on itself: its active children are moved together so that the box around their
 	// positions is centred on the table.
 	public static void Grid_OnCenter(UITable table)

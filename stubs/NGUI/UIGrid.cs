@@ -99,4 +99,9 @@ public class UIGrid : MonoBehaviour
 		repositionNow = false;
 		Reposition();
 	}
+
+	public void ClearChild()
+	{
+		Clear();
+	}
 }

@@ -28,4 +28,12 @@ public class UITexture : UIWidget
 		get { return mFlip; }
 		set { mFlip = value; }
 	}
+
+	// Shows the picture at url (a user's photo): the picture is outside art, so a blank texture stands in.
+	public void LoadImage(string url)
+	{
+		Texture picture = new Texture();
+		picture.name = url;
+		material.mainTexture = picture;
+	}
 }

@@ -216,5 +216,18 @@ namespace UnityEngine
 		{
 			return Host.Find(name);
 		}
+
+		// Sets the active state only when it changes (the game's scripts call it CTRSetActive).
+		public void CTRSetActive(bool value)
+		{
+			if (activeSelf != value)
+				SetActive(value);
+		}
+
+		// Destroys its children (at the end of the frame, as Destroy does).
+		public void ClearChild()
+		{
+			transform.Clear();
+		}
 	}
 }

@@ -128,5 +128,12 @@ namespace UnityEngine
 		{
 			localPosition += translation;
 		}
+
+		// Destroys its children (at the end of the frame, as Destroy does).
+		public void Clear()
+		{
+			foreach (Transform child in C())
+				Object.Destroy(child.gameObject);
+		}
 	}
 }

@@ -10,7 +10,7 @@ public class PopupRewardController : MonoBehaviour
 
 	private A.NLB common_reward;
 
-	public void setRewardInfo(RewardService.Reward reward)
+	public void setRewardInfo(A.RewardInfo reward)
 	{
 		this.HeroLayer.SetActive(false);
 		this.ItemLayer.SetActive(false);

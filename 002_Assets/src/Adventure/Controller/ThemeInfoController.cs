@@ -43,7 +43,7 @@ public class ThemeInfoController : MonoBehaviour {
 		if(!isThemeLocked){
 			ContentOpenInfo userLevel = MainDataManager.GetStageManager().gif("THEME", thisTheme.THEME_SEQ);
 			lockedTheme.SetActive(true);
-			LockedDescLabel.text = L.Get("계정LV _LEVEL_").Replace("_LEVEL_", userLevel.LEVEL.ToString());
+			LockedDescLabel.text = GameCore.Localizer.Translate("계정LV _LEVEL_").Replace("_LEVEL_", userLevel.LEVEL.ToString());
 		}
 		else{
 			lockedTheme.SetActive(false);
@@ -70,11 +70,11 @@ public class ThemeInfoController : MonoBehaviour {
 			if(userLevel.CHECK_TYPE == "STAGE"){
 				StageInfo sdata = MainDataManager.GetQuestManager().git(userLevel.LEVEL - 1);
 				if(sdata != null){
-					MainViewController.ToastAlert(L.Get("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", sdata.STAGE_NAME));
+					MainViewController.ToastAlert(GameCore.Localizer.Translate("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", sdata.STAGE_NAME));
 				}
 			}
 			else{
-				MainViewController.ToastAlert(L.Get("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", userLevel.LEVEL.ToString()));
+				MainViewController.ToastAlert(GameCore.Localizer.Translate("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", userLevel.LEVEL.ToString()));
 			}
 
 			return;

@@ -124,7 +124,7 @@ public class VisitUnitInfoController : MonoBehaviour {
 		if(selectedUnit.TALENT_IDX == 0){
 			TalentInfo.SetActive(false);
 			if(TalentName != null){
-				TalentName.text = L.Get("재능없음");
+				TalentName.text = GameCore.Localizer.Translate("재능없음");
 			}
 		} else {
 			TalentInfo.SetActive(true);
@@ -147,7 +147,7 @@ public class VisitUnitInfoController : MonoBehaviour {
 		if(sd.SKILL_IDX == 0){
 			JobInfo.SetActive(false);
 			if(JobSkillName != null){
-				JobSkillName.text = L.Get("기술없음");
+				JobSkillName.text = GameCore.Localizer.Translate("기술없음");
 			}
 		} else {
 			JobInfo.SetActive(true);

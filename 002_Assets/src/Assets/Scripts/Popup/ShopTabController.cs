@@ -71,10 +71,10 @@ public class ShopTabController : MonoBehaviour {
 
 	public void showBadgeMarketLevelInfo(){
 		int level = MainDataManager.instance.getUnlockInfo("L_MARKET",1).LEVEL;
-		MainViewController.ToastAlert(Util.L("훈장상점은 계정LV _LEVEL_OPEN_부터 이용할 수 있습니다.").Replace("_LEVEL_OPEN_", level.ToString()));
+		MainViewController.ToastAlert(GameCore.Localizer.Translate("훈장상점은 계정LV _LEVEL_OPEN_부터 이용할 수 있습니다.").Replace("_LEVEL_OPEN_", level.ToString()));
 	}
 	public void showBlackMarketLevelInfo(){
 		int level = MainDataManager.instance.getUnlockInfo("MARKET",1).LEVEL;
-		MainViewController.ToastAlert(Util.L("암시장은 계정LV _LEVEL_OPEN_부터 이용할 수 있습니다.").Replace("_LEVEL_OPEN_", level.ToString()));
+		MainViewController.ToastAlert(GameCore.Localizer.Translate("암시장은 계정LV _LEVEL_OPEN_부터 이용할 수 있습니다.").Replace("_LEVEL_OPEN_", level.ToString()));
 	}
 }

@@ -30,7 +30,7 @@ public class DailyThemeInfoController : MonoBehaviour {
 		
 	public void enterTheme(){
 		if(!is_open){
-			MainViewController.ToastAlert(L.Get("요일 던전이 열리지 않았습니다."));
+			MainViewController.ToastAlert(GameCore.Localizer.Translate("요일 던전이 열리지 않았습니다."));
 			return;
 		}
 		

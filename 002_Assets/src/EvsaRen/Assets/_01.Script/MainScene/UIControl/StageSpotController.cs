@@ -70,7 +70,7 @@ public class StageSpotController : MonoBehaviour
         if (!string.IsNullOrEmpty(sImageUrl))
         {
             product = MainDataManager.instance.getProductBySeq(store_seq, product_seq);
-            UIManager.setTextureDownload(imageTexture, sImageUrl, true);
+            FQ.B(imageTexture, sImageUrl, true);
             gameObject.SetActive(true);
         }
     }
