@@ -16,8 +16,8 @@ public class ThemeInfoController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		MainDataManager.user.addListener(UserDataManager.eLIST_TYPE.USER_THEME, gameObject, setUserTheme);
-		MainDataManager.user.addListener(UserDataManager.eLIST_TYPE.USER_LEVEL, gameObject, setUserTheme);
+		MainDataManager.GetEquipCharManager().B(UserDataManager.DataEvent.USER_THEME, gameObject, setUserTheme);
+		MainDataManager.GetEquipCharManager().B(UserDataManager.DataEvent.USER_LEVEL, gameObject, setUserTheme);
 	}
 
 	public void setTheme(ThemeInfo theme){
@@ -32,7 +32,7 @@ public class ThemeInfoController : MonoBehaviour {
 	public void setUserTheme(){
 		if(thisTheme == null){return;}
 
-		userTheme = MainDataManager.user.getUserTheme(thisTheme.THEME);
+		userTheme = MainDataManager.GetEquipCharManager().gon(thisTheme.THEME);
 
 		// 계정 레벨에 따른 잠금여부
 		bool isThemeLocked = MainDataManager.GetStageManager().gie("THEME", thisTheme.THEME_SEQ);

@@ -41,8 +41,8 @@ public class ThemeMainController : MonoBehaviour {
 			go.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
 			ThemeInfoController themeCtr = go.GetComponent<ThemeInfoController>();
 			themeCtr.setTheme(theme);
-			if(MainDataManager.user.getUserTheme(theme.THEME) != null){ 
-				normalLastTheme = MainDataManager.user.getUserTheme(theme.THEME);
+			if(MainDataManager.GetEquipCharManager().gon(theme.THEME) != null){ 
+				normalLastTheme = MainDataManager.GetEquipCharManager().gon(theme.THEME);
 			}
 			themeInfoDic[theme.THEME] = themeCtr;
 		}

@@ -9,16 +9,16 @@ public class ResourceExchangeController : MonoBehaviour
 	public UILabel ResourceCountLabel;
 	public UILabel CostLabel;
 	public UILabel TitleLabel;
-	private ResourceExchangeInfo ResourceExInfo;
+	private A.ResourceChargeInfo ResourceExInfo;
 	private string resource_type = string.Empty;
 
 	public void setType(string type)
 	{
 		this.resource_type = type;
-		MainDataManager.instance.getResourceExchangeInfo(type, new Action<ResourceExchangeInfo>(this._getResourceExchangeInfo));
+		MainDataManager.GetEquipCharManager().B(type, new Action<A.ResourceChargeInfo>(this._getResourceExchangeInfo));
 	}
 
-	private void _getResourceExchangeInfo(ResourceExchangeInfo resultInfo)
+	private void _getResourceExchangeInfo(A.ResourceChargeInfo resultInfo)
 	{
 		this.ResourceExInfo = resultInfo;
 		this.setResourceInfo();
@@ -49,7 +49,7 @@ public class ResourceExchangeController : MonoBehaviour
 			if (this.resource_type == this.ResourceExInfo.RESOURCE_TYPE && this.ResourceExInfo.COUNT <= this.ResourceExInfo.MAX_COUNT)
 			{
 				this.CostLabel.text = string.Format("{0:n0}", this.ResourceExInfo.PAYMENT_VALUE);
-				this.TitleLabel.text = string.Format(Localizer.Translate("{0}을(를) 구입하시겠습니까?\n(오늘 구입가능: {1})"), Util.getResourceStr(this.ResourceExInfo.RESOURCE_TYPE), this.ResourceExInfo.MAX_COUNT - (this.ResourceExInfo.COUNT - 1));
+				this.TitleLabel.text = string.Format(Localizer.Translate("{0}을(를) 구입하시겠습니까?\n(오늘 구입가능: {1})"), A.JR.C(this.ResourceExInfo.RESOURCE_TYPE), this.ResourceExInfo.MAX_COUNT - (this.ResourceExInfo.COUNT - 1));
 			}
 			else
 			{
@@ -66,12 +66,12 @@ public class ResourceExchangeController : MonoBehaviour
 			MainViewController.ToastAlert(Localizer.Translate("오늘은 더 이상 구입할 수 없습니다."));
 			return;
 		}
-		if (!Util.compareCurrency(this.ResourceExInfo.PAYMENT_TYPE, this.ResourceExInfo.PAYMENT_VALUE))
+		if (!A.JR.B(this.ResourceExInfo.PAYMENT_TYPE, this.ResourceExInfo.PAYMENT_VALUE))
 		{
 			MainViewController.ToastAlert(Localizer.Translate("구입비용이 부족합니다."));
 			return;
 		}
-		MainDataManager.instance.exchangeResource(this.ResourceExInfo, new Action<ResultInfo>(this.cbExchangeResource));
+		MainDataManager.GetEquipCharManager().B(this.ResourceExInfo, new Action<ResultInfo>(this.cbExchangeResource));
 	}
 
 	private void cbExchangeResource(ResultInfo r)

@@ -38,6 +38,6 @@ public class MissionTitleController : MonoBehaviour {
 				dpIdx = 0;
 			}
 		}
-		Utils.DelayCallUnityThread(this, dpStart, 3);
+		ZH.NGUITools.DelayCall(this, dpStart, 3);
 	}
 }

@@ -26,23 +26,23 @@ public class MarketNewController : MonoBehaviour {
 		if(newLayer == null){
 			return;
 		}
-		StoreBasicInfo sb = null;
+		MarketInfo sb = null;
 		bool is_open = false;
 		switch(this.marketType){
 		case MarketType.BADGE_MARKET:
-			sb = MainDataManager.instance.getStoreBasicInfo(StoreBasicInfo.BADGE_MARKET);
-			is_open = MainDataManager.instance.isLevelOpen("L_MARKET",1);
+			sb = MainDataManager.GetEquipCharManager().gnq(MarketInfo.BADGE_MARKET);
+			is_open = MainDataManager.GetStageManager().gie("L_MARKET",1);
 			break;
 		case MarketType.BLACK_MARKET:
-			sb = MainDataManager.instance.getStoreBasicInfo(StoreBasicInfo.BLACK_MARKET);
-			is_open = MainDataManager.instance.isLevelOpen("MARKET",1);
+			sb = MainDataManager.GetEquipCharManager().gnq(MarketInfo.BLACK_MARKET);
+			is_open = MainDataManager.GetStageManager().gie("MARKET",1);
 			break;
 		}
 
 		if(sb == null){
 			return;
 		}
-		if(sb.RESET_AT == null){
+		if(sb.ResetTime == null){
 			return;
 		}
 
@@ -56,13 +56,13 @@ public class MarketNewController : MonoBehaviour {
 			return;
 		}
 
-		if(DateTime.Now > sb.RESET_AT.DueAt){
+		if(DateTime.Now > sb.ResetTime.LocalResetTime){
 			if(!is_reload){
 				is_reload = true;
 
-				string storeKey = (marketType == MarketType.BADGE_MARKET)?StoreBasicInfo.BADGE_MARKET:StoreBasicInfo.BLACK_MARKET;
+				string storeKey = (marketType == MarketType.BADGE_MARKET)?MarketInfo.BADGE_MARKET:MarketInfo.BLACK_MARKET;
 				
-				MainDataManager.instance.resetStoreProduct(storeKey,(List<StoreProduct> list)=>{
+				MainDataManager.GetEquipCharManager().B(storeKey,(List<MarketProductInfo> list)=>{
 				});
 			}
 		}else{

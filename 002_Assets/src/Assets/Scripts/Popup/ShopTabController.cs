@@ -14,7 +14,7 @@ public class ShopTabController : MonoBehaviour {
 			if(tabCheckboxs[1] != null){
 				GameObject go = tabCheckboxs[1].transform.FindChild("Button_Block").gameObject;
 				if(go != null){
-					go.SetActive((MainDataManager.instance.isLevelOpen("L_MARKET",1) == false));
+					go.SetActive((MainDataManager.GetStageManager().gie("L_MARKET",1) == false));
 				}
 			}
 		}
@@ -23,7 +23,7 @@ public class ShopTabController : MonoBehaviour {
 			if(tabCheckboxs[2] != null){
 				GameObject go = tabCheckboxs[2].transform.FindChild("Button_Block").gameObject;
 				if(go != null){
-					go.SetActive((MainDataManager.instance.isLevelOpen("MARKET",1) == false));
+					go.SetActive((MainDataManager.GetStageManager().gie("MARKET",1) == false));
 				}
 			}
 		}
@@ -70,11 +70,11 @@ public class ShopTabController : MonoBehaviour {
 	}
 
 	public void showBadgeMarketLevelInfo(){
-		int level = MainDataManager.instance.getUnlockInfo("L_MARKET",1).LEVEL;
+		int level = MainDataManager.GetStageManager().gif("L_MARKET",1).LEVEL;
 		MainViewController.ToastAlert(GameCore.Localizer.Translate("훈장상점은 계정LV _LEVEL_OPEN_부터 이용할 수 있습니다.").Replace("_LEVEL_OPEN_", level.ToString()));
 	}
 	public void showBlackMarketLevelInfo(){
-		int level = MainDataManager.instance.getUnlockInfo("MARKET",1).LEVEL;
+		int level = MainDataManager.GetStageManager().gif("MARKET",1).LEVEL;
 		MainViewController.ToastAlert(GameCore.Localizer.Translate("암시장은 계정LV _LEVEL_OPEN_부터 이용할 수 있습니다.").Replace("_LEVEL_OPEN_", level.ToString()));
 	}
 }

@@ -7,8 +7,8 @@ public class TicketLoadController : MonoBehaviour {
 	public GameObject[] slotList2;
 
 	void OnEnable(){
-		MainDataManager.instance.getTicketInfo(setResult);
-		MainDataManager.instance.getExternalTicketInfo(setResult2);
+		MainDataManager.GetEquipCharManager().C((System.Action<VLB>)setResult);
+		MainDataManager.GetEquipCharManager().D((System.Action<VLB>)setResult2);
 	}
 
 	void OnDisable(){
@@ -18,13 +18,13 @@ public class TicketLoadController : MonoBehaviour {
 	void Update () {
 	}
 
-	private void setResult(VLOData data){
+	private void setResult(VLB data){
 		foreach(GameObject go in this.slotList){
 		   go.SetActive(true);
 		}
 	}
 
-	private void setResult2(VLOData data){
+	private void setResult2(VLB data){
 		foreach(GameObject go in this.slotList2){
 			go.SetActive(true);
 		}

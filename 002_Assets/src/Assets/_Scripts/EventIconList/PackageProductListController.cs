@@ -16,7 +16,7 @@ public class PackageProductListController : MonoBehaviour {
 	}
 
 	void drawList(){
-		CommonSystemPopUpManager.instance.MonoBehaviour_Invoke(Grid);
+		Util.GameExtensions.ResetDraggablePanel(Grid);
 		MainDataManager.instance.doWhenUserSpecialProduct(drawList);
 	}
 
@@ -53,6 +53,6 @@ public class PackageProductListController : MonoBehaviour {
 		}
 
 		Grid.Reposition();
-		CommonSystemPopUpManager.instance.MonoBehaviour_Invoke(Grid);
+		Util.GameExtensions.ResetDraggablePanel(Grid);
 	}
 }

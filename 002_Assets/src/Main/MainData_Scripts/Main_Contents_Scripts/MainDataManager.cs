@@ -2334,4 +2334,9 @@ public class MainDataManager : MonoBehaviour
 	public void setPenddingAchievement(bool pendding) {
 		penddingAchievement = pendding;
 	}
+
+	// 설정값 (GetSettings().getValue): 없으면 null
+	public string getValue(string key) {
+		return GetSetting(key, null);
+	}
 }

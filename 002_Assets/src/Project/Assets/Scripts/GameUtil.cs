@@ -47,5 +47,16 @@ public static class GameUtil
 		{
 			return GameUtil.ConvertDateTime(text);
 		}
+
+		public static DateTime ConvertDateTime(long time)
+		{
+			return GameUtil.ConvertDateTime(time);
+		}
+	}
+
+	// 서버가 준 시각 (PHP 시각: 1970 년부터의 초, UTC) 을 읽는다 (부르는 쪽이 ToLocalTime 한다)
+	public static DateTime ConvertDateTime(long time)
+	{
+		return time.ToDateTime();
 	}
 }

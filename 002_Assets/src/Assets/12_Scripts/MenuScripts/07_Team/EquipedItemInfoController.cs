@@ -161,7 +161,7 @@ public class EquipedItemInfoController : MonoBehaviour
 	private void clearGrid(UIGrid grid)
 	{
 		this.idx = 0;
-		UIGridHelper.clearChildren(grid);
+		ZH.NGUITools.DestroyChildren(grid);
 	}
 	private void setAccOptions(UserAccessory ua)
 	{
@@ -223,7 +223,7 @@ public class EquipedItemInfoController : MonoBehaviour
 		this.drawStat2((UserItem item) => item.S_REGISTCC, (UserItem item) => item.NM_REGISTCC);
 		this.drawStat2((UserItem item) => item.S_REGISTDISEASE, (UserItem item) => item.NM_REGISTDISEASE);
 		this.StatGrid.Reposition();
-		UIGridHelper.refresh(this.StatGrid);
+		Util.GameExtensions.ResetDraggablePanel(this.StatGrid);
 	}
 	public void drawStat1(int stat, string label)
 	{

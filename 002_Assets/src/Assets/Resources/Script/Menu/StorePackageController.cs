@@ -101,7 +101,7 @@ public class StorePackageController : MonoBehaviour
 
 		titleCode += "_IMG";
 		
-		MainDataManager.GetTitleDataMgr().RequestTitleVariable ( titleCode, _showProduct );
+		MainDataManager.instance.getIxmetroCSV ( titleCode, _showProduct );
 	}
 	
 	private void _showProduct( A.VLB result )

@@ -276,7 +276,7 @@ public class StageInfoController : MonoBehaviour {
                 unitMap[boss.HERO_IDX] = boss;
             }
             
-      		Utils.clearGridObject(StageMonsterGrid);
+      		ZH.NGUITools.DestroyChildren(StageMonsterGrid);
 
             List<UnitInfo> list = new List<UnitInfo>();
             foreach(KeyValuePair<int, UnitInfo> kv in unitMap) {
@@ -389,7 +389,7 @@ public class StageInfoController : MonoBehaviour {
     }
 
     void clearReward() {
-        Utils.clearGridObject(RewardGrid);
+        ZH.NGUITools.DestroyChildren(RewardGrid);
     }
 
     public void StartBattleBuddy () {
@@ -610,7 +610,7 @@ public class StageInfoController : MonoBehaviour {
     }
 
     void showRune() {
-        GameObject runeLayer = Utils.findObject("03_Center_PopUp/Popup_Rune");
+        GameObject runeLayer = GameObject.Find("03_Center_PopUp/Popup_Rune");
         runeLayer.SetActive(true);
     }
     

@@ -36,7 +36,7 @@ public class StageMainController : MonoBehaviour {
 		setBackground ();
 		checkStage();
 
-		MainDataManager.getUserManager().loadUserStageInfo(theme.THEME, delegate(A.VLB ret) {
+		MainDataManager.GetEquipCharManager().B(theme.THEME, (A.MEB.ZBB)delegate(A.VLB ret) {
 			showStage(theme);
 		});
 	}
@@ -75,7 +75,7 @@ public class StageMainController : MonoBehaviour {
 		//왔다 갔다 스테이지 슬롯 열기 위해 동작하는 것.
 		StageInfo selStage = MainDataManager.GetQuestManager().gjf();
 		if( selStage != null ) {
-			UserStageInfo sm = MainDataManager.getUserManager().getUserStageInfo(theme.THEME, selStage.STAGE);
+			UserStageInfo sm = MainDataManager.GetEquipCharManager().B(theme.THEME, selStage.STAGE);
 			MainDataManager.GetQuestManager().C((StageInfo)null);
 			GameObject guideObj = GameObject.Find("Stage_Slot_" + selStage.STAGE);
 			
@@ -84,7 +84,7 @@ public class StageMainController : MonoBehaviour {
 			}
 		}
 		
-		StageClearInfo s = MainDataManager.getUserManager().getUserThemeInfo(theme.THEME);
+		StageClearInfo s = MainDataManager.GetEquipCharManager().gon(theme.THEME);
 
 		bool show_special = false;
 		if( s != null ) {

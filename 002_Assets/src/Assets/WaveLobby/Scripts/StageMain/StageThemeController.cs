@@ -39,7 +39,7 @@ public class StageThemeController : MonoBehaviour {
 
 	void Start() {
 	
-		MainDataManager.getUserManager().addListener(UserDataManager.DataEvent.USER_STAGE_INFO, this.gameObject, UserStageInfoChanged);
+		MainDataManager.GetEquipCharManager().B(UserDataManager.DataEvent.USER_STAGE_INFO, this.gameObject, UserStageInfoChanged);
 
 	}
 
@@ -139,7 +139,7 @@ public class StageThemeController : MonoBehaviour {
 
 	void UserStageInfoChanged () {
 
-		int currentTheme = MainDataManager.getUserManager().getCurrentTheme();
+		int currentTheme = MainDataManager.GetEquipCharManager().gmo();
 
 		if( thisTheme != null && thisTheme.THEME == currentTheme && stageObjList != null ) {
 			foreach( GameObject s in stageObjList ) {

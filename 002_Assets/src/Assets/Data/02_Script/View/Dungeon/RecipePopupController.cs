@@ -77,8 +77,8 @@ public class RecipePopupController : MonoBehaviour
         JobTypeIconSprite.gameObject.SetActive(true);
         JobTypeLabel.gameObject.SetActive(true);
 
-        global::Utils.setJobIconLabel(JobTypeIconSprite, item.JOB_TYPE);
-        JobTypeLabel.text = global::Utils.setJobLabel(item.JOB_TYPE, item.SLOT);
+        A.KR.B(JobTypeIconSprite, item.JOB_TYPE);
+        JobTypeLabel.text = A.KR.B(item.JOB_TYPE, item.SLOT);
     }
 
     private void setItem(Item item)
@@ -181,7 +181,7 @@ public class RecipePopupController : MonoBehaviour
     private void clearOptions(UIGrid grid)
     {
         idx = 0;
-        UIUtils.clearGrid(grid);
+        ZH.NGUITools.DestroyChildren(grid);
     }
 
     private void closePopup()

@@ -15,4 +15,12 @@ public class UserDataManager
         USER_THEME,     // 테마 진행
         USER_LEVEL,     // 계정 레벨
     }
+
+    // 리스너를 걸 때 듣는 일 (A.MEB 가 알린다)
+    public static class DataEvent
+    {
+        public const A.MEB.WBB USER_STAGE_INFO = A.MEB.WBB.D;   // 스테이지 기록 (stage/user_stage)
+        public const A.MEB.WBB USER_THEME = A.MEB.WBB.G;        // 테마 진행 (theme/user_theme)
+        public const A.MEB.WBB USER_LEVEL = A.MEB.WBB.H;        // 계정 레벨 (user_resource/user_account)
+    }
 }

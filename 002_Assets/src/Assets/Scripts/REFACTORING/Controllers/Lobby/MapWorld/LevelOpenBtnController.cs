@@ -29,7 +29,7 @@ public class LevelOpenBtnController : MonoBehaviour {
         if (targetObject == null) {
             targetObject = gameObject;
         }
-        bool openYn = Utils.isLevelOpen(LevelKey, LevelValue);
+        bool openYn = MainDataManager.GetStageManager().gie(LevelKey, LevelValue);
         if (openYn == false) {
             if (is_hide) {
                 targetObject.SetActive(false);

@@ -19,9 +19,9 @@ namespace TaoInitialPhoenix
 
 					if(MainDataManager.instance != null)
 					{
-						if(MainDataManager.getConfigData()!= null)
+						if(MainDataManager.GetSettings()!= null)
 						{
-							debugMode = MainDataManager.getConfigData().getValue("IS_DEBUG_MODE");
+							debugMode = MainDataManager.GetSettings().getValue("IS_DEBUG_MODE");
 
 							if(debugMode == null)
 							{
