@@ -46,7 +46,7 @@ public class HeroInfoController : MonoBehaviour
 
 		this.TalentInfoController.setTalent(ui);
 
-		UIManager.removeUiChild(UnitLayer);
+		ZH.NGUITools.DestroyChildren(UnitLayer);
 		HeroPortraitController hpc = UIManager.setCharSprite(ui, UnitLayer, true, new Vector3(100, 100, 1), new Vector3(0, -80, 0));
 		DropCtrl.setData("HERO", hero.HERO_IDX);
 

@@ -69,7 +69,7 @@ public class LegendHelperSlotController : MonoBehaviour
 		LvNameLabel.text = "LV30 [FFFFFF]" + ui.HERO_NAME + "[-]";
 		JobIconManager.setJobIcon(JobIcon, ui.JOB_TYPE);
 		JobLabel.text = ui.JOB_NAME;
-		UIManager.removeUiChild(UnitLayer);
+		ZH.NGUITools.DestroyChildren(UnitLayer);
 		HeroPortraitController hpc = UIManager.setCharSprite(ui, UnitLayer, true);
 
 		UsedLayer.SetActive(lu.USE_YN == "Y");

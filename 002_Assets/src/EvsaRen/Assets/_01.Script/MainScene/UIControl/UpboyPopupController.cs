@@ -34,7 +34,7 @@ public class UpboyPopupController : MonoBehaviour
         HeroNameLabel.text = unit.HERO_NAME;
         RankSlider.sliderValue = unit.RANK / 7f;
 
-        UIManager.removeHeroUnit(UnitLayer);
+        ZH.NGUITools.DestroyChildren(UnitLayer);
         HLM cardBase = UIManager.getHeroUnit(unit, UnitLayer);
         DescLabel.text = unit.HERO.HB.DESCRIPTION;
     }
