@@ -47,7 +47,7 @@ public class ThemeMainController : MonoBehaviour {
 			themeInfoDic[theme.THEME] = themeCtr;
 		}
 
-		int openTheme = MainDataManager.stage.getSelectThemeIdx();
+		int openTheme = MainDataManager.GetQuestManager().getSelectThemeIdx();
 		if(openTheme > 0){
 			// 인게임에서 선택하여 입장하여 
 			setNowCenter(openTheme, false);	
@@ -89,7 +89,7 @@ public class ThemeMainController : MonoBehaviour {
 		string isMovebyBattle = MainDataManager.temp.getStagePacketCheck();
 		
 		if(isMovebyBattle.Equals("BATTLE")){
-			A.ThemeInfo wait = MainDataManager.stage.getRecentClearStageTheme();	// 방금전 스테이지
+			A.ThemeInfo wait = MainDataManager.GetQuestManager().getRecentClearStageTheme();	// 방금전 스테이지
 			if(wait != null){
 				setNowCenter(wait.THEME, false);	// 해당 스테이지로 돌아가도록
 			} else {

@@ -704,6 +704,20 @@ public sealed class QY:FU{
     private List<StageInfo> allStages;
 	
 	private Dictionary<int, List<RewardInfo>> essenceRewardCache;
+
+	// 인게임에서 골라 둔 테마 (C(ThemeInfo) 로 보관한 것) 의 번호, 없으면 0
+	public int getSelectThemeIdx()
+	{
+		ThemeInfo theme = gjd();
+		return theme == null ? 0 : theme.THEME;
+	}
+
+	// 방금 전투한 스테이지 (gjb) 의 테마, 없으면 null
+	public ThemeInfo getRecentClearStageTheme()
+	{
+		StageInfo stage = gjb();
+		return stage == null ? null : C(stage.THEME);
+	}
 }
 }
 #endregion
