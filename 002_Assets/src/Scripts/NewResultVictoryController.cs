@@ -153,7 +153,7 @@ public class NewResultVictoryController : MonoBehaviour
 		}
 		if (questInfo.CLEAR_TYPE == "STAGE")
 		{
-			if (questInfo.CLEAR_VALUE == CommonReactiveProperty.GetIntValue("BATTLE_STAGE"))
+			if (questInfo.CLEAR_VALUE == GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"))
 			{
 				if (questInfo.ENDBATTLE_PREFAB != string.Empty)
 				{
@@ -196,7 +196,7 @@ public class NewResultVictoryController : MonoBehaviour
 			}
 		}
 		this.showResultGrade();
-		int intValue = CommonReactiveProperty.GetIntValue("BATTLE_STAGE");
+		int intValue = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 		int num3 = intValue + 1;
 		StageInfo stageInfo = MainDataManager.CommonDataMgr().GetStage(num3);
 		bool flag = stageInfo != null && MainDataManager.GameDataMgr().checkAccountLevelCondition("THEME", stageInfo.THEME);
@@ -235,8 +235,8 @@ public class NewResultVictoryController : MonoBehaviour
 	private void stageBattleEnd()
 	{
 		MainDataManager.BattleMgr().SetBattleBoss(null);
-		int intValue = CommonReactiveProperty.GetIntValue("BATTLE_STAGE");
-		int intValue2 = CommonReactiveProperty.GetIntValue("BATTLE_THEME");
+		int intValue = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
+		int intValue2 = GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME");
 		string unitIdxData = BattleScript.instance.GetUnitIdxData();
 		MainDataManager.CommonDataMgr().Get_BattleEnd(intValue2, intValue, this.grade, this.alive_myunit_cnt, this.clear_time, unitIdxData, this.displayResultStageWin);
 	}
@@ -249,9 +249,9 @@ public class NewResultVictoryController : MonoBehaviour
 			CommonFunc.DelayAction(MainDataManager.instance, delegate
 			{
 				MainDataManager.DataMgr().Send(DataManager.SendEvent.ShowNewThemeBanner);
-				MainDataManager.DataMgr().Send(CommonReactiveProperty.GetIntValue("BATTLE_THEME") + 1);
+				MainDataManager.DataMgr().Send(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME") + 1);
 			}, 2.5f);
-			MainDataManager.CommonDataMgr().set_opened_new_theme_id(CommonReactiveProperty.GetIntValue("BATTLE_THEME") + 1);
+			MainDataManager.CommonDataMgr().set_opened_new_theme_id(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME") + 1);
 			MainDataManager.instance.openNewTheme = true;
 		}
 		else
@@ -263,7 +263,7 @@ public class NewResultVictoryController : MonoBehaviour
 		MainDataManager.BattleMgr().setResultPoint(br.REVIEW);
 		CommonFunc.DelayAction(MainDataManager.instance, delegate
 		{
-			MainDataManager.DataMgr().Send(CommonReactiveProperty.GetIntValue("BATTLE_THEME"));
+			MainDataManager.DataMgr().Send(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME"));
 			MainDataManager.GetDB().Send(DownloadManager.Command.PreLoadUnitViewBill);
 			MainDataManager.DataMgr().Send(DataManager.SendEvent.UpdateMyAccounLevel);
 		}, 3f);
@@ -272,7 +272,7 @@ public class NewResultVictoryController : MonoBehaviour
 		{
 			this.nextStep();
 		}
-		int intValue3 = CommonReactiveProperty.GetIntValue("BATTLE_STAGE");
+		int intValue3 = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 		StageInfo stage = MainDataManager.CommonDataMgr().GetStage(intValue3);
 		this.StageNameLabel.text = stage.STAGE_NAME;
 	}
@@ -291,7 +291,7 @@ public class NewResultVictoryController : MonoBehaviour
 
 	private void nextStep()
 	{
-		if (CommonReactiveProperty.GetIntValue("BATTLE_STAGE") == 20001)
+		if (GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE") == 20001)
 		{
 			this.WorldMap();
 			return;
@@ -307,7 +307,7 @@ public class NewResultVictoryController : MonoBehaviour
 			component.setRewards(this.battleResult.STAGE_REWARD_1, this.battleResult.STAGE_REWARD_2, this.battleResult.STAGE_REWARD_3);
 			this.Step1Layer.SetActive(false);
 			this.Step2Layer.SetActive(true);
-			int intValue = CommonReactiveProperty.GetIntValue("BATTLE_STAGE");
+			int intValue = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 			StageInfo stage = MainDataManager.CommonDataMgr().GetStage(intValue);
 			CommonFunc.SetActive(this.SummonRetryButton, stage.GetTheme().THEME_TYPE != "DAILY_DUNGEON");
 		}
@@ -328,20 +328,20 @@ public class NewResultVictoryController : MonoBehaviour
 	private void returnToStage()
 	{
 		MainDataManager.DataMgr().ReserveScene("STAGE_LIST");
-		MainDataManager.DataMgr().SetBackStage(CommonReactiveProperty.GetIntValue("BATTLE_STAGE"));
+		MainDataManager.DataMgr().SetBackStage(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
 		this.WorldMap();
 	}
 
 	private void retryStage()
 	{
 		MainDataManager.DataMgr().ReserveScene("STAGE");
-		MainDataManager.DataMgr().SetBackStage(CommonReactiveProperty.GetIntValue("BATTLE_STAGE"));
+		MainDataManager.DataMgr().SetBackStage(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
 		this.WorldMap();
 	}
 
 	private void nextStage()
 	{
-		int num = CommonReactiveProperty.GetIntValue("BATTLE_STAGE") + 1;
+		int num = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE") + 1;
 		StageInfo stageInfo = MainDataManager.CommonDataMgr().GetStage(num);
 		if (stageInfo == null)
 		{
@@ -351,20 +351,20 @@ public class NewResultVictoryController : MonoBehaviour
 		bool flag = MainDataManager.GameDataMgr().checkAccountLevelCondition("THEME", stageInfo.THEME);
 		if (flag)
 		{
-			StageInfo stage = MainDataManager.CommonDataMgr().GetStage(CommonReactiveProperty.GetIntValue("BATTLE_STAGE"));
+			StageInfo stage = MainDataManager.CommonDataMgr().GetStage(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
 			if (stage.THEME != stageInfo.THEME)
 			{
 				MainDataManager.DataMgr().Set_MyTheme(stageInfo.THEME, delegate(CallbackObject ret)
 				{
 					MainDataManager.DataMgr().ReserveScene("STAGE");
-					MainDataManager.DataMgr().SetBackStage(CommonReactiveProperty.GetIntValue("BATTLE_STAGE") + 1);
+					MainDataManager.DataMgr().SetBackStage(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE") + 1);
 					this.WorldMap();
 				});
 			}
 			else
 			{
 				MainDataManager.DataMgr().ReserveScene("STAGE");
-				MainDataManager.DataMgr().SetBackStage(CommonReactiveProperty.GetIntValue("BATTLE_STAGE") + 1);
+				MainDataManager.DataMgr().SetBackStage(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE") + 1);
 				this.WorldMap();
 			}
 		}
@@ -387,7 +387,7 @@ public class NewResultVictoryController : MonoBehaviour
 		{
 			MainDataManager.BattleMgr().setResultFlag("THEME_LIST");
 		}
-		MainDataManager.BattleMgr().setSceneChange("BATTLE");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 
@@ -416,7 +416,7 @@ public class NewResultVictoryController : MonoBehaviour
 		}
 		else
 		{
-			int intValue = CommonReactiveProperty.GetIntValue("BATTLE_STAGE");
+			int intValue = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 			StageInfo stage = MainDataManager.CommonDataMgr().GetStage(intValue);
 			Reward reward = new Reward();
 			reward.REWARD_TYPE = "F_PT";

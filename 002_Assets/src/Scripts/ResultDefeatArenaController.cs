@@ -26,7 +26,7 @@ public class ResultDefeatArenaController : MonoBehaviour
 	private void Start()
 	{
 		this.InitDataManager();
-		CommonReactiveProperty.SetData("RESULT_CHK", "DEFEAT", false, false);
+		GameCore.PlayerPrefsUtil.SetString("RESULT_CHK", "DEFEAT", false, false);
 	}
 
 	private void Update()
@@ -125,7 +125,7 @@ public class ResultDefeatArenaController : MonoBehaviour
 
 	private void WorldMap()
 	{
-		MainDataManager.BattleMgr().setSceneChange("BATTLE");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 
@@ -139,7 +139,7 @@ public class ResultDefeatArenaController : MonoBehaviour
 
 	public void showDefenceTeam(List<UnitInfo> defenceList)
 	{
-		MainDataManager.BattleMgr().setSceneChange("WORLDMAP_BUDDY");
+		MainDataManager.GetLeagueManager().I("WORLDMAP_BUDDY");
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 }

@@ -47,15 +47,15 @@ public class ResultDefeatController : MonoBehaviour
 	private void stageBattleEnd()
 	{
 		this.battleDataMgr.SetBattleBoss(null);
-		int intValue = CommonReactiveProperty.GetIntValue("BATTLE_STAGE");
-		int intValue2 = CommonReactiveProperty.GetIntValue("BATTLE_THEME");
+		int intValue = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
+		int intValue2 = GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME");
 		int battleTime = this.battleDataMgr.GetBattleTime();
 		string unitIdxData = BattleScript.instance.GetUnitIdxData();
 		this.GetCommonDataMgr.Get_BattleEnd(intValue2, intValue, this.wave, battleTime, unitIdxData, delegate(BattleEndResult br)
 		{
 			this.DownLoadMgr.Send(DownloadManager.Command.PreLoadUnitViewBill);
 			this.DataMgr.Send(DataManager.SendEvent.UpdateMyAccounLevel);
-			this.DataMgr.Send(CommonReactiveProperty.GetIntValue("BATTLE_THEME"));
+			this.DataMgr.Send(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME"));
 			this.SetNumber(this.Gold, br.GOLD);
 			this.buttonLayer.SetActive(true);
 		});
@@ -111,7 +111,7 @@ public class ResultDefeatController : MonoBehaviour
 
 	private void WorldMap()
 	{
-		MainDataManager.BattleMgr().setSceneChange("BATTLE");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 }

@@ -29,7 +29,7 @@ public class ResultDefeatLeagueController : MonoBehaviour
 
 	private void Start()
 	{
-		CommonReactiveProperty.SetData("RESULT_CHK", "DEFEAT", false, false);
+		GameCore.PlayerPrefsUtil.SetString("RESULT_CHK", "DEFEAT", false, false);
 		this.InitDataManager();
 	}
 
@@ -150,7 +150,7 @@ public class ResultDefeatLeagueController : MonoBehaviour
 				break;
 			}
 		}
-		MainDataManager.BattleMgr().setSceneChange(text);
+		MainDataManager.GetLeagueManager().I(text);
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 
@@ -164,7 +164,7 @@ public class ResultDefeatLeagueController : MonoBehaviour
 
 	public void showDefenceTeam(List<UnitInfo> defenceList)
 	{
-		MainDataManager.BattleMgr().setSceneChange("WORLDMAP_BUDDY");
+		MainDataManager.GetLeagueManager().I("WORLDMAP_BUDDY");
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 

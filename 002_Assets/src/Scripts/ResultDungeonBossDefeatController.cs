@@ -9,16 +9,16 @@ public class ResultDungeonBossDefeatController : MonoBehaviour
 
 	private void Start()
 	{
-		CommonReactiveProperty.SetData("RESULT_CHK", "DEFEAT", false, false);
+		GameCore.PlayerPrefsUtil.SetString("RESULT_CHK", "DEFEAT", false, false);
 	}
 
 	private void getBossResult()
 	{
-		string bossIdxData = MainDataManager.BattleMgr().getBossIdxData();
-		MainDataManager.BattleMgr().Get_DungeonBossGet(bossIdxData, MainDataManager.BattleMgr().GetBattleTime(), this.setBossResult);
+		string bossIdxData = MainDataManager.instance.getBossBattleRoomId();
+		MainDataManager.GetLeagueManager().B(bossIdxData, BattleScript.instance.GetBattleTime(), this.setBossResult);
 	}
 
-	private void setBossResult(DungeonBossResult br)
+	private void setBossResult(A.JLB br)
 	{
 	}
 
@@ -29,7 +29,7 @@ public class ResultDungeonBossDefeatController : MonoBehaviour
 
 	private void WorldMap()
 	{
-		MainDataManager.BattleMgr().setSceneChange("BATTLE");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 }

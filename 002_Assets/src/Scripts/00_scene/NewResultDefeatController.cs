@@ -136,7 +136,7 @@ public class NewResultDefeatController : MonoBehaviour
 	private void WorldMap()
 	{
 		MainDataManager.BattleMgr().DropStageInit();
-		MainDataManager.BattleMgr().SetRootSceneName("BATTLE");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadLevel("LoadingScene");
 	}
 }

@@ -89,7 +89,7 @@ public class NewResultInfiniteDungeonController : MonoBehaviour {
 	
 	private void WorldMap()
 	{
-		MainDataManager.BattleMgr().SetRootSceneName("BATTLE");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadLevel("LoadingScene");
 	}
 

@@ -63,7 +63,7 @@ public class CompoundRankUpScreenController : MonoBehaviour {
 		NextAgilityLabel.text = rankup_unit.AGILITY.ToString();
 		CharacterImageInfo next_image = CompoundUnitManager.setCharacterImage(rankup_unit, NextUnitLayer);
 
-		ItemDescLabel.text = MultiLanguage.instance.getText("_RANK_★ 장비 착용 가능").Replace("_RANK_", rankup_unit.RANK.ToString());
+		ItemDescLabel.text = GameCore.Localizer.Translate("_RANK_★ 장비 착용 가능").Replace("_RANK_", rankup_unit.RANK.ToString());
 	
 		int tier_option = 0;
 		if (rankup_unit.RANK == 6) {
@@ -76,7 +76,7 @@ public class CompoundRankUpScreenController : MonoBehaviour {
 			tier_option = 2;
 		}
 		JobChangeDescLabel.gameObject.SetActive(tier_option > 0);
-		JobChangeDescLabel.text = MultiLanguage.instance.getText("_TIER_차 직업 전직 가능").Replace("_TIER_", tier_option.ToString());
+		JobChangeDescLabel.text = GameCore.Localizer.Translate("_TIER_차 직업 전직 가능").Replace("_TIER_", tier_option.ToString());
 
 	}
 

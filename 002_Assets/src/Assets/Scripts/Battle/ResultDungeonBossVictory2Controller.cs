@@ -94,7 +94,7 @@ public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 	}
 
 	void returnToStage() {
-		MainDataManager.BattleManager().InitSSList("BATTLE");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadScene("LoadingScene");
 	}
 

@@ -226,7 +226,7 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 	}
 
 	void WorldMap() {
-		MainDataManager.BattleManager().InitSSList("BATTLE");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadScene("LoadingScene");
 	}
 }

@@ -176,7 +176,7 @@ public class ResultReplayController : MonoBehaviour {
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList) {
-		MainDataManager.BattleManager().InitSSList("WORLDMAP_BUDDY");
+		MainDataManager.GetLeagueManager().I("WORLDMAP_BUDDY");
 		MainDataManager.LoadScene("LoadingScene");
 	}
 
@@ -200,7 +200,7 @@ public class ResultReplayController : MonoBehaviour {
 	
 	void WorldMap() {
 		LogUtil.Log("################ LOAD WORLD MAP!! ");
-		MainDataManager.BattleManager().InitSSList("REPLAY_DONE");
+		MainDataManager.GetLeagueManager().I("REPLAY_DONE");
 		MainDataManager.LoadScene("LoadingScene");
 	}
 }

@@ -48,7 +48,7 @@ public class DialogueController : MonoBehaviour {
 			enjiLayer.SetActive (true);
 		}
 
-		USER_INFO userInfo = MainDataManager.user.getUserInfo();
+		A.UserLoginInfo userInfo = MainDataManager.user.getUserInfo();
 
 		dialogueLayer.SetActive (true);
 		dialogueLabel.text = tuto.DIALOGUE.Replace("_NAME_", userInfo.USER_NAME);

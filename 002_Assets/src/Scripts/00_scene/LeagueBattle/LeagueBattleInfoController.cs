@@ -225,7 +225,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 		if(leagueTarget.USER_SEQ != 0) {
             MainDataManager.BattleMgr().RevengeTarget(leagueTarget.USER_SEQ, MainDataManager.BattleMgr().CurrentBattleType == BattleCore.Data.BattleType.world_league);
 		}
-		MainDataManager.BattleMgr().SetRootSceneName("BATTLE");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadLevel("LoadingScene");
 	}
 }

@@ -9,10 +9,10 @@ public class LeagueTargetController : MonoBehaviour {
 	// Use this for initialization
 	void Start ()
 	{
-		BattleManager battleMgr = MainDataManager.BattleMgr();
+		A.EU battleMgr = MainDataManager.GetLeagueManager();
 
-		if(battleMgr.CurrentBattleType == BattleCore.Data.BattleType.my_league || battleMgr.CurrentBattleType == BattleCore.Data.BattleType.revenge_league || battleMgr.CurrentBattleType == BattleCore.Data.BattleType.world_league) {
-			LeagueTarget lt = MainDataManager.BattleMgr().LeagueTarget;
+		if(battleMgr.B() == A.EU.BattleType.my_league || battleMgr.B() == A.EU.BattleType.revenge_league || battleMgr.B() == A.EU.BattleType.world_league) {
+			A.ANB lt = MainDataManager.GetLeagueManager().gck();
 			userName.text = Localizer.Translate("[ffc800]_USER_NAME_[-]님과 대전합니다!").Replace("_USER_NAME_", lt.USER_NAME);
 			FQ.B(userImage, lt.IMG_URL, true);
 		}

@@ -97,8 +97,8 @@ public class Summon10EquipResultController : MonoBehaviour {
 	
 	public void setResult(GameObject cardObject, A.RankRewardResult summon)
 	{
-		MainLoadManager.searchTransform(cardObject, "EquipLayer").SetActive(false);
-		MainLoadManager.searchTransform(cardObject, "ResourceLayer").SetActive(false);
+		CommonTransform.FindStackGameObject(cardObject, "EquipLayer").SetActive(false);
+		CommonTransform.FindStackGameObject(cardObject, "ResourceLayer").SetActive(false);
 		
 		if(summon.REWARD_TYPE == "ITEM")
 		{
@@ -124,7 +124,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 	{
 		Item item = MainDataManager.instance.getItemByMaster(summon.REWARD_VALUE);
 		
-		MainLoadManager.searchTransform(card, "EquipLayer").SetActive(true);
+		CommonTransform.FindStackGameObject(card, "EquipLayer").SetActive(true);
 		card.transform.Find("EquipLayer/Rank").GetComponent<UISlider>().sliderValue = item.RANK/7.0f;
 		card.transform.Find("EquipLayer/EquipThumbLayer/SpriteItem").GetComponent<UISprite>().spriteName = item.ITEM_SIMPLE;
 		ItemJobResourceManager.SetJobIcon(card.transform.Find("EquipLayer/Icon_JobType").GetComponent<UISprite>(), item.JOB_TYPE);
@@ -139,7 +139,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 	{		
 		AccessoryMasterData accMaster = MainDataManager.instance.getAccessoryMasterData(summon.REWARD_VALUE);
 		
-		MainLoadManager.searchTransform(card, "EquipLayer").SetActive(true);
+		CommonTransform.FindStackGameObject(card, "EquipLayer").SetActive(true);
 		card.transform.Find("EquipLayer/Rank").GetComponent<UISlider>().sliderValue = accMaster.GRADE/7.0f;
 		card.transform.Find("EquipLayer/EquipThumbLayer/SpriteItem").GetComponent<UISprite>().spriteName = accMaster.SPRITE_FILE;
 		card.transform.Find("EquipLayer/Icon_JobType").gameObject.SetActive(false);
@@ -153,7 +153,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 	{
 		EssenceMasterData essenceMaster = MainDataManager.instance.getEssenceMasterData(summon.REWARD_VALUE);
 		
-		MainLoadManager.searchTransform(card, "EquipLayer").SetActive(true);
+		CommonTransform.FindStackGameObject(card, "EquipLayer").SetActive(true);
 		card.transform.Find("EquipLayer/Rank").GetComponent<UISlider>().sliderValue = essenceMaster.RANK/7.0f;
 		card.transform.Find("EquipLayer/EquipThumbLayer/SpriteItem").GetComponent<UISprite>().spriteName = essenceMaster.SPRITE_FILE;
 		card.transform.Find("EquipLayer/Icon_JobType").gameObject.SetActive(false);
@@ -165,7 +165,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 	
 	void setResource(GameObject card, A.RankRewardResult summon)
 	{
-		MainLoadManager.searchTransform(card, "ResourceLayer").SetActive(true);
+		CommonTransform.FindStackGameObject(card, "ResourceLayer").SetActive(true);
 		CommonResourceInfo.SetSprite(card.transform.Find("ResourceLayer/ResourceSprite").GetComponent<UISprite>(), summon.REWARD_TYPE);
 		card.transform.Find("ResourceLayer/ResourceValueLabel").GetComponent<UILabel>().text = string.Format("{0:#,0}", summon.REWARD_VALUE);;
 	}
@@ -182,8 +182,8 @@ public class Summon10EquipResultController : MonoBehaviour {
 		GameObject card = ResultCardLayers[open_idx].transform.parent.gameObject;
 		
 		open_idx++;
-		MainLoadManager.searchTransform(card, "CardF"+(open_idx%10)).SetActive(false);
-		MainLoadManager.searchTransform(card, "CardB"+(open_idx%10)).SetActive(true);
+		CommonTransform.FindStackGameObject(card, "CardF"+(open_idx%10)).SetActive(false);
+		CommonTransform.FindStackGameObject(card, "CardB"+(open_idx%10)).SetActive(true);
 		
 		if(open_idx >= 10)
 		{
@@ -198,7 +198,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 	{
 		left_time--;
 		
-		TouchTimeLabel.text = MultiLanguage.instance.getText("_TIME_초 후 자동으로 오픈됩니다.").Replace("_TIME_", left_time.ToString());
+		TouchTimeLabel.text = GameCore.Localizer.Translate("_TIME_초 후 자동으로 오픈됩니다.").Replace("_TIME_", left_time.ToString());
 	}
 	
 	public void close()

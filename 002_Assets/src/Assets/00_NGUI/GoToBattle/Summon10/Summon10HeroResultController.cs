@@ -82,7 +82,7 @@ public class Summon10HeroResultController : MonoBehaviour {
 			A.SR.B(card.transform.Find("Character/Rank").GetComponent<UISlider>(), unit);
 			card.transform.Find("Character/Rank").GetComponent<UISlider>().sliderValue = unit.RANK/7.0f;
 			
-			CharacterImageInfo image = CompoundUnitManager.setCharacterImage(unit, MainLoadManager.searchTransform(card, "Character/Unit/UnitLayer"));
+			CharacterImageInfo image = CompoundUnitManager.setCharacterImage(unit, CommonTransform.FindStackGameObject(card, "Character/Unit/UnitLayer"));
 			CompoundUnitManager.setAltarImage(card.transform.Find("Character/Unit/altar/Sprite").GetComponent<UISprite>(), unit);
 			
 		}
@@ -132,7 +132,7 @@ public class Summon10HeroResultController : MonoBehaviour {
 	{
 		left_time--;
 		
-		TouchTimeLabel.text = MultiLanguage.instance.getText("_TIME_초 후 자동으로 오픈됩니다.").Replace("_TIME_", left_time.ToString());
+		TouchTimeLabel.text = GameCore.Localizer.Translate("_TIME_초 후 자동으로 오픈됩니다.").Replace("_TIME_", left_time.ToString());
 	}
 	
 	public void startCardOpen()

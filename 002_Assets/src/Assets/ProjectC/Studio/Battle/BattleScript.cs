@@ -186,4 +186,10 @@ public partial class BattleScript : MonoBehaviour, GI
 	{
 		return !this.running;
 	}
+
+	// 전투가 시작된 뒤 흐른 시간 (초): 결과 화면이 클리어 시간으로 서버에 보낸다
+	public int GetBattleTime()
+	{
+		return (this.tick - 1000) / 30;
+	}
 }

@@ -225,5 +225,16 @@ namespace A
 		{
 			get { return this.character.B().B().B; }
 		}
+
+		// 유닛 모습의 path 자리 (없으면 모습 자체) 의 Transform
+		public Transform C(string path)
+		{
+			if (this.root == null)
+			{
+				return null;
+			}
+			Transform at = this.root.transform.Find(path);
+			return at != null ? at : this.root.transform;
+		}
 	}
 }

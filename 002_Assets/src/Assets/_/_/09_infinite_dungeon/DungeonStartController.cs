@@ -145,7 +145,7 @@ public class DungeonStartController : MonoBehaviour
 
 	public void _startBattle()
 	{
-		MainDataManager.GetLeagueManager().B(BattleType.dungeon_infinite);
+		MainDataManager.GetLeagueManager().B(EU.BattleType.dungeon_infinite);
 		MainDataManager.GetLeagueManager().C((UnitInfo)null);
 		MainDataManager.GetLeagueManager().C(20000, 20000, _cbStartBattle);
 	}

@@ -36,8 +36,8 @@ public class FirstHeroListController : MonoBehaviour {
 	private void setHeroInfo(List<KNB> heroList) {
 		heroList.Sort(delegate (KNB first, KNB second) {
 			
-			string first_idx = first.get_B().ToString();
-			string second_idx = second.get_B().ToString();
+			string first_idx = first.JobType.ToString();
+			string second_idx = second.JobType.ToString();
 			
 			return first_idx.CompareTo(second_idx);
 		});

@@ -1,5 +1,4 @@
 using UnityEngine;
-using extra;
 
 public class GuildSkillButtonController : MonoBehaviour {
 	
@@ -41,7 +40,7 @@ public class GuildSkillButtonController : MonoBehaviour {
 	}
 
 	private void showGuildSkill(int guild_skill_seq) {
-		DataGuild guild_info = null;
+		A.DNB guild_info = null;
 		bool is_possible_update_skill = false;
 		
 		switch (related_path) {
