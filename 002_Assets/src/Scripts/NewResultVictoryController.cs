@@ -501,8 +501,8 @@ public class NewResultVictoryController : MonoBehaviour
 		NumberSpinner component = this.Gold.GetComponentInChildren<UILabel>().GetComponent<NumberSpinner>();
 		if (component != null)
 		{
-			component.SetNumberInit(0);
-			component.Play(this.battleResult.GOLD);
+			component.SetValueNow(0);
+			component.BeInterpolatedTo(this.battleResult.GOLD);
 		}
 		else
 		{
@@ -526,13 +526,13 @@ public class NewResultVictoryController : MonoBehaviour
 		{
 			this.AccountLevelSlider.GetComponent<SliderFade>().oneIsZero = true;
 			value = mySimpleInfo.PercentAccountLevelExp / 100f + (float)(mySimpleInfo.ACCOUNT_LV - this.before_account_lv);
-			this.AccountLevelSlider.GetComponent<SliderFade>().setProgressValue(value);
+			this.AccountLevelSlider.GetComponent<SliderFade>().B(value);
 		}
 		else
 		{
 			this.AccountLevelSlider.GetComponent<SliderFade>().oneIsZero = true;
 			value = mySimpleInfo.PercentAccountLevelExp / 100f;
-			this.AccountLevelSlider.GetComponent<SliderFade>().setSlideValue(value);
+			this.AccountLevelSlider.GetComponent<SliderFade>().C(value);
 		}
 		if (this.before_account_lv == -1)
 		{

@@ -76,7 +76,7 @@ public class ResultDefeatArenaController : MonoBehaviour
 		}
 		if (component != null)
 		{
-			component.Play(br.HONOR);
+			component.BeInterpolatedTo(br.HONOR);
 		}
 		else
 		{
@@ -100,7 +100,7 @@ public class ResultDefeatArenaController : MonoBehaviour
 		}
 		if (component2 != null)
 		{
-			component2.Play(br.A_BADGE);
+			component2.BeInterpolatedTo(br.A_BADGE);
 		}
 		else
 		{

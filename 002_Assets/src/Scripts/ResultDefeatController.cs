@@ -67,7 +67,7 @@ public class ResultDefeatController : MonoBehaviour
 		NumberSpinner component = go.GetComponentInChildren<UILabel>().GetComponent<NumberSpinner>();
 		if (component != null)
 		{
-			component.Play(value);
+			component.BeInterpolatedTo(value);
 		}
 		else
 		{

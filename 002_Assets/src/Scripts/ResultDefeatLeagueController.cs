@@ -96,8 +96,8 @@ public class ResultDefeatLeagueController : MonoBehaviour
 		NumberSpinner component = label.GetComponent<NumberSpinner>();
 		if (component != null)
 		{
-			component.SetNumberInit(0);
-			component.Play(value);
+			component.SetValueNow(0);
+			component.BeInterpolatedTo(value);
 		}
 		else
 		{
@@ -122,7 +122,7 @@ public class ResultDefeatLeagueController : MonoBehaviour
 			}
 			if (component != null)
 			{
-				component.Play(br.BADGE);
+				component.BeInterpolatedTo(br.BADGE);
 			}
 			else
 			{

@@ -136,7 +136,7 @@ public class VisitUnitInfoController : MonoBehaviour {
 				if(td.TALENT_MAX_LV <= selectedUnit.TALENT_LV){
 					TalentLevel.text = td.TALENT_MAX_LV.ToString();
 				} else {
-					TalentLevel.GetComponent<NumberSpinner>().Execute(selectedUnit.TALENT_LV);
+					TalentLevel.GetComponent<NumberSpinner>().BeInterpolatedTo(selectedUnit.TALENT_LV);
 				}
 			}
 		}

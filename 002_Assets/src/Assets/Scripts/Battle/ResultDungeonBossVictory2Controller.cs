@@ -130,12 +130,12 @@ public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 			AccountLevelLabel.text = "LV" + userAccount.ACCOUNT_LV;
 			AccountLevelExpLabel.text = Math.Floor(userAccount.AccountLevelExpPercent) + "%";
 			AccountLevelSlider.GetComponent<SliderFade>().oneIsZero = true;
-			AccountLevelSlider.GetComponent<SliderFade>().ascSet(userAccount.AccountLevelExpPercent / 100f);
+			AccountLevelSlider.GetComponent<SliderFade>().C(userAccount.AccountLevelExpPercent / 100f);
 		}
 		else {
 			GameExtensions.InvokeDelayed(this,delegate(){
 				AccountLevelSlider.GetComponent<SliderFade>().oneIsZero = true;
-				AccountLevelSlider.GetComponent<SliderFade>().DelaySetValue(userAccount.AccountLevelExpPercent / 100f + (userAccount.ACCOUNT_LV - before_account_lv));
+				AccountLevelSlider.GetComponent<SliderFade>().B(userAccount.AccountLevelExpPercent / 100f + (userAccount.ACCOUNT_LV - before_account_lv));
 			},1.5f);
 		}
 

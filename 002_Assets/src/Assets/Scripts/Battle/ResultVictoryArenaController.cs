@@ -98,8 +98,8 @@ public class ResultVictoryArenaController : MonoBehaviour {
 	void setResultNumber(UILabel label, int value) {
 		NumberSpinner ns = label.GetComponent<NumberSpinner>();
 		if(ns != null) {
-			ns.setStartNumber(0);
-			ns.setEndNumber(value);	
+			ns.SetValueNow(0);
+			ns.BeInterpolatedTo(value);	
 		}
 		else {
 			label.text = "+" + value;
@@ -109,7 +109,7 @@ public class ResultVictoryArenaController : MonoBehaviour {
 	void setAddResultNumber(UILabel label, int value) {
 		NumberSpinner ns = label.GetComponent<NumberSpinner>();
 		if(ns != null) {
-			ns.setEndNumber(value);	
+			ns.BeInterpolatedTo(value);	
 		}
 		else {
 			label.text = "+" + value;

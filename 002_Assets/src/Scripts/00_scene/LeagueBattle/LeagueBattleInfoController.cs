@@ -36,7 +36,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 
 	public BattleScript battleScript;
 
-	private LeagueTarget leagueTarget;
+	private A.ANB leagueTarget;
 
 	// Use this for initialization
 	void Start () {
@@ -55,7 +55,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 	}
 
 	public void setLeagueInfo(){
-		leagueTarget = MainDataManager.BattleMgr().LeagueTarget;
+		leagueTarget = MainDataManager.GetLeagueManager().gck();
 
 		setBaseCampInfo();
 		setAttackUserInfo();
@@ -66,7 +66,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 			return;
 		}
 
-		if(MainDataManager.BattleMgr().CurrentBattleType == BattleCore.Data.BattleType.arena_league) {
+		if(MainDataManager.GetLeagueManager().B() == A.EU.BattleType.arena_league) {
 			MainDataManager.BattleMgr().GetRewardPreview(leagueTarget.USER_SEQ, setReward);
 		}else {
 			MainDataManager.BattleMgr().GetLeagueRewardPreview(leagueTarget.USER_SEQ, setReward);
@@ -77,7 +77,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 
 
 	private void setBtnLayer() {
-		if(MainDataManager.BattleMgr().CurrentBattleType == BattleCore.Data.BattleType.world_league) {
+		if(MainDataManager.GetLeagueManager().B() == A.EU.BattleType.world_league) {
 			worldmapBtnLayer.SetActive(true);
 			findNextBtnLayer.SetActive(true);
 			startBtnLayer.SetActive(true);
@@ -137,7 +137,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 	}
 
 	private void setDefenceUserInfo() {
-		LeagueTarget lt = MainDataManager.BattleMgr().LeagueTarget;
+		A.ANB lt = MainDataManager.GetLeagueManager().gck();
 
 		FQ.B(defenceUserImgTexture, lt.IMG_URL, true);
 		defenceUserNameLabel.text = lt.USER_NAME;
@@ -149,7 +149,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 	private void BTN_battleStart() {
 		timer = false;
 
-		LeagueTarget targetInfo = MainDataManager.BattleMgr().LeagueTarget;
+		A.ANB targetInfo = MainDataManager.GetLeagueManager().gck();
 		MainDataManager.BattleMgr().GetTargetUserDefenceUnits(targetInfo.USER_SEQ, "LEAGUE", _battleStart);
 	}
 
@@ -178,7 +178,7 @@ public class LeagueBattleInfoController : MonoBehaviour
         battleScript.ReleaseImageAll();
 		opponentInfoLayer.SetActive(false);
 		searchingLayer.SetActive(true);
-		MainDataManager.BattleMgr().GetLeagueTarget(false, _findOpponent);
+		MainDataManager.GetLeagueManager().B(false, _findOpponent);
 	}
 
 	private void trueTimer() {
@@ -186,7 +186,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 		startTimer();
 	}
 	
-	private void _findOpponent(LeagueTarget target) {
+	private void _findOpponent(A.ANB target) {
 		if(!string.IsNullOrEmpty(target.MSG)) {
 			MainViewController.ToastAlert(target.MSG);
 			return;
@@ -196,19 +196,19 @@ public class LeagueBattleInfoController : MonoBehaviour
 
 		if(leagueTarget.USER_SEQ == 0) {
 			waitTimeLabel.text = waitTime.ToString();
-			leagueTarget = new LeagueTarget();
+			leagueTarget = new A.ANB();
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("적당한 상대를 찾지 못했습니다.\n잠시 후 다시 시도해주세요."), BTN_worldmap, 0f);
 		} else {
 			MainDataManager.UserInfoMgr().UpdateUserInfo(UserInfoManager.WhereCall.BATTLE_LEAGUE);
-			MainDataManager.BattleMgr().DefineTargetUserSeq(leagueTarget.USER_SEQ);
+			MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ);
 			MainDataManager.BattleMgr().DefineTargetUserImageUrl(leagueTarget.IMG_URL);
-			MainDataManager.BattleMgr().LeagueTarget = leagueTarget;
+			MainDataManager.GetLeagueManager().B(leagueTarget);
 			MainDataManager.BaseCamp().GetFieldCamp(leagueTarget.USER_SEQ, setBaseCamp);
 		}
 	}
 
 	private void setBaseCamp(A.UserBaseCamp ubc) {
-		MainDataManager.BattleMgr().GetTargetUserDefenceUnits(leagueTarget.USER_SEQ, NextBattleReady);		
+		MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ, NextBattleReady);		
 	}
 	
 	private void NextBattleReady(List<UnitInfo> defenceList) {
@@ -223,7 +223,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 
 	public void BTN_worldmap() {
 		if(leagueTarget.USER_SEQ != 0) {
-            MainDataManager.BattleMgr().RevengeTarget(leagueTarget.USER_SEQ, MainDataManager.BattleMgr().CurrentBattleType == BattleCore.Data.BattleType.world_league);
+            MainDataManager.BattleMgr().RevengeTarget(leagueTarget.USER_SEQ, MainDataManager.GetLeagueManager().B() == A.EU.BattleType.world_league);
 		}
 		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadLevel("LoadingScene");

@@ -102,11 +102,11 @@ public class TutorialDoExtraController : MonoBehaviour {
 
     private void callCheckStage() {
         this.InvokeDelayed(() => {
-            StageData.Stage s = MainDataManager.getStageManager().get_stage(int.Parse(extraValue));
-            MainDataManager.getStageManager().set_current_stage(s);
+            A.StageInfo s = MainDataManager.instance.getStageByIdx(int.Parse(extraValue));
+            MainDataManager.instance.setStage(s);
 
-            StageData.ThemeData t = MainDataManager.getStageManager().get_theme(int.Parse(extraValue2));
-            MainDataManager.getStageManager().set_current_theme(t);
+            A.ThemeInfo t = MainDataManager.getTableData().getThemeByTheme(int.Parse(extraValue2));
+            MainDataManager.instance.setStageTheme(t);
 
             GameObject theme_list = GameObject.Find("World/Scene/UI Root (2D)/Camera/02_01_Adventure/01_ThemeList");
             theme_list.SendMessage("checkStage");
@@ -188,7 +188,7 @@ public class TutorialDoExtraController : MonoBehaviour {
     }
 
     private void getSummonPath() {
-        A.SummonProductInfo group = MainDataManager.getGachaManager().get_data(extraValue);
+        A.SummonProductInfo group = MainDataManager.GetEquipCharManager().gne(extraValue);
 
         if (group == null) {
             goNext();

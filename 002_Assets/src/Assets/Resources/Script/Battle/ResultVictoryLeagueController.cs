@@ -173,8 +173,8 @@ public class ResultVictoryLeagueController : MonoBehaviour
 
         if (spinner != null)
         {
-            spinner.setStartValue(0);
-            spinner.setValue(value);
+            spinner.SetValueNow(0);
+            spinner.BeInterpolatedTo(value);
         } else
         {
             label.text = "+" + value;
@@ -187,7 +187,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
 
         if (spinner != null)
         {
-            spinner.setValue(value);
+            spinner.BeInterpolatedTo(value);
         } else
         {
             label.text = "+" + value;
