@@ -73,7 +73,7 @@ public class ResultVictoryArenaController : MonoBehaviour {
 	void leagueBattleEnd() {
 		long history_arena_seq = battleDataMgr.GetFiHistoryArenaSeq();
 		int continue_victory_cnt = battleDataMgr.GetContinueVictoryCnt();
-		string replay_data = BattleScript.instance.get_replay_data();
+		string replay_data = BattleScript.instance.fti();
 
 		battleDataMgr.InitArenaBattle(history_arena_seq, grade, continue_victory_cnt, replay_data,
 		new BattleDataManager.ArenaResultListener(displayResultStageWin));

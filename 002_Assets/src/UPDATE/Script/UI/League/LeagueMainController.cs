@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ClientCommon;
 using GameCore;
 
 public class LeagueMainController : MonoBehaviour
@@ -28,14 +27,14 @@ public class LeagueMainController : MonoBehaviour
 
 	private void OnEnable()
 	{
-		MainDataManager.GetBattleDataManager().SetBattleType(BattleDataManager.BattleType.league);
-        MainDataManager.GetLeagueDataManager().GetAsyncUserLeagueInfo(cbGetUserLeagueInfo);
-		MainDataManager.LoadResetInfo();
+		MainDataManager.instance.setBattleType(A.EU.BattleType.league);
+        MainDataManager.GetUserManager().B(cbGetUserLeagueInfo);
+		MainDataManager.GetEquipCharManager().J();
 	}
 
-	private void cbGetUserLeagueInfo(Dictionary<string, UserLeagueInfo> result)
+	private void cbGetUserLeagueInfo(Dictionary<string, A.PLB> result)
 	{
-		UserLeagueInfo bh;
+		A.PLB bh;
 		if (result.TryGetValue("LEAGUE", out bh))
 		{
 			setContinueLabel(bh);
@@ -46,12 +45,12 @@ public class LeagueMainController : MonoBehaviour
         }
 	}
 
-	public void setContinueLabel(UserLeagueInfo bh)
+	public void setContinueLabel(A.PLB bh)
 	{
 		continueGoldLabel.text = "+" + bh.CONTINUE_GOLD + string.Empty;
-		A.UserInfo lf = MainDataManager.GetUserDataManager().GetUserResourceInfo();
-		leagueIconSprite.spriteName = lf.IMG_NAME;
-		leagueNameLabel.text = lf.LEAGUE_NAME;
+		A.UserInfo lf = MainDataManager.instance.getUserInfo();
+		leagueIconSprite.spriteName = lf.LeagueImage;
+		leagueNameLabel.text = lf.LeagueName;
 		victoryCntLabel.text = bh.V_CNT + string.Empty;
 		defeatCntLabel.text = bh.D_CNT + string.Empty;
 		totalVictoryCntLabel.text = bh.TOT_V_CNT + string.Empty;
@@ -68,7 +67,7 @@ public class LeagueMainController : MonoBehaviour
         searchCostLabel.text = bh.SEARCH_COST.ToString();
 	}
 
-    private void setArenaRecord(UserLeagueInfo bh)
+    private void setArenaRecord(A.PLB bh)
     {
         rankLabel.text = Localizer.Translate("_RANKING_ 위 (_RANKING_PERCENT_%)").Replace("_RANKING_PERCENT_", bh.RANKING_PERCENT.ToString()).Replace("_RANKING_", bh.RANKING.ToString());
     }

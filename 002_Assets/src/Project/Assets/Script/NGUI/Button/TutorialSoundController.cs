@@ -16,13 +16,13 @@ public class TutorialSoundController : MonoBehaviour {
 
 	private void setLabel() {
 		if( soundStatusLabel != null) {
-			soundStatusLabel.text = SoundMgr.isSoundBGM ()?"♬ ON":"♬ OFF";
+			soundStatusLabel.text = A.SO.gbf ()?"♬ ON":"♬ OFF";
 		}
 	}
 
 	public void ToggleSound() {
 		SoundMgr.PlayBtnSound();
-		SoundMgr.ToggleSoundMode();
+		A.SO.C();
 		setLabel ();
 		
 		GameConfig gameConfig = GameObject.Find("World").GetComponent<GameConfig>();
