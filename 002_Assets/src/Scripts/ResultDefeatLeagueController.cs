@@ -156,10 +156,10 @@ public class ResultDefeatLeagueController : MonoBehaviour
 
 	public void visitOp()
 	{
-		long userSeq = MainDataManager.BattleMgr().getBattleTargetUserSeq();
+		long userSeq = MainDataManager.GetLeagueManager().D();
 		MainDataManager.LeagueMgr().SetSelectLeagueUserSeq(userSeq);
 		MainDataManager.LeagueMgr().SetLoadState("LEAGUE_MAIN");
-		MainDataManager.BattleMgr().Get_ArenaRivalBuddy(userSeq, this.showDefenceTeam);
+		MainDataManager.GetLeagueManager().B(userSeq, this.showDefenceTeam);
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList)

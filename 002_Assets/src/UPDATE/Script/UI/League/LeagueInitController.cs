@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
-using ClientCommon;
 using GameCore;
 using Util;
 
@@ -31,12 +30,12 @@ public class LeagueInitController : MonoBehaviour
 	
 	private bool isResetTimeLoaded = true;
 	private bool isLoadResetInfo = false;
-	private ResetTimeInfo rti;
+	private A.ResetTimeInfo rti;
 	
 	void Start ()
 	{
-		MainDataManager.GetUserDataManager().RegisterTimeLoadedDelegator( UserDataManager.WeeklyIndex.LEAGUE, this.gameObject, new UserDataManager.TimeLoadedDelegator( resetTimeLoaded ) );
-		rti = MainDataManager.GetUserDataManager().GetResetTimeInfo( "LEAGUE" );
+		MainDataManager.instance.addEventListener( A.MEB.WBB.P, this.gameObject, new A.MEB.YBB( resetTimeLoaded ) );
+		rti = MainDataManager.GetEquipCharManager().gnb( "LEAGUE" );
 	}
 	
 	private void Update()
@@ -63,22 +62,22 @@ public class LeagueInitController : MonoBehaviour
 		}
 		else
 		{
-			string from_dp = MainDataManager.GetBattleDataManager().getFromLayer();
-			if( MainDataManager.GetBattleDataManager().GetBattleType() == BattleDataManager.BattleType.world_league )
+			string from_dp = MainDataManager.GetLeagueManager().gdn();
+			if( MainDataManager.GetLeagueManager().B() == A.EU.BattleType.world_league )
 			{
 				GameExtensions.InvokeDelayed( this, () => setMyRanking(), 0.1f );
 			}
-			else if( MainDataManager.GetBattleDataManager().GetBattleType() == BattleDataManager.BattleType.my_league )
+			else if( MainDataManager.GetLeagueManager().B() == A.EU.BattleType.my_league )
 			{
 				GameExtensions.InvokeDelayed( this, () => setFriendRanking(), 0.1f );
 			}
-			else if( MainDataManager.GetBattleDataManager().GetBattleType() == BattleDataManager.BattleType.revenge_league )
+			else if( MainDataManager.GetLeagueManager().B() == A.EU.BattleType.revenge_league )
 			{
 				GameExtensions.InvokeDelayed( this, () => setDefenceLog(), 0.1f );
 			}
 			else if( from_dp.Equals("REPLAY_DONE") )
 			{
-				if( MainDataManager.GetBattleDataManager().isDefenceReplayResult() )
+				if( MainDataManager.GetLeagueManager().gcq() )
 				{
 					GameExtensions.InvokeDelayed( this, () => setDefenceLog(), 0.1f );
 				}
@@ -89,7 +88,7 @@ public class LeagueInitController : MonoBehaviour
 			}
 			else if( from_dp.Equals("FROM_WORLDMAP_BUDDY") )
 			{
-				string visit_from_layer = MainDataManager.GetBuddyDataManager().getVisitFromLayer();
+				string visit_from_layer = MainDataManager.GetFriendManager().gdx();
 				GameLog.Print("visit_from_layer : " + visit_from_layer);
 				if( visit_from_layer.Equals("LEAGUE_MyRank") )
 				{
@@ -117,14 +116,14 @@ public class LeagueInitController : MonoBehaviour
 				setMenu1();
 			}
 		
-			MainDataManager.GetBattleDataManager().SetBattleType(BattleDataManager.BattleType.league);
-			MainDataManager.GetLeagueDataManager().GetAsyncUserLeagueInfo( cbGetUserLeagueInfo );
+			MainDataManager.instance.setBattleType(A.EU.BattleType.league);
+			MainDataManager.GetUserManager().B( cbGetUserLeagueInfo );
 		}
 	}
 	
-	private void cbGetUserLeagueInfo( Dictionary<string, UserLeagueInfo> result )
+	private void cbGetUserLeagueInfo( Dictionary<string, A.PLB> result )
 	{
-		UserLeagueInfo bh;
+		A.PLB bh;
 		if( result.TryGetValue("LEAGUE", out bh) )
 		{
 			setContinueLabel(bh);
@@ -206,7 +205,7 @@ public class LeagueInitController : MonoBehaviour
 	private void resetTimeLoaded()
 	{
 		isResetTimeLoaded = true;
-		rti = MainDataManager.GetUserDataManager().GetResetTimeInfo( "LEAGUE" );
+		rti = MainDataManager.GetEquipCharManager().gnb( "LEAGUE" );
 	}
 
 	private void setLeagueRankingRemain()
@@ -216,12 +215,12 @@ public class LeagueInitController : MonoBehaviour
 			return;
 		}
 
-		if( rti.GetRemainTimeSpan().TotalSeconds > 0 )
+		if( rti.GetRemainingTime().TotalSeconds > 0 )
 		{
 			isLoadResetInfo = false;
 			
 			string remainTime = string.Empty;
-			TimeSpan span = rti.GetRemainTimeSpan();
+			TimeSpan span = rti.GetRemainingTime();
 			if (span.Days == 0)
 			{
 				if (span.Hours == 0)
@@ -245,28 +244,28 @@ public class LeagueInitController : MonoBehaviour
 			isLoadResetInfo = true;
 			isResetTimeLoaded = false;
 			
-			MainDataManager.GetUserDataManager().LoadResetInfoList();	
+			MainDataManager.GetEquipCharManager().J();	
 			MainDataManager.GetLeagueDataManager().GetAsyncArenaUserInfo( LeagueDataManager.ArenaType.C );
 		}
 	}
 	
-	private void setArenaRecord( UserLeagueInfo result)
+	private void setArenaRecord( A.PLB result)
 	{
 		arenaBattleRecordLabel.text = result.V_CNT + Localizer.Translate("승") + " " + result.D_CNT + Localizer.Translate("패");
 		arenaContinueWinCountLabel.text = result.VICTORY_CNT.ToString();
 		arenaMatchCostLabel.text = result.SEARCH_COST.ToString();
 	}
 	
-	public void setContinueLabel( UserLeagueInfo bh )
+	public void setContinueLabel( A.PLB bh )
 	{
 		continueVictoryLabel.text = bh.VICTORY_CNT + string.Empty;
 		continueTicketLabel.text = "+" + bh.CONTINUE_TICKET + string.Empty;
 		continueGoldLabel.text = "+" + bh.CONTINUE_GOLD + string.Empty;
 		
-		A.UserInfo lf = MainDataManager.GetUserDataManager().GetUserResourceInfo();
-		leagueIconSprite.spriteName = lf.IMG_NAME;
-		leagueNameLabel.text = lf.LEAGUE_NAME;
-		LeagueRankingRewardInfo lrri = MainDataManager.GetRewardDataManager().GetLeagueRankingReward( lf.LEAGUE_IDX );
+		A.UserInfo lf = MainDataManager.instance.getUserInfo();
+		leagueIconSprite.spriteName = lf.LeagueImage;
+		leagueNameLabel.text = lf.LeagueName;
+		A.YNB lrri = MainDataManager.GetStageManager().ghe( lf.LEAGUE_IDX );
 		leaguePointRangeLabel.text = lrri.SCORE_BOTTOM + " - " + lrri.SCORE_TOP;
 		
 		rankLabel.text = Localizer.Translate("_RANKING_ 위 (_RANKING_PERCENT_%)").Replace("_RANKING_PERCENT_", bh.RANKING_PERCENT.ToString()).Replace("_RANKING_", bh.RANKING.ToString());

@@ -273,24 +273,24 @@ public class LeagueLogController : MonoBehaviour
 	
 	public void replay()
 	{
-		MainDataManager.GetBuddyDataManager().setVisitFromLayer( "LEAGUE_"+visit_from_layer );
+		MainDataManager.GetFriendManager().D( "LEAGUE_"+visit_from_layer );
 		
 		GameLog.Print( "battleInfo.REPLAY_KEY :"+battleInfo.REPLAY_KEY );
 		
-		MainDataManager.GetBattleDataManager().SetBattleType( BattleDataManager.BattleType.league );
-		MainDataManager.GetBattleDataManager().loadBattleReplayAction( battleInfo.REPLAY_KEY, dp_all, replay_target_user_seq );
+		MainDataManager.instance.setBattleType( A.EU.BattleType.league );
+		MainDataManager.GetLeagueManager().B( battleInfo.REPLAY_KEY, dp_all, replay_target_user_seq );
 	}
 
 	public void visitFriendLobby()
 	{
-		MainDataManager.GetBuddyDataManager().setBuddySeq( user.USER_SEQ );
-		MainDataManager.GetBuddyDataManager().setVisitFromLayer( "LEAGUE_"+visit_from_layer );
-		MainDataManager.GetBattleDataManager().GetAsyncUserTeam( user.USER_SEQ, new BattleDataManager.ConnLobbyInfoCb( showDefenceTeam ) );
+		MainDataManager.GetFriendManager().B( user.USER_SEQ );
+		MainDataManager.GetFriendManager().D( "LEAGUE_"+visit_from_layer );
+		MainDataManager.GetLeagueManager().B( user.USER_SEQ, new A.EU.LS( showDefenceTeam ) );
 	}
 	
 	public void showDefenceTeam( List<UnitInfo> defenceList )
 	{
-		MainDataManager.GetBattleDataManager().setFromLayer( "WORLDMAP_BUDDY" );
+		MainDataManager.GetLeagueManager().I( "WORLDMAP_BUDDY" );
 		MainDataManager.LoadLevel( "LoadingScene" );
 	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ClientCommon;
 using GameCore;
 using Util;
 
@@ -228,7 +227,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	
 	public void checkCost( Dictionary<string,bool> chk )
 	{
-		A.UserInfo user = MainDataManager.GetUserDataManager().GetUserResourceInfo();
+		A.UserInfo user = MainDataManager.instance.getUserInfo();
 		if( user.GOLD < user.GOLD_COST )
 		{
 			chk[ "RESULT" ] = false;
