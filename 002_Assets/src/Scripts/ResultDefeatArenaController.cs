@@ -132,8 +132,8 @@ public class ResultDefeatArenaController : MonoBehaviour
 	public void visitOp()
 	{
 		long userSeq = MainDataManager.GetLeagueManager().D();
-		MainDataManager.LeagueMgr().SetSelectLeagueUserSeq(userSeq);
-		MainDataManager.LeagueMgr().SetLoadState("LEAGUE_MAIN");
+		MainDataManager.instance.setTargetUserSeq(userSeq);
+		MainDataManager.instance.setLobby("LEAGUE_MAIN");
 		MainDataManager.GetLeagueManager().B(userSeq, this.showDefenceTeam);
 	}
 

@@ -157,8 +157,8 @@ public class ResultDefeatLeagueController : MonoBehaviour
 	public void visitOp()
 	{
 		long userSeq = MainDataManager.GetLeagueManager().D();
-		MainDataManager.LeagueMgr().SetSelectLeagueUserSeq(userSeq);
-		MainDataManager.LeagueMgr().SetLoadState("LEAGUE_MAIN");
+		MainDataManager.instance.setTargetUserSeq(userSeq);
+		MainDataManager.instance.setLobby("LEAGUE_MAIN");
 		MainDataManager.GetLeagueManager().B(userSeq, this.showDefenceTeam);
 	}
 

@@ -117,13 +117,13 @@ public class LeagueBattleStartController : MonoBehaviour
                 GameData.Tools.L("스킬포인트를 투자할 수 있는 팀원이 있습니다.\n 그래도 입장하시겠습니까?"),
                 delegate ()
                 {
-                    MainDataManager.getBattleInstance().setBattleType(GameData.BattleType.world_league);
+                    MainDataManager.instance.setBattleType(A.EU.BattleType.world_league);
                     checkCondition(false, true, findOpponent);
                 });
         }
         else
         {
-            MainDataManager.getBattleInstance().setBattleType(GameData.BattleType.world_league);
+            MainDataManager.instance.setBattleType(A.EU.BattleType.world_league);
             checkCondition(false, true, findOpponent);
         }
     }
@@ -157,7 +157,7 @@ public class LeagueBattleStartController : MonoBehaviour
     {
         leagueTarget = target;
         
-        MainDataManager.getBattleInstance().setBattleType(GameData.BattleType.my_league);
+        MainDataManager.instance.setBattleType(A.EU.BattleType.my_league);
         checkCondition(false, true, setLeagueTarget, search_cost);
     }
 
@@ -165,7 +165,7 @@ public class LeagueBattleStartController : MonoBehaviour
     {
         leagueTarget = target;
 
-        MainDataManager.getBattleInstance().setBattleType(GameData.BattleType.my_league);
+        MainDataManager.instance.setBattleType(A.EU.BattleType.my_league);
         checkCondition(false, false, setLeagueTarget);
     }
 
@@ -175,7 +175,7 @@ public class LeagueBattleStartController : MonoBehaviour
 
         MainDataManager.getBattleInstance().setBattleSeq(battle_seq);
 
-        MainDataManager.getBattleInstance().setBattleType(GameData.BattleType.revenge_league);
+        MainDataManager.instance.setBattleType(A.EU.BattleType.revenge_league);
         checkCondition(true , true, setLeagueTarget, search_cost);
     }
 
@@ -227,18 +227,18 @@ public class LeagueBattleStartController : MonoBehaviour
 
 	private void BattleStart(List<UnitInfo> defenceList)
 	{
-        GameData.BattleType battleType = MainDataManager.getBattleInstance().getBattleType();
+        A.EU.BattleType battleType = MainDataManager.GetLeagueManager().B();
 
         GameData.Uty.TODebugBreak(battleType);
 
-	    if (battleType == GameData.BattleType.arena_league)
+	    if (battleType == A.EU.BattleType.arena_league)
         {
             MainDataManager.getBattleInstance().setIsRealTimeBattle(isRealTime);
             MainDataManager.getBattleInstance().usePVPKey(leagueTarget.USER_SEQ, "ARENA", _battleStart);
         }
 	    else
         {
-            if (battleType == GameData.BattleType.revenge_league)
+            if (battleType == A.EU.BattleType.revenge_league)
                 MainDataManager.getBattleInstance().deleteRevengeBattleSeq();
 
             MainDataManager.getBattleInstance().setLeagueDefenceList(null);
@@ -291,7 +291,7 @@ public class LeagueBattleStartController : MonoBehaviour
     {
         if (result.RESULT == true)
         {
-            MainDataManager.getBattleInstance().setBattleType(GameData.BattleType.arena_league);
+            MainDataManager.instance.setBattleType(A.EU.BattleType.arena_league);
             StatDataManager.setStatData("BATTLE_STAGE", 1, false);
             checkCondition(false, false, waitingPVP);
         }

@@ -80,7 +80,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
     //찾기 버튼
     public void setFindOpponent()
     {
-        MainDataManager.BattleDataMgr().setBattleType(BattleDataManager.BattleType.world_league);
+        MainDataManager.instance.setBattleType(A.EU.BattleType.world_league);
         loadDefenceInfo = true;
         isRandomAttack = true;
         setNextButton();
@@ -140,7 +140,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
     public void setNoticeLeagueTarget(LeagueUserInfo target)
     {
         Debug.Log("SET NOTICE LEAGUE TARGET ");
-        MainDataManager.BattleDataMgr().setBattleType(BattleDataManager.BattleType.revenge_league);
+        MainDataManager.instance.setBattleType(A.EU.BattleType.revenge_league);
         noticeTeamBtnLayer.SetActive(true);
         teamBtnLayer.SetActive(false);
         nextBtnLayer.SetActive(false);
@@ -155,7 +155,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
         noticeTeamBtnLayer.SetActive(false);
         teamBtnLayer.SetActive(true);
 
-        if (MainDataManager.BattleDataMgr().getBattleType() == BattleDataManager.BattleType.world_league)
+        if (MainDataManager.GetLeagueManager().B() == A.EU.BattleType.world_league)
         {
             nextBtnLayer.SetActive(true);
         }
@@ -203,7 +203,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
     //공격 버튼
     public void setSelectedOpponent()
     {
-        MainDataManager.BattleDataMgr().setBattleType(BattleDataManager.BattleType.my_league);
+        MainDataManager.instance.setBattleType(A.EU.BattleType.my_league);
         isRandomAttack = false;
         setNextButton();
         selectedTarget = true;
@@ -375,7 +375,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
 
     public void __startBattle(ResultObject result)
     {
-        BattleDataManager.BattleType bt = MainDataManager.BattleDataMgr().getBattleType();
+        A.EU.BattleType bt = MainDataManager.GetLeagueManager().B();
         Debug.Log(bt);
         switch (bt)
         {

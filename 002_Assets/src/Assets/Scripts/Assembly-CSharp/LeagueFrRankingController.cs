@@ -215,7 +215,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
     public void setLeagueTarget()
     {
         LeagueUserInfo user = getSelectedUser();
-        battleDataMgr.setBattleType(BattleDataManager.BattleType.my_league);//리그 타입
+        MainDataManager.instance.setBattleType(A.EU.BattleType.my_league);//리그 타입
         battleDataMgr.setBattleKey(user.USER_SEQ);//상대 키
         battleDataMgr.setImgUrl(user.IMG_URL);
         battleDataMgr.setLeagueUser(user); //유저정보 세팅

@@ -521,7 +521,7 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     void cb_startBattle() {
-        MainDataManager.instance.setBattleType(BattleType.stage);
+        MainDataManager.instance.setBattleType(A.EU.BattleType.stage);
 
         MainDataManager.instance.setHelperCharacter(helperController.getHelper());
         MainDataManager.instance.setBattleHelper(helperController.getHelper());

@@ -19,7 +19,7 @@ public class LeagueLogController : MonoBehaviour
 	public GameObject shieldBtnLayer;
 	public GameObject revengedBtnLayer;
 	public GameObject onlineBtnLayer;
-	private UserInfo user;
+	private A.ANB user;
 	private A.DLB battleInfo;
 	private long replay_target_user_seq = 0;
 	private string visit_from_layer = string.Empty;
@@ -68,7 +68,7 @@ public class LeagueLogController : MonoBehaviour
 		}
 		battleTime.text = timeString;
 				
-		this.user = new UserInfo();
+		this.user = new A.ANB();
 		this.user.USER_SEQ = battleInfo.BATTLE_USER_SEQ;
 		this.user.USER_NAME = battleInfo.USER_NAME;
 		this.user.USER_ID = battleInfo.USER_ID;
@@ -87,7 +87,7 @@ public class LeagueLogController : MonoBehaviour
 		{
 			setVictory();
 			visit_from_layer = "Attack";
-			replay_target_user_seq = MainDataManager.GetUserDataManager().GetServerUser().USER_SEQ;
+			replay_target_user_seq = MainDataManager.instance.uInfo.USER_SEQ;
 		}
 		else if( battleInfo.BATTLE_RESULT.Equals("DEF_VICTORY") )
 		{
@@ -99,7 +99,7 @@ public class LeagueLogController : MonoBehaviour
 		{
 			setDefeat();
 			visit_from_layer = "Attack";
-			replay_target_user_seq = MainDataManager.GetUserDataManager().GetServerUser().USER_SEQ;
+			replay_target_user_seq = MainDataManager.instance.uInfo.USER_SEQ;
 		}
 		else if( battleInfo.BATTLE_RESULT.Equals("DEF_DEFEAT") )
 		{
@@ -241,7 +241,7 @@ public class LeagueLogController : MonoBehaviour
 	{
 	}
 
-	public UserInfo getUserInfo()
+	public A.ANB getUserInfo()
 	{
 		return user;
 	}

@@ -8,7 +8,7 @@ public class LeagueLogListController : MonoBehaviour
 	public GameObject userSlot;
 	public bool isAttackLog = true;
 	
-	private LeagueDataManager leagueDataMgr = null;
+	private A.PW leagueDataMgr = null;
 	
 	private float cellHeight = 0;
 	
@@ -16,7 +16,7 @@ public class LeagueLogListController : MonoBehaviour
 	{
 		if( leagueDataMgr == null )
 		{
-			leagueDataMgr = MainDataManager.GetLeagueDataManager();
+			leagueDataMgr = MainDataManager.GetUserManager();
 		}
 		
 		loadLeagueUserList();
@@ -26,11 +26,11 @@ public class LeagueLogListController : MonoBehaviour
 	{
 		if( isAttackLog )
 		{
-			leagueDataMgr.GetAttackLog( new LeagueDataManager.LeagueLogListCB( showList ) );
+			leagueDataMgr.G( new A.PW.GW( showList ) );
 		}
 		else
 		{
-			leagueDataMgr.GetDefenseLog( new LeagueDataManager.LeagueLogListCB( showList ) );
+			leagueDataMgr.B( new A.PW.GW( showList ) );
 		}
 	}
 	
@@ -40,7 +40,7 @@ public class LeagueLogListController : MonoBehaviour
 		{
 			cellHeight = slotGrid.GetComponent<UIGrid>().cellHeight;
 		}
-		CommonUtil.ScheduleDelete( slotGrid );
+		Util.GameExtensions.DestroyChildren( slotGrid );
 		
 		int i = 0;
 		foreach( CLB bh in leagueList )
@@ -75,6 +75,6 @@ public class LeagueLogListController : MonoBehaviour
 	
 	public void setRevengeUser( UserInfo targetUser )
 	{
-		MainDataManager.GetBattleDataManager().SetBattleType( BattleDataManager.BattleType.revenge_league );
+		MainDataManager.instance.setBattleType( A.EU.BattleType.revenge_league );
 	}
 }

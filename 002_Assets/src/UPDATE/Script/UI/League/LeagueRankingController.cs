@@ -101,7 +101,7 @@ public partial class LeagueRankingController : MonoBehaviour
 		
 		emptyRankingObject.SetActive( isEmpty );
 		
-		CommonUtil.ScheduleDelete( slotGrid );
+		Util.GameExtensions.DestroyChildren( slotGrid );
 		
 		if( isEmpty )
 		{
@@ -203,7 +203,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	public void setLeagueTarget()
 	{
 		UserInfo ui = getSelectedUser();
-		battleDataMgr.SetBattleType( BattleDataManager.BattleType.my_league );
+		MainDataManager.instance.setBattleType( A.EU.BattleType.my_league );
 		battleDataMgr.setBattleTargetUser( ui.USER_SEQ );
 		battleDataMgr.setBattleTargetUserProfileImage( ui.IMG_URL );
 		
