@@ -26,7 +26,7 @@ public class ResultDefeatArenaController : MonoBehaviour
 	private void Start()
 	{
 		this.InitDataManager();
-		CommonReactiveProperty.SetData("RESULT_CHK", "DEFEAT", false, false);
+		GameCore.PlayerPrefsUtil.SetString("RESULT_CHK", "DEFEAT", false, false);
 	}
 
 	private void Update()
@@ -76,7 +76,7 @@ public class ResultDefeatArenaController : MonoBehaviour
 		}
 		if (component != null)
 		{
-			component.Play(br.HONOR);
+			component.BeInterpolatedTo(br.HONOR);
 		}
 		else
 		{
@@ -100,7 +100,7 @@ public class ResultDefeatArenaController : MonoBehaviour
 		}
 		if (component2 != null)
 		{
-			component2.Play(br.A_BADGE);
+			component2.BeInterpolatedTo(br.A_BADGE);
 		}
 		else
 		{
@@ -125,21 +125,21 @@ public class ResultDefeatArenaController : MonoBehaviour
 
 	private void WorldMap()
 	{
-		MainDataManager.BattleMgr().setSceneChange("BATTLE");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 
 	public void visitOp()
 	{
-		long userSeq = MainDataManager.BattleMgr().getBattleTargetUserSeq();
-		MainDataManager.LeagueMgr().SetSelectLeagueUserSeq(userSeq);
-		MainDataManager.LeagueMgr().SetLoadState("LEAGUE_MAIN");
-		MainDataManager.BattleMgr().Get_ArenaRivalBuddy(userSeq, this.showDefenceTeam);
+		long userSeq = MainDataManager.GetLeagueManager().D();
+		MainDataManager.instance.setTargetUserSeq(userSeq);
+		MainDataManager.instance.setLobby("LEAGUE_MAIN");
+		MainDataManager.GetLeagueManager().B(userSeq, this.showDefenceTeam);
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList)
 	{
-		MainDataManager.BattleMgr().setSceneChange("WORLDMAP_BUDDY");
+		MainDataManager.GetLeagueManager().I("WORLDMAP_BUDDY");
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 }

@@ -29,7 +29,7 @@ public class ResultDefeatLeagueController : MonoBehaviour
 
 	private void Start()
 	{
-		CommonReactiveProperty.SetData("RESULT_CHK", "DEFEAT", false, false);
+		GameCore.PlayerPrefsUtil.SetString("RESULT_CHK", "DEFEAT", false, false);
 		this.InitDataManager();
 	}
 
@@ -96,8 +96,8 @@ public class ResultDefeatLeagueController : MonoBehaviour
 		NumberSpinner component = label.GetComponent<NumberSpinner>();
 		if (component != null)
 		{
-			component.SetNumberInit(0);
-			component.Play(value);
+			component.SetValueNow(0);
+			component.BeInterpolatedTo(value);
 		}
 		else
 		{
@@ -122,7 +122,7 @@ public class ResultDefeatLeagueController : MonoBehaviour
 			}
 			if (component != null)
 			{
-				component.Play(br.BADGE);
+				component.BeInterpolatedTo(br.BADGE);
 			}
 			else
 			{
@@ -150,21 +150,21 @@ public class ResultDefeatLeagueController : MonoBehaviour
 				break;
 			}
 		}
-		MainDataManager.BattleMgr().setSceneChange(text);
+		MainDataManager.GetLeagueManager().I(text);
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 
 	public void visitOp()
 	{
-		long userSeq = MainDataManager.BattleMgr().getBattleTargetUserSeq();
-		MainDataManager.LeagueMgr().SetSelectLeagueUserSeq(userSeq);
-		MainDataManager.LeagueMgr().SetLoadState("LEAGUE_MAIN");
-		MainDataManager.BattleMgr().Get_ArenaRivalBuddy(userSeq, this.showDefenceTeam);
+		long userSeq = MainDataManager.GetLeagueManager().D();
+		MainDataManager.instance.setTargetUserSeq(userSeq);
+		MainDataManager.instance.setLobby("LEAGUE_MAIN");
+		MainDataManager.GetLeagueManager().B(userSeq, this.showDefenceTeam);
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList)
 	{
-		MainDataManager.BattleMgr().setSceneChange("WORLDMAP_BUDDY");
+		MainDataManager.GetLeagueManager().I("WORLDMAP_BUDDY");
 		MainDataManager.LoadSceneLater("LoadingScene");
 	}
 

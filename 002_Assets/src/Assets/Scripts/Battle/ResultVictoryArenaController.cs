@@ -73,7 +73,7 @@ public class ResultVictoryArenaController : MonoBehaviour {
 	void leagueBattleEnd() {
 		long history_arena_seq = battleDataMgr.GetFiHistoryArenaSeq();
 		int continue_victory_cnt = battleDataMgr.GetContinueVictoryCnt();
-		string replay_data = BattleScript.instance.get_replay_data();
+		string replay_data = BattleScript.instance.fti();
 
 		battleDataMgr.InitArenaBattle(history_arena_seq, grade, continue_victory_cnt, replay_data,
 		new BattleDataManager.ArenaResultListener(displayResultStageWin));
@@ -98,8 +98,8 @@ public class ResultVictoryArenaController : MonoBehaviour {
 	void setResultNumber(UILabel label, int value) {
 		NumberSpinner ns = label.GetComponent<NumberSpinner>();
 		if(ns != null) {
-			ns.setStartNumber(0);
-			ns.setEndNumber(value);	
+			ns.SetValueNow(0);
+			ns.BeInterpolatedTo(value);	
 		}
 		else {
 			label.text = "+" + value;
@@ -109,7 +109,7 @@ public class ResultVictoryArenaController : MonoBehaviour {
 	void setAddResultNumber(UILabel label, int value) {
 		NumberSpinner ns = label.GetComponent<NumberSpinner>();
 		if(ns != null) {
-			ns.setEndNumber(value);	
+			ns.BeInterpolatedTo(value);	
 		}
 		else {
 			label.text = "+" + value;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ClientCommon;
 using GameCore;
 using Util;
 
@@ -102,7 +101,7 @@ public partial class LeagueRankingController : MonoBehaviour
 		
 		emptyRankingObject.SetActive( isEmpty );
 		
-		CommonUtil.ScheduleDelete( slotGrid );
+		Util.GameExtensions.DestroyChildren( slotGrid );
 		
 		if( isEmpty )
 		{
@@ -204,7 +203,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	public void setLeagueTarget()
 	{
 		UserInfo ui = getSelectedUser();
-		battleDataMgr.SetBattleType( BattleDataManager.BattleType.my_league );
+		MainDataManager.instance.setBattleType( A.EU.BattleType.my_league );
 		battleDataMgr.setBattleTargetUser( ui.USER_SEQ );
 		battleDataMgr.setBattleTargetUserProfileImage( ui.IMG_URL );
 		
@@ -228,7 +227,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	
 	public void checkCost( Dictionary<string,bool> chk )
 	{
-		A.UserInfo user = MainDataManager.GetUserDataManager().GetUserResourceInfo();
+		A.UserInfo user = MainDataManager.instance.getUserInfo();
 		if( user.GOLD < user.GOLD_COST )
 		{
 			chk[ "RESULT" ] = false;
