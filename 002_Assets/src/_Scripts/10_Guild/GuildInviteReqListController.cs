@@ -52,7 +52,7 @@ public class GuildInviteReqListController : MonoBehaviour {
 	}
 
 	private void loadGuildReqMemberCnt() {
-		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+		A.DNB guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
 		MainDataManager.GetDropManager().C(guildInfo.GUILD_SEQ, cbLoadInviteRequestMemberCnt);
 	}
 
@@ -62,7 +62,7 @@ public class GuildInviteReqListController : MonoBehaviour {
 		page += pageAdd;
 		pageAdd = 0;
 
-		Guild guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
+		A.DNB guildInfo = MainDataManager.instance.getMyGuildWithNotifyData();
 		MainDataManager.GetDropManager().B(guildInfo.GUILD_SEQ, page, cbLoadRequestMemberList);
 
 		PageLabel.text = page + "/" + maxPage;
@@ -97,7 +97,7 @@ public class GuildInviteReqListController : MonoBehaviour {
 		}
 	}
 
-	private void cbLoadInviteRequestMemberCnt(Result ret) {
+	private void cbLoadInviteRequestMemberCnt(A.VLB ret) {
 		RequestCntLabel.text = ret.INT_VALUE.ToString() + string.Empty;
 		float tmp = (float)ret.INT_VALUE / 50f;
 		maxPage = (int)Mathf.Ceil(tmp);
@@ -106,7 +106,7 @@ public class GuildInviteReqListController : MonoBehaviour {
 		PageLabel.text = page + "/" + maxPage;
 	}
 
-	private void cbLoadRequestMemberList(List<GuildRequestMember> memberList) {
+	private void cbLoadRequestMemberList(List<A.GNB> memberList) {
 		cancelLoading();
 
 		has_next = memberList.Count > 50;
@@ -125,10 +125,10 @@ public class GuildInviteReqListController : MonoBehaviour {
 		}
 	}
 
-	private IEnumerator lateReqMemberDraw(List<GuildRequestMember> memberList) {
+	private IEnumerator lateReqMemberDraw(List<A.GNB> memberList) {
 
 		for(var i = 0; i < memberList.Count; i++) {
-			GuildRequestMember info = memberList[i];
+			A.GNB info = memberList[i];
 			makeGuildReqMemberSlot(info, i);
 
 			if(i%10 == 0) {
@@ -153,7 +153,7 @@ public class GuildInviteReqListController : MonoBehaviour {
 		RequestGrid.Reposition();
 	}
 
-	private void makeGuildReqMemberSlot(GuildRequestMember info, int idx) {
+	private void makeGuildReqMemberSlot(A.GNB info, int idx) {
 		int x = idx % 2;
 		int y = idx / 2;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using CT;
 using GameCore;
 
 public class MessageInfoController : MonoBehaviour {
@@ -47,7 +46,7 @@ public class MessageInfoController : MonoBehaviour {
 			this.senderNameLabel.text = (msg.FROM_USER_SEQ == -1) ? Localizer.Translate("하이마스터 엔지") : Localizer.Translate("아서");
 		} else {
 			// 이미지 설정
-			ProfileImageLoader.SetProfileTexture (this.userImgTexture, msg.IMG_URL, true);
+			FQ.B (this.userImgTexture, msg.IMG_URL, true);
 			this.senderNameLabel.text = msg.USER_NAME;
 		}
 	}
@@ -55,7 +54,7 @@ public class MessageInfoController : MonoBehaviour {
 	public void getAttach() {
 		string attach_type = msg.ATTACH_TYPE == "SUMMON" ? msg.SUMMON_RESULT_TYPE : msg.ATTACH_TYPE;
 		if (attach_type == "RANDOMBOX") {
-			CR.UserMaximumInfo user_info = MainDataManager.GetUserMaximumData();
+			A.UserInfo user_info = MainDataManager.GetUserMaximumData();
 			List<UnitInfo> list = MainDataManager.GetHeroUnitInvenDatas();
 			if(list.Count >= user_info.UNIT_COUNT) {
 				GameObject.Find ("00_Common").GetComponent<MainViewController> ().showCheckHeroInvenPopup(null, null, 1);
@@ -68,7 +67,7 @@ public class MessageInfoController : MonoBehaviour {
 			}
 		}
 		if(attach_type == "HERO") {
-			CR.UserMaximumInfo user_info = MainDataManager.GetUserMaximumData();
+			A.UserInfo user_info = MainDataManager.GetUserMaximumData();
 			List<UnitInfo> list = MainDataManager.GetHeroUnitInvenDatas();
 			int attach_count = msg.ATTACH_COUNT > 1 ? msg.ATTACH_COUNT : 1;
 			if((list.Count + attach_count) > user_info.UNIT_COUNT) {
@@ -77,7 +76,7 @@ public class MessageInfoController : MonoBehaviour {
 			}
 		}
 		if(attach_type == "ITEM" || attach_type == "ACCESSORY") {
-			CR.UserMaximumInfo user_info = MainDataManager.GetUserMaximumData();
+			A.UserInfo user_info = MainDataManager.GetUserMaximumData();
 			int item_cnt = MainDataManager.GetItemUnitInvenCount();
 			int attach_count = msg.ATTACH_COUNT > 1 ? msg.ATTACH_COUNT : 1;
 			if(item_cnt + attach_count > user_info.ITEM_COUNT) {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using CT;
 using GameCore;
 
 public class MessageListController : MonoBehaviour {

@@ -2334,4 +2334,49 @@ public class MainDataManager : MonoBehaviour
 	public void setPenddingAchievement(bool pendding) {
 		penddingAchievement = pendding;
 	}
+
+	// 우정 포인트 (F_PT) 는 재화에 있다: 재화를 서버에서 다시 받는다 (user_resource/resource)
+	public void requestFriendPointUpdate() {
+		GetEquipCharManager().B(A.MEB.VBB.C);
+	}
+
+	// 찾아간 친구의 유저 번호 (A.MV 의 setTargetUser 로 고른 유저)
+	public long getSelectFriend() {
+		return GetFriendUserDataMng().Fuid;
+	}
+
+	// 찾아간 친구의 받아 둔 팀들 (첫 번째가 방어 팀), 아직 받지 않았으면 null
+	public List<List<UnitInfo>> getFriendTeam() {
+		return GetFriendTeamDataMng().GetTeamCacheList();
+	}
+
+	public void getFriendTeamInfo(long friendUserSeq, Action<List<UnitInfo>> callback) {
+		GetFriendTeamDataMng().FriendDefensiveTeam(friendUserSeq, callback);
+	}
+
+	// 우편함: 나의 재화 (영웅, 아이템 칸의 최대 수), 나의 영웅들, 아이템과 장신구의 수
+	public static A.UserInfo GetUserMaximumData() {
+		return GetEquipCharManager().gmp();
+	}
+
+	public static List<UnitInfo> GetHeroUnitInvenDatas() {
+		return GetBattleManager().gkp();
+	}
+
+	public static int GetItemUnitInvenCount() {
+		return GetBattleManager().M();
+	}
+
+	// 도우미 고르기: 친구의 영웅들 (unit/friend_unit_list), 사이드킥들, 오늘의 전설 영웅 (unit/legend_friend)
+	public void GetFriendUnits(A.TBB.PZ callback) {
+		GetBattleManager().B(callback);
+	}
+
+	public void GetFriendSidekicks(A.TBB.PZ callback) {
+		GetBattleManager().C(callback);
+	}
+
+	public void GetLegendUnit(Action<A.LegendInfo> callback) {
+		GetBattleManager().B(callback);
+	}
 }

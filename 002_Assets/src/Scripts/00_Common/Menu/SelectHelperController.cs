@@ -79,7 +79,7 @@ public class SelectHelperController : MonoBehaviour {
 		GameLog.Print("loadFriendUnit");
 #endif
 		
-		MainDataManager.instance.GetFriendUnits(new MainDataManager._getUnitList(showFriendUnits));
+		MainDataManager.instance.GetFriendUnits(new A.TBB.PZ(showFriendUnits));
 	}
 	
 	public void LoadSidekickUnits()
@@ -87,7 +87,7 @@ public class SelectHelperController : MonoBehaviour {
 #if UNITY_EDITOR
 		GameLog.Print("loadSidekickUnit");
 #endif
-		MainDataManager.instance.GetFriendSidekicks(new MainDataManager._getUnitList(showFriendUnits));
+		MainDataManager.instance.GetFriendSidekicks(new A.TBB.PZ(showFriendUnits));
 	}
 	
 

@@ -164,7 +164,7 @@ public class HeroInfoTabController : MonoBehaviour
 	{
 		if (unit.LEVEL >= unit.HERO.HERO_LV_MAX)
 		{
-			MainViewController.ToastAlert(Message.getMsg("최대 성장 영웅입니다"));
+			MainViewController.ToastAlert(GameCore.Localizer.Translate("최대 성장 영웅입니다"));
 			selectedTabLayer.GetComponent<UICheckbox>().isChecked = true;
 			return;
 		}
@@ -172,7 +172,7 @@ public class HeroInfoTabController : MonoBehaviour
 		int gold = MainDataManager.PL.GOLD;
 		if (gold == 0)
 		{
-			MainViewController.ToastAlert(Message.getMsg("성장재료를 모두 소비했습니다."));
+			MainViewController.ToastAlert(GameCore.Localizer.Translate("성장재료를 모두 소비했습니다."));
 			selectedTabLayer.GetComponent<UICheckbox>().isChecked = true;
 			return;
 		}
@@ -184,7 +184,7 @@ public class HeroInfoTabController : MonoBehaviour
 	{
 		if (unit.BUILDUP_PT >= unit.BUILDUP_PT_MAX)
 		{
-			MainViewController.ToastAlert(Message.getMsg("최대 강화 등급의 영웅입니다."));
+			MainViewController.ToastAlert(GameCore.Localizer.Translate("최대 강화 등급의 영웅입니다."));
 			selectedTabLayer.GetComponent<UICheckbox>().isChecked = true;
 			return;
 		}
@@ -192,7 +192,7 @@ public class HeroInfoTabController : MonoBehaviour
 		int sameHero = MainDataManager.getInventoryProtocol().getCountSameHero();
 		if (sameHero == 0)
 		{
-			MainViewController.ToastAlert(Message.getMsg("강화 재료 영웅이 없습니다."));
+			MainViewController.ToastAlert(GameCore.Localizer.Translate("강화 재료 영웅이 없습니다."));
 			selectedTabLayer.GetComponent<UICheckbox>().isChecked = true;
 			return;
 		}
@@ -205,7 +205,7 @@ public class HeroInfoTabController : MonoBehaviour
 	{
 		if (unit.RANK >= MainDataManager.getInventoryProtocol().getMaxRank())
 		{
-			MainViewController.ToastAlert(Message.getMsg("최대 진화 등급의 영웅입니다."));
+			MainViewController.ToastAlert(GameCore.Localizer.Translate("최대 진화 등급의 영웅입니다."));
 			selectedTabLayer.GetComponent<UICheckbox>().isChecked = true;
 			return;
 		}

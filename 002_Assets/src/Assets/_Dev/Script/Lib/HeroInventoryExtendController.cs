@@ -7,7 +7,7 @@ public class HeroInventoryExtendController : MonoBehaviour
 	// Use this for initialization
 	private void Start()
 	{
-		descLabel.text = Message.getMsg("영웅 가방 __CNT__칸을 확장하시겠습니까?").Replace("__CNT__", MainDataManager.instance.INGAME_CONTENTS.heroBagExtendCount.ToString());
+		descLabel.text = GameCore.Localizer.Translate("영웅 가방 __CNT__칸을 확장하시겠습니까?").Replace("__CNT__", MainDataManager.instance.INGAME_CONTENTS.heroBagExtendCount.ToString());
 		extendLabel.text = string.Format("x{0}", MainDataManager.instance.INGAME_CONTENTS.heroBagExtendCount);
 	}
 
@@ -17,7 +17,7 @@ public class HeroInventoryExtendController : MonoBehaviour
 
 		int gem = us.HERO_BAG_EXTEND_COST;
 		extendGemLabel.text = string.Format("{0:n0}", gem);
-		bagCountLabel.text = Message.getMsg("(현재 _COUNT_/최대 _COUNTMAX_)")
+		bagCountLabel.text = GameCore.Localizer.Translate("(현재 _COUNT_/최대 _COUNTMAX_)")
 		  .Replace("_COUNT_", us.UNIT_COUNT.ToString())
 		  .Replace("_COUNTMAX_", MainDataManager.instance.INGAME_CONTENTS.heroBagMaxCount.ToString());
 	}
@@ -36,7 +36,7 @@ public class HeroInventoryExtendController : MonoBehaviour
 
 		if (!AssetChecker.isEnough("GEM", gem))
 		{
-			MainViewController.ToastAlert(Message.getMsg(AssetChecker.isEnough("GEM")));
+			MainViewController.ToastAlert(GameCore.Localizer.Translate(AssetChecker.isEnough("GEM")));
 		}
 		else {
 
@@ -48,7 +48,7 @@ public class HeroInventoryExtendController : MonoBehaviour
 	{
 		MainDataManager.PL.UserProfile.HERO_BAG_EXTEND_COST = safeInt(rest.RESULT_CODE);
 
-		MainViewController.ToastAlert(Message.getMsg("영웅 가방을 _EXTEND_CNT_칸 확장하였습니다.").Replace("_EXTEND_CNT_", MainDataManager.instance.INGAME_CONTENTS.heroBagExtendCount.ToString()));
+		MainViewController.ToastAlert(GameCore.Localizer.Translate("영웅 가방을 _EXTEND_CNT_칸 확장하였습니다.").Replace("_EXTEND_CNT_", MainDataManager.instance.INGAME_CONTENTS.heroBagExtendCount.ToString()));
 
 		_closePop();
 

@@ -39,15 +39,15 @@ public class LegendHelperSlotController : MonoBehaviour
 				string resultStr = string.Empty;
 				if (ts.Hours > 0)
 				{
-					resultStr = Message.getMsg("_HOURS_시간 남음").Replace("_HOURS_", ts.Hours.ToString());
+					resultStr = GameCore.Localizer.Translate("_HOURS_시간 남음").Replace("_HOURS_", ts.Hours.ToString());
 				}
 				else if (ts.Minutes > 0)
 				{
-					resultStr = Message.getMsg("_MINS_분 남음").Replace("_MINS_", ts.Minutes.ToString());
+					resultStr = GameCore.Localizer.Translate("_MINS_분 남음").Replace("_MINS_", ts.Minutes.ToString());
 				}
 				else if (ts.Seconds > 0)
 				{
-					resultStr = Message.getMsg("_SEC_초 남음").Replace("_SEC_", ts.Seconds.ToString());
+					resultStr = GameCore.Localizer.Translate("_SEC_초 남음").Replace("_SEC_", ts.Seconds.ToString());
 				}
 				else {
 					lu = null;
