@@ -11,7 +11,7 @@ public class RewardHeroInfoController : MonoBehaviour {
 
     public UILabel JobNameLabel;
 
-    public void setReward(RewardData reward)
+    public void setReward(A.NLB reward)
     {
         UnitInfo unit = MainDataManager.instance.getUnitInfo(reward.REWARD_VALUE);
 

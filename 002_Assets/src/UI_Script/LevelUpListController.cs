@@ -106,7 +106,7 @@ public class LevelUpListController : MonoBehaviour
 
 		private void clearUnits ()
 		{
-				Util.clearGrid(GrowGrid);
+				Util.GameExtensions.DestroyChildren(GrowGrid);
 		}
 
 		private void makeMonsterCard (USER_ESSENCE ue)

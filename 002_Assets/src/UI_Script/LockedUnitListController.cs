@@ -98,7 +98,7 @@ public partial class LockedUnitListController : MonoBehaviour
 
 		private void clearUnits ()
 		{
-				Util.clearGrid(UnitGrid);
+				Util.GameExtensions.DestroyChildren(UnitGrid);
 		}
 	
 

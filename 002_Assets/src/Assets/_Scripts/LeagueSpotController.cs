@@ -47,7 +47,7 @@ public class LeagueSpotController : MonoBehaviour {
 		string url = result.STRING_VALUE;
 		if (!string.IsNullOrEmpty(url)) {
 			product = MainDataManager.instance.getStoreProduct(store_seq, product_seq);
-			CommonFunction.changeWWWTexture(imageTexture, url, true);
+			FQ.B(imageTexture, url, true);
 			gameObject.SetActive(true);
 		}
 	}

@@ -245,7 +245,7 @@ public class DailyStageInfoController : MonoBehaviour {
     private void setCooltime() {
         if (coolTimeLabel != null) {
             if (dailyTryCntInfo != null && dailyTryCntInfo.MAX_TRY_CNT > 0) {
-                System.DateTime reset_at = CommonFunction.ConvPHPToDateTime(dailyTryCntInfo.COOLTIME_RESET_AT).ToLocalTime();
+                System.DateTime reset_at = Util.GameExtensions.ToDateTime(dailyTryCntInfo.COOLTIME_RESET_AT).ToLocalTime();
                 System.TimeSpan ts = reset_at - System.DateTime.Now;
 
                 if (dailyTryCntInfo.COOLTIME_RESET_DIFF > 0 && ts.TotalSeconds > 0) {
@@ -364,7 +364,7 @@ public class DailyStageInfoController : MonoBehaviour {
         return "" + idx.ToString("00");
     }
     void clearReward() {
-        CommonFunction.ClearChild(RewardGrid);
+        Util.GameExtensions.DestroyChildren(RewardGrid);
     }
 
     public void StartBattleBuddy() {
@@ -458,7 +458,7 @@ public class DailyStageInfoController : MonoBehaviour {
 
     void checkTryCount(bool is_wait) {
         if (is_wait) {
-            CommonFunction.Invoke(this, delegate () {
+            Util.GameExtensions.InvokeDelayed(this, delegate () {
                 checkTryCount(false);
             }, 0.2f);
             return;

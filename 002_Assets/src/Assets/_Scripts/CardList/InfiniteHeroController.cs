@@ -64,7 +64,7 @@ public class InfiniteHeroController : MonoBehaviour {
 	}
 
 	public void showHeroInfo(){
-		MainViewController.RewardInfo(new RewardData(){REWARD_TYPE="HERO", REWARD_VALUE=unit.HERO_IDX, REWARD_CNT = unit.RANK, JOB_IDX = unit.JOB_IDX});
+		MainViewController.RewardInfo(new A.RewardInfo(){REWARD_TYPE="HERO", REWARD_VALUE=unit.HERO_IDX, REWARD_CNT = unit.RANK, JOB_IDX = unit.JOB_IDX});
 	}
 
 	public GameObject EffectPrefab;

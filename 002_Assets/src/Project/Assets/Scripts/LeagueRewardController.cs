@@ -24,13 +24,13 @@ public class LeagueRewardController : MonoBehaviour
 	void showList()
 	{
 
-		List<RewardData> reward = MainDataManager.DataMgr().LEAGUE_REWARD ();
+		List<A.LeagueRewardInfo> reward = MainDataManager.DataMgr().LEAGUE_REWARD ();
 
 		int i = 0;
 		if(cellWidth==0)cellWidth = LeftSlotGrid.GetComponent<UIGrid>().cellWidth;
 		if(cellHeight==0)cellHeight = LeftSlotGrid.GetComponent<UIGrid>().cellHeight;
 
-		foreach (RewardData r in reward) {
+		foreach (A.LeagueRewardInfo r in reward) {
 			GameObject reward_slot = (GameObject)Instantiate(rewardSlot);
 			if(i<5){
 				reward_slot.transform.parent = LeftSlotGrid.transform;

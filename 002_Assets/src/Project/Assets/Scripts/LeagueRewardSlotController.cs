@@ -35,9 +35,9 @@ public class LeagueRewardSlotController : MonoBehaviour
 
 	public GameObject UnderLineLayer;
 
-	RewardData reward = null;
+	A.LeagueRewardInfo reward = null;
 	
-	public void setLeagueReward(RewardData reward)
+	public void setLeagueReward(A.LeagueRewardInfo reward)
 	{
 		this.reward = reward;
 
@@ -108,7 +108,7 @@ public class LeagueRewardSlotController : MonoBehaviour
 	public void showRewardInfo()
 	{
 		if(reward!=null){
-			MainViewController.RewardInfo(new RewardInfoData(){REWARD_TYPE = reward.REWARD_TYPE, REWARD_VALUE = reward.REWARD_VALUE});
+			MainViewController.RewardInfo(new A.RewardInfo(){REWARD_TYPE = reward.REWARD_TYPE, REWARD_VALUE = reward.REWARD_VALUE});
 		}
 	}
 

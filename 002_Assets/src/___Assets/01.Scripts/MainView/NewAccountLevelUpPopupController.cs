@@ -59,14 +59,14 @@ public class NewAccountLevelUpPopupController : MonoBehaviour {
 
 	void setRewardGrid(int level)
 	{
-		List<RewardData> rewardList = MainDataManager.instance.getRewardData ().getAccountLevelRewardLstByLv(level);
+		List<A.LevelRewardInfo> rewardList = MainDataManager.instance.getRewardData ().getAccountLevelRewardLstByLv(level);
 
 		foreach (LevelUpRewardController lc in RewardControllers) {
 			lc.gameObject.SetActive(false);
 		}
 
 		int rewardIdx = 0;
-		foreach (RewardData data in rewardList) {
+		foreach (A.LevelRewardInfo data in rewardList) {
 
 			if(RewardControllers.Length > rewardIdx) {
 				RewardControllers[rewardIdx].setReward(data.REWARD_TYPE, data.REWARD_VALUE);

@@ -17,7 +17,7 @@ public class UserItemListController : MonoBehaviour {
 	public GameObject ParentObject;
 	
 	void Start () {
-		MainDataManager.GetBattleManager().addListener(UnitDataManager.eLIST_TYPE.USER_ITEM, gameObject, reloadInfo);
+		MainDataManager.GetBattleManager().B(UnitDataManager.eLIST_TYPE.USER_ITEM, gameObject, reloadInfo);
 	}
 
 	void reloadInfo(){
@@ -27,7 +27,7 @@ public class UserItemListController : MonoBehaviour {
 	public void setUserItemList(UnitInfo unit, int slot_idx){
 		GameExtensions.DestroyChildren(ItemGrid);
 		UserItem eqItem = unit.GetUserItem(slot_idx);
-		List<UserItem> items = MainDataManager.GetBattleManager().getUserItemListBySlotIdx(unit, slot_idx);
+		List<UserItem> items = MainDataManager.GetBattleManager().B(unit, slot_idx);
 
 		if(eqItem != null){
 			EquipedItemLayer.SetActive(true);
@@ -76,8 +76,8 @@ public class UserItemListController : MonoBehaviour {
 
 	public void setUserAccList(UnitInfo unit){
 		GameExtensions.DestroyChildren(ItemGrid);
-		USER_ACCESSORY eqAccessory = unit.ITEM_5;
-		List<USER_ACCESSORY> accessorys = MainDataManager.GetBattleManager().getUserAccessoryListByRank(unit.RANK);
+		A.UserAccessory eqAccessory = unit.ITEM_5;
+		List<A.UserAccessory> accessorys = MainDataManager.GetBattleManager().gky(unit.RANK);
 		
 		if(eqAccessory != null){
 			EquipedItemLayer.SetActive(true);
@@ -95,7 +95,7 @@ public class UserItemListController : MonoBehaviour {
 		if(accessorys.Count > 0){
 			GameObject focusGo = null;
 
-			foreach(USER_ACCESSORY accessoryInfo in accessorys){
+			foreach(A.UserAccessory accessoryInfo in accessorys){
 				if(accessoryInfo.OWNER_UNIT_SEQ != unit.UNIT_SEQ){
 					GameObject go = (GameObject)Instantiate(ItemPrefab);
 					go.transform.parent = ItemGrid.transform;
@@ -138,7 +138,7 @@ public class UserItemListController : MonoBehaviour {
 
 	public void setRecipeItemList(UnitInfo unit, int slot_idx){
 		GameExtensions.DestroyChildren(RecipeItemGrid);
-		List<Item> items = MainDataManager.master.getItemListBySlotIdx(unit, slot_idx);
+		List<Item> items = MainDataManager.GetStageManager().B(unit, slot_idx);
 		foreach(Item itemInfo in items){
 			GameObject go = (GameObject)Instantiate(RecipeItemPrefab);
 			go.transform.parent = RecipeItemGrid.transform;
@@ -155,7 +155,7 @@ public class UserItemListController : MonoBehaviour {
 
 	void setAccRecipes(UnitInfo unit){
 		GameExtensions.DestroyChildren(RecipeItemGrid);
-		List<ACCESSORY_CRAFT> accs = MainDataManager.master.getCraftListByUserAccessory(unit);
+		List<ACCESSORY_CRAFT> accs = MainDataManager.GetStageManager().getCraftListByUserAccessory(unit);
 		foreach(ACCESSORY_CRAFT acc in accs){
 			GameObject go = (GameObject)Instantiate(RecipeItemPrefab);
 			go.transform.parent = RecipeItemGrid.transform;
