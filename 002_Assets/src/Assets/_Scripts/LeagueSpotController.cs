@@ -1,12 +1,9 @@
 using UnityEngine;
-using sw.nat;
-using MATWP8;
-using datalib;
 
 public class LeagueSpotController : MonoBehaviour {
 
 	public UITexture imageTexture;
-	private StoreProduct product = null;
+	private A.StoreProductInfo product = null;
 	private int product_seq;
 	private int store_seq = 23;
 	
@@ -23,12 +20,12 @@ public class LeagueSpotController : MonoBehaviour {
 	}
 
 	public void _buySpot() {
-		MainDataManager.instance.purchaseStore("Payment");
+		MainDataManager.instance.showPopup("Payment");
 	}
 
-	private void _buySpotEnd(Result ret) {
+	private void _buySpotEnd(A.VLB ret) {
 		if (ret.RESULT) {
-			MainDataManager.instance.clearCache(Protocol.CACHE.GM_JSON);
+			MainDataManager.instance.insertUpdateRecvList(E_UPDATE_RECV_LIST.TOPMenu);
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert("구매하신 상품들이 메시지로 발송되었습니다.".Localize(), closePopup);
 		} else {
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert("구매 중 오류가 발생했습니다.".Localize(), closePopup);
@@ -36,17 +33,17 @@ public class LeagueSpotController : MonoBehaviour {
 	}
 
 	public void showSpot() {
-		product_seq = MainDataManager.instance.getMainData().getArenaEnterKind("LEAGUE");
+		product_seq = MainDataManager.instance.getRecvFBS().GetSurpriseProductSeq("LEAGUE");
 		string config_key = "PURCHASE_SRP_LEAGUE_" + product_seq + "_" ;
 		config_key += "AOS";
 		config_key += "_IMG";
-		NorranixConfig.GetInstance().get( config_key, _showProduct);
+		MainDataManager.instance.getIxmetroCSV( config_key, _showProduct);
 	}
 
-	private void _showProduct(datalib.ResGetConfig.CONFIG_ROW result) {
+	private void _showProduct(A.VLB result) {
 		string url = result.STRING_VALUE;
 		if (!string.IsNullOrEmpty(url)) {
-			product = MainDataManager.instance.getStoreProduct(store_seq, product_seq);
+			product = MainDataManager.instance.getProductBySeq(store_seq, product_seq);
 			FQ.B(imageTexture, url, true);
 			gameObject.SetActive(true);
 		}

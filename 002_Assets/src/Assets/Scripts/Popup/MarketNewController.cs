@@ -62,7 +62,7 @@ public class MarketNewController : MonoBehaviour {
 
 				string storeKey = (marketType == MarketType.BADGE_MARKET)?StoreBasicInfo.BADGE_MARKET:StoreBasicInfo.BLACK_MARKET;
 				
-				MainDataManager.instance.resetStoreProduct(storeKey,(List<StoreProduct> list)=>{
+				MainDataManager.instance.resetStoreProduct(storeKey,(List<A.StoreProductInfo> list)=>{
 				});
 			}
 		}else{

@@ -2379,4 +2379,39 @@ public class MainDataManager : MonoBehaviour
 	public void GetLegendUnit(Action<A.LegendInfo> callback) {
 		GetBattleManager().B(callback);
 	}
+
+	// 인벤토리 화면이 듣는 일: 정수 목록 (A.MEB), 장비, 장신구 (A.TBB), 제작 (레시피) 이 끝남 (A.TBB)
+	public static class MESSAGE_LIST
+	{
+		public const A.MEB.WBB MESSENCE_UPDATE = A.MEB.WBB.C;
+		public const A.TBB.HZ MEQUIP_UPDATE = A.TBB.HZ.H;
+		public const A.TBB.HZ MACC_UPDATE = A.TBB.HZ.N;
+		public const A.TBB.HZ MAKETRESET = A.TBB.HZ.O;
+	}
+
+	// 인벤토리: 자리 (SLOT) 의 나의 아이템들, 나의 장신구들, 나의 정수 하나 (없으면 null) 와 모두
+	public List<UserItem> getUserItemListByType(int slot) {
+		return GetBattleManager().gkx(slot);
+	}
+
+	public List<A.UserAccessory> userAccessoryList {
+		get { return GetBattleManager().gjs(); }
+	}
+
+	public A.UserEssence getUserEssence(int essenceIdx) {
+		return GetEquipCharManager().goq(essenceIdx);
+	}
+
+	public List<A.UserEssence> getUserEssenceList() {
+		return GetEquipCharManager().gmu();
+	}
+
+	// 레시피의 재료로 고른 장비 (종류, 장비 번호): updateSelectEquip 로 A.TBB 에 적은 것
+	public string selected_mat_type {
+		get { return GetBattleManager().glh(); }
+	}
+
+	public long selected_mat_seq {
+		get { return GetBattleManager().gme(); }
+	}
 }

@@ -17,13 +17,13 @@ public class InvenEquipListController : MonoBehaviour {
 	List<GameObject> slot_list;
 
 	void Start () {
-		MainDataManager.instance.get (MainDataManager.MESSAGE_LIST.MEQUIP_UPDATE, gameObject, () => {
+		MainDataManager.instance.addListener (MainDataManager.MESSAGE_LIST.MEQUIP_UPDATE, gameObject, () => {
 			update_list();
 		});
-		MainDataManager.instance.get (MainDataManager.MESSAGE_LIST.MACC_UPDATE, gameObject, () => {
+		MainDataManager.instance.addListener (MainDataManager.MESSAGE_LIST.MACC_UPDATE, gameObject, () => {
 			update_acc_list();
 		});
-		MainDataManager.instance.get (MainDataManager.MESSAGE_LIST.MAKETRESET, gameObject, () => {
+		MainDataManager.instance.addListener (MainDataManager.MESSAGE_LIST.MAKETRESET, gameObject, () => {
 			setRecipeEnd();
 		});
 	}

@@ -45,7 +45,7 @@ public class InvenEssenceListController : MonoBehaviour {
 	}
 
 	void Start () {
-		MainDataManager.instance.get (MainDataManager.MESSAGE_LIST.MESSENCE_UPDATE, gameObject, loadEssenceList);
+		MainDataManager.instance.AddEvent (MainDataManager.MESSAGE_LIST.MESSENCE_UPDATE, gameObject, loadEssenceList);
 	}
 	
 	void loadEssenceList() {
