@@ -43,7 +43,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 		}
 		if (latestLoginTimeLabel != null)
 		{
-			int num = MainDataManager.GetFriendManager().getDateCount(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
+			int num = MainDataManager.GetFriendManager().calcLatestLogin(friend.CURRENT_AT, friend.LAST_LOGIN_AT);
 			latestLoginTimeLabel.text = ((num <= 0) ? Localizer.Translate("최종 접속 오늘") : Localizer.Translate("최종 접속 _DAYS_일 전").Replace("_DAYS_", num.ToString()));
 		}
 		url = friend.IMG_URL;
@@ -74,15 +74,15 @@ public partial class FriendInviterSlotController : MonoBehaviour
 
 	public void visitFriendLobby()
 	{
-		MainDataManager.GetFriendManager().setFriendUserSeq(fr.FR_USER_SEQ);
-		MainDataManager.GetFriendManager().preScene = "KAKAO_FR_LIST";
+		MainDataManager.GetFriendManager().setTargetUser(fr.FR_USER_SEQ);
+		MainDataManager.GetFriendManager().setRoute("KAKAO_FR_LIST");
 		long friendUserSeq = fr.FR_USER_SEQ;
-		MainDataManager.GetLeagueManager().sendPlayerFriendMyIngamDefenceRequest(friendUserSeq, showDefenceTeam);
+		MainDataManager.GetLeagueManager().requestGetDefenceTeam(friendUserSeq, showDefenceTeam);
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList)
 	{
-		MainDataManager.GetLeagueManager().setWorldModeType("WORLDMAP_BUDDY");
+		MainDataManager.GetLeagueManager().setTeams("WORLDMAP_BUDDY");
 		MainDataManager.LoadScene("LoadingScene");
 	}
 
@@ -96,11 +96,11 @@ public partial class FriendInviterSlotController : MonoBehaviour
 		if (!isProcessingAcceptFriend)
 		{
 			isProcessingAcceptFriend = true;
-			MainDataManager.GetFriendManager().reqKakaoFriendRequestAccept(fr.FR_USER_SEQ, cbRequestFriend);
+			MainDataManager.GetFriendManager().B(fr.FR_USER_SEQ, cbRequestFriend);
 		}
 	}
 
-	private void cbRequestFriend(KakaoFriendResp result)
+	private void cbRequestFriend(A.VLB result)
 	{
 		string text;
 		if (result.RESULT)
@@ -109,7 +109,7 @@ public partial class FriendInviterSlotController : MonoBehaviour
 			base.gameObject.SetActive(false);
 			repositionGrid();
 			changeInviterCount();
-			MainDataManager.GetFriendManager().requestFriendStatusSelect(cbGetNewFriendStatus);
+			MainDataManager.GetFriendManager().B(new A.MV.QU(cbGetNewFriendStatus));
 		}
 		else if (result.RESULT_CODE == "E_FRIEND_MAX_INGAME_FRIEND_COUNT")
 		{
@@ -142,10 +142,10 @@ public partial class FriendInviterSlotController : MonoBehaviour
 
 	private void _rejectFriend()
 	{
-		MainDataManager.GetFriendManager().reqKakaoFriendRequestAccept(fr.FR_USER_SEQ, "REJECT", cbReleaseFriend);
+		MainDataManager.GetFriendManager().releaseFriend(fr.FR_USER_SEQ, "REJECT", cbReleaseFriend);
 	}
 
-	private void cbReleaseFriend(KakaoFriendResp result)
+	private void cbReleaseFriend(A.VLB result)
 	{
 		string text;
 		if (result.RESULT)
