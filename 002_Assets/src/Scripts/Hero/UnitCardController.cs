@@ -31,12 +31,12 @@ public class UnitCardController : MonoBehaviour {
 	public GameObject TrainingInfoLayer;
 	public GameObject TrainingDisableLayer;
 	
-	public EquipMiniSlotController Equip1Controller;
-	public EquipMiniSlotController Equip2Controller;
-	public EquipMiniSlotController Equip3Controller;
-	public EquipMiniSlotController Equip4Controller;
+	public EquipSlotController Equip1Controller;
+	public EquipSlotController Equip2Controller;
+	public EquipSlotController Equip3Controller;
+	public EquipSlotController Equip4Controller;
 	public AccEquipMiniSlotController Equip5Controller;
-	public EquipMiniSlotController Equip6Controller;
+	public EquipSlotController Equip6Controller;
 	
 	public delegate void _eventHandler(MemberSlotController msc);
 	private _eventHandler eh;
@@ -87,7 +87,7 @@ public class UnitCardController : MonoBehaviour {
 		if(FrameSprite != null)
 			FrameSprite.spriteName = unit.HERO.FRAME_SPRITE;
 
-		ClassRanking.SetUnitTypeSprite (JobTypeSprite, unit.JOB_TYPE);
+		KR.B (JobTypeSprite, unit.JOB_TYPE);
 
 		if(NoGrowLayer != null)
 			NoGrowLayer.SetActive (unit.HERO_TYPE != "GROW");
@@ -111,7 +111,7 @@ public class UnitCardController : MonoBehaviour {
 			
 		UnitLevelLabel.text = "LV" + unit.LEVEL;
 		
-		RankDisplay.SetRankSlider(RankSlider, unit);
+		SR.B(RankSlider, unit);
 		RankSlider.sliderValue = unit.RANK / 7f;
 
 		if(OwnedLayer != null)
@@ -135,7 +135,7 @@ public class UnitCardController : MonoBehaviour {
 	{
 		if (TrainingInfoLayer != null)
 		{
-			TrainingData mpb = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
+			UserTraining mpb = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
 			TrainingInfoLayer.SetActive(mpb != null);
 			
 			if(TrainingDisableLayer != null)
@@ -207,7 +207,7 @@ public class UnitCardController : MonoBehaviour {
 		
 		HeroHeadSprite.spriteName = hero.SPRITE_NAME;
 
-		ClassRanking.SetUnitTypeSprite (JobTypeSprite, hero.JOB_TYPE);
+		KR.B (JobTypeSprite, hero.JOB_TYPE);
 
 		JobNameLabel.text = hero.JOB_NAME;
 		UnitLevelLabel.text = "0";
@@ -341,7 +341,7 @@ public class UnitCardController : MonoBehaviour {
 
 	void selectRankupSrc()
 	{	
-		TrainingData mpb = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
+		UserTraining mpb = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
 		if (mpb != null)
 		{
 			MainViewController.ToastAlert(Localizer.Translate("훈련 중인 영웅은 진화 재료로 사용할 수 없습니다."));
@@ -363,7 +363,7 @@ public class UnitCardController : MonoBehaviour {
 
 	void selectBuildupSrc2()
 	{	
-		TrainingData mpb = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
+		UserTraining mpb = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
 		if (mpb != null)
 		{
 			MainViewController.ToastAlert(Localizer.Translate("훈련 중인 영웅은 강화 재료로 사용할 수 없습니다."));

@@ -44,24 +44,24 @@ public class CompoundRankUpScreenController : MonoBehaviour {
 	
 		HeroNameLabel.text = rankup_unit.HERO_NAME;
 		
-		CompoundUnitManager.setRankSlider(PrevRankSlider, pre_unit);
+		A.SR.B(PrevRankSlider, pre_unit);
 		PrevRankSlider.sliderValue = pre_unit.RANK/7.0f;
 		
 		PrevStaminaLabel.text = pre_unit.STAMINA.ToString();
 		PrevStrengthLabel.text = pre_unit.STRENGTH.ToString();
 		PrevIntelligenceLabel.text = pre_unit.INTELLIGENCE.ToString();
 		PrevAgilityLabel.text = pre_unit.AGILITY.ToString();
-		CharacterImageInfo pre_image = CompoundUnitManager.setCharacterImage(pre_unit, PrevUnitLayer);
+		A.HL pre_image = A.SR.B(pre_unit, PrevUnitLayer, true);
 		
 		
-		CompoundUnitManager.setRankSlider(NextRankSlider, rankup_unit);
+		A.SR.B(NextRankSlider, rankup_unit);
 		NextRankSlider.sliderValue = rankup_unit.RANK/7.0f;
 		
 		NextStaminaLabel.text = rankup_unit.STAMINA.ToString();
 		NextStrengthLabel.text = rankup_unit.STRENGTH.ToString();
 		NextIntelligenceLabel.text = rankup_unit.INTELLIGENCE.ToString();
 		NextAgilityLabel.text = rankup_unit.AGILITY.ToString();
-		CharacterImageInfo next_image = CompoundUnitManager.setCharacterImage(rankup_unit, NextUnitLayer);
+		A.HL next_image = A.SR.B(rankup_unit, NextUnitLayer, true);
 
 		ItemDescLabel.text = MultiLanguage.instance.getText("_RANK_★ 장비 착용 가능").Replace("_RANK_", rankup_unit.RANK.ToString());
 	

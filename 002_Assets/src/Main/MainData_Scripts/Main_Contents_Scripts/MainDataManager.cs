@@ -2414,4 +2414,9 @@ public class MainDataManager : MonoBehaviour
 	public long selected_mat_seq {
 		get { return GetBattleManager().gme(); }
 	}
+
+	// 훈련 중인 영웅의 훈련 (없으면 null): A.TBB 가 unit/training_list 로 받아 둔다
+	public A.UserTraining getTrainingData(long unitSeq) {
+		return GetBattleManager().glx(unitSeq);
+	}
 }
