@@ -48,4 +48,41 @@ public static class GameUtil
 			return GameUtil.ConvertDateTime(text);
 		}
 	}
+
+	// 그리드의 칸들 (켜져 있는 자식들) 이 그리드 가운데를 중심으로 오도록 옮긴다. Reposition 뒤에 부른다
+	public static void centerPivot(UIGrid grid)
+	{
+		bool any = false;
+		Vector2 min = new Vector2(0f, 0f);
+		Vector2 max = new Vector2(0f, 0f);
+		foreach (Transform child in grid.transform)
+		{
+			if (!child.gameObject.activeSelf)
+			{
+				continue;
+			}
+			Vector3 at = child.localPosition;
+			if (!any)
+			{
+				min = new Vector2(at.x, at.y);
+				max = min;
+				any = true;
+			}
+			min = new Vector2(Mathf.Min(min.x, at.x), Mathf.Min(min.y, at.y));
+			max = new Vector2(Mathf.Max(max.x, at.x), Mathf.Max(max.y, at.y));
+		}
+		if (!any)
+		{
+			return;
+		}
+		Vector2 center = new Vector2((min.x + max.x) * 0.5f, (min.y + max.y) * 0.5f);
+		foreach (Transform child in grid.transform)
+		{
+			if (child.gameObject.activeSelf)
+			{
+				Vector3 at = child.localPosition;
+				child.localPosition = new Vector3(at.x - center.x, at.y - center.y, at.z);
+			}
+		}
+	}
 }
