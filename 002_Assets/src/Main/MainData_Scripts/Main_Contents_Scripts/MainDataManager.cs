@@ -2339,4 +2339,89 @@ public class MainDataManager : MonoBehaviour
 	public string getValue(string key) {
 		return GetSetting(key, null);
 	}
+
+	// 우정 포인트 (F_PT) 는 재화에 있다: 재화를 서버에서 다시 받는다 (user_resource/resource)
+	public void requestFriendPointUpdate() {
+		GetEquipCharManager().B(A.MEB.VBB.C);
+	}
+
+	// 찾아간 친구의 유저 번호 (A.MV 의 setTargetUser 로 고른 유저)
+	public long getSelectFriend() {
+		return GetFriendUserDataMng().Fuid;
+	}
+
+	// 찾아간 친구의 받아 둔 팀들 (첫 번째가 방어 팀), 아직 받지 않았으면 null
+	public List<List<UnitInfo>> getFriendTeam() {
+		return GetFriendTeamDataMng().GetTeamCacheList();
+	}
+
+	public void getFriendTeamInfo(long friendUserSeq, Action<List<UnitInfo>> callback) {
+		GetFriendTeamDataMng().FriendDefensiveTeam(friendUserSeq, callback);
+	}
+
+	// 우편함: 나의 재화 (영웅, 아이템 칸의 최대 수), 나의 영웅들, 아이템과 장신구의 수
+	public static A.UserInfo GetUserMaximumData() {
+		return GetEquipCharManager().gmp();
+	}
+
+	public static List<UnitInfo> GetHeroUnitInvenDatas() {
+		return GetBattleManager().gkp();
+	}
+
+	public static int GetItemUnitInvenCount() {
+		return GetBattleManager().M();
+	}
+
+	// 도우미 고르기: 친구의 영웅들 (unit/friend_unit_list), 사이드킥들, 오늘의 전설 영웅 (unit/legend_friend)
+	public void GetFriendUnits(A.TBB.PZ callback) {
+		GetBattleManager().B(callback);
+	}
+
+	public void GetFriendSidekicks(A.TBB.PZ callback) {
+		GetBattleManager().C(callback);
+	}
+
+	public void GetLegendUnit(Action<A.LegendInfo> callback) {
+		GetBattleManager().B(callback);
+	}
+
+	// 인벤토리 화면이 듣는 일: 정수 목록 (A.MEB), 장비, 장신구 (A.TBB), 제작 (레시피) 이 끝남 (A.TBB)
+	public static class MESSAGE_LIST
+	{
+		public const A.MEB.WBB MESSENCE_UPDATE = A.MEB.WBB.C;
+		public const A.TBB.HZ MEQUIP_UPDATE = A.TBB.HZ.H;
+		public const A.TBB.HZ MACC_UPDATE = A.TBB.HZ.N;
+		public const A.TBB.HZ MAKETRESET = A.TBB.HZ.O;
+	}
+
+	// 인벤토리: 자리 (SLOT) 의 나의 아이템들, 나의 장신구들, 나의 정수 하나 (없으면 null) 와 모두
+	public List<UserItem> getUserItemListByType(int slot) {
+		return GetBattleManager().gkx(slot);
+	}
+
+	public List<A.UserAccessory> userAccessoryList {
+		get { return GetBattleManager().gjs(); }
+	}
+
+	public A.UserEssence getUserEssence(int essenceIdx) {
+		return GetEquipCharManager().goq(essenceIdx);
+	}
+
+	public List<A.UserEssence> getUserEssenceList() {
+		return GetEquipCharManager().gmu();
+	}
+
+	// 레시피의 재료로 고른 장비 (종류, 장비 번호): updateSelectEquip 로 A.TBB 에 적은 것
+	public string selected_mat_type {
+		get { return GetBattleManager().glh(); }
+	}
+
+	public long selected_mat_seq {
+		get { return GetBattleManager().gme(); }
+	}
+
+	// 훈련 중인 영웅의 훈련 (없으면 null): A.TBB 가 unit/training_list 로 받아 둔다
+	public A.UserTraining getTrainingData(long unitSeq) {
+		return GetBattleManager().glx(unitSeq);
+	}
 }
