@@ -48,7 +48,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 		this.IconStatusSprite.gameObject.SetActive(true);
 		if (this.userAccessory == null)
 		{
-			int num = MainDataManager.getDataManager().GetAvaliableAccessoryCount(this.slotIndex, this.unit);
+			int num = MainDataManager.getDataManager().D(this.slotIndex, this.unit);
 			if (num > 0)
 			{
 				this.IconStatusSprite.spriteName = "SlotIcon_Plus_Green";
@@ -64,7 +64,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 		}
 		else
 		{
-			int num2 = MainDataManager.getDataManager().GetAvaliableAccessoryCount(this.slotIndex, this.unit);
+			int num2 = MainDataManager.getDataManager().D(this.slotIndex, this.unit);
 			if (num2 > 0)
 			{
 				this.IconStatusSprite.spriteName = "SlotIcon_Plus_Green";

@@ -87,7 +87,7 @@ public class AccEquipSlotController : MonoBehaviour
 		this.IconStatusSprite.gameObject.SetActive(false);
 		if (this.userAccessory == null)
 		{
-			int num = MainDataManager.getDataManager().GetAvaliableAccessoryCount(this.slotIndex, this.unit);
+			int num = MainDataManager.getDataManager().D(this.slotIndex, this.unit);
 			if (num > 0)
 			{
 				this.IconStatusSprite.gameObject.SetActive(true);
@@ -96,7 +96,7 @@ public class AccEquipSlotController : MonoBehaviour
 		}
 		else if (this.userAccessory.GRADE < this.unit.RANK)
 		{
-			int num2 = MainDataManager.getDataManager().GetAvaliableAccessoryCount(this.slotIndex, this.unit);
+			int num2 = MainDataManager.getDataManager().D(this.slotIndex, this.unit);
 			if (num2 > 0)
 			{
 				this.IconStatusSprite.spriteName = "SlotIcon_Plus_Green";
@@ -104,7 +104,7 @@ public class AccEquipSlotController : MonoBehaviour
 			}
 			else
 			{
-				List<UpgradeGroup> list = MainDataManager.m_ItemData.GetUpgradesByItemIdx("ACCESSORY", this.userAccessory.ACCESSORY_IDX);
+				List<A.RecipeInfo> list = MainDataManager.GetStageManager().B("ACCESSORY", this.userAccessory.ACCESSORY_IDX);
 				if (this.userAccessory.LEVEL < this.userAccessory.ACCESSORY.MAX_LEVEL || list.Count > 0)
 				{
 					this.IconStatusSprite.spriteName = "SlotIcon_Up_Yellow";

@@ -749,4 +749,40 @@ public sealed class StageManager : FU
 		}
 		return list;
 	}
+
+	private List<LevelRewardInfo> levelRewards;
+
+	// 계정 레벨 보상 표 ("resource/level_reward") 에서 그 레벨의 보상들.
+	// 처음 부를 때 받기 시작하고, 받을 때까지는 빈 목록이다
+	public List<LevelRewardInfo> ggw(int level)
+	{
+		if (levelRewards == null)
+		{
+			levelRewards = new List<LevelRewardInfo>();
+			QP request = new QP("resource/level_reward");
+			request.C("lang_type", MR.B());
+			request.C<List<LevelRewardInfo>>(delegate(List<LevelRewardInfo> rewards)
+			{
+				if (rewards != null)
+				{
+					levelRewards.AddRange(rewards);
+				}
+			}, null);
+		}
+		List<LevelRewardInfo> list = new List<LevelRewardInfo>();
+		foreach (LevelRewardInfo reward in levelRewards)
+		{
+			if (reward.LEVEL == level)
+			{
+				list.Add(reward);
+			}
+		}
+		return list;
+	}
+
+	// 장신구 표의 모든 장신구
+	public List<BMB> GetAccessoryList()
+	{
+		return new List<BMB>(accessoriesByIdx.Values);
+	}
 }

@@ -6,7 +6,7 @@ public class GetItemController : MonoBehaviour {
 	public GameObject ItemSlot;
 	public GameObject slotGrid;
 
-	private UnitDataManager unitDataMgr;
+	private A.TBB unitDataMgr;
 	private A.FLB battleResult;
 	private bool start;
 	private int pickedItemIdx;
@@ -30,7 +30,7 @@ public class GetItemController : MonoBehaviour {
 	}
 
 	private void loadItems() {
-		unitDataMgr.GetItemList(battleResult.ITEM, setItemList);
+		unitDataMgr.B(battleResult.ITEM, setItemList);
 	}
 
 	private void reposition() {

@@ -101,7 +101,7 @@ public class AllItemListController : MonoBehaviour {
 				rowList.Add(rfparentRow);
 			}
 			
-			ItemBookInfoController itemBind = rfparentRow.bindItem(tmp, i, itemInfoController);
+			ItemBookInfoController itemBind = rfparentRow.AddItem(tmp, i, itemInfoController);
 			itemBookDic[tmp.ITEM_IDX] = itemBind;
 			itemBookCateDic[tmp.ITEM_IDX] = categoryController;
 			if(i==0) {
@@ -193,17 +193,17 @@ public class AllItemListController : MonoBehaviour {
 		setTab();
 	}
 	void setTab(){
-		EZObjectPool.RecycleGameObject(DrawParentLayer);
+		Util.GameExtensions.DestroyChildren(DrawParentLayer);
 		rowList = new List<RowItem>();
 		drawAllItems();
 	}
 	void setAcc(){
-		EZObjectPool.RecycleGameObject(DrawParentLayer);
+		Util.GameExtensions.DestroyChildren(DrawParentLayer);
 		rowList = new List<RowItem>();
 		drawAllAcc();
 	}
 
-	List<Accessory> accList;
+	List<A.BMB> accList;
 	public GameObject DrawParentLayer;
 	Dictionary<int, ItemBookInfoController> accBookDic;
 	void drawAllAcc () {
@@ -224,7 +224,7 @@ public class AllItemListController : MonoBehaviour {
 		coroutine_ = StartCoroutine(lateDraw(accList));
 	}
 	
-	IEnumerator lateDraw(List<Accessory> accList){
+	IEnumerator lateDraw(List<A.BMB> accList){
 		
 		GameObject parent = null;
 		RowItem rfparentRow = null;
@@ -249,7 +249,7 @@ public class AllItemListController : MonoBehaviour {
 		
 		parent = null;
 		for(i=0; i<accList.Count; i++) {
-			Accessory tmp = accList[i];
+			A.BMB tmp = accList[i];
 			
 			if(parent == null) {
 				parent = (GameObject)Instantiate(RowPrefab);
@@ -261,7 +261,7 @@ public class AllItemListController : MonoBehaviour {
 				rowList.Add(rfparentRow);
 			}
 			
-			ItemBookInfoController itemBind = rfparentRow.bindItemAccessory(tmp, i, itemInfoController);
+			ItemBookInfoController itemBind = rfparentRow.AddAccessoryItem(tmp, i, itemInfoController);
 			accBookDic[tmp.ACCESSORY_IDX] = itemBind;
 			if(i==0) {
 				itemInfoController.setAccessoryInfo (tmp);

@@ -27,7 +27,7 @@ public class UnitItemInfoController : MonoBehaviour
 	// Use this for initialization
 	void Start () {
 		
-		MainDataManager.instance.bindObserver(DataObserver.Type.UNIT_ITEM_MANAGE, this.gameObject, doneUpdate);
+		MainDataManager.instance.Subscribe(DataObserver.Type.UNIT_ITEM_MANAGE, this.gameObject, doneUpdate);
 
 	}
 

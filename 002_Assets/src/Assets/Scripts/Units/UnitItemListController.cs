@@ -15,7 +15,7 @@ public class UnitItemListController : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		MainDataManager.instance.bindObserver(DataObserver.Type.UNIT_ITEM_MANAGE, this.gameObject, endPointer);
+		MainDataManager.instance.Subscribe(DataObserver.Type.UNIT_ITEM_MANAGE, this.gameObject, endPointer);
 	}
 
 	void OnEnable()
@@ -64,7 +64,7 @@ public class UnitItemListController : MonoBehaviour
 	}
 	
 	public void setSelectView(UserItem userItem) {
-		MainDataManager.instance.setSelectItem(userItem.USER_ITEM_SEQ);
+		MainDataManager.instance.SelectUserItem(userItem.USER_ITEM_SEQ);
 		
 		foreach(UnitItemInfoController uitem in unitItemList) {
 			uitem.setSelectView();

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using A;
-using A.UDASA.GASA;
 
 public class UserItemInfoController : MonoBehaviour {
 
@@ -17,7 +16,7 @@ public class UserItemInfoController : MonoBehaviour {
 	public UILabel intelligenceLabel;
 	public UILabel aigility;
 
-	private DataObserver unitDataMgr;
+	private MainDataManager unitDataMgr;
 	private bool loadInfo = false;
 
 	// Use this for initialization
@@ -39,7 +38,7 @@ public class UserItemInfoController : MonoBehaviour {
 	}
 
 	void setUserItemInfo() {
-		long itemSeq = unitDataMgr.getSelectedUserItemSeq();
+		long itemSeq = unitDataMgr.GetSelectedUserItemSeq();
 		
 		if(itemSeq == 0) {
 			if(itemInfoLayer != null) {
@@ -50,7 +49,7 @@ public class UserItemInfoController : MonoBehaviour {
 
 		if(itemInfoLayer != null) itemInfoLayer.SetActive(true);
 		
-		UserItem item = unitDataMgr.getUserItemBySeq(itemSeq);
+		UserItem item = unitDataMgr.getUserItem(itemSeq);
 		itemNameLabel.text = item.NAME;
 		itemLevelLabel.text = "" + item.LEVEL;
 		RankSlider.sliderValue = (float) item.RANK/7f;

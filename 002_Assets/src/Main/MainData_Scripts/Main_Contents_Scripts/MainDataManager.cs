@@ -2334,4 +2334,9 @@ public class MainDataManager : MonoBehaviour
 	public void setPenddingAchievement(bool pendding) {
 		penddingAchievement = pendding;
 	}
+
+	// 도감: 장신구 표의 모든 장신구
+	public List<A.BMB> getAllAccData() {
+		return GetStageManager().GetAccessoryList();
+	}
 }

@@ -35,7 +35,7 @@ public class BossRewardController : MonoBehaviour
             HeroLayer.SetActive(false);
             SummonLayer.SetActive(false);
 
-            A.BMB accessory = MainDataManager.instance.getAccessory(reward.REWARD_VALUE);
+            A.BMB accessory = MainDataManager.instance.getAccessoryDB(reward.REWARD_VALUE);
             ItemSprite.spriteName = accessory.D;
         }
 
