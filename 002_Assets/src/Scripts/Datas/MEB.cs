@@ -2289,5 +2289,12 @@ using LitJson2;
       }
       this.Notify(MEB.WBB.D);
     }
+
+    // 성장 화면에서 고른 정수 (ESSENCE_IDX)
+    private int selectedEssenceIdx;
+
+    public void setSelectUserEssenceIdx(int essenceIdx) {
+      this.selectedEssenceIdx = essenceIdx;
+    }
   }
 }

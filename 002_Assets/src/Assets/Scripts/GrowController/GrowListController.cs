@@ -29,7 +29,7 @@ public class GrowListController : MonoBehaviour {
 		
 		cardDic = new Dictionary<int, GameObject>();
 		
-		List<UserEssence> essList = MainDataManager.getEssenceManager().getUserEssenceList();
+		List<UserEssence> essList = MainDataManager.GetEquipCharManager().gmu();
 		
 		foreach(UserEssence ess in essList) {
 			makeMonsterCard(ess);
@@ -53,7 +53,7 @@ public class GrowListController : MonoBehaviour {
 	}
 	
 	void selectGrow(int idx) {
-		MainDataManager.getEssenceManager().setSelectUserEssenceIdx(idx);
+		MainDataManager.GetEquipCharManager().setSelectUserEssenceIdx(idx);
 		
 		foreach(KeyValuePair<int, GameObject> pair in cardDic) {
 			pair.Value.SendMessage("setChecked", (pair.Key==idx));

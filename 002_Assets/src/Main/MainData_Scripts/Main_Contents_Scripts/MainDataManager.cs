@@ -2339,4 +2339,24 @@ public class MainDataManager : MonoBehaviour
 	public List<A.BMB> getAllAccData() {
 		return GetStageManager().GetAccessoryList();
 	}
+
+	// 장신구 (표의 번호) 를 낄 수 있는 유닛들: 등급이 장신구의 등급 이상인 영웅
+	public List<UnitInfo> getUnitListByAcc(int accessoryIdx) {
+		return GetBattleManager().glo(getAccessoryDB(accessoryIdx).GRADE);
+	}
+
+	// 기다리는 것 (새로 낄 수 있는 장비 따위) 의 수를 다시 세게 한다: A.TBB 가 그 알림을 듣는 화면들에 알린다
+	public static class WAITING_LIST
+	{
+		public const A.TBB.GZ UNIT_EQUIP = A.TBB.GZ.I;
+	}
+
+	public void refreshWaitingCount(A.TBB.GZ type) {
+		GetBattleManager().B(type);
+	}
+
+	// 장비 성장 화면에 넘길 아이템을 잠시 쥔다 (A.TBB 가 기억한다)
+	public void UpgradeTempItemInventorySlot(UserItem userItem) {
+		GetBattleManager().C(userItem);
+	}
 }

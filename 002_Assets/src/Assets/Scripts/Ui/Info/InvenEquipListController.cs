@@ -33,7 +33,7 @@ public class InvenEquipListController : MonoBehaviour {
 	}
 
 	void update_list() {
-		long prev_select = MainDataManager.instance.selected_user_equip_item_seq;
+		long prev_select = MainDataManager.instance.GetSelectedUserItemSeq();
 
 		if(selected_tab_idx!=4) {
 			drawEquipItemList(prev_select);
@@ -41,7 +41,7 @@ public class InvenEquipListController : MonoBehaviour {
 	}
 
 	void update_acc_list() {
-		long prev_select = MainDataManager.instance.selected_acc_seq;
+		long prev_select = MainDataManager.instance.GetSelectedUserAccessorySeq();
 		if(selected_tab_idx==4) {
 			drawEquipAccList(prev_select);
 		}

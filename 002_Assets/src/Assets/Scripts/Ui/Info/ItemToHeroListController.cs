@@ -15,7 +15,7 @@ public class ItemToHeroListController : MonoBehaviour {
 	}
 
 	void drawHeroList() {
-		sel_item_seq = MainDataManager.instance.selected_user_equip_item_seq;
+		sel_item_seq = MainDataManager.instance.GetSelectedUserItemSeq();
 		sel_acc_seq = 0;
 
 		UserItem item = MainDataManager.instance.getUserItem (sel_item_seq);
@@ -40,7 +40,7 @@ public class ItemToHeroListController : MonoBehaviour {
 	}
 	
 	void drawHeroListAcc() {
-		sel_acc_seq = MainDataManager.instance.selected_acc_seq;
+		sel_acc_seq = MainDataManager.instance.GetSelectedUserAccessorySeq();
 		sel_item_seq = 0;
 		UserAccessory item = MainDataManager.instance.getUserAccessoryBySeq (sel_acc_seq);
 		
