@@ -105,7 +105,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 	private void checkMonster(Dictionary<string, bool> chk)
 	{
 		long currentUsingUnitSeq = MainDataManager.getDataManager().GetCurrentUsingUnitSeq();
-		UnitInfo unitInfo = MainDataManager.getDataManager().GetUnitInfo(currentUsingUnitSeq);
+		UnitInfo unitInfo = MainDataManager.getDataManager().glv(currentUsingUnitSeq);
 		if (unitInfo.HERO_IDX < 10000)
 		{
 			chk["RESULT"] = true;

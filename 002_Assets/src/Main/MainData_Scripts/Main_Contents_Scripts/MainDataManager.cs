@@ -2359,4 +2359,13 @@ public class MainDataManager : MonoBehaviour
 	public void UpgradeTempItemInventorySlot(UserItem userItem) {
 		GetBattleManager().C(userItem);
 	}
+
+	// 유닛 하나를 서버에서 다시 받아 (unit/info) A.TBB 의 것을 바꾼다
+	public void reloadUnit(long unitSeq) {
+		GetBattleManager().B(unitSeq, new Action<UnitInfo>(delegate(UnitInfo unit) {
+			if (unit != null) {
+				GetBattleManager().B(unit);
+			}
+		}));
+	}
 }

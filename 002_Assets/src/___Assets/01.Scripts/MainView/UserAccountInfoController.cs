@@ -35,7 +35,7 @@ public class UserAccountInfoController : MonoBehaviour {
 	void get_user_info()
 	{
 		AccountData userAccountData = MainDataManager.instance.getAccountData ();
-		UserData userData = MainDataManager.instance.getUserData ();
+		UserData userData = MainDataManager.getUserData ();
 
 		userAccountLevelLabel.text = userAccountData.ACCOUNT_LV.ToString ();
 		userNameLabel.text = userData.USER_NAME;

@@ -19,12 +19,12 @@ public class NewInvenEquipListController : MonoBehaviour
 
 	void Start()
 	{
-		MainDataManager.instance().addGroup(EquipGroup.TYPE.EQUIP, this.gameObject, delegate() {
+		MainDataManager.instance.addGroup(EquipGroup.TYPE.EQUIP, this.gameObject, delegate() {
 			//데이타 리프레쉬
 			update_equip_list();
 		});
 
-		MainDataManager.instance().addGroup(EquipGroup.TYPE.RECIPE, this.gameObject, delegate() {
+		MainDataManager.instance.addGroup(EquipGroup.TYPE.RECIPE, this.gameObject, delegate() {
 			setRecipeEnd();			
 		});
 		
@@ -52,7 +52,7 @@ public class NewInvenEquipListController : MonoBehaviour
 
 	//장비 리로드
 	private void update_equip_list() {
-		string key = MainDataManager.instance().getSelectedEquip();
+		string key = MainDataManager.instance.getSelectedEquip();
 		drawAllList (key);
 
 	}
@@ -63,7 +63,7 @@ public class NewInvenEquipListController : MonoBehaviour
 		
 		slot_list = new List<GameObject>();	
 
-		List<UserEquip> list = MainDataManager.instance().getEquipAllList();
+		List<UserEquip> list = MainDataManager.instance.getEquipAllList();
 
 		list.Sort(delegate(UserEquip item1, UserEquip item2) {
 			return item1.CompareTo (item2, order_idx);
@@ -295,14 +295,14 @@ public class NewInvenEquipListController : MonoBehaviour
 		if (this.gameObject.activeInHierarchy) {	//이 그룹 오브젝트가 실행중인가?
 			
 			
-			string type = MainDataManager.instance ().getSelectedEquipType ();
+			string type = MainDataManager.instance.getSelectedEquipType ();
 			
-			long	items_seq = MainDataManager.instance().getSelectedEquipSeq();
+			long	items_seq = MainDataManager.instance.getSelectedEquipSeq();
 
-			MainDataManager.instance().unselectAll();
+			MainDataManager.instance.unselectAll();
 
 			if( type == "ITEM" ){
-				UserItem ui = MainDataManager.instance ().getUserItem (items_seq);
+				UserItem ui = MainDataManager.instance.getUserItem (items_seq);
 				this.setItemEmpty(new UserEquip(ui));
 
 				foreach (GameObject slot in slot_list) {
@@ -313,7 +313,7 @@ public class NewInvenEquipListController : MonoBehaviour
 			
 			
 			if( type == "ACCESSORY" ){
-				User_Accessory ua = MainDataManager.instance ().getUserAccessory (items_seq);
+				User_Accessory ua = MainDataManager.instance.getUserAccessory (items_seq);
 				this.setItemEmpty(new UserEquip(ua));
 				
 				foreach (GameObject slot in slot_list) {

@@ -188,7 +188,7 @@ public class LevelOpenBtnController : MonoBehaviour {
     /// </summary>
     void checkMembershipNew() {
         bool new_flag = false;
-        TblUserData userInfo = MainDataManager.instance.getUserData();
+        TblUserData userInfo = MainDataManager.getUserData();
         TblStoreData sInfo = MainDataManager.instance.getStoreData("STORE_POINT");
         if (sInfo != null) {
             if (sInfo.COST <= userInfo.A_PT) {
