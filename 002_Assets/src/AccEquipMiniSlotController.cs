@@ -104,7 +104,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 
 	private void checkMonster(Dictionary<string, bool> chk)
 	{
-		long currentUsingUnitSeq = MainDataManager.getDataManager().GetCurrentUsingUnitSeq();
+		long currentUsingUnitSeq = MainDataManager.getDataManager().gll();
 		UnitInfo unitInfo = MainDataManager.getDataManager().glv(currentUsingUnitSeq);
 		if (unitInfo.HERO_IDX < 10000)
 		{

@@ -92,7 +92,7 @@ public class RecipeMaterialController : MonoBehaviour
 			}
 			if (material.SRC_TYPE == "ACCESSORY")
 			{
-				ACCESSORY accessory = MainDataManager.instance.getAccessory(material.SRC_IDX);
+				A.BMB accessory = MainDataManager.instance.getAccessoryDB(material.SRC_IDX);
 				this.MaterialSprite.spriteName = accessory.SPRITE_NAME;
 				int own_cnt2 = MainDataManager.instance.getOwnMaterialCountAccessory(material.SRC_IDX);
 				int my_cnt2 = MainDataManager.instance.getMyMaterialCountAccessory(material.SRC_IDX);
@@ -140,7 +140,7 @@ public class RecipeMaterialController : MonoBehaviour
 			}
 			if (material.SRC_TYPE == "ESSENCE")
 			{
-				ESSENCE essence = MainDataManager.instance.getEssence(material.SRC_IDX);
+				A.VMB essence = MainDataManager.instance.getJobEssenceDB(material.SRC_IDX);
 				this.MaterialSprite.spriteName = essence.SPRITE_NAME;
 				int own_cnt3 = MainDataManager.getMakeUnitInstance().getOwnEssenceData(essence.ESSENCE_IDX).CNT;
 				if (this.OwnCntLabel != null)

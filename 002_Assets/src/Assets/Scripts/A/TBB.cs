@@ -1932,5 +1932,11 @@ namespace A{
 			AfterAccessoryEquip( response );
 			RefreshAccessories();
 		}
+
+		// 장신구 정보를 보인다: 그 장신구를 고른 것으로 두고 (glz) 장신구 정보 화면들에 알린다 (SELECT_USER_ACCESSORY)
+		public void ShowAccessoryInfoPopup( UserAccessory accessory ){
+			glz( accessory );
+			global::MainDataManager.instance.NotifyView( global::Defines.MPEvent.SELECT_USER_ACCESSORY );
+		}
 	}
 }

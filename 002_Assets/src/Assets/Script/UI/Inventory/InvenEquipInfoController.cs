@@ -130,7 +130,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		if( user_item == null || user_item.USER_ITEM_SEQ == 0 )
 			return;
 
-		user_item = MainDataManager.instance.getUserItemBySeq (user_item.USER_ITEM_SEQ);
+		user_item = MainDataManager.instance.getUserItem (user_item.USER_ITEM_SEQ);
 
 		if( user_item == null || user_item.USER_ITEM_SEQ == 0)
 		{
@@ -482,7 +482,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		if( ret.RESULT )
 		{
 			long user_item_seq = user_item.USER_ITEM_SEQ;
-			user_item = MainDataManager.instance.getUserItemBySeq(user_item_seq);
+			user_item = MainDataManager.instance.getUserItem(user_item_seq);
 			setUserItem(user_item);
 			resetUnitEquip();
 			MainDataManager.getInstance2().callEvent(eCallEventType.RefreshEquip);

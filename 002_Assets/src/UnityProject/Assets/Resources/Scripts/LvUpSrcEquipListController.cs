@@ -97,7 +97,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 
 		Util.GameExtensions.DestroyChildren (EquipGrid);
 
-		List<UserEquip> list = MainDataManager.instance.getEquipAllList ();
+		List<UserEquip> list = MainDataManager.GetBattleManager().gjr ();
 
 		foreach (UserEquip ue in list) {
 			if(selectedEquip.RANK >= ue.RANK) {
@@ -311,7 +311,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 		}
 
 
-		MainDataManager.instance.LevelUp (type, selectedEquip.SEQ, item_list, acc_list, delegate(RespData ret) {
+		MainDataManager.GetBattleManager().D (type, selectedEquip.SEQ, item_list, acc_list, delegate(VLB ret) {
 			CostLabel.text = "0";
 			levelup_cost = 0;
 			
@@ -332,7 +332,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 
 
 			}else{
-				User_Accessory uAcc = MainDataManager.instance.getUserAccessory( selectedEquip.SEQ );
+				UserAccessory uAcc = MainDataManager.instance.getUserAccessoryBySeq( selectedEquip.SEQ );
 				updateTargetEquip( new UserEquip(uAcc) );
 				gameObject.transform.parent.SendMessage("setUserAccessory", uAcc);
 			}

@@ -313,7 +313,7 @@ public class NewInvenEquipListController : MonoBehaviour
 			
 			
 			if( type == "ACCESSORY" ){
-				User_Accessory ua = MainDataManager.instance.getUserAccessory (items_seq);
+				A.UserAccessory ua = MainDataManager.instance.getUserAccessoryBySeq (items_seq);
 				this.setItemEmpty(new UserEquip(ua));
 				
 				foreach (GameObject slot in slot_list) {

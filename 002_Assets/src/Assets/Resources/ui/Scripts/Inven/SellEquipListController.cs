@@ -43,7 +43,7 @@ public partial class SellEquipListController : MonoBehaviour {
 
 		Bundle.clear(EquipGrid);
 
-		List<UserEquip> invenList = MainDataManager.instance.getEquipInvenList();
+		List<UserEquip> invenList = MainDataManager.GetBattleManager().gjr();
 
 		foreach(UserEquip userEquip in invenList){
 			GameObject em = (GameObject)Instantiate(EquipPrefab);
@@ -112,7 +112,7 @@ public partial class SellEquipListController : MonoBehaviour {
 		UnityEngine.GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(msg,
 		                                                                                 delegate() {
 			
-			MainDataManager.instance.sellInvenEquip(item_list, acc_list, delegate (STAGE_CLEAR_RETURN ret) {
+			MainDataManager.GetBattleManager().H(item_list, acc_list, delegate (A.VLB ret) {
 				SellCostLabel.text = "0";
 				MainViewController.ToastAlert(Localizer.Translate("_COST_골드를 획득했습니다.").Replace("_COST_",string.Format("{0:#,0}", ret.INT_VALUE)));
 			});
