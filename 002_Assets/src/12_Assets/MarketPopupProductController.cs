@@ -58,7 +58,7 @@ public class MarketPopupProductController : MonoBehaviour {
 
         drawItemOptions (item);
       } else if(mp.SELL_TYPE == "ACCESSORY") {
-        Accessory accessory = MainDataManager.instance.getAccessoryInfo (mp.SELL_IDX);
+        A.BMB accessory = MainDataManager.instance.getAccessoryInfo (mp.SELL_IDX);
 
         IconSprite.spriteName = accessory.get_D();
 

@@ -41,7 +41,7 @@ public class MarketProductSlotController : MonoBehaviour
         break;
 
       case "ACCESSORY":
-        Accessory acc = MainDataManager.instance.getAccessoryInfo (product.SELL_IDX);
+        A.BMB acc = MainDataManager.instance.getAccessoryInfo (product.SELL_IDX);
         setItem (acc, product.CNT);
         setExpensive (product.CATEGORY);
         break;
@@ -77,7 +77,7 @@ public class MarketProductSlotController : MonoBehaviour
     ExerciseManager.setJob(JobIcon,i.JOB_TYPE);
   }
 
-  void setItem(Accessory a, int cnt) {
+  void setItem(A.BMB a, int cnt) {
     ItemLayer.transform.FindChild ("Label").GetComponent<UILabel> ().text = a.NAME;
     ItemLayer.transform.FindChild ("Label_Count").GetComponent<UILabel> ().text = "x" + cnt.ToString ();
     ItemLayer.transform.FindChild ("Icon_Equip").GetComponent<UISprite> ().spriteName = a.get_D();

@@ -22,7 +22,7 @@ public class EquipUpgradeController : MonoBehaviour
     public DropLocationController DropController;
     private int selected_idx = 0;
 
-    private System.Collections.Generic.List<Recipe> recipe_list;
+    private System.Collections.Generic.List<A.RecipeInfo> recipe_list;
     private UserItem user_item = null;
     private UserAccessory user_acc = null;
 
@@ -114,7 +114,7 @@ public class EquipUpgradeController : MonoBehaviour
 
     public void setUpgradeItem()
     {
-        Recipe recipe = this.recipe_list[this.selected_idx];
+        A.RecipeInfo recipe = this.recipe_list[this.selected_idx];
         string recipe_type = recipe.RECIPE_TYPE;
         int result_idx = recipe.RESULT_IDX;
 
@@ -130,7 +130,7 @@ public class EquipUpgradeController : MonoBehaviour
 
         if (recipe_type == "ACCESSORY")
         {
-            Accessory result_acc = MainDataManager.instance.getMasterAccessory(result_idx);
+            A.BMB result_acc = MainDataManager.instance.getAccessoryDB(result_idx);
 
             this.Material1Controller.setMaterial(recipe.RECIPE_SRC1, recipe.RECIPE_SRC1 != null && recipe.RECIPE_SRC1.SRC_TYPE == "ACCESSORY" && recipe.RECIPE_SRC1.SRC_IDX == this.user_acc.ACCESSORY_IDX);
             this.Material2Controller.setMaterial(recipe.RECIPE_SRC2, recipe.RECIPE_SRC2 != null && recipe.RECIPE_SRC2.SRC_TYPE == "ACCESSORY" && recipe.RECIPE_SRC2.SRC_IDX == this.user_acc.ACCESSORY_IDX);
@@ -163,7 +163,7 @@ public class EquipUpgradeController : MonoBehaviour
 
     public void setMaterialDropList(int material_idx)
     {
-        Recipe recipe = this.recipe_list[this.selected_idx];
+        A.RecipeInfo recipe = this.recipe_list[this.selected_idx];
         string recipe_type = (material_idx == 1 ? recipe.RECIPE_SRC1 : recipe.RECIPE_SRC2).SRC_TYPE;
         int src_idx = (material_idx == 1 ? recipe.RECIPE_SRC1 : recipe.RECIPE_SRC2).SRC_IDX;
 
@@ -177,7 +177,7 @@ public class EquipUpgradeController : MonoBehaviour
 
     public void UpgradeEquip()
     {
-        Recipe selectedRecipe = recipe_list[selected_idx];
+        A.RecipeInfo selectedRecipe = recipe_list[selected_idx];
         bool canMakeMaterial1 = Material1Controller.canMakeMaterial();
         bool canMakeMaterial2 = canMakeMaterial1 && Material2Controller.canMakeMaterial();
         if (canMakeMaterial1 == false || canMakeMaterial2 == false)
@@ -243,7 +243,7 @@ public class EquipUpgradeController : MonoBehaviour
 
     private void showItemInvenAlert()
     {
-        Recipe recipe = this.recipe_list[this.selected_idx];
+        A.RecipeInfo recipe = this.recipe_list[this.selected_idx];
 
         Effect = (GameObject)Instantiate(Resources.Load("Popup/Popup_EquipUpgradeEff", typeof(GameObject)));
         Effect.transform.parent = this.gameObject.transform;

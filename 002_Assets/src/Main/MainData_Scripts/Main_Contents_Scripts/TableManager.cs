@@ -12,4 +12,22 @@ public class TableManager
 	public A.CMB getAchieveObject(int achievementIdx) {
 		return MainDataManager.GetStageManager().B(achievementIdx);
 	}
+
+	// 장신구, 장비, 정수 표 (StageManager 가 받은 표) 의 한 줄
+	public A.BMB getAcc(int accessoryIdx) {
+		return MainDataManager.GetStageManager().ghg(accessoryIdx);
+	}
+
+	public Item getItem(int itemIdx) {
+		return MainDataManager.GetStageManager().ghb(itemIdx);
+	}
+
+	public A.VMB getEssence(int essenceIdx) {
+		return MainDataManager.GetStageManager().ghi(essenceIdx);
+	}
+
+	// 결과물 (종류, 번호) 을 만드는 레시피
+	public A.RecipeInfo getRecipe(string recipeType, int resultIdx) {
+		return MainDataManager.GetStageManager().gia(recipeType, resultIdx);
+	}
 }

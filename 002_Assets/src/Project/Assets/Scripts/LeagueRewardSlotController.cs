@@ -82,7 +82,7 @@ public class LeagueRewardSlotController : MonoBehaviour
 			iconABadge.SetActive(true);
 		}
 		if(reward.REWARD_TYPE=="ACCESSORY"){
-			Accessory a = MainDataManager.DataMgr().ACCESSORY(reward.REWARD_VALUE);
+			A.BMB a = MainDataManager.DataMgr().ACCESSORY(reward.REWARD_VALUE);
 			accTextLabel.text = reward.REWARD_MSG;
 			accSprite.spriteName = "Acc_"+fillZero(a.ICON, 3);
 			iconAcc.SetActive(true);

@@ -21,14 +21,14 @@ public class RecipeCombineController : MonoBehaviour
     public GameObject CombineBtnLayer;
 
     private int step_idx;
-    private Recipe[] StepRecipe = new Recipe[6];
-    private Recipe startRecipe;
+    private A.RecipeInfo[] StepRecipe = new A.RecipeInfo[6];
+    private A.RecipeInfo startRecipe;
     private int src_cnt = 0;
 
     public UISprite CostTypeSprite;
     public UILabel CostLabel;
 
-    private Recipe recipe;
+    private A.RecipeInfo recipe;
 
     private GameObject Effect;
 
@@ -40,7 +40,7 @@ public class RecipeCombineController : MonoBehaviour
     }
     public void setRecipeInfo(string type, int idx)
     {
-        Recipe recipe = MainDataManager.getTableData().getRecipe(type, idx);
+        A.RecipeInfo recipe = MainDataManager.getTableData().getRecipe(type, idx);
         if (recipe != null)
         {
             setRecipe(recipe);
@@ -51,7 +51,7 @@ public class RecipeCombineController : MonoBehaviour
         }
     }
 
-    private void setRecipe(Recipe recipe)
+    private void setRecipe(A.RecipeInfo recipe)
     {
         RecipeLayer.SetActive(true);
         DropLayer.SetActive(false);
@@ -154,7 +154,7 @@ public class RecipeCombineController : MonoBehaviour
         DropLayer.GetComponent<DropLocationController>().setData(type, idx);
     }
 
-    private void setStep(Recipe r)
+    private void setStep(A.RecipeInfo r)
     {
         for (int i = 0; i < StepLayers.Length; i++)
         {
@@ -192,7 +192,7 @@ public class RecipeCombineController : MonoBehaviour
     {
         stepLayer.transform.FindChild("Focus").gameObject.SetActive(false);
     }
-    private void setFocus(GameObject stepLayer, Recipe r)
+    private void setFocus(GameObject stepLayer, A.RecipeInfo r)
     {
         StepRecipe[step_idx] = r;
 
@@ -217,12 +217,12 @@ public class RecipeCombineController : MonoBehaviour
         }
         else if (type == "ESSENCE")
         {
-            Essence e = MainDataManager.getTableData().getEssence(idx);
+            A.VMB e = MainDataManager.getTableData().getEssence(idx);
             icon.spriteName = e.ICO_1;
         }
         else if (type == "ACCESSORY")
         {
-            Accessory a = MainDataManager.getTableData().getAcc(idx);
+            A.BMB a = MainDataManager.getTableData().getAcc(idx);
             icon.spriteName = a.ICO_1;
         }
     }
@@ -309,7 +309,7 @@ public class RecipeCombineController : MonoBehaviour
         if (i != step_idx)
         {
             step_idx = i;
-            Recipe r = StepRecipe[i];
+            A.RecipeInfo r = StepRecipe[i];
             setRecipeInfo(r.RECIPE_TYPE, r.RESULT_IDX);
         }
     }
@@ -369,7 +369,7 @@ public class RecipeCombineController : MonoBehaviour
         }
         else
         {
-            Recipe selectedRecipe = MainDataManager.getItemData().getSelectedRecipe();
+            A.RecipeInfo selectedRecipe = MainDataManager.getItemData().getSelectedRecipe();
             MainDataManager.getItemData().reqDoRecipe(recipe.RECIPE_IDX, selectedRecipe != null, cbDoRecipe);
         }
     }

@@ -36,7 +36,7 @@ public class RecipePopupController : MonoBehaviour
         OwnGoldLabel.text = string.Format("{0:#,0}", p.GOLD);
     }
 
-    public void setRecipe(Recipe recipe)
+    public void setRecipe(A.RecipeInfo recipe)
     {
         MainDataManager.getItemData().setSelectedRecipe(string.Empty, 0, 0);
         if (recipe.RECIPE_TYPE == "ITEM")
@@ -45,12 +45,12 @@ public class RecipePopupController : MonoBehaviour
         }
         if (recipe.RECIPE_TYPE == "ACCESSORY")
         {
-            Accessory acc = MainDataManager.getTableData().getAcc(recipe.RESULT_IDX);
+            A.BMB acc = MainDataManager.getTableData().getAcc(recipe.RESULT_IDX);
             setAccessory(acc);
         }
     }
 
-    public void setUpgradeRecipe(Recipe recipe, long equip_seq)
+    public void setUpgradeRecipe(A.RecipeInfo recipe, long equip_seq)
     {
 
         if (recipe.RECIPE_TYPE == "ITEM")
@@ -59,12 +59,12 @@ public class RecipePopupController : MonoBehaviour
         }
         if (recipe.RECIPE_TYPE == "ACCESSORY")
         {
-            Accessory acc = MainDataManager.getTableData().getAcc(recipe.RESULT_IDX);
+            A.BMB acc = MainDataManager.getTableData().getAcc(recipe.RESULT_IDX);
             setAccessory(acc);
         }
     }
 
-    private void setItemRecipe(Recipe recipe)
+    private void setItemRecipe(A.RecipeInfo recipe)
     {
 
         Item item = MainDataManager.getTableData().getItem(recipe.RESULT_IDX);
@@ -92,7 +92,7 @@ public class RecipePopupController : MonoBehaviour
         recipeCombineController.setStartRecipeInfo("ITEM", item.ITEM_IDX);
     }
 
-    private void setAccessory(Accessory acc)
+    private void setAccessory(A.BMB acc)
     {
         EquipIconSprite.spriteName = acc.ICO_1;
         EquipNameLabel.text = acc.NAME;
@@ -106,7 +106,7 @@ public class RecipePopupController : MonoBehaviour
         recipeCombineController.setStartRecipeInfo("ACCESSORY", acc.ACCESSORY_IDX);
     }
 
-    private void setAccOptions(Accessory acc)
+    private void setAccOptions(A.BMB acc)
     {
         clearOptions(ItemOptionGrid);
         GameObject go = (GameObject)Instantiate(AccOptionPrefab);
