@@ -120,7 +120,7 @@ public class EquipUpgradeController : MonoBehaviour
 
         if (recipe_type == "ITEM")
         {
-            Item result_item = MainDataManager.instance.getMasterItem(result_idx);
+            Item result_item = MainDataManager.instance.getItem(result_idx);
 
             this.Material1Controller.setMaterial(recipe.RECIPE_SRC1, recipe.RECIPE_SRC1 != null && recipe.RECIPE_SRC1.SRC_TYPE == "ITEM" && recipe.RECIPE_SRC1.SRC_IDX == this.user_item.ITEM_IDX);
             this.Material2Controller.setMaterial(recipe.RECIPE_SRC2, recipe.RECIPE_SRC2 != null && recipe.RECIPE_SRC2.SRC_TYPE == "ITEM" && recipe.RECIPE_SRC2.SRC_IDX == this.user_item.ITEM_IDX);
