@@ -48,7 +48,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 		this.IconStatusSprite.gameObject.SetActive(true);
 		if (this.userAccessory == null)
 		{
-			int num = MainDataManager.getDataManager().GetAvaliableAccessoryCount(this.slotIndex, this.unit);
+			int num = MainDataManager.getDataManager().D(this.slotIndex, this.unit);
 			if (num > 0)
 			{
 				this.IconStatusSprite.spriteName = "SlotIcon_Plus_Green";
@@ -64,7 +64,7 @@ public class AccEquipMiniSlotController : MonoBehaviour
 		}
 		else
 		{
-			int num2 = MainDataManager.getDataManager().GetAvaliableAccessoryCount(this.slotIndex, this.unit);
+			int num2 = MainDataManager.getDataManager().D(this.slotIndex, this.unit);
 			if (num2 > 0)
 			{
 				this.IconStatusSprite.spriteName = "SlotIcon_Plus_Green";
@@ -104,8 +104,8 @@ public class AccEquipMiniSlotController : MonoBehaviour
 
 	private void checkMonster(Dictionary<string, bool> chk)
 	{
-		long currentUsingUnitSeq = MainDataManager.getDataManager().GetCurrentUsingUnitSeq();
-		UnitInfo unitInfo = MainDataManager.getDataManager().GetUnitInfo(currentUsingUnitSeq);
+		long currentUsingUnitSeq = MainDataManager.getDataManager().gll();
+		UnitInfo unitInfo = MainDataManager.getDataManager().glv(currentUsingUnitSeq);
 		if (unitInfo.HERO_IDX < 10000)
 		{
 			chk["RESULT"] = true;
