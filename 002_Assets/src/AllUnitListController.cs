@@ -171,7 +171,7 @@ public partial class AllUnitListController : MonoBehaviour
 
 	private void clearUnits()
 	{
-		EFS.ChangeCountByChild(this.UnitGrid);
+		Util.GameExtensions.DestroyChildren(this.UnitGrid);
 	}
 
 	private void makeUnitCard(UnitInfo unitInfo, int d_idx)
@@ -226,7 +226,7 @@ public partial class AllUnitListController : MonoBehaviour
 	private void UnitReposition()
 	{
 		this.UnitGrid.Reposition();
-		EFS.SetCountByChild(this.UnitGrid);
+		Util.GameExtensions.ResetDraggablePanel(this.UnitGrid);
 	}
 
 	private void OnRareChange(string _rare)

@@ -9,7 +9,7 @@ public class HeroBookCategoryController : MonoBehaviour {
 	int mine_cnt;
 	
 	public void setCategory(int job_type) {
-		JobResource.Instance.Set(jobIconSprite, job_type);
+		A.KR.B(jobIconSprite, job_type);
 		
 		string category	= MainDataManager.instance.paragraphData.GetParagraphByGuid("rsGzYklt", "방어계열");
 		switch(job_type) {

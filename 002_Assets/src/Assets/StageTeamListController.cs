@@ -18,7 +18,7 @@ public class StageTeamListController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		MainDataManager.instance.setListener(DataListenerGroups.BOTTUN_S0202,gameObject,new DataListenerGroups.ButtonDataHandler(setTeam));
+		MainDataManager.instance.setListener(MainDataManager.Notice.TEAM_CHANGED,gameObject,new A.TBB.IZ(setTeam));
 	}
 
 	void OnEnable() {
@@ -40,7 +40,7 @@ public class StageTeamListController : MonoBehaviour {
 
 		cardDic = new Dictionary<long, InfiniteCardController>();
 
-		List<UnitInfo> UnitList = MainDataManager.instance.getStageUnits();
+		List<UnitInfo> UnitList = MainDataManager.GetBattleManager().gkp();
 
         UnitList.Sort((first, second) => first.CompareToInTeam(second));
 		
@@ -76,7 +76,7 @@ public class StageTeamListController : MonoBehaviour {
 	
 	private void setTeam() {
 		initSelectedList();
-		List<UnitInfo> dp_units = MainDataManager.instance.getDpUnits();
+		List<UnitInfo> dp_units = MainDataManager.GetBattleManager().gmd();
 
         foreach (KeyValuePair<long, InfiniteCardController> kvp in cardDic) 
 		{
@@ -131,17 +131,17 @@ public class StageTeamListController : MonoBehaviour {
 		}
 		else if (find) 
 		{
-			MainDataManager.instance.removeUnit(unit_seq, (ret) =>
+			MainDataManager.GetBattleManager().E(unit_seq, (ret) =>
 			{
 			});
 		}
 		else if (idx > -1)
 		{
-			UnitInfo oldUnit = MainDataManager.instance.getCurUnitInfo(unit_seq);
+			UnitInfo oldUnit = MainDataManager.GetBattleManager().glv(unit_seq);
 			UnitInfo unit = new UnitInfo();
 			unit.POSITION = idx + 1;
 			
-			MainDataManager.instance.changeCurUnitInfo(oldUnit, unit);
+			MainDataManager.GetBattleManager().O(oldUnit, unit);
 		}
 	}
 

@@ -62,7 +62,7 @@ public partial class LockedUnitListController : MonoBehaviour
 				clearUnits ();
 
 				Dictionary<int,bool> myHeroDic = new Dictionary<int,bool> ();
-				List<UnitInfo> fuis = MainDataManager.instance.getUnitInfoList ();
+				List<UnitInfo> fuis = MainDataManager.GetBattleManager().gkp ();
 				foreach (UnitInfo ui in fuis) {
 						myHeroDic [ui.HERO_IDX] = true;
 				}
@@ -76,7 +76,7 @@ public partial class LockedUnitListController : MonoBehaviour
 
 				unitCardMap = new Dictionary<int, UnitCardController>();
 
-				List<A.KNB> fuis = MainDataManager.instance.getHeroMstrList ();
+				List<A.KNB> fuis = MainDataManager.GetStageManager().ggb ();
 
 				for (int i = 0; i < fuis.Count; ++i) {
 						if (!myHeroDic.ContainsKey (fuis [i].HERO_IDX)) {

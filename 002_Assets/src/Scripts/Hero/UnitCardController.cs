@@ -42,7 +42,7 @@ public class UnitCardController : MonoBehaviour {
 	private _eventHandler eh;
 
 	private UnitInfo unit = null;
-	private HeroData hero = null;
+	private A.KNB hero = null;
 	int order_idx = -1;
 
 	string status_at = string.Empty;
@@ -201,15 +201,15 @@ public class UnitCardController : MonoBehaviour {
 		setNewIcon ();
 	}
 	
-	public void setHero(HeroData hero)
+	public void setHero(A.KNB hero)
 	{
 		this.hero = hero;
 		
-		HeroHeadSprite.spriteName = hero.SPRITE_NAME;
+		HeroHeadSprite.spriteName = hero.HeroSpriteName;
 
-		ClassRanking.SetUnitTypeSprite (JobTypeSprite, hero.JOB_TYPE);
+		ClassRanking.SetUnitTypeSprite (JobTypeSprite, hero.JobType);
 
-		JobNameLabel.text = hero.JOB_NAME;
+		JobNameLabel.text = hero.JobName;
 		UnitLevelLabel.text = "0";
 		HeroNameLabel.text = hero.HERO_NAME;
 		
@@ -229,7 +229,7 @@ public class UnitCardController : MonoBehaviour {
 	{
 		order_idx = idx;
 		
-		this.gameObject.name = unit == null ? hero.CARD_NAME(idx) : unit.CARD_NAME(idx);
+		this.gameObject.name = unit == null ? hero.B(idx) : unit.CARD_NAME(idx);
 	}
 	
 	public void setDpJobtype(int job_type)
@@ -241,7 +241,7 @@ public class UnitCardController : MonoBehaviour {
 			if(unit != null)
 				this.gameObject.SetActive(job_type == unit.JOB_TYPE);
 			else
-				this.gameObject.SetActive(job_type == hero.JOB_TYPE);
+				this.gameObject.SetActive(job_type == hero.JobType);
 		}
 	}
 
@@ -269,7 +269,7 @@ public class UnitCardController : MonoBehaviour {
 		if (unit != null)
 			this.gameObject.SetActive ((rare == -1 || rare == unit.HERO.RARE) && (job_type == 0 || job_type == unit.JOB_TYPE));
 		else
-			this.gameObject.SetActive((rare == -1 || rare == hero.RARE) && (job_type == 0 || job_type == hero.JOB_TYPE));
+			this.gameObject.SetActive((rare == -1 || rare == hero.RARE) && (job_type == 0 || job_type == hero.JobType));
 	}
 
 	public void setJobChangeCheck()
@@ -382,4 +382,7 @@ public class UnitCardController : MonoBehaviour {
 	{
 		this.gameObject.transform.parent.parent.parent.parent.gameObject.SendMessage ("selectHero", unit);
 	}
+
+	// 목록이 카드를 만들고 유닛을 넣기 전에 켠다 (그 뒤에 drawload 가 setUnit 으로 그린다)
+	public bool DrawStart = false;
 }

@@ -154,31 +154,31 @@ public class TeamUnitCardController : MonoBehaviour
 	{
 		if (this.myUnit.JOB_TYPE == 10)
 		{
-			MainDataManager.instance.selectStripUnit(0L);
+			MainDataManager.GetBattleManager().D(0L);
 		}
 		else
 		{
-			MainDataManager.instance.selectStripUnit(this.myUnit.UNIT_SEQ);
+			MainDataManager.GetBattleManager().D(this.myUnit.UNIT_SEQ);
 		}
 	}
 
 	public void showDetail()
 	{
-		MainDataManager.instance.showDetailInfo(this.myUnit.UNIT_SEQ);
+		MainDataManager.GetBattleManager().E(this.myUnit.UNIT_SEQ);
 	}
 
 	private void selectMember()
 	{
 		if (base.gameObject.transform.parent.FindChild("SELECT_POSITION").gameObject.activeSelf)
 		{
-			UnitInfo selectUnitInfo = MainDataManager.instance.getSelectUnitInfo();
+			UnitInfo selectUnitInfo = MainDataManager.GetBattleManager().glm();
 			UnitInfo unitInfo = this.myUnit;
 			if (unitInfo == null)
 			{
 				unitInfo = new UnitInfo();
 				unitInfo.POSITION = this.position;
 			}
-			MainDataManager.instance.Convert(selectUnitInfo, unitInfo);
+			MainDataManager.GetBattleManager().O(selectUnitInfo, unitInfo);
 		}
 		else if (this.myUnit != null)
 		{

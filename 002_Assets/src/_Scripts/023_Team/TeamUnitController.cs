@@ -31,7 +31,7 @@ public class TeamUnitController : MonoBehaviour
 	{
 		this.selectPositionLayer.SetActive(show);
 		this.selectPositionLayer.transform.eulerAngles = new Vector3(0f, 0f, 0f);
-		UnitInfo selectUnitInfo = MainDataManager.instance.getSelectUnitInfo();
+		UnitInfo selectUnitInfo = MainDataManager.GetBattleManager().glm();
 		if (selectUnitInfo == null)
 		{
 			return;

@@ -225,5 +225,11 @@ namespace A
 		{
 			get { return this.character.B().B().B; }
 		}
+
+		// 공격 동작: 모델 종류가 BUB.C 이면 FUB.E, 아니면 FUB.D (MemberSlotController.unitAnimation 과 같다)
+		public FUB getAttackState()
+		{
+			return this.aad == BUB.C ? FUB.E : FUB.D;
+		}
 	}
 }

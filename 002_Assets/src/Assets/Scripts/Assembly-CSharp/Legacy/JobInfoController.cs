@@ -69,8 +69,8 @@ public class JobInfoController : MonoBehaviour {
 		jobUnit.LEVEL = unit.LEVEL;
 		jobUnit.UNIT_SEQ = unit_seq;
 		this.jobUnit = jobUnit;
-		IconFactory.getInstance().removeUnitCharacter(unitLayer);
-		HL heroInfoUnit = IconFactory.getInstance().getUnitCharacter(jobUnit, unitLayer, true);
+		A.SR.B(unitLayer);
+		HL heroInfoUnit = A.SR.B(jobUnit, unitLayer, true);
 	}
 
 	public void drawNode(GameObject p1) {

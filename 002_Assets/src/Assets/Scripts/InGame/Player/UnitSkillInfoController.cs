@@ -36,7 +36,7 @@ public class UnitSkillInfoController : MonoBehaviour {
 		OpenLayer.SetActive(true);
 		is_talent = true;
 
-		JobIconManager.setSprite (SkillIconSprite, null, unit.TALENT_IDX);
+		A.KR.B (SkillIconSprite, (UISprite)null, unit.TALENT_IDX);
 
 		if(SkillPointLabel!=null){
 			SkillPointLabel.text = "LV" + unit.TALENT_LV + "/" +unit.TALENT_MAX_LV;

@@ -52,7 +52,7 @@ public partial class LevelHeroListController : MonoBehaviour {
 		OnOrderChange (MR.B("레벨 낮은 순"));
 
 		HeroGrid.Reposition ();
-		GFunc.setScrollViewTop (HeroGrid);
+		GameExtensions.ResetDraggablePanel (HeroGrid);
 	}
 
 	void closePopup() {

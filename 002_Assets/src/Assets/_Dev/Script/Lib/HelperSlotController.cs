@@ -200,7 +200,7 @@ public class HelperSlotController : MonoBehaviour
 			{
 				int jobType = myUnit.JOB_TYPE;
 				UISprite jobIconSprite = jobIcon.GetComponent<UISprite>();
-				JobIconManager.setJobIcon(jobIconSprite, jobType);
+				A.KR.B(jobIconSprite, jobType);
 			}
 		}
 	}

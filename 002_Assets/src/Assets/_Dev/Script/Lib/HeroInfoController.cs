@@ -32,7 +32,7 @@ public class HeroInfoController : MonoBehaviour
 			BGSprite.spriteName = "BoxLine_2";
 		}
 
-		JobIconManager.setJobIcon(JobIconSprite, hero.JobType);
+		A.KR.B(JobIconSprite, hero.JobType);
 		JobNameLabel.text = hero.JobName;
 
 		JobTable.repositionNow = true;

@@ -67,7 +67,7 @@ public class LegendHelperSlotController : MonoBehaviour
 		this.lu = lu;
 		UnitInfo ui = MainDataManager.instance.getUnitInfo(lu.LEGEND_ID);
 		LvNameLabel.text = "LV30 [FFFFFF]" + ui.HERO_NAME + "[-]";
-		JobIconManager.setJobIcon(JobIcon, ui.JOB_TYPE);
+		A.KR.B(JobIcon, ui.JOB_TYPE);
 		JobLabel.text = ui.JOB_NAME;
 		UIManager.removeUiChild(UnitLayer);
 		HeroPortraitController hpc = UIManager.setCharSprite(ui, UnitLayer, true);

@@ -61,7 +61,7 @@ public class MenuTeamInitializer : MonoBehaviour
 		this.MyHeroInfoLayer.SendMessage("setUnitFromCard", unit);
 	}
 
-	private void showNotOwnHeroInfo(HeroData hero)
+	private void showNotOwnHeroInfo(A.KNB hero)
 	{
 		this.HeroInfoLayer.SetActive(true);
 		this.HeroInfoLayer.SendMessage("setHero", hero);

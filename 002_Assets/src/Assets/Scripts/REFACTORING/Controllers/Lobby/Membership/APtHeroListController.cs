@@ -70,7 +70,7 @@ public class APtHeroListController : MonoBehaviour {
         int add_apt = 0;
         if (SelectedSlotDic != null) {
             foreach (KeyValuePair<long, GameObject> KVP in SelectedSlotDic) {
-                add_apt += MainDataManager.instance.getUnitExchangeAPT(KVP.Key);
+                add_apt += MainDataManager.GetBattleManager().gly(KVP.Key);
             }
         }
         AfterLabel.text = string.Format("{0:#,0}", MainDataManager.instance.getUserInfo().A_PT + add_apt);
@@ -82,7 +82,7 @@ public class APtHeroListController : MonoBehaviour {
         if (exchangeUnitSeqs.Count == 0) {
             MainViewController.ToastAlert("영웅을 선택하세요.".localize());
         } else {
-            MainDataManager.instance.sendHeroForAPt(exchangeUnitSeqs, delegate (RESTART ret) {
+            MainDataManager.GetBattleManager().C(exchangeUnitSeqs, delegate (RESTART ret) {
                 drawList();
             });
         }
