@@ -9,16 +9,16 @@ public class BaseCampListController : MonoBehaviour
     // Use this for initialization
     void Start ()
     {
-        MainDataManager.instance.addNetWorkCompleteCallBackStack(Protocol.BEFORE_REQUEST, this.gameObject,  new RedrawCalllBack(redrawUserCampList));
+        MainDataManager.GetUnionSkillManager().AddListener(A.BaseCampManager.BaseCampEvent.BaseCampUpdated, this.gameObject,  new A.BaseCampManager.BaseCampEventHandler(redrawUserCampList));
     }
 
     void OnEnable()
     {
-        this.setBaseCampList(MainDataManager.instance.getAllBaseCampList());
+        this.setBaseCampList(MainDataManager.GetUnionSkillManager().GetBaseCampList());
     }
     private void redrawUserCampList()
     {
-        MainDataManager.instance.requestALLBaseCampInfo(updateBaseCampList);
+        MainDataManager.GetUnionSkillManager().RequestBaseCampList(updateBaseCampList);
     }
 
     private void setBaseCampList(List<BaseCampInfo> list)

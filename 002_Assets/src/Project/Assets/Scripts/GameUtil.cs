@@ -47,5 +47,14 @@ public static class GameUtil
 		{
 			return GameUtil.ConvertDateTime(text);
 		}
+
+		// 목록의 슬롯을 모두 켠다 (채운 뒤에 보이게)
+		public static void enableGridSlot(UIGrid grid)
+		{
+			for (int i = 0; i < grid.transform.childCount; i++)
+			{
+				grid.transform.GetChild(i).gameObject.SetActive(true);
+			}
+		}
 	}
 }
