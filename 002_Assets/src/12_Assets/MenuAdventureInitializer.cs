@@ -14,8 +14,8 @@ public class MenuAdventureInitializer : MonoBehaviour
 
   void Start ()
   {
-    MainDataManager.instance.registEvent(GameEvent.EventType.SYNC_RAID_TICKET_COUNT, gameObject, new GameEvent.OnEvent(setRaidTicket));
-    MainDataManager.instance.registEvent(GameEvent.EventType.DAILY_RESET, gameObject, new GameEvent.OnEvent(dailyReset));
+    MainDataManager.instance.addEventListener(A.MEB.WBB.C, gameObject, new A.MEB.YBB(setRaidTicket));
+    MainDataManager.instance.addEventListener(A.MEB.WBB.P, gameObject, new A.MEB.YBB(dailyReset));
 
   }
 
@@ -31,11 +31,11 @@ public class MenuAdventureInitializer : MonoBehaviour
 
     if (subMode == "STAGE") {     
       int stage_idx = MainDataManager.instance.useQuestId();
-      UnitStageInfoBin.UnitStageInfo info = MainDataManager.instance.getUnitStageInfo (stage_idx);
+      UnitStageInfoBin.UnitStageInfo info = MainDataManager.GetQuestManager().git (stage_idx);
 
-      StageThemeBin.StageTheme theme = MainDataManager.instance.getStageTheme (info.THEME);
+      A.ThemeInfo theme = MainDataManager.GetQuestManager().C (info.THEME);
 
-      MainDataManager.instance.currentStageTheme (theme);
+      MainDataManager.GetQuestManager().B (theme);
 
       initLayer ();
     }
@@ -50,7 +50,7 @@ public class MenuAdventureInitializer : MonoBehaviour
   }
 
   void setRaidTicket() {
-    RaidTickerBin.RaidTicker ticker = MainDataManager.instance.userRaidTicket ();
+    A.UserEssence ticker = MainDataManager.GetEquipCharManager().gmv ();
     RaidTicketCountLabel.text = ticker.CNT.ToString ();
   }
 
@@ -59,7 +59,7 @@ public class MenuAdventureInitializer : MonoBehaviour
 
   public void initLayer ()
   {
-    bool isNormal = MainDataManager.instance.isPlayNormalTheme ();
+    bool isNormal = MainDataManager.GetQuestManager().gje ();
 
     if (isNormal) {
       NormalBtnLayer.GetComponent<UICheckbox> ().isChecked = true;
@@ -76,44 +76,44 @@ public class MenuAdventureInitializer : MonoBehaviour
 
   void goEliteTheme ()
   {
-    StageThemeBin.StageTheme theme = MainDataManager.instance.currentStageTheme ();
+    A.ThemeInfo theme = MainDataManager.GetQuestManager().giz ();
 
     if (theme.THEME_TYPE == "SPECIAL") {
-      theme = MainDataManager.instance.getStageTheme (theme.PRE_THEME);
-      MainDataManager.instance.currentStageTheme (theme);
+      theme = MainDataManager.GetQuestManager().C (theme.PRE_THEME);
+      MainDataManager.GetQuestManager().B (theme);
     }
 
     if ( theme.THEME_TYPE == "ELITE" ) {
       return;
     }
 
-    StageThemeBin.StageTheme nextTheme = MainDataManager.instance.getStageTheme (theme.PRE_THEME);
-    bool pass_cond = MainDataManager.instance.checkPassCondition ("THEME", theme.PRE_THEME);
+    A.ThemeInfo nextTheme = MainDataManager.GetQuestManager().C (theme.PRE_THEME);
+    bool pass_cond = MainDataManager.instance.checkOpenContents ("THEME", theme.PRE_THEME);
     if (!pass_cond) {
       NormalBtnLayer.GetComponent<UICheckbox> ().isChecked = true;
 
-      PassConditionBin.PassCondition cond = MainDataManager.instance.getPassConditionInfo ("THEME", theme.PRE_THEME);
+      A.ContentOpenInfo cond = MainDataManager.instance.getContentOpenCondition ("THEME", theme.PRE_THEME);
       MainViewController.ToastAlert (Localizer.Translate("계정LV _LEVEL_이상 입장 가능합니다.").Replace ("_LEVEL_", cond.LEVEL.ToString ()));
       return;
     }
 
-    MainDataManager.instance.currentStageTheme (nextTheme);
+    MainDataManager.GetQuestManager().B (nextTheme);
 
-    MainDataManager.instance.showsingleStageList (false);
+    MainDataManager.GetQuestManager().C (false);
     stageMainCtrl.setThemeStageList ();
   }
 
   void goNormalTheme() {
-    StageThemeBin.StageTheme theme = MainDataManager.instance.currentStageTheme ();
+    A.ThemeInfo theme = MainDataManager.GetQuestManager().giz ();
 
     if (theme.THEME_TYPE == "STAGE") {
       return;
     }
 
-    StageThemeBin.StageTheme nextTheme = MainDataManager.instance.getStageTheme (theme.PRE_THEME);
+    A.ThemeInfo nextTheme = MainDataManager.GetQuestManager().C (theme.PRE_THEME);
 
-    MainDataManager.instance.currentStageTheme (nextTheme);
-    MainDataManager.instance.showsingleStageList (true);
+    MainDataManager.GetQuestManager().B (nextTheme);
+    MainDataManager.GetQuestManager().C (true);
     stageMainCtrl.setThemeStageList ();
   }
 

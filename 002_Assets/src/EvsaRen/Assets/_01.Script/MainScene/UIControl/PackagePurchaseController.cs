@@ -23,7 +23,7 @@ public class PackagePurchaseController : MonoBehaviour
     void Start()
     {
         get_user_info();
-        MainDataManager.instance.insertObserver(E_NOTIFY_VISIT._10_T_U_USER_DATA, base.gameObject, get_user_info);
+        MainDataManager.instance.addEventListener(MainDataManager.DataEvent.CHANGE_USER_ACCOUNT, base.gameObject, get_user_info);
     }
 	
     // Update is called once per frame
@@ -33,8 +33,8 @@ public class PackagePurchaseController : MonoBehaviour
 
     private void OnEnable()
     {
-        checkbox.gameObject.SetActive(CommonRenderHelper.getSession("IS_SHOW_PACKAGE_PURCHASE") == "Y");
-        CommonRenderHelper.setSession("IS_SHOW_PACKAGE_PURCHASE", "N");
+        checkbox.gameObject.SetActive(PlayerPrefsUtil.GetString("IS_SHOW_PACKAGE_PURCHASE") == "Y");
+        PlayerPrefsUtil.SetString("IS_SHOW_PACKAGE_PURCHASE", "N");
     }
 
     private void OnDisable()
@@ -43,13 +43,13 @@ public class PackagePurchaseController : MonoBehaviour
         {
             string KEY = "HIDE_PACKAGE_PURCHASE";
             string VALUE = ( checkbox.isChecked ) ? System.DateTime.Now.ToString("yyyyMMdd") : string.Empty;
-            CommonRenderHelper.setSession(KEY, VALUE);
+            PlayerPrefsUtil.SetString(KEY, VALUE);
         }
     }
 
     public void get_user_info()
     {
-        R1_ r1 = MainDataManager.instance.getPlayerR1();
+        A.UserAccount r1 = MainDataManager.instance.getUser();
 
         userVipLevelLabel.text = r1.VIP_LV.ToString();
 
@@ -78,12 +78,12 @@ public class PackagePurchaseController : MonoBehaviour
             descLabel.text = Localizer.Translate("화려한 구성의 상품들을 멋진 가격으로 만나 보세요!");
         }
 
-        MainDataManager.instance.getProductList(PRODUCT_TYPE, cbGetPaymentGemList);
+        MainDataManager.GetEquipCharManager().B(PRODUCT_TYPE, cbGetPaymentGemList);
     }
 
-    private void cbGetPaymentGemList(List<BMM> list)
+    private void cbGetPaymentGemList(List<A.MMB> list)
     {
-        R1_ r1 = MainDataManager.instance.getPlayerR1();
+        A.UserAccount r1 = MainDataManager.instance.getUser();
 
         string text_bonus_gem = string.Empty;
 
@@ -112,7 +112,7 @@ public class PackagePurchaseController : MonoBehaviour
 
         clearProductList();
 
-        foreach (BMM product in list)
+        foreach (A.MMB product in list)
         {
             if (r1.VIP_LV > 0 && vpab != null)
             {
@@ -135,7 +135,7 @@ public class PackagePurchaseController : MonoBehaviour
         }
     }
 
-    private void makeSlot(BMM product, int vip_lv, string text_bonus_gem)
+    private void makeSlot(A.MMB product, int vip_lv, string text_bonus_gem)
     {
         if (cellWidth == 0)
         {
