@@ -31,7 +31,7 @@ public class MenuAdventureInitializer : MonoBehaviour
 
     if (subMode == "STAGE") {     
       int stage_idx = MainDataManager.instance.useQuestId();
-      UnitStageInfoBin.UnitStageInfo info = MainDataManager.GetQuestManager().git (stage_idx);
+      A.StageInfo info = MainDataManager.GetQuestManager().git (stage_idx);
 
       A.ThemeInfo theme = MainDataManager.GetQuestManager().C (info.THEME);
 

@@ -144,7 +144,7 @@ public class RaidRewardController : MonoBehaviour {
         else
         {
             ResourceLayer.SetActive(true);
-            Utility.setResourceIcon(ResourceSprite, reward.REWARD_TYPE);
+            A.JR.B(ResourceSprite, reward.REWARD_TYPE);
             ResourceLabel.text = reward.REWARD_VALUE + "";
 
             if (RewardCntLabel != null)

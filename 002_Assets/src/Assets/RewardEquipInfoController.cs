@@ -36,8 +36,8 @@ public class RewardEquipInfoController : MonoBehaviour {
         JobTypeIconSprite.gameObject.SetActive(true);
         JobTypeLabel.gameObject.SetActive(true);
         AccLabel.gameObject.SetActive(false);
-        Utility.setJobTypeIcon(JobTypeIconSprite, item.JOB_TYPE);
-        JobTypeLabel.text = Utility.getJobStr(item.JOB_TYPE, item.SLOT);
+        A.KR.B(JobTypeIconSprite, item.JOB_TYPE);
+        JobTypeLabel.text = A.KR.B(item.JOB_TYPE, item.SLOT);
 
         setItemOptions(item);
     }

@@ -24,12 +24,12 @@ public class RewardHeroInfoController : MonoBehaviour {
 		A.KR.B(JobIconSprite, unit.JOB_TYPE);
         JobNameLabel.text = unit.JOB_NAME;
         JobTable.repositionNow = true;
-        Utility.setRankSliderText(RankSlider, unit);
+        A.SR.B(RankSlider, unit);
         RankSlider.sliderValue = reward.REWARD_RANK / 6.0f;
         
         if (AltarSprite != null)
         {
-            Utility.setRankAltarSprite(AltarSprite, unit);
+            A.SR.B(AltarSprite, unit);
         }
         
         UnitInfo waitUnit = new UnitInfo();
@@ -41,6 +41,6 @@ public class RewardHeroInfoController : MonoBehaviour {
 
         GameExtensions.DestroyChildren(UnitLayer);
         
-        Utility.createUnitWaitGameObject(waitUnit, UnitLayer, true, new Vector3(100, 100, 1), new Vector3(0, -80, 0));
+        A.SR.C(waitUnit, UnitLayer, true, new Vector3(100, 100, 1), new Vector3(0, -80, 0));
     }
 }

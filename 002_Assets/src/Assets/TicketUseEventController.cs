@@ -49,7 +49,7 @@ public class TicketUseEventController : MonoBehaviour {
 		}
 
 		TicketGrid.Reposition();
-		Utility.refreshScrollView(TicketGrid);
+		GameExtensions.ResetDraggablePanel(TicketGrid);
         setUserInfo();
 	}
 

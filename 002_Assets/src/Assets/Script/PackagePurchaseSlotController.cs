@@ -105,7 +105,7 @@ public class PackagePurchaseSlotController : MonoBehaviour
 			return;
 		}
 		string str = string.Empty;
-		TimeSpan timeSpan = Utility.DateTimeParse(this.product.RE_PAYMENT_AT).ToLocalTime() - DateTime.Now;
+		TimeSpan timeSpan = Util.GameExtensions.ToDateTime(this.product.RE_PAYMENT_AT).ToLocalTime() - DateTime.Now;
 		if (timeSpan.Days >= 0 && timeSpan.Hours >= 0 && timeSpan.Minutes >= 0 && timeSpan.Seconds >= 0)
 		{
 			if (timeSpan.Days > 0)

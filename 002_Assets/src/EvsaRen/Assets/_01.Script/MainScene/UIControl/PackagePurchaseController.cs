@@ -88,10 +88,10 @@ public class PackagePurchaseController : MonoBehaviour
         string text_bonus_gem = string.Empty;
 
         int count_BONUSGEM_0 = 0;
-        VPAB vpab = null;
+        A.GradeValueInfo vpab = null;
         if (r1.VIP_LV > 0)
         {
-            Dictionary<string, VPAB> vipPrivilegeByvip_lv_KEY_CODE_4 = MainDataManager.instance.getVipPrivilegeByvip_lv_KEY_CODE_4(r1.VIP_LV);
+            Dictionary<string, A.GradeValueInfo> vipPrivilegeByvip_lv_KEY_CODE_4 = MainDataManager.GetStageManager().ghn(r1.VIP_LV);
             if (vipPrivilegeByvip_lv_KEY_CODE_4.ContainsKey("BONUSGEM_0"))
             {
                 vpab = vipPrivilegeByvip_lv_KEY_CODE_4["BONUSGEM_0"];
