@@ -1,9 +1,7 @@
-using PRILAVEL.Datas;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using PRILAVEL.Unit.Datas;
 
 public class MainUnitListController : UnitListController
 {
@@ -31,7 +29,7 @@ public class MainUnitListController : UnitListController
 	{
 		unitDataMgr = MainDataManager.instance;
 		
-		unitDataMgr.addListener (Define.MainMessage.UNIT_LIST_UPDATED, gameObject, unitListUpdated);
+		unitDataMgr.addListener (MainDataManager.ListenType.HERO_LIST, gameObject, unitListUpdated);
 		drawSlot ();
 	}
 	
@@ -80,11 +78,11 @@ public class MainUnitListController : UnitListController
 
 	public void setShowHeroTypeValue (String mSelectedItem)
 	{
-		showHeroType = mSelectedItem.Equals (Define.s("방어계열")) ? 1 :
-					mSelectedItem.Equals (Define.s("타격계열")) ? 2 :
-					mSelectedItem.Equals (Define.s("원거리계열")) ? 3 :
-					mSelectedItem.Equals (Define.s("마법계열")) ? 4 :
-					mSelectedItem.Equals (Define.s("회복계열")) ? 5 : 0;
+		showHeroType = mSelectedItem.Equals (A.MR.B("방어계열")) ? 1 :
+					mSelectedItem.Equals (A.MR.B("타격계열")) ? 2 :
+					mSelectedItem.Equals (A.MR.B("원거리계열")) ? 3 :
+					mSelectedItem.Equals (A.MR.B("마법계열")) ? 4 :
+					mSelectedItem.Equals (A.MR.B("회복계열")) ? 5 : 0;
 	}
 	
 	public void applyShowHeroType ()
@@ -112,10 +110,10 @@ public class MainUnitListController : UnitListController
 
 	public void setOrderIdxValue (String mSelectedItem)
 	{
-		orderIdx = mSelectedItem.Equals (Define.s("등급높은순")) ? 0 :
-					mSelectedItem.Equals (Define.s("등급 낮은 순")) ? 1 :
-					mSelectedItem.Equals (Define.s("레벨 높은 순")) ? 2 :
-					mSelectedItem.Equals (Define.s("레벨 낮은 순")) ? 3 : 0;
+		orderIdx = mSelectedItem.Equals (A.MR.B("등급높은순")) ? 0 :
+					mSelectedItem.Equals (A.MR.B("등급 낮은 순")) ? 1 :
+					mSelectedItem.Equals (A.MR.B("레벨 높은 순")) ? 2 :
+					mSelectedItem.Equals (A.MR.B("레벨 낮은 순")) ? 3 : 0;
 	}
 	
 	public void applyOrder ()
@@ -261,7 +259,7 @@ public class MainUnitListController : UnitListController
 
 	public void selectSlot (MemberSlotController selectedMsc)
 	{
-		linker.selectSlot (selectedMsc);
+		linker.onSelect (selectedMsc);
 	}
 	
 	public List<SlotController> getSlotControllers ()
