@@ -52,6 +52,15 @@ public static class GameUtil
 		{
 			return GameUtil.ConvertDateTime(time);
 		}
+
+		// 목록의 슬롯을 모두 켠다 (채운 뒤에 보이게)
+		public static void enableGridSlot(UIGrid grid)
+		{
+			for (int i = 0; i < grid.transform.childCount; i++)
+			{
+				grid.transform.GetChild(i).gameObject.SetActive(true);
+			}
+		}
 	}
 
 	// 서버가 준 시각 (PHP 시각: 1970 년부터의 초, UTC) 을 읽는다 (부르는 쪽이 ToLocalTime 한다)
@@ -93,15 +102,6 @@ public static class GameUtil
 			{
 				Vector3 at = child.localPosition;
 				child.localPosition = new Vector3(at.x - center.x, at.y - center.y, at.z);
-			}
-		}
-
-		// 목록의 슬롯을 모두 켠다 (채운 뒤에 보이게)
-		public static void enableGridSlot(UIGrid grid)
-		{
-			for (int i = 0; i < grid.transform.childCount; i++)
-			{
-				grid.transform.GetChild(i).gameObject.SetActive(true);
 			}
 		}
 	}
