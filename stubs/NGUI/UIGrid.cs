@@ -104,4 +104,13 @@ public class UIGrid : MonoBehaviour
 	{
 		Clear();
 	}
+
+	// Applies the grid to the scroll view that holds it: the nearest UIDraggablePanel above the grid goes back to
+	// its start, so that the cells laid out next are seen from the first.
+	public void ApplyTo()
+	{
+		UIDraggablePanel draggable = NGUITools.FindInParents<UIDraggablePanel>(gameObject);
+		if (draggable != null)
+			draggable.ResetPosition();
+	}
 }

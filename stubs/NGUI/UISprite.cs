@@ -37,4 +37,16 @@ public class UISprite : UIWidget
 		if (sprite != null)
 			transform.localScale = new Vector3(Mathf.RoundToInt(sprite.outer.width), Mathf.RoundToInt(sprite.outer.height), 1f);
 	}
+
+	// Links the sprite's visibility to root: the sprite, and every widget under root, is drawn (enabled) when root
+	// is shown (active in the hierarchy) and hidden when it is not.
+	public void SetLinkVisibleAll(Transform root)
+	{
+		bool visible = root != null && root.gameObject.activeInHierarchy;
+		enabled = visible;
+		if (root == null)
+			return;
+		foreach (UIWidget widget in root.GetComponentsInChildren<UIWidget>(true))
+			widget.enabled = visible;
+	}
 }

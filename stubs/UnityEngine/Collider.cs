@@ -5,5 +5,8 @@ namespace UnityEngine
 	{
 
 		public bool isTrigger { get; set; }
+
+		// A disabled collider takes no touch.
+		public bool enabled { get; set; } = true;
 	}
 }

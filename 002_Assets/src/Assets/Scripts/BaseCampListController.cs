@@ -21,7 +21,7 @@ public class BaseCampListController : MonoBehaviour
         MainDataManager.GetUnionSkillManager().RequestBaseCampList(updateBaseCampList);
     }
 
-    private void setBaseCampList(List<BaseCampInfo> list)
+    private void setBaseCampList(List<A.UserBaseCamp> list)
     {
         // Remove All
         GameUtil.GameUtilLogic.removeGridSlot(gridSlot);
@@ -32,7 +32,7 @@ public class BaseCampListController : MonoBehaviour
         int i = 0;
         int gap = 100;
 
-        foreach (BaseCampInfo bci in list)
+        foreach (A.UserBaseCamp bci in list)
         {
             GameObject obj = (GameObject)Instantiate(baseCampObject);
             obj.transform.parent = gridSlot.transform;
@@ -64,9 +64,9 @@ public class BaseCampListController : MonoBehaviour
         gridSlot.GetComponent<UIGrid>().Reposition();
         GameUtil.GameUtilLogic.enableGridSlot(gridSlot.GetComponent<UIGrid>());
     }
-    private void updateBaseCampList(List<BaseCampInfo> list)
+    private void updateBaseCampList(List<A.UserBaseCamp> list)
     {
-        foreach (BaseCampInfo bci in list)
+        foreach (A.UserBaseCamp bci in list)
         {
             baseCampDic[bci.BASE_CAMP_IDX].updateBaseCampInfo(bci);
 
@@ -77,12 +77,12 @@ public class BaseCampListController : MonoBehaviour
         }
     }
 
-    public BaseCampInfo getBeforeBaseCamp(int BASE_CAMP_IDX)
+    public A.UserBaseCamp getBeforeBaseCamp(int BASE_CAMP_IDX)
     {
         return baseCampDic[BASE_CAMP_IDX].getBeforeUserBaseCamp();
     }
     // 베이스 캠프가 바뀔경우에 베이스 캠프를 얻어 오기 위한것.
-    public BaseCampInfo getUserBaseCamp(int base_camp_idx)
+    public A.UserBaseCamp getUserBaseCamp(int base_camp_idx)
     {
         return baseCampDic[base_camp_idx].getUserBaseCamp();
     }

@@ -220,7 +220,7 @@ public class LeagueBattleStartController : MonoBehaviour
     }
 
     
-    private void setBaseCamp(BaseCampInfo ubc)
+    private void setBaseCamp(UserBaseCamp ubc)
     {
         MainDataManager.getBattleInstance().requestUserAllStageUpgrade(leagueTarget.USER_SEQ, BattleStart);
     }

@@ -785,4 +785,52 @@ public sealed class StageManager : FU
 	{
 		return new List<BMB>(accessoriesByIdx.Values);
 	}
+
+	// 받아 둔 표 (이름은 받을 때의 것: "hero_list", "item_list"…) 를 JSON 텍스트로 돌려준다. 모르는 이름이면 null
+	public string ghu(string tableName)
+	{
+		switch (tableName)
+		{
+		case "hero_list":
+			return heroListJson;
+		case "recipe_list":
+			return JsonMapper.ToJson(new List<RecipeInfo>(recipesByIdx.Values));
+		case "market_product":
+			return JsonMapper.ToJson(marketProducts);
+		case "default_config":
+			return JsonMapper.ToJson(cjf);
+		case "item_list":
+			return JsonMapper.ToJson(new List<Item>(itemsByIdx.Values));
+		case "accessory_list":
+			return JsonMapper.ToJson(new List<BMB>(accessoriesByIdx.Values));
+		case "acc_effect_list":
+			return JsonMapper.ToJson(new List<AMB>(accEffectsByIdx.Values));
+		case "essence_list":
+			return JsonMapper.ToJson(new List<VMB>(essencesByIdx.Values));
+		case "league_list":
+			return JsonMapper.ToJson(new List<YNB>(leaguesByIdx.Values));
+		case "summon_list":
+			return JsonMapper.ToJson(new List<SummonInfo>(summonsBySeq.Values));
+		case "training_slot":
+			return JsonMapper.ToJson(new List<LevelOpenInfo>(trainingSlotsByIdx.Values));
+		case "level_open_list":
+			return JsonMapper.ToJson(new List<ContentOpenInfo>(openInfos.Values));
+		case "try_cnt":
+			return JsonMapper.ToJson(new List<TryLimitInfo>(tryLimits.Values));
+		case "help_desc":
+			return JsonMapper.ToJson(new List<Helptip>(helptipsByKey.Values));
+		case "achievement_list":
+			return JsonMapper.ToJson(new List<CMB>(achievementsByIdx.Values));
+		case "quest_list":
+			return JsonMapper.ToJson(new List<QuestInfo>(questsByIdx.Values));
+		case "vip":
+			List<GradeValueInfo> values = new List<GradeValueInfo>();
+			foreach (Dictionary<string, GradeValueInfo> grade in vipByGrade.Values)
+			{
+				values.AddRange(grade.Values);
+			}
+			return JsonMapper.ToJson(values);
+		}
+		return null;
+	}
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MATWP8;
 
 public class ContinueAttendListController : MonoBehaviour {
 

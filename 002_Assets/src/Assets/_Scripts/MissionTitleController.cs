@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using MATWP8;
 
 /**
  * 미션 공지 UI 클래
