@@ -2458,4 +2458,32 @@ public class MainDataManager : MonoBehaviour
 			}
 		}));
 	}
+
+	// 상점 팝업에서 고른 패키지 상품: GetBuyInfo 로 고르고 RequestPayment 로 결제한다
+	private A.MMB buyInfo;
+
+	// 패키지 목록 (A.MEB 가 받아 둔 store/package_list) 에서 상품 번호 PRODUCT_IDX 의 상품을 골라 돌려준다. 없으면 null
+	public A.MMB GetBuyInfo(int productIdx) {
+		buyInfo = null;
+		List<A.MMB> packages = GetEquipCharManager().gmx();
+		if (packages != null) {
+			foreach (A.MMB product in packages) {
+				if (product.PRODUCT_IDX == productIdx) {
+					buyInfo = product;
+					break;
+				}
+			}
+		}
+		return buyInfo;
+	}
+
+	// 고른 상품의 결제를 시작한다 (스토어와 서버의 결제는 A.FX 가 한다). requestName 은 로그에 남는다
+	public void RequestPayment(string requestName) {
+		if (buyInfo == null) {
+			GameLog.Trace(requestName + " : no product");
+			return;
+		}
+		GameLog.Trace(requestName + " : " + buyInfo.PRODUCT_ID);
+		GetFirebaseManager().B(buyInfo);
+	}
 }

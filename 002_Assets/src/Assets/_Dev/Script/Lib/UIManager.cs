@@ -36,4 +36,10 @@ public static class UIManager
 			frame.spriteName = unit.HERO.H;
 		}
 	}
+
+	// 메뉴 탭의 번호
+	public enum MENUIDX
+	{
+		ALLINFO,
+	}
 }
