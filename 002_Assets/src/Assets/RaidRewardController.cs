@@ -166,4 +166,28 @@ public class RaidRewardController : MonoBehaviour {
             RankSprite.spriteName = "Icon_Stage_0" + rank;
         }
     }
+
+    public void setReward(A.RankRewardResult reward)
+    {
+        A.RewardInfo info = new A.RewardInfo();
+        info.REWARD_TYPE = reward.REWARD_TYPE;
+        info.REWARD_VALUE = reward.REWARD_VALUE;
+        info.REWARD_CNT = reward.REWARD_CNT;
+
+        if (reward.REWARD_RANK > 0)
+        {
+            info.REWARD_CNT = reward.REWARD_RANK;
+        }
+
+        setReward(info);
+    }
+
+    public void setReward(A.MLB reward)
+    {
+        A.RewardInfo info = new A.RewardInfo();
+        info.REWARD_TYPE = reward.REWARD_TYPE;
+        info.REWARD_VALUE = reward.REWARD_VALUE;
+        info.REWARD_CNT = reward.REWARD_CNT;
+        setReward(info);
+    }
 }

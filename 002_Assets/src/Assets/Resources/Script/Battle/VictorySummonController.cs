@@ -111,8 +111,8 @@ public class VictorySummonController : MonoBehaviour {
 	void oneMoreSummon()
 	{
 		A.UserInfo assetInfo = MainDataManager.GetEquipCharManager().gmp();
-		int summonCost = MainDataManager.GetTableDataMgr().config.onemoreSummonValue;
-		int type = MainDataManager.GetTableDataMgr().config.onemoreSummonType;
+		int summonCost = MainDataManager.GetStageManager().cjf.onemoreSummonValue;
+		int type = MainDataManager.GetStageManager().cjf.onemoreSummonType;
 		
 		int balance = assetInfo.GOLD;
 		string toast = "";

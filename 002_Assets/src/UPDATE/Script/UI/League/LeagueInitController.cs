@@ -245,7 +245,7 @@ public class LeagueInitController : MonoBehaviour
 			isResetTimeLoaded = false;
 			
 			MainDataManager.GetEquipCharManager().J();	
-			MainDataManager.GetLeagueDataManager().GetAsyncArenaUserInfo( LeagueDataManager.ArenaType.C );
+			MainDataManager.GetUserManager().B( A.PW.BW.C );
 		}
 	}
 	

@@ -10,9 +10,9 @@ public partial class LeagueRankingController : MonoBehaviour
 	public GameObject emptyRankingObject;
 
 		
-	private LeagueDataManager leagueDataMgr = null;
+	private A.PW leagueDataMgr = null;
 	private BattleDataManager battleDataMgr = null;
-	private UserDataManager userDataMgr = null;
+	private A.MEB userDataMgr = null;
 	
 	private UIPanel panel;
 	private UIDraggablePanel dragPanel;
@@ -23,7 +23,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	
 	void Start()
 	{
-		MainDataManager.GetLeagueDataManager().RegisterCompleteLeagueLoadDelegator( LeagueDataManager.ListType.C, this.gameObject, new LeagueDataManager.CompleteLeagueLoadDelegator( setReload ) );
+		MainDataManager.GetUserManager().B( A.PW.CW.C, this.gameObject, new A.PW.DW( setReload ) );
 		panel = slotGrid.transform.parent.gameObject.GetComponent<UIPanel>();
 		dragPanel = slotGrid.transform.parent.gameObject.GetComponent<UIDraggablePanel>();
 		dragPanel.onDragFinished = new UIDraggablePanel.OnDragFinished( OnDragFinished );
@@ -40,7 +40,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	
 	private void getList()
 	{
-		LoadingState._luCallback = MainViewController.SetLoading();
+		ConstValue.selectServerDataCallback = MainViewController.SetLoading();
 		GameExtensions.InvokeDelayed( this, () => loadLeagueUserList(), 1f );
 	}
 	
@@ -48,17 +48,17 @@ public partial class LeagueRankingController : MonoBehaviour
 	{
 		if( leagueDataMgr == null )
 		{
-			leagueDataMgr = MainDataManager.GetLeagueDataManager();
+			leagueDataMgr = MainDataManager.GetUserManager();
 		}
 				
 		if( battleDataMgr == null )
 		{
-			battleDataMgr = MainDataManager.GetBattleDataManager();
+			battleDataMgr = MainDataManager.GetLeagueManager();
 		}
 		
 		if( userDataMgr == null )
 		{
-			userDataMgr = MainDataManager.GetUserDataManager();
+			userDataMgr = MainDataManager.GetEquipCharManager();
 		}
 		
 		if( isReload || isEmptyList )
@@ -71,7 +71,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	
 	public void updateUserResource()
 	{
-		A.UserInfo ui = userDataMgr.GetUserResourceInfo();
+		A.UserInfo ui = userDataMgr.gmp();
 		if( ui.HONOR != ur.HONOR )
 		{
 			loadLeagueUserList();
@@ -81,16 +81,16 @@ public partial class LeagueRankingController : MonoBehaviour
 	A.UserInfo ur;
 	public void loadLeagueUserList()
 	{
-		ur = userDataMgr.GetUserResourceInfo();
-		leagueDataMgr.GetTopThousand( new LeagueDataManager.LeagueRankingCB( showList ) );
+		ur = userDataMgr.gmp();
+		leagueDataMgr.B( new A.PW.HW( showList ) );
 	}
 	
 	int count_per_page = 50;
 	bool isEmptyList = true;
 	
-	List<UserInfo> leagueList;
+	List<A.ANB> leagueList;
 
-	public void showList( BattleListInfo listInfo )
+	public void showList( A.ZNB listInfo )
 	{
 		count_per_page = listInfo.count_per_page;
 		leagueList = listInfo.LIST;
@@ -106,7 +106,7 @@ public partial class LeagueRankingController : MonoBehaviour
 		if( isEmpty )
 		{
 			pageAdd = 0;
-			leagueList = new List<UserInfo>();
+			leagueList = new List<A.ANB>();
 			return;
 		}
 		
@@ -124,8 +124,8 @@ public partial class LeagueRankingController : MonoBehaviour
 		myPosition = 0;
 		
 		int i = 0;
-		ServerUserInfo ui = MainDataManager.GetUserDataManager().GetServerUser();
-		foreach( UserInfo bh in leagueList )
+		A.UserInfo ui = MainDataManager.GetEquipCharManager().gmp();
+		foreach( A.ANB bh in leagueList )
 		{
 			if( bh == null )
 			{
@@ -178,10 +178,10 @@ public partial class LeagueRankingController : MonoBehaviour
 		}
 
 		slotGrid.GetComponent<UIGrid>().Reposition();
-		if(LoadingState._luCallback != null)
+		if(ConstValue.selectServerDataCallback != null)
 		{
-			LoadingState._luCallback();			
-			LoadingState._luCallback = null;
+			ConstValue.selectServerDataCallback();			
+			ConstValue.selectServerDataCallback = null;
 		}
 		pageAdd = 0;
 	}
@@ -202,7 +202,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	
 	public void setLeagueTarget()
 	{
-		UserInfo ui = getSelectedUser();
+		A.ANB ui = getSelectedUser();
 		MainDataManager.instance.setBattleType( A.EU.BattleType.my_league );
 		battleDataMgr.setBattleTargetUser( ui.USER_SEQ );
 		battleDataMgr.setBattleTargetUserProfileImage( ui.IMG_URL );
@@ -212,7 +212,7 @@ public partial class LeagueRankingController : MonoBehaviour
 	
 	public void checkTarget( Dictionary<string,bool> chk )
 	{
-		UserInfo ui = getSelectedUser();
+		A.ANB ui = getSelectedUser();
 		if( ui != null )
 		{
 			battleDataMgr.setBattleTargetUser( ui );
