@@ -30,17 +30,17 @@ public class CheckSelectMatchController : MonoBehaviour {
 	}
 	
 	private void checkArenaNew() {
-		if (!MainDataManager.instance.isArenaEnable() || MainDataManager.instance.getArenaOpenPeriod().STRING_VALUE == "NEVER") {
+		if (!MainDataManager.GetUserManager().gfc() || MainDataManager.GetUserManager().gez().STRING_VALUE == "NEVER") {
 			arenaNewIconObject.SetActive(false);
 			return;
 		}
 		
-		if (MainDataManager.instance.getArenaNextDate() < 0) {
+		if (MainDataManager.GetUserManager().gfa() < 0) {
 			arenaNewIconObject.SetActive(true);
 			return;
 		}
 		
-		TimeSpan remainSpan = new TimeSpan(0, 0, 0, MainDataManager.instance.getArenaNextDate(), 0) - (DateTime.Now - MainDataManager.instance.lastArenaUpdate);
+		TimeSpan remainSpan = new TimeSpan(0, 0, 0, MainDataManager.GetUserManager().gfa(), 0) - (DateTime.Now - MainDataManager.GetUserManager().gfb());
 		
 		if (remainSpan.Days < 0 || remainSpan.Hours < 0 || remainSpan.Minutes < 0 || remainSpan.Seconds < 0) {
 			arenaNewIconObject.SetActive(true);

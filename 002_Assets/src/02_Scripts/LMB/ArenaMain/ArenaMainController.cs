@@ -27,7 +27,7 @@ public class ArenaMainController : MonoBehaviour
 	private bool isReward = false;
 	private int maxsecond = 21600;
 	private long rank = 0;
-	private LEAGUE_HISTORY_OUT leagueHistory;
+	private A.PLB leagueHistory;
 
 
 	// Use this for initialization
@@ -59,8 +59,8 @@ public class ArenaMainController : MonoBehaviour
 	{
 		this.isDoneGetUserLeagueInfo = false;
 
-		MainDataManager.getLeagueSelectInfo().setBattleType(SEUtil.BattleType.league);
-		MainDataManager.getLeagueBattleData().getLeagueHistory(this.cbGetUserLeagueInfo);
+		MainDataManager.GetLeagueManager().B(A.EU.BattleType.league);
+		MainDataManager.GetUserManager().B(this.cbGetUserLeagueInfo);
 
 		InvokeRepeating("arenaRewardRemainTextLabel", 0, 0.4f);
 
@@ -72,9 +72,9 @@ public class ArenaMainController : MonoBehaviour
 		CancelInvoke( "arenaRewardRemainTextLabel" );
 	}
 	
-	void cbGetUserLeagueInfo(Dictionary<string, LEAGUE_HISTORY_OUT> result)
+	void cbGetUserLeagueInfo(Dictionary<string, A.PLB> result)
 	{
-		LEAGUE_HISTORY_OUT lho;
+		A.PLB lho;
 
 		if(result.TryGetValue("LEAGUE", out lho))
 		{
@@ -86,21 +86,21 @@ public class ArenaMainController : MonoBehaviour
 			this.setArenaRecord(lho);
 	}
 
-	public LEAGUE_HISTORY_OUT getLeagueHistory()
+	public A.PLB getLeagueHistory()
 	{
 		return this.leagueHistory;
 	}
 
-	public void setContinueLabel(LEAGUE_HISTORY_OUT hist)
+	public void setContinueLabel(A.PLB hist)
 	{
 		A.UserInfo info = MainDataManager.getUserData().getUserInfo();
 
-		this.leagueIconSprite.spriteName = info.ICON;
-		this.leagueNameLabel.text		 = info.NAME;
+		this.leagueIconSprite.spriteName = info.LeagueImage;
+		this.leagueNameLabel.text		 = info.LeagueName;
 		this.honorLabel.text			 = info.HONOR + "";
 	}
 
-	private void setArenaRecord(LEAGUE_HISTORY_OUT result)
+	private void setArenaRecord(A.PLB result)
 	{
 		this.arenaBattleRecordLabel.text = result.V_CNT + Localizer.Translate("승") + " " + result.D_CNT + Localizer.Translate("패");
 		
@@ -132,14 +132,14 @@ public class ArenaMainController : MonoBehaviour
 			return;
 		}
 
-		if( this.isReward || MainDataManager.getLeagueBattleData().getRewardAt() < 0) 
+		if( this.isReward || MainDataManager.GetUserManager().gfa() < 0) 
 		{
 			this.setAvailableGetReward ();
 		}
 		else	
 		{
 			string remain = string.Empty;
-			TimeSpan remainSpan = new TimeSpan(0, 0, 0, MainDataManager.getLeagueBattleData().getRewardAt(), 0) - (DateTime.Now - MainDataManager.getLeagueBattleData().getRewardStartTime());
+			TimeSpan remainSpan = new TimeSpan(0, 0, 0, MainDataManager.GetUserManager().gfa(), 0) - (DateTime.Now - MainDataManager.GetUserManager().gfb());
 
 			if (remainSpan.Days < 0 || remainSpan.Hours < 0 || remainSpan.Seconds < 0)
 			{
@@ -186,15 +186,15 @@ public class ArenaMainController : MonoBehaviour
 		this.isDoneGetUserLeagueInfo = false;
 		this.isReward = false;
 
-		MainDataManager.getUserData().isSetReward(cbReceivedReward);
+		MainDataManager.GetEquipCharManager().N(cbReceivedReward);
 	}
 	
-	private void cbReceivedReward(RESULT_VALUE_OUT result)
+	private void cbReceivedReward(A.VLB result)
 	{
 
 		if(result.RESULT)
 		{
-			MainDataManager.getLeagueBattleData().getLeagueHistory(this.cbGetUserLeagueInfo);
+			MainDataManager.GetUserManager().B(this.cbGetUserLeagueInfo);
 
 			MainViewController.ToastAlert(Localizer.Translate("보상 지급을 완료하였습니다."));
 
@@ -230,11 +230,11 @@ public class ArenaMainController : MonoBehaviour
 
 	private void initLeagueRewardAt(int sec, long ranking)
 	{
-		RESULT_VALUE_OUT rewardAt = new RESULT_VALUE_OUT();
+		A.VLB rewardAt = new A.VLB();
 		rewardAt.INT_VALUE = sec;
 		rewardAt.STRING_VALUE = ( (ranking == 0) ? "NEVER" : "OK");
 
-		MainDataManager.getLeagueBattleData().initLeagueRewardAt(rewardAt);
+		MainDataManager.GetUserManager().B(rewardAt);
 	}
 
 	public void showRankingLayer( )

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using GameDB;
 
 public partial class LeagueWorldRankingController : MonoBehaviour
 {

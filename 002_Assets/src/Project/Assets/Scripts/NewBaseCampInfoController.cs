@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDB;
 using A;
 
 public class NewBaseCampInfoController : MonoBehaviour

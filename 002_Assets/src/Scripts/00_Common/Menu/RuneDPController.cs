@@ -9,13 +9,13 @@ public class RuneDPController : MonoBehaviour {
 	
 	public GameObject currentMarkLayer;
 	
-	private UserRune thisRune;
+	private A.RuneInfo thisRune;
 
 	public bool autoSetting = true;
 	
 	void Start () {
 
-		MainDataManager.instance.AddEventHandler(RuneEvent.RUNE_UPDATE, this.gameObject, new RuneDataManager._updateRuneHandler(updateRune));
+		MainDataManager.GetSpecialCharManager().B(A.VY.SY.B, this.gameObject, new A.VY.TY(updateRune));
 	}
 
 	void OnEnable()
@@ -27,9 +27,9 @@ public class RuneDPController : MonoBehaviour {
 	{
 		if(autoSetting)
 		{
-			int rune_index = MainDataManager.instance.get_cur_rune_index();
+			int rune_index = MainDataManager.GetSpecialCharManager().gjj();
 
-			UserRune myRune = MainDataManager.instance.get_rune_info_by_idx(rune_index);
+			A.RuneInfo myRune = MainDataManager.GetSpecialCharManager().gjh(rune_index);
 
 			setRune(myRune);
 		}
@@ -41,7 +41,7 @@ public class RuneDPController : MonoBehaviour {
 		checkMark();
 	}
 	
-	private void setRune(UserRune rune)
+	private void setRune(A.RuneInfo rune)
 	{
 		thisRune = rune;
 
@@ -64,14 +64,14 @@ public class RuneDPController : MonoBehaviour {
 	{
 		if(currentMarkLayer != null)
 		{
-			int rune_index = MainDataManager.instance.get_cur_rune_index();
+			int rune_index = MainDataManager.GetSpecialCharManager().gjj();
 
 			currentMarkLayer.SetActive(thisRune.RUNE_IDX == rune_index);
 			ChangeButton.SetActive(!(thisRune.RUNE_IDX == rune_index));
 		}
 	}
 
-	public void setRuneInfo(UserRune rune)
+	public void setRuneInfo(A.RuneInfo rune)
 	{
 		setRune(rune);
 	}
@@ -83,7 +83,7 @@ public class RuneDPController : MonoBehaviour {
 
 	public void changeRune()
 	{
-		MainDataManager.instance.set_cur_rune_index( thisRune.RUNE_IDX );
+		MainDataManager.GetSpecialCharManager().gji( thisRune.RUNE_IDX );
 		ChangeButton.SetActive(false);
 	}
 }

@@ -22,10 +22,10 @@ public class RuneListController : MonoBehaviour {
 		clear();
 		runeObjList = new List<GameObject>();
 
-		List<UserRune> runeList = MainDataManager.instance.get_rune_list();
+		List<A.RuneInfo> runeList = MainDataManager.GetSpecialCharManager().B();
 
 		int i = 0;
-		foreach(UserRune rune in runeList)
+		foreach(A.RuneInfo rune in runeList)
 		{
 			GameObject runeObject = (GameObject)GameObject.Instantiate(runePrefab);
 			runeObject.transform.parent = slotGrid.transform;
@@ -54,7 +54,7 @@ public class RuneListController : MonoBehaviour {
 	{
 		GameLog.Print("SET TUTORIAL RUNE");
 
-		List<UnitInfo> friendList = MainDataManager.instance.get_cur_friend_list();
+		List<UnitInfo> friendList = MainDataManager.GetBattleManager().gmd();
 
 		int tiger_idx = 5;
 
@@ -71,7 +71,7 @@ public class RuneListController : MonoBehaviour {
 		clear();
 		runeObjList = new List<GameObject>();
 		
-		List<UserRune> runeList = MainDataManager.instance.get_rune_list();
+		List<A.RuneInfo> runeList = MainDataManager.GetSpecialCharManager().B();
 		
 		int i = 0;
 		RuneDPController firstRuneController = null;
@@ -83,7 +83,7 @@ public class RuneListController : MonoBehaviour {
 			{
 				max_index -= runeList.Count;
 			}
-			UserRune rune = runeList[max_index];
+			A.RuneInfo rune = runeList[max_index];
 
 			GameObject runeObject = (GameObject)GameObject.Instantiate(runePrefab);
 			runeObject.transform.parent = slotGrid.transform;
@@ -112,7 +112,7 @@ public class RuneListController : MonoBehaviour {
 												firstRuneController.changeRune();
 											};
 
-		DelayUtil.delay(this, 0.4f, callback);
+		Util.GameExtensions.InvokeDelayed(this, callback, 0.4f);
 
 		GameLog.Print("SET TUTORIAL RUNE");
 	}

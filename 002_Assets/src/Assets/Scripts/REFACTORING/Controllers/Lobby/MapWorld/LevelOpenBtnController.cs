@@ -119,8 +119,8 @@ public class LevelOpenBtnController : MonoBehaviour {
         }
         NewIconLayer.CTRSetActive(is_leave);
 
-        if (MainDataManager.instance.storedLeaveReward == false) {
-            MainDataManager.instance.refreshUserLeftReward(cbGetUserLeftLeagueRewardAt);
+        if (MainDataManager.GetUserManager().gfc() == false) {
+            MainDataManager.GetUserManager().B(cbGetUserLeftLeagueRewardAt);
         } else {
             checkArenaNew();
         }
@@ -131,22 +131,22 @@ public class LevelOpenBtnController : MonoBehaviour {
             return;
         }
 
-        if (MainDataManager.instance.storedLeaveReward == false) {
+        if (MainDataManager.GetUserManager().gfc() == false) {
             NewIconLayer.CTRSetActive(false);
             return;
         }
 
-        if (MainDataManager.instance.getArenaOpenPeriod().STRING_VALUE == "NEVER") {
+        if (MainDataManager.GetUserManager().gez().STRING_VALUE == "NEVER") {
             NewIconLayer.CTRSetActive(false);
             return;
         }
 
-        if (MainDataManager.instance.getArenaNextDate() < 0) {    // PERIOD 데이터 없는경우
+        if (MainDataManager.GetUserManager().gfa() < 0) {    // PERIOD 데이터 없는경우
             NewIconLayer.CTRSetActive(true);
             return;
         }
 
-        TimeSpan remainTime = new TimeSpan(0, 0, 0, MainDataManager.instance.getArenaNextDate(), 0) - (DateTime.Now - MainDataManager.instance.lastArenaUpdate);
+        TimeSpan remainTime = new TimeSpan(0, 0, 0, MainDataManager.GetUserManager().gfa(), 0) - (DateTime.Now - MainDataManager.GetUserManager().gfb());
         if (remainTime.Days < 0 || remainTime.Hours < 0 || remainTime.Minutes < 0 || remainTime.Seconds < 0) {
             NewIconLayer.CTRSetActive(true);
         } else {
@@ -154,9 +154,9 @@ public class LevelOpenBtnController : MonoBehaviour {
         }
     }
 
-    void cbGetUserLeftLeagueRewardAt(RESTART result) {
+    void cbGetUserLeftLeagueRewardAt(A.VLB result) {
         if (result.RESULT == true) {
-            MainDataManager.instance.setUserLeftRewardAt(result);
+            MainDataManager.GetUserManager().B(result);
             checkArenaNew();
         }
     }

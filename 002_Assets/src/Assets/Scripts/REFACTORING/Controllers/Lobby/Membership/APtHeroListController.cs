@@ -82,7 +82,7 @@ public class APtHeroListController : MonoBehaviour {
         if (exchangeUnitSeqs.Count == 0) {
             MainViewController.ToastAlert("영웅을 선택하세요.".localize());
         } else {
-            MainDataManager.GetBattleManager().C(exchangeUnitSeqs, delegate (RESTART ret) {
+            MainDataManager.GetBattleManager().C(exchangeUnitSeqs, delegate (A.VLB ret) {
                 drawList();
             });
         }
