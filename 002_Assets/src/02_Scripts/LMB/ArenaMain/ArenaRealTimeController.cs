@@ -265,7 +265,7 @@ public class ArenaRealTimeController : MonoBehaviour {
 
 	private void _setTargetInfo(USER_ALLINFO userInfo)
 	{
-		MainDataManager.getLeagueSelectInfo().setBattleId(this.battle_id);
+		MainDataManager.GetLeagueManager().G(this.battle_id);
 
 		leagueBattleStartController.StartRealTimeBattle (userInfo);
 	}

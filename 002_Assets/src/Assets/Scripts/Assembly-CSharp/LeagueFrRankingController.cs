@@ -11,7 +11,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
     public GameObject userSlot;
     public GameObject opponentInfo;
 
-    private LeagueDataManager leagueDataMgr;
+    private A.PW leagueDataMgr;
     private BattleDataManager battleDataMgr;
     private MainUserDataManager userDataMgr;
 
@@ -70,7 +70,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
 
     private void getList()
     {
-        CommonData.loading = MainViewController.SetLoading();
+        ConstValue.selectServerDataCallback = MainViewController.SetLoading();
         CommonUtils.InvokeOnceMethodFrames(this, showList, 1f);
     }
 
@@ -78,7 +78,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
     {
         if (leagueDataMgr == null)
         {
-            leagueDataMgr = MainDataManager.LeagueDataMgr();
+            leagueDataMgr = MainDataManager.GetUserManager();
         }
 
         if (battleDataMgr == null)
@@ -110,7 +110,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
     public void loadLeagueUserList()
     {
         ur = userDataMgr.getUserResourceInfo();
-        leagueDataMgr.reqFriendLeagueRanking(setFriendList);
+        leagueDataMgr.B(setFriendList);
     }
 
     private void setFriendList(List<LeagueUserInfo> leagueList)
@@ -189,10 +189,10 @@ public partial class LeagueFrRankingController : MonoBehaviour
         }
 
         slotGrid.GetComponent<UIGrid>().Reposition();
-        if (CommonData.loading != null)
+        if (ConstValue.selectServerDataCallback != null)
         {
-            CommonData.loading();
-            CommonData.loading = null;
+            ConstValue.selectServerDataCallback();
+            ConstValue.selectServerDataCallback = null;
         }
         pageAdd = 0;
     }

@@ -268,7 +268,7 @@ public class LeagueLogController : MonoBehaviour
 		popupLeagueInfoController.setOpponentInfo( this.user, true );
 		popupLeagueInfoController.setTryCntInfo( lgu );
 		
-		MainDataManager.GetBattleDataManager().setReplayKey( battleInfo.BATTLE_SEQ );
+		MainDataManager.GetLeagueManager().C( battleInfo.BATTLE_SEQ );
 	}
 	
 	public void replay()
