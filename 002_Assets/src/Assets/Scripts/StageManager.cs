@@ -785,4 +785,19 @@ public sealed class StageManager : FU
 	{
 		return new List<BMB>(accessoriesByIdx.Values);
 	}
+
+	// 영웅이 낄 수 있는 장신구 (등급이 영웅의 등급 이하) 가운데 레시피로 만들 수 있는 것들, 등급 순
+	public List<BMB> getCraftListByUserAccessory(UnitInfo unit)
+	{
+		List<BMB> list = new List<BMB>();
+		foreach (BMB accessory in accessoriesByIdx.Values)
+		{
+			if (accessory.GRADE <= unit.RANK && gia("ACCESSORY", accessory.ACCESSORY_IDX) != null)
+			{
+				list.Add(accessory);
+			}
+		}
+		list.Sort(delegate(BMB a, BMB b) { return a.GRADE != b.GRADE ? a.GRADE.CompareTo(b.GRADE) : a.ACCESSORY_IDX.CompareTo(b.ACCESSORY_IDX); });
+		return list;
+	}
 }

@@ -24,7 +24,7 @@ public class EquipUpgradeController : MonoBehaviour
 
     private System.Collections.Generic.List<A.RecipeInfo> recipe_list;
     private UserItem user_item = null;
-    private UserAccessory user_acc = null;
+    private A.UserAccessory user_acc = null;
 
     private int slot_idx;
     private long owner_unit_seq;
@@ -55,7 +55,7 @@ public class EquipUpgradeController : MonoBehaviour
         this.setRecipeList();
     }
 
-    public void setUpgradeSrcAccessory(UserAccessory user_acc)
+    public void setUpgradeSrcAccessory(A.UserAccessory user_acc)
     {
         this.user_item = null;
         this.user_acc = user_acc;
@@ -322,7 +322,7 @@ public class EquipUpgradeController : MonoBehaviour
             {
                 long result_equip_seq = MainDataManager.instance.getLastDoItemRecipeResultEquipSeq();
                 long sel_unit_seq = owner_unit_seq;
-                UserAccessory result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
+                A.UserAccessory result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
 
                 UnitInfo cur_unit_info = MainDataManager.instance.getUnitInfo(sel_unit_seq);
                 if (cur_unit_info != null && result_acc.RANK <= cur_unit_info.RANK)

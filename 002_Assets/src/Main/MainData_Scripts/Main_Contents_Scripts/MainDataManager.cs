@@ -2458,4 +2458,10 @@ public class MainDataManager : MonoBehaviour
 			}
 		}));
 	}
+
+	// 인벤토리: 고른 장비와 장신구 (A.TBB 가 기억하는 것) 를 모두 놓는다 (레시피가 끝난 뒤 목록이 다시 고른다)
+	public void unselectAll() {
+		GetBattleManager().glp(null);
+		GetBattleManager().glz(null);
+	}
 }

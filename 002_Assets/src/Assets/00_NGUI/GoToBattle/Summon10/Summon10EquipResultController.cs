@@ -122,12 +122,12 @@ public class Summon10EquipResultController : MonoBehaviour {
 	
 	void setItemInfo(GameObject card, A.RankRewardResult summon)
 	{
-		Item item = MainDataManager.instance.getItemByMaster(summon.REWARD_VALUE);
+		Item item = MainDataManager.instance.getItem(summon.REWARD_VALUE);
 		
 		CommonTransform.FindStackGameObject(card, "EquipLayer").SetActive(true);
 		card.transform.Find("EquipLayer/Rank").GetComponent<UISlider>().sliderValue = item.RANK/7.0f;
-		card.transform.Find("EquipLayer/EquipThumbLayer/SpriteItem").GetComponent<UISprite>().spriteName = item.ITEM_SIMPLE;
-		ItemJobResourceManager.SetJobIcon(card.transform.Find("EquipLayer/Icon_JobType").GetComponent<UISprite>(), item.JOB_TYPE);
+		card.transform.Find("EquipLayer/EquipThumbLayer/SpriteItem").GetComponent<UISprite>().spriteName = item.B;
+		A.KR.B(card.transform.Find("EquipLayer/Icon_JobType").GetComponent<UISprite>(), item.JOB_TYPE);
 		
 		card.transform.Find("EquipLayer/Label_Name").GetComponent<UILabel>().text = item.NAME;
 		
@@ -137,11 +137,11 @@ public class Summon10EquipResultController : MonoBehaviour {
 	
 	void setAccessoryInfo(GameObject card, A.RankRewardResult summon)
 	{		
-		AccessoryMasterData accMaster = MainDataManager.instance.getAccessoryMasterData(summon.REWARD_VALUE);
+		A.BMB accMaster = MainDataManager.instance.getAccessoryDB(summon.REWARD_VALUE);
 		
 		CommonTransform.FindStackGameObject(card, "EquipLayer").SetActive(true);
 		card.transform.Find("EquipLayer/Rank").GetComponent<UISlider>().sliderValue = accMaster.GRADE/7.0f;
-		card.transform.Find("EquipLayer/EquipThumbLayer/SpriteItem").GetComponent<UISprite>().spriteName = accMaster.SPRITE_FILE;
+		card.transform.Find("EquipLayer/EquipThumbLayer/SpriteItem").GetComponent<UISprite>().spriteName = accMaster.D;
 		card.transform.Find("EquipLayer/Icon_JobType").gameObject.SetActive(false);
 		
 		card.transform.Find("EquipLayer/Label_Name").GetComponent<UILabel>().text = accMaster.NAME;
@@ -151,11 +151,11 @@ public class Summon10EquipResultController : MonoBehaviour {
 	
 	void setEssenceInfo(GameObject card, A.RankRewardResult summon)
 	{
-		EssenceMasterData essenceMaster = MainDataManager.instance.getEssenceMasterData(summon.REWARD_VALUE);
+		A.VMB essenceMaster = MainDataManager.instance.getJobEssenceDB(summon.REWARD_VALUE);
 		
 		CommonTransform.FindStackGameObject(card, "EquipLayer").SetActive(true);
 		card.transform.Find("EquipLayer/Rank").GetComponent<UISlider>().sliderValue = essenceMaster.RANK/7.0f;
-		card.transform.Find("EquipLayer/EquipThumbLayer/SpriteItem").GetComponent<UISprite>().spriteName = essenceMaster.SPRITE_FILE;
+		card.transform.Find("EquipLayer/EquipThumbLayer/SpriteItem").GetComponent<UISprite>().spriteName = essenceMaster.B;
 		card.transform.Find("EquipLayer/Icon_JobType").gameObject.SetActive(false);
 		
 		card.transform.Find("EquipLayer/Label_Name").GetComponent<UILabel>().text = essenceMaster.NAME;
@@ -166,7 +166,7 @@ public class Summon10EquipResultController : MonoBehaviour {
 	void setResource(GameObject card, A.RankRewardResult summon)
 	{
 		CommonTransform.FindStackGameObject(card, "ResourceLayer").SetActive(true);
-		CommonResourceInfo.SetSprite(card.transform.Find("ResourceLayer/ResourceSprite").GetComponent<UISprite>(), summon.REWARD_TYPE);
+		A.JR.B(card.transform.Find("ResourceLayer/ResourceSprite").GetComponent<UISprite>(), summon.REWARD_TYPE);
 		card.transform.Find("ResourceLayer/ResourceValueLabel").GetComponent<UILabel>().text = string.Format("{0:#,0}", summon.REWARD_VALUE);;
 	}
 

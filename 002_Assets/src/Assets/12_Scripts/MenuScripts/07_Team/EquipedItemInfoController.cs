@@ -19,7 +19,7 @@ public class EquipedItemInfoController : MonoBehaviour
 	public GameObject AccStatPrefab;
 	public GameObject PopupParent;
 	private UserItem user_item;
-	private UserAccessory user_acc;
+	private A.UserAccessory user_acc;
 	private int idx;
 	public void setUserItem(UserItem user_item)
 	{
@@ -44,7 +44,7 @@ public class EquipedItemInfoController : MonoBehaviour
 			this.LvUpBtnLayer.SetActive(false);
 		}
 	}
-	public void setUserAccessory(UserAccessory user_acc)
+	public void setUserAccessory(A.UserAccessory user_acc)
 	{
 		this.user_acc = user_acc;
 		this.user_item = null;
@@ -163,7 +163,7 @@ public class EquipedItemInfoController : MonoBehaviour
 		this.idx = 0;
 		ZH.NGUITools.DestroyChildren(grid);
 	}
-	private void setAccOptions(UserAccessory ua)
+	private void setAccOptions(A.UserAccessory ua)
 	{
 		this.clearGrid(this.StatGrid);
 		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.AccStatPrefab);

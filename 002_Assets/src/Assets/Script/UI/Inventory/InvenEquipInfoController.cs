@@ -48,8 +48,8 @@ public class InvenEquipInfoController : MonoBehaviour
 	int idx;
 	UserItem upgrade_user_item;
 
-	UserAccessory user_acc;
-	UserAccessory upgrade_user_acc;
+	A.UserAccessory user_acc;
+	A.UserAccessory upgrade_user_acc;
 
 	void Start()
 	{
@@ -318,7 +318,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		}
 	}
 
-	public void setUserAccessory(UserAccessory user_acc)
+	public void setUserAccessory(A.UserAccessory user_acc)
 	{
 		setItemCount();
 		if( user_acc == null || user_acc.USER_ACCESSORY_SEQ == 0)
@@ -335,7 +335,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		EmptyLayer.SetActive(false);
 		ItemLayer.SetActive(true);
 
-		UserAccessory user_acc_prev = this.user_acc;
+		A.UserAccessory user_acc_prev = this.user_acc;
 
 		this.user_item = null;
 		this.user_acc = user_acc;
@@ -369,7 +369,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		this.gameObject.transform.parent.gameObject.GetComponent<NewInvenEquipListController>().selectEquipSlot(new UserEquip(user_acc));
 	}
 
-	public void setUpgradeUserAcc(UserAccessory uui)
+	public void setUpgradeUserAcc(A.UserAccessory uui)
 	{
 		upgrade_user_acc = uui;
 		EquipLevelLabel.text = "LV " + (user_acc.LEVEL == upgrade_user_acc.LEVEL ? "[ffffff]" : "[00b4ff]") + upgrade_user_acc.LEVEL + "[-]";
@@ -449,7 +449,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		idx++;
 	}
 
-	private void setAccOptions(UserAccessory ua)
+	private void setAccOptions(A.UserAccessory ua)
 	{
 		clearGrid(ItemOptionGrid);
 		GameObject obj = (GameObject)Instantiate(AccOptionPrefab);

@@ -324,7 +324,7 @@ public class InvenEquipListController : MonoBehaviour {
 		string type = MainDataManager.instance.selected_mat_type;
 		long seq    = MainDataManager.instance.selected_mat_seq;
 
-		MainDataManager.instance.closeEquipAccessory();
+		MainDataManager.instance.unselectAll();
 
 		if (type == "ITEM") {
 			UserItem item = MainDataManager.instance.getUserItem (seq);

@@ -34,9 +34,9 @@ public class InvenEssenceListController : MonoBehaviour {
 		GameObject obj = RR.B("Camera/06_01_Inventory/Left/Info_Material");
 		if (obj != null) {
 			InvenEssenceInfoController ctr = RR.B("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> ();
-			Essence ess = ctr.getUserEssence ();
+			A.UserEssence ess = ctr.getUserEssence ();
 			if (ess == null || ess.CNT == 0) {
-				ctr.setUserEssence (new Essence ());
+				ctr.setUserEssence (new A.UserEssence ());
 			}
 			drawEssenceList();
 		} else {
@@ -56,7 +56,7 @@ public class InvenEssenceListController : MonoBehaviour {
 	void drawEssenceList() {
 		clearGrid ();
 
-		Essence selEss = null;
+		A.UserEssence selEss = null;
 		if (RR.B("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> () != null) {
 			selEss = RR.B("Camera/06_01_Inventory/Left/Info_Material").GetComponent<InvenEssenceInfoController> ().getUserEssence ();
 		}
@@ -71,23 +71,23 @@ public class InvenEssenceListController : MonoBehaviour {
 			}
 		}
 
-		List<Essence> essList = MainDataManager.instance.getUserEssenceList ();
+		List<A.UserEssence> essList = MainDataManager.instance.getUserEssenceList ();
 
 		slot_list = new List<GameObject>();
 		essDic = new Dictionary<int, EssenceMiniSlotController> ();
 
-		essList.Sort (delegate(Essence acc1, Essence acc2) {
-			string order_idx1=acc1.getOrderString(ord);
-			string order_idx2=acc2.getOrderString(ord);
+		essList.Sort (delegate(A.UserEssence acc1, A.UserEssence acc2) {
+			string order_idx1=acc1.GetSortKey(ord);
+			string order_idx2=acc2.GetSortKey(ord);
 			return order_idx1.CompareTo(order_idx2);
 		});
 
 		GameObject first_slot = null;
-		Essence first_ess = null;
+		A.UserEssence first_ess = null;
 		int first_idx = 0;
-		foreach (Essence ess in essList) {
+		foreach (A.UserEssence ess in essList) {
 			if(ess.CNT>0) {
-				if(ess.EssenceInfo.TYPE!=3) {
+				if(ess.ESSENCE.TYPE!=3) {
 					float pox = EssGrid.cellWidth*(first_idx%EssGrid.maxPerLine);
 					float poy = EssGrid.cellHeight*(first_idx/EssGrid.maxPerLine)*-1;
 					
@@ -118,7 +118,7 @@ public class InvenEssenceListController : MonoBehaviour {
 
 		
 		if (first_idx == 0) {
-			RR.B("Camera/06_01_Inventory/Left/Info_Material").SendMessage ("setUserEssence", new Essence());
+			RR.B("Camera/06_01_Inventory/Left/Info_Material").SendMessage ("setUserEssence", new A.UserEssence());
 		} else if (first) {
 			GameExtensions.InvokeDelayed(this, () => {
 				if (first_slot != null) {

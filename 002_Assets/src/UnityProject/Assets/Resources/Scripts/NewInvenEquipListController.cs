@@ -295,9 +295,9 @@ public class NewInvenEquipListController : MonoBehaviour
 		if (this.gameObject.activeInHierarchy) {	//이 그룹 오브젝트가 실행중인가?
 			
 			
-			string type = MainDataManager.instance.getSelectedEquipType ();
+			string type = MainDataManager.instance.selected_mat_type;
 			
-			long	items_seq = MainDataManager.instance.getSelectedEquipSeq();
+			long	items_seq = MainDataManager.instance.selected_mat_seq;
 
 			MainDataManager.instance.unselectAll();
 

@@ -155,8 +155,8 @@ public class UserItemListController : MonoBehaviour {
 
 	void setAccRecipes(UnitInfo unit){
 		GameExtensions.DestroyChildren(RecipeItemGrid);
-		List<ACCESSORY_CRAFT> accs = MainDataManager.GetStageManager().getCraftListByUserAccessory(unit);
-		foreach(ACCESSORY_CRAFT acc in accs){
+		List<A.BMB> accs = MainDataManager.GetStageManager().getCraftListByUserAccessory(unit);
+		foreach(A.BMB acc in accs){
 			GameObject go = (GameObject)Instantiate(RecipeItemPrefab);
 			go.transform.parent = RecipeItemGrid.transform;
 			go.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
