@@ -39,7 +39,7 @@ public class EquipedItemInfoController : MonoBehaviour
 		}
 		else
 		{
-			List<UpgradeInfo> list = MainDataManager.getUpgradeData().getUpgradeList("ITEM", user_item.ITEM_IDX);
+			List<A.RecipeInfo> list = MainDataManager.GetStageManager().B("ITEM", user_item.ITEM_IDX);
 			this.UpgradeBtnLayer.SetActive(list.Count > 0);
 			this.LvUpBtnLayer.SetActive(false);
 		}
@@ -51,7 +51,7 @@ public class EquipedItemInfoController : MonoBehaviour
 		this.IconSprite.spriteName = user_acc.SPRITE_NAME;
 		this.LevelLabel.text = "LV " + user_acc.LEVEL;
 		this.ItemNameLabel.text = user_acc.NAME;
-		this.RankSlider.sliderValue = (float)user_acc.RANK / 7f;
+		this.RankSlider.sliderValue = (float)user_acc.GRADE / 7f;
 		this.setAccOptions(user_acc);
 		this.UpgradeBtnLayer.SetActive(false);
 		this.LvUpBtnLayer.SetActive(false);
@@ -61,7 +61,7 @@ public class EquipedItemInfoController : MonoBehaviour
 		}
 		else
 		{
-			List<UpgradeInfo> list = MainDataManager.getUpgradeData().getUpgradeList("ACCESSORY", user_acc.ACCESSORY_IDX);
+			List<A.RecipeInfo> list = MainDataManager.GetStageManager().B("ACCESSORY", user_acc.ACCESSORY_IDX);
 			this.UpgradeBtnLayer.SetActive(list.Count > 0);
 			this.LvUpBtnLayer.SetActive(false);
 		}
@@ -70,14 +70,14 @@ public class EquipedItemInfoController : MonoBehaviour
 	{
 		if (this.user_item != null)
 		{
-			MainDataManager.getApi().unequipItem(this.user_item.USER_ITEM_SEQ, delegate(ResponseData ret)
+			MainDataManager.GetBattleManager().H(this.user_item.USER_ITEM_SEQ, delegate(A.VLB ret)
 			{
 				this.reload();
 			});
 		}
 		if (this.user_acc != null)
 		{
-			MainDataManager.getApi().unequipAccessory(this.user_acc.USER_ACCESSORY_SEQ, delegate(ResponseData ret)
+			MainDataManager.GetBattleManager().I(this.user_acc.USER_ACCESSORY_SEQ, delegate(A.VLB ret)
 			{
 				this.reload2();
 			});
@@ -167,7 +167,7 @@ public class EquipedItemInfoController : MonoBehaviour
 	{
 		this.clearGrid(this.StatGrid);
 		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.AccStatPrefab);
-		gameObject.transform.FindChild("Label").GetComponent<UILabel>().text = ua.OPTION_TEXT;
+		gameObject.transform.FindChild("Label").GetComponent<UILabel>().text = ua.STAT_VALUE;
 		gameObject.transform.parent = this.StatGrid.transform;
 		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 		gameObject.transform.localPosition = new Vector3(0f, (float)(-(float)this.idx) * this.StatGrid.cellHeight, -10f);

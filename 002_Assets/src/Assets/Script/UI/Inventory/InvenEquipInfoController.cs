@@ -117,7 +117,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		}
 		else if( user_item.LEVEL >= user_item.ITEM.MAX_LEVEL)
 		{
-			List<COMPOSITION> listComposite = MainDataManager.getInstance3().getCompositeList("ITEM", user_item.ITEM_IDX);
+			List<A.RecipeInfo> listComposite = MainDataManager.GetStageManager().B("ITEM", user_item.ITEM_IDX);
 			UpgradeBtnLayer.SetActive(listComposite.Count > 0);
 			LevelUpBtnLayer.SetActive(false);
 		}
@@ -362,7 +362,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		}
 		else if( user_acc.LEVEL >= user_acc.ACCESSORY.MAX_LEVEL)
 		{
-			List<COMPOSITION> listComposite = MainDataManager.getInstance3().getCompositeList("ACCESSORY", user_acc.ACCESSORY_IDX);
+			List<A.RecipeInfo> listComposite = MainDataManager.GetStageManager().B("ACCESSORY", user_acc.ACCESSORY_IDX);
 			UpgradeBtnLayer.SetActive(listComposite.Count > 0);
 			LevelUpBtnLayer.SetActive(false);
 		}
@@ -373,8 +373,8 @@ public class InvenEquipInfoController : MonoBehaviour
 	{
 		upgrade_user_acc = uui;
 		EquipLevelLabel.text = "LV " + (user_acc.LEVEL == upgrade_user_acc.LEVEL ? "[ffffff]" : "[00b4ff]") + upgrade_user_acc.LEVEL + "[-]";
-		EquipExpPercLabel.text = upgrade_user_acc.EXP_PERC + "%";
-		EquipExpSlider.sliderValue = ((float)upgrade_user_acc.EXP_PERC/100.0f);
+		EquipExpPercLabel.text = upgrade_user_acc.ACC_EXP_PERC + "%";
+		EquipExpSlider.sliderValue = ((float)upgrade_user_acc.ACC_EXP_PERC/100.0f);
 		setAccOptions(uui);
 		CostLabel.text = string.Format("{0:#,0}", uui.UPGRADE_COST);
 	}
@@ -394,10 +394,10 @@ public class InvenEquipInfoController : MonoBehaviour
 		EquipIconSprite.spriteName = user_acc.ACCESSORY.SPRITE_NAME;
 		EquipNameLabel.text = user_acc.ACCESSORY.NAME;
 
-		RankSlider.sliderValue = (((float)user_acc.ACCESSORY.TYPE)/7.0f);
+		RankSlider.sliderValue = (((float)user_acc.ACCESSORY.GRADE)/7.0f);
 		EquipLevelLabel.text = "LV " + user_acc.LEVEL;
-		EquipExpPercLabel.text = user_acc.EXP_PERC + "%";
-		EquipExpSlider.sliderValue = ((float)user_acc.EXP_PERC/100.0f);
+		EquipExpPercLabel.text = user_acc.ACC_EXP_PERC + "%";
+		EquipExpSlider.sliderValue = ((float)user_acc.ACC_EXP_PERC/100.0f);
 
 		JobTypeIconSprite.gameObject.SetActive(false);
 		JobTypeLabel.gameObject.SetActive(true);
@@ -439,7 +439,7 @@ public class InvenEquipInfoController : MonoBehaviour
 	{
 		clearGrid(ItemOptionGrid);
 		GameObject obj = (GameObject)Instantiate(AccOptionPrefab);
-		obj.transform.FindChild("Label").GetComponent<UILabel>().text = user_acc.ACCESSORY.DESC;
+		obj.transform.FindChild("Label").GetComponent<UILabel>().text = user_acc.ACCESSORY.DESCRIPTION;
 
 		obj.transform.parent = ItemOptionGrid.transform;
 		obj.transform.localScale = new Vector3(1f, 1f, 1f);
