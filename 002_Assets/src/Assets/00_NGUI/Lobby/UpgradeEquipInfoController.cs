@@ -18,7 +18,7 @@ public class UpgradeEquipInfoController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		MainDataManager.instance.AddCallback(MainDataManager.CallListType.CLOSE, gameObject, cbClose);
+		MainDataManager.instance.addListener(MainDataManager.CallListType.CLOSE, gameObject, cbClose);
 	}
 
 	public void setMainEquip(string type, int idx, long equip_seq)
