@@ -48,8 +48,8 @@ public class InvenEquipInfoController : MonoBehaviour
 	int idx;
 	UserItem upgrade_user_item;
 
-	UserAccessory user_acc;
-	UserAccessory upgrade_user_acc;
+	A.UserAccessory user_acc;
+	A.UserAccessory upgrade_user_acc;
 
 	void Start()
 	{
@@ -117,7 +117,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		}
 		else if( user_item.LEVEL >= user_item.ITEM.MAX_LEVEL)
 		{
-			List<COMPOSITION> listComposite = MainDataManager.getInstance3().getCompositeList("ITEM", user_item.ITEM_IDX);
+			List<A.RecipeInfo> listComposite = MainDataManager.GetStageManager().B("ITEM", user_item.ITEM_IDX);
 			UpgradeBtnLayer.SetActive(listComposite.Count > 0);
 			LevelUpBtnLayer.SetActive(false);
 		}
@@ -318,7 +318,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		}
 	}
 
-	public void setUserAccessory(UserAccessory user_acc)
+	public void setUserAccessory(A.UserAccessory user_acc)
 	{
 		setItemCount();
 		if( user_acc == null || user_acc.USER_ACCESSORY_SEQ == 0)
@@ -335,7 +335,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		EmptyLayer.SetActive(false);
 		ItemLayer.SetActive(true);
 
-		UserAccessory user_acc_prev = this.user_acc;
+		A.UserAccessory user_acc_prev = this.user_acc;
 
 		this.user_item = null;
 		this.user_acc = user_acc;
@@ -362,19 +362,19 @@ public class InvenEquipInfoController : MonoBehaviour
 		}
 		else if( user_acc.LEVEL >= user_acc.ACCESSORY.MAX_LEVEL)
 		{
-			List<COMPOSITION> listComposite = MainDataManager.getInstance3().getCompositeList("ACCESSORY", user_acc.ACCESSORY_IDX);
+			List<A.RecipeInfo> listComposite = MainDataManager.GetStageManager().B("ACCESSORY", user_acc.ACCESSORY_IDX);
 			UpgradeBtnLayer.SetActive(listComposite.Count > 0);
 			LevelUpBtnLayer.SetActive(false);
 		}
 		this.gameObject.transform.parent.gameObject.GetComponent<NewInvenEquipListController>().selectEquipSlot(new UserEquip(user_acc));
 	}
 
-	public void setUpgradeUserAcc(UserAccessory uui)
+	public void setUpgradeUserAcc(A.UserAccessory uui)
 	{
 		upgrade_user_acc = uui;
 		EquipLevelLabel.text = "LV " + (user_acc.LEVEL == upgrade_user_acc.LEVEL ? "[ffffff]" : "[00b4ff]") + upgrade_user_acc.LEVEL + "[-]";
-		EquipExpPercLabel.text = upgrade_user_acc.EXP_PERC + "%";
-		EquipExpSlider.sliderValue = ((float)upgrade_user_acc.EXP_PERC/100.0f);
+		EquipExpPercLabel.text = upgrade_user_acc.ACC_EXP_PERC + "%";
+		EquipExpSlider.sliderValue = ((float)upgrade_user_acc.ACC_EXP_PERC/100.0f);
 		setAccOptions(uui);
 		CostLabel.text = string.Format("{0:#,0}", uui.UPGRADE_COST);
 	}
@@ -394,10 +394,10 @@ public class InvenEquipInfoController : MonoBehaviour
 		EquipIconSprite.spriteName = user_acc.ACCESSORY.SPRITE_NAME;
 		EquipNameLabel.text = user_acc.ACCESSORY.NAME;
 
-		RankSlider.sliderValue = (((float)user_acc.ACCESSORY.TYPE)/7.0f);
+		RankSlider.sliderValue = (((float)user_acc.ACCESSORY.GRADE)/7.0f);
 		EquipLevelLabel.text = "LV " + user_acc.LEVEL;
-		EquipExpPercLabel.text = user_acc.EXP_PERC + "%";
-		EquipExpSlider.sliderValue = ((float)user_acc.EXP_PERC/100.0f);
+		EquipExpPercLabel.text = user_acc.ACC_EXP_PERC + "%";
+		EquipExpSlider.sliderValue = ((float)user_acc.ACC_EXP_PERC/100.0f);
 
 		JobTypeIconSprite.gameObject.SetActive(false);
 		JobTypeLabel.gameObject.SetActive(true);
@@ -439,7 +439,7 @@ public class InvenEquipInfoController : MonoBehaviour
 	{
 		clearGrid(ItemOptionGrid);
 		GameObject obj = (GameObject)Instantiate(AccOptionPrefab);
-		obj.transform.FindChild("Label").GetComponent<UILabel>().text = user_acc.ACCESSORY.DESC;
+		obj.transform.FindChild("Label").GetComponent<UILabel>().text = user_acc.ACCESSORY.DESCRIPTION;
 
 		obj.transform.parent = ItemOptionGrid.transform;
 		obj.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -449,7 +449,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		idx++;
 	}
 
-	private void setAccOptions(UserAccessory ua)
+	private void setAccOptions(A.UserAccessory ua)
 	{
 		clearGrid(ItemOptionGrid);
 		GameObject obj = (GameObject)Instantiate(AccOptionPrefab);
