@@ -85,7 +85,7 @@ public class UnitCardController : MonoBehaviour {
 		HeroHeadSprite.spriteName = unit.SPRITE_NAME;
 
 		if(FrameSprite != null)
-			FrameSprite.spriteName = unit.HERO.FRAME_SPRITE;
+			FrameSprite.spriteName = unit.HERO.H;
 
 		KR.B (JobTypeSprite, unit.JOB_TYPE);
 

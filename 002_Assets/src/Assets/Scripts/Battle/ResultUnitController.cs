@@ -6,8 +6,8 @@ public class ResultUnitController : MonoBehaviour {
 
 	public MemberSlotController[] mscList;
 	
-	UnitDataManager unitDataMgr;
-	BattleDataManager battleDataMgr;
+	A.TBB unitDataMgr;
+	A.EU battleDataMgr;
 	bool first = true;
 	
 	// Use this for initialization
@@ -25,12 +25,12 @@ public class ResultUnitController : MonoBehaviour {
 	
 	void InitDataManager()
 	{
-		unitDataMgr = MainDataManager.UnitManager();
-		battleDataMgr = MainDataManager.BattleManager();
+		unitDataMgr = MainDataManager.GetBattleManager();
+		battleDataMgr = MainDataManager.GetLeagueManager();
 	}
 	
 	void startBattleUnits() {
-		List<UnitInfo> list = battleDataMgr.GetBattleUnitList();
+		List<UnitInfo> list = battleDataMgr.gci();
 		Dictionary<string,UnitInfo> dic = new Dictionary<string, UnitInfo>();
 		foreach(UnitInfo info in list) {
 			dic[info.POSITION + ""] = info;
@@ -53,7 +53,7 @@ public class ResultUnitController : MonoBehaviour {
 	}
 	
 	void startBattleResultUnits() {
-		List<UnitInfo> list = unitDataMgr.GetLevelUpList();
+		List<UnitInfo> list = unitDataMgr.gls();
 		Dictionary<long,UnitInfo> dic = new Dictionary<long, UnitInfo>();
 		foreach(UnitInfo info in list) {
 			dic[info.UNIT_SEQ] = info;

@@ -9,7 +9,7 @@ public class UnitSimpleInfoController : MonoBehaviour {
 	public GameObject unitLayer;
 	public GameObject infoLayer;
 
-	UnitDataManager unitDataMgr;
+	MainDataManager unitDataMgr;
 
 	bool loadInfo = false;
 	UnitInfo selectedUnit;

@@ -2458,4 +2458,9 @@ public class MainDataManager : MonoBehaviour
 			}
 		}));
 	}
+
+	// 나의 유닛 모두 (A.TBB 가 가진다)
+	public List<UnitInfo> getUnitInfoList() {
+		return GetBattleManager().gls();
+	}
 }

@@ -82,8 +82,8 @@ public class Summon10HeroResultController : MonoBehaviour {
 			A.SR.B(card.transform.Find("Character/Rank").GetComponent<UISlider>(), unit);
 			card.transform.Find("Character/Rank").GetComponent<UISlider>().sliderValue = unit.RANK/7.0f;
 			
-			CharacterImageInfo image = CompoundUnitManager.setCharacterImage(unit, CommonTransform.FindStackGameObject(card, "Character/Unit/UnitLayer"));
-			CompoundUnitManager.setAltarImage(card.transform.Find("Character/Unit/altar/Sprite").GetComponent<UISprite>(), unit);
+			A.HL image = A.SR.B(unit, CommonTransform.FindStackGameObject(card, "Character/Unit/UnitLayer"), true);
+			A.SR.B(card.transform.Find("Character/Unit/altar/Sprite").GetComponent<UISprite>(), unit);
 			
 		}
 		

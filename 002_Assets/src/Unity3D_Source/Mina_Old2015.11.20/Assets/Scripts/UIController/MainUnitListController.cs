@@ -7,7 +7,7 @@ public class MainUnitListController : UnitListController
 {
 	public GameObject panelListLayer;
 	
-	private UnitDataManager unitDataMgr;
+	private MainDataManager unitDataMgr;
 	
 	private Vector2 clipSoftness = new Vector2(5,5);
 	private UIDrawCall.Clipping clipping = UIDrawCall.Clipping.AlphaClip;
