@@ -16,7 +16,7 @@ public class NewResultDefeatController : MonoBehaviour
 	
 	private QY stageDataMgr;
 	private UserInfoManager userInfoDataMgr;
-	private UnitDataManager unitDataMgr;
+	private A.TBB unitDataMgr;
 	private BattleManager battleDataMgr;
 	
 	private FLB br;
@@ -74,7 +74,7 @@ public class NewResultDefeatController : MonoBehaviour
 
 	private void displayResultStage(FLB br)
 	{
-		unitDataMgr.UpdateUnitInfo(UnitDataManager.WhereCall.ETC);
+		unitDataMgr.B(A.TBB.GZ.B);
 		userInfoDataMgr.UpdateUserInfo(UserInfoManager.WhereCall.BATTLE);
 		userInfoDataMgr.UpdateItemInfo(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME"));
 		this.br = br;

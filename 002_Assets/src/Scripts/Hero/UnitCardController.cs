@@ -277,7 +277,7 @@ public class UnitCardController : MonoBehaviour {
 		if (JobChangeLayer == null)
 			return;
 		
-		JobChangeLayer.SetActive (ClassRanking.IsJobUp (unit));
+		JobChangeLayer.SetActive (KR.B (unit));
 	}
 
 	void setEquips()

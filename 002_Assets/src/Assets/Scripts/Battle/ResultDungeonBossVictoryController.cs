@@ -154,11 +154,11 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 
 	private void setRewardResult(A.VLB result) {
 		if(result.RESULT_CODE.Equals("HERO")) {
-			MainDataManager.UnitManager().SendMessageInfo(UnitDataManager.MsgType.MSG_TYPE_BOSS_HERO);
+			MainDataManager.GetBattleManager().B(A.TBB.GZ.B);
 		}
 		else if(result.RESULT_CODE.Equals("ITEM")) {
 			GameObject.Find("ChattingManager").SendMessage("SendBossItemMessage", battleResult.rewards[my_rank].REWARD_VALUE);
-			MainDataManager.UnitManager().SendMessageInfo(UnitDataManager.MsgType.MSG_TYPE_BOSS_ITEM);
+			MainDataManager.GetBattleManager().B(A.TBB.GZ.E);
 		}
 	}
 

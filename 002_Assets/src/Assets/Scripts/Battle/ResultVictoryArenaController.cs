@@ -81,7 +81,7 @@ public class ResultVictoryArenaController : MonoBehaviour {
 	
 	void displayResultStageWin(ArenaResultInfo br) {
 		battleDataMgr.SetFiResultHistoryArenaSeq(br.HISTORY_ARENA_SEQ, br.TARGET_HISTORY_ARENA_SEQ);
-		MainDataManager.UnitManager().SendMessageInfo(UnitDataManager.MsgType.MSG_TYPE_BOSS_HERO);
+		MainDataManager.GetBattleManager().B(A.TBB.GZ.B);
 		MainDataManager.UserManager().SetUserValue(UserDataManager.UserValueType.CASH);
 
 		battleResult = br;

@@ -2463,4 +2463,71 @@ public class MainDataManager : MonoBehaviour
 	public List<UnitInfo> getUnitInfoList() {
 		return GetBattleManager().gls();
 	}
+
+	// 레전드 유닛 ("영웅번호_직업번호", A.LegendInfo.LEGEND_ID): 랭크 6, 레벨 30, 스킬은 직업과 그 앞 직업들의 것, 장비는 다 넣는다
+	public UnitInfo GetLegendUnitById(string legendId) {
+		string[] ids = legendId.Split('_');
+		int heroIdx = Convert.ToInt32(ids[0]);
+		int jobIdx = Convert.ToInt32(ids[1]);
+		UnitInfo unit = GetStageManager().ggz(heroIdx);
+		if (unit == null) {
+			return null;
+		}
+		unit.IS_LEGEND = true;
+		unit.HERO_IDX = heroIdx;
+		unit.JOB_IDX = jobIdx;
+		unit.LEVEL = 30;
+		unit.RANK = 6;
+		unit.TALENT_LV = 10;
+
+		A.SNB job = GetCharManager().gey(jobIdx);
+		unit.ACTIVE_SKILL_IDX = job.ACTIVE_SKILL_IDX;
+		unit.ACTIVE_SKILL_LV = 10;
+		unit.PASSIVE_SKILL_4_IDX = job.PASSIVE_SKILL_IDX;
+		unit.PASSIVE_SKILL_4_LV = 10;
+		job = GetCharManager().gew(job.JOB_IDX);
+		if (job != null) {
+			unit.PASSIVE_SKILL_3_IDX = job.PASSIVE_SKILL_IDX;
+			job = GetCharManager().gew(job.JOB_IDX);
+		}
+		if (job != null) {
+			unit.PASSIVE_SKILL_2_IDX = job.PASSIVE_SKILL_IDX;
+			job = GetCharManager().gew(job.JOB_IDX);
+		}
+		if (job != null) {
+			unit.PASSIVE_SKILL_1_IDX = job.PASSIVE_SKILL_IDX;
+		}
+
+		if (unit.JOB_TYPE == 1) {
+			unit.ITEM_IDX_1 = 6;
+			unit.ITEM_IDX_2 = 41;
+			unit.ITEM_IDX_3 = 76;
+			unit.ITEM_IDX_4 = 111;
+		}
+		if (unit.JOB_TYPE == 2) {
+			unit.ITEM_IDX_1 = 13;
+			unit.ITEM_IDX_2 = 48;
+			unit.ITEM_IDX_3 = 83;
+			unit.ITEM_IDX_4 = 118;
+		}
+		if (unit.JOB_TYPE == 3) {
+			unit.ITEM_IDX_1 = 20;
+			unit.ITEM_IDX_2 = 55;
+			unit.ITEM_IDX_3 = 90;
+			unit.ITEM_IDX_4 = 125;
+		}
+		if (unit.JOB_TYPE == 4) {
+			unit.ITEM_IDX_1 = 27;
+			unit.ITEM_IDX_2 = 62;
+			unit.ITEM_IDX_3 = 97;
+			unit.ITEM_IDX_4 = 132;
+		}
+		if (unit.JOB_TYPE == 5) {
+			unit.ITEM_IDX_1 = 34;
+			unit.ITEM_IDX_2 = 69;
+			unit.ITEM_IDX_3 = 104;
+			unit.ITEM_IDX_4 = 139;
+		}
+		return unit;
+	}
 }

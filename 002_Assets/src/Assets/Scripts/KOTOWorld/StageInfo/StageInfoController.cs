@@ -73,7 +73,7 @@ public class StageInfoController : MonoBehaviour {
         MainDataManager.GetUnionSkillManager().B(ProtocolBody.SET_USER_CAMP, base.gameObject, new ProtocolBody.callbackFunc(SetUserBaseCamp));
         MainDataManager.GetEquipCharManager().B(DataManager.SignalCode.SIGNAL_SET_RAID_INFO, base.gameObject, new DataManager.callbackFuncDontUsed(SetRaidInfo));
         MainDataManager.GetEquipCharManager().B(DataManager.SignalCode.SIGNAL_SET_START_INFO, base.gameObject, new DataManager.callbackFuncDontUsed(SetStartInfo));
-        MainDataManager.GetBattleManager().B(UnitDataManager.SignalCode.SIGNAL_TEAM_POWER_CHANGE, base.gameObject, new UnitDataManager.callbackFuncDontUsed(setTeamPower));
+        MainDataManager.GetBattleManager().B(A.TBB.HZ.J, base.gameObject, new A.TBB.IZ(setTeamPower));
         getFriends();
     }
     void OnEnable() {

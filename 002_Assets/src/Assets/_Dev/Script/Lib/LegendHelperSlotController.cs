@@ -65,7 +65,7 @@ public class LegendHelperSlotController : MonoBehaviour
 	public void setLegendId(LegendInfo lu)
 	{
 		this.lu = lu;
-		UnitInfo ui = MainDataManager.instance.getUnitInfo(lu.LEGEND_ID);
+		UnitInfo ui = MainDataManager.instance.GetLegendUnitById(lu.LEGEND_ID);
 		LvNameLabel.text = "LV30 [FFFFFF]" + ui.HERO_NAME + "[-]";
 		A.KR.B(JobIcon, ui.JOB_TYPE);
 		JobLabel.text = ui.JOB_NAME;

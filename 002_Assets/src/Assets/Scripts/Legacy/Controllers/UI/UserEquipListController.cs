@@ -17,7 +17,7 @@ public class UserItemListController : MonoBehaviour {
 	public GameObject ParentObject;
 	
 	void Start () {
-		MainDataManager.GetBattleManager().B(UnitDataManager.eLIST_TYPE.USER_ITEM, gameObject, reloadInfo);
+		MainDataManager.GetBattleManager().B(A.TBB.HZ.H, gameObject, reloadInfo);
 	}
 
 	void reloadInfo(){
