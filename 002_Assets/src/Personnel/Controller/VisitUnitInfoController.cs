@@ -70,7 +70,7 @@ public class VisitUnitInfoController : MonoBehaviour {
 		setJobIcon(selectedUnit.JOB_TYPE);
 		
 		// 애니메이션 스킬 파일명 변경
-		ImageManager.ChangeSkillIcon (JobSkillIcon, selectedUnit.JOB_IDX);
+		A.KR.C (JobSkillIcon, selectedUnit.JOB_IDX);
 		
 		// 스테이터스 세팅
 		Stamina.text = selectedUnit.STAMINA + "";
@@ -107,19 +107,19 @@ public class VisitUnitInfoController : MonoBehaviour {
 	}
 	
 	void setUnit(){
-		UnitImageManager.ClearUnitImg(unitLayer);
-		HeroCaster heroObj = UnitImageManager.ShowUnitImg(selectedUnit, unitLayer, true);		
+		A.SR.B(unitLayer);
+		A.HL heroObj = A.SR.B(selectedUnit, unitLayer, true);		
 	}
 	
 	private void setJobIcon(int jobType){
-		ImageManager.ChangeTypeImg(JobIcon, jobType);
+		A.KR.B(JobIcon, jobType);
 	}
 
 	void setTalentInfo(UnitInfo selectedUnit){
-		UtilLogger.Log(selectedUnit.TALENT_IDX);
-		UtilLogger.Log("talentDataMgr");
-		TALENT_DATA td = MainDataManager.talent.getTalent(selectedUnit.TALENT_IDX);
-		ImageManager.ChangeTalentImg(TalentIconSprite, TalentLevelSprite, selectedUnit.TALENT_IDX);		
+		GameLog.Print(selectedUnit.TALENT_IDX);
+		GameLog.Print("talentDataMgr");
+		A.TalentInfo td = MainDataManager.GetSpecialCharManager().B(selectedUnit.TALENT_IDX);
+		A.KR.B(TalentIconSprite, TalentLevelSprite, selectedUnit.TALENT_IDX);		
 		
 		if(selectedUnit.TALENT_IDX == 0){
 			TalentInfo.SetActive(false);
@@ -143,7 +143,7 @@ public class VisitUnitInfoController : MonoBehaviour {
 	}
 	
 	void setJobInfo(UnitInfo selectedUnit){
-		SKILL_DATA sd = MainDataManager.skill.getSkill(selectedUnit.ACTIVE_SKILL_IDX);
+		A.XNB sd = MainDataManager.GetCharManager().B(selectedUnit.ACTIVE_SKILL_IDX);
 		if(sd.SKILL_IDX == 0){
 			JobInfo.SetActive(false);
 			if(JobSkillName != null){
