@@ -49,7 +49,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		string str = TipLabel.text;
-		TipLabel.text = Localizer.Translate(str).Replace("_B_R_", MainDataManager.instance.masterData.buildupGrowthRate.ToString());
+		TipLabel.text = Localizer.Translate(str).Replace("_B_R_", MainDataManager.GetStageManager().cjf.buildupGrowthRate.ToString());
 
 		MainDataManager.instance.addEventListener(MainDataManager.PLAYER_INFO_FIELD.GOLD, gameObject, setGoldLabel);
 	}
@@ -88,17 +88,17 @@ public class BuildUpMonsterListController : MonoBehaviour {
 	void drawMonsterList() {
 		clearUnits();
 
-		List<UnitInfo> SortedList = MainDataManager.instance.unitList;
+		List<UnitInfo> SortedList = MainDataManager.instance.getUnitInfoList();
 
 		// 가이드
 		if(GameObject.Find("TutorialManager") != null) {
 			string gridOrder = PlayerPrefsUtil.GetString("GuideGridOrder_BUILDUP");
 			if(!string.IsNullOrEmpty(gridOrder)) {
-				SortedList = getSortedListForGuide(gridOrder, MainDataManager.instance.unitList);
+				SortedList = getSortedListForGuide(gridOrder, MainDataManager.instance.getUnitInfoList());
 			}
 		}
 
-		long p_seq = MainDataManager.instance.selectUnitSeq;
+		long p_seq = MainDataManager.GetBattleManager().gll();
 		MonsterSlotDic = new Dictionary<long, GameObject>();
 		d_idx = 0;
 		foreach(UnitInfo monster in SortedList) {
@@ -157,8 +157,8 @@ public class BuildUpMonsterListController : MonoBehaviour {
 	void setCardList(){
 		SelectedSlotDic = new Dictionary<long, GameObject>();
 
-		long p_seq = MainDataManager.instance.selectUnitSeq;
-		List<UnitInfo> unit_list = MainDataManager.instance.unitList;
+		long p_seq = MainDataManager.GetBattleManager().gll();
+		List<UnitInfo> unit_list = MainDataManager.instance.getUnitInfoList();
 		List<UnitInfo> new_unit = new List<UnitInfo>();
 		Dictionary<long, GameObject> newMonsterSlotDic = new Dictionary<long, GameObject>();
 		foreach(UnitInfo unt in unit_list){
@@ -254,7 +254,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 
 	void getEnchantExp() {
 
-		long selected_seq = MainDataManager.instance.selectUnitSeq;
+		long selected_seq = MainDataManager.GetBattleManager().gll();
 		UnitInfo selected_unit = MainDataManager.instance.getUnitInfo(selected_seq);
 
 		if(!more && SelectedSlotDic.Count == 0 && selected_unit.BUILDUP_PT >= selected_unit.BUILDUP_PT_MAX) {
@@ -270,7 +270,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 		}
 
 
-		long selected_unit_seq = MainDataManager.instance.selectUnitSeq;
+		long selected_unit_seq = MainDataManager.GetBattleManager().gll();
 		List<long> src_unit_list = new List<long>();
 		foreach(var pair in SelectedSlotDic) {
 			src_unit_list.Add(pair.Key);
@@ -283,7 +283,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 
 		UnitInfo selected_unit = MainDataManager.instance.getUnitInfo(selected_unit_seq);
 		UnitInfo enchantedUnit = new UnitInfo();
-		MainDataManager.instance.Clone(enchantedUnit, selected_unit);
+		MainDataManager.GetBattleManager().C(enchantedUnit, selected_unit);
 
 		int buildUpCost = 0;
 		int exp = 0;
@@ -292,7 +292,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 			long unit_seq = pair.Key;
 			UnitInfo unit = MainDataManager.instance.getUnitInfo(unit_seq);
 
-			buildUpCost += (unit.RANK * MainDataManager.instance.masterData.heroBuildUpCostByRank);
+			buildUpCost += (unit.RANK * MainDataManager.GetStageManager().cjf.heroBuildUpCostByRank);
 			exp += MainDataManager.instance.BuildupPtPerSingleRank(unit.RANK);
 		}
 
@@ -322,7 +322,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 	}
 
 	private void setSelectUnitInfo() {
-		long selected_seq = MainDataManager.instance.selectUnitSeq;
+		long selected_seq = MainDataManager.GetBattleManager().gll();
 		UnitInfo info = MainDataManager.instance.getUnitInfo(selected_seq);
 		before_unit = info;
 
@@ -334,7 +334,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 		sf.oneIsZero = true;
 
 		if(sf != null) {
-			sf.setDefaultValue(info.BUILDUP_EXP_PERC / 100.0f);
+			sf.C(info.BUILDUP_EXP_PERC / 100.0f);
 		}
 
 		StrengthLabel.text = info.STRENGTH.ToString();
@@ -350,7 +350,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 
 	private void cbEnchantedUnit(UnitInfo enchanted_unit) {
 
-		long selected_seq = MainDataManager.instance.selectUnitSeq;
+		long selected_seq = MainDataManager.GetBattleManager().gll();
 		UnitInfo info = MainDataManager.instance.getUnitInfo(selected_seq);
 
 		enchanted_unit.BUILDUP_PT = info.BUILDUP_PT + enchanted_unit.BUILDUP_PT;
@@ -381,7 +381,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 			SliderFade sf = SelectUnitBuildUpSlider.GetComponent<SliderFade>();
 			sf.oneIsZero = true;
 			if(sf != null) {
-				sf.animation(enchanted_unit.BUILDUP_PT - before_unit.BUILDUP_PT);
+				sf.B(enchanted_unit.BUILDUP_PT - before_unit.BUILDUP_PT);
 			}
 		} else {
 			SelectUnitBuildExpPercLabel.text = "[00b4ff]" + enchanted_unit.BUILDUP_EXP_PERC + "%[-]";
@@ -390,7 +390,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 			SliderFade sf = SelectUnitBuildUpSlider.GetComponent<SliderFade>();
 			sf.oneIsZero = true;
 			if(sf != null) {
-				sf.animation(enchanted_unit.BUILDUP_EXP_PERC / 100.0f + (enchanted_unit.BUILDUP_PT - before_unit.BUILDUP_PT));
+				sf.B(enchanted_unit.BUILDUP_EXP_PERC / 100.0f + (enchanted_unit.BUILDUP_PT - before_unit.BUILDUP_PT));
 			}
 		}
 
@@ -407,7 +407,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 	}
 
 	void endBuildUpLayer() {
-		long selected_seq = MainDataManager.instance.selectUnitSeq;
+		long selected_seq = MainDataManager.GetBattleManager().gll();
 		UnitInfo info = MainDataManager.instance.getUnitInfo(selected_seq);
 		gameObject.transform.parent.SendMessage("setBuildupInfo", info);
 		cost = 0;
@@ -446,26 +446,26 @@ public class BuildUpMonsterListController : MonoBehaviour {
 	private void _enchantUnit() {
 		loading = true;
 
-		long selected_seq = MainDataManager.instance.selectUnitSeq;
+		long selected_seq = MainDataManager.GetBattleManager().gll();
 		before_buildup_pt = MainDataManager.instance.getUnitInfo(selected_seq).BUILDUP_PT;
 		List<long> src_unit_list = new List<long>();
 		foreach(var pair in SelectedSlotDic) {
 			src_unit_list.Add(pair.Key);
 		}
 
-		MainDataManager.instance.EnchantUnit(selected_seq, src_unit_list, cbEnchantUnit);
+		MainDataManager.GetBattleManager().C(selected_seq, src_unit_list, cbEnchantUnit);
 	}
 
 	void cbEnchantUnit(ResponseData ret) {
 		if(ret.RESULT) {
-			MainDataManager.instance.loadPlayerInfo(cbLoadList);
+			MainDataManager.GetBattleManager().B(cbLoadList);
 		} else {
 			loading = false;
 		}
 	}
 
 	void cbLoadList(ResponseData ret) {
-		long selected_seq = MainDataManager.instance.selectUnitSeq;
+		long selected_seq = MainDataManager.GetBattleManager().gll();
 		UnitInfo info = MainDataManager.instance.getUnitInfo(selected_seq);
 
 		loading = false;
@@ -523,7 +523,7 @@ public class BuildUpMonsterListController : MonoBehaviour {
 	}
 
 	void setOrder(int rare) {
-		long p_seq = MainDataManager.instance.selectUnitSeq;
+		long p_seq = MainDataManager.GetBattleManager().gll();
 
 		foreach(var pair in MonsterSlotDic) {
 			UnitInfo unit = MainDataManager.instance.getUnitInfo(pair.Key);

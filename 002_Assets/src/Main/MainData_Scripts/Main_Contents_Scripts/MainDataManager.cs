@@ -2530,4 +2530,14 @@ public class MainDataManager : MonoBehaviour
 		}
 		return unit;
 	}
+
+	// 한 랭크의 강화 (빌드업) 경험치 (StageManager 의 경험치 표): 재료로 주는 것, 성장 포인트 하나에 드는 것
+	public int BuildupPtPerSingleRank(int rank) {
+		return (int)GetStageManager().C(rank);
+	}
+
+	// 고른 유닛 (강화, 진화의 대상: A.TBB 가 기억한다)
+	public long getSelectUnitSeq() {
+		return GetBattleManager().gll();
+	}
 }
