@@ -2492,4 +2492,86 @@ public class MainDataManager : MonoBehaviour
 		GetBattleManager().glp(null);
 		GetBattleManager().glz(null);
 	}
+
+	// 나의 유닛 모두 (A.TBB 가 가진다)
+	public List<UnitInfo> getUnitInfoList() {
+		return GetBattleManager().gls();
+	}
+
+	// 레전드 유닛 ("영웅번호_직업번호", A.LegendInfo.LEGEND_ID): 랭크 6, 레벨 30, 스킬은 직업과 그 앞 직업들의 것, 장비는 다 넣는다
+	public UnitInfo GetLegendUnitById(string legendId) {
+		string[] ids = legendId.Split('_');
+		int heroIdx = Convert.ToInt32(ids[0]);
+		int jobIdx = Convert.ToInt32(ids[1]);
+		UnitInfo unit = GetStageManager().ggz(heroIdx);
+		if (unit == null) {
+			return null;
+		}
+		unit.IS_LEGEND = true;
+		unit.HERO_IDX = heroIdx;
+		unit.JOB_IDX = jobIdx;
+		unit.LEVEL = 30;
+		unit.RANK = 6;
+		unit.TALENT_LV = 10;
+
+		A.SNB job = GetCharManager().gey(jobIdx);
+		unit.ACTIVE_SKILL_IDX = job.ACTIVE_SKILL_IDX;
+		unit.ACTIVE_SKILL_LV = 10;
+		unit.PASSIVE_SKILL_4_IDX = job.PASSIVE_SKILL_IDX;
+		unit.PASSIVE_SKILL_4_LV = 10;
+		job = GetCharManager().gew(job.JOB_IDX);
+		if (job != null) {
+			unit.PASSIVE_SKILL_3_IDX = job.PASSIVE_SKILL_IDX;
+			job = GetCharManager().gew(job.JOB_IDX);
+		}
+		if (job != null) {
+			unit.PASSIVE_SKILL_2_IDX = job.PASSIVE_SKILL_IDX;
+			job = GetCharManager().gew(job.JOB_IDX);
+		}
+		if (job != null) {
+			unit.PASSIVE_SKILL_1_IDX = job.PASSIVE_SKILL_IDX;
+		}
+
+		if (unit.JOB_TYPE == 1) {
+			unit.ITEM_IDX_1 = 6;
+			unit.ITEM_IDX_2 = 41;
+			unit.ITEM_IDX_3 = 76;
+			unit.ITEM_IDX_4 = 111;
+		}
+		if (unit.JOB_TYPE == 2) {
+			unit.ITEM_IDX_1 = 13;
+			unit.ITEM_IDX_2 = 48;
+			unit.ITEM_IDX_3 = 83;
+			unit.ITEM_IDX_4 = 118;
+		}
+		if (unit.JOB_TYPE == 3) {
+			unit.ITEM_IDX_1 = 20;
+			unit.ITEM_IDX_2 = 55;
+			unit.ITEM_IDX_3 = 90;
+			unit.ITEM_IDX_4 = 125;
+		}
+		if (unit.JOB_TYPE == 4) {
+			unit.ITEM_IDX_1 = 27;
+			unit.ITEM_IDX_2 = 62;
+			unit.ITEM_IDX_3 = 97;
+			unit.ITEM_IDX_4 = 132;
+		}
+		if (unit.JOB_TYPE == 5) {
+			unit.ITEM_IDX_1 = 34;
+			unit.ITEM_IDX_2 = 69;
+			unit.ITEM_IDX_3 = 104;
+			unit.ITEM_IDX_4 = 139;
+		}
+		return unit;
+	}
+
+	// 한 랭크의 강화 (빌드업) 경험치 (StageManager 의 경험치 표): 재료로 주는 것, 성장 포인트 하나에 드는 것
+	public int BuildupPtPerSingleRank(int rank) {
+		return (int)GetStageManager().C(rank);
+	}
+
+	// 고른 유닛 (강화, 진화의 대상: A.TBB 가 기억한다)
+	public long getSelectUnitSeq() {
+		return GetBattleManager().gll();
+	}
 }
