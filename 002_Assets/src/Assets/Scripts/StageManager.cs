@@ -143,23 +143,26 @@ public sealed class StageManager : FU
 		loader.B(onDone);
 	}
 
+	// 표 (JSON 배열) 의 줄들을 열쇠 (key) 마다 하나로: 같은 열쇠면 뒤의 줄
+	private static Dictionary<TKey, T> Index<TKey, T>(string json, Func<T, TKey> key)
+	{
+		Dictionary<TKey, T> rows = new Dictionary<TKey, T>();
+		foreach (T row in JsonMapper.ToObject<List<T>>(json))
+		{
+			rows[key(row)] = row;
+		}
+		return rows;
+	}
+
 	private void OnHeroList(string json)
 	{
 		heroListJson = json;
-		heroesByIdx = new Dictionary<int, KNB>();
-		foreach (KNB hero in JsonMapper.ToObject<List<KNB>>(json))
-		{
-			heroesByIdx[hero.HERO_IDX] = hero;
-		}
+		heroesByIdx = Index<int, KNB>(json, delegate(KNB hero) { return hero.HERO_IDX; });
 	}
 
 	private void OnRecipeList(string json)
 	{
-		recipesByIdx = new Dictionary<int, RecipeInfo>();
-		foreach (RecipeInfo recipe in JsonMapper.ToObject<List<RecipeInfo>>(json))
-		{
-			recipesByIdx[recipe.RECIPE_IDX] = recipe;
-		}
+		recipesByIdx = Index<int, RecipeInfo>(json, delegate(RecipeInfo recipe) { return recipe.RECIPE_IDX; });
 	}
 
 	private void OnMarketProducts(string json)
@@ -183,47 +186,27 @@ public sealed class StageManager : FU
 
 	private void OnItemList(string json)
 	{
-		itemsByIdx = new Dictionary<int, Item>();
-		foreach (Item item in JsonMapper.ToObject<List<Item>>(json))
-		{
-			itemsByIdx[item.ITEM_IDX] = item;
-		}
+		itemsByIdx = Index<int, Item>(json, delegate(Item item) { return item.ITEM_IDX; });
 	}
 
 	private void OnAccessoryList(string json)
 	{
-		accessoriesByIdx = new Dictionary<int, BMB>();
-		foreach (BMB accessory in JsonMapper.ToObject<List<BMB>>(json))
-		{
-			accessoriesByIdx[accessory.ACCESSORY_IDX] = accessory;
-		}
+		accessoriesByIdx = Index<int, BMB>(json, delegate(BMB accessory) { return accessory.ACCESSORY_IDX; });
 	}
 
 	private void OnAccEffectList(string json)
 	{
-		accEffectsByIdx = new Dictionary<int, AMB>();
-		foreach (AMB effect in JsonMapper.ToObject<List<AMB>>(json))
-		{
-			accEffectsByIdx[effect.EFFECT_IDX] = effect;
-		}
+		accEffectsByIdx = Index<int, AMB>(json, delegate(AMB effect) { return effect.EFFECT_IDX; });
 	}
 
 	private void OnEssenceList(string json)
 	{
-		essencesByIdx = new Dictionary<int, VMB>();
-		foreach (VMB essence in JsonMapper.ToObject<List<VMB>>(json))
-		{
-			essencesByIdx[essence.ESSENCE_IDX] = essence;
-		}
+		essencesByIdx = Index<int, VMB>(json, delegate(VMB essence) { return essence.ESSENCE_IDX; });
 	}
 
 	private void OnLeagueList(string json)
 	{
-		leaguesByIdx = new Dictionary<int, YNB>();
-		foreach (YNB league in JsonMapper.ToObject<List<YNB>>(json))
-		{
-			leaguesByIdx[league.LEAGUE_IDX] = league;
-		}
+		leaguesByIdx = Index<int, YNB>(json, delegate(YNB league) { return league.LEAGUE_IDX; });
 	}
 
 	// VIP 등급마다 (KEY_TYPE_KEY_IDX -> 값)
@@ -244,67 +227,39 @@ public sealed class StageManager : FU
 
 	private void OnSummonList(string json)
 	{
-		summonsBySeq = new Dictionary<int, SummonInfo>();
-		foreach (SummonInfo summon in JsonMapper.ToObject<List<SummonInfo>>(json))
-		{
-			summonsBySeq[summon.SEQ] = summon;
-		}
+		summonsBySeq = Index<int, SummonInfo>(json, delegate(SummonInfo summon) { return summon.SEQ; });
 	}
 
 	private void OnTrainingSlots(string json)
 	{
-		trainingSlotsByIdx = new Dictionary<int, LevelOpenInfo>();
-		foreach (LevelOpenInfo slot in JsonMapper.ToObject<List<LevelOpenInfo>>(json))
-		{
-			trainingSlotsByIdx[slot.IDX] = slot;
-		}
+		trainingSlotsByIdx = Index<int, LevelOpenInfo>(json, delegate(LevelOpenInfo slot) { return slot.IDX; });
 	}
 
 	// 컨텐츠가 열리는 조건 (OPEN_TYPE_OPEN_VALUE -> 조건)
 	private void OnLevelOpenList(string json)
 	{
-		openInfos = new Dictionary<string, ContentOpenInfo>();
-		foreach (ContentOpenInfo info in JsonMapper.ToObject<List<ContentOpenInfo>>(json))
-		{
-			openInfos[info.OPEN_TYPE + "_" + info.OPEN_VALUE] = info;
-		}
+		openInfos = Index<string, ContentOpenInfo>(json, delegate(ContentOpenInfo info) { return info.OPEN_TYPE + "_" + info.OPEN_VALUE; });
 	}
 
 	// 횟수 제한 (KEY_TYPE_KEY_IDX -> 제한)
 	private void OnTryCounts(string json)
 	{
-		tryLimits = new Dictionary<string, TryLimitInfo>();
-		foreach (TryLimitInfo limit in JsonMapper.ToObject<List<TryLimitInfo>>(json))
-		{
-			tryLimits[limit.KEY_TYPE + "_" + limit.KEY_IDX] = limit;
-		}
+		tryLimits = Index<string, TryLimitInfo>(json, delegate(TryLimitInfo limit) { return limit.KEY_TYPE + "_" + limit.KEY_IDX; });
 	}
 
 	private void OnHelpDesc(string json)
 	{
-		helptipsByKey = new Dictionary<string, Helptip>();
-		foreach (Helptip tip in JsonMapper.ToObject<List<Helptip>>(json))
-		{
-			helptipsByKey[tip.HELP_KEY] = tip;
-		}
+		helptipsByKey = Index<string, Helptip>(json, delegate(Helptip tip) { return tip.HELP_KEY; });
 	}
 
 	private void OnAchievementList(string json)
 	{
-		achievementsByIdx = new Dictionary<int, CMB>();
-		foreach (CMB achievement in JsonMapper.ToObject<List<CMB>>(json))
-		{
-			achievementsByIdx[achievement.ACHIEVEMENT_IDX] = achievement;
-		}
+		achievementsByIdx = Index<int, CMB>(json, delegate(CMB achievement) { return achievement.ACHIEVEMENT_IDX; });
 	}
 
 	private void OnQuestList(string json)
 	{
-		questsByIdx = new Dictionary<int, QuestInfo>();
-		foreach (QuestInfo quest in JsonMapper.ToObject<List<QuestInfo>>(json))
-		{
-			questsByIdx[quest.IDX] = quest;
-		}
+		questsByIdx = Index<int, QuestInfo>(json, delegate(QuestInfo quest) { return quest.IDX; });
 	}
 
 	// 퀘스트 표의 한 줄
