@@ -172,4 +172,19 @@ public class QuestRewardController : MonoBehaviour
 			this.ResourceValueLabel.text = string.Format("{0:#,0}", value);
 		}
 	}
+
+	// 보상 표의 한 칸 (RW_n_TYPE, RW_n_VALUE, RW_n_CNT): 영웅이면 영웅 표의 이름이 제목
+	public void setReward(string reward_type, int reward_value, int reward_cnt)
+	{
+		string title = string.Empty;
+		if (reward_type == "HERO")
+		{
+			A.KNB hero = MainDataManager.instance.GetHeroData(reward_value);
+			if (hero != null)
+			{
+				title = hero.HERO_NAME;
+			}
+		}
+		this.setReward(title, reward_type, reward_value, reward_cnt);
+	}
 }

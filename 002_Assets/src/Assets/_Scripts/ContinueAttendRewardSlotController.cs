@@ -63,21 +63,6 @@ public class ContinueAttendRewardSlotController : MonoBehaviour
 		{
 			return;
 		}
-		QuestRewardController controller = this.RewardControllers[i];
-		if (string.IsNullOrEmpty(type) || type == "NONE")
-		{
-			controller.setHideAll();
-			return;
-		}
-		string title = string.Empty;
-		if (type == "HERO")
-		{
-			A.KNB hero = MainDataManager.instance.GetHeroData(value);
-			if (hero != null)
-			{
-				title = hero.HERO_NAME;
-			}
-		}
-		controller.setReward(title, type, value, cnt);
+		this.RewardControllers[i].setReward(type, value, cnt);
 	}
 }
