@@ -88,17 +88,24 @@ namespace Player
 					made.Add(top);
 				}
 			}
+			// "<Component> -field field=path": the references that this scene leaves unset, or wires to the object at
+			// that path (any line of the scene may say it of a component of another line)
+			foreach (SceneTable.Root root in table.RootsOf(scene))
+				foreach (string spec in root.Components)
+				{
+					string[] words = spec.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					foreach (string word in words)
+						if (word.StartsWith("-"))
+							Host.Unwired.Add(words[0] + "." + word.Substring(1));
+						else if (word.Contains("="))
+							Host.Wired[words[0] + "." + word.Split('=')[0]] = word.Split('=')[1];
+				}
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
 				GameObject go = MakePath(root.Path);
 				foreach (string spec in root.Components)
 				{
-					// "<Component> -field -field": the references that this scene leaves unset
-					string[] words = spec.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-					string name = words[0];
-					foreach (string word in words)
-						if (word.StartsWith("-"))
-							Host.Unwired.Add(name + "." + word.Substring(1));
+					string name = spec.Split(' ', StringSplitOptions.RemoveEmptyEntries)[0];
 					Type type = FindType(name);
 					if (type == null)
 						missing.Add(name);

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.IO;
 using Player;
 using Xunit;
@@ -8,26 +7,13 @@ namespace Tests
 	// The game's start: the loading scene, the dev log-in, the data load from the server stand-in, the world map.
 	public class StartChainTests
 	{
-		static ScenePlayer LogIn(string userId, StringWriter output, int seconds)
-		{
-			ScenePlayer player = new ScenePlayer(SceneTable.Read(Path.Combine(System.AppContext.BaseDirectory, "scenes.txt")), output);
-			player.Start(Program.FirstScene);
-			Commands commands = new Commands(player, output);
-			commands.Run("type MainLoadingScene_dev/userIdInput " + userId);
-			commands.Run("call MainLoadingScene_dev.EnterGameDev2003");
-			Stopwatch clock = Stopwatch.StartNew();
-			while (player.CurrentScene != "Worldmap" && clock.Elapsed.TotalSeconds < seconds)
-				player.Frames(1);
-			return player;
-		}
-
 		[Fact]
 		public void LogsInLoadsTheDataAndReachesTheWorldMap()
 		{
 			using (GameServer.Server server = GameServer.Server.Start(TextWriter.Null))
 			{
 				StringWriter output = new StringWriter();
-				ScenePlayer player = LogIn("tester", output, 30);
+				ScenePlayer player = Session.LogIn("tester", output, 30);
 
 				player.Frames(5);
 				new Commands(player, output).Run("show 00_Common/TopMenu");
@@ -44,7 +30,7 @@ namespace Tests
 			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
 			GameCore.Localizer.dict = null;
 			StringWriter output = new StringWriter();
-			ScenePlayer player = LogIn("", output, 1);
+			ScenePlayer player = Session.LogIn("", output, 1);
 			new Commands(player, output).Run("show MainLoadingScene_dev");
 
 			Assert.Equal("MainLoadingScene", player.CurrentScene);
@@ -57,7 +43,7 @@ namespace Tests
 			using (GameServer.Server server = GameServer.Server.Start(TextWriter.Null))
 			{
 				StringWriter output = new StringWriter();
-				ScenePlayer player = LogIn("nobody", output, 3);
+				ScenePlayer player = Session.LogIn("nobody", output, 3);
 				new Commands(player, output).Run("show Center/textScript");
 
 				Assert.Equal("MainLoadingScene", player.CurrentScene);

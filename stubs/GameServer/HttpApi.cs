@@ -1,7 +1,8 @@
 // Stand-in for the game server's HTTP API (the client's A.QP and A.KP post to BR.anp + path, e.g.
 // POST /sqnd/user_resource/login with a form body). Listens on 127.0.0.1 only. It is not the server: no game rules;
 // each path is answered with the file data/<path>.json as it is (resource/<table> included, whatever the
-// lang_type), and a path without a file gets 404 with a JSON error body.
+// lang_type), or data/<user ID>/<path>.json where the user of the request's user_seq (users.json) has one,
+// and a path without a file gets 404 with a JSON error body.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -80,7 +81,7 @@ namespace GameServer
 					int query = target.IndexOf('?');
 					if (query >= 0)
 						target = target.Substring(0, query);
-					KeyValuePair<int, string> answer = AnswerFor(requestLine[0], Uri.UnescapeDataString(target));
+					KeyValuePair<int, string> answer = AnswerFor(requestLine[0], Uri.UnescapeDataString(target), UserFolder(Encoding.UTF8.GetString(body, 0, read)));
 					Answer(stream, answer.Key, answer.Value);
 				}
 				catch (Exception e)
@@ -92,7 +93,7 @@ namespace GameServer
 		}
 
 		// The status and JSON body for a request of that method and path.
-		public KeyValuePair<int, string> AnswerFor(string method, string target)
+		public KeyValuePair<int, string> AnswerFor(string method, string target, string userFolder = null)
 		{
 			if (method != "POST" && method != "GET")
 				return new KeyValuePair<int, string>(405, Error("E_METHOD_NOT_ALLOWED", method));
@@ -102,9 +103,27 @@ namespace GameServer
 			if (!SafePath.IsMatch(path))
 				return NotFound(target);
 			string file = Path.Combine(settings.DataFolder, path.Replace('/', Path.DirectorySeparatorChar) + ".json");
+			if (userFolder != null && File.Exists(Path.Combine(settings.DataFolder, userFolder, path + ".json")))
+				file = Path.Combine(settings.DataFolder, userFolder, path + ".json");
 			if (!File.Exists(file))
 				return NotFound(target);
 			return new KeyValuePair<int, string>(200, File.ReadAllText(file, Encoding.UTF8));
+		}
+
+		// The ID (users.json) of the user whose user_seq the form body carries, or null.
+		string UserFolder(string form)
+		{
+			Match seq = Regex.Match(form, "(?:^|&)user_seq=([0-9]+)");
+			if (!seq.Success || !File.Exists(settings.UsersFile))
+				return null;
+			using (System.Text.Json.JsonDocument users = System.Text.Json.JsonDocument.Parse(File.ReadAllText(settings.UsersFile, Encoding.UTF8)))
+				foreach (System.Text.Json.JsonProperty user in users.RootElement.EnumerateObject())
+				{
+					System.Text.Json.JsonElement value;
+					if (user.Value.TryGetProperty("USER_SEQ", out value) && value.ToString() == seq.Groups[1].Value)
+						return SafePath.IsMatch(user.Name) ? user.Name : null;
+				}
+			return null;
 		}
 
 		KeyValuePair<int, string> NotFound(string target)

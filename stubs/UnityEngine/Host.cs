@@ -31,6 +31,9 @@ namespace UnityEngine
 		// The references ("Type.field") that the host's scenes leave unset on their placeholders.
 		public static readonly HashSet<string> Unwired = new HashSet<string>();
 
+		// The references ("Type.field") that the host's scenes wire to an object elsewhere in the scene: its path.
+		public static readonly Dictionary<string, string> Wired = new Dictionary<string, string>();
+
 		// Whether the host has the named scene (Application.CanStreamedLevelBeLoaded).
 		public static Func<string, bool> SceneAvailable;
 
@@ -67,7 +70,8 @@ namespace UnityEngine
 					continue;
 				if (!path && go.name == name)
 					return go;
-				if (path && go.transform.parent == null)
+				// "a/b": an active object whose parents end the path, anywhere; "/a/b": from a root
+				if (path && (go.transform.parent == null || !name.StartsWith("/")))
 				{
 					string[] parts = trimmed.Split(new[] { '/' }, 2);
 					if (go.name != parts[0])

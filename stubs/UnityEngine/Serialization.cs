@@ -3,7 +3,8 @@
 // that a scene or prefab would have made), its unset fields of a GameObject or component type get the
 // placeholder objects the scene would have wired, as children named after the field (the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
-// object's hierarchy already holds is wired to that script.
+// object's hierarchy already holds is wired to that script; a field that the host's scene wires elsewhere
+// (Host.Wired) gets the object at that path.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -38,6 +39,8 @@ namespace UnityEngine
 					f.SetValue(c, Activator.CreateInstance(type));
 				else if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
 					f.SetValue(c, Activator.CreateInstance(type));
+				else if (placeholder && Host.Wired.ContainsKey(c.GetType().Name + "." + f.Name))
+					f.SetValue(c, WireTo(Host.Wired[c.GetType().Name + "." + f.Name], type));
 				else if (placeholder && f.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && Nesting(c.transform) < Depth && !Host.Unwired.Contains(c.GetType().Name + "." + f.Name))
 					f.SetValue(c, Wire(c, f.Name, type));
 			}
@@ -49,6 +52,26 @@ namespace UnityEngine
 			for (; t.parent != null && t.parent.gameObject.isPlaceholder; t = t.parent)
 				n++;
 			return n;
+		}
+
+		// The object at a path of the loaded scenes (inactive ones too), made as a placeholder where it is missing.
+		static object WireTo(string path, Type type)
+		{
+			Transform at = null;
+			foreach (string part in path.Split('/'))
+			{
+				Transform next = null;
+				if (at != null)
+					next = at.Find(part);
+				else
+					foreach (GameObject root in Host.Roots())
+						if (root.name == part)
+							next = root.transform;
+				at = next != null ? next : Host.Placeholder(part, at).transform;
+			}
+			if (type == typeof(GameObject))
+				return at.gameObject;
+			return type == typeof(Transform) ? at : (object)at.gameObject.GetComponent(type);
 		}
 
 		static object Wire(Component owner, string name, Type type)
