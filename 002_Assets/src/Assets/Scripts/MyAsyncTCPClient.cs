@@ -58,9 +58,8 @@ public sealed class MyAsyncTCPClient {
     }
 
     // 서버에서 온 채팅 메시지 ('M' 프레임)
-    internal void ReceiveMessage(string json)
+    internal void ReceiveMessage(PushMessage msg)
     {
-        PushMessage msg = JsonMapper.ToObject<PushMessage>(json);
         if (msg != null && onReceive != null)
             onReceive(msg);
     }

@@ -249,7 +249,7 @@ namespace GameCore
 				}
 				else if (cHead == 'A')
 				{
-					AuthResponse authResponse = this.socketClient.Parse<AuthResponse>(5, length);
+					A.UserLoginInfo authResponse = this.socketClient.Parse<A.UserLoginInfo>(5, length);
 					if (authResponse == null)
 					{
 						callback(ConnectResult.AUTH_FAILED, "Invalid Server Auth");

@@ -710,13 +710,14 @@ namespace A
 		{
 			get { return this.gej(); }
 		}
+		// 플레이어의 친구 모두 (게임 친구와 메신저 친구): BuddyLobbyController 가 gdw(), B(list) 로 하는 일과 같다
 		public System.Collections.Generic.List<A.ANB> playerKakaoFriendList
 		{
-			get { return this.gem(); }
+			get { return this.gdw(); }
 		}
 		public void setKakaoFriendList(System.Collections.Generic.List<A.ANB> list)
 		{
-			this.lineGameFriends = list;
+			this.B(list);
 		}
 		public void sendKaKaoFriendGetIngameFriendList(System.Action callback)
 		{

@@ -2574,4 +2574,18 @@ public class MainDataManager : MonoBehaviour
 	public long getSelectUnitSeq() {
 		return GetBattleManager().gll();
 	}
+
+	// 채팅 소켓 (GameCore.SocketManager): 인증이 끝나면 유저 번호를 저장하고, 로컬 푸시는 설정 LOCAL_PUSH 가 "N" 이 아니면 받으며,
+	// 접속을 끊으며 객체도 치울 때 (Disconnect(true)) 이 객체를 없앤다
+	public void addUData() {
+		PlayerPrefsUtil.SetString("USERSEQ", GameCore.SocketManager.GetUserSeq().ToString(), false, true);
+	}
+
+	public bool getLocalPushFlag() {
+		return GetSetting("LOCAL_PUSH", "Y") != "N";
+	}
+
+	public void DestroyBomberMan() {
+		Destroy(gameObject);
+	}
 }

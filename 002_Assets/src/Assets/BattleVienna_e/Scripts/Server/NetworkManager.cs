@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Net.NetworkInformation;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading;
 using GameCore;
 using LitJson2;
 
@@ -12,12 +9,11 @@ using LitJson2;
 /// <para>주소는 A.BR.ann (예: http://localhost:7001/). A.RFB 와 같은 규약을 쓴다: 접속하면
 /// "GET /경로 HTTP/1.1" 과 "Connection: upgrade", "Upgrade: websocket" 헤더를 보내고, 서버가
 /// "HTTP/1.1 101 ..." 로 답한 뒤에는 프레임을 주고받는다. 프레임 = 종류 문자 1바이트 + 본문 길이
-/// (int32, little endian) 4바이트 + 본문(UTF-8 JSON).</para>
+/// (int32, little endian) 4바이트 + 본문(UTF-8 JSON): 접속과 프레임은 GameCore.SocketClient 가 한다.</para>
 /// <para>접속 후 클라이언트가 'A' 프레임(ConnectRequest)을 보내면 서버는 'A' 프레임(A.UserLoginInfo:
 /// USER_SEQ, UUID, CHECKSUM, isNew …)으로 인증을 알리거나 'E' 프레임({"msg": 오류 코드})으로 거절한다.
 /// 그 뒤: 'C' 채널 명령 {"command":"subscribe"|"unsubscribe","arg":채널}, 'L' 생존 확인 {"id":n}
 /// (서버도 'L' 로 답한다), 'M' 채팅 메시지 (PushMessage, MyAsyncTCPClient), 'P' 귓속말 (A.BR.PQ), 'R' 방 메시지 (A.BR.QQ).</para>
-/// <para>소켓은 백그라운드 스레드에서 읽고, 콜백은 A.YO 를 거쳐 메인 스레드에서 부른다.</para>
 /// </summary>
 public static class NetworkManager
 {
@@ -77,14 +73,11 @@ public static class NetworkManager
 		public string msg;
 	}
 
-	/// <summary>접속 하나: 프레임을 보내고 받는다.</summary>
+	/// <summary>접속 하나 (GameCore.SocketClient 위에서): 프레임을 보내고 받는다.</summary>
 	public sealed class Connection
 	{
-		private Socket socket;
-		private readonly object sendLock = new object();
+		private SocketClient client;
 		private bool closed;
-		private Action<char, string> onFrame;
-		private Action<string> onClosed;
 
 		// 메시지를 종류에 맞는 프레임으로 보낸다 (Alive 'L', A.BR.PQ 'P', A.BR.QQ 'R', 그 밖 'M')
 		public void Send<T>(T message)
@@ -102,7 +95,7 @@ public static class NetworkManager
 			{
 				type = 'R';
 			}
-			Send(type, JsonMapper.ToJson(message));
+			Send(type, message);
 		}
 
 		public void ChannelEnter(string channel)
@@ -110,7 +103,7 @@ public static class NetworkManager
 			ChannelCommand command = new ChannelCommand();
 			command.command = "subscribe";
 			command.arg = channel;
-			Send('C', JsonMapper.ToJson(command));
+			Send('C', command);
 		}
 
 		public void ChannelLeave(string channel)
@@ -118,158 +111,66 @@ public static class NetworkManager
 			ChannelCommand command = new ChannelCommand();
 			command.command = "unsubscribe";
 			command.arg = channel;
-			Send('C', JsonMapper.ToJson(command));
+			Send('C', command);
 		}
 
-		internal void Send(char type, string json)
+		internal void Send(char type, object message)
 		{
-			Socket s = socket;
-			if (s == null || closed)
+			if (client == null || closed)
 			{
-				GameLog.Trace("socket not connected: '" + type + "' " + json);
+				GameLog.Trace("socket not connected: '" + type + "' " + JsonMapper.ToJson(message));
 				return;
 			}
-			byte[] body = Encoding.UTF8.GetBytes(json);
-			byte[] frame = new byte[5 + body.Length];
-			frame[0] = (byte)type;
-			Buffer.BlockCopy(BitConverter.GetBytes(body.Length), 0, frame, 1, 4);
-			Buffer.BlockCopy(body, 0, frame, 5, body.Length);
-			try
-			{
-				lock (sendLock)
-				{
-					s.Send(frame);
-				}
-			}
-			catch (Exception ex)
-			{
-				GameLog.Trace("socket send failed: " + ex.Message);
-			}
+			client.Send(type, message);
 		}
 
 		internal void Close()
 		{
 			closed = true;
-			Socket s = socket;
-			socket = null;
-			if (s != null)
+			if (client != null)
 			{
-				try
-				{
-					s.Close();
-				}
-				catch (Exception)
-				{
-				}
+				client.Close();
+				client = null;
 			}
 		}
 
-		// 백그라운드 스레드: 접속, 핸드셰이크, 프레임 읽기. 결과는 메인 스레드로 넘긴다
-		internal void Open(string url, Action<ResultCode, string> onOpened, Action<char, string> onFrame, Action<string> onClosed)
+		// 접속하고, 받은 프레임을 하나씩 onFrame 에 넘긴다 (본문은 client 의 5 바이트째부터 length 바이트)
+		internal void Open(string url, Action<ResultCode, string> onOpened, Action<char, SocketClient, int> onFrame, Action<string> onClosed)
 		{
-			this.onFrame = onFrame;
-			this.onClosed = onClosed;
-			A.YO pump = A.YO.alf;
-			Thread thread = new Thread(delegate()
+			SocketClient.Connect(url, delegate(SocketClient socket, SocketClient.SocketEvent socketEvent, string message)
 			{
-				Socket s = null;
-				try
+				if (closed)
 				{
-					Uri uri = new Uri(url);
-					s = new Socket(SocketType.Stream, ProtocolType.Tcp);
-					s.ReceiveTimeout = 15000;
-					s.Connect(uri.Host, uri.Port);
-					string request = "GET " + uri.PathAndQuery + " HTTP/1.1\r\nHost: " + uri.Host + "\r\nConnection: upgrade\r\nUpgrade: websocket\r\n\r\n";
-					s.Send(Encoding.UTF8.GetBytes(request));
-					string header = ReadHeader(s);
-					string[] parts = header.Split(' ');
-					if (parts.Length < 2 || parts[1] != "101")
-					{
-						throw new Exception("Bad handshake: " + header);
-					}
-					s.ReceiveTimeout = 0;
-				}
-				catch (Exception ex)
-				{
-					if (s != null)
-					{
-						s.Close();
-					}
-					ResultCode code = ex is SocketException && ((SocketException)ex).SocketErrorCode == SocketError.TimedOut ? ResultCode.DISCONNECTED_BY_TIMEOUT : ResultCode.CONNECT_FAILED;
-					string message = ex.Message;
-					pump.B(delegate { onOpened(code, message); });
+					socket.Close();
 					return;
 				}
-				socket = s;
-				pump.B(delegate { onOpened(ResultCode.OK, null); });
-				ReadFrames(s, pump);
-			});
-			thread.IsBackground = true;
-			thread.Start();
-		}
-
-		private static string ReadHeader(Socket s)
-		{
-			List<byte> bytes = new List<byte>();
-			byte[] one = new byte[1];
-			while (true)
-			{
-				if (s.Receive(one) <= 0)
+				switch (socketEvent)
 				{
-					throw new Exception("Remote host disconnect.");
-				}
-				bytes.Add(one[0]);
-				int n = bytes.Count;
-				if (n >= 4 && bytes[n - 4] == 13 && bytes[n - 3] == 10 && bytes[n - 2] == 13 && bytes[n - 1] == 10)
-				{
-					return Encoding.UTF8.GetString(bytes.ToArray(), 0, n - 4);
-				}
-			}
-		}
-
-		private static bool ReadFully(Socket s, byte[] buffer)
-		{
-			int offset = 0;
-			while (offset < buffer.Length)
-			{
-				int read = s.Receive(buffer, offset, buffer.Length - offset, SocketFlags.None);
-				if (read <= 0)
-				{
-					return false;
-				}
-				offset += read;
-			}
-			return true;
-		}
-
-		private void ReadFrames(Socket s, A.YO pump)
-		{
-			string reason = null;
-			try
-			{
-				byte[] head = new byte[5];
-				while (ReadFully(s, head))
-				{
-					int length = BitConverter.ToInt32(head, 1);
-					byte[] body = new byte[length];
-					if (!ReadFully(s, body))
+				case SocketClient.SocketEvent.Connected:
+					client = socket;
+					onOpened(ResultCode.OK, null);
+					break;
+				case SocketClient.SocketEvent.DataReceived:
+					while (!closed && socket.Length >= 5)
 					{
-						break;
+						int length = socket.ReadInt(1);
+						if (socket.Length < 5 + length)
+						{
+							return;
+						}
+						onFrame(Convert.ToChar(socket.GetByte(0)), socket, length);
+						socket.Consume(5 + length);
 					}
-					char type = (char)head[0];
-					string json = Encoding.UTF8.GetString(body);
-					pump.B(delegate { if (!closed) onFrame(type, json); });
+					break;
+				case SocketClient.SocketEvent.Disconnected:
+					closed = true;
+					onClosed(message);
+					break;
+				default:
+					onOpened(socketEvent == SocketClient.SocketEvent.Timeout ? ResultCode.DISCONNECTED_BY_TIMEOUT : ResultCode.CONNECT_FAILED, message);
+					break;
 				}
-			}
-			catch (Exception ex)
-			{
-				reason = ex.Message;
-			}
-			if (!closed)
-			{
-				string message = reason ?? "Remote host disconnect.";
-				pump.B(delegate { if (!closed) { closed = true; onClosed(message); } });
-			}
+			});
 		}
 	}
 
@@ -338,13 +239,13 @@ public static class NetworkManager
 				report(code, reason);
 				return;
 			}
-			current.Send('A', JsonMapper.ToJson(request));
-		}, delegate(char type, string json)
+			current.Send('A', request);
+		}, delegate(char type, SocketClient frame, int length)
 		{
 			switch (type)
 			{
 			case 'A':
-				A.UserLoginInfo info = JsonMapper.ToObject<A.UserLoginInfo>(json);
+				A.UserLoginInfo info = frame.Parse<A.UserLoginInfo>(5, length);
 				if (info == null || string.IsNullOrEmpty(info.UUID))
 				{
 					report(ResultCode.AUTH_FAILED, "Invalid Server Auth");
@@ -358,24 +259,24 @@ public static class NetworkManager
 				report(ResultCode.OK, null);
 				break;
 			case 'E':
-				ErrorMessage error = JsonMapper.ToObject<ErrorMessage>(json);
+				ErrorMessage error = frame.Parse<ErrorMessage>(5, length);
 				string msg = error == null ? null : error.msg;
 				report(msg == "Auth required" ? ResultCode.AUTH_REQUIRED : ResultCode.SERVER_ERROR, msg);
 				break;
 			case 'L':
 				if (MainDataManager.instance != null)
 				{
-					MainDataManager.instance.ReceivedAlive(JsonMapper.ToObject<Alive>(json));
+					MainDataManager.instance.ReceivedAlive(frame.Parse<Alive>(5, length));
 				}
 				break;
 			case 'M':
-				MyAsyncTCPClient.instance().ReceiveMessage(json);
+				MyAsyncTCPClient.instance().ReceiveMessage(frame.Parse<PushMessage>(5, length));
 				break;
 			case 'P':
-				A.BR.instance().OnPrivateMessage(JsonMapper.ToObject<A.BR.PQ>(json));
+				A.BR.instance().OnPrivateMessage(frame.Parse<A.BR.PQ>(5, length));
 				break;
 			case 'R':
-				A.BR.instance().OnRoomMessage(JsonMapper.ToObject<A.BR.QQ>(json));
+				A.BR.instance().OnRoomMessage(frame.Parse<A.BR.QQ>(5, length));
 				break;
 			}
 		}, delegate(string reason)
