@@ -3,12 +3,20 @@
 // "HTTP/1.1 101 Switching Protocols". Frames both ways: 1 byte type char, int32 little-endian body length, UTF-8 JSON.
 // 'A' (ConnectRequest): a userId (or uuid) of users.json is answered 'A' with that user's log-in info as written
 // there; any other id 'E' {"msg":"E_USER_RESOURCE_NO_REGISTER_USER"}. Before log-in every other frame gets 'E'
-// {"msg":"Auth required"}. After: 'C' channel commands are accepted silently, 'L' {"id":n} is answered 'L' with
-// the same id (1 when it is 0), whispers and room messages ('P', 'R', 'M') are accepted and go nowhere.
+// {"msg":"Auth required"}. After: 'C' {"command":"subscribe"|"unsubscribe","arg":channel} joins or leaves a channel
+// and {"command":"channels"} is answered 'C' {"channels":[…]} (the channels joined on this socket), 'M' (a chat
+// message) goes to every socket that joined its "channel", the sender's included, 'P' (a whisper) to the sockets
+// of the user whose USER_SEQ is its "to"; 'L' {"id":n} is answered 'L' with the same id (1
+// when it is 0); room messages ('R') go nowhere.
+// The session key (GameCore.SocketManager): 'K' (a zero byte, then a 16-byte AES key encrypted with the public key
+// of the client's ServerCertificate, PKCS#1) is answered '0' {"iv": base64}; from then on an 'X' frame holds a
+// frame encrypted with that key and IV (AES-128-CBC, PKCS#7), which is read as if it came plain. The private key
+// is socket-key.pem beside users.json; it is the stand-in's own, made for it.
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -22,6 +30,17 @@ namespace GameServer
 		readonly ServerSettings settings;
 		readonly TextWriter log;
 		readonly List<TcpClient> clients = new List<TcpClient>();
+		// the sockets that logged in: their stream, user and channels
+		readonly List<Session> sessions = new List<Session>();
+
+		sealed class Session
+		{
+			public NetworkStream Stream;
+			public string UserSeq;
+			public readonly HashSet<string> Channels = new HashSet<string>();
+			public byte[] Key;
+			public byte[] Iv;
+		}
 
 		public SocketServer(ServerSettings settings, TextWriter log)
 		{
@@ -53,6 +72,7 @@ namespace GameServer
 
 		protected override void Serve(TcpClient client)
 		{
+			Session session = null;
 			try
 			{
 				NetworkStream stream = client.GetStream();
@@ -60,7 +80,7 @@ namespace GameServer
 					return;
 				byte[] accept = Encoding.ASCII.GetBytes("HTTP/1.1 101 Switching Protocols\r\nConnection: upgrade\r\nUpgrade: websocket\r\n\r\n");
 				stream.Write(accept, 0, accept.Length);
-				bool loggedIn = false;
+				session = new Session { Stream = stream };
 				byte[] head = new byte[5];
 				while (ReadFully(stream, head))
 				{
@@ -71,31 +91,22 @@ namespace GameServer
 					if (!ReadFully(stream, body))
 						return;
 					char type = (char)head[0];
-					JsonNode message = Parse(Encoding.UTF8.GetString(body));
-					if (type == 'A')
+					if (type == 'K')
 					{
-						JsonNode user = FindUser(message);
-						if (user == null)
-						{
-							Send(stream, 'E', ErrorBody(NoRegisterUser));
-						}
-						else
-						{
-							loggedIn = true;
-							Send(stream, 'A', user.ToJsonString());
-						}
+						session.Key = KeyOf(body);
+						session.Iv = RandomNumberGenerator.GetBytes(16);
+						Send(stream, '0', "{\"iv\":\"" + Convert.ToBase64String(session.Iv) + "\"}");
+						continue;
 					}
-					else if (!loggedIn)
+					if (type == 'X' && session.Key != null)
 					{
-						Send(stream, 'E', ErrorBody("Auth required"));
+						byte[] frame = Decrypt(session, body);
+						if (frame.Length < 5)
+							return;
+						type = (char)frame[0];
+						body = frame[5..];
 					}
-					else if (type == 'L')
-					{
-						int id = 0;
-						if (message != null && message["id"] != null)
-							id = message["id"].GetValue<int>();
-						Send(stream, 'L', "{\"id\":" + (id == 0 ? 1 : id) + "}");
-					}
+					Answer(session, type, Parse(Encoding.UTF8.GetString(body)));
 				}
 			}
 			catch (Exception e)
@@ -105,9 +116,85 @@ namespace GameServer
 			}
 			finally
 			{
+				lock (sessions)
+					sessions.Remove(session);
 				lock (clients)
 					clients.Remove(client);
 				client.Close();
+			}
+		}
+
+		// What a frame of that type asks, answered on its socket (or the sockets of its channel or addressee).
+		void Answer(Session session, char type, JsonNode message)
+		{
+			NetworkStream stream = session.Stream;
+			if (type == 'A')
+			{
+				JsonNode user = FindUser(message);
+				if (user == null)
+				{
+					Send(stream, 'E', ErrorBody(NoRegisterUser));
+					return;
+				}
+				session.UserSeq = user["USER_SEQ"] == null ? null : user["USER_SEQ"].ToString();
+				lock (sessions)
+					if (!sessions.Contains(session))
+						sessions.Add(session);
+				Send(stream, 'A', user.ToJsonString());
+			}
+			else if (session.UserSeq == null)
+			{
+				Send(stream, 'E', ErrorBody("Auth required"));
+			}
+			else if (type == 'L')
+			{
+				int id = 0;
+				if (message != null && message["id"] != null)
+					id = message["id"].GetValue<int>();
+				Send(stream, 'L', "{\"id\":" + (id == 0 ? 1 : id) + "}");
+			}
+			else if (type == 'C' && message != null)
+			{
+				string command = Text(message, "command"), channel = Text(message, "arg");
+				lock (sessions)
+				{
+					if (command == "subscribe" && !string.IsNullOrEmpty(channel))
+						session.Channels.Add(channel);
+					else if (command == "unsubscribe" && channel != null)
+						session.Channels.Remove(channel);
+					else if (command == "channels")
+						Send(stream, 'C', "{\"channels\":" + JsonSerializer.Serialize(session.Channels) + "}");
+				}
+			}
+			else if ((type == 'M' || type == 'P') && message != null)
+			{
+				string channel = Text(message, "channel"), to = Text(message, "to");
+				List<Session> targets = new List<Session>();
+				lock (sessions)
+					foreach (Session other in sessions)
+						if (type == 'M' ? channel != null && other.Channels.Contains(channel) : other.UserSeq == to)
+							targets.Add(other);
+				foreach (Session target in targets)
+					Send(target.Stream, type, message.ToJsonString());
+			}
+		}
+
+		// The session key that a 'K' frame carries: a zero byte, then the key encrypted with the server's public key.
+		byte[] KeyOf(byte[] body)
+		{
+			using (RSA rsa = RSA.Create())
+			{
+				rsa.ImportFromPem(File.ReadAllText(Path.Combine(settings.Folder, "socket-key.pem")));
+				return rsa.Decrypt(body[1..], RSAEncryptionPadding.Pkcs1);
+			}
+		}
+
+		static byte[] Decrypt(Session session, byte[] data)
+		{
+			using (Aes aes = Aes.Create())
+			{
+				aes.Key = session.Key;
+				return aes.DecryptCbc(data, session.Iv);
 			}
 		}
 
