@@ -15,6 +15,7 @@ namespace A
 
 		public void B(Action callback)
 		{
+			this.B(new Action<List<FNB>>(this.B));
 			callback.Invoke();
 		}
 
