@@ -1,0 +1,192 @@
+using Xunit;
+
+namespace Tests
+{
+	// Friends, helpers, chat and guild, from the log-in through the lobby (issues 20 and 21).
+	public class SocialTests
+	{
+		const string Toast = "show Camera/Message_Toast(Clone)/PopUp/Label";
+		const string Message = "show 00_Common/messagePopup/messageLabel";
+
+		[Fact]
+		public void FriendsAreListedGiftedSearchedAddedAndAccepted()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setBuddyLayer",
+				"frames 30",
+				"show Camera/08_Buddy/01_Buddy_List",
+				"call FriendSlotController.giftTicket",
+				"frames 30",
+				Toast,
+				"type Camera/08_Buddy/04_Buddy_Game_Recommend/userSearchInput Ed",
+				"call FriendRecommendListController.searchUser",
+				"frames 30",
+				"show Camera/08_Buddy/04_Buddy_Game_Recommend",
+				"call FriendRecommendSlotController.requestFriend",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Toast,
+				"call FriendInviterSlotController.acceptFriend",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Toast);
+			Assert.DoesNotContain("xception", output);
+			Assert.Contains("총 [FFFF6B]2[-]명의 친구가 있습니다. (최대 50명)", output);
+			Assert.Contains("friendNameLabel  [UILabel text=\"Arthur\"]", output);
+			Assert.Contains("friendNameLabel  [UILabel text=\"Brienne\"]", output);
+			Assert.Contains("선물 전송을 완료하였습니다.", output);
+			Assert.Contains("2명의 친구가 검색되었습니다.", output);
+			Assert.Contains("friendNameLabel  [UILabel text=\"Eddard\"]", output);
+			Assert.Contains("친구 신청을 완료하였습니다.", output);
+			Assert.Contains("친구 수락을 완료하였습니다.", output);
+		}
+
+		[Fact]
+		public void AFriendPastTheLimitIsRefused()
+		{
+			string output = Session.Play("guildmaster",
+				"call MenuController.setBuddyLayer",
+				"frames 30",
+				"call FriendRecommendSlotController.requestFriend",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Toast);
+			Assert.DoesNotContain("xception", output);
+			Assert.Contains("더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)", output);
+		}
+
+		[Fact]
+		public void AFriendsLobbyShowsTheFriendAndTheGuild()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setBuddyLayer",
+				"frames 30",
+				"call FriendSlotController.visitFriendLobby",
+				"frames 30",
+				"open BuddyLobbyController",
+				"frames 40",
+				"show BuddyLobbyController");
+			Assert.DoesNotContain("xception", output);
+			Assert.Contains("nameLabel  [UILabel text=\"Arthur\"]", output);
+			Assert.Contains("leagueNameLabel  [UILabel text=\"Bronze\"]", output);
+			Assert.Contains("rankingLabel  [UILabel text=\"27위\"]", output);
+			Assert.Contains("GuildNameLabel  [UILabel text=\"Lionheart\"]", output);
+			Assert.Contains("FPTDoneButton (inactive)", output);
+		}
+
+		[Fact]
+		public void HelpersAreTheFriendsHeroesAndTheLegend()
+		{
+			string output = Session.Play("tester",
+				"open SelectHelperController",
+				"frames 30",
+				"show SelectHelperController");
+			Assert.DoesNotContain("xception", output);
+			Assert.Contains("helperNameLabel  [UILabel text=\"Arthur\"]", output);
+			Assert.Contains("levelLabel  [UILabel text=\"LV15 [FFFFFF]Knight[-]\"]", output);
+			Assert.Contains("LvNameLabel  [UILabel text=\"LV30 [FFFFFF]Knight[-]\"]", output);
+			// Brienne's hero helped today: its slot is disabled
+			Assert.Matches("helperNameLabel  \\[UILabel text=\"Brienne\"\\][^>]*availableLayer \\(inactive\\)\\s+disableLayer\\s", output);
+		}
+
+		[Fact]
+		public void ChatMessagesComeBackOnTheJoinedChannel()
+		{
+			string output = Session.Play("tester",
+				"call ChatLayerController.BTN_onChattingLayer",
+				"call WorldmapChattingController.OnMessageDone",
+				"type ChattingManager/MessageInput hello all",
+				"call WorldmapChattingController.OnMessageDone",
+				"frames 30",
+				"call WorldmapChattingController.setChannel KR-2",
+				"type ChattingManager/MessageInput second channel",
+				"call WorldmapChattingController.OnMessageDone",
+				"frames 30",
+				"show ChattingManager/MessageGrid",
+				"show ChattingManager/Chatting_Popup");
+			Assert.DoesNotContain("xception", output);
+			Assert.Contains("MessageLabel  [UILabel text=\"tester▶ hello all\"]", output);
+			Assert.Contains("[46B438]Enter Channel : KR-2[-]", output);
+			Assert.Contains("MessageLabel  [UILabel text=\"tester▶ second channel\"]", output);
+			// the empty message was not sent: the grid holds the two channels' entries and the two messages
+			Assert.Contains("MSG_0999997", output);
+			Assert.DoesNotContain("MSG_0999996", output);
+			Assert.DoesNotContain("Chatting_Popup (inactive)", output);
+		}
+
+		[Fact]
+		public void WithoutAGuildOneIsFoundAppliedToAndMade()
+		{
+			string output = Session.Play("tester",
+				"call GuildMainController.showGuildRanking",
+				"frames 20",
+				"type 10_Guild/04_Ranking/guildSearchInput Lion",
+				"call GuildRankingController.searchGuild",
+				"frames 30",
+				"show 10_Guild/04_Ranking/RankingGrid",
+				"call GuildRankSlotController.selectGuildSlot",
+				"frames 20",
+				"call GuildRankingController.applyGuild",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Message,
+				"call GuildMainController.showMyGuild",
+				"click 10_Guild/01_MyGuild/00_NoGuild/Emblem/2",
+				"call NewGuildController.makeGuild",
+				Message,
+				"type 10_Guild/01_MyGuild/00_NoGuild/guildNameInput Dragonfire of the North",
+				"call NewGuildController.makeGuild",
+				Message,
+				"type 10_Guild/01_MyGuild/00_NoGuild/guildNameInput Dragonfire",
+				"call NewGuildController.makeGuild",
+				Message,
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Message,
+				"show 10_Guild/01_MyGuild/00_NoGuild/guildNameInput");
+			Assert.DoesNotContain("xception", output);
+			Assert.Contains("GuildNameLabel  [UILabel text=\"Lionheart\"]", output);
+			Assert.Contains("GuildNameLabel  [UILabel text=\"Ravenholm\"]", output);
+			Assert.Contains("길드 가입 신청을 완료했습니다.", output);
+			Assert.Contains("길드 이름을 입력하세요.", output);
+			Assert.Contains("길드 이름은 최대 한글 7자, 영어 14자까지 가능합니다.", output);
+			Assert.Contains("5000골드를 사용하여 [Dragonfire] 길드를 생성하시겠습니까?", output);
+			Assert.DoesNotContain("길드 생성 중 오류가 발생했습니다", output);
+			// made: the no-guild screen closed and opened again with its name cleared
+			Assert.EndsWith("guildNameInput  [UIInput text=\"\"]", output.TrimEnd());
+		}
+
+		[Fact]
+		public void AGuildMasterSeesTheGuildDonatesLevelsASkillAndAccepts()
+		{
+			string output = Session.Play("guildmaster",
+				"show 10_Guild/01_MyGuild/01_Enabled",
+				"call MyGuildPointController.DonateGold",
+				Message,
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"call GuildSkillButtonController.showGuildSkill3",
+				"call GuildSkillController.levelUpGuildSkill",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"show 10_Guild/Popup_GuildSkill",
+				"call GuildMainController.showMyGuildMemberList",
+				"frames 30",
+				"show 10_Guild/Popup_MyMember",
+				"call GuildRequestController.acceptApply",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Message);
+			Assert.DoesNotContain("xception", output);
+			Assert.Contains("GuildNameLabel  [UILabel text=\"Lionheart\"]", output);
+			Assert.Contains("길드원(3 / 50)", output);
+			Assert.Contains("UserDescriptionLabel  [UILabel text=\"길드 마스터\"]", output);
+			Assert.Contains("30,000골드를 기부하시겠습니까?", output);
+			Assert.Contains("guildSkillLevel  [UILabel text=\"2\"]", output);
+			Assert.Contains("remainPoint  [UILabel text=\"(1)\"]", output);
+			Assert.Contains("UserNameLabel  [UILabel text=\"Brienne\"]", output);
+			Assert.Contains("UserNameLabel  [UILabel text=\"Cedric\"]", output);
+			Assert.Contains("[Cedric]님의 길드 가입을 허용했습니다.", output);
+		}
+	}
+}
