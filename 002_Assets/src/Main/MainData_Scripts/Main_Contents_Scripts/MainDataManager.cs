@@ -29,7 +29,7 @@ public class MainDataManager : MonoBehaviour
 	private A.PV dropManager;
 	private A.BaseCampManager unionSkillManager;
 	private HandbookDataManager handbookManager;
-	private NetworkManager.ConnectRequest _connectRequest;
+	private GameCore.SocketManager.AuthRequest _connectRequest;
 
 	private Dictionary<string, string> settings = new Dictionary<string, string>();
 	private bool _isGameStarted;
@@ -593,7 +593,7 @@ public class MainDataManager : MonoBehaviour
 	// Connect request a socket.
 	public void NetworkConnect(string userId)
 	{
-		_connectRequest = new NetworkManager.ConnectRequest();
+		_connectRequest = new GameCore.SocketManager.AuthRequest();
 		if (!string.IsNullOrEmpty(GetSetting("ACCESS_TOKEN")))
 		{
 			_connectRequest.accessToken = GetSetting("ACCESS_TOKEN");

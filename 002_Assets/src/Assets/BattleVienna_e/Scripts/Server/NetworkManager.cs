@@ -10,9 +10,9 @@ using LitJson2;
 /// "GET /경로 HTTP/1.1" 과 "Connection: upgrade", "Upgrade: websocket" 헤더를 보내고, 서버가
 /// "HTTP/1.1 101 ..." 로 답한 뒤에는 프레임을 주고받는다. 프레임 = 종류 문자 1바이트 + 본문 길이
 /// (int32, little endian) 4바이트 + 본문(UTF-8 JSON): 접속과 프레임은 GameCore.SocketClient 가 한다.</para>
-/// <para>접속 후 클라이언트가 'A' 프레임(ConnectRequest)을 보내면 서버는 'A' 프레임(A.UserLoginInfo:
+/// <para>접속 후 클라이언트가 'A' 프레임(GameCore.SocketManager.AuthRequest)을 보내면 서버는 'A' 프레임(A.UserLoginInfo:
 /// USER_SEQ, UUID, CHECKSUM, isNew …)으로 인증을 알리거나 'E' 프레임({"msg": 오류 코드})으로 거절한다.
-/// 그 뒤: 'C' 채널 명령 {"command":"subscribe"|"unsubscribe","arg":채널}, 'L' 생존 확인 {"id":n}
+/// 그 뒤: 'C' 채널 명령 (SocketManager.ChannelCommand) {"command":"subscribe"|"unsubscribe","arg":채널}, 'L' 생존 확인 {"id":n}
 /// (서버도 'L' 로 답한다), 'M' 채팅 메시지 (PushMessage, MyAsyncTCPClient), 'P' 귓속말 (A.BR.PQ), 'R' 방 메시지 (A.BR.QQ).</para>
 /// </summary>
 public static class NetworkManager
@@ -36,41 +36,9 @@ public static class NetworkManager
 	}
 
 	[GameData]
-	public sealed class ConnectRequest
-	{
-		public string uuid;
-		public int serverid;
-		public string checksum;
-		public long userSeq;
-		public string userId;
-		public string profile;
-		public string accessToken;
-		public string login_type;
-		public string status;
-		public string deviceOs;
-		public string deviceOsDetail;
-		public string channel;
-		public string store;
-		public string lang_type;
-	}
-
-	[GameData]
 	public sealed class Alive
 	{
 		public int id;
-	}
-
-	[GameData]
-	public sealed class ChannelCommand
-	{
-		public string command;
-		public string arg;
-	}
-
-	[GameData]
-	public sealed class ErrorMessage
-	{
-		public string msg;
 	}
 
 	/// <summary>접속 하나 (GameCore.SocketClient 위에서): 프레임을 보내고 받는다.</summary>
@@ -100,7 +68,7 @@ public static class NetworkManager
 
 		public void ChannelEnter(string channel)
 		{
-			ChannelCommand command = new ChannelCommand();
+			SocketManager.ChannelCommand command = new SocketManager.ChannelCommand();
 			command.command = "subscribe";
 			command.arg = channel;
 			Send('C', command);
@@ -108,7 +76,7 @@ public static class NetworkManager
 
 		public void ChannelLeave(string channel)
 		{
-			ChannelCommand command = new ChannelCommand();
+			SocketManager.ChannelCommand command = new SocketManager.ChannelCommand();
 			command.command = "unsubscribe";
 			command.arg = channel;
 			Send('C', command);
@@ -212,7 +180,7 @@ public static class NetworkManager
 	}
 
 	// A.BR.ann 에 접속해서 request 로 인증한다. 결과는 메인 스레드에서 callback 으로 (인증 전에 끊기면 한 번만)
-	public static void ConnectSocket(ConnectRequest request, Action<ResultCode, string> callback)
+	public static void ConnectSocket(SocketManager.AuthRequest request, Action<ResultCode, string> callback)
 	{
 		DisconnectSocket(false);
 		Connection current = new Connection();
@@ -259,7 +227,7 @@ public static class NetworkManager
 				report(ResultCode.OK, null);
 				break;
 			case 'E':
-				ErrorMessage error = frame.Parse<ErrorMessage>(5, length);
+				SocketManager.ErrorResponse error = frame.Parse<SocketManager.ErrorResponse>(5, length);
 				string msg = error == null ? null : error.msg;
 				report(msg == "Auth required" ? ResultCode.AUTH_REQUIRED : ResultCode.SERVER_ERROR, msg);
 				break;
