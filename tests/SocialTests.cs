@@ -65,13 +65,18 @@ namespace Tests
 				"frames 30",
 				"open BuddyLobbyController",
 				"frames 40",
-				"show BuddyLobbyController");
+				"show BuddyLobbyController",
+				"call BuddyLobbyController.battleFriend",
+				"show BuddyLobbyController/CommonLayer/Popup_LeagueInfo");
 			Assert.DoesNotContain("xception", output);
 			Assert.Contains("nameLabel  [UILabel text=\"Arthur\"]", output);
 			Assert.Contains("leagueNameLabel  [UILabel text=\"Bronze\"]", output);
 			Assert.Contains("rankingLabel  [UILabel text=\"27위\"]", output);
 			Assert.Contains("GuildNameLabel  [UILabel text=\"Lionheart\"]", output);
 			Assert.Contains("FPTDoneButton (inactive)", output);
+			// the friend battle's entry: the opponent's popup
+			Assert.Contains("Popup_LeagueInfo  [PopupLeagueInfoController]", output);
+			Assert.Contains("userNameLabel  [UILabel text=\"Arthur\"]", output);
 		}
 
 		[Fact]
