@@ -148,7 +148,16 @@ namespace Tests
 				"call MessageController.clickConfirm",
 				"frames 30",
 				Message,
-				"show 10_Guild/01_MyGuild/00_NoGuild/guildNameInput");
+				"show 10_Guild/01_MyGuild/00_NoGuild/guildNameInput",
+				"show 10_Guild/Tab/00_Guild_Icon",
+				"call GuildInvitedInfoController.rejectInvite",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"show 10_Guild/Popup_InvitedGuild",
+				"call GuildInvitedInfoController.acceptInvite",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"show 10_Guild/Popup_InvitedGuild");
 			Assert.DoesNotContain("xception", output);
 			Assert.Contains("GuildNameLabel  [UILabel text=\"Lionheart\"]", output);
 			Assert.Contains("GuildNameLabel  [UILabel text=\"Ravenholm\"]", output);
@@ -158,7 +167,11 @@ namespace Tests
 			Assert.Contains("5000골드를 사용하여 [Dragonfire] 길드를 생성하시겠습니까?", output);
 			Assert.DoesNotContain("길드 생성 중 오류가 발생했습니다", output);
 			// made: the no-guild screen closed and opened again with its name cleared
-			Assert.EndsWith("guildNameInput  [UIInput text=\"\"]", output.TrimEnd());
+			Assert.Contains("guildNameInput  [UIInput text=\"\"]", output);
+			// invitations received: the badge, one refused (Ravenholm's slot goes), one accepted (the popup closes)
+			Assert.Contains("00_Guild_Icon  [GuildIconController]\n  EmblemSprite  [UISprite spriteName=\"GuildEmblem_00\"]\n  NewIconLayer\n", output.Replace("\r", ""));
+			Assert.Contains("Popup_InvitedGuild  [GuildInvitedListController]\n  GuildGrid  [UIGrid]\n    Slot_Invited(Clone)  [GuildInvitedInfoController]\n      EmblemSprite  [UISprite spriteName=\"GuildEmblem_1\"]", output.Replace("\r", ""));
+			Assert.Contains("Popup_InvitedGuild (inactive)", output);
 		}
 
 		[Fact]
@@ -192,6 +205,54 @@ namespace Tests
 			Assert.Contains("UserNameLabel  [UILabel text=\"Brienne\"]", output);
 			Assert.Contains("UserNameLabel  [UILabel text=\"Cedric\"]", output);
 			Assert.Contains("[Cedric]님의 길드 가입을 허용했습니다.", output);
+		}
+	
+
+		[Fact]
+		public void AGuildMasterInvitesRejectsBansTransfersQuitsAndDeletes()
+		{
+			string output = Session.Play("guildmaster",
+				"call MyGuildPointController.showInviteFriendList",
+				"frames 30",
+				"show 10_Guild/03_InviteFriend",
+				"call GuildInviteFriendSlotController.inviteGuild",
+				Message,
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"call MyGuildPointController.showInviteRequestList",
+				"frames 40",
+				"show 10_Guild/Popup_InviteRequest",
+				"call GuildMainController.showMyGuildMemberList",
+				"frames 30",
+				"call GuildRequestController.rejectApply",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Message,
+				"call GuildMemberController.banMember",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Message,
+				"call GuildTransferMemberController.transferMaster",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Message,
+				"call MyGuildPointController.quitMember",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Message,
+				"call MyGuildPointController.deleteGuild",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Message);
+			Assert.DoesNotContain("xception", output);
+			Assert.Contains("friendNameLabel  [UILabel text=\"Helga\"]", output);
+			Assert.Contains("Helga님을 길드에 초대하시겠습니까?", output);
+			Assert.Contains("InviteUserNameLabel  [UILabel text=\"초대 : Brienne\"]", output);
+			Assert.Contains("[Cedric]님의 길드 가입을 거절했습니다.", output);
+			Assert.Contains("[Arthur]님을 길드에서 탈퇴 시켰습니다.", output);
+			Assert.Contains("[Arthur]님이 길드 마스터가 되었습니다.", output);
+			Assert.Contains("길드 탈퇴를 완료했습니다.", output);
+			Assert.Contains("길드 삭제를 완료했습니다.", output);
 		}
 	}
 }
