@@ -20,7 +20,7 @@ public class RaidResultController : MonoBehaviour
 		MainDataManager.GetQuestManager().B(stageInfo.STAGE, use_gem, delegate(A.GLB rr)
 		{
 			this.setRaidResult(rr);
-			MainDataManager.instance.getRankUserList(stageInfo.THEME);
+			MainDataManager.GetEquipCharManager().B(stageInfo.THEME);
 		});
 	}
 

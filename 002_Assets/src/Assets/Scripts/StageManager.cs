@@ -32,6 +32,7 @@ public sealed class StageManager : FU
 	private Dictionary<string, Helptip> helptipsByKey = new Dictionary<string, Helptip>();
 	private Dictionary<int, CMB> achievementsByIdx = new Dictionary<int, CMB>();
 	private Dictionary<int, QuestInfo> questsByIdx = new Dictionary<int, QuestInfo>();
+	private Dictionary<int, List<MLB>> stageRewardsBySeq = new Dictionary<int, List<MLB>>();
 
 	// 게임의 설정값 ("default_config" 표)
 	public sealed class DefaultConfig
@@ -138,6 +139,7 @@ public sealed class StageManager : FU
 		loader.C("help_desc", new Action<string>(OnHelpDesc));
 		loader.C("achievement_list", new Action<string>(OnAchievementList));
 		loader.C("quest_list", new Action<string>(OnQuestList));
+		loader.C("stage_reward", new Action<string>(OnStageReward));
 		loader.D("user_resource/attend_reward_list", delegate(string json) { attendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.D("user_resource/event_attend_reward_list", delegate(string json) { eventAttendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.B(onDone);
@@ -260,6 +262,22 @@ public sealed class StageManager : FU
 	private void OnQuestList(string json)
 	{
 		questsByIdx = Index<int, QuestInfo>(json, delegate(QuestInfo quest) { return quest.IDX; });
+	}
+
+	// 스테이지의 보상들 (STAGE_SEQ -> 보상 목록)
+	private void OnStageReward(string json)
+	{
+		stageRewardsBySeq = new Dictionary<int, List<MLB>>();
+		foreach (MLB reward in JsonMapper.ToObject<List<MLB>>(json))
+		{
+			List<MLB> rewards;
+			if (!stageRewardsBySeq.TryGetValue(reward.STAGE_SEQ, out rewards))
+			{
+				rewards = new List<MLB>();
+				stageRewardsBySeq[reward.STAGE_SEQ] = rewards;
+			}
+			rewards.Add(reward);
+		}
 	}
 
 	// 퀘스트 표의 한 줄
@@ -429,6 +447,33 @@ public sealed class StageManager : FU
 		Dictionary<string, GradeValueInfo> grade;
 		vipByGrade.TryGetValue(vipGrade, out grade);
 		return grade;
+	}
+
+	// VIP 등급 vipGrade 위에서 그 값 (KEY_TYPE_KEY_IDX) 이 value 보다 커지는 첫 등급, 없으면 vipGrade
+	public int B(string key, int value, int vipGrade)
+	{
+		List<int> grades = new List<int>(vipByGrade.Keys);
+		grades.Sort();
+		foreach (int grade in grades)
+		{
+			GradeValueInfo info;
+			if (grade > vipGrade && vipByGrade[grade].TryGetValue(key, out info) && info.INT_VALUE > value)
+			{
+				return grade;
+			}
+		}
+		return vipGrade;
+	}
+
+	// 스테이지 (STAGE_SEQ) 의 보상들 ("stage_reward" 표), 없으면 빈 목록
+	public List<MLB> ghk(int stageSeq)
+	{
+		List<MLB> rewards;
+		if (!stageRewardsBySeq.TryGetValue(stageSeq, out rewards))
+		{
+			rewards = new List<MLB>();
+		}
+		return rewards;
 	}
 
 	public SummonInfo ghr(long summonSeq)

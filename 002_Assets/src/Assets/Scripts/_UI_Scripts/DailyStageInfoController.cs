@@ -572,7 +572,7 @@ public class DailyStageInfoController : MonoBehaviour {
 
     public void setDropTargetInfo(STAGE_DROP_TARGET dropInfo) {
         DropTargetInfoLayer.SetActive(true);
-        DropTargetInfoLayer.GetComponent<DropTargetInfoController>().setInfo(dropInfo);
+        DropTargetInfoLayer.GetComponent<DropTargetInfoController>().on_change_target(dropInfo);
     }
 
     void closeStageInfoPopup() {

@@ -2,6 +2,7 @@
 public class ItemDataManager
 {
 	public delegate void _getItemHandler(Item item);
+	public delegate void _updateHandler();
 
 	public void GetItemInfoById(int itemIdx, _getItemHandler handler) {
 		handler(MainDataManager.GetStageManager().ghb(itemIdx));

@@ -8,14 +8,14 @@ public class DropTargetInfoController : MonoBehaviour {
 	
 	public UILabel CountLabel;
 	
-	private DROP_TABLE dt = null;
+	private TMB dt = null;
 
 	void Start () {
-		MainDataManager.instance.AddEventHandler(MainDataEvent.DAILY_SET_FINISH, this.gameObject, new MEB.YBB(on_change_target));
+		MainDataManager.instance.AddEvent(MainDataEvent.DAILY_SET_FINISH, this.gameObject, new MEB.YBB(on_change_target));
 		
-		MainDataManager.instance.AddEventHandler(ItemDataEvent.ITEM_UPDATE, this.gameObject, new ItemDataManager._updateHandler(on_change_target));
-		MainDataManager.instance.AddEventHandler(ItemDataEvent.ESSENCE_UPDATE, this.gameObject, new ItemDataManager._updateHandler(on_change_target));
-		MainDataManager.instance.AddEventHandler(ItemDataEvent.HERO_UPDATE, this.gameObject, new ItemDataManager._updateHandler(on_change_target));
+		MainDataManager.instance.AddEvent(ItemDataEvent.ITEM_UPDATE, this.gameObject, new ItemDataManager._updateHandler(on_change_target));
+		MainDataManager.instance.AddEvent(ItemDataEvent.ESSENCE_UPDATE, this.gameObject, new ItemDataManager._updateHandler(on_change_target));
+		MainDataManager.instance.AddEvent(ItemDataEvent.HERO_UPDATE, this.gameObject, new ItemDataManager._updateHandler(on_change_target));
 	}
 	
 	private void on_change_target()
@@ -28,7 +28,7 @@ public class DropTargetInfoController : MonoBehaviour {
 		on_change_target(dt);
 	}
 	
-	public void on_change_target(DROP_TABLE dt)
+	public void on_change_target(TMB dt)
 	{
 		this.dt = dt;
 		
@@ -50,61 +50,61 @@ public class DropTargetInfoController : MonoBehaviour {
 		}
 	}
 	
-	private void showEssenceInfo(DROP_TABLE dt)
+	private void showEssenceInfo(TMB dt)
 	{
 		HeroSprite.gameObject.SetActive(false);
 		ItemSprite.gameObject.SetActive(false);
 		EssenceSprite.gameObject.SetActive(true);
 		
-		ESSENCE essence = MainDataManager.instance.get_essence_info_by_id(dt.IDX);
+		VMB essence = MainDataManager.GetStageManager().ghi(dt.IDX);
 		
-		EssenceSprite.spriteName = essence.get_SPRITE_NAME();
-		int userHaveCount = MainDataManager.instance.get_user_essence(dt.IDX).CNT;
+		EssenceSprite.spriteName = essence.SPRITE_NAME;
+		int userHaveCount = MainDataManager.GetEquipCharManager().goy(dt.IDX).CNT;
 		
 		CountLabel.text = MR.B("보유") + " : " + userHaveCount;
 	}
 
-	private void showHeroInfo(DROP_TABLE dt)
+	private void showHeroInfo(TMB dt)
 	{
 		HeroSprite.gameObject.SetActive(true);
 		ItemSprite.gameObject.SetActive(false);
 		EssenceSprite.gameObject.SetActive(false);
 		
-		KNB hero = MainDataManager.instance.get_hero_info_by_id(dt.IDX);
+		UnitInfo hero = MainDataManager.GetStageManager().ggz(dt.IDX);
 			
-		HeroSprite.spriteName = hero.get_SPRITE_NAME();
+		HeroSprite.spriteName = hero.SPRITE_NAME;
 		
-		int userHaveCount = MainDataManager.instance.get_user_hero(dt.IDX);
+		int userHaveCount = MainDataManager.GetBattleManager().H(dt.IDX);
 			
 		CountLabel.text = MR.B("보유") + " : " + userHaveCount;
 	}
 
-	private void showItemInfo(DROP_TABLE dt)
+	private void showItemInfo(TMB dt)
 	{
 		EssenceSprite.gameObject.SetActive(false);
 		HeroSprite.gameObject.SetActive(false);
 		ItemSprite.gameObject.SetActive(true);
 		
-		Item item = MainDataManager.instance.get_item_info_by_id(dt.IDX);
+		Item item = MainDataManager.GetStageManager().ghb(dt.IDX);
 		
-		ItemSprite.spriteName = item.get_SPRITE_NAME();
+		ItemSprite.spriteName = item.SPRITE_NAME;
 		
-		int userHaveCount = MainDataManager.instance.get_user_item(dt.IDX);
+		int userHaveCount = MainDataManager.GetBattleManager().gkw(dt.IDX);
 		
 		CountLabel.text = MR.B("보유") + " : " + userHaveCount;
 	}
 
-	private void showAccessoryInfo(DROP_TABLE dt)
+	private void showAccessoryInfo(TMB dt)
 	{
 		EssenceSprite.gameObject.SetActive(false);
 		HeroSprite.gameObject.SetActive(false);
 		ItemSprite.gameObject.SetActive(true);
 		
-		ACCESSORY item = MainDataManager.instance.get_accessory_info_by_id(dt.IDX);
+		BMB item = MainDataManager.GetStageManager().ghg(dt.IDX);
 		
-		ItemSprite.spriteName = item.get_ICON_SPRITE();
+		ItemSprite.spriteName = item.SPRITE_NAME;
 		
-		int userHaveCount = MainDataManager.instance.get_user_accessory(dt.IDX);
+		int userHaveCount = MainDataManager.GetBattleManager().D(dt.IDX);
 		
 		CountLabel.text = MR.B("보유") + " : " + userHaveCount;
 	}

@@ -20,7 +20,7 @@ public class HeroSimpleController : MonoBehaviour {
 	{
 		job_idx = hero_job;
 
-		hero = MainDataManager.instance.get_hero_info_by_id(hero_idx);
+		hero = MainDataManager.GetStageManager().ghw(hero_idx);
 
 		rank = (hero_rank == 0 ) ? hero.RANK : hero_rank;
 
@@ -50,12 +50,12 @@ public class HeroSimpleController : MonoBehaviour {
 
 	public void showHeroInfo()
 	{
-		MainViewController.RewardInfo(new REWARD(){ REWARD_TYPE = "HERO", REWARD_VALUE = hero.HERO_IDX, REWARD_CNT = rank, JOB_IDX = job_idx });
+		MainViewController.RewardInfo(new A.RewardInfo(){ REWARD_TYPE = "HERO", REWARD_VALUE = hero.HERO_IDX, REWARD_CNT = rank, JOB_IDX = job_idx });
 	}
 
 	public void showMonsterInfo()
 	{
-		MainViewController.RewardInfo(new REWARD(){ REWARD_TYPE = "HERO", REWARD_VALUE = hero.HERO_IDX, REWARD_CNT = rank, JOB_IDX = job_idx });
+		MainViewController.RewardInfo(new A.RewardInfo(){ REWARD_TYPE = "HERO", REWARD_VALUE = hero.HERO_IDX, REWARD_CNT = rank, JOB_IDX = job_idx });
 	}
 	
 	public void setThumbnail(int hero_idx, int hero_job)

@@ -64,15 +64,15 @@ public class StageInfoController : MonoBehaviour {
     private System.Action next;
     private bool is_free = false;
     private SelectHelperController helperController;
-    private USER_STAGE userStageInfo = null;
-    private T_MODIBLE_NEW dropInfo = null;
-    private CTRL_OPEN levelOpen;
+    private UserStageInfo userStageInfo = null;
+    private TMB dropInfo = null;
+    private ContentOpenInfo levelOpen;
 
     void Start () {
         // 베이스 캠프 정보 세팅
-        MainDataManager.GetUnionSkillManager().B(ProtocolBody.SET_USER_CAMP, base.gameObject, new ProtocolBody.callbackFunc(SetUserBaseCamp));
-        MainDataManager.GetEquipCharManager().B(DataManager.SignalCode.SIGNAL_SET_RAID_INFO, base.gameObject, new DataManager.callbackFuncDontUsed(SetRaidInfo));
-        MainDataManager.GetEquipCharManager().B(DataManager.SignalCode.SIGNAL_SET_START_INFO, base.gameObject, new DataManager.callbackFuncDontUsed(SetStartInfo));
+        MainDataManager.GetUnionSkillManager().AddListener(BaseCampManager.BaseCampEvent.MyBaseCampChanged, base.gameObject, new BaseCampManager.BaseCampEventHandler(SetUserBaseCamp));
+        MainDataManager.GetEquipCharManager().B(MainDataManager.MESSAGE_LIST.MESSENCE_UPDATE, base.gameObject, new MEB.YBB(SetRaidInfo));
+        MainDataManager.GetEquipCharManager().B(Datas.MainData.TRY_COUNT_RESET_COMPLETE, base.gameObject, new MEB.YBB(SetStartInfo));
         MainDataManager.GetBattleManager().B(A.TBB.HZ.J, base.gameObject, new A.TBB.IZ(setTeamPower));
         getFriends();
     }
@@ -81,7 +81,7 @@ public class StageInfoController : MonoBehaviour {
 
         if (type == "STAGE") {
             var stageInfo_ = MainDataManager.GetQuestManager().git(MainDataManager.GetEquipCharManager().goh());
-            MainDataManager.GetEquipCharManager().B(stageInfo_.THEME, (ret) => {
+            MainDataManager.GetEquipCharManager().B(stageInfo_.THEME, (MEB.ZBB)delegate(VLB ret) {
                 var userStageInfo_ = MainDataManager.GetEquipCharManager().B(stageInfo_.THEME, stageInfo_.STAGE);
 
                 setStageInfo(stageInfo_, userStageInfo_);
@@ -155,7 +155,7 @@ public class StageInfoController : MonoBehaviour {
         }
     }
 
-    private void _isFree(RESULT_M result) {
+    private void _isFree(VLB result) {
         if (result.RESULT) {
             is_free = true;
 
@@ -170,19 +170,19 @@ public class StageInfoController : MonoBehaviour {
         }
     }
 
-    public void setStageInfo(StageInfo stageInfo, USER_STAGE userStageInfo){
+    public void setStageInfo(StageInfo stageInfo, UserStageInfo userStageInfo){
         this.stageInfo = stageInfo;
         this.userStageInfo = userStageInfo;
 
         ticketCostLabel.text = stageInfo.TICKET_COST + "";
         ticketCostLabel2.text = stageInfo.TICKET_COST + "";
         if (stageLabel != null) {
-            stageLabel.text = stageInfo.get_C() + " - " + stageInfo.STAGE_NAME + "";
+            stageLabel.text = stageInfo.ThemeTitle + " - " + stageInfo.STAGE_NAME + "";
         }
 
         stageIndex.text = stageInfo.STAGE_NO;
         
-        META_THEME themeInfo = stageInfo.B();
+        ThemeInfo themeInfo = stageInfo.GetTheme();
 
         bool isEnable = true;
         if (themeInfo.THEME_TYPE == "ELITE" && userStageInfo != null) {
@@ -199,7 +199,7 @@ public class StageInfoController : MonoBehaviour {
         }
         else {
             EliteDisableButton.SetActive (true);
-            META_THEME theme = MainDataManager.GetQuestManager().C(themeInfo.PRE_THEME);
+            ThemeInfo theme = MainDataManager.GetQuestManager().C(themeInfo.PRE_THEME);
             
             EliteDisableButton.transform.Find("Label").GetComponent<UILabel>().text = MR.B("일반 던전[_NAME_]을 완료하세요").Replace("_NAME_", theme.TITLE);
             
@@ -218,8 +218,8 @@ public class StageInfoController : MonoBehaviour {
 
         RaidLabel.text = stageInfo.RAID_TICKET_COST.ToString();
 
-		Common.saveIntValue("BATTLE_STAGE", stageInfo.STAGE, false);
-		Common.saveIntValue("BATTLE_THEME", stageInfo.THEME, false);
+		GameCore.PlayerPrefsUtil.SetInt("BATTLE_STAGE", stageInfo.STAGE, false);
+		GameCore.PlayerPrefsUtil.SetInt("BATTLE_THEME", stageInfo.THEME, false);
 
         //선택 정보 갱신되도록
         rightBaseCampRoot.SendMessage ("setStageCampInfo", stageInfo.STAGE_SEQ);
@@ -310,16 +310,16 @@ public class StageInfoController : MonoBehaviour {
     }
 
     public void setRewardList() {
-        List<MemberInfo> rewardList = new List<MemberInfo>();
+        List<RewardInfo> rewardList = new List<RewardInfo>();
 
-        List<META_REWARD> rewards = MainDataManager.GetStageManager ().ghk (stageInfo.STAGE_SEQ);
+        List<MLB> rewards = MainDataManager.GetStageManager ().ghk (stageInfo.STAGE_SEQ);
 
-        foreach (META_REWARD mr in rewards) {
+        foreach (MLB mr in rewards) {
             if (mr.GRADE == 5) {
                 continue;
             }
 
-            MemberInfo mi = new MemberInfo();
+            RewardInfo mi = new RewardInfo();
             mi.REWARD_TYPE = mr.REWARD_TYPE;
             mi.REWARD_VALUE = mr.REWARD_VALUE;
             mi.REWARD_CNT = mr.REWARD_CNT;
@@ -331,7 +331,7 @@ public class StageInfoController : MonoBehaviour {
         HashSet<string> set = new HashSet<string>();
         RewardGrid.repositionNow = true;
         int i = 0;
-        foreach (MemberInfo team in rewardList) {
+        foreach (RewardInfo team in rewardList) {
             string key = team.REWARD_TYPE + "_" + team.REWARD_VALUE;
 
             if (set.Contains(key)) {
@@ -399,8 +399,8 @@ public class StageInfoController : MonoBehaviour {
         if (stageInfo.MAX_TRY_CNT > 0) {
             if (stageInfo.MAX_TRY_CNT <= userStageInfo.TRY_CNT) {
                 //VIP 체크.
-                USER_MONEY um = MainDataManager.GetEquipCharManager().gmn();
-                Dictionary<string, META_BUY_INFO> buyInfo = MainDataManager.GetStageManager().ghn(um.VIP_LV);
+                UserAccount um = MainDataManager.GetEquipCharManager().gmn();
+                Dictionary<string, GradeValueInfo> buyInfo = MainDataManager.GetStageManager().ghn(um.VIP_LV);
                 
                 int totalReset = 0;
                 if (buyInfo != null && buyInfo.ContainsKey("ELITERESET_0")) {
@@ -422,7 +422,7 @@ public class StageInfoController : MonoBehaviour {
     }
     
     public void _friendStartBattle () {
-        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        UserInfo um = MainDataManager.GetEquipCharManager ().gmp ();
         if (um.TICKET < stageInfo.TICKET_COST) {
             MainViewController.ToastAlert(MR.B("티켓이 부족합니다."));
             return;
@@ -437,8 +437,8 @@ public class StageInfoController : MonoBehaviour {
         if (stageInfo.MAX_TRY_CNT > 0) {
             if (stageInfo.MAX_TRY_CNT <= userStageInfo.TRY_CNT) {
                 //VIP 체크.
-                USER_MONEY um = MainDataManager.GetEquipCharManager().gmn();
-                Dictionary<string, META_BUY_INFO> buyInfo = MainDataManager.GetStageManager().ghn(um.VIP_LV);
+                UserAccount um = MainDataManager.GetEquipCharManager().gmn();
+                Dictionary<string, GradeValueInfo> buyInfo = MainDataManager.GetStageManager().ghn(um.VIP_LV);
 
                 int totalReset = 0;
                 int usedGem = 0;
@@ -470,7 +470,7 @@ public class StageInfoController : MonoBehaviour {
     }
 
     private void checkInventoryCondition() {
-        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        UserInfo um = MainDataManager.GetEquipCharManager ().gmp ();
         List<UnitInfo> sendUnits = MainDataManager.GetBattleManager().gls();
 
         if (sendUnits.Count + 1 >= um.UNIT_COUNT) {
@@ -492,7 +492,7 @@ public class StageInfoController : MonoBehaviour {
     }
     
     void checkItemInventoryCondition() {
-        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        UserInfo um = MainDataManager.GetEquipCharManager ().gmp ();
         int userItemCount = MainDataManager.GetBattleManager().M();
 
         if (userItemCount + 1 >= um.ITEM_COUNT) {
@@ -514,7 +514,7 @@ public class StageInfoController : MonoBehaviour {
     }
 
     public void _startBattle() {
-        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        UserInfo um = MainDataManager.GetEquipCharManager ().gmp ();
         if (um.TICKET < stageInfo.TICKET_COST) {
             MainViewController.ToastAlert(MR.B("티켓이 부족합니다."));
             return;
@@ -536,15 +536,15 @@ public class StageInfoController : MonoBehaviour {
 	private void useSideKick() {
 		string type = "GOLD";
 		int cnt = MainDataManager.GetStageManager().cjf.sidekickUseGold;
-		if(!Cost.currencyCheckAlert(type, cnt)){
-			MainViewController.ToastAlert(Cost.currencyCheckAlert(type));
+		if(!JR.B(type, cnt)){
+			MainViewController.ToastAlert(JR.B(type));
 			return;
 		}
 
-		MainDataManager.GetLeagueManager().B(helperController.getHelper().USER_SEQ, cbSidekickReward);
+		MainDataManager.GetLeagueManager().B(helperController.getHelper().USER_SEQ, new System.Action<VLB>(cbSidekickReward));
 	}
 
-	private void cbSidekickReward(RESULT_M result) {
+	private void cbSidekickReward(VLB result) {
 		if(!result.RESULT){
 			GameObject.Find ("00_Common").GetComponent<MainViewController>().alert(MR.B("친구를 데려가는 중 오류가 발생했습니다."));
 			return;
@@ -555,7 +555,7 @@ public class StageInfoController : MonoBehaviour {
 	}
     
     private void cb_startBattle() {
-        MainDataManager.GetLeagueManager().B(ProtocolSender.BattleType.stage);
+        MainDataManager.GetLeagueManager().B(EU.BattleType.stage);
         MainDataManager.GetLeagueManager().C(helperController.getHelper());
         MainDataManager.GetLeagueManager().B(helperController.getHelper());
 
@@ -566,13 +566,13 @@ public class StageInfoController : MonoBehaviour {
     }
     
     private void __startBatle() {
-		Common.saveIntValue("BATTLE_STAGE", stageInfo.STAGE, false);
-		Common.saveIntValue("BATTLE_THEME", stageInfo.THEME, false);
+		GameCore.PlayerPrefsUtil.SetInt("BATTLE_STAGE", stageInfo.STAGE, false);
+		GameCore.PlayerPrefsUtil.SetInt("BATTLE_THEME", stageInfo.THEME, false);
         
         MainDataManager.GetQuestManager().D (stageInfo.THEME, stageInfo.STAGE, _startBattle);
     }
 
-    void _startBattle(RESULT_M result) {
+    void _startBattle(VLB result) {
         buddyLayer.SetActive( false );
 
         if(!result.RESULT) {
@@ -582,7 +582,7 @@ public class StageInfoController : MonoBehaviour {
         }
         
         MainDataManager.GetLeagueManager().G(result.RESULT_CODE);
-        MainDataManager.GetEquipCharManager().B(DataManager.SignalCode.CHANGE_SCENE_BTN);
+        MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
         GameObject.Find("SceneManager").SendMessage("ChangeScene");
     }
 
@@ -596,9 +596,9 @@ public class StageInfoController : MonoBehaviour {
         TeamBtnLayer.SetActive(btn_enable);
     }
 
-    public void setDropTargetInfo(T_MODIBLE_NEW dropInfo) {
+    public void setDropTargetInfo(TMB dropInfo) {
         DropTargetInfoLayer.SetActive(true);
-        DropTargetInfoLayer.GetComponent<DropTargetInfoController>().setInfo(dropInfo);
+        DropTargetInfoLayer.GetComponent<DropTargetInfoController>().on_change_target(dropInfo);
         this.dropInfo = dropInfo;
     }
 
@@ -639,7 +639,7 @@ public class StageInfoController : MonoBehaviour {
             return;
         }
         
-        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        UserInfo um = MainDataManager.GetEquipCharManager ().gmp ();
         if (um.TICKET < stageInfo.TICKET_COST) {
             MainViewController.ToastAlert(MR.B("모험 티켓이 부족합니다."));
             return;
@@ -651,7 +651,7 @@ public class StageInfoController : MonoBehaviour {
 
     private void _startRaid() {
 
-        USER_BUY_ITEM ubi = MainDataManager.GetEquipCharManager ().gmv ();
+        UserEssence ubi = MainDataManager.GetEquipCharManager ().gmv ();
         if (ubi.CNT >= stageInfo.RAID_TICKET_COST) {
             GameObject popup = (GameObject)GameObject.Instantiate(Resources.Load("Popup/Popup_RaidResult", typeof(GameObject)));
             popup.transform.parent = this.gameObject.transform;
@@ -660,7 +660,7 @@ public class StageInfoController : MonoBehaviour {
             popup.GetComponent<RaidResultController> ().setRaidStageInfo(stageInfo, false);
         }
         else {
-            USER_MONEY um = MainDataManager.GetEquipCharManager ().gmn ();
+            UserAccount um = MainDataManager.GetEquipCharManager ().gmn ();
             if (um.VIP_LV > 0) {
                 GameObject.Find ("00_Common").GetComponent<MainViewController>().confirm( MR.B("소탕 티켓이 부족합니다. 보석 1개를 사용하여 소탕을 시작하시겠습니까?"), ()=>{
                     GameObject popup = (GameObject)GameObject.Instantiate(Resources.Load("Popup/Popup_RaidResult", typeof(GameObject)));
@@ -719,9 +719,9 @@ public class StageInfoController : MonoBehaviour {
             if (notCalearYn)
             {
                 System.Action needGuide = null;
-                List<CTRL_OPEN> openCtrls = MainDataManager.GetStageManager().ghx(stageInfo.STAGE);
+                List<ContentOpenInfo> openCtrls = MainDataManager.GetStageManager().ghx(stageInfo.STAGE);
                 
-                foreach (CTRL_OPEN ctrlOpen in openCtrls)
+                foreach (ContentOpenInfo ctrlOpen in openCtrls)
                 {
                     if(ctrlOpen.REL_PREFAB == string.Empty)
                         continue;
@@ -789,7 +789,7 @@ public class StageInfoController : MonoBehaviour {
     }
     
     private void checkJobChange() {
-        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        UserInfo um = MainDataManager.GetEquipCharManager ().gmp ();
         var units = MainDataManager.GetBattleManager ().gmd ();
         foreach (UnitInfo ui in units) {
             if (stageInfo.THEME < 2) {
@@ -836,15 +836,15 @@ public class StageInfoController : MonoBehaviour {
     }
 
     private void checkCamp() {
-        var rpi = MainDataManager.GetUnionSkillManager ().gcb ();
+        var rpi = MainDataManager.GetUnionSkillManager ().GetMyBaseCamp ();
         if (rpi.STATUS != "INSTALLED") {
             loadGuide ();
         }
     }
     
     private void checkBuildUp() {
-        if (string.IsNullOrEmpty(Common.loadValue("DID_BUILDUP_GUIDE"))) {
-            Common.saveValue("DID_BUILDUP_GUIDE", "Y");
+        if (string.IsNullOrEmpty(GameCore.PlayerPrefsUtil.GetString("DID_BUILDUP_GUIDE"))) {
+            GameCore.PlayerPrefsUtil.SetString("DID_BUILDUP_GUIDE", "Y");
             loadGuide();
         }
     }
@@ -906,7 +906,7 @@ public class StageInfoController : MonoBehaviour {
 	}
     
     void doEliteEnter () {
-        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        UserInfo um = MainDataManager.GetEquipCharManager ().gmp ();
         if(um.GEM >= 20) {
             MainDataManager.GetQuestManager().B(stageInfo.STAGE, (us) => {
                 userStageInfo = us;
@@ -920,7 +920,7 @@ public class StageInfoController : MonoBehaviour {
     }
     
     void DoEnter () {
-        USER_MONEY um = MainDataManager.GetEquipCharManager ().gmp ();
+        UserInfo um = MainDataManager.GetEquipCharManager ().gmp ();
         if(um.GEM >= 20) {
             MainDataManager.GetQuestManager().B(stageInfo.STAGE, (us) => {
                 userStageInfo = us;

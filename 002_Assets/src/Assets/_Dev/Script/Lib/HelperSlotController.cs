@@ -56,7 +56,7 @@ public class HelperSlotController : MonoBehaviour
 			case "SIDEKICK":
 				if (this.CostGoldLabel != null)
 				{
-					this.CostGoldLabel.text = MainDataManager.instance.INGAME_CONTENTS.sidekickUseGold.ToString();
+					this.CostGoldLabel.text = MainDataManager.GetStageManager().cjf.sidekickUseGold.ToString();
 				}
 				if (this.CostObject != null)
 				{
