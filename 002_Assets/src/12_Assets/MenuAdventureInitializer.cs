@@ -27,10 +27,10 @@ public class MenuAdventureInitializer : MonoBehaviour
     setStageListView ();
 
 
-    string subMode = MainDataManager.instance.submode();
+    string subMode = MainDataManager.GetEquipCharManager().goc();
 
     if (subMode == "STAGE") {     
-      int stage_idx = MainDataManager.instance.useQuestId();
+      int stage_idx = MainDataManager.GetEquipCharManager().goh();
       A.StageInfo info = MainDataManager.GetQuestManager().git (stage_idx);
 
       A.ThemeInfo theme = MainDataManager.GetQuestManager().C (info.THEME);

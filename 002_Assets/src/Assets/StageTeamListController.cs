@@ -18,7 +18,7 @@ public class StageTeamListController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		MainDataManager.instance.setListener(MainDataManager.Notice.TEAM_CHANGED,gameObject,new A.TBB.IZ(setTeam));
+		MainDataManager.instance.addListener(MainDataManager.Notice.TEAM_CHANGED,gameObject,new A.TBB.IZ(setTeam));
 	}
 
 	void OnEnable() {

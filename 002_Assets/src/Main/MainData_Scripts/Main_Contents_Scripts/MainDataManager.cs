@@ -1078,7 +1078,6 @@ public class MainDataManager : MonoBehaviour
 	private A.StageInfo currentSelectedStage;
 	private A.StageInfo bossClearedStage;
 	private string battleRoomId = string.Empty;
-	private bool adventureStage;
 
 	public void setCurrentSelectedStageInformation(A.StageInfo stage) {
 		currentSelectedStage = stage;
@@ -1126,19 +1125,18 @@ public class MainDataManager : MonoBehaviour
 		GetLeagueManager().B(type);
 	}
 
-	// 메뉴에서 고른 스테이지와 그 테마
-	private A.ThemeInfo stageTheme;
-
+	// 메뉴에서 고른 스테이지와 그 테마: 모험 화면이 여는 것 (A.QY 가 가진다)
 	public void setStage(A.StageInfo stage) {
 		setCurrentSelectedStageInformation(stage);
+		GetQuestManager().C(stage);
 	}
 
 	public void setStageTheme(A.ThemeInfo theme) {
-		stageTheme = theme;
+		GetQuestManager().B(theme);
 	}
 
 	public A.ThemeInfo getStageTheme() {
-		return stageTheme;
+		return GetQuestManager().giz();
 	}
 
 	public void setBattleRoomId(string roomId) {
@@ -1151,11 +1149,11 @@ public class MainDataManager : MonoBehaviour
 
 	// 모험 (일반) 스테이지인가 (정예가 아닌 테마)
 	public void isAdventureStage(bool value) {
-		adventureStage = value;
+		GetQuestManager().C(value);
 	}
 
 	public bool getIsAdventureStage() {
-		return adventureStage;
+		return GetQuestManager().gje();
 	}
 
 	// 스테이지에 들어간다 (stage/start_battle), isStageFreeTry: 무료 도전으로 들어간다 (stage/start_battle_)

@@ -77,22 +77,22 @@ public class StageController : MonoBehaviour
 
 		if(stageInfo.STAGE_TYPE == "BOSS")
 		{
-			if(bossThumbSprite!=null && (string)stageInfo.RESOURCE_KEY != string.Empty)
+			if(bossThumbSprite!=null && stageInfo.BossSpriteName != string.Empty)
 			{
 				if(bossLayer != null)
 				{
 					bossLayer.SetActive(true);
 					defaultLayer.SetActive(false);
 					
-					bossThumbSprite.spriteName = (string)stageInfo.RESOURCE_KEY;
-					MainViewController.SetSpriteThumb(bossFrameSprite, (string) stageInfo.RESOURCE_KEY);
+					bossThumbSprite.spriteName = stageInfo.BossSpriteName;
+					SR.B(bossFrameSprite, stageInfo.BOSS_HERO_IDX);
 				}
 			}
 		}
 
 		if(RewardGrid != null)
 		{
-			List<A.MLB> rewardList = A.MainDataManager.GetStageManager().ghk(stageInfo.STAGE_SEQ);
+			List<A.MLB> rewardList = MainDataManager.GetStageManager().ghk(stageInfo.STAGE_SEQ);
 
 			Dictionary<string, MLB> rewardDic = new Dictionary<string, MLB>();
 			foreach(MLB reward in rewardList)
@@ -116,9 +116,9 @@ public class StageController : MonoBehaviour
 
 				if(pair.Value.REWARD_TYPE == "HERO")
 				{
-					A.KNB reward = A.MainDataManager.GetStageManager().ghw(pair.Value.REWARD_VALUE);
+					A.KNB reward = MainDataManager.GetStageManager().ghw(pair.Value.REWARD_VALUE);
 
-					obj.transform.FindChild("Icon_Hero").GetComponent<UISprite>().spriteName = ((string) reward.RESOURCE_KEY);
+					obj.transform.FindChild("Icon_Hero").GetComponent<UISprite>().spriteName = reward.HeroSpriteName;
 					obj.transform.FindChild("Icon_Hero").gameObject.SetActive(true);
 
 					obj.transform.FindChild("Icon_Equipment").gameObject.SetActive(false);
@@ -129,7 +129,7 @@ public class StageController : MonoBehaviour
 					Item reward = MainDataManager.GetStageManager().ghb(pair.Value.REWARD_VALUE);
 					if(reward == null) continue;
 					
-					obj.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = ((string) reward.RESOURCE_KEY);
+					obj.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = reward.SPRITE_NAME;
 					obj.transform.FindChild("Icon_Equipment").gameObject.SetActive(true);
 					
 					obj.transform.FindChild("Icon_Hero").gameObject.SetActive(false);
@@ -137,9 +137,9 @@ public class StageController : MonoBehaviour
 
 				if(pair.Value.REWARD_TYPE == "ESSENCE")
 				{
-					A.VMB reward = A.MainDataManager.GetStageManager().ghi(pair.Value.REWARD_VALUE);
+					A.VMB reward = MainDataManager.GetStageManager().ghi(pair.Value.REWARD_VALUE);
 
-					obj.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = ((string) reward.RESOURCE_KEY);
+					obj.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = reward.SPRITE_NAME;
 					obj.transform.FindChild("Icon_Equipment").gameObject.SetActive(true);
 					
 					obj.transform.FindChild("Icon_Hero").gameObject.SetActive(false);
@@ -156,7 +156,7 @@ public class StageController : MonoBehaviour
 	{
 		if(RaidEnableBtnLayer == null || RaidDisableBtnLayer == null) return;
 
-		userStageInfo = A.MainDataManager.GetEquipCharManager().B(stageInfo.THEME, stageInfo.STAGE);
+		userStageInfo = MainDataManager.GetEquipCharManager().B(stageInfo.THEME, stageInfo.STAGE);
 		
 		if(userStageInfo != null && userStageInfo.GRADE == "4")
 		{
@@ -182,7 +182,7 @@ public class StageController : MonoBehaviour
 
 	public void setUserStageInfo()
 	{
-		userStageInfo = A.MainDataManager.GetEquipCharManager().B(stageInfo.THEME, stageInfo.STAGE);
+		userStageInfo = MainDataManager.GetEquipCharManager().B(stageInfo.THEME, stageInfo.STAGE);
 
 		clearTimeLayer.SetActive(false);
 		
@@ -291,7 +291,7 @@ public class StageController : MonoBehaviour
 	StageInfoController stageInfoController = null;
 	public void displayStageInfo() 
 	{
-		A.MainDataManager.GetQuestManager().B(false);
+		MainDataManager.GetQuestManager().B(false);
 
 		GameObject popup = (GameObject) Instantiate(Resources.Load("Popup/Popup_StageInfo", typeof(GameObject)));
 		popup.transform.parent = GameObject.Find("02_01_Adventure").transform;
@@ -302,7 +302,7 @@ public class StageController : MonoBehaviour
 		stageInfoController = popup.GetComponent<StageInfoController>();
 		popup.SetActive(true);
 
-		userStageInfo = A.MainDataManager.GetEquipCharManager().B(stageInfo.THEME, stageInfo.STAGE);
+		userStageInfo = MainDataManager.GetEquipCharManager().B(stageInfo.THEME, stageInfo.STAGE);
 		
 		stageInfoController.setStageInfo(stageInfo, userStageInfo);
 
@@ -316,7 +316,7 @@ public class StageController : MonoBehaviour
 
 	void startRaid()
 	{
-		userStageInfo = A.MainDataManager.GetEquipCharManager().B(stageInfo.THEME, stageInfo.STAGE);
+		userStageInfo = MainDataManager.GetEquipCharManager().B(stageInfo.THEME, stageInfo.STAGE);
 
 		// 도전 횟수 확인후 Error Message
 		if(stageInfo.MAX_TRY_CNT > 0 && stageInfo.MAX_TRY_CNT <= userStageInfo.TRY_CNT)
@@ -333,7 +333,7 @@ public class StageController : MonoBehaviour
 		}
 		
 		//티켓 수량 확인 후 Error Message
-		A.UserInfo userInfo = A.MainDataManager.GetEquipCharManager().gmp();
+		A.UserInfo userInfo = MainDataManager.GetEquipCharManager().gmp();
 		if(userInfo.TICKET < stageInfo.TICKET_COST)
 		{
 			MainViewController.ToastAlert(A.MR.B("모험 티켓이 부족합니다."));
@@ -347,7 +347,7 @@ public class StageController : MonoBehaviour
 	
 	void _startRaid()
 	{
-		A.UserEssence ticketInfo = A.MainDataManager.GetEquipCharManager().gmv();
+		A.UserEssence ticketInfo = MainDataManager.GetEquipCharManager().gmv();
 
 		if(ticketInfo.CNT >= stageInfo.RAID_TICKET_COST)
 		{
@@ -361,7 +361,7 @@ public class StageController : MonoBehaviour
 		}
 		else
 		{
-			UserAccount userInfo = A.MainDataManager.GetEquipCharManager().gmn();
+			UserAccount userInfo = MainDataManager.GetEquipCharManager().gmn();
 			if(userInfo.VIP_LV > 0)
 			{
 				GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
@@ -386,8 +386,8 @@ public class StageController : MonoBehaviour
 	
 	private void checkInventoryCondition()
 	{
-		A.UserInfo userInfo = A.MainDataManager.GetEquipCharManager().gmp();
-		List<UnitInfo> heroInfo = A.MainDataManager.GetBattleManager().gls();
+		A.UserInfo userInfo = MainDataManager.GetEquipCharManager().gmp();
+		List<UnitInfo> heroInfo = MainDataManager.GetBattleManager().gls();
 		if(heroInfo.Count + 1 >= userInfo.UNIT_COUNT)
 		{
 			showHeroInvenAlert();
@@ -413,8 +413,8 @@ public class StageController : MonoBehaviour
 	
 	private void checkItemInventoryCondition()
 	{
-		A.UserInfo userInfo = A.MainDataManager.GetEquipCharManager().gmp();
-		int itemCount = A.MainDataManager.GetBattleManager().M();
+		A.UserInfo userInfo = MainDataManager.GetEquipCharManager().gmp();
+		int itemCount = MainDataManager.GetBattleManager().M();
 		if(itemCount + 1 >= userInfo.ITEM_COUNT)
 		{
 			showItemInvenAlert();

@@ -822,7 +822,7 @@ public class StageInfoController : MonoBehaviour {
             if (!touchEquip) {
                 List<UnitInfo> units = MainDataManager.GetBattleManager().gmd();
                 foreach (UnitInfo unit in units) {
-                    if (EquipmentDataManager.validationEquip(unit, equip)) {
+                    if (SR.B(unit, equip)) {
                         touchEquip = true;
                         break;
                     }

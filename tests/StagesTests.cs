@@ -1,0 +1,63 @@
+using Xunit;
+
+namespace Tests
+{
+	// Stages and dungeons (issue 19), from the lobby's menu buttons, with the server stand-in's themes and stages.
+	public class StagesTests
+	{
+		// an exception thrown in the area's scripts (the lobby's own start is not this area's)
+		const string StageScripts = "at (Stage|Theme|MenuAdventure|DropTarget|HeroSimple|SelectHelper|Daily|Dungeon|Boss|Infinite|LevelOpen|BaseCamp)\\w*\\.";
+
+		// The adventure map: the theme list (the second theme not reached yet), then a theme's stages: cleared with
+		// its grade, active, locked; each with its rewards and ticket cost.
+		[Fact]
+		public void TheAdventureMapListsTheThemesAndTheStages()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setAdventureLayer", "frames 10",
+				"show Camera/02_01_Adventure/01_ThemeList",
+				"call MenuController.setStage 1", "frames 20",
+				"show Camera/02_01_Adventure/02_01_Stage/Stage");
+
+			Assert.Contains("themeNameLabel  [UILabel text=\"Forest\"]", output);
+			Assert.Contains("themeSprite  [UISprite spriteName=\"theme_2_Disable\"]", output);
+			Assert.Contains("stageTitle  [UILabel text=\"1. Forest 1\"]", output);
+			Assert.Contains("stageTitle  [UILabel text=\"3. Forest Boss\"]", output);
+			string stages = output.Substring(output.IndexOf("Stage_Slot_1"));
+			Assert.Matches("Stage_Slot_1  \\[StageController\\]\\s+ActiveObject \\(inactive\\)\\s+LockObject \\(inactive\\)\\s+completed\\n\\s+ScoreA \\(inactive\\)\\s+ScoreAPlus\\n", stages);
+			Assert.Matches("Stage_Slot_3  \\[StageController\\]\\s+ActiveObject \\(inactive\\)\\s+LockObject\\n", stages);
+			Assert.Contains("Icon_Hero  [UISprite spriteName=\"hero_2_2\"]", stages);
+			Assert.DoesNotMatch(StageScripts, output);
+		}
+
+		// The stage info popup of two stages (opened as the stage list reopens the selected stage): the theme and
+		// stage, the ticket cost, the rewards (grade 5 left out), the waves' monsters with the boss first; a start
+		// with too few tickets gets the code's toast.
+		[Fact]
+		public void TheStageInfoShowsTheWavesRewardsAndRefusesAStartWithTooFewTickets()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setAdventureLayer",
+				"call MenuController.setStage 1", "frames 20",
+				"call MenuController.setStage 1", "frames 20",
+				"show Camera/02_01_Adventure/Popup_StageInfo",
+				"call StageInfoController.closeStageInfoPopup", "frames 2",
+				"call MenuController.setStage 2", "frames 20",
+				"show Camera/02_01_Adventure/Popup_StageInfo",
+				"call StageInfoController.StartBattle", "frames 2",
+				"show Camera/Message_Toast(Clone)");
+
+			string first = output.Substring(output.IndexOf("Popup_StageInfo  [StageInfoController]"));
+			Assert.Contains("stageLabel  [UILabel text=\"Forest - Forest 1\"]", first);
+			Assert.Contains("ticketCostLabel  [UILabel text=\"5\"]", first);
+			Assert.Contains("Monster_1_001  [HeroSimpleController]", first);
+			string second = output.Substring(output.LastIndexOf("Popup_StageInfo  [StageInfoController]"));
+			Assert.Contains("stageLabel  [UILabel text=\"Forest - Forest 2\"]", second);
+			Assert.Contains("ticketCostLabel  [UILabel text=\"35\"]", second);
+			Assert.Contains("Reward_01  [HeroSimpleController]", second);
+			Assert.DoesNotContain("Reward_02", second);
+			Assert.Contains("Label  [UILabel text=\"티켓이 부족합니다.\"]", second);
+			Assert.DoesNotMatch(StageScripts, output);
+		}
+	}
+}
