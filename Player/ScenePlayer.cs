@@ -99,7 +99,10 @@ namespace Player
 						if (word.StartsWith("-"))
 							Host.Unwired.Add(words[0] + "." + word.Substring(1));
 						else if (word.Contains("="))
+						{
 							Host.Wired[words[0] + "." + word.Split('=')[0]] = word.Split('=')[1];
+							Host.Wired[words[0] + "." + word.Split('=')[0] + "@" + root.Path.Split('/')[^1]] = word.Split('=')[1];
+						}
 				}
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{

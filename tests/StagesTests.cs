@@ -6,6 +6,15 @@ namespace Tests
 	public class StagesTests
 	{
 		// an exception thrown in the area's scripts (the lobby's own start is not this area's)
+		// each test logs in anew: the objects that an earlier session kept across its scene loads (MainDataManager
+		// and its managers' state) go first
+		public StagesTests()
+		{
+			foreach (UnityEngine.GameObject go in UnityEngine.Host.Roots())
+				UnityEngine.Object.DestroyImmediate(go);
+			MainDataManager.instance = null;
+		}
+
 		const string StageScripts = "at (Stage|Theme|MenuAdventure|DropTarget|HeroSimple|SelectHelper|Daily|Dungeon|Boss|Infinite|LevelOpen|BaseCamp)\\w*\\.";
 
 		// The adventure map: the theme list (the second theme not reached yet), then a theme's stages: cleared with
@@ -58,6 +67,53 @@ namespace Tests
 			Assert.DoesNotContain("Reward_02", second);
 			Assert.Contains("Label  [UILabel text=\"티켓이 부족합니다.\"]", second);
 			Assert.DoesNotMatch(StageScripts, output);
+		}
+			// The daily dungeon: today's dungeons (theme/daily_theme_onoff) open, in the daily layer's theme list.
+		[Fact]
+		public void TheDailyLayerShowsTodaysDungeons()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setDailyLayer", "frames 10",
+				"show Camera/02_30_Daily/01_ThemeList");
+
+			Assert.Contains("ThemeInfo_5001  [DailyThemeInfoController]\n      lockedTheme (inactive)", output);
+			Assert.Contains("themeNameLabel  [UILabel text=\"Water Dungeon\"]", output);
+			Assert.DoesNotMatch(StageScripts, output);
+		}
+
+		// The boss dungeon's info (its first boss: name, ticket cost, tries left, rewards) and the infinite dungeon's
+		// (best kill count, revivals left, the kill rewards reached).
+		[Fact]
+		public void TheBossAndInfiniteLayersShowTheirInfo()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setBossLayer", "call BossMenuController.showBossInfo", "frames 20",
+				"show Camera/02_10_Boss/02_BossDungeonInfo",
+				"call MenuController.setInfiniteLayer", "frames 10",
+				"show Camera/02_20_Infinite/03_Infinite");
+
+			Assert.Contains("stageLabel  [UILabel text=\"Red Dragon\"]", output);
+			Assert.Contains("todayCountLabel  [UILabel text=\"오늘입장 (2/2)\"]", output);
+			Assert.Contains("heroSprite  [UISprite spriteName=\"hero_2_2\"]", output);
+			Assert.Contains("killCountLabel  [UILabel text=\"12\"]", output);
+			Assert.Contains("infiniteTodayResetCountLabel  [UILabel text=\"1/2\"]", output);
+			Assert.Matches("KillCountLabel  \\[UILabel text=\"10\"\\]\\s+RewardLabel[^\\n]*\\n\\s+PassedLayer\\n", output);
+			Assert.Matches("KillCountLabel  \\[UILabel text=\"30\"\\]\\s+RewardLabel[^\\n]*\\n\\s+PassedLayer \\(inactive\\)", output);
+			Assert.DoesNotMatch(StageScripts, output);
+		}
+
+		// A layer that the user's level has not opened (level_open_list: the infinite dungeon at level 3; newbie is 1)
+		// stays shut with the code's toast.
+		[Fact]
+		public void ALayerTheLevelHasNotOpenedShowsTheCodesToast()
+		{
+			string output = Session.Play("newbie",
+				"call MenuController.setInfiniteLayer", "frames 2",
+				"show Camera/Message_Toast(Clone)",
+				"show Camera/02_20_Infinite");
+
+			Assert.Contains("Label  [UILabel text=\"계정LV 3이상 입장 가능합니다.\"]", output);
+			Assert.Contains("02_20_Infinite (inactive)", output);
 		}
 	}
 }

@@ -5,7 +5,8 @@
 // name where it holds one; the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's own children hold, or else its hierarchy, is wired to that script; a field that the host's scene wires elsewhere
-// (Host.Wired) gets the object at that path, an array the objects at its paths ("a;b;c").
+// (Host.Wired, for all such components or for the one on the object named) gets the object at that path, an array
+// the objects at its paths ("a;b;c").
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,8 +33,8 @@ namespace UnityEngine
 				if (f.GetValue(c) != null)
 					continue;
 				Type type = f.FieldType;
-				if (placeholder && type.IsArray && Host.Wired.ContainsKey(c.GetType().Name + "." + f.Name))
-					f.SetValue(c, WireArray(Host.Wired[c.GetType().Name + "." + f.Name], type.GetElementType()));
+				if (placeholder && type.IsArray && Host.Wired.ContainsKey(WiredKey(c, f)))
+					f.SetValue(c, WireArray(Host.Wired[WiredKey(c, f)], type.GetElementType()));
 				else if (type == typeof(string))
 					f.SetValue(c, "");
 				else if (type.IsArray && type.GetArrayRank() == 1)
@@ -42,8 +43,8 @@ namespace UnityEngine
 					f.SetValue(c, Activator.CreateInstance(type));
 				else if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
 					f.SetValue(c, Activator.CreateInstance(type));
-				else if (placeholder && Host.Wired.ContainsKey(c.GetType().Name + "." + f.Name))
-					f.SetValue(c, WireTo(Host.Wired[c.GetType().Name + "." + f.Name], type));
+				else if (placeholder && Host.Wired.ContainsKey(WiredKey(c, f)))
+					f.SetValue(c, WireTo(Host.Wired[WiredKey(c, f)], type));
 				else if (placeholder && f.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && Nesting(c.transform) < Depth && !Host.Unwired.Contains(c.GetType().Name + "." + f.Name))
 					f.SetValue(c, Wire(c, f.Name, type));
 			}
@@ -51,6 +52,13 @@ namespace UnityEngine
 
 		// the objects that wiring made (a scene's own objects, however deep their path, are not counted)
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, object> made = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, object>();
+
+		// "Type.field@object": what the scene wires for that object's component, before "Type.field" for them all
+		static string WiredKey(Component c, FieldInfo f)
+		{
+			string key = c.GetType().Name + "." + f.Name;
+			return Host.Wired.ContainsKey(key + "@" + c.gameObject.name) ? key + "@" + c.gameObject.name : key;
+		}
 
 		static int Nesting(Transform t)
 		{

@@ -33,6 +33,7 @@ public sealed class StageManager : FU
 	private Dictionary<int, CMB> achievementsByIdx = new Dictionary<int, CMB>();
 	private Dictionary<int, QuestInfo> questsByIdx = new Dictionary<int, QuestInfo>();
 	private Dictionary<int, List<MLB>> stageRewardsBySeq = new Dictionary<int, List<MLB>>();
+	private List<ONB> infiniteRewards = new List<ONB>();
 
 	// 게임의 설정값 ("default_config" 표)
 	public sealed class DefaultConfig
@@ -140,6 +141,7 @@ public sealed class StageManager : FU
 		loader.C("achievement_list", new Action<string>(OnAchievementList));
 		loader.C("quest_list", new Action<string>(OnQuestList));
 		loader.C("stage_reward", new Action<string>(OnStageReward));
+		loader.C("infinite_reward", delegate(string json) { infiniteRewards = JsonMapper.ToObject<List<ONB>>(json); });
 		loader.D("user_resource/attend_reward_list", delegate(string json) { attendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.D("user_resource/event_attend_reward_list", delegate(string json) { eventAttendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.B(onDone);
@@ -474,6 +476,12 @@ public sealed class StageManager : FU
 			rewards = new List<MLB>();
 		}
 		return rewards;
+	}
+
+	// 무한 던전의 처치 보상들 ("infinite_reward" 표)
+	public List<ONB> getInfiniteRewardList()
+	{
+		return infiniteRewards;
 	}
 
 	public SummonInfo ghr(long summonSeq)

@@ -25,7 +25,7 @@ public class BossRewardController : MonoBehaviour
             HeroLayer.SetActive(false);
             SummonLayer.SetActive(false);
 
-            Item item = MainDataManager.instance.getItem(reward.REWARD_VALUE);
+            Item item = MainDataManager.GetStageManager().ghb(reward.REWARD_VALUE);
             ItemSprite.spriteName = item.B;
         }
 
@@ -35,7 +35,7 @@ public class BossRewardController : MonoBehaviour
             HeroLayer.SetActive(false);
             SummonLayer.SetActive(false);
 
-            A.BMB accessory = MainDataManager.instance.getAccessoryDB(reward.REWARD_VALUE);
+            A.BMB accessory = MainDataManager.GetStageManager().ghg(reward.REWARD_VALUE);
             ItemSprite.spriteName = accessory.D;
         }
 
@@ -45,7 +45,7 @@ public class BossRewardController : MonoBehaviour
             HeroLayer.SetActive(false);
             SummonLayer.SetActive(false);
 
-            A.VMB essence = MainDataManager.instance.getJobEssenceDB(reward.REWARD_VALUE);
+            A.VMB essence = MainDataManager.GetStageManager().ghi(reward.REWARD_VALUE);
             ItemSprite.spriteName = essence.B;
         }
 
@@ -55,7 +55,7 @@ public class BossRewardController : MonoBehaviour
             HeroLayer.SetActive(true);
             SummonLayer.SetActive(false);
 
-            A.KNB hero = MainDataManager.instance.getHeroInfo(reward.REWARD_VALUE);
+            A.KNB hero = MainDataManager.GetStageManager().ghw(reward.REWARD_VALUE);
             heroSprite.spriteName = hero.HeroSpriteName;
         }
 
