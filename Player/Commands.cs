@@ -117,9 +117,20 @@ namespace Player
 			return values;
 		}
 
-		// The first component of that type name, on an active object where there is one.
+		// The first component of that type name, on an active object where there is one; "<object path>/<Component>":
+		// the one on that object (a slot of a list, where the list holds several).
 		static Component FindComponent(string typeName)
 		{
+			int slash = typeName.LastIndexOf('/');
+			if (slash > 0)
+			{
+				GameObject at = ScenePlayer.Find(typeName.Substring(0, slash));
+				if (at != null)
+					foreach (Component c in at.GetComponents<Component>())
+						if (c.GetType().Name == typeName.Substring(slash + 1))
+							return c;
+				return null;
+			}
 			Component inactive = null;
 			foreach (GameObject go in ScenePlayer.All())
 				foreach (Component c in go.GetComponents<Component>())

@@ -6,14 +6,6 @@ namespace Tests
 	public class StagesTests
 	{
 		// an exception thrown in the area's scripts (the lobby's own start is not this area's)
-		// each test logs in anew: the objects that an earlier session kept across its scene loads (MainDataManager
-		// and its managers' state) go first
-		public StagesTests()
-		{
-			foreach (UnityEngine.GameObject go in UnityEngine.Host.Roots())
-				UnityEngine.Object.DestroyImmediate(go);
-			MainDataManager.instance = null;
-		}
 
 		const string StageScripts = "at (Stage|Theme|MenuAdventure|DropTarget|HeroSimple|SelectHelper|Daily|Dungeon|Boss|Infinite|LevelOpen|BaseCamp)\\w*\\.";
 

@@ -1,0 +1,33 @@
+using Xunit;
+
+namespace Tests
+{
+	// Base camp (issue 24), from the lobby's camp button, with the server stand-in's camps.
+	public class BaseCampTests
+	{
+		// The camp layer lists the user's two camps (the default one shown in the details); a point added to the
+		// first raises it to the level the server answers, where the user's camp points (MAX_CAMP_POINT 3) are used
+		// up and its plus button goes; the second's point costs more gold than the user has: the code's toast.
+		[Fact]
+		public void TheCampLayerListsTheCampsAndAddsAPoint()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setCampLayer", "frames 10",
+				"show Camera/13_BaseCamp/List",
+				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1/BaseCampInfoController.addCampPoint", "frames 10",
+				"show Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1",
+				"show Camera/13_BaseCamp/Main",
+				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_2/BaseCampInfoController.addCampPoint", "frames 2",
+				"show Camera/Message_Toast(Clone)");
+
+			Assert.Contains("baseCampLevelLabel  [UILabel text=\"LV2 [FFFFFF]Forest Camp[-]\"]", output);
+			Assert.Contains("baseCampLevelLabel  [UILabel text=\"LV1 [FFFFFF]Desert Camp[-]\"]", output);
+			string added = output.Substring(output.LastIndexOf("BASE_CAMP_1  [BaseCampInfoController"));
+			Assert.Contains("baseCampLevelLabel  [UILabel text=\"LV3 [FFFFFF]Forest Camp[-]\"]", added);
+			Assert.Contains("PlusButton (inactive)", added);
+			Assert.Contains("baseCampLevelLabel  [UILabel text=\"LV3\"]", added);
+			Assert.Contains("Label  [UILabel text=\"골드가 부족합니다.\"]", added);
+			Assert.DoesNotMatch("at (BaseCamp|Basecamp|Table)\\w*\\.", output);
+		}
+	}
+}
