@@ -6,7 +6,6 @@ namespace Tests
 	public class StagesTests
 	{
 		// an exception thrown in the area's scripts (the lobby's own start is not this area's)
-
 		const string StageScripts = "at (Stage|Theme|MenuAdventure|DropTarget|HeroSimple|SelectHelper|Daily|Dungeon|Boss|Infinite|LevelOpen|BaseCamp)\\w*\\.";
 
 		// The adventure map: the theme list (the second theme not reached yet), then a theme's stages: cleared with

@@ -10,7 +10,7 @@ public class NewBaseCampInfoController : MonoBehaviour
 	
 	public void setBaseCampInfo(UserBaseCamp userBaseCamp)
 	{
-		LMB wbc = MainDataManager.DataMgr().BASE_CAMP(userBaseCamp.BASE_CAMP_IDX);
+		LMB wbc = MainDataManager.GetBaseCampDataMng().GetBaseCampVO(userBaseCamp.BASE_CAMP_IDX);
 		baseCampThumbSprite.spriteName = (wbc!=null)?wbc.THUMB_SPRITE_NAME:string.Empty;
 		baseTitleLabel.text = (wbc!=null)?wbc.NAME:string.Empty;
 	}
