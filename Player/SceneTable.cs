@@ -11,6 +11,8 @@ namespace Player
 		public sealed class Root
 		{
 			public string Path;
+			// "<path> (inactive)": the object starts inactive, as a template the scene's code copies and shows
+			public bool Inactive;
 			public List<string> Components = new List<string>();
 		}
 
@@ -28,6 +30,11 @@ namespace Player
 				string[] sceneAndRest = line.Split('|');
 				string[] pathAndComponents = sceneAndRest[1].Split(':');
 				Root root = new Root { Path = pathAndComponents[0].Trim() };
+				if (root.Path.EndsWith("(inactive)"))
+				{
+					root.Path = root.Path.Substring(0, root.Path.Length - "(inactive)".Length).Trim();
+					root.Inactive = true;
+				}
 				if (pathAndComponents.Length > 1)
 					foreach (string c in pathAndComponents[1].Split(','))
 						if (c.Trim().Length > 0)

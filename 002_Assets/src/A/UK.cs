@@ -79,6 +79,7 @@ namespace A
             stat.E = KYB.B(unitInfo.AGILITY);
             remoteUnitInfo.stat = stat;
             WXB stat2 = new WXB();
+            stat2.B = KYB.B(unitInfo.S_HP);
             stat2.C = KYB.B(unitInfo.PATT);
             stat2.D = KYB.B(unitInfo.MATT);
             stat2.E = KYB.B(unitInfo.PDEF);

@@ -85,6 +85,32 @@ namespace A
 			this.OnCharacterChanged += handler;
 		}
 
+		// 전투 (battle) 의 팀 하나: 팀 설정 (config), 팀 (team: 첫 웨이브의 멤버, 다음 웨이브들, 왼쪽인가, 자동 스킬, 진지, 룬),
+		// 우리 편인가 (ours). 필살 포인트는 설정의 최대 (ahy.B) 까지 찬다.
+		public KO(GI battle, UN config, TK team, bool ours)
+		{
+			this.ait = battle;
+			this.ajg = config;
+			this.ajd = team.ftz();
+			this.ajr = ours;
+			this.ajs = team.fua();
+			this.ajq = team.D();
+			this.aje = KYB.B(0);
+			this.ajj = KYB.B(0);
+			this.ajk = KYB.B(0);
+			this.ajl = KYB.B(0);
+			this.ajm = team.baseCampActivated ? team.baseCamp.skillIndex : KYB.B(0);
+			this.H = team.baseCamp.skillLevel;
+			this.I = KYB.B(config.ahy.B);
+			this.aix.AddRange(team.ftx());
+			foreach (OK wave in team.fty())
+			{
+				this.aiw.Add(new VH(battle, wave));
+			}
+			this.autoActivateJobSkill = team.fuc();
+			this.autoActivateBurstSkill = team.fue();
+		}
+
 		public int C()
 		{
 			return KYB.C(this.ajk);

@@ -68,6 +68,7 @@ public partial class BattleScript : MonoBehaviour, GI
 	void Start()
 	{
 		this.running = this.battleStart;
+		this.SetUpFromBattleManager();
 	}
 
 	void Update()
