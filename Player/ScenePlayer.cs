@@ -117,7 +117,8 @@ namespace Player
 				if (root.Inactive)
 					MakePath(root.Path).SetActive(false);
 			foreach (GameObject top in made)
-				top.SetActive(true);
+				if (!table.RootsOf(scene).Exists(r => r.Inactive && r.Path == top.name))
+					top.SetActive(true);
 			if (missing.Count > 0)
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
 		}

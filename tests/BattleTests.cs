@@ -13,6 +13,8 @@ namespace Tests
 			battle.B(A.EU.BattleType.stage);
 			battle.C((UnitInfo)null);
 			battle.B((UnitInfo)null);
+			GameCore.PlayerPrefsUtil.SetInt("BATTLE_STAGE", 1, false);
+			GameCore.PlayerPrefsUtil.SetInt("BATTLE_THEME", 1, false);
 			battle.C(1, 1, () => MainDataManager.GetQuestManager().D(1, 1, (A.VLB result) => {
 				battle.G(result.RESULT_CODE);
 				try { UnityEngine.GameObject.Find("SceneManager").GetComponent<SceneChangeEvent>().ChangeScene(); } catch (System.Exception e) { System.Console.WriteLine("EXC " + e); }
@@ -33,9 +35,10 @@ namespace Tests
 			using (GameServer.Server server = GameServer.Server.Start(TextWriter.Null))
 			{
 				StringWriter output = new StringWriter();
-				ScenePlayer player = Session.LogIn("tester", output, 30);
+				ScenePlayer player = Session.LogIn(System.Environment.GetEnvironmentVariable("BATTLE_USER") ?? "tester", output, 30);
 				player.Frames(5);
 				System.Console.SetOut(output);
+				System.Console.SetError(output);
 				StartStage();
 				Commands commands = new Commands(player, output);
 				commands.Run("frames 30");
@@ -46,6 +49,9 @@ namespace Tests
 				commands.Run("show");
 				commands.Run("frames 300");
 				Dump(output);
+				foreach (NewResultVictoryController v in UnityEngine.Object.FindObjectsOfType<NewResultVictoryController>())
+					foreach (string f in new[] { "t", "check1", "resultReceive", "timePass", "showNextStep" })
+						output.WriteLine("VIC " + f + "=" + typeof(NewResultVictoryController).GetField(f, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(v));
 				commands.Run("show");
 				File.WriteAllText("/tmp/battle-dev.txt", output.ToString());
 			}

@@ -4,7 +4,7 @@
 // placeholder objects the scene would have wired, as children named after the field (the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's hierarchy already holds is wired to that script; a field that the host's scene wires elsewhere
-// (Host.Wired) gets the object at that path.
+// (Host.Wired) gets the object at that path (an array: at each of its paths, split by ';').
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -28,9 +28,19 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
+				Type type = f.FieldType;
+				// an array that the scene wires: "field=path;path;…", one object a path
+				if (placeholder && type.IsArray && Host.Wired.ContainsKey(c.GetType().Name + "." + f.Name))
+				{
+					string[] paths = Host.Wired[c.GetType().Name + "." + f.Name].Split(';');
+					Array items = Array.CreateInstance(type.GetElementType(), paths.Length);
+					for (int i = 0; i < paths.Length; i++)
+						items.SetValue(WireTo(paths[i], type.GetElementType()), i);
+					f.SetValue(c, items);
+					continue;
+				}
 				if (f.GetValue(c) != null)
 					continue;
-				Type type = f.FieldType;
 				if (type == typeof(string))
 					f.SetValue(c, "");
 				else if (type.IsArray && type.GetArrayRank() == 1)

@@ -10,6 +10,16 @@ namespace A
 
         public int JOB_IDX;
 
+        // 스테이지 보상 (MLB) 의 종류, 값, 개수
+        public static RewardInfo B(MLB reward)
+        {
+            RewardInfo info = new RewardInfo();
+            info.REWARD_TYPE = reward.REWARD_TYPE;
+            info.REWARD_VALUE = reward.REWARD_VALUE;
+            info.REWARD_CNT = reward.REWARD_CNT;
+            return info;
+        }
+
         public string SpriteName
         {
             get

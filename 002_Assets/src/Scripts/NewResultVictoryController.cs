@@ -90,7 +90,7 @@ public class NewResultVictoryController : MonoBehaviour
 
 	private bool showBtlEnd;
 
-	private BattleEndResult battleResult;
+	private FLB battleResult;
 
 	private bool resultReceive;
 
@@ -113,12 +113,12 @@ public class NewResultVictoryController : MonoBehaviour
 	private void Start()
 	{
 		this.setExpPercentSlide(false);
-		MainDataManager.DataMgr().AddListener(DataManager.ListenEvent.UpdateMyAccounLevel, base.gameObject, delegate
+		MainDataManager.GetEquipCharManager().B(MEB.WBB.H, base.gameObject, delegate
 		{
 			this.setExpPercentSlide(true);
 		});
-		this.DropBtnLayer.SetActive(MainDataManager.CommonDataMgr().checkDropStage());
-		this.NormalBtnLayer.SetActive(!MainDataManager.CommonDataMgr().checkDropStage());
+		this.DropBtnLayer.SetActive(MainDataManager.GetQuestManager().gja());
+		this.NormalBtnLayer.SetActive(!MainDataManager.GetQuestManager().gja());
 	}
 
 	private void Update()
@@ -141,12 +141,12 @@ public class NewResultVictoryController : MonoBehaviour
 
 	private bool checkQuestPrefab()
 	{
-		MyUserInfo myInfo = MainDataManager.DataMgr().GetMyInfo();
+		UserQuest myInfo = MainDataManager.GetEquipCharManager().gmy();
 		if (myInfo == null)
 		{
 			return false;
 		}
-		QuestInfo questInfo = MainDataManager.GameDataMgr().GetQuestInfo(myInfo.QUEST_IDX);
+		QuestInfo questInfo = MainDataManager.GetStageManager().GetQuest(myInfo.QUEST_IDX);
 		if (questInfo == null)
 		{
 			return false;
@@ -179,11 +179,11 @@ public class NewResultVictoryController : MonoBehaviour
 	private void battleEnd()
 	{
 		this.setInit();
-		BattleDataManager battleDataMgr = MainDataManager.BattleMgr();
-		this.alive_myunit_cnt = battleDataMgr.GetAliveMyUnitCount();
-		int totalMyUnitCount = battleDataMgr.GetTotalMyUnitCount();
-		this.alive_helper_cnt = battleDataMgr.GetAliveHelperUnitCount();
-		this.clear_time = battleDataMgr.GetBattleTime();
+		EU battleDataMgr = MainDataManager.GetLeagueManager();
+		this.alive_myunit_cnt = battleDataMgr.H();
+		int totalMyUnitCount = battleDataMgr.I();
+		this.alive_helper_cnt = battleDataMgr.J();
+		this.clear_time = BattleScript.instance.GetBattleTime();
 		int num = this.clear_time % 60;
 		int num2 = this.clear_time / 60;
 		this.clearTimeLabel.text = string.Format("{0}:{1}", num2.ToString("D2"), num.ToString("D2"));
@@ -198,8 +198,8 @@ public class NewResultVictoryController : MonoBehaviour
 		this.showResultGrade();
 		int intValue = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 		int num3 = intValue + 1;
-		StageInfo stageInfo = MainDataManager.CommonDataMgr().GetStage(num3);
-		bool flag = stageInfo != null && MainDataManager.GameDataMgr().checkAccountLevelCondition("THEME", stageInfo.THEME);
+		StageInfo stageInfo = MainDataManager.GetQuestManager().git(num3);
+		bool flag = stageInfo != null && MainDataManager.GetStageManager().gie("THEME", stageInfo.THEME);
 		this.NextLockedLayer.SetActive(!flag);
 		this.NextLockedLayer.transform.parent.gameObject.SetActive(flag);
 	}
@@ -207,16 +207,16 @@ public class NewResultVictoryController : MonoBehaviour
 	private void setInit()
 	{
 		string spriteName = "Icon_Money_Gold";
-		if (MainDataManager.GameDataMgr().rewardConfig.onemoreSummonType == 2)
+		if (MainDataManager.GetStageManager().cjf.onemoreSummonType == 2)
 		{
 			spriteName = "Icon_Money_Crystal";
 		}
-		else if (MainDataManager.GameDataMgr().rewardConfig.onemoreSummonType == 3)
+		else if (MainDataManager.GetStageManager().cjf.onemoreSummonType == 3)
 		{
 			spriteName = "Icon_Money_Ticket";
 		}
 		this.oneMoreCostSprite.spriteName = spriteName;
-		this.oneMoreCostLabel.text = string.Format("{0:#,0}", MainDataManager.GameDataMgr().rewardConfig.onemoreSummonValue);
+		this.oneMoreCostLabel.text = string.Format("{0:#,0}", MainDataManager.GetStageManager().cjf.onemoreSummonValue);
 	}
 
 	public void showResultGrade()
@@ -234,38 +234,38 @@ public class NewResultVictoryController : MonoBehaviour
 
 	private void stageBattleEnd()
 	{
-		MainDataManager.BattleMgr().SetBattleBoss(null);
+		MainDataManager.GetLeagueManager().SetBattleBoss(null);
 		int intValue = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 		int intValue2 = GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME");
 		string unitIdxData = BattleScript.instance.GetUnitIdxData();
-		MainDataManager.CommonDataMgr().Get_BattleEnd(intValue2, intValue, this.grade, this.alive_myunit_cnt, this.clear_time, unitIdxData, this.displayResultStageWin);
+		MainDataManager.GetQuestManager().D(intValue2, intValue, this.grade, this.alive_myunit_cnt, this.clear_time, unitIdxData, this.displayResultStageWin);
 	}
 
-	private void displayResultStageWin(BattleEndResult br)
+	private void displayResultStageWin(FLB br)
 	{
 		this.showBtlEnd = true;
 		if (br.OPEN_NEXT_THEME)
 		{
-			CommonFunc.DelayAction(MainDataManager.instance, delegate
+			Util.GameExtensions.InvokeDelayed(MainDataManager.instance, delegate
 			{
-				MainDataManager.DataMgr().Send(DataManager.SendEvent.ShowNewThemeBanner);
-				MainDataManager.DataMgr().Send(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME") + 1);
+				MainDataManager.instance.NotifyView("ShowNewThemeBanner");
+				MainDataManager.GetQuestManager().C(MainDataManager.GetQuestManager().C(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME") + 1));
 			}, 2.5f);
-			MainDataManager.CommonDataMgr().set_opened_new_theme_id(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME") + 1);
+			MainDataManager.GetQuestManager().set_opened_new_theme_id(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME") + 1);
 			MainDataManager.instance.openNewTheme = true;
 		}
 		else
 		{
 			MainDataManager.instance.openNewTheme = false;
-			MainDataManager.CommonDataMgr().set_opened_new_theme_id(0);
+			MainDataManager.GetQuestManager().set_opened_new_theme_id(0);
 		}
 		this.battleResult = br;
-		MainDataManager.BattleMgr().setResultPoint(br.REVIEW);
-		CommonFunc.DelayAction(MainDataManager.instance, delegate
+		MainDataManager.GetLeagueManager().setResultPoint(br.REVIEW);
+		Util.GameExtensions.InvokeDelayed(MainDataManager.instance, delegate
 		{
-			MainDataManager.DataMgr().Send(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME"));
-			MainDataManager.GetDB().Send(DownloadManager.Command.PreLoadUnitViewBill);
-			MainDataManager.DataMgr().Send(DataManager.SendEvent.UpdateMyAccounLevel);
+			MainDataManager.GetQuestManager().C(MainDataManager.GetQuestManager().C(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME")));
+			MainDataManager.GetBattleManager().B(A.TBB.GZ.B);
+			MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
 		}, 3f);
 		this.resultReceive = true;
 		if (this.timePass && this.resultReceive)
@@ -273,7 +273,7 @@ public class NewResultVictoryController : MonoBehaviour
 			this.nextStep();
 		}
 		int intValue3 = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
-		StageInfo stage = MainDataManager.CommonDataMgr().GetStage(intValue3);
+		StageInfo stage = MainDataManager.GetQuestManager().git(intValue3);
 		this.StageNameLabel.text = stage.STAGE_NAME;
 	}
 
@@ -308,8 +308,8 @@ public class NewResultVictoryController : MonoBehaviour
 			this.Step1Layer.SetActive(false);
 			this.Step2Layer.SetActive(true);
 			int intValue = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
-			StageInfo stage = MainDataManager.CommonDataMgr().GetStage(intValue);
-			CommonFunc.SetActive(this.SummonRetryButton, stage.GetTheme().THEME_TYPE != "DAILY_DUNGEON");
+			StageInfo stage = MainDataManager.GetQuestManager().git(intValue);
+			Util.GameExtensions.SetActiveSafe(this.SummonRetryButton, stage.GetTheme().THEME_TYPE != "DAILY_DUNGEON");
 		}
 		else
 		{
@@ -321,56 +321,56 @@ public class NewResultVictoryController : MonoBehaviour
 
 	public void goLobby()
 	{
-		MainDataManager.DataMgr().ReserveScene("LOBBY");
+		MainDataManager.GetEquipCharManager().IB("LOBBY");
 		this.WorldMap();
 	}
 
 	private void returnToStage()
 	{
-		MainDataManager.DataMgr().ReserveScene("STAGE_LIST");
-		MainDataManager.DataMgr().SetBackStage(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
+		MainDataManager.GetEquipCharManager().IB("STAGE_LIST");
+		MainDataManager.GetEquipCharManager().gpa(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
 		this.WorldMap();
 	}
 
 	private void retryStage()
 	{
-		MainDataManager.DataMgr().ReserveScene("STAGE");
-		MainDataManager.DataMgr().SetBackStage(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
+		MainDataManager.GetEquipCharManager().IB("STAGE");
+		MainDataManager.GetEquipCharManager().gpa(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
 		this.WorldMap();
 	}
 
 	private void nextStage()
 	{
 		int num = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE") + 1;
-		StageInfo stageInfo = MainDataManager.CommonDataMgr().GetStage(num);
+		StageInfo stageInfo = MainDataManager.GetQuestManager().git(num);
 		if (stageInfo == null)
 		{
 			MainViewController.ToastAlert(Localizer.Translate("다음 모험 정보가 없습니다."));
 			return;
 		}
-		bool flag = MainDataManager.GameDataMgr().checkAccountLevelCondition("THEME", stageInfo.THEME);
+		bool flag = MainDataManager.GetStageManager().gie("THEME", stageInfo.THEME);
 		if (flag)
 		{
-			StageInfo stage = MainDataManager.CommonDataMgr().GetStage(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
+			StageInfo stage = MainDataManager.GetQuestManager().git(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
 			if (stage.THEME != stageInfo.THEME)
 			{
-				MainDataManager.DataMgr().Set_MyTheme(stageInfo.THEME, delegate(CallbackObject ret)
+				MainDataManager.GetQuestManager().Set_MyTheme(stageInfo.THEME, delegate(VLB ret)
 				{
-					MainDataManager.DataMgr().ReserveScene("STAGE");
-					MainDataManager.DataMgr().SetBackStage(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE") + 1);
+					MainDataManager.GetEquipCharManager().IB("STAGE");
+					MainDataManager.GetEquipCharManager().gpa(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE") + 1);
 					this.WorldMap();
 				});
 			}
 			else
 			{
-				MainDataManager.DataMgr().ReserveScene("STAGE");
-				MainDataManager.DataMgr().SetBackStage(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE") + 1);
+				MainDataManager.GetEquipCharManager().IB("STAGE");
+				MainDataManager.GetEquipCharManager().gpa(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE") + 1);
 				this.WorldMap();
 			}
 		}
 		else
 		{
-			AccountLevelInfo accountLevelInfo = MainDataManager.GameDataMgr().GetAccountLevelInfo("THEME", stageInfo.THEME);
+			ContentOpenInfo accountLevelInfo = MainDataManager.GetStageManager().gif("THEME", stageInfo.THEME);
 			MainViewController.ToastAlert(Localizer.Translate("계정LV _LEVEL_이상 입장 가능합니다.").Replace("_LEVEL_", accountLevelInfo.LEVEL.ToString()), base.gameObject);
 		}
 	}
@@ -382,10 +382,10 @@ public class NewResultVictoryController : MonoBehaviour
 
 	private void WorldMap()
 	{
-		MainDataManager.BattleMgr().resetBattleDataMgr();
+		MainDataManager.GetLeagueManager().G(string.Empty);
 		if (this.battleResult.OPEN_NEXT_THEME)
 		{
-			MainDataManager.BattleMgr().setResultFlag("THEME_LIST");
+			MainDataManager.GetEquipCharManager().IB("THEME_LIST");
 		}
 		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadSceneLater("LoadingScene");
@@ -417,8 +417,8 @@ public class NewResultVictoryController : MonoBehaviour
 		else
 		{
 			int intValue = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
-			StageInfo stage = MainDataManager.CommonDataMgr().GetStage(intValue);
-			Reward reward = new Reward();
+			StageInfo stage = MainDataManager.GetQuestManager().git(intValue);
+			RewardInfo reward = new RewardInfo();
 			reward.REWARD_TYPE = "F_PT";
 			reward.REWARD_VALUE = stage.BONUS_F_PT;
 			this.reward1Controller.setReward(reward);
@@ -441,7 +441,7 @@ public class NewResultVictoryController : MonoBehaviour
 		bool flag2 = this.checkAccount();
 		if (flag || flag2)
 		{
-			CommonFunc.DelayAction(this, delegate
+			Util.GameExtensions.InvokeDelayed(this, delegate
 			{
 				this.DefenceLayer.SetActive(false);
 			}, 1.5f);
@@ -454,7 +454,7 @@ public class NewResultVictoryController : MonoBehaviour
 
 	private bool checkAccount()
 	{
-		SimpleAccountInfo mySimpleInfo = MainDataManager.DataMgr().GetMySimpleInfo();
+		UserAccount mySimpleInfo = MainDataManager.GetEquipCharManager().gmn();
 		if (this.AccountLevelLabel != null)
 		{
 			this.AccountLevelLabel.text = "LV" + mySimpleInfo.ACCOUNT_LV;
@@ -463,21 +463,21 @@ public class NewResultVictoryController : MonoBehaviour
 				GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.LevelUpEffectPrefab);
 				gameObject.transform.parent = this.AccountLevelLabel.gameObject.transform;
 				gameObject.transform.localPosition = new Vector3(0f, 0f, -10f);
-				MainDataManager.DataMgr().Send(DataManager.SendEvent.UpdateMyAccounLevel);
-				ClientManager.instance.AccountLevelUp(mySimpleInfo.ACCOUNT_LV);
+				MainDataManager.GetEquipCharManager().B(MEB.VBB.G);
+				Toast.Analytics.GameAnalytics.traceLevelUp(mySimpleInfo.ACCOUNT_LV);
 			}
 		}
 		if (this.AccountLevelExpLabel != null)
 		{
-			this.AccountLevelExpLabel.text = Math.Floor(mySimpleInfo.PercentAccountLevelExp) + "%";
+			this.AccountLevelExpLabel.text = Math.Floor(mySimpleInfo.ACCOUNT_EXP_PERC) + "%";
 		}
 		if (this.ResultAccountLevelLabel != null)
 		{
 			this.ResultAccountLevelLabel.text = "LV" + mySimpleInfo.ACCOUNT_LV;
-			this.ResultAccountLevelExpLabel.text = Math.Floor(mySimpleInfo.PercentAccountLevelExp) + "%";
-			this.ResultAccountLevelSlider.sliderValue = mySimpleInfo.PercentAccountLevelExp / 100f;
+			this.ResultAccountLevelExpLabel.text = Math.Floor(mySimpleInfo.ACCOUNT_EXP_PERC) + "%";
+			this.ResultAccountLevelSlider.sliderValue = mySimpleInfo.ACCOUNT_EXP_PERC / 100f;
 		}
-		CommonFunc.DelayAction(this, this.checkAccountLevelup, 0.5f);
+		Util.GameExtensions.InvokeDelayed(this, this.checkAccountLevelup, 0.5f);
 		return this.account_lv_changed;
 	}
 
@@ -520,18 +520,18 @@ public class NewResultVictoryController : MonoBehaviour
 		{
 			return;
 		}
-		SimpleAccountInfo mySimpleInfo = MainDataManager.DataMgr().GetMySimpleInfo();
+		UserAccount mySimpleInfo = MainDataManager.GetEquipCharManager().gmn();
 		float value;
 		if (ani)
 		{
 			this.AccountLevelSlider.GetComponent<SliderFade>().oneIsZero = true;
-			value = mySimpleInfo.PercentAccountLevelExp / 100f + (float)(mySimpleInfo.ACCOUNT_LV - this.before_account_lv);
+			value = mySimpleInfo.ACCOUNT_EXP_PERC / 100f + (float)(mySimpleInfo.ACCOUNT_LV - this.before_account_lv);
 			this.AccountLevelSlider.GetComponent<SliderFade>().B(value);
 		}
 		else
 		{
 			this.AccountLevelSlider.GetComponent<SliderFade>().oneIsZero = true;
-			value = mySimpleInfo.PercentAccountLevelExp / 100f;
+			value = mySimpleInfo.ACCOUNT_EXP_PERC / 100f;
 			this.AccountLevelSlider.GetComponent<SliderFade>().C(value);
 		}
 		if (this.before_account_lv == -1)
@@ -547,11 +547,11 @@ public class NewResultVictoryController : MonoBehaviour
 	private bool checkAchievement()
 	{
 		bool result = false;
-		List<AchievementInfo> list = MainDataManager.DataMgr().GetAchievementData("ACHIEVEMENT");
-		AchievementInfo target = null;
-		foreach (AchievementInfo item in list)
+		List<UserAchievement> list = MainDataManager.GetEquipCharManager().gnp("ACHIEVEMENT");
+		UserAchievement target = null;
+		foreach (UserAchievement item in list)
 		{
-			if (!(item.AchievementData.SUMMARY_KEY == "ACTIVE_STAGE") && !(item.AchievementData.SUMMARY_KEY == "ELITE_ACTIVE_STAGE"))
+			if (!(item.ACHIEVEMENT.SUMMARY_KEY == "ACTIVE_STAGE") && !(item.ACHIEVEMENT.SUMMARY_KEY == "ELITE_ACTIVE_STAGE"))
 			{
 				continue;
 			}
@@ -563,10 +563,10 @@ public class NewResultVictoryController : MonoBehaviour
 		}
 		if (!result)
 		{
-			List<AchievementInfo> list2 = MainDataManager.DataMgr().GetAchievementData("DAILY_MISSION");
-			foreach (AchievementInfo item2 in list2)
+			List<UserAchievement> list2 = MainDataManager.GetEquipCharManager().gnp("DAILY_MISSION");
+			foreach (UserAchievement item2 in list2)
 			{
-				if (!(item2.AchievementData.SUMMARY_KEY == "ACTIVE_STAGE") && !(item2.AchievementData.SUMMARY_KEY == "ELITE_ACTIVE_STAGE"))
+				if (!(item2.ACHIEVEMENT.SUMMARY_KEY == "ACTIVE_STAGE") && !(item2.ACHIEVEMENT.SUMMARY_KEY == "ELITE_ACTIVE_STAGE"))
 				{
 					continue;
 				}

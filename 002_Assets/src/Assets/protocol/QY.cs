@@ -599,6 +599,23 @@ public sealed class QY:FU{
 	{
 		savedTheme = theme;
 	}
+
+	// 지금의 테마를 theme 으로 바꾸고 done 을 부른다
+	public void Set_MyTheme(int theme, Action<VLB> done)
+	{
+		C(C(theme));
+		VLB result = new VLB();
+		result.RESULT = true;
+		done(result);
+	}
+
+	// 승리로 새로 열린 테마 (0: 없음)
+	private int openedNewThemeId;
+
+	public void set_opened_new_theme_id(int theme)
+	{
+		openedNewThemeId = theme;
+	}
     
     public ThemeInfo gjd()
 	{

@@ -15,9 +15,9 @@ public class NewResultDefeatController : MonoBehaviour
 	
 	
 	private QY stageDataMgr;
-	private UserInfoManager userInfoDataMgr;
+	private MEB userInfoDataMgr;
 	private A.TBB unitDataMgr;
-	private BattleManager battleDataMgr;
+	private EU battleDataMgr;
 	
 	private FLB br;
 	private int wave = -1;
@@ -36,16 +36,16 @@ public class NewResultDefeatController : MonoBehaviour
 	private void InitDataManager()
 	{
 		stageDataMgr = MainDataManager.GetQuestManager();
-		userInfoDataMgr = MainDataManager.UserInfoMgr();
+		userInfoDataMgr = MainDataManager.GetEquipCharManager();
 		unitDataMgr = MainDataManager.GetBattleManager();
-		battleDataMgr = MainDataManager.BattleMgr();
+		battleDataMgr = MainDataManager.GetLeagueManager();
 
         Util.GameExtensions.InvokeDelayed(this, battleEnd, 0.2f);
 	}
 	
 	private void battleEnd()
 	{
-		wave = battleDataMgr.waveCnt;
+		wave = battleDataMgr.E();
 		wave = 1; // 항상 1 wave여야 됨
 		
 		showResultGrade();
@@ -75,8 +75,8 @@ public class NewResultDefeatController : MonoBehaviour
 	private void displayResultStage(FLB br)
 	{
 		unitDataMgr.B(A.TBB.GZ.B);
-		userInfoDataMgr.UpdateUserInfo(UserInfoManager.WhereCall.BATTLE);
-		userInfoDataMgr.UpdateItemInfo(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME"));
+		userInfoDataMgr.B(MEB.VBB.G);
+		unitDataMgr.B(A.TBB.GZ.E);
 		this.br = br;
 
         Util.GameExtensions.InvokeDelayed(this, showStep2, 2.5f);
@@ -111,20 +111,20 @@ public class NewResultDefeatController : MonoBehaviour
 	
 	public void returnToStage()
 	{
-		MainDataManager.UserInfoMgr().SetPreSceneName("STAGE_LIST");
-		MainDataManager.UserInfoMgr().preSelectedStage = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
+		MainDataManager.GetEquipCharManager().IB("STAGE_LIST");
+		MainDataManager.GetEquipCharManager().gpa(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
 		WorldMap();
 	}
 
 	public void retryStage() {
-		MainDataManager.UserInfoMgr().SetPreSceneName("STAGE");
-		MainDataManager.UserInfoMgr().preSelectedStage = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
+		MainDataManager.GetEquipCharManager().IB("STAGE");
+		MainDataManager.GetEquipCharManager().gpa(GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE"));
 		WorldMap();
 	}
 	
 	public void goLobby()
 	{
-		MainDataManager.UserInfoMgr().SetPreSceneName("LOBBY");
+		MainDataManager.GetEquipCharManager().IB("LOBBY");
 		WorldMap();
 	}
 	
@@ -135,7 +135,7 @@ public class NewResultDefeatController : MonoBehaviour
 	
 	private void WorldMap()
 	{
-		MainDataManager.BattleMgr().DropStageInit();
+		MainDataManager.GetQuestManager().B(false);
 		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadLevel("LoadingScene");
 	}

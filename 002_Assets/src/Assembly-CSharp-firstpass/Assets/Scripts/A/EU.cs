@@ -390,6 +390,33 @@ namespace A
 			return this.aliveEnemyCount;
 		}
 
+		// 우리 편이 이번 전투에서 적에게 입힌 피해의 합 (전투가 끝날 때 적힌다)
+		public int myTotalDamage;
+
+		// 결과 화면이 고른 스킬 번호 (null: 고른 것 없음)
+		private string skillNo;
+
+		public void ChangeSkillNo(string no)
+		{
+			this.skillNo = no;
+		}
+
+		// 결과 화면이 정하는 보스 전투 (null: 보스 전투가 아님)
+		private string battleBossId;
+
+		public void SetBattleBoss(string bossBattleId)
+		{
+			this.battleBossId = bossBattleId;
+		}
+
+		// 승리의 답이 리뷰를 청하는가 (REVIEW)
+		private bool reviewRequested;
+
+		public void setResultPoint(bool review)
+		{
+			this.reviewRequested = review;
+		}
+
 		public int E()
 		{
 			return this.resultCountG;

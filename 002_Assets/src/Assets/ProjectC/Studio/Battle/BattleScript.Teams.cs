@@ -126,8 +126,16 @@ public partial class BattleScript
 					}
 				}
 			}
-			int aliveEnemies = 0;
-			this.enemyTeam.B((SM unit) => { if (!unit.C()) aliveEnemies++; });
+			int aliveEnemies = 0, damage = 0;
+			this.enemyTeam.B((SM unit) =>
+			{
+				if (!unit.C())
+				{
+					aliveEnemies++;
+				}
+				damage += unit.get_N() - Mathf.Max(KYB.C(unit.aek), 0);
+			});
+			battle.myTotalDamage = damage;
 			battle.C(aliveMine, mine, aliveHelpers, helpers, aliveEnemies, this.enemyTeam.teams[0].aiv.Count, this.waveCount);
 		}
 		GameObject screen = won ? this.victoryResult : this.defeatResult;

@@ -23,6 +23,11 @@ public class RewardSummaryController : MonoBehaviour
 	public UILabel CntLabel;
 
 
+	public void setReward( MLB reward )
+	{
+		setReward ( RewardInfo.B ( reward ) );
+	}
+
 	public void setReward( RewardInfo reward )
 	{
 		RankLayer.SetActive ( true );

@@ -73,6 +73,11 @@ public class StageRewardCardController : MonoBehaviour {
 		setReward ( reward );
 	}
 	
+	public void setReward( MLB reward )
+	{
+		setReward ( RewardInfo.B ( reward ) );
+	}
+
 	public void setReward( RewardInfo reward )
 	{
 		if ( reward.REWARD_TYPE.Equals ( "HERO" ) )

@@ -18,15 +18,15 @@ public class VictorySummonController : MonoBehaviour {
 
 	private int firstSelected = -1;
 
-	RewardInfo reward1;
-	RewardInfo reward2;
-	RewardInfo reward3;
+	MLB reward1;
+	MLB reward2;
+	MLB reward3;
 
 	bool selected;
 	
 	int select_card_cnt = 0;
 
-	public void setRewards( RewardInfo reward1, RewardInfo reward2, RewardInfo reward3  )
+	public void setRewards( MLB reward1, MLB reward2, MLB reward3  )
 	{
 
 		this.reward1 = reward1;
@@ -82,11 +82,11 @@ public class VictorySummonController : MonoBehaviour {
 
 				setCardFirst ( i );
 
-				MainDataManager.GetBattleDataMgr().RequestFirstSummonReward( reward1, rewardResult );
+				MainDataManager.GetLeagueManager().B( reward1, rewardResult );
 			} else 
 			{
 				setCardSecond ( i );
-				MainDataManager.GetBattleDataMgr().RequestSecondSummonReward( reward2, rewardResult );
+				MainDataManager.GetLeagueManager().C( reward2, rewardResult );
 			}
 			
 			select_card_cnt ++;
@@ -100,7 +100,7 @@ public class VictorySummonController : MonoBehaviour {
 		}
 	}
 	
-	void checkHeroReward( RewardInfo reward )
+	void checkHeroReward( MLB reward )
 	{
 	}
 
