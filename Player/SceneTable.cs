@@ -11,14 +11,14 @@ namespace Player
 		public sealed class Root
 		{
 			public string Path;
-			// "<path> (inactive)": the object starts inactive, as a template the scene's code copies and shows
 			public bool Inactive;
 			public List<string> Components = new List<string>();
 		}
 
 		readonly Dictionary<string, List<Root>> scenes = new Dictionary<string, List<Root>>();
 
-		// Lines: "<scene> | <object path>: <Component>, <Component>"; '#' starts a comment.
+		// Lines: "<scene> | <object path>: <Component>, <Component>"; '#' starts a comment; "<object path> (inactive)" is an
+		// object that the scene saved inactive (a popup that the code shows with SetActive).
 		public static SceneTable Read(string file)
 		{
 			SceneTable table = new SceneTable();
@@ -30,9 +30,9 @@ namespace Player
 				string[] sceneAndRest = line.Split('|');
 				string[] pathAndComponents = sceneAndRest[1].Split(':');
 				Root root = new Root { Path = pathAndComponents[0].Trim() };
-				if (root.Path.EndsWith("(inactive)"))
+				if (root.Path.EndsWith(" (inactive)"))
 				{
-					root.Path = root.Path.Substring(0, root.Path.Length - "(inactive)".Length).Trim();
+					root.Path = root.Path.Substring(0, root.Path.Length - " (inactive)".Length).Trim();
 					root.Inactive = true;
 				}
 				if (pathAndComponents.Length > 1)
