@@ -120,7 +120,8 @@ namespace Player
 					go.SetActive(false);
 			}
 			foreach (GameObject top in made)
-				top.SetActive(true);
+				if (!table.RootsOf(scene).Exists(r => r.Inactive && r.Path == top.name))
+					top.SetActive(true);
 			if (missing.Count > 0)
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
 		}
