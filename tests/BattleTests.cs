@@ -22,9 +22,7 @@ namespace Tests
 		{
 			List<string> lines = new List<string>(ToTheBattle(stage));
 			lines.AddRange(after);
-			string output = Session.Play(userId, lines.ToArray());
-			File.WriteAllText("/tmp/battle-" + userId + ".txt", output);
-			return output;
+			return Session.Play(userId, lines.ToArray());
 		}
 
 		// the health bar of our first unit (the Knight), as the n-th "show Battle/team1" printed it
@@ -70,6 +68,62 @@ namespace Tests
 			Assert.Contains("label  [UILabel text=\"30\"]", screen);
 			Assert.Contains("StageNameLabel  [UILabel text=\"Forest 2\"]", screen);
 			Assert.Contains("scene Worldmap", output.Substring(output.IndexOf("New_Result_Defeat(Clone)")));
+		}
+		static UnitInfo Unit(int hero, int strength, int intelligence, int stamina)
+		{
+			UnitInfo unit = new UnitInfo();
+			unit.HERO_IDX = hero;
+			unit.JOB_IDX = hero;
+			unit.LEVEL = 1;
+			unit.STRENGTH = strength;
+			unit.INTELLIGENCE = intelligence;
+			unit.STAMINA = stamina;
+			return unit;
+		}
+
+		static bool RunUntil(ScenePlayer player, System.Func<bool> done)
+		{
+			for (int i = 0; i < 600 && !done(); i++)
+				player.Frames(1);
+			return done();
+		}
+
+		// The rules the fight rests on, on a battle set up as the battle scene does: our Knight (str 30: its attack is
+		// "str * 2", no spread) against two waves of one Archer each (50 then 100 HP). The first wave's fall brings the
+		// second in without ending the battle; the Knight's hit takes exactly 60 HP; the last fall ends it in victory,
+		// with the counts in A.EU.
+		[Fact]
+		public void AWaveChangeTheEndAndOneSkillsDamageFollowTheRules()
+		{
+			using (GameServer.Server server = GameServer.Server.Start(TextWriter.Null))
+			{
+				ScenePlayer player = Session.LogIn("tester", new StringWriter(), 30);
+				player.Frames(100);
+				BattleScript battle = new UnityEngine.GameObject("RuleBattle").AddComponent<BattleScript>();
+				battle.SetUp(new List<UnitInfo> { Unit(1, 30, 5, 100) },
+					new List<List<UnitInfo>> { new List<UnitInfo> { Unit(2, 5, 5, 5) }, new List<UnitInfo> { Unit(2, 5, 5, 10) } }, false);
+				A.KO enemies = battle.enemyTeam.teams[0];
+				Assert.Equal(1, enemies.aiv.Count);
+				Assert.Equal(50, enemies.aiv[0].get_N());
+
+				Assert.True(RunUntil(player, () => enemies.aiv.Count == 2));
+				Assert.Equal(2, battle.waveCount);
+				Assert.False(battle.finished);
+				A.SM second = enemies.aiv[1];
+				Assert.Equal(100, second.get_N());
+
+				Assert.True(RunUntil(player, () => A.KYB.C(second.aek) < 100));
+				Assert.Equal(40, A.KYB.C(second.aek));
+
+				Assert.True(RunUntil(player, () => battle.finished));
+				Assert.True(battle.victory);
+				A.EU counts = MainDataManager.GetLeagueManager();
+				Assert.Equal(1, counts.H());
+				Assert.Equal(1, counts.I());
+				Assert.Equal(0, counts.gcr());
+				Assert.Equal(2, counts.E());
+				UnityEngine.Object.DestroyImmediate(battle.gameObject);
+			}
 		}
 	}
 }
