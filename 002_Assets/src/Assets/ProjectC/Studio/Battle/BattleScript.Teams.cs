@@ -146,6 +146,36 @@ public partial class BattleScript
 		}
 	}
 
+	// 상대가 정해지면 (리그의 전투 준비): EU 가 든 두 편을 세우고 시계를 돌린다
+	public void InvokeBattleReady()
+	{
+		this.SetUpFromBattleManager();
+		this.RB();
+	}
+
+	// 다음 상대를 찾는 동안 유닛들의 모습을 내리고 (ReleaseImageAll), 찾으면 다시 보인다 (ReloadImageAll)
+	public void ReleaseImageAll()
+	{
+		this.ShowUnits(false);
+	}
+
+	public void ReloadImageAll()
+	{
+		this.ShowUnits(true);
+	}
+
+	private void ShowUnits(bool visible)
+	{
+		foreach (TM element in this.elements)
+		{
+			AL view = element.afs;
+			if (view != null && view.zy != null)
+			{
+				view.zy.SetActive(visible);
+			}
+		}
+	}
+
 	// 우리 유닛들 (영웅 번호_직업 번호, 쉼표로): 결과와 함께 서버에 보낸다 (ct)
 	public string GetUnitIdxData()
 	{
