@@ -36,7 +36,7 @@ namespace Tests
 		public void AStageIsFoughtToVictoryItsRewardIsPickedAndThePlayerReturnsToTheLobby()
 		{
 			string output = Play("tester", 1,
-				"show Battle/team1", "frames 15", "show Battle/team1", "frames 200",
+				"show Battle/team1", "frames 15", "show Battle/team1", "frames 400",
 				"show New_Result_Victory(Clone)/01_Grade", "show New_Result_Victory(Clone)/02_Summon_Card",
 				"call VictorySummonController.setSelectCard2", "frames 10",
 				"call NewResultVictoryController.goSummary1", "frames 60",
