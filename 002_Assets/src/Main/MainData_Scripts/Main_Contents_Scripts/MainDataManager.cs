@@ -29,7 +29,7 @@ public class MainDataManager : MonoBehaviour
 	private A.PV dropManager;
 	private A.BaseCampManager unionSkillManager;
 	private HandbookDataManager handbookManager;
-	private NetworkManager.ConnectRequest _connectRequest;
+	private GameCore.SocketManager.AuthRequest _connectRequest;
 
 	private Dictionary<string, string> settings = new Dictionary<string, string>();
 	private bool _isGameStarted;
@@ -593,7 +593,7 @@ public class MainDataManager : MonoBehaviour
 	// Connect request a socket.
 	public void NetworkConnect(string userId)
 	{
-		_connectRequest = new NetworkManager.ConnectRequest();
+		_connectRequest = new GameCore.SocketManager.AuthRequest();
 		if (!string.IsNullOrEmpty(GetSetting("ACCESS_TOKEN")))
 		{
 			_connectRequest.accessToken = GetSetting("ACCESS_TOKEN");
@@ -2571,5 +2571,19 @@ public class MainDataManager : MonoBehaviour
 	// 고른 유닛 (강화, 진화의 대상: A.TBB 가 기억한다)
 	public long getSelectUnitSeq() {
 		return GetBattleManager().gll();
+	}
+
+	// 채팅 소켓 (GameCore.SocketManager): 인증이 끝나면 유저 번호를 저장하고, 로컬 푸시는 설정 LOCAL_PUSH 가 "N" 이 아니면 받으며,
+	// 접속을 끊으며 객체도 치울 때 (Disconnect(true)) 이 객체를 없앤다
+	public void addUData() {
+		PlayerPrefsUtil.SetString("USERSEQ", GameCore.SocketManager.GetUserSeq().ToString(), false, true);
+	}
+
+	public bool getLocalPushFlag() {
+		return GetSetting("LOCAL_PUSH", "Y") != "N";
+	}
+
+	public void DestroyBomberMan() {
+		Destroy(gameObject);
 	}
 }
