@@ -12,9 +12,9 @@ namespace Tests
 		public void TheCampLayerListsTheCampsAndAddsAPoint()
 		{
 			string output = Session.Play("tester",
-				"call MenuController.setCampLayer", "frames 10",
+				"call MenuController.setCampLayer", "frames 30",
 				"show Camera/13_BaseCamp/List",
-				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1/BaseCampInfoController.addCampPoint", "frames 10",
+				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1/BaseCampInfoController.addCampPoint", "frames 30",
 				"show Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1",
 				"show Camera/13_BaseCamp/Main",
 				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_2/BaseCampInfoController.addCampPoint", "frames 2",

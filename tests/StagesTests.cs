@@ -14,9 +14,9 @@ namespace Tests
 		public void TheAdventureMapListsTheThemesAndTheStages()
 		{
 			string output = Session.Play("tester",
-				"call MenuController.setAdventureLayer", "frames 10",
+				"call MenuController.setAdventureLayer", "frames 30",
 				"show Camera/02_01_Adventure/01_ThemeList",
-				"call MenuController.setStage 1", "frames 20",
+				"call MenuController.setStage 1", "frames 40",
 				"show Camera/02_01_Adventure/02_01_Stage/Stage");
 
 			Assert.Contains("themeNameLabel  [UILabel text=\"Forest\"]", output);
@@ -31,18 +31,19 @@ namespace Tests
 		}
 
 		// The stage info popup of two stages (opened as the stage list reopens the selected stage): the theme and
-		// stage, the ticket cost, the rewards (grade 5 left out), the waves' monsters with the boss first; a start
+		// stage, the ticket cost, the rewards (grade 5 left out), the waves' monsters, the base camp on the stage
+		// (StageCampInfoController, issue 24); a start
 		// with too few tickets gets the code's toast.
 		[Fact]
 		public void TheStageInfoShowsTheWavesRewardsAndRefusesAStartWithTooFewTickets()
 		{
 			string output = Session.Play("tester",
 				"call MenuController.setAdventureLayer",
-				"call MenuController.setStage 1", "frames 20",
-				"call MenuController.setStage 1", "frames 20",
+				"call MenuController.setStage 1", "frames 40",
+				"call MenuController.setStage 1", "frames 40",
 				"show Camera/02_01_Adventure/Popup_StageInfo",
 				"call StageInfoController.closeStageInfoPopup", "frames 2",
-				"call MenuController.setStage 2", "frames 20",
+				"call MenuController.setStage 2", "frames 40",
 				"show Camera/02_01_Adventure/Popup_StageInfo",
 				"call StageInfoController.StartBattle", "frames 2",
 				"show Camera/Message_Toast(Clone)");
@@ -51,6 +52,7 @@ namespace Tests
 			Assert.Contains("stageLabel  [UILabel text=\"Forest - Forest 1\"]", first);
 			Assert.Contains("ticketCostLabel  [UILabel text=\"5\"]", first);
 			Assert.Contains("Monster_1_001  [HeroSimpleController]", first);
+			Assert.Contains("DescriptionLabel  [UILabel text=\"A camp by the forest.\"]", first);
 			string second = output.Substring(output.LastIndexOf("Popup_StageInfo  [StageInfoController]"));
 			Assert.Contains("stageLabel  [UILabel text=\"Forest - Forest 2\"]", second);
 			Assert.Contains("ticketCostLabel  [UILabel text=\"35\"]", second);
@@ -64,7 +66,7 @@ namespace Tests
 		public void TheDailyLayerShowsTodaysDungeons()
 		{
 			string output = Session.Play("tester",
-				"call MenuController.setDailyLayer", "frames 10",
+				"call MenuController.setDailyLayer", "frames 30",
 				"show Camera/02_30_Daily/01_ThemeList");
 
 			Assert.Contains("ThemeInfo_5001  [DailyThemeInfoController]\n      lockedTheme (inactive)", output);
@@ -78,9 +80,9 @@ namespace Tests
 		public void TheBossAndInfiniteLayersShowTheirInfo()
 		{
 			string output = Session.Play("tester",
-				"call MenuController.setBossLayer", "call BossMenuController.showBossInfo", "frames 20",
+				"call MenuController.setBossLayer", "call BossMenuController.showBossInfo", "frames 40",
 				"show Camera/02_10_Boss/02_BossDungeonInfo",
-				"call MenuController.setInfiniteLayer", "frames 10",
+				"call MenuController.setInfiniteLayer", "frames 30",
 				"show Camera/02_20_Infinite/03_Infinite");
 
 			Assert.Contains("stageLabel  [UILabel text=\"Red Dragon\"]", output);

@@ -16,7 +16,7 @@ public class StageCampInfoController : MonoBehaviour {
 	}
 
 	public void setStageCampInfo(int baseCampIndex) {
-		BaseCampInfo baseCampInfo = BaseCampInfo.getBaseCampInfo(baseCampIndex);
+		UserBaseCamp baseCampInfo = UserBaseCamp.getBaseCampInfo(baseCampIndex);
 
 		GameObject baseCampObj = baseCampInfo.getObject();
 

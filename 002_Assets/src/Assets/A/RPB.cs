@@ -54,5 +54,28 @@ namespace A
 		{
 			get { return this.USER_SEQ <= 0L; }
 		}
+		// 유저의 베이스캠프 가운데 그 번호의 것, 없으면 지금 베이스캠프 (스테이지 정보의 캠프 칸)
+		public static UserBaseCamp getBaseCampInfo(int baseCampIdx)
+		{
+			foreach (UserBaseCamp camp in MainDataManager.GetUnionSkillManager().GetBaseCampList())
+			{
+				if (camp.BASE_CAMP_IDX == baseCampIdx)
+				{
+					return camp;
+				}
+			}
+			return MainDataManager.GetUnionSkillManager().GetMyBaseCamp();
+		}
+		// 캠프 화면의 목록에서 이 캠프의 칸 (BaseCampListController 가 BASE_CAMP_<번호> 로 만든다), 화면이 닫혀 있으면 null
+		public UnityEngine.GameObject getObject()
+		{
+			return UnityEngine.GameObject.Find("BASE_CAMP_" + this.BASE_CAMP_IDX);
+		}
+		// 베이스캠프 표의 설명 (이 캠프의 레벨로)
+		public string getDescription()
+		{
+			LMB info = MainDataManager.GetBaseCampDataMng().GetBaseCampVO(this.BASE_CAMP_IDX);
+			return info == null ? string.Empty : info.B(this.LEVEL);
+		}
 	}
 }
