@@ -10,10 +10,6 @@ namespace Tests
 	{
 		public static ScenePlayer LogIn(string userId, StringWriter output, int seconds)
 		{
-			// what an earlier session kept across its scene loads (MainDataManager and its managers' state) goes first
-			foreach (UnityEngine.GameObject go in UnityEngine.Host.Roots())
-				UnityEngine.Object.DestroyImmediate(go);
-			MainDataManager.instance = null;
 			ScenePlayer player = new ScenePlayer(SceneTable.Read(Path.Combine(System.AppContext.BaseDirectory, "scenes.txt")), output);
 			player.Start(Program.FirstScene);
 			Commands commands = new Commands(player, output);
