@@ -18,8 +18,20 @@ namespace Tests
 				"show Camera/02_01_Adventure/Popup_StageInfo", "call StageInfoController.StartBattle", "frames 20" };
 		}
 
+		// a fresh game: what an earlier session kept across its loads (MainDataManager, its managers' caches such as
+		// the stages' waves, DontDestroyObject's names) goes first, as a new start of the program would have it
+		static void FreshGame()
+		{
+			foreach (UnityEngine.GameObject go in UnityEngine.Host.Roots())
+				UnityEngine.Object.DestroyImmediate(go);
+			MainDataManager.instance = null;
+			((HashSet<string>)typeof(DontDestroyObject).GetField("objectRegistered",
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+		}
+
 		static string Play(string userId, int stage, params string[] after)
 		{
+			FreshGame();
 			List<string> lines = new List<string>(ToTheBattle(stage));
 			lines.AddRange(after);
 			return Session.Play(userId, lines.ToArray());
@@ -95,6 +107,7 @@ namespace Tests
 		[Fact]
 		public void AWaveChangeTheEndAndOneSkillsDamageFollowTheRules()
 		{
+			FreshGame();
 			using (GameServer.Server server = GameServer.Server.Start(TextWriter.Null))
 			{
 				ScenePlayer player = Session.LogIn("tester", new StringWriter(), 30);
