@@ -32,6 +32,11 @@ public sealed class StageManager : FU
 	private Dictionary<string, Helptip> helptipsByKey = new Dictionary<string, Helptip>();
 	private Dictionary<int, CMB> achievementsByIdx = new Dictionary<int, CMB>();
 	private Dictionary<int, QuestInfo> questsByIdx = new Dictionary<int, QuestInfo>();
+	// 드롭 표들: 열쇠는 "TYPE_IDX" (ITEM_1001, HERO_3…)
+	private Dictionary<string, List<CT.DropInfo>> mapDrops = new Dictionary<string, List<CT.DropInfo>>();
+	private Dictionary<string, List<CT.StageBossDrop>> bossDrops = new Dictionary<string, List<CT.StageBossDrop>>();
+	private Dictionary<string, StoreFlags> storeDrops = new Dictionary<string, StoreFlags>();
+	private List<string> leagueRewardDrops = new List<string>();
 
 	// 게임의 설정값 ("default_config" 표)
 	public sealed class DefaultConfig
@@ -138,6 +143,10 @@ public sealed class StageManager : FU
 		loader.C("help_desc", new Action<string>(OnHelpDesc));
 		loader.C("achievement_list", new Action<string>(OnAchievementList));
 		loader.C("quest_list", new Action<string>(OnQuestList));
+		loader.C("drop_list", delegate(string json) { mapDrops = JsonMapper.ToObject<Dictionary<string, List<CT.DropInfo>>>(json); });
+		loader.C("boss_drop_list", delegate(string json) { bossDrops = JsonMapper.ToObject<Dictionary<string, List<CT.StageBossDrop>>>(json); });
+		loader.C("store_drop_list", delegate(string json) { storeDrops = JsonMapper.ToObject<Dictionary<string, StoreFlags>>(json); });
+		loader.C("league_reward_drop_list", delegate(string json) { leagueRewardDrops = JsonMapper.ToObject<List<string>>(json); });
 		loader.D("user_resource/attend_reward_list", delegate(string json) { attendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.D("user_resource/event_attend_reward_list", delegate(string json) { eventAttendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.B(onDone);
@@ -802,5 +811,45 @@ public sealed class StageManager : FU
 		}
 		list.Sort(delegate(BMB a, BMB b) { return a.GRADE != b.GRADE ? a.GRADE.CompareTo(b.GRADE) : a.ACCESSORY_IDX.CompareTo(b.ACCESSORY_IDX); });
 		return list;
+	}
+
+	// 드롭 표에서 아이템 (type, idx) 의 줄들: 없으면 빈 목록
+	private static List<T> DropsOf<T>(Dictionary<string, List<T>> table, string type, int idx)
+	{
+		List<T> list;
+		if (!table.TryGetValue(type + "_" + idx, out list))
+		{
+			list = new List<T>();
+		}
+		return list;
+	}
+
+	// 아이템이 떨어지는 스테이지들
+	public List<CT.DropInfo> GetMapDrops(string type, int idx)
+	{
+		return DropsOf(mapDrops, type, idx);
+	}
+
+	// 아이템을 주는 보스 스테이지들
+	public List<CT.StageBossDrop> GetBossDrops(string type, int idx)
+	{
+		return DropsOf(bossDrops, type, idx);
+	}
+
+	// 아이템을 뽑을 수 있는 상점 (뽑기): 없으면 모두 "N"
+	public StoreFlags GetStoreDrops(string type, int idx)
+	{
+		StoreFlags flags;
+		if (!storeDrops.TryGetValue(type + "_" + idx, out flags))
+		{
+			flags = new StoreFlags();
+		}
+		return flags;
+	}
+
+	// 아레나 (리그) 보상 뽑기권에서 나오는가
+	public bool IsLeagueRewardDrop(string type, int idx)
+	{
+		return leagueRewardDrops.Contains(type + "_" + idx);
 	}
 }

@@ -10,17 +10,17 @@ public class DropLocationController : MonoBehaviour {
 	public float LocationScale = 1f;
 	public int StageInfoZindex = -50000;
 	private string type = string.Empty;
-	private List<DropManager.DropLocation> drop_list;
+	private List<A.TMB> drop_list;
 	private int idx;
 	private Dictionary<int, bool> dailyThemeDic;
 	private int drop_idx;
 	public void setData(string type, int idx) {
 		this.type = type;
 		this.idx = idx;
-		drop_list = new List<DropManager.DropLocation> ();
-		MainDataManager.GetThemeDailyListAll (dailyList => {
+		drop_list = new List<A.TMB> ();
+		MainDataManager.GetQuestManager().B((List<A.StageClearInfo> dailyList) => {
 			dailyThemeDic = new Dictionary<int, bool> ();
-			foreach(CT.ThemeDailyInfo daily in dailyList) {
+			foreach(A.StageClearInfo daily in dailyList) {
 				dailyThemeDic[daily.THEME] = true;
 			}
 			searchStageReward();
@@ -48,7 +48,7 @@ public class DropLocationController : MonoBehaviour {
 		}
 
 		int i = 0;
-		foreach (DropManager.DropLocation Drop in drop_list) {
+		foreach (A.TMB Drop in drop_list) {
 			if(i < 100) {
 				if(EmptyLayer != null) {
 					EmptyLayer.SetActive(false);
@@ -64,7 +64,7 @@ public class DropLocationController : MonoBehaviour {
 				if(EmptyLayer != null) {
 					EmptyLayer.SetActive(false);
 				}
-				SDebug.Info("보상을 너무 많은 곳에서 주고 있음 정리해야함");
+				GameLog.Print("보상을 너무 많은 곳에서 주고 있음 정리해야함");
 				break;
 			}
 			
@@ -84,16 +84,16 @@ public class DropLocationController : MonoBehaviour {
 				continue;
 			}
 
-			CR.MapStageInfo STAGE = MainDataManager.GetMapStageInfoData (DROP.STAGE_SEQ);
+			A.StageInfo STAGE = MainDataManager.GetQuestManager().git(DROP.STAGE_SEQ);
 			
-			DropManager.DropLocation location = new DropManager.DropLocation ();
+			A.TMB location = new A.TMB ();
 			location.TYPE = type;
 			location.IDX = idx;
-			if(STAGE.MapInfo.THEME_TYPE == "DAILY_DUNGEON") {
+			if(STAGE.GetTheme().THEME_TYPE == "DAILY_DUNGEON") {
 				location.DROP_TYPE = "DAILY_STAGE_REWARD";
 				location.DROP_TYPE_NAME = "스테이지 보상";
-				location.THUMBNAIL = STAGE.THUMBNAIL;
-				location.DROP1_NAME = STAGE.NAME;
+				location.THUMBNAIL = STAGE.ThemeSpriteName;
+				location.DROP1_NAME = STAGE.ThemeTitle;
 				location.DROP2_NAME = STAGE.STAGE_NAME;
 				location.DROP_IDX = STAGE.STAGE_SEQ;
 				location.DROP_PARENT_IDX = STAGE.THEME;
@@ -102,8 +102,8 @@ public class DropLocationController : MonoBehaviour {
 			else {
 				location.DROP_TYPE = "STAGE_REWARD";
 				location.DROP_TYPE_NAME = "스테이지 보상";
-				location.THUMBNAIL = STAGE.THUMBNAIL;
-				location.DROP1_NAME = STAGE.NAME;
+				location.THUMBNAIL = STAGE.ThemeSpriteName;
+				location.DROP1_NAME = STAGE.ThemeTitle;
 				location.DROP2_NAME = STAGE.STAGE_NAME;
 				location.DROP_IDX = STAGE.STAGE_SEQ;
 				location.DROP_PARENT_IDX = STAGE.THEME;
@@ -120,15 +120,15 @@ public class DropLocationController : MonoBehaviour {
 		Dictionary<int, bool> dic = new Dictionary<int, bool> ();
 		foreach (CT.StageBossDrop DROP in DROP_LIST) {
 			
-			CR.MapStageInfo STAGE = MainDataManager.GetMapStageInfoData (DROP.STAGE);
+			A.StageInfo STAGE = MainDataManager.GetQuestManager().git(DROP.STAGE);
 			
-			DropManager.DropLocation location = new DropManager.DropLocation ();
+			A.TMB location = new A.TMB ();
 			location.TYPE = type;
 			location.IDX = idx;
 			location.DROP_TYPE = "BOSS_REWARD";
 			location.DROP_TYPE_NAME = "보스 보상";
-			location.THUMBNAIL = STAGE.THUMBNAIL;
-			location.DROP1_NAME = STAGE.NAME;
+			location.THUMBNAIL = STAGE.ThemeSpriteName;
+			location.DROP1_NAME = STAGE.ThemeTitle;
 			location.DROP2_NAME = STAGE.STAGE_NAME;
 			location.DROP_IDX = STAGE.STAGE_SEQ;
 			
@@ -139,7 +139,7 @@ public class DropLocationController : MonoBehaviour {
 		}
 	}
 	private void searchStore() {
-		CT.StoreInfo info = MainDataManager.GetStoreInfo(type, idx);
+		A.StoreFlags info = MainDataManager.GetStoreInfo(type, idx);
 		string sub_type = string.Empty;
 		if(info.STORE_HERO == "Y") {
 			sub_type = "STORE_HERO";
@@ -187,14 +187,14 @@ public class DropLocationController : MonoBehaviour {
 			return;
 		}
 
-		DropManager.DropLocation location = new DropManager.DropLocation ();
+		A.TMB location = new A.TMB ();
 		location.TYPE = type;
 		location.IDX = idx;
 		location.DROP_TYPE = "STORE_SUMMON";
 		location.DROP_TYPE_NAME = string.Empty;
 		location.THUMBNAIL = "icon_gacha2";
 		location.DROP1_NAME = Localizer.Translate("뽑기");
-		CR.StoreSummonInfo store = MainDataManager.GetSummonStoreInfo (store_key);
+		A.SummonProductInfo store = MainDataManager.GetEquipCharManager().gne(store_key);
 		if(store == null) {
 			return;
 		}
@@ -209,10 +209,10 @@ public class DropLocationController : MonoBehaviour {
 			return;
 		}
 		
-		CT.HeroInfo info = MainDataManager.GetHeroInfo(idx);
+		A.KNB info = MainDataManager.GetStageManager().ghw(idx);
 		if(info.DROP_INFINITE == "Y") {
-			CR.MapStageInfo stage = MainDataManager.GetMapStageInfoData (20000);
-			DropManager.DropLocation location = new DropManager.DropLocation ();
+			A.StageInfo stage = MainDataManager.GetQuestManager().git(20000);
+			A.TMB location = new A.TMB ();
 			location.TYPE = type;
 			location.IDX = idx;
 			location.DROP_TYPE = "INFINITE";
@@ -229,7 +229,7 @@ public class DropLocationController : MonoBehaviour {
 	private void searchLeagueReward() {
 		// 리그 보상뽑기권이 있는 경우
 		if (MainDataManager.HasLeagueReward (type, idx)) {
-			DropManager.DropLocation location = new DropManager.DropLocation ();
+			A.TMB location = new A.TMB ();
 			location.TYPE = type;
 			location.IDX = idx;
 			location.DROP_TYPE = "LEAGUE_REWARD";
@@ -246,9 +246,9 @@ public class DropLocationController : MonoBehaviour {
 			return;
 		}
 		
-		CT.HeroInfo info = MainDataManager.GetHeroInfo(idx);
+		A.KNB info = MainDataManager.GetStageManager().ghw(idx);
 		if(info.DROP_ACHIEVEMENT == "Y") {
-			DropManager.DropLocation location = new DropManager.DropLocation ();
+			A.TMB location = new A.TMB ();
 			location.TYPE = type;
 			location.IDX = idx;
 			location.DROP_TYPE = "ACHIEVEMENT";
@@ -262,14 +262,14 @@ public class DropLocationController : MonoBehaviour {
 		}
 	}
 	private void searchMarketProduct(string market_type) {
-		if (MainDataManager.HasMarketProduct (market_type, type, idx)) {
-			DropManager.DropLocation location = new DropManager.DropLocation ();
+		if (MainDataManager.GetEquipCharManager().B(market_type, type, idx)) {
+			A.TMB location = new A.TMB ();
 			location.TYPE = type;
 			location.IDX = idx;
 			location.DROP_TYPE = market_type;
 			location.DROP_TYPE_NAME = string.Empty;
-			location.THUMBNAIL = market_type == CR.GlobalConstantInfo.BADGE_MARKET ? "Icon_Shop2" : "Icon_Shop";
-			location.DROP1_NAME = market_type == CR.GlobalConstantInfo.BADGE_MARKET ? Localizer.Translate("보스상점") : Localizer.Translate("상점");
+			location.THUMBNAIL = market_type == A.MarketInfo.BADGE_MARKET ? "Icon_Shop2" : "Icon_Shop";
+			location.DROP1_NAME = market_type == A.MarketInfo.BADGE_MARKET ? Localizer.Translate("보스상점") : Localizer.Translate("상점");
 			location.DROP2_NAME = string.Empty;
 			location.DROP_IDX = 0;
 			location.DROP_PARENT_IDX = 0;

@@ -2574,4 +2574,21 @@ public class MainDataManager : MonoBehaviour
 	public long getSelectUnitSeq() {
 		return GetBattleManager().gll();
 	}
+
+	// 아이템 (type, idx) 이 떨어지는 곳 (StageManager 의 드롭 표): 스테이지, 보스, 뽑기 상점, 아레나 보상
+	public static List<CT.DropInfo> GetMapDropData(string type, int idx) {
+		return GetStageManager().GetMapDrops(type, idx);
+	}
+
+	public static List<CT.StageBossDrop> GetStageBossDropData(string type, int idx) {
+		return GetStageManager().GetBossDrops(type, idx);
+	}
+
+	public static A.StoreFlags GetStoreInfo(string type, int idx) {
+		return GetStageManager().GetStoreDrops(type, idx);
+	}
+
+	public static bool HasLeagueReward(string type, int idx) {
+		return GetStageManager().IsLeagueRewardDrop(type, idx);
+	}
 }
