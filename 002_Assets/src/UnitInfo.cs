@@ -1442,4 +1442,7 @@ public class UnitInfo : BLB
 				return new Color32(176, 110, 79, 255);
 		}
 	}
+
+	// 장신구를 끼는 자리 (아이템은 1~4)
+	public const int SLOT_ACCESSORY = 5;
 }

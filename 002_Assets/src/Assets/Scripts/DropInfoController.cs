@@ -237,7 +237,7 @@ public class DropInfoController : MonoBehaviour
         stageInfo.SetActive(true);
 
         A.StageInfo stage = MainDataManager.GetQuestManager().git(drop_info.DROP_IDX);
-        MainDataManager.GetEquipCharManager().B(stage.THEME, ret => {
+        MainDataManager.GetEquipCharManager().B(stage.THEME, (A.MEB.ZBB)(ret => {
             A.UserStageInfo playerInfo = MainDataManager.GetEquipCharManager().B(stage.THEME, stage.STAGE);
 
             controller.setStageInfo(stage, playerInfo);
@@ -245,6 +245,6 @@ public class DropInfoController : MonoBehaviour
             controller.setDropTargetInfo(this.drop_info);
 
             MainDataManager.GetQuestManager().B(true);
-        });
+        }));
     }
 }

@@ -44,14 +44,14 @@ public class EquipUpgradeController : MonoBehaviour
 
         this.UpSrcEquipSprite.spriteName = user_item.SPRITE_NAME;
         this.UpSrcRankSlider.sliderValue = user_item.RANK / 7f;
-        MainDataManager.instance.getDropList("ITEM", user_item.ITEM_IDX, user_item.USER_ITEM_SEQ);
+        MainDataManager.GetBattleManager().B("ITEM", user_item.ITEM_IDX, user_item.USER_ITEM_SEQ);
         if (user_item.EQUIPED == true)
         {
             this.owner_unit_seq = user_item.OWNER_UNIT_SEQ;
         }
 
         this.selected_idx = 0;
-        this.recipe_list = MainDataManager.instance.getRecipe("ITEM", user_item.ITEM_IDX);
+        this.recipe_list = MainDataManager.GetStageManager().B("ITEM", user_item.ITEM_IDX);
         this.setRecipeList();
     }
 
@@ -62,10 +62,10 @@ public class EquipUpgradeController : MonoBehaviour
         this.slot_idx = UnitInfo.SLOT_ACCESSORY;
 
         this.UpSrcEquipSprite.spriteName = user_acc.SPRITE_NAME;
-        this.UpSrcRankSlider.sliderValue = user_acc.RANK / 7f;
-        MainDataManager.instance.getDropList("ACCESSORY", user_acc.ACCESSORY_IDX, user_acc.USER_ACCESSORY_SEQ);
+        this.UpSrcRankSlider.sliderValue = user_acc.GRADE / 7f;
+        MainDataManager.GetBattleManager().B("ACCESSORY", user_acc.ACCESSORY_IDX, user_acc.USER_ACCESSORY_SEQ);
         this.selected_idx = 0;
-        this.recipe_list = MainDataManager.instance.getRecipe("ACCESSORY", user_acc.ACCESSORY_IDX);
+        this.recipe_list = MainDataManager.GetStageManager().B("ACCESSORY", user_acc.ACCESSORY_IDX);
         if (user_acc.EQUIPED == true)
         {
             this.owner_unit_seq = user_acc.OWNER_UNIT_SEQ;
@@ -122,8 +122,8 @@ public class EquipUpgradeController : MonoBehaviour
         {
             Item result_item = MainDataManager.instance.getItem(result_idx);
 
-            this.Material1Controller.setMaterial(recipe.RECIPE_SRC1, recipe.RECIPE_SRC1 != null && recipe.RECIPE_SRC1.SRC_TYPE == "ITEM" && recipe.RECIPE_SRC1.SRC_IDX == this.user_item.ITEM_IDX);
-            this.Material2Controller.setMaterial(recipe.RECIPE_SRC2, recipe.RECIPE_SRC2 != null && recipe.RECIPE_SRC2.SRC_TYPE == "ITEM" && recipe.RECIPE_SRC2.SRC_IDX == this.user_item.ITEM_IDX);
+            this.Material1Controller.makeMaterial(recipe.Source1, recipe.Source1 != null && recipe.Source1.SRC_TYPE == "ITEM" && recipe.Source1.SRC_IDX == this.user_item.ITEM_IDX);
+            this.Material2Controller.makeMaterial(recipe.Source2, recipe.Source2 != null && recipe.Source2.SRC_TYPE == "ITEM" && recipe.Source2.SRC_IDX == this.user_item.ITEM_IDX);
             this.MaterialGrid.Reposition();
             this.ItemInfoController.setItemInfo(result_item);
         }
@@ -132,8 +132,8 @@ public class EquipUpgradeController : MonoBehaviour
         {
             A.BMB result_acc = MainDataManager.instance.getAccessoryDB(result_idx);
 
-            this.Material1Controller.setMaterial(recipe.RECIPE_SRC1, recipe.RECIPE_SRC1 != null && recipe.RECIPE_SRC1.SRC_TYPE == "ACCESSORY" && recipe.RECIPE_SRC1.SRC_IDX == this.user_acc.ACCESSORY_IDX);
-            this.Material2Controller.setMaterial(recipe.RECIPE_SRC2, recipe.RECIPE_SRC2 != null && recipe.RECIPE_SRC2.SRC_TYPE == "ACCESSORY" && recipe.RECIPE_SRC2.SRC_IDX == this.user_acc.ACCESSORY_IDX);
+            this.Material1Controller.makeMaterial(recipe.Source1, recipe.Source1 != null && recipe.Source1.SRC_TYPE == "ACCESSORY" && recipe.Source1.SRC_IDX == this.user_acc.ACCESSORY_IDX);
+            this.Material2Controller.makeMaterial(recipe.Source2, recipe.Source2 != null && recipe.Source2.SRC_TYPE == "ACCESSORY" && recipe.Source2.SRC_IDX == this.user_acc.ACCESSORY_IDX);
             this.MaterialGrid.Reposition();
             this.ItemInfoController.setAccessoryInfo(result_acc);
         }
@@ -147,7 +147,7 @@ public class EquipUpgradeController : MonoBehaviour
     }
 
     void setGoldLabel(){
-        SystemData system_data = MainDataManager.instance.system_data;
+        A.UserInfo system_data = MainDataManager.instance.getUserInfo();
         this.OwnGoldLabel.text = string.Format("{0:#,0}", system_data.GOLD);
     }
 
@@ -164,8 +164,8 @@ public class EquipUpgradeController : MonoBehaviour
     public void setMaterialDropList(int material_idx)
     {
         A.RecipeInfo recipe = this.recipe_list[this.selected_idx];
-        string recipe_type = (material_idx == 1 ? recipe.RECIPE_SRC1 : recipe.RECIPE_SRC2).SRC_TYPE;
-        int src_idx = (material_idx == 1 ? recipe.RECIPE_SRC1 : recipe.RECIPE_SRC2).SRC_IDX;
+        string recipe_type = (material_idx == 1 ? recipe.Source1 : recipe.Source2).SRC_TYPE;
+        int src_idx = (material_idx == 1 ? recipe.Source1 : recipe.Source2).SRC_IDX;
 
         this.DropController.setData(recipe_type, src_idx);
     }
@@ -178,15 +178,15 @@ public class EquipUpgradeController : MonoBehaviour
     public void UpgradeEquip()
     {
         A.RecipeInfo selectedRecipe = recipe_list[selected_idx];
-        bool canMakeMaterial1 = Material1Controller.canMakeMaterial();
-        bool canMakeMaterial2 = canMakeMaterial1 && Material2Controller.canMakeMaterial();
+        bool canMakeMaterial1 = Material1Controller.isCompleted();
+        bool canMakeMaterial2 = canMakeMaterial1 && Material2Controller.isCompleted();
         if (canMakeMaterial1 == false || canMakeMaterial2 == false)
         {
             MainViewController.ToastAlert(Localizer.Translate("장비 조합 재료가 부족합니다."));
             return;
         }
 
-        SystemData system_data = MainDataManager.instance.system_data;
+        A.UserInfo system_data = MainDataManager.instance.getUserInfo();
         if (selectedRecipe.COST_TYPE == "GOLD")
         {
             if (system_data.GOLD < selectedRecipe.COST)
@@ -254,10 +254,10 @@ public class EquipUpgradeController : MonoBehaviour
 
         Effect.GetComponent<Animation>().Play();
 
-        MainDataManager.instance.doRecipe(recipe.RECIPE_IDX, true, cbDoRecipe);
+        MainDataManager.GetBattleManager().B(recipe.RECIPE_IDX, true, cbDoRecipe);
     }
 
-    private void cbDoRecipe(RetDoRecipe ret)
+    private void cbDoRecipe(A.VLB ret)
     {
         if (ret.RESULT == true)
         {
@@ -265,36 +265,36 @@ public class EquipUpgradeController : MonoBehaviour
 
             MainDataManager.instance.sendEvent(MainDataManager.EventType.INVEN_CHAGE);
 
-            string recipeType = MainDataManager.instance.getLastRecipeResultType();
+            string recipeType = MainDataManager.GetBattleManager().gks();
 
             if (recipeType == "ITEM")
             {
-                long result_equip_seq = MainDataManager.instance.getLastDoItemRecipeResultEquipSeq();
+                long result_equip_seq = MainDataManager.GetBattleManager().glt();
                 long sel_unit_seq = owner_unit_seq;
-                TDebug.Trace("RESULT_EQUIP_SEQ : " + result_equip_seq);
-                TDebug.Trace("sel_unit_seq : " + sel_unit_seq);
-                UserItem result_item = MainDataManager.instance.getDoItemRecipeResultEquipInfo(result_equip_seq);
+                GameLog.Trace("RESULT_EQUIP_SEQ : " + result_equip_seq);
+                GameLog.Trace("sel_unit_seq : " + sel_unit_seq);
+                UserItem result_item = MainDataManager.instance.getUserItem(result_equip_seq);
 
                 UnitInfo cur_unit_info = MainDataManager.instance.getUnitInfo(sel_unit_seq);
                 if (cur_unit_info != null && result_item.RANK <= cur_unit_info.RANK)
                 {
-                    MainDataManager.instance.setEquipChange(result_equip_seq, sel_unit_seq, slot_idx,
-                        delegate (RetValue ret1)
+                    MainDataManager.GetBattleManager().B(result_equip_seq, sel_unit_seq, slot_idx,
+                        delegate (A.VLB ret1)
                         {
                             if (UnityEngine.GameObject.Find("04_Team") != null)
                             {
-                                SceneLoadingManager.getInstance().getAppLayerObjectByPath("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
-                                SceneLoadingManager.getInstance().getAppLayerObjectByPath("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
+                                A.RR.B("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
+                                A.RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
                             }
                             if (GameObject.Find("06_01_Inventory") != null)
                             {
-                                result_item = MainDataManager.instance.getDoItemRecipeResultEquipInfo(result_equip_seq);
-                                SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_01_Inventory/Left/Info_Equipment").SendMessage("setUserItem", result_item);
+                                result_item = MainDataManager.instance.getUserItem(result_equip_seq);
+                                A.RR.B("06_01_Inventory/Left/Info_Equipment").SendMessage("setUserItem", result_item);
                             }
                             if (GameObject.Find("06_New_Inventory") != null)
                             {
-                                result_item = MainDataManager.instance.getDoItemRecipeResultEquipInfo(result_equip_seq);
-                                SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserItem", result_item);
+                                result_item = MainDataManager.instance.getUserItem(result_equip_seq);
+                                A.RR.B("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserItem", result_item);
                             }
                         }
                     );
@@ -303,47 +303,47 @@ public class EquipUpgradeController : MonoBehaviour
                 {
                     if (UnityEngine.GameObject.Find("04_Team") != null)
                     {
-                        SceneLoadingManager.getInstance().getAppLayerObjectByPath("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
-                        SceneLoadingManager.getInstance().getAppLayerObjectByPath("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
+                        A.RR.B("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
+                        A.RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
                     }
                     if (GameObject.Find("06_01_Inventory") != null)
                     {
-                        SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_01_Inventory/Left/Info_Equipment").SendMessage("setUserItem", result_item);
+                        A.RR.B("06_01_Inventory/Left/Info_Equipment").SendMessage("setUserItem", result_item);
                     }
                     if (GameObject.Find("06_New_Inventory") != null)
                     {
-                        result_item = MainDataManager.instance.getDoItemRecipeResultEquipInfo(result_equip_seq);
-                        SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserItem", result_item);
+                        result_item = MainDataManager.instance.getUserItem(result_equip_seq);
+                        A.RR.B("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserItem", result_item);
                     }
                 }
             }
 
             if (recipeType == "ACCESSORY")
             {
-                long result_equip_seq = MainDataManager.instance.getLastDoItemRecipeResultEquipSeq();
+                long result_equip_seq = MainDataManager.GetBattleManager().glt();
                 long sel_unit_seq = owner_unit_seq;
-                A.UserAccessory result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
+                A.UserAccessory result_acc = MainDataManager.instance.getUserAccessoryBySeq(result_equip_seq);
 
                 UnitInfo cur_unit_info = MainDataManager.instance.getUnitInfo(sel_unit_seq);
-                if (cur_unit_info != null && result_acc.RANK <= cur_unit_info.RANK)
+                if (cur_unit_info != null && result_acc.GRADE <= cur_unit_info.RANK)
                 {
-                    MainDataManager.instance.setAccessoryChange(result_equip_seq, sel_unit_seq, UnitInfo.SLOT_ACCESSORY,
-                        delegate (RetValue ret1)
+                    MainDataManager.GetBattleManager().C(result_equip_seq, sel_unit_seq, UnitInfo.SLOT_ACCESSORY,
+                        delegate (A.VLB ret1)
                         {
                             if (UnityEngine.GameObject.Find("04_Team") != null)
                             {
-                                SceneLoadingManager.getInstance().getAppLayerObjectByPath("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
-                                SceneLoadingManager.getInstance().getAppLayerObjectByPath("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
+                                A.RR.B("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
+                                A.RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
                             }
                             if (GameObject.Find("06_01_Inventory") != null)
                             {
-                                result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
-                                SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_01_Inventory/Left/Info_Equipment").SendMessage("setUserAccessory", result_acc);
+                                result_acc = MainDataManager.instance.getUserAccessoryBySeq(result_equip_seq);
+                                A.RR.B("06_01_Inventory/Left/Info_Equipment").SendMessage("setUserAccessory", result_acc);
                             }
                             if (GameObject.Find("06_New_Inventory") != null)
                             {
-                                result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
-                                SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserAccessory", result_acc);
+                                result_acc = MainDataManager.instance.getUserAccessoryBySeq(result_equip_seq);
+                                A.RR.B("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserAccessory", result_acc);
                             }
                         }
                     );
@@ -352,17 +352,17 @@ public class EquipUpgradeController : MonoBehaviour
                 {
                     if (UnityEngine.GameObject.Find("04_Team") != null)
                     {
-                        SceneLoadingManager.getInstance().getAppLayerObjectByPath("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
-                        SceneLoadingManager.getInstance().getAppLayerObjectByPath("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
+                        A.RR.B("04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
+                        A.RR.B("04_Team/99_Popup/Popup_Hero/09_EquipLayer").SendMessage("reloadEquip");
                     }
                     if (GameObject.Find("06_01_Inventory") != null)
                     {
-                        SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_01_Inventory/Left/Info_Equipment").SendMessage("setUserAccessory", result_acc);
+                        A.RR.B("06_01_Inventory/Left/Info_Equipment").SendMessage("setUserAccessory", result_acc);
                     }
                     if (GameObject.Find("06_New_Inventory") != null)
                     {
-                        result_acc = MainDataManager.instance.getDoItemRecipeResultAccessoryInfo(result_equip_seq);
-                        SceneLoadingManager.getInstance().getAppLayerObjectByPath("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserAccessory", result_acc);
+                        result_acc = MainDataManager.instance.getUserAccessoryBySeq(result_equip_seq);
+                        A.RR.B("06_New_Inventory/02_Main/01_Inventory/Info_Equipment").SendMessage("setUserAccessory", result_acc);
                     }
                 }
             }
@@ -375,7 +375,7 @@ public class EquipUpgradeController : MonoBehaviour
         }
     }
 
-    public void showDropLocation(RecipeSource recipe_src)
+    public void showDropLocation(A.RecipeSource recipe_src)
     {
         this.RecipeSrcDropLayer.SetActive(true);
         this.RecipeSrcDropLayer.GetComponent<RecipeDropLocationController>().setRecipeSrc(recipe_src);

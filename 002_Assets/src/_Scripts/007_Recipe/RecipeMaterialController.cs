@@ -12,7 +12,7 @@ public class RecipeMaterialController : MonoBehaviour
 
 	public GameObject CompleteLayer;
 
-	private MATERIAL material;
+	private A.RecipeSource material;
 
 	private bool isAuto;
 
@@ -20,9 +20,9 @@ public class RecipeMaterialController : MonoBehaviour
 
 	private void Start()
 	{
-		MainDataManager.instance.StartEvent(MainDataManager._EVENT_TYPE.ITEM_LIST, base.gameObject, new MainDataManager._eventHandler(this.updateMyCount));
-		MainDataManager.instance.StartEvent(MainDataManager._EVENT_TYPE.ITEM_INFO, base.gameObject, new MainDataManager._eventHandler(this.updateMyCount));
-		MainDataManager.getMakeUnitInstance().StartEvent(MakeUnitMaterialManager._EVENT_TYPE.MATERIAL_RESULT, base.gameObject, new MakeUnitMaterialManager._eventHandler(this.updateMyCount));
+		MainDataManager.instance.addListener(MainDataManager.SIGNAL.USER_ITEM_CHANGED, base.gameObject, new A.TBB.IZ(this.updateMyCount));
+		MainDataManager.instance.addListener(MainDataManager.SIGNAL.USER_ACC_CHANGED, base.gameObject, new A.TBB.IZ(this.updateMyCount));
+		MainDataManager.instance.addEventListener(A.MEB.WBB.C, base.gameObject, new A.MEB.YBB(this.updateMyCount));
 	}
 
 	private void updateMyCount()
@@ -30,7 +30,7 @@ public class RecipeMaterialController : MonoBehaviour
 		this.makeMaterial(this.material, this.isAuto);
 	}
 
-	public void makeMaterial(MATERIAL material, bool isAuto)
+	public void makeMaterial(A.RecipeSource material, bool isAuto)
 	{
 		this.material = material;
 		this.isAuto = isAuto;
@@ -46,8 +46,8 @@ public class RecipeMaterialController : MonoBehaviour
 			{
 				Item item = MainDataManager.instance.getItem(material.SRC_IDX);
 				this.MaterialSprite.spriteName = item.SPRITE_NAME;
-				int own_cnt = MainDataManager.instance.getOwnMaterialCount(item.ITEM_IDX);
-				int my_cnt = MainDataManager.instance.getMyMaterialCount(item.ITEM_IDX);
+				int own_cnt = MainDataManager.GetBattleManager().gkw(item.ITEM_IDX);
+				int my_cnt = MainDataManager.GetBattleManager().C(item.ITEM_IDX);
 				int add_cnt = own_cnt - my_cnt;
 				if (this.OwnCntLabel != null)
 				{
@@ -94,8 +94,8 @@ public class RecipeMaterialController : MonoBehaviour
 			{
 				A.BMB accessory = MainDataManager.instance.getAccessoryDB(material.SRC_IDX);
 				this.MaterialSprite.spriteName = accessory.SPRITE_NAME;
-				int own_cnt2 = MainDataManager.instance.getOwnMaterialCountAccessory(material.SRC_IDX);
-				int my_cnt2 = MainDataManager.instance.getMyMaterialCountAccessory(material.SRC_IDX);
+				int own_cnt2 = MainDataManager.GetBattleManager().D(material.SRC_IDX);
+				int my_cnt2 = MainDataManager.GetBattleManager().E(material.SRC_IDX);
 				int add_cnt2 = own_cnt2 - my_cnt2;
 				if (this.OwnCntLabel != null)
 				{
@@ -142,7 +142,7 @@ public class RecipeMaterialController : MonoBehaviour
 			{
 				A.VMB essence = MainDataManager.instance.getJobEssenceDB(material.SRC_IDX);
 				this.MaterialSprite.spriteName = essence.SPRITE_NAME;
-				int own_cnt3 = MainDataManager.getMakeUnitInstance().getOwnEssenceData(essence.ESSENCE_IDX).CNT;
+				int own_cnt3 = MainDataManager.GetEquipCharManager().goy(essence.ESSENCE_IDX).CNT;
 				if (this.OwnCntLabel != null)
 				{
 					this.OwnCntLabel.text = own_cnt3 + "/" + material.SRC_CNT;

@@ -2076,6 +2076,8 @@ public class MainDataManager : MonoBehaviour
 	public static class EventType
 	{
 		public const A.MEB.WBB GOLD_CHAGE = A.MEB.WBB.B;
+		// 가방이 바뀜: 재화 (아이템 수) 를 다시 받는다 (sendEvent)
+		public const A.MEB.VBB INVEN_CHAGE = A.MEB.VBB.C;
 	}
 
 	// 나의 유닛, 아이템, 장신구 (A.TBB 가 가진다)
@@ -2590,5 +2592,45 @@ public class MainDataManager : MonoBehaviour
 
 	public static bool HasLeagueReward(string type, int idx) {
 		return GetStageManager().IsLeagueRewardDrop(type, idx);
+	}
+
+	// 화면의 이벤트 (EnumDefine.eEventType) 와 고른 장비: getInstance2() 는 이 관리자. setListener 로 듣고, callEvent 로 같은 이름의 이벤트를 듣는 화면을 부른다
+	public delegate void EventCallBackDelegate();
+
+	// 고른 아이템, 장신구는 A.TBB 가 기억하는 것 (SelectUserItem, SelectUserAccessory): 영웅에 끼우는 목록이 그것을 읽는다
+	public long NowSelItemSeq {
+		get { return GetSelectedUserItemSeq(); }
+		set { SelectUserItem(value); }
+	}
+
+	public long NowSelAccSeq {
+		get { return GetSelectedUserAccessorySeq(); }
+		set { SelectUserAccessory(value); }
+	}
+
+	public string NowSelLayerName = string.Empty;
+
+	public static MainDataManager getInstance2() {
+		return instance;
+	}
+
+	public void setListener(EnumDefine.eEventType type, GameObject owner, EventCallBackDelegate callback) {
+		Subscribe(type, owner, delegate() {
+			callback();
+		});
+	}
+
+	public void callEvent(EnumDefine.eCallEventType type) {
+		NotifyView(type);
+	}
+
+	// A.MEB 에 다시 받을 것을 알린다 (EventType.INVEN_CHAGE: 재화)
+	public void sendEvent(A.MEB.VBB type) {
+		GetEquipCharManager().B(type);
+	}
+
+	// 아이템 가방의 크기 (UserInfo.ITEM_COUNT)
+	public int getInvenMax() {
+		return getUserInfo().ITEM_COUNT;
 	}
 }

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using System;
 using EnumDefine;
-using MiniJSON;
-using BestHTTP;
 using UnityEngine;
 
 public class InvenEquipInfoController : MonoBehaviour
@@ -147,11 +145,11 @@ public class InvenEquipInfoController : MonoBehaviour
 
 		JobTypeIconSprite.gameObject.SetActive(true);
 		JobTypeLabel.gameObject.SetActive(true);
-		U.SetJobTypeSprite(JobTypeIconSprite, user_item.JOB_TYPE);
-		JobTypeLabel.text = U.GetJobTypeName(user_item.JOB_TYPE,user_item.SLOT);
+		A.KR.B(JobTypeIconSprite, user_item.JOB_TYPE);
+		JobTypeLabel.text = A.KR.B(user_item.JOB_TYPE,user_item.SLOT);
 
 		long unit_seq = user_item.OWNER_UNIT_SEQ;
-		unit = MainDataManager.instance.getUnitBySeq(unit_seq);
+		unit = MainDataManager.instance.getUnitInfo(unit_seq);
 
 		if( unit != null)
 		{
@@ -404,7 +402,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		JobTypeLabel.text = "장신구".Localize();
 
 		long unit_seq = user_acc.OWNER_UNIT_SEQ;
-		unit = MainDataManager.instance.getUnitBySeq(unit_seq);
+		unit = MainDataManager.instance.getUnitInfo(unit_seq);
 
 		if( unit != null)
 		{
@@ -453,7 +451,7 @@ public class InvenEquipInfoController : MonoBehaviour
 	{
 		clearGrid(ItemOptionGrid);
 		GameObject obj = (GameObject)Instantiate(AccOptionPrefab);
-		obj.transform.FindChild("Label").GetComponent<UILabel>().text = ua.ACCESSORY.DESC_UPGRADE;
+		obj.transform.FindChild("Label").GetComponent<UILabel>().text = ua.ACCESSORY.C;
 
 		obj.transform.parent = ItemOptionGrid.transform;
 		obj.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -472,12 +470,12 @@ public class InvenEquipInfoController : MonoBehaviour
 	private void clearEquip()
 	{
 		if( user_item != null)
-			MainDataManager.instance.user.ItemEquipUserItemClear(user_item.USER_ITEM_SEQ, cbClearItem);
+			MainDataManager.GetBattleManager().H(user_item.USER_ITEM_SEQ, cbClearItem);
 		if( user_acc != null)
-			MainDataManager.instance.user.AccessoryEquipClear(user_acc.USER_ACCESSORY_SEQ, cbClearAcc);
+			MainDataManager.GetBattleManager().I(user_acc.USER_ACCESSORY_SEQ, cbClearAcc);
 	}
 
-	private void cbClearItem(ReturnValue ret)
+	private void cbClearItem(A.VLB ret)
 	{
 		if( ret.RESULT )
 		{
@@ -491,7 +489,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		}
 	}
 
-	private void cbClearAcc(ReturnValue ret)
+	private void cbClearAcc(A.VLB ret)
 	{
 		if( ret.RESULT )
 		{
@@ -579,8 +577,8 @@ public class InvenEquipInfoController : MonoBehaviour
 
 	void setItemCount()
 	{
-		int my_item_count = MainDataManager.instance.getUserItemCount();
-		UserCount uc = MainDataManager.instance.user.getCount();
+		int my_item_count = MainDataManager.GetBattleManager().gjq().Count;
+		A.UserInfo uc = MainDataManager.instance.getUserInfo();
 		if( ItemCountLabel != null)
 			ItemCountLabel.text = my_item_count + " / " + uc.ITEM_COUNT;
 
@@ -614,7 +612,7 @@ public class InvenEquipInfoController : MonoBehaviour
 			bool equiped = false;
 			if( user_item.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_item.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitInfo(user_item.OWNER_UNIT_SEQ);
 				if( ui != null && ui.UNIT_SEQ > 0)
 				{
 					equiped = true;
@@ -633,7 +631,7 @@ public class InvenEquipInfoController : MonoBehaviour
 			bool equiped = false;
 			if( user_acc.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_acc.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitInfo(user_acc.OWNER_UNIT_SEQ);
 				if( ui != null && ui.UNIT_SEQ > 0)
 				{
 					equiped = true;
@@ -651,20 +649,20 @@ public class InvenEquipInfoController : MonoBehaviour
 
 	public void doSellItem()
 	{
-		MainDataManager.instance.user.SellItem(user_item.USER_ITEM_SEQ, _cbDoSellItem);
+		MainDataManager.GetBattleManager().J(user_item.USER_ITEM_SEQ, _cbDoSellItem);
 	}
 
-	public void _cbDoSellItem(ReturnValue ret)
+	public void _cbDoSellItem(A.VLB ret)
 	{
 		resetUnitEquip();
 	}
 
 	public void doSellAcc()
 	{
-		MainDataManager.instance.user.SellNewAccessory(user_acc.USER_ACCESSORY_SEQ, _cbDoSellIAcc);
+		MainDataManager.GetBattleManager().K(user_acc.USER_ACCESSORY_SEQ, _cbDoSellIAcc);
 	}
 
-	public void _cbDoSellIAcc(ReturnValue ret)
+	public void _cbDoSellIAcc(A.VLB ret)
 	{
 		resetUnitEquip();
 	}
@@ -681,10 +679,10 @@ public class InvenEquipInfoController : MonoBehaviour
 		{
 			if( user_item.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_item.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitInfo(user_item.OWNER_UNIT_SEQ);
 				if( ui != null)
 				{
-					MainDataManager.instance.user.ItemUnequip(ui.UNIT_SEQ);
+					MainDataManager.GetBattleManager().H(user_item.USER_ITEM_SEQ, delegate(A.VLB ret) {});
 				}
 			}
 			EquipUpgradeLayer.GetComponent<EquipUpgradeController>().setUpgradeSrcItem(user_item);
@@ -693,10 +691,10 @@ public class InvenEquipInfoController : MonoBehaviour
 		{
 			if( user_acc.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_acc.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitInfo(user_acc.OWNER_UNIT_SEQ);
 				if( ui != null)
 				{
-					MainDataManager.instance.user.ItemUnequip(ui.UNIT_SEQ);
+					MainDataManager.GetBattleManager().I(user_acc.USER_ACCESSORY_SEQ, delegate(A.VLB ret) {});
 				}
 			}
 			EquipUpgradeLayer.GetComponent<EquipUpgradeController>().setUpgradeSrcAccessory(user_acc);

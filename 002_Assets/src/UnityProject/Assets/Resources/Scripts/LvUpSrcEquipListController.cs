@@ -55,7 +55,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 		SliderFade fillprojs = ExpSlider.GetComponent<SliderFade>();
 		fillprojs.oneIsZero = true;
 		if ( fillprojs != null ) {
-			fillprojs.InitValue( 0 );
+			fillprojs.C( 0 );
 		}
 	}
 
@@ -69,7 +69,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 
 		if(userEquip.LEVEL >= userEquip.MAX_LEVEL){
 			BlockLayer.SetActive(true);
-			Util.TimeLine(this, () => {
+			Util.GameExtensions.InvokeDelayed(this, () => {
 				this.gameObject.transform.parent.gameObject.SetActive(false);
 			}, 2.0f);
 		}
@@ -118,7 +118,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 		}
 
 		EquipGrid.Reposition ();
-		Util.RefreshGrid (EquipGrid);
+		Util.GameExtensions.ResetDraggablePanel (EquipGrid);
 
 		selectUserEquip (null);
 	}
@@ -147,7 +147,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 		levelup_cost = 0;
 		
 		//레벨당 필요한 경험치
-		int lev_exp = MainDataManager.staticData().LevelMaxExp(selectedEquip.RANK);
+		int lev_exp = (int)MainDataManager.GetStageManager().C(selectedEquip.RANK);
 		
 		int exp = selectedEquip.EXP;
 		int lev = selectedEquip.LEVEL;
@@ -161,8 +161,8 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 		
 		foreach(UserEquip uu in src_unit_list)
 		{
-			total_enchant_point += uu.RANK * MainDataManager.staticData().gameConfig.equipLevelUpCostByRank;
-			total_exp += MainDataManager.staticData().LevelMaxExp(uu.RANK);
+			total_enchant_point += uu.RANK * MainDataManager.GetStageManager().cjf.equipLevelUpCostByRank;
+			total_exp += (int)MainDataManager.GetStageManager().C(uu.RANK);
 		}
 		
 		exp += total_exp;
@@ -225,7 +225,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 		SliderFade fillprojs = ExpSlider.GetComponent<SliderFade>();
 		fillprojs.oneIsZero = true;
 		if ( fillprojs != null ) {
-			fillprojs.SetValue( fill );
+			fillprojs.B( fill );
 		}
 
 		LevelLabel.text = "LV [00b4ff]" + level + "[-]";
@@ -245,7 +245,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 		SliderFade fillprojs = ExpSlider.GetComponent<SliderFade>();
 		fillprojs.oneIsZero = true;
 		if ( fillprojs != null ) {
-			fillprojs.SetValue( fill );
+			fillprojs.B( fill );
 		}
 
 		LevelLabel.text = "LV " + level;
@@ -264,7 +264,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 			return;
 		}
 
-		User_Asset ua = MainDataManager.userData ().getUser_Asset ();
+		UserInfo ua = MainDataManager.instance.getUserInfo ();
 
 		if (ua.GOLD < levelup_cost) {
 			MainViewController.ToastAlert(NotEnoughText.Get("GOLD"));

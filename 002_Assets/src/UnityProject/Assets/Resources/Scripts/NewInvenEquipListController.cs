@@ -19,12 +19,12 @@ public class NewInvenEquipListController : MonoBehaviour
 
 	void Start()
 	{
-		MainDataManager.instance.addGroup(EquipGroup.TYPE.EQUIP, this.gameObject, delegate() {
+		MainDataManager.instance.addListener(EquipGroup.TYPE.EQUIP, this.gameObject, delegate() {
 			//데이타 리프레쉬
 			update_equip_list();
 		});
 
-		MainDataManager.instance.addGroup(EquipGroup.TYPE.RECIPE, this.gameObject, delegate() {
+		MainDataManager.instance.addListener(EquipGroup.TYPE.RECIPE, this.gameObject, delegate() {
 			setRecipeEnd();			
 		});
 		
@@ -52,7 +52,7 @@ public class NewInvenEquipListController : MonoBehaviour
 
 	//장비 리로드
 	private void update_equip_list() {
-		string key = MainDataManager.instance.getSelectedEquip();
+		string key = MainDataManager.GetBattleManager().gkb();
 		drawAllList (key);
 
 	}
@@ -63,7 +63,7 @@ public class NewInvenEquipListController : MonoBehaviour
 		
 		slot_list = new List<GameObject>();	
 
-		List<UserEquip> list = MainDataManager.instance.getEquipAllList();
+		List<UserEquip> list = MainDataManager.GetBattleManager().gjr();
 
 		list.Sort(delegate(UserEquip item1, UserEquip item2) {
 			return item1.CompareTo (item2, order_idx);
@@ -119,7 +119,7 @@ public class NewInvenEquipListController : MonoBehaviour
 
 		//1.8.1 장비 단축강화 후 선택 오류 수정
 		if(selected_slot != null) {
-			Util.TimeLine(this, delegate() {
+			Util.GameExtensions.InvokeDelayed(this, delegate() {
 				if(selected_slot != null) {
 					selected_slot.GetComponent <UICheckbox>().isChecked = true;
 				}
@@ -135,7 +135,7 @@ public class NewInvenEquipListController : MonoBehaviour
 		setItemEmpty (first);
 
 		EquipGrid.Reposition ();
-		Util.RefreshGrid (EquipGrid);
+		Util.GameExtensions.ResetDraggablePanel (EquipGrid);
 
 	}
 
@@ -246,7 +246,7 @@ public class NewInvenEquipListController : MonoBehaviour
 			}
 		}	
 		EquipGrid.Reposition ();
-		Util.RefreshGrid (EquipGrid);
+		Util.GameExtensions.ResetDraggablePanel (EquipGrid);
 
 		if(first != null) {
 			first.GetComponent <UICheckbox>().isChecked = true;
