@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Player
@@ -93,7 +94,7 @@ namespace Player
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 				foreach (string spec in root.Components)
 				{
-					string[] words = spec.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					string[] words = ListValue.Replace(spec, "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
 					foreach (string word in words)
 						if (word.StartsWith("-"))
 							Host.Unwired.Add(words[0] + "." + word.Substring(1));
@@ -109,14 +110,32 @@ namespace Player
 					Type type = FindType(name);
 					if (type == null)
 						missing.Add(name);
-					else if (go.GetComponent(type) == null)
-						go.AddComponent(type);
+					else
+					{
+						if (go.GetComponent(type) == null)
+							go.AddComponent(type);
+						SetLists(go.GetComponent(type), spec);
+					}
 				}
 			}
 			foreach (GameObject top in made)
 				top.SetActive(true);
 			if (missing.Count > 0)
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
+		}
+
+		// "<Component> field=[a;b;c]": a list of texts that the scene (or the prefab) set on the component, e.g. a
+		// UIPopupList's items
+		static readonly Regex ListValue = new Regex(@"\s*(\w+)=\[([^\]]*)\]");
+
+		static void SetLists(Component c, string spec)
+		{
+			foreach (Match m in ListValue.Matches(spec))
+			{
+				FieldInfo f = c.GetType().GetField(m.Groups[1].Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (f != null && f.FieldType == typeof(List<string>))
+					f.SetValue(c, new List<string>(m.Groups[2].Value.Split(';')));
+			}
 		}
 
 		static GameObject MakePath(string path)
