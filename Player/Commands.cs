@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -60,7 +61,8 @@ namespace Player
 
 		void Call(string text)
 		{
-			string[] words = text.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			// an argument with spaces is given in double quotes: call AllUnitListController.OnOrderChange "레벨 높은 순"
+			string[] words = System.Text.RegularExpressions.Regex.Matches(text, "\"([^\"]*)\"|\\S+").Select(m => m.Groups[1].Success ? m.Groups[1].Value : m.Value).ToArray();
 			int dot = words.Length == 0 ? -1 : words[0].LastIndexOf('.');
 			if (dot < 0)
 			{

@@ -1,10 +1,17 @@
-// Stand-in for NGUI's UISlider: holds its value (0 to 1) and the widget that shows it.
+// Stand-in for NGUI's UISlider: holds its value (0 to 1) and the widget that shows it (itself where the
+// prefab set none).
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	public Transform foreground;
+	[SerializeField] Transform foregroundWidget;
 	[SerializeField] float rawValue = 1f;
+
+	public Transform foreground
+	{
+		get { return foregroundWidget != null ? foregroundWidget : transform; }
+		set { foregroundWidget = value; }
+	}
 
 	public float sliderValue
 	{

@@ -3,8 +3,8 @@
 // that a scene or prefab would have made), its unset fields of a GameObject or component type get the
 // placeholder objects the scene would have wired, as children named after the field (the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
-// object's hierarchy already holds is wired to that script; a field that the host's scene wires elsewhere
-// (Host.Wired) gets the object at that path.
+// object's own children hold, or else its hierarchy, is wired to that script; a field that the host's scene wires elsewhere
+// (Host.Wired) gets the object at that path, an array the objects at its paths ("a;b;c").
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,7 +31,9 @@ namespace UnityEngine
 				if (f.GetValue(c) != null)
 					continue;
 				Type type = f.FieldType;
-				if (type == typeof(string))
+				if (placeholder && type.IsArray && Host.Wired.ContainsKey(c.GetType().Name + "." + f.Name))
+					f.SetValue(c, WireArray(Host.Wired[c.GetType().Name + "." + f.Name], type.GetElementType()));
+				else if (type == typeof(string))
 					f.SetValue(c, "");
 				else if (type.IsArray && type.GetArrayRank() == 1)
 					f.SetValue(c, Array.CreateInstance(type.GetElementType(), 0));
@@ -46,12 +48,21 @@ namespace UnityEngine
 			}
 		}
 
+		// the objects that wiring made (a scene's own objects, however deep their path, are not counted)
+		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, object> made = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, object>();
+
 		static int Nesting(Transform t)
 		{
 			int n = 0;
-			for (; t.parent != null && t.parent.gameObject.isPlaceholder; t = t.parent)
+			for (; t != null && made.TryGetValue(t.gameObject, out _); t = t.parent)
 				n++;
 			return n;
+		}
+
+		static GameObject Made(GameObject go)
+		{
+			made.AddOrUpdate(go, null);
+			return go;
 		}
 
 		// The object at a path of the loaded scenes (inactive ones too), made as a placeholder where it is missing.
@@ -74,17 +85,28 @@ namespace UnityEngine
 			return type == typeof(Transform) ? at : (object)at.gameObject.GetComponent(type);
 		}
 
+		// An array that the scene fills, its elements at the paths "a;b;c" in order.
+		static Array WireArray(string paths, Type element)
+		{
+			string[] each = paths.Split(';');
+			Array array = Array.CreateInstance(element, each.Length);
+			for (int i = 0; i < each.Length; i++)
+				array.SetValue(WireTo(each[i], element), i);
+			return array;
+		}
+
 		static object Wire(Component owner, string name, Type type)
 		{
 			if (type == typeof(GameObject))
-				return Host.Placeholder(name, owner.transform);
+				return Made(Host.Placeholder(name, owner.transform));
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))
 				return null;
 			if (type.Assembly.GetName().Name == "Assembly-CSharp")
-				foreach (Component existing in owner.transform.root.GetComponentsInChildren<Component>(true))
-					if (existing.GetType() == type && existing != owner)
-						return existing;
-			GameObject go = Host.Placeholder(name, owner.transform);
+				foreach (Transform scope in new[] { owner.transform, owner.transform.root })
+					foreach (Component existing in scope.GetComponentsInChildren<Component>(true))
+						if (existing.GetType() == type && existing != owner)
+							return existing;
+			GameObject go = Made(Host.Placeholder(name, owner.transform));
 			return type == typeof(Transform) ? go.transform : go.GetComponent(type);
 		}
 	}
