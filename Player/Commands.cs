@@ -70,7 +70,8 @@ namespace Player
 				return;
 			}
 			string typeName = words[0].Substring(0, dot), methodName = words[0].Substring(dot + 1);
-			Component target = FindComponent(typeName);
+			// "<object path>/<Component>.<method>": the component on that object (one card of a list, say)
+			Component target = typeName.Contains('/') ? OnObject(typeName) : FindComponent(typeName);
 			if (target == null)
 			{
 				output.WriteLine("no component " + typeName + " in the scene");
@@ -117,6 +118,17 @@ namespace Player
 				}
 			}
 			return values;
+		}
+
+		static Component OnObject(string pathAndType)
+		{
+			int slash = pathAndType.LastIndexOf('/');
+			GameObject go = ScenePlayer.Find(pathAndType.Substring(0, slash));
+			if (go != null)
+				foreach (Component c in go.GetComponents<Component>())
+					if (c.GetType().Name == pathAndType.Substring(slash + 1))
+						return c;
+			return null;
 		}
 
 		// The first component of that type name, on an active object where there is one.

@@ -113,6 +113,9 @@ namespace Player
 						go.AddComponent(type);
 				}
 			}
+			foreach (SceneTable.Root root in table.RootsOf(scene))
+				if (root.Inactive)
+					MakePath(root.Path).SetActive(false);
 			foreach (GameObject top in made)
 				top.SetActive(true);
 			if (missing.Count > 0)

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using GameCore;
 using Util;
+using ResponseData = A.VLB;
 
 public class BuildUpMonsterListController : MonoBehaviour {
 

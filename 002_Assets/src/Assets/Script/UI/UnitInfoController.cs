@@ -1,6 +1,11 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using GameCore;
+using CardTrainingInfo = A.UserTraining;
+using UnitResult = A.EssenceResult;
+using ResultInfo = A.VLB;
+using UnitObject = A.HL;
 
 public class UnitInfoController : MonoBehaviour
 {
@@ -214,7 +219,7 @@ public class UnitInfoController : MonoBehaviour
 		
 		PowerLabel.text = unit.POWER.ToString();
 		
-		bJob.setSprite( JobIconSprite, unit.JOB_TYPE);
+		A.KR.B( JobIconSprite, unit.JOB_TYPE);
 		
 		JobNameLabel.text = unit.JOB_NAME;
 		
@@ -247,7 +252,7 @@ public class UnitInfoController : MonoBehaviour
 		if ( Table_Job != null )
 			Table_Job.repositionNow = true;
 		
-		if ( bJob.isEnableJobChange( unit ) )
+		if ( A.KR.B( unit ) )
 		{
 			if ( JobChangeEnableLayer != null )
 				JobChangeEnableLayer.SetActive( true );
@@ -379,13 +384,13 @@ public class UnitInfoController : MonoBehaviour
 		
 		if ( tmpTrainingInfo != null )
 		{
-			MainViewController.ToastAlert(R.instance.get("훈련 중에는 이용할 수 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("훈련 중에는 이용할 수 없습니다."));
 			return;
 		}
 		
 		if ( unit.LEFT_SKILL_POINT < 1 )
 		{
-			MainViewController.ToastAlert(R.instance.get("레벨 업 포인트가 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("레벨 업 포인트가 부족합니다."));
 			return;
 		}
 		
@@ -432,13 +437,13 @@ public class UnitInfoController : MonoBehaviour
 		
 		if ( is_max )
 		{
-			MainViewController.ToastAlert(R.instance.get("최대 성장 레벨입니다."));
+			MainViewController.ToastAlert(Localizer.Translate("최대 성장 레벨입니다."));
 			return;
 		}
 		
-		if ( !bCost.enoughCode ( "GOLD", MainDataManager.instance.dataSheet.create1Config.skillUpCost ) )
+		if ( !A.JR.B ( "GOLD", MainDataManager.GetStageManager().cjf.skillUpCost ) )
 		{
-			MainViewController.ToastAlert(bCost.getCostAlert("GOLD"));
+			MainViewController.ToastAlert(A.JR.B("GOLD"));
 			return;
 		}
 		
@@ -504,7 +509,7 @@ public class UnitInfoController : MonoBehaviour
 		
 		if ( levelUpEffParent != null )
 		{
-			GameObject tmpObj1 = bLoader.loadObject(levelUpEffParent, "Skill_Layer/LV/Label_LV");
+			GameObject tmpObj1 = A.RR.B(levelUpEffParent, "Skill_Layer/LV/Label_LV");
 			
 			GameObject tmpObj2 = (GameObject)Instantiate(LevelUpEffectPrefab);
 			tmpObj2.transform.parent = tmpObj1.transform;
@@ -514,7 +519,7 @@ public class UnitInfoController : MonoBehaviour
 			levelUpEffParent = null;
 		}
 		
-		MainDataManager.instance.updateCostInfo( "GOLD", -1 * MainDataManager.instance.dataSheet.create1Config.skillUpCost );
+		MainDataManager.instance.updateCostInfo( "GOLD", -1 * MainDataManager.GetStageManager().cjf.skillUpCost );
 		
 		// 스킬 레벨 정보 세팅
 		setSkills();
@@ -561,13 +566,13 @@ public class UnitInfoController : MonoBehaviour
 	{
 		if ( unit.LEFT_SKILL_POINT < 1 )
 		{
-			MainViewController.ToastAlert(R.instance.get("레벨 업 포인트가 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("레벨 업 포인트가 부족합니다."));
 			return;
 		}
 		
 		if ( unit.TALENT_LV >= unit.TALENT_MAX_LV )
 		{
-			MainViewController.ToastAlert(R.instance.get("최대 성장 레벨입니다."));
+			MainViewController.ToastAlert(Localizer.Translate("최대 성장 레벨입니다."));
 			return;
 		}
 		
@@ -580,13 +585,13 @@ public class UnitInfoController : MonoBehaviour
 	{
 		if ( unit.LEFT_SKILL_POINT < 1 )
 		{
-			MainViewController.ToastAlert(R.instance.get("레벨 업 포인트가 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("레벨 업 포인트가 부족합니다."));
 			return;
 		}
 		
 		if ( unit.ACTIVE_SKILL_LV >= unit.ACTIVE_SKILL_MAX_LV )
 		{
-			MainViewController.ToastAlert(R.instance.get("최대 성장 레벨입니다."));
+			MainViewController.ToastAlert(Localizer.Translate("최대 성장 레벨입니다."));
 			return;
 		}
 		
@@ -599,13 +604,13 @@ public class UnitInfoController : MonoBehaviour
 	{
 		if ( unit.LEFT_SKILL_POINT < 1 )
 		{
-			MainViewController.ToastAlert(R.instance.get("레벨 업 포인트가 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("레벨 업 포인트가 부족합니다."));
 			return;
 		}
 		
 		if ( unit.PASSIVE_SKILL_1_LV >= unit.PASSIVE_SKILL_1_MAX_LV )
 		{
-			MainViewController.ToastAlert(R.instance.get("최대 성장 레벨입니다."));
+			MainViewController.ToastAlert(Localizer.Translate("최대 성장 레벨입니다."));
 			return;
 		}
 		
@@ -618,13 +623,13 @@ public class UnitInfoController : MonoBehaviour
 	{
 		if ( unit.LEFT_SKILL_POINT < 1 )
 		{
-			MainViewController.ToastAlert(R.instance.get("레벨 업 포인트가 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("레벨 업 포인트가 부족합니다."));
 			return;
 		}
 		
 		if ( unit.PASSIVE_SKILL_2_LV >= unit.PASSIVE_SKILL_2_MAX_LV )
 		{
-			MainViewController.ToastAlert(R.instance.get("최대 성장 레벨입니다."));
+			MainViewController.ToastAlert(Localizer.Translate("최대 성장 레벨입니다."));
 			return;
 		}
 		
@@ -637,13 +642,13 @@ public class UnitInfoController : MonoBehaviour
 	{
 		if ( unit.LEFT_SKILL_POINT < 1 )
 		{
-			MainViewController.ToastAlert(R.instance.get("레벨 업 포인트가 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("레벨 업 포인트가 부족합니다."));
 			return;
 		}
 		
 		if ( unit.PASSIVE_SKILL_3_LV >= unit.PASSIVE_SKILL_3_MAX_LV )
 		{
-			MainViewController.ToastAlert(R.instance.get("최대 성장 레벨입니다."));
+			MainViewController.ToastAlert(Localizer.Translate("최대 성장 레벨입니다."));
 			return;
 		}
 		
@@ -656,13 +661,13 @@ public class UnitInfoController : MonoBehaviour
 	{
 		if ( unit.LEFT_SKILL_POINT < 1 )
 		{
-			MainViewController.ToastAlert(R.instance.get("레벨 업 포인트가 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("레벨 업 포인트가 부족합니다."));
 			return;
 		}
 		
 		if ( unit.PASSIVE_SKILL_4_LV >= unit.PASSIVE_SKILL_4_MAX_LV )
 		{
-			MainViewController.ToastAlert(R.instance.get("최대 성장 레벨입니다."));
+			MainViewController.ToastAlert(Localizer.Translate("최대 성장 레벨입니다."));
 			return;
 		}
 		
@@ -684,9 +689,9 @@ public class UnitInfoController : MonoBehaviour
 		
 		left_point = unit.LEFT_SKILL_POINT;
 		
-		if ( !bCost.enoughCode ( "GOLD", MainDataManager.instance.dataSheet.create1Config.skillUpCost ) )
+		if ( !A.JR.B ( "GOLD", MainDataManager.GetStageManager().cjf.skillUpCost ) )
 		{
-			MainViewController.ToastAlert(bCost.getCostAlert("GOLD"));
+			MainViewController.ToastAlert(A.JR.B("GOLD"));
 			return;
 		}
 		
@@ -738,7 +743,7 @@ public class UnitInfoController : MonoBehaviour
 		
 		if ( levelUpEffParent != null )
 		{
-			GameObject tmpObj1 = bLoader.loadObject(levelUpEffParent, "Skill_Layer/LV/Label_LV");
+			GameObject tmpObj1 = A.RR.B(levelUpEffParent, "Skill_Layer/LV/Label_LV");
 			
 			GameObject tmpObj2 = (GameObject)Instantiate(LevelUpEffectPrefab);
 			tmpObj2.transform.parent = tmpObj1.transform;
@@ -758,7 +763,7 @@ public class UnitInfoController : MonoBehaviour
 
 		setUnit( unit );
 
-		bLoader.loadObject("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitUpdate(unit);
+		A.RR.B("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitUpdate(unit);
 	}
 
 	private void reloadUnit2()
@@ -771,8 +776,8 @@ public class UnitInfoController : MonoBehaviour
 
 		setUnit( unit );
 
-		bLoader.loadObject("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitUpdate(unit);
-		bLoader.loadObject("Camera/04_Team/90_Team").GetComponent<LobbyTeamUnitController2>().LoadTeamUnit();
+		A.RR.B("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitUpdate(unit);
+		A.RR.B("Camera/04_Team/90_Team").GetComponent<LobbyTeamUnitController2>().LoadTeamUnit();
 	}
 
 	private void reloadUnitWithEquip(int slot)
@@ -811,7 +816,7 @@ public class UnitInfoController : MonoBehaviour
 		unit = MainDataManager.instance.getUnitBySeq( unit.UNIT_SEQ );
 		setUnit( unit, false );
 		
-		bLoader.loadObject("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitUpdate(unit);
+		A.RR.B("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitUpdate(unit);
 		
 		// 트랜스포머 이펙트 실행
 		unitAnimation();
@@ -842,14 +847,14 @@ public class UnitInfoController : MonoBehaviour
 		if ( ATTACK_TEAM.Count > 1 )
 			MainDataManager.instance.setOutFromAttackTeam(unit.UNIT_SEQ, cbRemoveFromTeam);
 		else
-			MainViewController.ToastAlert(R.instance.get("적어도 한 명 이상의 영웅이 팀에 배치되어야 합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("적어도 한 명 이상의 영웅이 팀에 배치되어야 합니다."));
 	}
 	
 	private void cbRemoveFromTeam(ResultInfo ret)
 	{
 		if ( ret.RESULT )
 		{
-			MainViewController.ToastAlert(R.instance.get("팀 해제를 완료했습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("팀 해제를 완료했습니다."));
 			
 			unit.ATTACK_TEAM = 0;
 		}
@@ -861,7 +866,7 @@ public class UnitInfoController : MonoBehaviour
 	{
 		MainDataManager.instance.setAttackTeamChangeUnit( unit );
 		
-		bLoader.loadObject("04_Team").SendMessage("setTeamPositionChangeMode");
+		A.RR.B("04_Team").SendMessage("setTeamPositionChangeMode");
 	}
 	
 	private void resetSkill()
@@ -870,7 +875,7 @@ public class UnitInfoController : MonoBehaviour
 		
 		if ( tmpTrainingInfo != null )
 		{
-			MainViewController.ToastAlert(R.instance.get("훈련 중에는 이용할 수 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("훈련 중에는 이용할 수 없습니다."));
 			return;
 		}
 
@@ -924,7 +929,7 @@ public class UnitInfoController : MonoBehaviour
 		// 캐릭터 등급이 3등급 이상만 회원포인트 변환 기능이 가능하게 한다.
 		if ( ui.RANK < 3 )
 		{
-			MainViewController.ToastAlert ( R.instance.get("3등급 이상의 영웅만 회원포인트 교환이 가능합니다.") );
+			MainViewController.ToastAlert ( Localizer.Translate("3등급 이상의 영웅만 회원포인트 교환이 가능합니다.") );
 			
 			return;
 		}
@@ -934,7 +939,7 @@ public class UnitInfoController : MonoBehaviour
 		
 		int apoint = MainDataManager.instance.getUnitApoint ( unit.UNIT_SEQ );
 		
-		GameObject.Find ( "00_Common" ).GetComponent<MainViewController> ().confirm( R.instance.get("_VALUE_회원포인트로 교환하시겠습니까?").Replace("_VALUE_", apoint.ToString()), delegate() {
+		GameObject.Find ( "00_Common" ).GetComponent<MainViewController> ().confirm( Localizer.Translate("_VALUE_회원포인트로 교환하시겠습니까?").Replace("_VALUE_", apoint.ToString()), delegate() {
 			MainDataManager.instance.apointUnit ( list,
 				delegate( ResultInfo ret ) {
 					closeHeroPopup();
@@ -988,7 +993,7 @@ public class UnitInfoController : MonoBehaviour
 			return;
 		}
 		
-		bType.delayCall ( this, () => startAni( i + 1 ), 1f );
+		Util.GameExtensions.InvokeDelayed ( this, () => startAni( i + 1 ), 1f );
 	}
 
 	private void unitIdle()
@@ -1033,7 +1038,7 @@ public class UnitInfoController : MonoBehaviour
 		ui.POSITION = pos;
 		MainDataManager.instance.setAttackTeamUnitValueBySeq ( unit, ui );
 		
-		bType.delayCall ( this, () => { team_set = false; }, 2f );
+		Util.GameExtensions.InvokeDelayed ( this, () => { team_set = false; }, 2f );
 	}
 	
 	private void addTeam ()
@@ -1042,7 +1047,7 @@ public class UnitInfoController : MonoBehaviour
 		
 		if ( tmpTrainingInfo != null )
 		{
-			MainViewController.ToastAlert(R.instance.get("훈련 중에는 이용할 수 없습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("훈련 중에는 이용할 수 없습니다."));
 			return;
 		}
 

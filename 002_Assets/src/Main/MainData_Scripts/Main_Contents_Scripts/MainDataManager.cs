@@ -2055,6 +2055,7 @@ public class MainDataManager : MonoBehaviour
 	public static class Notice
 	{
 		public const A.TBB.HZ TEAM_CHANGED = A.TBB.HZ.J;
+		public const A.TBB.HZ INITIALIZE = A.TBB.HZ.C;
 	}
 
 	public void addListener(A.TBB.HZ trigger, GameObject owner, A.TBB.IZ callback) {
@@ -2573,5 +2574,73 @@ public class MainDataManager : MonoBehaviour
 	// 고른 유닛 (강화, 진화의 대상: A.TBB 가 기억한다)
 	public long getSelectUnitSeq() {
 		return GetBattleManager().gll();
+	}
+
+	// 영웅 정보 (UnitInfoController): 훈련, 스킬 레벨, 팀, 회원포인트 교환 (A.TBB 가 한다)
+	public A.UserTraining getCardTrainingInfoByUnitSeq(long unitSeq) {
+		return getTrainingData(unitSeq);
+	}
+
+	// 유닛 하나를 서버에서 다시 받아 (unit/info) 나의 유닛에 넣는다
+	public void checkUnitInfo(long unitSeq) {
+		GetBattleManager().B(unitSeq, delegate(UnitInfo unit) {
+			if (unit != null && unit.UNIT_SEQ == unitSeq) {
+				setUnit(unit);
+			}
+		});
+	}
+
+	public void getUnityBySeq(long unitSeq, Action<UnitInfo> callback) {
+		GetBattleManager().B(unitSeq, callback);
+	}
+
+	public void setUnit(UnitInfo unit) {
+		GetBattleManager().B(unit);
+	}
+
+	public void levelupSkill(string skillType, long unitSeq, Action<A.EssenceResult> callback) {
+		GetBattleManager().B(skillType, unitSeq, callback);
+	}
+
+	public void levelupSkill(UnitInfo unit, Action<A.EssenceResult> callback) {
+		GetBattleManager().B(unit, callback);
+	}
+
+	// 알림을 다시 만든다: 유닛 목록을 다시 받으면 A.TBB 가 목록의 알림 (HZ.C, HZ.B) 을 보낸다
+	public void updateNoticeData(A.TBB.HZ notice) {
+		GetBattleManager().gjp();
+	}
+
+	public void loadList(Action<A.VLB> callback) {
+		GetBattleManager().B(callback);
+	}
+
+	public List<UnitInfo> getListATTACK_TEAM() {
+		return get_lobby_team_unit_list();
+	}
+
+	public void setOutFromAttackTeam(long unitSeq, Action<A.VLB> callback) {
+		GetBattleManager().E(unitSeq, callback);
+	}
+
+	public void setAttackTeamChangeUnit(UnitInfo unit) {
+		GetBattleManager().E(unit.UNIT_SEQ);
+	}
+
+	public void setAttackTeamUnitValueBySeq(UnitInfo unit, UnitInfo value) {
+		GetBattleManager().O(unit, value);
+	}
+
+	public int getUnitApoint(long unitSeq) {
+		return GetBattleManager().gly(unitSeq);
+	}
+
+	public void apointUnit(List<long> unitSeqs, Action<A.VLB> callback) {
+		GetBattleManager().C(unitSeqs, callback);
+	}
+
+	// 재화를 바꾼다 (서버가 이미 뺀 값을 화면에도): A.MEB 가 가진 재화
+	public void updateCostInfo(string resourceType, int amount) {
+		GetEquipCharManager().B(resourceType, amount);
 	}
 }

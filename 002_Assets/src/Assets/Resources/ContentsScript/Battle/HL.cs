@@ -242,5 +242,20 @@ namespace A
 		{
 			return this.aad == BUB.C ? FUB.E : FUB.D;
 		}
+
+		// 영웅 정보 (UnitInfoController): 동작 하나를 speed 의 빠르기로 한다 (AniType 은 FUB 의 번호)
+		public bool doUnityAniSingle(AniType type, float speed)
+		{
+			return this.C((FUB)(int)type, speed);
+		}
+
+		// 누를 때마다 보여 줄 다음 동작 (서 있기 다음부터 차례로 돈다)
+		private int aniTurn;
+
+		public AniType getAniTypeCount()
+		{
+			this.aniTurn = this.aniTurn % (int)AniType.SKILL_8 + 1;
+			return (AniType)this.aniTurn;
+		}
 	}
 }

@@ -1,5 +1,6 @@
 using A;
 using UnityEngine;
+using JOB = A.SNB;
 
 public class HeroInfoTabController : MonoBehaviour
 {
@@ -51,7 +52,7 @@ public class HeroInfoTabController : MonoBehaviour
 
 	private void setLevelupStatusInfo()
 	{
-		int gold = MainDataManager.PL.GOLD;
+		int gold = MainDataManager.instance.getUserInfo().GOLD;
 		if (unit.LEVEL >= unit.HERO.HERO_LV_MAX)
 		{
 			LevelUpStatusIconSprite.spriteName = "Icon_Plus_Mini_Dimed";
@@ -69,7 +70,7 @@ public class HeroInfoTabController : MonoBehaviour
 	{
 		if (unit.BUILDUP_PT < unit.BUILDUP_PT_MAX)
 		{
-			int sameHero = MainDataManager.getInventoryProtocol().getCountSameHero();
+			int sameHero = MainDataManager.GetBattleManager().gmb();
 
 
 			if (sameHero > 0)
@@ -92,28 +93,28 @@ public class HeroInfoTabController : MonoBehaviour
 	private void setJobStatusInfo()
 	{
 		JOB job = unit.JOB;
-		JOB next1 = MainDataManager.getMasterProtocol().getJobByJobIdx(job.NEXT_JOB_1);
-		JOB next2 = MainDataManager.getMasterProtocol().getJobByJobIdx(job.NEXT_JOB_2);
-		JOB next3 = MainDataManager.getMasterProtocol().getJobByJobIdx(job.NEXT_JOB_3);
+		JOB next1 = MainDataManager.GetCharManager().gey(job.NEXT_JOB_1);
+		JOB next2 = MainDataManager.GetCharManager().gey(job.NEXT_JOB_2);
+		JOB next3 = MainDataManager.GetCharManager().gey(job.NEXT_JOB_3);
 
 		if (next1 != null
 			&& next1.REQUIRE_HERO_RANK <= unit.RANK
 			&& next1.REQUIRE_HERO_LEVEL <= unit.LEVEL
-			&& MainDataManager.PL.getEssentia(next1.REQUIRE_ESSENCE_IDX) >= next1.REQUIRE_ESSENCE_CNT)
+			&& MainDataManager.GetEquipCharManager().gox(next1.REQUIRE_ESSENCE_IDX) >= next1.REQUIRE_ESSENCE_CNT)
 		{
 			JobStatusSprite.spriteName = "Icon_Plus_Mini_Green";
 		}
 		else if (next2 != null
 		  && next2.REQUIRE_HERO_RANK <= unit.RANK
 		  && next2.REQUIRE_HERO_LEVEL <= unit.LEVEL
-		  && MainDataManager.PL.getEssentia(next2.REQUIRE_ESSENCE_IDX) >= next2.REQUIRE_ESSENCE_CNT)
+		  && MainDataManager.GetEquipCharManager().gox(next2.REQUIRE_ESSENCE_IDX) >= next2.REQUIRE_ESSENCE_CNT)
 		{
 			JobStatusSprite.spriteName = "Icon_Plus_Mini_Green";
 		}
 		else if (next3 != null
 		  && next3.REQUIRE_HERO_RANK <= unit.RANK
 		  && next3.REQUIRE_HERO_LEVEL <= unit.LEVEL
-		  && MainDataManager.PL.getEssentia(next3.REQUIRE_ESSENCE_IDX) >= next3.REQUIRE_ESSENCE_CNT)
+		  && MainDataManager.GetEquipCharManager().gox(next3.REQUIRE_ESSENCE_IDX) >= next3.REQUIRE_ESSENCE_CNT)
 		{
 			JobStatusSprite.spriteName = "Icon_Plus_Mini_Green";
 		}
@@ -125,7 +126,7 @@ public class HeroInfoTabController : MonoBehaviour
 
 	private void setRankUpStatusInfo()
 	{
-		if (unit.RANK >= MainDataManager.getInventoryProtocol().getMaxRank())
+		if (unit.RANK >= MainDataManager.GetBattleManager().B())
 		{
 			RankUpStatusSprite.spriteName = "Icon_Plus_Mini_Dimed";
 		}
@@ -169,7 +170,7 @@ public class HeroInfoTabController : MonoBehaviour
 			return;
 		}
 
-		int gold = MainDataManager.PL.GOLD;
+		int gold = MainDataManager.instance.getUserInfo().GOLD;
 		if (gold == 0)
 		{
 			MainViewController.ToastAlert(GameCore.Localizer.Translate("성장재료를 모두 소비했습니다."));
@@ -189,7 +190,7 @@ public class HeroInfoTabController : MonoBehaviour
 			return;
 		}
 
-		int sameHero = MainDataManager.getInventoryProtocol().getCountSameHero();
+		int sameHero = MainDataManager.GetBattleManager().gmb();
 		if (sameHero == 0)
 		{
 			MainViewController.ToastAlert(GameCore.Localizer.Translate("강화 재료 영웅이 없습니다."));
@@ -203,7 +204,7 @@ public class HeroInfoTabController : MonoBehaviour
 
 	public void setRankUpLayer()
 	{
-		if (unit.RANK >= MainDataManager.getInventoryProtocol().getMaxRank())
+		if (unit.RANK >= MainDataManager.GetBattleManager().B())
 		{
 			MainViewController.ToastAlert(GameCore.Localizer.Translate("최대 진화 등급의 영웅입니다."));
 			selectedTabLayer.GetComponent<UICheckbox>().isChecked = true;
