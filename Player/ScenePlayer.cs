@@ -81,6 +81,8 @@ namespace Player
 			List<GameObject> made = new List<GameObject>();
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
+				if (root.OfPrefabs)
+					continue;
 				GameObject top = MakePath(root.Path).transform.root.gameObject;
 				if (!before.Contains(top) && !made.Contains(top))
 				{
@@ -102,6 +104,8 @@ namespace Player
 				}
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
+				if (root.OfPrefabs)
+					continue;
 				GameObject go = MakePath(root.Path);
 				foreach (string spec in root.Components)
 				{

@@ -8,9 +8,12 @@ public class UISprite : UIWidget
 	[SerializeField] string mSpriteName = "";
 	[SerializeField] float mFillAmount = 1f;
 
+	// the sheet that a prefab set for it; the art is missing, so one that it did not set is a blank sheet too
+	static UIAtlas blankAtlas;
+
 	public UIAtlas atlas
 	{
-		get { return mAtlas; }
+		get { return mAtlas != null ? mAtlas : (blankAtlas ?? (blankAtlas = new UIAtlas())); }
 		set { mAtlas = value; }
 	}
 

@@ -2581,10 +2581,11 @@ public class MainDataManager : MonoBehaviour
 		return getTrainingData(unitSeq);
 	}
 
-	// 유닛 하나를 서버에서 다시 받아 (unit/info) 나의 유닛에 넣는다
+	// 유닛 하나를 서버에서 다시 받아 (unit/info), 가진 것보다 새것 (STATUS_AT 이 다름) 이면 나의 유닛에 넣는다
 	public void checkUnitInfo(long unitSeq) {
 		GetBattleManager().B(unitSeq, delegate(UnitInfo unit) {
-			if (unit != null && unit.UNIT_SEQ == unitSeq) {
+			UnitInfo mine = getUnitBySeq(unitSeq);
+			if (unit != null && unit.UNIT_SEQ == unitSeq && (mine == null || mine.STATUS_AT != unit.STATUS_AT)) {
 				setUnit(unit);
 			}
 		});
