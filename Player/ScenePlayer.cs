@@ -82,6 +82,8 @@ namespace Player
 			List<GameObject> made = new List<GameObject>();
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
+				if (root.OfPrefabs)
+					continue;
 				GameObject top = MakePath(root.Path).transform.root.gameObject;
 				if (!before.Contains(top) && !made.Contains(top))
 				{
@@ -103,6 +105,8 @@ namespace Player
 				}
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
+				if (root.OfPrefabs)
+					continue;
 				GameObject go = MakePath(root.Path);
 				foreach (string spec in root.Components)
 				{
@@ -118,6 +122,9 @@ namespace Player
 					}
 				}
 			}
+			foreach (SceneTable.Root root in table.RootsOf(scene))
+				if (root.Inactive)
+					MakePath(root.Path).SetActive(false);
 			foreach (GameObject top in made)
 				top.SetActive(true);
 			if (missing.Count > 0)

@@ -149,7 +149,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		JobTypeLabel.text = A.KR.B(user_item.JOB_TYPE,user_item.SLOT);
 
 		long unit_seq = user_item.OWNER_UNIT_SEQ;
-		unit = MainDataManager.instance.getUnitInfo(unit_seq);
+		unit = MainDataManager.instance.getUnitBySeq(unit_seq);
 
 		if( unit != null)
 		{
@@ -402,7 +402,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		JobTypeLabel.text = "장신구".Localize();
 
 		long unit_seq = user_acc.OWNER_UNIT_SEQ;
-		unit = MainDataManager.instance.getUnitInfo(unit_seq);
+		unit = MainDataManager.instance.getUnitBySeq(unit_seq);
 
 		if( unit != null)
 		{
@@ -612,7 +612,7 @@ public class InvenEquipInfoController : MonoBehaviour
 			bool equiped = false;
 			if( user_item.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.instance.getUnitInfo(user_item.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_item.OWNER_UNIT_SEQ);
 				if( ui != null && ui.UNIT_SEQ > 0)
 				{
 					equiped = true;
@@ -631,7 +631,7 @@ public class InvenEquipInfoController : MonoBehaviour
 			bool equiped = false;
 			if( user_acc.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.instance.getUnitInfo(user_acc.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_acc.OWNER_UNIT_SEQ);
 				if( ui != null && ui.UNIT_SEQ > 0)
 				{
 					equiped = true;
@@ -679,7 +679,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		{
 			if( user_item.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.instance.getUnitInfo(user_item.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_item.OWNER_UNIT_SEQ);
 				if( ui != null)
 				{
 					MainDataManager.GetBattleManager().H(user_item.USER_ITEM_SEQ, delegate(A.VLB ret) {});
@@ -691,7 +691,7 @@ public class InvenEquipInfoController : MonoBehaviour
 		{
 			if( user_acc.OWNER_UNIT_SEQ > 0)
 			{
-				UnitInfo ui = MainDataManager.instance.getUnitInfo(user_acc.OWNER_UNIT_SEQ);
+				UnitInfo ui = MainDataManager.instance.getUnitBySeq(user_acc.OWNER_UNIT_SEQ);
 				if( ui != null)
 				{
 					MainDataManager.GetBattleManager().I(user_acc.USER_ACCESSORY_SEQ, delegate(A.VLB ret) {});
