@@ -64,7 +64,8 @@ namespace UnityEngine
 			return children.ToArray().GetEnumerator();
 		}
 
-		// A path of child names separated by '/', inactive children included.
+		// A path of child names separated by '/', inactive children included. Under a placeholder (an object of
+		// a scene or a prefab that is not written), a missing child is the placeholder the prefab would have held.
 		public Transform Find(string path)
 		{
 			Transform at = this;
@@ -77,6 +78,8 @@ namespace UnityEngine
 						next = child;
 						break;
 					}
+				if (next == null && at.gameObject.isPlaceholder)
+					next = Host.Placeholder(part, at).transform;
 				if (next == null)
 					return null;
 				at = next;

@@ -669,7 +669,7 @@ public class InvenEquipInfoController : MonoBehaviour
 
 	private void resetUnitEquip()
 	{
-		GameObject.Find("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
+		A.RR.B("Camera/04_Team/01_List/00_Unit_All_New").GetComponent<AllUnitListController>().setUnitEquipInfoUpdate();
 	}
 
 	private void showUpgradeInfo()
