@@ -50,7 +50,8 @@ namespace Tests
 		[Fact]
 		public void TheInventoryListsTheItemsHighestGradeFirst()
 		{
-			string output = Play("show Camera/06_New_Inventory");
+			string output = Play("show Camera/06_New_Inventory",
+				"call NewInvenEquipListController.OnOrderChange \"등급 낮은 순\"", "show " + Grid, "show " + Info + "/EquipNameLabel");
 			Assert.DoesNotContain("xception", output);
 			// four items, sorted by EquipSort2's first choice (grade high): the boots (grade 3) first and shown
 			Assert.Contains("EquipSort2  [UIPopupList selection=\"등급 높은 순\"]", output);
@@ -61,6 +62,10 @@ namespace Tests
 			Assert.Contains("JobTypeLabel  [UILabel text=\"방어계열 신발\"]", output);
 			Assert.Contains("Label  [UILabel text=\"민첩\"]", output);
 			Assert.Contains("ItemCountLabel  [UILabel text=\"4 / 30\"]", output);
+			// grade low first (EquipSort2's second choice): the slots renamed, the first iron sword (1001) shown
+			Assert.Contains("RANK_0001_1_0995_0101_1001  [UserEquipMiniInfoController", output);
+			Assert.Contains("RANK_0003_1_0999_0103_1003  [UserEquipMiniInfoController", output);
+			Assert.Contains("EquipNameLabel  [UILabel text=\"Iron Sword\"]", output);
 		}
 
 		[Fact]
