@@ -114,7 +114,7 @@ namespace Tests
 			Assert.Contains("CostLabel  [UILabel text=\"500\"]", output);
 			Assert.Equal(1, Count(output, "request: http://localhost:7000/sqnd/item/equip_level_up"));
 			Assert.Contains("CostLabel  [UILabel text=\"1,000\"]", output);
-			Assert.Contains("Label  [UILabel text=\"골드가 부족합니다\"]", output);
+			Assert.Contains("Label  [UILabel text=\"골드가 부족합니다.\"]", output);
 		}
 
 		[Fact]

@@ -267,7 +267,7 @@ public partial class LvUpSrcEquipListController : MonoBehaviour {
 		UserInfo ua = MainDataManager.instance.getUserInfo ();
 
 		if (ua.GOLD < levelup_cost) {
-			MainViewController.ToastAlert(NotEnoughText.Get("GOLD"));
+			MainViewController.ToastAlert(JR.B("GOLD"));
 			return;
 		}
 

@@ -15,34 +15,34 @@ public class ItemInventoryExtendController : MonoBehaviour {
 	public UILabel bagCountLabel;
 
 	void Start(){
-		this.descLabel.text = MultiLang.getInstance().get("장비 가방 __CNT__칸을 확장하시겠습니까?").Replace("__CNT__", MainDataManager.instance.configInfo.itemBagExtendCount.ToString());
-		this.extendLabel.text = "x" + MainDataManager.instance.configInfo.itemBagExtendCount;
+		this.descLabel.text = GameCore.Localizer.Translate("장비 가방 __CNT__칸을 확장하시겠습니까?").Replace("__CNT__", MainDataManager.instance.getFixedDataTable().itemBagExtendCount.ToString());
+		this.extendLabel.text = "x" + MainDataManager.instance.getFixedDataTable().itemBagExtendCount;
 	}
 
 	void OnEnable () {
-		MainQuestInfo userInfo = MainDataManager.instance.getQuestMainMenuInfo();
+		A.UserInfo userInfo = MainDataManager.GetEquipCharManager().gmp();
 		int costValue = userInfo.ITEM_BAG_EXTEND_COST;
 		this.costLabel.text = string.Format("{0:n0}", costValue);
-		this.bagCountLabel.text = MultiLang.getInstance().get("(현재 _COUNT_/최대 _COUNTMAX_)").Replace("_COUNT_", userInfo.ITEM_COUNT.ToString()).Replace("_COUNTMAX_", MainDataManager.instance.configInfo.itemBagMaxCount.ToString()); 
+		this.bagCountLabel.text = GameCore.Localizer.Translate("(현재 _COUNT_/최대 _COUNTMAX_)").Replace("_COUNT_", userInfo.ITEM_COUNT.ToString()).Replace("_COUNTMAX_", MainDataManager.instance.getFixedDataTable().itemBagMaxCount.ToString()); 
 	}
 
 	public void extendItemInventory(){
 
-		MainQuestInfo userInfo = MainDataManager.instance.getQuestMainMenuInfo();
+		A.UserInfo userInfo = MainDataManager.GetEquipCharManager().gmp();
 		int costValue = userInfo.ITEM_BAG_EXTEND_COST;
 		
-		if(!Cost.hasItem(ITEM_CODE.GEM, costValue)){			
-			MainViewController.ToastAlert(MultiLang.getInstance().get(Cost.getMsg(ITEM_CODE.GEM)));
+		if(!A.JR.B("GEM", costValue)){			
+			MainViewController.ToastAlert(GameCore.Localizer.Translate(A.JR.B("GEM")));
 		}else {
-			MainDataManager.instance.buyItemBag(_extendItemInventory);
+			MainDataManager.GetEquipCharManager().D(new A.MEB.ZBB(_extendItemInventory));
 		}
 	}
 
-	private void _extendItemInventory(BuyItemResult rest){
-		MainQuestInfo userInfo = MainDataManager.instance.getQuestMainMenuInfo();
+	private void _extendItemInventory(A.VLB rest){
+		A.UserInfo userInfo = MainDataManager.GetEquipCharManager().gmp();
 		
 		userInfo.ITEM_BAG_EXTEND_COST = safeInt(rest.RESULT_CODE);
-		MainViewController.ToastAlert(MultiLang.getInstance().get("장비 가방을 _EXTEND_CNT_칸 확장하였습니다.").Replace("_EXTEND_CNT_",MainDataManager.instance.configInfo.itemBagExtendCount.ToString()));
+		MainViewController.ToastAlert(GameCore.Localizer.Translate("장비 가방을 _EXTEND_CNT_칸 확장하였습니다.").Replace("_EXTEND_CNT_",MainDataManager.instance.getFixedDataTable().itemBagExtendCount.ToString()));
 		this._closePop();
 	}
 
