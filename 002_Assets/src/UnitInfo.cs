@@ -1443,6 +1443,8 @@ public class UnitInfo : BLB
 		}
 	}
 
-	// 장신구를 끼는 자리 (아이템은 1~4)
-	public const int SLOT_ACCESSORY = 5;
+	// 장신구를 끼는 자리 (아이템은 1~4): 필드가 아니다 (A.TBB 가 유닛의 필드를 모두 옮겨 적는다)
+	public static int SLOT_ACCESSORY {
+		get { return 5; }
+	}
 }

@@ -1,10 +1,12 @@
 // What Unity's serializer does to a component before Awake: its serialized fields (public, or
 // [SerializeField]) hold empty strings, arrays and lists rather than null; on a placeholder (an object
 // that a scene or prefab would have made), its unset fields of a GameObject or component type get the
-// placeholder objects the scene would have wired, as children named after the field (the game's own
+// placeholder objects the scene would have wired, as children named after the field (the prefab's child of that
+// name where it holds one; the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's own children hold, or else its hierarchy, is wired to that script; a field that the host's scene wires elsewhere
-// (Host.Wired) gets the object at that path, an array the objects at its paths ("a;b;c").
+// (Host.Wired, for all such components or for the one on the object named) gets the object at that path, an array
+// the objects at its paths ("a;b;c"), a text field that text.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,8 +33,10 @@ namespace UnityEngine
 				if (f.GetValue(c) != null)
 					continue;
 				Type type = f.FieldType;
-				if (placeholder && type.IsArray && Host.Wired.ContainsKey(c.GetType().Name + "." + f.Name))
-					f.SetValue(c, WireArray(Host.Wired[c.GetType().Name + "." + f.Name], type.GetElementType()));
+				if (placeholder && type.IsArray && Host.Wired.ContainsKey(WiredKey(c, f)))
+					f.SetValue(c, WireArray(Host.Wired[WiredKey(c, f)], type.GetElementType()));
+				else if (placeholder && type == typeof(string) && Host.Wired.ContainsKey(WiredKey(c, f)))
+					f.SetValue(c, Host.Wired[WiredKey(c, f)]);
 				else if (type == typeof(string))
 					f.SetValue(c, "");
 				else if (type.IsArray && type.GetArrayRank() == 1)
@@ -41,8 +45,8 @@ namespace UnityEngine
 					f.SetValue(c, Activator.CreateInstance(type));
 				else if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
 					f.SetValue(c, Activator.CreateInstance(type));
-				else if (placeholder && Host.Wired.ContainsKey(c.GetType().Name + "." + f.Name))
-					f.SetValue(c, WireTo(Host.Wired[c.GetType().Name + "." + f.Name], type));
+				else if (placeholder && Host.Wired.ContainsKey(WiredKey(c, f)))
+					f.SetValue(c, WireTo(Host.Wired[WiredKey(c, f)], type));
 				else if (placeholder && f.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && Nesting(c.transform) < Depth && !Host.Unwired.Contains(c.GetType().Name + "." + f.Name))
 					f.SetValue(c, Wire(c, f.Name, type));
 			}
@@ -50,6 +54,13 @@ namespace UnityEngine
 
 		// the objects that wiring made (a scene's own objects, however deep their path, are not counted)
 		static readonly System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, object> made = new System.Runtime.CompilerServices.ConditionalWeakTable<GameObject, object>();
+
+		// "Type.field@object": what the scene wires for that object's component, before "Type.field" for them all
+		static string WiredKey(Component c, FieldInfo f)
+		{
+			string key = c.GetType().Name + "." + f.Name;
+			return Host.Wired.ContainsKey(key + "@" + c.gameObject.name) ? key + "@" + c.gameObject.name : key;
+		}
 
 		static int Nesting(Transform t)
 		{
@@ -98,7 +109,7 @@ namespace UnityEngine
 		static object Wire(Component owner, string name, Type type)
 		{
 			if (type == typeof(GameObject))
-				return Made(Host.Placeholder(name, owner.transform));
+				return Made(owner.transform.Find(name).gameObject);
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))
 				return null;
 			if (type.Assembly.GetName().Name == "Assembly-CSharp")

@@ -37,6 +37,8 @@ public sealed class StageManager : FU
 	private Dictionary<string, List<CT.StageBossDrop>> bossDrops = new Dictionary<string, List<CT.StageBossDrop>>();
 	private Dictionary<string, StoreFlags> storeDrops = new Dictionary<string, StoreFlags>();
 	private List<string> leagueRewardDrops = new List<string>();
+	private Dictionary<int, List<MLB>> stageRewardsBySeq = new Dictionary<int, List<MLB>>();
+	private List<ONB> infiniteRewards = new List<ONB>();
 
 	// 게임의 설정값 ("default_config" 표)
 	public sealed class DefaultConfig
@@ -147,6 +149,8 @@ public sealed class StageManager : FU
 		loader.C("boss_drop_list", delegate(string json) { bossDrops = JsonMapper.ToObject<Dictionary<string, List<CT.StageBossDrop>>>(json); });
 		loader.C("store_drop_list", delegate(string json) { storeDrops = JsonMapper.ToObject<Dictionary<string, StoreFlags>>(json); });
 		loader.C("league_reward_drop_list", delegate(string json) { leagueRewardDrops = JsonMapper.ToObject<List<string>>(json); });
+		loader.C("stage_reward", new Action<string>(OnStageReward));
+		loader.C("infinite_reward", delegate(string json) { infiniteRewards = JsonMapper.ToObject<List<ONB>>(json); });
 		loader.D("user_resource/attend_reward_list", delegate(string json) { attendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.D("user_resource/event_attend_reward_list", delegate(string json) { eventAttendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.B(onDone);
@@ -269,6 +273,22 @@ public sealed class StageManager : FU
 	private void OnQuestList(string json)
 	{
 		questsByIdx = Index<int, QuestInfo>(json, delegate(QuestInfo quest) { return quest.IDX; });
+	}
+
+	// 스테이지의 보상들 (STAGE_SEQ -> 보상 목록)
+	private void OnStageReward(string json)
+	{
+		stageRewardsBySeq = new Dictionary<int, List<MLB>>();
+		foreach (MLB reward in JsonMapper.ToObject<List<MLB>>(json))
+		{
+			List<MLB> rewards;
+			if (!stageRewardsBySeq.TryGetValue(reward.STAGE_SEQ, out rewards))
+			{
+				rewards = new List<MLB>();
+				stageRewardsBySeq[reward.STAGE_SEQ] = rewards;
+			}
+			rewards.Add(reward);
+		}
 	}
 
 	// 퀘스트 표의 한 줄
@@ -438,6 +458,39 @@ public sealed class StageManager : FU
 		Dictionary<string, GradeValueInfo> grade;
 		vipByGrade.TryGetValue(vipGrade, out grade);
 		return grade;
+	}
+
+	// VIP 등급 vipGrade 위에서 그 값 (KEY_TYPE_KEY_IDX) 이 value 보다 커지는 첫 등급, 없으면 vipGrade
+	public int B(string key, int value, int vipGrade)
+	{
+		List<int> grades = new List<int>(vipByGrade.Keys);
+		grades.Sort();
+		foreach (int grade in grades)
+		{
+			GradeValueInfo info;
+			if (grade > vipGrade && vipByGrade[grade].TryGetValue(key, out info) && info.INT_VALUE > value)
+			{
+				return grade;
+			}
+		}
+		return vipGrade;
+	}
+
+	// 스테이지 (STAGE_SEQ) 의 보상들 ("stage_reward" 표), 없으면 빈 목록
+	public List<MLB> ghk(int stageSeq)
+	{
+		List<MLB> rewards;
+		if (!stageRewardsBySeq.TryGetValue(stageSeq, out rewards))
+		{
+			rewards = new List<MLB>();
+		}
+		return rewards;
+	}
+
+	// 무한 던전의 처치 보상들 ("infinite_reward" 표)
+	public List<ONB> getInfiniteRewardList()
+	{
+		return infiniteRewards;
 	}
 
 	public SummonInfo ghr(long summonSeq)

@@ -29,7 +29,7 @@ public class MainDataManager : MonoBehaviour
 	private A.PV dropManager;
 	private A.BaseCampManager unionSkillManager;
 	private HandbookDataManager handbookManager;
-	private NetworkManager.ConnectRequest _connectRequest;
+	private GameCore.SocketManager.AuthRequest _connectRequest;
 
 	private Dictionary<string, string> settings = new Dictionary<string, string>();
 	private bool _isGameStarted;
@@ -593,7 +593,7 @@ public class MainDataManager : MonoBehaviour
 	// Connect request a socket.
 	public void NetworkConnect(string userId)
 	{
-		_connectRequest = new NetworkManager.ConnectRequest();
+		_connectRequest = new GameCore.SocketManager.AuthRequest();
 		if (!string.IsNullOrEmpty(GetSetting("ACCESS_TOKEN")))
 		{
 			_connectRequest.accessToken = GetSetting("ACCESS_TOKEN");
@@ -1078,7 +1078,6 @@ public class MainDataManager : MonoBehaviour
 	private A.StageInfo currentSelectedStage;
 	private A.StageInfo bossClearedStage;
 	private string battleRoomId = string.Empty;
-	private bool adventureStage;
 
 	public void setCurrentSelectedStageInformation(A.StageInfo stage) {
 		currentSelectedStage = stage;
@@ -1126,19 +1125,18 @@ public class MainDataManager : MonoBehaviour
 		GetLeagueManager().B(type);
 	}
 
-	// 메뉴에서 고른 스테이지와 그 테마
-	private A.ThemeInfo stageTheme;
-
+	// 메뉴에서 고른 스테이지와 그 테마: 모험 화면이 여는 것 (A.QY 가 가진다)
 	public void setStage(A.StageInfo stage) {
 		setCurrentSelectedStageInformation(stage);
+		GetQuestManager().C(stage);
 	}
 
 	public void setStageTheme(A.ThemeInfo theme) {
-		stageTheme = theme;
+		GetQuestManager().B(theme);
 	}
 
 	public A.ThemeInfo getStageTheme() {
-		return stageTheme;
+		return GetQuestManager().giz();
 	}
 
 	public void setBattleRoomId(string roomId) {
@@ -1151,11 +1149,11 @@ public class MainDataManager : MonoBehaviour
 
 	// 모험 (일반) 스테이지인가 (정예가 아닌 테마)
 	public void isAdventureStage(bool value) {
-		adventureStage = value;
+		GetQuestManager().C(value);
 	}
 
 	public bool getIsAdventureStage() {
-		return adventureStage;
+		return GetQuestManager().gje();
 	}
 
 	// 스테이지에 들어간다 (stage/start_battle), isStageFreeTry: 무료 도전으로 들어간다 (stage/start_battle_)
@@ -2702,5 +2700,19 @@ public class MainDataManager : MonoBehaviour
 	// 아이템 가방의 크기 (UserInfo.ITEM_COUNT)
 	public int getInvenMax() {
 		return getUserInfo().ITEM_COUNT;
+	}
+
+	// 채팅 소켓 (GameCore.SocketManager): 인증이 끝나면 유저 번호를 저장하고, 로컬 푸시는 설정 LOCAL_PUSH 가 "N" 이 아니면 받으며,
+	// 접속을 끊으며 객체도 치울 때 (Disconnect(true)) 이 객체를 없앤다
+	public void addUData() {
+		PlayerPrefsUtil.SetString("USERSEQ", GameCore.SocketManager.GetUserSeq().ToString(), false, true);
+	}
+
+	public bool getLocalPushFlag() {
+		return GetSetting("LOCAL_PUSH", "Y") != "N";
+	}
+
+	public void DestroyBomberMan() {
+		Destroy(gameObject);
 	}
 }
