@@ -5,6 +5,13 @@ namespace Tests
 	// Base camp (issue 24), from the lobby's camp button, with the server stand-in's camps.
 	public class BaseCampTests
 	{
+		// the code's messages are checked in Korean, whatever language an earlier test left set
+		public BaseCampTests()
+		{
+			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
+			GameCore.Localizer.dict = null;
+		}
+
 		// The camp layer lists the user's two camps (the default one shown in the details); a point added to the
 		// first raises it to the level the server answers, where the user's camp points (MAX_CAMP_POINT 3) are used
 		// up and its plus button goes; the second's point costs more gold than the user has: the code's toast.
@@ -12,9 +19,9 @@ namespace Tests
 		public void TheCampLayerListsTheCampsAndAddsAPoint()
 		{
 			string output = Session.Play("tester",
-				"call MenuController.setCampLayer", "frames 10",
+				"call MenuController.setCampLayer", "frames 30",
 				"show Camera/13_BaseCamp/List",
-				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1/BaseCampInfoController.addCampPoint", "frames 10",
+				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1/BaseCampInfoController.addCampPoint", "frames 30",
 				"show Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1",
 				"show Camera/13_BaseCamp/Main",
 				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_2/BaseCampInfoController.addCampPoint", "frames 2",

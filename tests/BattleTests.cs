@@ -1,59 +1,141 @@
+using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using Player;
 using Xunit;
 
 namespace Tests
 {
+	// The battle (issue 27): from the stage info popup's start through the fight to the result screen and back.
 	public class BattleTests
 	{
-		// What StageInfoController.StartBattle does for stage 1 of theme 1 (the waves, the start, the battle id, the scene change)
-		static void StartStage()
+		// the stage's info popup (a second touch on the stage opens it), then its start
+		static string[] ToTheBattle(int stage)
 		{
-			A.EU battle = MainDataManager.GetLeagueManager();
-			battle.B(A.EU.BattleType.stage);
-			battle.C((UnitInfo)null);
-			battle.B((UnitInfo)null);
-			GameCore.PlayerPrefsUtil.SetInt("BATTLE_STAGE", 1, false);
-			GameCore.PlayerPrefsUtil.SetInt("BATTLE_THEME", 1, false);
-			battle.C(1, 1, () => MainDataManager.GetQuestManager().D(1, 1, (A.VLB result) => {
-				battle.G(result.RESULT_CODE);
-				try { UnityEngine.GameObject.Find("SceneManager").GetComponent<SceneChangeEvent>().ChangeScene(); } catch (System.Exception e) { System.Console.WriteLine("EXC " + e); }
-			}));
+			return new[] {
+				"frames 100", "call MenuController.setAdventureLayer", "call MenuController.setStage " + stage, "frames 60",
+				"call MenuController.setStage " + stage, "frames 60",
+				"show Camera/02_01_Adventure/Popup_StageInfo", "call StageInfoController.StartBattle", "frames 20" };
 		}
 
-		static void Dump(StringWriter o)
+		// a fresh game: what an earlier session kept across its loads (MainDataManager, its managers' caches such as
+		// the stages' waves, DontDestroyObject's names) goes first, as a new start of the program would have it
+		static void FreshGame()
 		{
-			BattleScript b = BattleScript.instance;
-			if (b == null || b.ourTeam == null) { o.WriteLine("no battle"); return; }
-			foreach (A.OO side in new[] { b.ourTeam, b.enemyTeam })
-				side.B((A.SM u) => o.WriteLine("UNIT " + u.aef + " hp=" + A.KYB.C(u.aek) + "/" + u.get_N() + " x=" + u.get_I() + " dead=" + u.C() + " skills=" + u.aej.Count + " tick=" + b.I() + " fin=" + b.finished + " v=" + b.victory + " res=" + (b.victoryResult == null ? "null" : b.victoryResult.name)));
+			foreach (UnityEngine.GameObject go in UnityEngine.Host.Roots())
+				UnityEngine.Object.DestroyImmediate(go);
+			MainDataManager.instance = null;
+			((HashSet<string>)typeof(DontDestroyObject).GetField("objectRegistered",
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+		}
+
+		static string Play(string userId, int stage, params string[] after)
+		{
+			FreshGame();
+			List<string> lines = new List<string>(ToTheBattle(stage));
+			lines.AddRange(after);
+			return Session.Play(userId, lines.ToArray());
+		}
+
+		// the health bar of our first unit (the Knight), as the n-th "show Battle/team1" printed it
+		static float KnightHealth(string output, int n)
+		{
+			MatchCollection shown = Regex.Matches(output, "team1\\n  healthSlider\\(Clone\\)  \\[SliderFade; UISlider sliderValue=([0-9.]+)\\]");
+			return float.Parse(shown[n].Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		[Fact]
-		public void Dev()
+		public void AStageIsFoughtToVictoryItsRewardIsPickedAndThePlayerReturnsToTheLobby()
 		{
+			string output = Play("tester", 1,
+				"show Battle/team1", "frames 15", "show Battle/team1", "frames 400",
+				"show New_Result_Victory(Clone)/01_Grade", "show New_Result_Victory(Clone)/02_Summon_Card",
+				"call VictorySummonController.setSelectCard2", "frames 10",
+				"call NewResultVictoryController.goSummary1", "frames 60",
+				"show New_Result_Victory(Clone)",
+				"call NewResultVictoryController.confirmStage", "frames 30");
+
+			Assert.Contains("scene Battle", output);
+			Assert.True(KnightHealth(output, 1) < KnightHealth(output, 0), "the Knight is hit between the frames");
+			Assert.Matches("01_Grade \\(inactive\\)\\n  Grade1 \\(inactive\\)\\n  Grade2 \\(inactive\\)\\n  Grade3 \\(inactive\\)\\n  Grade4\\n", output);
+			Assert.Contains("GoldLabel  [UILabel text=\"3,000\"]", output);
+			Assert.Contains("GoldLabel  [UILabel text=\"1,200\"]", output);
+			Assert.Contains("01_Reward_Card_Back (inactive)", output);
+			string summary = output.Substring(output.LastIndexOf("New_Result_Victory(Clone)  [NewResultVictoryController]"));
+			Assert.Contains("label  [UILabel text=\"350\"]", summary);
+			Assert.Contains("StageNameLabel  [UILabel text=\"Forest 1\"]", summary);
+			Assert.Contains("AccountLevelLabel  [UILabel text=\"LV5\"]", summary);
+			Assert.EndsWith("scene Worldmap\n", output.Substring(0, output.LastIndexOf("scene Worldmap") + 15));
+			Assert.DoesNotContain("at BattleScript", output);
+		}
+
+		[Fact]
+		public void AStrongerStageEndsInTheDefeatScreen()
+		{
+			string output = Play("loser", 2, "frames 200", "show New_Result_Defeat(Clone)",
+				"call NewResultDefeatController.confirmStage", "frames 30");
+
+			string screen = output.Substring(output.IndexOf("New_Result_Defeat(Clone)  [NewResultDefeatController]"));
+			Assert.Contains("Step1Layer (inactive)", screen);
+			Assert.Contains("label  [UILabel text=\"30\"]", screen);
+			Assert.Contains("StageNameLabel  [UILabel text=\"Forest 2\"]", screen);
+			Assert.Contains("scene Worldmap", output.Substring(output.IndexOf("New_Result_Defeat(Clone)")));
+		}
+		static UnitInfo Unit(int hero, int strength, int intelligence, int stamina)
+		{
+			UnitInfo unit = new UnitInfo();
+			unit.HERO_IDX = hero;
+			unit.JOB_IDX = hero;
+			unit.LEVEL = 1;
+			unit.STRENGTH = strength;
+			unit.INTELLIGENCE = intelligence;
+			unit.STAMINA = stamina;
+			return unit;
+		}
+
+		static bool RunUntil(ScenePlayer player, System.Func<bool> done)
+		{
+			for (int i = 0; i < 600 && !done(); i++)
+				player.Frames(1);
+			return done();
+		}
+
+		// The rules the fight rests on, on a battle set up as the battle scene does: our Knight (str 30: its attack is
+		// "str * 2", no spread) against two waves of one Archer each (50 then 100 HP). The first wave's fall brings the
+		// second in without ending the battle; the Knight's hit takes exactly 60 HP; the last fall ends it in victory,
+		// with the counts in A.EU.
+		[Fact]
+		public void AWaveChangeTheEndAndOneSkillsDamageFollowTheRules()
+		{
+			FreshGame();
 			using (GameServer.Server server = GameServer.Server.Start(TextWriter.Null))
 			{
-				StringWriter output = new StringWriter();
-				ScenePlayer player = Session.LogIn(System.Environment.GetEnvironmentVariable("BATTLE_USER") ?? "tester", output, 30);
-				player.Frames(5);
-				System.Console.SetOut(output);
-				System.Console.SetError(output);
-				StartStage();
-				Commands commands = new Commands(player, output);
-				commands.Run("frames 30");
-				Dump(output);
-				commands.Run("frames 30");
-				Dump(output);
-				commands.Run("frames 60");
-				commands.Run("show");
-				commands.Run("frames 300");
-				Dump(output);
-				foreach (NewResultVictoryController v in UnityEngine.Object.FindObjectsOfType<NewResultVictoryController>())
-					foreach (string f in new[] { "t", "check1", "resultReceive", "timePass", "showNextStep" })
-						output.WriteLine("VIC " + f + "=" + typeof(NewResultVictoryController).GetField(f, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(v));
-				commands.Run("show");
-				File.WriteAllText("/tmp/battle-dev.txt", output.ToString());
+				ScenePlayer player = Session.LogIn("tester", new StringWriter(), 30);
+				player.Frames(100);
+				BattleScript battle = new UnityEngine.GameObject("RuleBattle").AddComponent<BattleScript>();
+				battle.SetUp(new List<UnitInfo> { Unit(1, 30, 5, 100) },
+					new List<List<UnitInfo>> { new List<UnitInfo> { Unit(2, 5, 5, 5) }, new List<UnitInfo> { Unit(2, 5, 5, 10) } }, false);
+				A.KO enemies = battle.enemyTeam.teams[0];
+				Assert.Equal(1, enemies.aiv.Count);
+				Assert.Equal(50, enemies.aiv[0].get_N());
+
+				Assert.True(RunUntil(player, () => enemies.aiv.Count == 2));
+				Assert.Equal(2, battle.waveCount);
+				Assert.False(battle.finished);
+				A.SM second = enemies.aiv[1];
+				Assert.Equal(100, second.get_N());
+
+				Assert.True(RunUntil(player, () => A.KYB.C(second.aek) < 100));
+				Assert.Equal(40, A.KYB.C(second.aek));
+
+				Assert.True(RunUntil(player, () => battle.finished));
+				Assert.True(battle.victory);
+				A.EU counts = MainDataManager.GetLeagueManager();
+				Assert.Equal(1, counts.H());
+				Assert.Equal(1, counts.I());
+				Assert.Equal(0, counts.gcr());
+				Assert.Equal(2, counts.E());
+				UnityEngine.Object.DestroyImmediate(battle.gameObject);
 			}
 		}
 	}
