@@ -26,9 +26,24 @@ namespace Player
 			Host.SceneAvailable = table.Has;
 		}
 
-		// Loads the first scene and plays its first frames.
+		// Loads the first scene and plays its first frames. The table's "Prefab <path>" lines give the prefabs that
+		// Resources.Load hands out the children and scripts that the code finds in them.
 		public void Start(string scene)
 		{
+			foreach (string name in table.Scenes())
+				if (name.StartsWith("Prefab "))
+					foreach (SceneTable.Root root in table.RootsOf(name))
+					{
+						Transform at = Resources.Prefab(name.Substring("Prefab ".Length).Trim()).transform;
+						foreach (string part in root.Path.Split('/'))
+							at = at.Find(part) ?? Host.Placeholder(part, at).transform;
+						foreach (string spec in root.Components)
+						{
+							Type type = FindType(spec.Split(' ')[0]);
+							if (type != null && at.gameObject.GetComponent(type) == null)
+								at.gameObject.AddComponent(type);
+						}
+					}
 			Load(scene, false);
 			Frames(2);
 		}
@@ -113,6 +128,9 @@ namespace Player
 						go.AddComponent(type);
 				}
 			}
+			foreach (SceneTable.Root root in table.RootsOf(scene))
+				if (root.Inactive)
+					MakePath(root.Path).SetActive(false);
 			foreach (GameObject top in made)
 				top.SetActive(true);
 			if (missing.Count > 0)

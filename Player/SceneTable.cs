@@ -11,6 +11,9 @@ namespace Player
 		public sealed class Root
 		{
 			public string Path;
+			// "<object path> (inactive)": the scene holds that object switched off, so that its scripts are enabled only
+			// when the code switches it on
+			public bool Inactive;
 			public List<string> Components = new List<string>();
 		}
 
@@ -28,6 +31,11 @@ namespace Player
 				string[] sceneAndRest = line.Split('|');
 				string[] pathAndComponents = sceneAndRest[1].Split(':');
 				Root root = new Root { Path = pathAndComponents[0].Trim() };
+				if (root.Path.EndsWith(" (inactive)"))
+				{
+					root.Path = root.Path.Substring(0, root.Path.Length - " (inactive)".Length).Trim();
+					root.Inactive = true;
+				}
 				if (pathAndComponents.Length > 1)
 					foreach (string c in pathAndComponents[1].Split(','))
 						if (c.Trim().Length > 0)
@@ -38,6 +46,11 @@ namespace Player
 				table.scenes[scene].Add(root);
 			}
 			return table;
+		}
+
+		public IEnumerable<string> Scenes()
+		{
+			return scenes.Keys;
 		}
 
 		public bool Has(string scene)

@@ -81,7 +81,11 @@ namespace GameServer
 					int query = target.IndexOf('?');
 					if (query >= 0)
 						target = target.Substring(0, query);
-					KeyValuePair<int, string> answer = AnswerFor(requestLine[0], Uri.UnescapeDataString(target), UserFolder(Encoding.UTF8.GetString(body, 0, read)));
+					string form = Encoding.UTF8.GetString(body, 0, read);
+					string user = UserFolder(form);
+					KeyValuePair<int, string> answer = AnswerFor(requestLine[0], Uri.UnescapeDataString(target), user);
+					if (answer.Key == 200)
+						answer = new KeyValuePair<int, string>(200, Kept(Uri.UnescapeDataString(target), form, user ?? "", answer.Value));
 					Answer(stream, answer.Key, answer.Value);
 				}
 				catch (Exception e)
@@ -108,6 +112,39 @@ namespace GameServer
 			if (!File.Exists(file))
 				return NotFound(target);
 			return new KeyValuePair<int, string>(200, File.ReadAllText(file, Encoding.UTF8));
+		}
+
+		// What a request to a path of settings.Keeps sets is remembered for that user, and later answers give it in place of
+		// the file's value of that field (a top-level field of an answer that is a JSON object).
+		readonly Dictionary<string, Dictionary<string, string>> kept = new Dictionary<string, Dictionary<string, string>>();
+
+		string Kept(string target, string form, string user, string json)
+		{
+			lock (kept)
+			{
+				Dictionary<string, string> fields;
+				if (settings.Keeps.TryGetValue(target.Substring(settings.ApiPath.Length).TrimEnd('/'), out fields))
+					foreach (string pair in form.Split('&'))
+					{
+						string[] nameValue = pair.Split(new[] { '=' }, 2);
+						string name = Uri.UnescapeDataString(nameValue[0].Replace('+', ' '));
+						if (nameValue.Length == 2 && fields.ContainsKey(name))
+						{
+							if (!kept.ContainsKey(user))
+								kept[user] = new Dictionary<string, string>();
+							kept[user][fields[name]] = Uri.UnescapeDataString(nameValue[1].Replace('+', ' '));
+						}
+					}
+				if (!kept.ContainsKey(user))
+					return json;
+				System.Text.Json.Nodes.JsonObject answer = System.Text.Json.Nodes.JsonNode.Parse(json) as System.Text.Json.Nodes.JsonObject;
+				if (answer == null)
+					return json;
+				foreach (KeyValuePair<string, string> field in kept[user])
+					if (answer.ContainsKey(field.Key))
+						answer[field.Key] = field.Value;
+				return answer.ToJsonString();
+			}
 		}
 
 		// The ID (users.json) of the user whose user_seq the form body carries, or null.

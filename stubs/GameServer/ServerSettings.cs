@@ -16,6 +16,10 @@ namespace GameServer
 		public int SocketPort = 7001;
 		// the folder of server.json, users.json and data/
 		public string Folder;
+		// "keeps": path -> (form field -> answer field): a request to that path sets what later answers to the same user
+		// give in that field (the new name after user_resource/change_user_name)
+		public System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>> Keeps =
+			new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>();
 
 		public string DataFolder
 		{
@@ -48,6 +52,8 @@ namespace GameServer
 						settings.ApiPath = value.GetString();
 					if (doc.RootElement.TryGetProperty("socketPort", out value))
 						settings.SocketPort = value.GetInt32();
+					if (doc.RootElement.TryGetProperty("keeps", out value))
+						settings.Keeps = JsonSerializer.Deserialize<System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>>(value.GetRawText());
 				}
 			}
 			settings.HttpPort = Override("GAME_SERVER_HTTP_PORT", settings.HttpPort);

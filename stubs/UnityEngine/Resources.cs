@@ -37,6 +37,13 @@ namespace UnityEngine
 			}
 			if (type != typeof(Object) && type != typeof(GameObject))
 				return null;
+			return Prefab(path);
+		}
+
+		// The prefab at that path (a placeholder, made once); the host gives it the children and scripts that its table
+		// says the prefab holds.
+		public static GameObject Prefab(string path)
+		{
 			if (!prefabs.TryGetValue(path, out GameObject prefab) || prefab == null)
 			{
 				prefab = Host.Placeholder(Path.GetFileName(path), null);

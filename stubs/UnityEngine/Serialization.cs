@@ -1,7 +1,8 @@
 // What Unity's serializer does to a component before Awake: its serialized fields (public, or
 // [SerializeField]) hold empty strings, arrays and lists rather than null; on a placeholder (an object
 // that a scene or prefab would have made), its unset fields of a GameObject or component type get the
-// placeholder objects the scene would have wired, as children named after the field (the game's own
+// placeholder objects the scene would have wired, as children named after the field (a child of that name that the
+// host's scene made is used; the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's hierarchy already holds is wired to that script; a field that the host's scene wires elsewhere
 // (Host.Wired) gets the object at that path.
@@ -76,6 +77,12 @@ namespace UnityEngine
 
 		static object Wire(Component owner, string name, Type type)
 		{
+			// a child of that name that the host's scene already made is the one the field names
+			Transform named = owner.transform.Find(name);
+			if (named != null && (type == typeof(GameObject) || type == typeof(Transform)))
+				return type == typeof(GameObject) ? (object)named.gameObject : named;
+			if (named != null && typeof(Component).IsAssignableFrom(type) && !type.IsAbstract)
+				return named.gameObject.GetComponent(type);
 			if (type == typeof(GameObject))
 				return Host.Placeholder(name, owner.transform);
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))

@@ -96,11 +96,12 @@ public sealed class StageManager : FU
 		});
 	}
 
-	// 언어가 바뀌었을 때 표를 다시 받는다
+	// 언어가 바뀌었을 때 표를 다시 받는다; 글은 다음에 찾을 때 새 언어로 다시 읽는다 (A.GlobalData 가 lang_pack 을 받고 하듯이)
 	public void B(Action<VLB> onLoaded)
 	{
 		Load(delegate(bool ok)
 		{
+			GameCore.LangPack.LoadPack();
 			VLB result = new VLB();
 			result.RESULT = ok;
 			onLoaded(result);

@@ -1295,6 +1295,17 @@ namespace A{
 		public List<global::UnitInfo> gls(){
 			return units;
 		}
+		// 공격 팀에서 그 유닛의 자리 (없으면 null)
+		public TeamMemberInfo getAttackTeamMember( long unitSeq ){
+			if( attackTeam != null ){
+				foreach( TeamMemberInfo member in attackTeam ){
+					if( member.UNIT_SEQ == unitSeq ){
+						return member;
+					}
+				}
+			}
+			return null;
+		}
 		public List<global::UnitInfo> gmd(){
 			List<global::UnitInfo> list = new List<global::UnitInfo>();
 			Dictionary<long, global::UnitInfo> unitMap = BuildUnitMap();

@@ -2153,6 +2153,11 @@ public class MainDataManager : MonoBehaviour
 		return GetBattleManager().gkp();
 	}
 
+	// 메인 파티 (A.TBB 의 공격 팀, unit/attacklist) 에 든 유닛의 자리, 없으면 null
+	public A.TeamMemberInfo getMainPartyUnitData(long unitSeq) {
+		return GetBattleManager().getAttackTeamMember(unitSeq);
+	}
+
 	// 서버가 가진 지금의 튜토리얼 단계 (A.EZ 가 받는다)
 	public void sendGetTutorial(A.EZ.XY callback) {
 		GetToolManager().B(callback);

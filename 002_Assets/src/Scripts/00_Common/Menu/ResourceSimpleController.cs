@@ -6,11 +6,11 @@ public class ResourceSimpleController : MonoBehaviour {
 	
 	public ResourceSimpleController(){}
 
-	public void setResourceInfo( REWARD reward )
+	public void setResourceInfo( A.RewardInfo reward )
 	{
 		this.gameObject.SetActive(true);
 
-		IconLayer.GetComponent<UISprite>().spriteName = reward.get_SPRITE_NAME();
+		IconLayer.GetComponent<UISprite>().spriteName = reward.SpriteName;
 	}
 
 	public void showEssenceInfo()

@@ -28,7 +28,7 @@ public class NewAccountLevelUpPopupController : MonoBehaviour {
 
 	public void setLevelUpInfo()
 	{
-		AccountData userAccountData = MainDataManager.instance.getAccountData ();
+		A.UserAccount userAccountData = MainDataManager.instance.getUser ();
 
 		NextLvLabel.text = "" + userAccountData.ACCOUNT_LV;
 
@@ -59,7 +59,7 @@ public class NewAccountLevelUpPopupController : MonoBehaviour {
 
 	void setRewardGrid(int level)
 	{
-		List<A.LevelRewardInfo> rewardList = MainDataManager.instance.getRewardData ().getAccountLevelRewardLstByLv(level);
+		List<A.LevelRewardInfo> rewardList = MainDataManager.GetStageManager().ggw(level);
 
 		foreach (LevelUpRewardController lc in RewardControllers) {
 			lc.gameObject.SetActive(false);
@@ -80,12 +80,12 @@ public class NewAccountLevelUpPopupController : MonoBehaviour {
 	{
 		clearGrid (LevelOpenGrid);
 		
-		List<OpenData> openList = MainDataManager.instance.getOpenData().getAccountLevelOpenLstByLv(level);
+		List<A.ContentOpenInfo> openList = MainDataManager.GetStageManager().ghm(level);
 		
 		idx = 0;
-		foreach (OpenData data in openList) {
+		foreach (A.ContentOpenInfo data in openList) {
 
-			if(!data.isOpen())
+			if(!MainDataManager.GetStageManager().gie(data.OPEN_TYPE, data.OPEN_VALUE))
 			{
 				GameObject preObj = (GameObject)Instantiate(LevelOpenPrefab);
 				preObj.transform.parent = LevelOpenGrid.transform;
@@ -113,12 +113,12 @@ public class NewAccountLevelUpPopupController : MonoBehaviour {
 		if (MainDataManager.open_check_type != 0)
 			return;
 
-		AccountData userAccountData = MainDataManager.instance.getAccountData ();
-		List<OpenData> openLevelList = MainDataManager.instance.getOpenData().getAccountLevelOpenLstByLv(userAccountData.ACCOUNT_LV);
+		A.UserAccount userAccountData = MainDataManager.instance.getUser ();
+		List<A.ContentOpenInfo> openLevelList = MainDataManager.GetStageManager().ghm(userAccountData.ACCOUNT_LV);
 
 		string quest_prefab = string.Empty;
 
-		foreach (OpenData data in openLevelList) {
+		foreach (A.ContentOpenInfo data in openLevelList) {
 
 			if(data.REL_PREFAB != string.Empty)
 			{

@@ -34,7 +34,7 @@ public class UserAccountInfoController : MonoBehaviour {
 
 	void get_user_info()
 	{
-		AccountData userAccountData = MainDataManager.instance.getAccountData ();
+		A.UserAccount userAccountData = MainDataManager.instance.getUser ();
 		UserData userData = MainDataManager.getUserData ();
 
 		userAccountLevelLabel.text = userAccountData.ACCOUNT_LV.ToString ();

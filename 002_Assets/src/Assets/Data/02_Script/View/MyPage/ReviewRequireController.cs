@@ -17,7 +17,7 @@ public class ReviewRequireController : MonoBehaviour
 
     public void closePopup()
     {
-        GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(R.Message("리뷰를 작성하시면 [FF00FF]보석 10개[-]를 보상으로 받을 수 있어요!\n정말 그만두시겠습니까?"), _closePopup);
+        GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(A.MR.B("리뷰를 작성하시면 [FF00FF]보석 10개[-]를 보상으로 받을 수 있어요!\n정말 그만두시겠습니까?"), _closePopup);
     }
     public void _closePopup()
     {
@@ -30,7 +30,7 @@ public class ReviewRequireController : MonoBehaviour
         MainDataManager.getUserData().getReviewReward(_goReview);
     }
 
-    public void _goReview(CommonReturn ret)
+    public void _goReview(A.VLB ret)
     {
         _closePopup();
     }

@@ -47,6 +47,12 @@ public class UserData
         return MainDataManager.GetEquipCharManager().gmp();
     }
 
+    // 계정 포인트 (영웅을 바꿔 모은다): 사용자 정보 (재화) 의 A_PT
+    public int A_PT
+    {
+        get { return getUserInfo().A_PT; }
+    }
+
     // 사용자가 고른 언어 (ja, en, ko, zh-TW, th)
     public string LANG_TYPE
     {

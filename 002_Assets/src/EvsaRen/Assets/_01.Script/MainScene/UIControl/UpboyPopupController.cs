@@ -41,17 +41,17 @@ public class UpboyPopupController : MonoBehaviour
 
     public void sellHero()
     {
-        MainDataManager.instance.getSellPriceForPopup(unit.UNIT_SEQ, _sellHero);
+        MainDataManager.GetBattleManager().B(unit.UNIT_SEQ, _sellHero);
     }
 
-    public void _sellHero(BR br)
+    public void _sellHero(A.SMB br)
     {
         GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(Localizer.Translate("<_HERO_NAME_>\n[FFFF00]_GOLD_ 골드[-]에 판매하시겠습니까?").Replace("_HERO_NAME_", unit.HERO_NAME).Replace("_GOLD_", br.GOLD.ToString()), doSellHero);
     }
 
     public void doSellHero()
     {
-        MainDataManager.instance.getSellHero(unit.UNIT_SEQ, selledHero);
+        MainDataManager.GetBattleManager().G(unit.UNIT_SEQ, selledHero);
     }
 
     public void selledHero(A.VLB ret)

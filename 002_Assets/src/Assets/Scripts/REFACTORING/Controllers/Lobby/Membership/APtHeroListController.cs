@@ -34,7 +34,7 @@ public class APtHeroListController : MonoBehaviour {
         d_idx = 0;
 		foreach(UnitInfo Unit in list) {
             if (Unit.RANK >= 3) {
-                TblMainPartyData mainfo = MainDataManager.instance.getMainPartyUnitData(Unit.UNIT_SEQ);
+                A.TeamMemberInfo mainfo = MainDataManager.instance.getMainPartyUnitData(Unit.UNIT_SEQ);
                 if (Unit.ATTACK_TEAM == 1 || mainfo != null) {  // 전투 참여 유닛이거나, 메인파티에 설정된 유닛은 배제
                     continue;
                 }

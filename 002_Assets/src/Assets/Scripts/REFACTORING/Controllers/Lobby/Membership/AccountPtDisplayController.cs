@@ -13,7 +13,7 @@ public class AccountPtDisplayController : MonoBehaviour {
 
 
     void drawUserInfo() {
-        TblUserData myInfo = MainDataManager.getUserData();
+        UserData myInfo = MainDataManager.getUserData();
         AccountPtLabel.text = string.Format("{0:#,0}", myInfo.A_PT);
     }
 }
