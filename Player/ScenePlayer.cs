@@ -26,8 +26,8 @@ namespace Player
 			Host.SceneAvailable = table.Has;
 		}
 
-		// Loads the first scene and plays its first frames. The table's "Prefab <path>" lines give the prefabs that
-		// Resources.Load hands out the children and scripts that the code finds in them.
+		// Loads the first scene and plays its first frames. The table's "Prefab <path> | <child path or .>: <Component>"
+		// lines give the prefabs that Resources.Load hands out the children and scripts that the code finds in them.
 		public void Start(string scene)
 		{
 			foreach (string name in table.Scenes())
@@ -36,7 +36,8 @@ namespace Player
 					{
 						Transform at = Resources.Prefab(name.Substring("Prefab ".Length).Trim()).transform;
 						foreach (string part in root.Path.Split('/'))
-							at = at.Find(part) ?? Host.Placeholder(part, at).transform;
+							if (part != ".")
+								at = at.Find(part) ?? Host.Placeholder(part, at).transform;
 						foreach (string spec in root.Components)
 						{
 							Type type = FindType(spec.Split(' ')[0]);

@@ -6,22 +6,31 @@ namespace Tests
 	public class LobbyTests
 	{
 		[Fact]
-		public void TheAccountLayerShowsTheAccountPointsAndTheLobbyComesBack()
+		public void TheAccountLayerShowsThePointsAndTheHeroesOutsideTheMainPartyAndTheLobbyComesBack()
 		{
-			string output = Session.Play("tester",
+			// "captain" (users.json) has four heroes, two of them (LV10, LV12) in the main party (unit/attacklist)
+			string output = Session.Play("captain",
 				"call MenuController.setAccountInfoLayer",
 				"frames 20",
-				"show 00_Common/AccountInfoLayer",
+				"show 00_Common/AccountInfoLayer/AccountInfo",
 				"show 00_Common/MenuTitleLabel",
+				"call APtHeroListController.exchangeApt",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
 				"call MenuController.setLobbyLayer",
 				"frames 20",
-				"show Camera/01_Lobby/09_BottomLeft/Grid/05_Button_Shop");
+				"show Camera/01_Lobby/09_BottomLeft/Grid/05_Button_Shop",
+				"show 00_Common/AccountInfoLayer");
 
 			Assert.Contains("AccountPtLabel  [UILabel text=\"1,200\"]", output);
-			Assert.Contains("APtLabel  [UILabel text=\"1,200\"]", output);
+			Assert.Contains("HeroNameLabel  [UILabel text=\"Archer\"]", output);
+			Assert.Contains("UnitLevelLabel  [UILabel text=\"LV8\"]", output);
+			Assert.DoesNotContain("LV10", output);
+			Assert.DoesNotContain("LV12", output);
 			Assert.Contains("MenuTitleLabel  [UILabel text=\"회원\"]", output);
-			// the lobby is back, its shop badge lit by the black market's IS_NEW
+			Assert.Contains("Label  [UILabel text=\"영웅을 선택하세요.\"]", output);
+			// the lobby is back, its shop badge lit by the black market's IS_NEW, the account layer off
 			Assert.Contains("05_Button_Shop  [ShopBtnNewController]\n  NewIcon\n", output.Replace("\r", ""));
+			Assert.Contains("AccountInfoLayer (inactive)  [MembershipMainController]", output);
 			Assert.DoesNotContain("exception", output);
 		}
 

@@ -3,8 +3,15 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	public Transform foreground;
+	[SerializeField] Transform foregroundWidget;
 	[SerializeField] float rawValue = 1f;
+
+	// the foreground widget that the prefab names; where none is set, the slider's own object stands for it
+	public Transform foreground
+	{
+		get { return foregroundWidget != null ? foregroundWidget : transform; }
+		set { foregroundWidget = value; }
+	}
 
 	public float sliderValue
 	{

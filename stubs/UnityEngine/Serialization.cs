@@ -5,7 +5,7 @@
 // host's scene made is used; the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's hierarchy already holds is wired to that script; a field that the host's scene wires elsewhere
-// (Host.Wired) gets the object at that path.
+// (Host.Wired) gets the object at that path, or the prefab of an "@<path>".
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -58,6 +58,12 @@ namespace UnityEngine
 		// The object at a path of the loaded scenes (inactive ones too), made as a placeholder where it is missing.
 		static object WireTo(string path, Type type)
 		{
+			// "@<path>": the prefab that Resources.Load hands out for that path
+			if (path.StartsWith("@"))
+			{
+				GameObject prefab = Resources.Prefab(path.Substring(1));
+				return type == typeof(GameObject) ? prefab : type == typeof(Transform) ? (object)prefab.transform : prefab.GetComponent(type);
+			}
 			Transform at = null;
 			foreach (string part in path.Split('/'))
 			{
