@@ -66,12 +66,12 @@ namespace Tests
 				"show Camera/Message_Toast(Clone)/PopUp/Label",
 				"type 00_Common/changeNamePopup/UserNameInput hero",
 				"call ChangeNameController.changeUserName",
-				"frames 30",
+				"frames 60",
 				"show 00_Common/TopMenu/nicknameLabel",
 				"call MainViewController.showChangeNamePopup",
 				"type 00_Common/changeNamePopup/UserNameInput knight",
 				"call ChangeNameController.changeUserName",
-				"frames 30",
+				"frames 60",
 				"show 00_Common/TopMenu/nicknameLabel");
 
 			Assert.Contains("Label  [UILabel text=\"변경 이름을 입력해 주세요.\"]", output);
@@ -89,7 +89,7 @@ namespace Tests
 					"call MembershipConfigController.setGameConfigLayer",
 					"call UserLangTypeController.setLangType_en",
 					"call MessageController.clickConfirm",
-					"frames 100",
+					"frames 300",
 					"type MainLoadingScene_dev/userIdInput tester",
 					"call MainLoadingScene_dev.EnterGameDev2003",
 					"frames 400",

@@ -142,7 +142,14 @@ namespace GameServer
 					return json;
 				foreach (KeyValuePair<string, string> field in kept[user])
 					if (answer.ContainsKey(field.Key))
-						answer[field.Key] = field.Value;
+					{
+						long number;
+						// a number in the file stays a number
+						if (answer[field.Key] != null && answer[field.Key].GetValueKind() == System.Text.Json.JsonValueKind.Number && long.TryParse(field.Value, out number))
+							answer[field.Key] = number;
+						else
+							answer[field.Key] = field.Value;
+					}
 				return answer.ToJsonString();
 			}
 		}

@@ -8,10 +8,17 @@ public class UIInput : MonoBehaviour
 	[SerializeField] string mDefaultText = "";
 	bool mSelected;
 
+	// as NGUI's input, the text typed shows in the input's label (the UILabel below it)
 	public string text
 	{
 		get { return mText; }
-		set { mText = value ?? ""; }
+		set
+		{
+			mText = value ?? "";
+			UILabel label = GetComponentInChildren<UILabel>();
+			if (label != null)
+				label.text = mText;
+		}
 	}
 
 	public string defaultText

@@ -12,7 +12,7 @@ public class AccBookBtnNewController : MonoBehaviour
 
 	private void _checkNew()
 	{
-		this.NewIconLayer.SetActive(MainDataManager.instance.accountBookManager.getNewUnitBooks().Count > 0);
+		this.NewIconLayer.SetActive(MainDataManager.instance.getMyAllNewCheckAcc().Count > 0);
 	}
 
 	private void clearNew()
