@@ -30,16 +30,17 @@ namespace Tests
 				"call MenuController.setItemBookLayerFromEmpty",
 				"show 00_Common/BookLayer");
 
-			Assert.Contains("TargetNameLabel  [UILabel text=\"Archer\"]", output);
-			Assert.Contains("CommentLabel  [UILabel text=\"Good with a healer.\"]", output);
-			Assert.Contains("BestCommentUserLabel  [UILabel text=\"rider\"]", output);
-			Assert.Contains("Label  [UILabel text=\"내용을 입력해 주세요.\"]", output);
-			Assert.Contains("Label  [UILabel text=\"의견을 남겼습니다.\"]", output);
-			Assert.Contains("RecommendCountLabel  [UILabel text=\"13\"]", output);
-			Assert.Contains("Label  [UILabel text=\"이미 추천한 항목입니다.\"]", output);
-			Assert.Contains("TargetNameLabel  [UILabel text=\"Knight\"]", output);
-			Assert.Contains("  ItemBookLayer\n", output.Replace("\r", ""));
-			Assert.Contains("  HeroBookLayer (inactive)\n", output.Replace("\r", ""));
+			LobbyTests.Shows(output,
+				"TargetNameLabel  [UILabel text=\"Archer\"]",
+				"CommentLabel  [UILabel text=\"Good with a healer.\"]",
+				"BestCommentUserLabel  [UILabel text=\"rider\"]",
+				"Label  [UILabel text=\"내용을 입력해 주세요.\"]",
+				"Label  [UILabel text=\"의견을 남겼습니다.\"]",
+				"RecommendCountLabel  [UILabel text=\"13\"]",
+				"Label  [UILabel text=\"이미 추천한 항목입니다.\"]",
+				"TargetNameLabel  [UILabel text=\"Knight\"]",
+				"  ItemBookLayer\n",
+				"  HeroBookLayer (inactive)\n");
 			Assert.DoesNotContain("exception", output);
 		}
 

@@ -5,6 +5,13 @@ namespace Tests
 	// The lobby (issue 13): its layers, the account layer, the settings, the name change and the language, from the log-in.
 	public class LobbyTests
 	{
+		// each text in the output of a session
+		internal static void Shows(string output, params string[] texts)
+		{
+			foreach (string text in texts)
+				Assert.Contains(text, output.Replace("\r", ""));
+		}
+
 		[Fact]
 		public void TheAccountLayerShowsThePointsAndTheHeroesOutsideTheMainPartyAndTheLobbyComesBack()
 		{
@@ -21,38 +28,41 @@ namespace Tests
 				"show Camera/01_Lobby/09_BottomLeft/Grid/05_Button_Shop",
 				"show 00_Common/AccountInfoLayer");
 
-			Assert.Contains("AccountPtLabel  [UILabel text=\"1,200\"]", output);
-			Assert.Contains("HeroNameLabel  [UILabel text=\"Archer\"]", output);
-			Assert.Contains("UnitLevelLabel  [UILabel text=\"LV8\"]", output);
+			// the heroes outside the main party, the toast of an exchange with none chosen; the lobby back, its shop badge
+			// lit by the black market's IS_NEW, the account layer off
+			Shows(output,
+				"AccountPtLabel  [UILabel text=\"1,200\"]",
+				"HeroNameLabel  [UILabel text=\"Archer\"]",
+				"UnitLevelLabel  [UILabel text=\"LV8\"]",
+				"MenuTitleLabel  [UILabel text=\"회원\"]",
+				"Label  [UILabel text=\"영웅을 선택하세요.\"]",
+				"05_Button_Shop  [ShopBtnNewController]\n  NewIcon\n",
+				"AccountInfoLayer (inactive)  [MembershipMainController]");
 			Assert.DoesNotContain("LV10", output);
 			Assert.DoesNotContain("LV12", output);
-			Assert.Contains("MenuTitleLabel  [UILabel text=\"회원\"]", output);
-			Assert.Contains("Label  [UILabel text=\"영웅을 선택하세요.\"]", output);
-			// the lobby is back, its shop badge lit by the black market's IS_NEW, the account layer off
-			Assert.Contains("05_Button_Shop  [ShopBtnNewController]\n  NewIcon\n", output.Replace("\r", ""));
-			Assert.Contains("AccountInfoLayer (inactive)  [MembershipMainController]", output);
 			Assert.DoesNotContain("exception", output);
 		}
 
 		[Fact]
-		public void TheSoundSwitchesAreSaved()
+		public void TheSoundSwitchesGoOffAndOnAndAreSaved()
 		{
 			string output = Session.Play("tester",
 				"call MembershipConfigController.setSoundConfigLayer",
 				"call BGMConfigOnOffController.toggleConfig",
-				"show 00_Common/Popup_Config/SoundConfigLayer/BGM");
-			string bgmAfterOff = UnityEngine.PlayerPrefs.GetString("CONFIG_BGM_SOUND");
-			output += Session.Play("tester",
+				"call EffectSoundConfigOnOffController.toggleConfig",
+				"show 00_Common/Popup_Config/SoundConfigLayer",
 				"call BGMConfigOnOffController.toggleConfig",
-				"call EffectSoundConfigOnOffController.toggleConfig");
-			string effectAfterOff = UnityEngine.PlayerPrefs.GetString("CONFIG_EFFECT_SOUND");
-			Session.Play("tester", "call EffectSoundConfigOnOffController.toggleConfig");
+				"show 00_Common/Popup_Config/SoundConfigLayer/BGM");
+			string bgm = UnityEngine.PlayerPrefs.GetString("CONFIG_BGM_SOUND");
+			string effect = UnityEngine.PlayerPrefs.GetString("CONFIG_EFFECT_SOUND");
+			UnityEngine.PlayerPrefs.SetString("CONFIG_EFFECT_SOUND", "ON");
 
-			Assert.Equal("OFF", bgmAfterOff);
-			Assert.Contains("BGM  [BGMConfigOnOffController]\n  On (inactive)\n  Off\n", output.Replace("\r", ""));
-			Assert.Equal("OFF", effectAfterOff);
-			Assert.Equal("ON", UnityEngine.PlayerPrefs.GetString("CONFIG_BGM_SOUND"));
-			Assert.Equal("ON", UnityEngine.PlayerPrefs.GetString("CONFIG_EFFECT_SOUND"));
+			Shows(output,
+				"BGM  [BGMConfigOnOffController]\n    On (inactive)\n    Off\n",
+				"Effect  [EffectSoundConfigOnOffController]\n    On (inactive)\n    Off\n",
+				"BGM  [BGMConfigOnOffController]\n  On\n  Off (inactive)\n");
+			Assert.Equal("ON", bgm);
+			Assert.Equal("OFF", effect);
 			Assert.DoesNotContain("exception", output);
 		}
 
@@ -74,9 +84,10 @@ namespace Tests
 				"frames 60",
 				"show 00_Common/TopMenu/nicknameLabel");
 
-			Assert.Contains("Label  [UILabel text=\"변경 이름을 입력해 주세요.\"]", output);
-			Assert.Contains("nicknameLabel  [UILabel text=\"hero\"]", output);
-			Assert.Contains("nicknameLabel  [UILabel text=\"knight\"]", output);
+			Shows(output,
+				"Label  [UILabel text=\"변경 이름을 입력해 주세요.\"]",
+				"nicknameLabel  [UILabel text=\"hero\"]",
+				"nicknameLabel  [UILabel text=\"knight\"]");
 			Assert.DoesNotContain("exception", output);
 		}
 
@@ -96,8 +107,9 @@ namespace Tests
 					"call MenuController.setAccountInfoLayer",
 					"show 00_Common/MenuTitleLabel");
 
-				Assert.Contains("scene Start", output);
-				Assert.Contains("MenuTitleLabel  [UILabel text=\"Member\"]", output);
+				Shows(output,
+					"scene Start",
+					"MenuTitleLabel  [UILabel text=\"Member\"]");
 				Assert.DoesNotContain("exception", output);
 			}
 			finally

@@ -2,7 +2,8 @@
 // POST /sqnd/user_resource/login with a form body). Listens on 127.0.0.1 only. It is not the server: no game rules;
 // each path is answered with the file data/<path>.json as it is (resource/<table> included, whatever the
 // lang_type), or data/<user ID>/<path>.json where the user of the request's user_seq (users.json) has one,
-// and a path without a file gets 404 with a JSON error body.
+// and a path without a file gets 404 with a JSON error body. The fields that server.json's "keeps" names are given
+// back as sent (Kept).
 using System;
 using System.Collections.Generic;
 using System.IO;
