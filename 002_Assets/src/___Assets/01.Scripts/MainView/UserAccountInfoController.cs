@@ -40,12 +40,12 @@ public class UserAccountInfoController : MonoBehaviour {
 		userAccountLevelLabel.text = userAccountData.ACCOUNT_LV.ToString ();
 		userNameLabel.text = userData.USER_NAME;
 
-		userAccountLevelExpLabel.text = System.Math.Floor (userAccountData.CHARGE_EXP) + "%";
+		userAccountLevelExpLabel.text = System.Math.Floor (userAccountData.ACCOUNT_EXP_PERC) + "%";
 		
-		userAccountLevelSlider.sliderValue = userAccountData.CHARGE_EXP / 100f;
+		userAccountLevelSlider.sliderValue = userAccountData.ACCOUNT_EXP_PERC / 100f;
 
 		if (userImage != null) {
-			TextureController.setTexture(userImage, userData.IMG_URL);
+			UIHelper.SetImageFrom(userImage, userData.IMG_URL);
 		}
 
 		userVipLevelLabel.text = userAccountData.VIP_LV.ToString ();

@@ -56,10 +56,23 @@ public class UserData
     // 사용자가 고른 언어 (ja, en, ko, zh-TW, th)
     public string LANG_TYPE
     {
-        get
-        {
-            UserLoginInfo info = MainDataManager.GetEquipCharManager().gmq();
-            return info == null ? string.Empty : info.LANG_TYPE;
-        }
+        get { return LoginInfo(delegate(UserLoginInfo info) { return info.LANG_TYPE; }); }
+    }
+
+    // 사용자의 이름과 사진 (로그인 정보)
+    public string USER_NAME
+    {
+        get { return LoginInfo(delegate(UserLoginInfo info) { return info.USER_NAME; }); }
+    }
+
+    public string IMG_URL
+    {
+        get { return LoginInfo(delegate(UserLoginInfo info) { return info.IMG_URL; }); }
+    }
+
+    private static string LoginInfo(Func<UserLoginInfo, string> field)
+    {
+        UserLoginInfo info = MainDataManager.GetEquipCharManager().gmq();
+        return info == null ? string.Empty : field(info);
     }
 }
