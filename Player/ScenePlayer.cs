@@ -24,27 +24,12 @@ namespace Player
 			Assembly.Load("Assembly-CSharp");
 			Host.SceneRequested = (name, additive) => requests.Enqueue(new KeyValuePair<string, bool>(name, additive));
 			Host.SceneAvailable = table.Has;
+			Host.PrefabMade = MakePrefab;
 		}
 
-		// Loads the first scene and plays its first frames. The table's "Prefab <path> | <child path or .>: <Component>"
-		// lines give the prefabs that Resources.Load hands out the children and scripts that the code finds in them.
+		// Loads the first scene and plays its first frames.
 		public void Start(string scene)
 		{
-			foreach (string name in table.Scenes())
-				if (name.StartsWith("Prefab "))
-					foreach (SceneTable.Root root in table.RootsOf(name))
-					{
-						Transform at = Resources.Prefab(name.Substring("Prefab ".Length).Trim()).transform;
-						foreach (string part in root.Path.Split('/'))
-							if (part != ".")
-								at = at.Find(part) ?? Host.Placeholder(part, at).transform;
-						foreach (string spec in root.Components)
-						{
-							Type type = FindType(spec.Split(' ')[0]);
-							if (type != null && at.gameObject.GetComponent(type) == null)
-								at.gameObject.AddComponent(type);
-						}
-					}
 			Load(scene, false);
 			Frames(2);
 		}
@@ -114,7 +99,10 @@ namespace Player
 						if (word.StartsWith("-"))
 							Host.Unwired.Add(words[0] + "." + word.Substring(1));
 						else if (word.Contains("="))
+						{
 							Host.Wired[words[0] + "." + word.Split('=')[0]] = word.Split('=')[1];
+							Host.Wired[words[0] + "." + word.Split('=')[0] + "@" + root.Path.Split('/')[^1]] = word.Split('=')[1];
+						}
 				}
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
@@ -128,19 +116,39 @@ namespace Player
 					else if (go.GetComponent(type) == null)
 						go.AddComponent(type);
 				}
-			}
-			foreach (SceneTable.Root root in table.RootsOf(scene))
 				if (root.Inactive)
-					MakePath(root.Path).SetActive(false);
+					go.SetActive(false);
+			}
 			foreach (GameObject top in made)
-				top.SetActive(true);
+				if (!table.RootsOf(scene).Exists(r => r.Inactive && r.Path == top.name))
+					top.SetActive(true);
 			if (missing.Count > 0)
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
 		}
 
-		static GameObject MakePath(string path)
+		// "Prefab <path> | <object path>: <Component>": the objects under a prefab's root that Resources.Load hands out
+		// ("." is the prefab's root itself).
+		void MakePrefab(string path, GameObject prefab)
 		{
-			Transform at = null;
+			if (!table.Has("Prefab " + path))
+				return;
+			foreach (SceneTable.Root root in table.RootsOf("Prefab " + path))
+			{
+				GameObject go = root.Path == "." ? prefab : MakePath(root.Path, prefab.transform);
+				foreach (string spec in root.Components)
+				{
+					Type type = FindType(spec.Split(' ')[0]);
+					if (type != null && go.GetComponent(type) == null)
+						go.AddComponent(type);
+				}
+				if (root.Inactive)
+					go.SetActive(false);
+			}
+		}
+
+		static GameObject MakePath(string path, Transform under = null)
+		{
+			Transform at = under;
 			foreach (string part in path.Split('/'))
 			{
 				Transform next = at == null ? FindRoot(part) : at.Find(part);

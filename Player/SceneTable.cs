@@ -11,15 +11,14 @@ namespace Player
 		public sealed class Root
 		{
 			public string Path;
-			// "<object path> (inactive)": the scene holds that object switched off, so that its scripts are enabled only
-			// when the code switches it on
 			public bool Inactive;
 			public List<string> Components = new List<string>();
 		}
 
 		readonly Dictionary<string, List<Root>> scenes = new Dictionary<string, List<Root>>();
 
-		// Lines: "<scene> | <object path>: <Component>, <Component>"; '#' starts a comment.
+		// Lines: "<scene> | <object path>: <Component>, <Component>"; '#' starts a comment; "<object path> (inactive)" is an
+		// object that the scene saved inactive (a popup that the code shows with SetActive).
 		public static SceneTable Read(string file)
 		{
 			SceneTable table = new SceneTable();
@@ -46,11 +45,6 @@ namespace Player
 				table.scenes[scene].Add(root);
 			}
 			return table;
-		}
-
-		public IEnumerable<string> Scenes()
-		{
-			return scenes.Keys;
 		}
 
 		public bool Has(string scene)
