@@ -9,6 +9,7 @@ namespace Tests
 		public void TheHandbookPopupShowsTwoHeroesTakesACommentAndOneRecommendation()
 		{
 			string output = Session.Play("tester",
+				"frames 30",
 				"call MainViewController.showHandbookPopup HERO 2",
 				"frames 30",
 				"show 00_Common/Popup_handbookLayer",

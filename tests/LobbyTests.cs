@@ -17,6 +17,7 @@ namespace Tests
 		{
 			// "captain" (users.json) has four heroes, two of them (LV10, LV12) in the main party (unit/attacklist)
 			string output = Session.Play("captain",
+				"frames 30",
 				"call MenuController.setAccountInfoLayer",
 				"frames 20",
 				"show 00_Common/AccountInfoLayer/AccountInfo",
@@ -47,6 +48,7 @@ namespace Tests
 		public void TheSoundSwitchesGoOffAndOnAndAreSaved()
 		{
 			string output = Session.Play("tester",
+				"frames 30",
 				"call MembershipConfigController.setSoundConfigLayer",
 				"call BGMConfigOnOffController.toggleConfig",
 				"call EffectSoundConfigOnOffController.toggleConfig",
@@ -70,6 +72,7 @@ namespace Tests
 		public void TheNameChangesTwiceAndAnEmptyNameGetsTheCodesMessage()
 		{
 			string output = Session.Play("tester",
+				"frames 30",
 				"call MainViewController.showChangeNamePopup",
 				"type 00_Common/changeNamePopup/UserNameInput",
 				"call ChangeNameController.changeUserName",
@@ -97,6 +100,7 @@ namespace Tests
 			try
 			{
 				string output = Session.Play("tester",
+				"frames 30",
 					"call MembershipConfigController.setGameConfigLayer",
 					"call UserLangTypeController.setLangType_en",
 					"call MessageController.clickConfirm",
