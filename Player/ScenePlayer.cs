@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Player
@@ -82,6 +83,8 @@ namespace Player
 			List<GameObject> made = new List<GameObject>();
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
+				if (root.OfPrefabs)
+					continue;
 				GameObject top = MakePath(root.Path).transform.root.gameObject;
 				if (!before.Contains(top) && !made.Contains(top))
 				{
@@ -94,7 +97,7 @@ namespace Player
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 				foreach (string spec in root.Components)
 				{
-					string[] words = spec.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					string[] words = ListValue.Replace(spec, "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
 					foreach (string word in words)
 						if (word.StartsWith("-"))
 							Host.Unwired.Add(words[0] + "." + word.Substring(1));
@@ -106,6 +109,8 @@ namespace Player
 				}
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
+				if (root.OfPrefabs)
+					continue;
 				GameObject go = MakePath(root.Path);
 				foreach (string spec in root.Components)
 				{
@@ -113,8 +118,12 @@ namespace Player
 					Type type = FindType(name);
 					if (type == null)
 						missing.Add(name);
-					else if (go.GetComponent(type) == null)
-						go.AddComponent(type);
+					else
+					{
+						if (go.GetComponent(type) == null)
+							go.AddComponent(type);
+						SetLists(go.GetComponent(type), spec);
+					}
 				}
 				if (root.Inactive)
 					go.SetActive(false);
@@ -124,6 +133,20 @@ namespace Player
 					top.SetActive(true);
 			if (missing.Count > 0)
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
+		}
+
+		// "<Component> field=[a;b;c]": a list of texts that the scene (or the prefab) set on the component, e.g. a
+		// UIPopupList's items
+		static readonly Regex ListValue = new Regex(@"\s*(\w+)=\[([^\]]*)\]");
+
+		static void SetLists(Component c, string spec)
+		{
+			foreach (Match m in ListValue.Matches(spec))
+			{
+				FieldInfo f = c.GetType().GetField(m.Groups[1].Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (f != null && f.FieldType == typeof(List<string>))
+					f.SetValue(c, new List<string>(m.Groups[2].Value.Split(';')));
+			}
 		}
 
 		// "Prefab <path> | <object path>: <Component>": the objects under a prefab's root that Resources.Load hands out

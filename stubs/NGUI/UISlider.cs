@@ -1,4 +1,5 @@
-// Stand-in for NGUI's UISlider: holds its value (0 to 1) and the widget that shows it.
+// Stand-in for NGUI's UISlider: holds its value (0 to 1) and the widget that shows it (itself where the
+// prefab set none).
 using UnityEngine;
 
 public class UISlider : MonoBehaviour
@@ -6,7 +7,6 @@ public class UISlider : MonoBehaviour
 	[SerializeField] Transform foregroundWidget;
 	[SerializeField] float rawValue = 1f;
 
-	// the foreground widget that the prefab names; where none is set, the slider's own object stands for it
 	public Transform foreground
 	{
 		get { return foregroundWidget != null ? foregroundWidget : transform; }
