@@ -5,8 +5,8 @@
 // name where it holds one; the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's own children hold, or else its hierarchy, is wired to that script; a field that the host's scene wires elsewhere
-// (Host.Wired, for all such components or for the one on the object named) gets the object at that path, an array
-// the objects at its paths ("a;b;c"), a text field that text.
+// (Host.Wired, for all such components or for the one on the object named) gets the object at that path (the prefab
+// of an "@<path>"), an array the objects at its paths ("a;b;c"), a text field that text.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,6 +79,12 @@ namespace UnityEngine
 		// The object at a path of the loaded scenes (inactive ones too), made as a placeholder where it is missing.
 		static object WireTo(string path, Type type)
 		{
+			// "@<path>": the prefab that Resources.Load hands out for that path
+			if (path.StartsWith("@"))
+			{
+				GameObject prefab = Resources.Prefab(path.Substring(1));
+				return type == typeof(GameObject) ? prefab : type == typeof(Transform) ? (object)prefab.transform : prefab.GetComponent(type);
+			}
 			Transform at = null;
 			foreach (string part in path.Split('/'))
 			{

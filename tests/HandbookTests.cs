@@ -1,0 +1,56 @@
+using Xunit;
+
+namespace Tests
+{
+	// The handbook (issue 26): the handbook popup of a hero, its comments and recommendations; the book layer.
+	public class HandbookTests
+	{
+		[Fact]
+		public void TheHandbookPopupShowsTwoHeroesTakesACommentAndOneRecommendation()
+		{
+			string output = Session.Play("tester",
+				"frames 30",
+				"call MainViewController.showHandbookPopup HERO 2",
+				"frames 30",
+				"show 00_Common/Popup_handbookLayer",
+				"call HandbookController.comment",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"type 00_Common/Popup_handbookLayer/CommentInput Strong archer",
+				"call HandbookController.comment",
+				"frames 30",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call HandbookController.recommend",
+				"frames 30",
+				"show 00_Common/Popup_handbookLayer/RecommendCountLabel",
+				"call HandbookController.recommend",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call MainViewController.showHandbookPopup HERO 1",
+				"frames 30",
+				"show 00_Common/Popup_handbookLayer/TargetNameLabel",
+				"call MenuController.setBookLayer",
+				"call MenuController.setItemBookLayerFromEmpty",
+				"show 00_Common/BookLayer");
+
+			LobbyTests.Shows(output,
+				"TargetNameLabel  [UILabel text=\"Archer\"]",
+				"CommentLabel  [UILabel text=\"Good with a healer.\"]",
+				"BestCommentUserLabel  [UILabel text=\"rider\"]",
+				"Label  [UILabel text=\"내용을 입력해 주세요.\"]",
+				"Label  [UILabel text=\"의견을 남겼습니다.\"]",
+				"RecommendCountLabel  [UILabel text=\"13\"]",
+				"Label  [UILabel text=\"이미 추천한 항목입니다.\"]",
+				"TargetNameLabel  [UILabel text=\"Knight\"]",
+				"  ItemBookLayer\n",
+				"  HeroBookLayer (inactive)\n");
+			Assert.DoesNotContain("exception", output);
+		}
+
+		// what a comment sends: the forbidden words of Common/ProhibiteWords masked, a mask a letter, any case
+		[Fact]
+		public void ForbiddenWordsAreMaskedLetterByLetter()
+		{
+			Assert.Equal("you □□□□□, so □□□□□□", A.NiceWordFilter.ReplaceProhibiteWords("you idiot, so STUPID", "□"));
+			Assert.Equal("a fine hero", A.NiceWordFilter.ReplaceProhibiteWords("a fine hero", "□"));
+		}
+	}
+}

@@ -1,0 +1,126 @@
+using Xunit;
+
+namespace Tests
+{
+	// The lobby (issue 13): its layers, the account layer, the settings, the name change and the language, from the log-in.
+	public class LobbyTests
+	{
+		// each text in the output of a session
+		internal static void Shows(string output, params string[] texts)
+		{
+			foreach (string text in texts)
+				Assert.Contains(text, output.Replace("\r", ""));
+		}
+
+		[Fact]
+		public void TheAccountLayerShowsThePointsAndTheHeroesOutsideTheMainPartyAndTheLobbyComesBack()
+		{
+			// "captain" (users.json) has four heroes, two of them (LV10, LV12) in the main party (unit/attacklist)
+			string output = Session.Play("captain",
+				"frames 30",
+				"call MenuController.setAccountInfoLayer",
+				"frames 20",
+				"show 00_Common/AccountInfoLayer/AccountInfo",
+				"show 00_Common/MenuTitleLabel",
+				"call APtHeroListController.exchangeApt",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call MenuController.setLobbyLayer",
+				"frames 20",
+				"show Camera/01_Lobby/09_BottomLeft/Grid/05_Button_Shop",
+				"show 00_Common/AccountInfoLayer");
+
+			// the heroes outside the main party, the toast of an exchange with none chosen; the lobby back, its shop badge
+			// lit by the black market's IS_NEW, the account layer off
+			Shows(output,
+				"AccountPtLabel  [UILabel text=\"1,200\"]",
+				"HeroNameLabel  [UILabel text=\"Archer\"]",
+				"UnitLevelLabel  [UILabel text=\"LV8\"]",
+				"MenuTitleLabel  [UILabel text=\"회원\"]",
+				"Label  [UILabel text=\"영웅을 선택하세요.\"]",
+				"05_Button_Shop  [ShopBtnNewController]\n  NewIcon\n",
+				"AccountInfoLayer (inactive)  [MembershipMainController]");
+			Assert.DoesNotContain("LV10", output);
+			Assert.DoesNotContain("LV12", output);
+			Assert.DoesNotContain("exception", output);
+		}
+
+		[Fact]
+		public void TheSoundSwitchesGoOffAndOnAndAreSaved()
+		{
+			string output = Session.Play("tester",
+				"frames 30",
+				"call MembershipConfigController.setSoundConfigLayer",
+				"call BGMConfigOnOffController.toggleConfig",
+				"call EffectSoundConfigOnOffController.toggleConfig",
+				"show 00_Common/Popup_Config/SoundConfigLayer",
+				"call BGMConfigOnOffController.toggleConfig",
+				"show 00_Common/Popup_Config/SoundConfigLayer/BGM");
+			string bgm = UnityEngine.PlayerPrefs.GetString("CONFIG_BGM_SOUND");
+			string effect = UnityEngine.PlayerPrefs.GetString("CONFIG_EFFECT_SOUND");
+			UnityEngine.PlayerPrefs.SetString("CONFIG_EFFECT_SOUND", "ON");
+
+			Shows(output,
+				"BGM  [BGMConfigOnOffController]\n    On (inactive)\n    Off\n",
+				"Effect  [EffectSoundConfigOnOffController]\n    On (inactive)\n    Off\n",
+				"BGM  [BGMConfigOnOffController]\n  On\n  Off (inactive)\n");
+			Assert.Equal("ON", bgm);
+			Assert.Equal("OFF", effect);
+			Assert.DoesNotContain("exception", output);
+		}
+
+		[Fact]
+		public void TheNameChangesTwiceAndAnEmptyNameGetsTheCodesMessage()
+		{
+			string output = Session.Play("tester",
+				"frames 30",
+				"call MainViewController.showChangeNamePopup",
+				"type 00_Common/changeNamePopup/UserNameInput",
+				"call ChangeNameController.changeUserName",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"type 00_Common/changeNamePopup/UserNameInput hero",
+				"call ChangeNameController.changeUserName",
+				"frames 60",
+				"show 00_Common/TopMenu/nicknameLabel",
+				"call MainViewController.showChangeNamePopup",
+				"type 00_Common/changeNamePopup/UserNameInput knight",
+				"call ChangeNameController.changeUserName",
+				"frames 60",
+				"show 00_Common/TopMenu/nicknameLabel");
+
+			Shows(output,
+				"Label  [UILabel text=\"변경 이름을 입력해 주세요.\"]",
+				"nicknameLabel  [UILabel text=\"hero\"]",
+				"nicknameLabel  [UILabel text=\"knight\"]");
+			Assert.DoesNotContain("exception", output);
+		}
+
+		[Fact]
+		public void TheLanguageSwitchRestartsTheGameInEnglish()
+		{
+			try
+			{
+				string output = Session.Play("tester",
+				"frames 30",
+					"call MembershipConfigController.setGameConfigLayer",
+					"call UserLangTypeController.setLangType_en",
+					"call MessageController.clickConfirm",
+					"frames 300",
+					"type MainLoadingScene_dev/userIdInput tester",
+					"call MainLoadingScene_dev.EnterGameDev2003",
+					"frames 400",
+					"call MenuController.setAccountInfoLayer",
+					"show 00_Common/MenuTitleLabel");
+
+				Shows(output,
+					"scene Start",
+					"MenuTitleLabel  [UILabel text=\"Member\"]");
+				Assert.DoesNotContain("exception", output);
+			}
+			finally
+			{
+				UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
+				GameCore.Localizer.dict = null;
+			}
+		}
+	}
+}
