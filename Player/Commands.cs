@@ -68,7 +68,10 @@ namespace Player
 				return;
 			}
 			string typeName = words[0].Substring(0, dot), methodName = words[0].Substring(dot + 1);
-			Component target = FindComponent(typeName);
+			// "<path>/<Component>": the component on the object at that path (one of several alike, a list's slot)
+			int slash = typeName.LastIndexOf('/');
+			GameObject at = slash < 0 ? null : ScenePlayer.Find(typeName.Substring(0, slash));
+			Component target = slash < 0 ? FindComponent(typeName) : at == null ? null : FindComponent(at, typeName.Substring(slash + 1));
 			if (target == null)
 			{
 				output.WriteLine("no component " + typeName + " in the scene");
@@ -118,17 +121,24 @@ namespace Player
 		}
 
 		// The first component of that type name, on an active object where there is one.
+		static Component FindComponent(GameObject go, string typeName)
+		{
+			foreach (Component c in go.GetComponents<Component>())
+				if (c.GetType().Name == typeName || c.GetType().FullName == typeName)
+					return c;
+			return null;
+		}
+
 		static Component FindComponent(string typeName)
 		{
 			Component inactive = null;
 			foreach (GameObject go in ScenePlayer.All())
-				foreach (Component c in go.GetComponents<Component>())
-					if (c.GetType().Name == typeName || c.GetType().FullName == typeName)
-					{
-						if (go.activeInHierarchy)
-							return c;
-						inactive = inactive ?? c;
-					}
+			{
+				Component c = FindComponent(go, typeName);
+				if (c != null && go.activeInHierarchy)
+					return c;
+				inactive = inactive ?? c;
+			}
 			return inactive;
 		}
 

@@ -24,7 +24,33 @@ namespace Player
 			Assembly.Load("Assembly-CSharp");
 			Host.SceneRequested = (name, additive) => requests.Enqueue(new KeyValuePair<string, bool>(name, additive));
 			Host.SceneAvailable = table.Has;
+			if (table.Has(Prefabs))
+			{
+				Declare(Prefabs);
+				Resources.PrefabMade = PlacePrefabParts;
+			}
 		}
+
+		// A "Prefabs" line under a prefab's path ("Popup/x/Child: Component") puts its components on that child of the prefab.
+		void PlacePrefabParts(string path, GameObject prefab)
+		{
+			foreach (SceneTable.Root root in table.RootsOf(Prefabs))
+				if (root.Path.StartsWith(path + "/"))
+				{
+					Transform at = prefab.transform;
+					foreach (string part in root.Path.Substring(path.Length + 1).Split('/'))
+						at = at.Find(part);
+					foreach (string spec in root.Components)
+					{
+						Type type = FindType(spec.Split(' ', StringSplitOptions.RemoveEmptyEntries)[0]);
+						if (type != null && at.gameObject.GetComponent(type) == null)
+							at.gameObject.AddComponent(type);
+					}
+				}
+		}
+
+		// The table's part that no scene loads: what the prefabs that Resources.Load hands out hold.
+		public const string Prefabs = "Prefabs";
 
 		// Loads the first scene and plays its first frames.
 		public void Start(string scene)
@@ -88,18 +114,7 @@ namespace Player
 					made.Add(top);
 				}
 			}
-			// "<Component> -field field=path": the references that this scene leaves unset, or wires to the object at
-			// that path (any line of the scene may say it of a component of another line)
-			foreach (SceneTable.Root root in table.RootsOf(scene))
-				foreach (string spec in root.Components)
-				{
-					string[] words = spec.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-					foreach (string word in words)
-						if (word.StartsWith("-"))
-							Host.Unwired.Add(words[0] + "." + word.Substring(1));
-						else if (word.Contains("="))
-							Host.Wired[words[0] + "." + word.Split('=')[0]] = word.Split('=')[1];
-				}
+			Declare(scene);
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
 				GameObject go = MakePath(root.Path);
@@ -117,6 +132,25 @@ namespace Player
 				top.SetActive(true);
 			if (missing.Count > 0)
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
+		}
+
+		// "<Component> -field field=path field*n": the references that this scene leaves unset, or wires to the object at
+		// that path (any line of the scene may say it of a component of another line), the arrays that it fills with n
+		// objects. The lines of "Prefabs" say it of the prefabs' components, which no scene holds.
+		void Declare(string scene)
+		{
+			foreach (SceneTable.Root root in table.RootsOf(scene))
+				foreach (string spec in root.Components)
+				{
+					string[] words = spec.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					foreach (string word in words)
+						if (word.StartsWith("-"))
+							Host.Unwired.Add(words[0] + "." + word.Substring(1));
+						else if (word.Contains("="))
+							Host.Wired[words[0] + "." + word.Split('=')[0]] = word.Split('=')[1];
+						else if (word.Contains("*"))
+							Host.Sized[words[0] + "." + word.Split('*')[0]] = int.Parse(word.Split('*')[1]);
+				}
 		}
 
 		static GameObject MakePath(string path)

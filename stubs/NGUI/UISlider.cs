@@ -6,6 +6,13 @@ public class UISlider : MonoBehaviour
 	public Transform foreground;
 	[SerializeField] float rawValue = 1f;
 
+	void Awake()
+	{
+		// an unset foreground: the slider's own widget
+		if (foreground == null)
+			foreground = transform;
+	}
+
 	public float sliderValue
 	{
 		get { return rawValue; }

@@ -34,6 +34,9 @@ namespace UnityEngine
 		// The references ("Type.field") that the host's scenes wire to an object elsewhere in the scene: its path.
 		public static readonly Dictionary<string, string> Wired = new Dictionary<string, string>();
 
+		// The arrays ("Type.field") that a prefab or scene fills with that many objects: a placeholder gets as many placeholders.
+		public static readonly Dictionary<string, int> Sized = new Dictionary<string, int>();
+
 		// Whether the host has the named scene (Application.CanStreamedLevelBeLoaded).
 		public static Func<string, bool> SceneAvailable;
 

@@ -16,6 +16,9 @@ namespace UnityEngine
 		// Folders searched for text resources, in order.
 		public static readonly List<string> Folders = new List<string> { Path.Combine(AppContext.BaseDirectory, "Resources") };
 
+		// Called when a prefab's placeholder is made (its path, the object): the host puts on it what the prefab held.
+		public static Action<string, GameObject> PrefabMade;
+
 		public static Object Load(string path)
 		{
 			return Load(path, typeof(Object));
@@ -42,6 +45,8 @@ namespace UnityEngine
 				prefab = Host.Placeholder(Path.GetFileName(path), null);
 				prefab.inScene = false;
 				prefabs[path] = prefab;
+				if (PrefabMade != null)
+					PrefabMade(path, prefab);
 			}
 			return prefab;
 		}

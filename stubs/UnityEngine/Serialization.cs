@@ -4,7 +4,7 @@
 // placeholder objects the scene would have wired, as children named after the field (the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's hierarchy already holds is wired to that script; a field that the host's scene wires elsewhere
-// (Host.Wired) gets the object at that path.
+// (Host.Wired) gets the object at that path; an array that it sizes (Host.Sized) gets that many placeholders.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -33,6 +33,8 @@ namespace UnityEngine
 				Type type = f.FieldType;
 				if (type == typeof(string))
 					f.SetValue(c, "");
+				else if (placeholder && type.IsArray && Host.Sized.ContainsKey(c.GetType().Name + "." + f.Name))
+					f.SetValue(c, WireArray(c, f.Name, type.GetElementType(), Host.Sized[c.GetType().Name + "." + f.Name]));
 				else if (type.IsArray && type.GetArrayRank() == 1)
 					f.SetValue(c, Array.CreateInstance(type.GetElementType(), 0));
 				else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
@@ -72,6 +74,18 @@ namespace UnityEngine
 			if (type == typeof(GameObject))
 				return at.gameObject;
 			return type == typeof(Transform) ? at : (object)at.gameObject.GetComponent(type);
+		}
+
+		// An array that the prefab filled: count placeholders of the element type, named after the field and index.
+		static Array WireArray(Component owner, string name, Type type, int count)
+		{
+			Array array = Array.CreateInstance(type, count);
+			for (int i = 0; i < count; i++)
+			{
+				GameObject go = Host.Placeholder(name + i, owner.transform);
+				array.SetValue(type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.GetComponent(type), i);
+			}
+			return array;
 		}
 
 		static object Wire(Component owner, string name, Type type)

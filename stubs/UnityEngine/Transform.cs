@@ -77,9 +77,10 @@ namespace UnityEngine
 						next = child;
 						break;
 					}
-				if (next == null)
+				if (next == null && !at.gameObject.isPlaceholder)
 					return null;
-				at = next;
+				// a placeholder holds the children that its prefab would have held
+				at = next != null ? next : Host.Placeholder(part, at).transform;
 			}
 			return at;
 		}

@@ -803,4 +803,16 @@ public sealed class StageManager : FU
 		list.Sort(delegate(BMB a, BMB b) { return a.GRADE != b.GRADE ? a.GRADE.CompareTo(b.GRADE) : a.ACCESSORY_IDX.CompareTo(b.ACCESSORY_IDX); });
 		return list;
 	}
+	// 뽑기 종류 (SUMMON_TYPE) 의 정보, 없으면 null
+	public SummonInfo SummonByType(string summonType)
+	{
+		foreach (SummonInfo summon in summonsBySeq.Values)
+		{
+			if (summon.SUMMON_TYPE == summonType)
+			{
+				return summon;
+			}
+		}
+		return null;
+	}
 }

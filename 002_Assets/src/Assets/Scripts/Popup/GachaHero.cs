@@ -4,6 +4,7 @@ using System.Collections.Generic;
 
 using A;
 using Util;
+using GameCore;
 
 public class GachaHero : MonoBehaviour {
 	public UILabel ProductNameLabel;
@@ -31,8 +32,8 @@ public class GachaHero : MonoBehaviour {
 	public GachaType gachaType;
 	private bool is_load_summon = false;
 	
-	private SAVData summonProduct = null;
-	private SACData summonType = null;
+	private SummonProductInfo summonProduct = null;
+	private SummonInfo summonType = null;
 	private GameObject Summon10Layer;
 
 	void Start(){
@@ -44,14 +45,14 @@ public class GachaHero : MonoBehaviour {
 		if(summonProduct == null)
 			return;
 		if(is_tutorial && summonProduct.TARGET_KEY == "STORE_HERO"){
-			this.CostLabel.text = Util.L("지금 받기");
+			this.CostLabel.text = Localizer.Translate("지금 받기");
 		}else
 			this.CostLabel.text = string.Format("{0:n0}", summonProduct.COST);
 	}
 	void Update(){
 		if(summonProduct != null){
-			if(summonProduct.TRY_CNT_DUE_AT != null){
-				if(summonProduct.TRY_CNT > 0){
+			if(summonProduct.TryLimit != null){
+				if(summonProduct.TryLimit.CNT > 0){
 					if(summonProduct.TARGET_KEY == "STORE_POINT"){
 						setLeftCount();
 					}else{
@@ -61,7 +62,7 @@ public class GachaHero : MonoBehaviour {
 			}
 		}
 	}
-	public void setSummonProduct(SAVData summon_prd){
+	public void setSummonProduct(SummonProductInfo summon_prd){
 		this.summonProduct = summon_prd;
 		summonType = MainDataManager.instance.getSummonType(this.summonProduct.SUMMON_TYPE);
 
@@ -79,14 +80,14 @@ public class GachaHero : MonoBehaviour {
 			}
 		}
 		if(PackNumberLabel != null && this.summonProduct.PACK_NUMBER > 0){
-			this.PackNumberLabel.text = string.Format(Util.L("{0}회"),this.summonProduct.PACK_NUMBER);
+			this.PackNumberLabel.text = string.Format(Localizer.Translate("{0}회"),this.summonProduct.PACK_NUMBER);
 		}
 
-		StringUtil.setSpriteByRewardType(this.CostTypeIcon,this.summonProduct.COST_TYPE);
-		StringUtil.setSpriteByRewardType(this.PackCostTypeIcon,this.summonProduct.COST_TYPE);
+		JR.B(this.CostTypeIcon,this.summonProduct.COST_TYPE);
+		JR.B(this.PackCostTypeIcon,this.summonProduct.COST_TYPE);
 
-		if(this.summonProduct.TRY_CNT_DUE_AT != null){
-			if(this.summonProduct.TRY_CNT > 0){
+		if(this.summonProduct.TryLimit != null){
+			if(this.summonProduct.TryLimit.CNT > 0){
 				setTryCntInfo();
 			}
 		}
@@ -96,16 +97,16 @@ public class GachaHero : MonoBehaviour {
 		}
 
 		if(AccumulationCountLabel != null){
-			AccumulationCountLabel.text = string.Format("{0} : {1:n0}", Util.L("누적"),this.summonProduct.SUMMARY_CNT);
+			AccumulationCountLabel.text = string.Format("{0} : {1:n0}", Localizer.Translate("누적"),this.summonProduct.SUMMARY_CNT);
 		}
 
 		if(this.summonProduct.COST_TYPE == "F_PT"){
-			ClientProperty c = MainDataManager.instance.getClientProperty();
+			UserInfo c = MainDataManager.instance.getUserInfo();
 			this.DescLabel.text = this.summonProduct.DESCRIPTION.Replace("_F_PT_",string.Format("{0:n0}", c.F_PT));
 		}
 
 		if(is_tutorial && this.summonProduct.TARGET_KEY == "STORE_HERO"){
-			this.CostLabel.text = Util.L("지금 받기");
+			this.CostLabel.text = Localizer.Translate("지금 받기");
 		}
 		if(BGSprite != null){
 			BGSprite.spriteName = (summonProduct.COST_TYPE == "GEM")?"gacha_slot":"gacha_slot2";
@@ -142,63 +143,63 @@ public class GachaHero : MonoBehaviour {
 	private void setTryCntInfo(){
 		if(summonProduct.TARGET_KEY == "STORE_POINT"){
 			if( LimitCountLabel != null){
-				this.LimitCountLabel.text = string.Format("{0} : {1}", Util.L("남은 횟수"),this.summonProduct.TRY_CNT-summonProduct.USER_TRY_CNT);
+				this.LimitCountLabel.text = string.Format("{0} : {1}", Localizer.Translate("남은 횟수"),this.summonProduct.TryLimit.CNT-summonProduct.USER_TRY_CNT);
 			}
 		}else{
 			if(FreeCountLabel != null){
-				this.FreeCountLabel.text = string.Format("{0}({1})",Util.L("오늘 무료"),this.summonProduct.TRY_CNT-summonProduct.USER_TRY_CNT);
+				this.FreeCountLabel.text = string.Format("{0}({1})",Localizer.Translate("오늘 무료"),this.summonProduct.TryLimit.CNT-summonProduct.USER_TRY_CNT);
 			}
 		}
 	}
 
 	private void updateResource(){
 		if(this.summonProduct.COST_TYPE == "F_PT"){
-			ClientProperty c = MainDataManager.instance.getClientProperty();
+			UserInfo c = MainDataManager.instance.getUserInfo();
 			this.DescLabel.text = this.summonProduct.DESCRIPTION.Replace("_F_PT_",string.Format("{0:n0}", c.F_PT));
 		}
 	}
 
 	private void updateVipBonus(){
 		if(VIPBonusLabel != null){
-			MyInfo myinfo = MainDataManager.instance.getMyInfo();
+			UserAccount myinfo = MainDataManager.instance.getUser();
 
 			int bonus = 0;
 			if(myinfo.VIP_LV > 0){
-				Dictionary<string, ShopVip> dic = MainDataManager.instance.getShopVipList(myinfo.VIP_LV);
+				Dictionary<string, GradeValueInfo> dic = MainDataManager.GetStageManager().ghn(myinfo.VIP_LV);
 				if(dic != null){
-					ShopVip v = dic["POINTSUMMON_0"];
+					GradeValueInfo v = dic["POINTSUMMON_0"];
 					bonus = v.INT_VALUE;
 				}
 			}
-			VIPBonusLabel.text = string.Format("{2} ({0}: +{1}%)", Util.L("현재 혜택"), bonus, Util.L("VIP등급 상승 시 획득 상품의 최대 30%까지 추가 획득이 가능합니다."));
+			VIPBonusLabel.text = string.Format("{2} ({0}: +{1}%)", Localizer.Translate("현재 혜택"), bonus, Localizer.Translate("VIP등급 상승 시 획득 상품의 최대 30%까지 추가 획득이 가능합니다."));
 		}
 	}
 	private void setLeftCount(){
-		TimeSpan left_tspan = this.summonProduct.TRY_CNT_DUE_AT.DueAt - DateTime.Now;
-		int leftCnt = (int)(summonProduct.TRY_CNT - summonProduct.USER_TRY_CNT);
+		TimeSpan left_tspan = this.summonProduct.TryCountResetTime - DateTime.Now;
+		int leftCnt = (int)(summonProduct.TryLimit.CNT - summonProduct.USER_TRY_CNT);
 		
 		if(leftCnt > 0){
 			setTryCntInfo();
 		}else{
 			this.next_free_at_str = string.Format("{0:D2}:{1:D2}:{2:D2}",Math.Max(0,left_tspan.Hours), Math.Max(0,left_tspan.Minutes), Math.Max(0,left_tspan.Seconds));
-			this.LimitCountLabel.text = string.Format("{0} {1}",Util.L("다음 뽑기"), next_free_at_str);
+			this.LimitCountLabel.text = string.Format("{0} {1}",Localizer.Translate("다음 뽑기"), next_free_at_str);
 		}
 		if(left_tspan.TotalSeconds < 0){
 			loadSummonProduct();
 		}
 	}
 	private void setFreeSummon(){
-		TimeSpan left_tspan = this.summonProduct.TRY_CNT_DUE_AT.DueAt - DateTime.Now;
-		TimeSpan free_tspan = this.summonProduct.RESET_FREE_AT.ToLocalTime() - DateTime.Now;
+		TimeSpan left_tspan = this.summonProduct.TryCountResetTime - DateTime.Now;
+		TimeSpan free_tspan = this.summonProduct.RESET_FREE_AT.ToDateTime().ToLocalTime() - DateTime.Now;
 
-		int leftFreeCnt = (int)(summonProduct.TRY_CNT - summonProduct.USER_TRY_CNT);
+		int leftFreeCnt = (int)(summonProduct.TryLimit.CNT - summonProduct.USER_TRY_CNT);
 
 		if(leftFreeCnt > 0){
 			if(free_tspan.TotalSeconds < 0){
 				// 무료상태.
 				this.next_free_at_str = string.Empty;
 
-				this.CostLabel.text = Util.L("지금 받기");
+				this.CostLabel.text = Localizer.Translate("지금 받기");
 
 				GameExtensions.SetActiveSafe(NewIcon, true);
 			}else{
@@ -232,7 +233,7 @@ public class GachaHero : MonoBehaviour {
 		MainDataManager.instance.getSummonProduct(this.target_key,cbLoadSummonProduct);
 
 	}
-	private void cbLoadSummonProduct(SAVData summon_prd){
+	private void cbLoadSummonProduct(SummonProductInfo summon_prd){
 		if(summonProduct.RESET_TRY_CNT_AT == summon_prd.RESET_TRY_CNT_AT){
 
 			GameExtensions.InvokeDelayed(this, ()=>{
@@ -253,14 +254,14 @@ public class GachaHero : MonoBehaviour {
 	public void __doSummon(bool ret){
 		string msg = string.Empty;
 		this.is_free = false;
-		TimeSpan free_tspan = this.summonProduct.RESET_FREE_AT.ToLocalTime() - DateTime.Now;
-		int leftFreeCnt = (this.summonProduct.TRY_CNT == null)?0:(int)(this.summonProduct.TRY_CNT - summonProduct.USER_TRY_CNT);
+		TimeSpan free_tspan = this.summonProduct.RESET_FREE_AT.ToDateTime().ToLocalTime() - DateTime.Now;
+		int leftFreeCnt = (this.summonProduct.TryLimit == null)?0:(int)(this.summonProduct.TryLimit.CNT - summonProduct.USER_TRY_CNT);
 		
-		if(this.summonProduct.TRY_CNT != null){
-			if(this.summonProduct.TRY_CNT > 0){
+		if(this.summonProduct.TryLimit != null){
+			if(this.summonProduct.TryLimit.CNT > 0){
 				if(summonProduct.TARGET_KEY == "STORE_POINT"){
 					if(leftFreeCnt <= 0){
-						MainViewController.ToastAlert(Util.L("오늘의 시도 횟수를 모두 사용하였습니다."));
+						MainViewController.ToastAlert(Localizer.Translate("오늘의 시도 횟수를 모두 사용하였습니다."));
 						return;
 					}
 				}else if(leftFreeCnt > 0){
@@ -269,66 +270,66 @@ public class GachaHero : MonoBehaviour {
 
 						switch(gachaType){
 						case GachaType.HERO:
-							msg =  Util.L("무료 기회를 이용하여 영웅을 뽑으시겠습니까?");
+							msg =  Localizer.Translate("무료 기회를 이용하여 영웅을 뽑으시겠습니까?");
 							break;
 						case GachaType.ITEM:
-							msg =  Util.L("무료 기회를 이용하여 영웅을 뽑으시겠습니까?");
+							msg =  Localizer.Translate("무료 기회를 이용하여 영웅을 뽑으시겠습니까?");
 							break;
 						case GachaType.SUMMON:
-							msg =  Util.L("무료 기회를 이용하여 뽑기권 세트를 뽑으시겠습니까?");
+							msg =  Localizer.Translate("무료 기회를 이용하여 뽑기권 세트를 뽑으시겠습니까?");
 							break;
 						case GachaType.ACCESSORY:
-							msg =  Util.L("무료 기회를 이용하여 장신구를 뽑으시겠습니까?");
+							msg =  Localizer.Translate("무료 기회를 이용하여 장신구를 뽑으시겠습니까?");
 							break;
 						default:
-							msg =  Util.L("무료 기회를 이용하여 뽑으시겠습니까?");
+							msg =  Localizer.Translate("무료 기회를 이용하여 뽑으시겠습니까?");
 							break;
 						}
 					}else{
-						msg =  string.Format(Util.L("다음 무료 뽑기까지 {0} 남았습니다.\n"),this.next_free_at_str);
+						msg =  string.Format(Localizer.Translate("다음 무료 뽑기까지 {0} 남았습니다.\n"),this.next_free_at_str);
 					}
 				}else{
-					msg =  Util.L("오늘의 무료 뽑기를 모두 사용하였습니다.\n");
+					msg =  Localizer.Translate("오늘의 무료 뽑기를 모두 사용하였습니다.\n");
 				}
 			}
 		}
 
 		if(is_tutorial){
-			msg = Util.L("영웅을 소환하시겠습니까?");
+			msg = Localizer.Translate("영웅을 소환하시겠습니까?");
 		}
 
 		if(!is_free && !is_tutorial){
-			ClientProperty client_prppo = MainDataManager.instance.getClientProperty();
+			UserInfo client_prppo = MainDataManager.instance.getUserInfo();
 
-			int left_pay_resource = client_prppo.getProperty(this.summonProduct.COST_TYPE);
+			int left_pay_resource = client_prppo.GetCurrency(this.summonProduct.COST_TYPE);
 
 			if(left_pay_resource < this.summonProduct.COST){
-				MainViewController.ToastAlert(Util.L("구매 비용이 부족합니다."));
+				MainViewController.ToastAlert(Localizer.Translate("구매 비용이 부족합니다."));
 				return;
 			}
 
 			switch(this.gachaType){
 			case GachaType.HERO:
-				msg += Util.L("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 영웅을 뽑으시겠습니까?");
+				msg += Localizer.Translate("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 영웅을 뽑으시겠습니까?");
 				break;
 			case GachaType.ITEM:
-				msg += Util.L("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 장비를 뽑으시겠습니까?");
+				msg += Localizer.Translate("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 장비를 뽑으시겠습니까?");
 				break;
 			case GachaType.SUMMON:
-				msg += Util.L("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 뽑기권 세트를 뽑으시겠습니까?");
+				msg += Localizer.Translate("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 뽑기권 세트를 뽑으시겠습니까?");
 				break;
 			case GachaType.ACCESSORY:
-				msg += Util.L("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 장신구를 뽑으시겠습니까?");
+				msg += Localizer.Translate("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 장신구를 뽑으시겠습니까?");
 				break;
 			case GachaType.ESSENCE:
-				msg += Util.L("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 재료를 뽑으시겠습니까?");
+				msg += Localizer.Translate("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 재료를 뽑으시겠습니까?");
 				break;
 			default:
-				msg += Util.L("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 뽑으시겠습니까?");
+				msg += Localizer.Translate("_PAYMENT_TYPE_ _PAYMENT_VALUE_개를 사용하여 뽑으시겠습니까?");
 				break;
 			}
 		}
-		msg = msg.Replace("_PAYMENT_TYPE_", StringUtil.getPaymentLableByType(this.summonProduct.COST_TYPE))
+		msg = msg.Replace("_PAYMENT_TYPE_", JR.C(this.summonProduct.COST_TYPE))
 			.Replace("_PAYMENT_VALUE_",string.Format("{0:n0}", this.summonProduct.COST));
 
 		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (msg, checkCostAndSummon);
@@ -343,8 +344,8 @@ public class GachaHero : MonoBehaviour {
 	}
 
 	private void checkHeroInventoryCondition(int size, System.Action<bool> cb){
-		ClientProperty c = MainDataManager.instance.getClientProperty();
-		List<UnitInfo> uList = MainDataManager.instance.getHeroInventory();
+		UserInfo c = MainDataManager.instance.getUserInfo();
+		List<UnitInfo> uList = MainDataManager.instance.getUnitInfoList();
 		
 		if(gachaType == GachaType.ALL || 
 		   gachaType == GachaType.HERO){
@@ -362,7 +363,7 @@ public class GachaHero : MonoBehaviour {
 	}
 	
 	private void checkItemInventoryCondition(int size, System.Action<bool> cb){
-		ClientProperty c = MainDataManager.instance.getClientProperty();
+		UserInfo c = MainDataManager.instance.getUserInfo();
 		int inven_count = MainDataManager.instance.getItemInventoryCount();
 		
 		// 장비뽑기라면.
@@ -386,22 +387,22 @@ public class GachaHero : MonoBehaviour {
 	
 	public void _doSummonPack(bool ret){
 		if(summonProduct.TARGET_KEY == "STORE_POINT"){
-			MainViewController.ToastAlert(Util.L("회원포인트 뽑기는 대상 아님"));
+			MainViewController.ToastAlert(Localizer.Translate("회원포인트 뽑기는 대상 아님"));
 			return;
 		}
 
-		ClientProperty client_prppo = MainDataManager.instance.getClientProperty();
+		UserInfo client_prppo = MainDataManager.instance.getUserInfo();
 		
-		int left_pay_resource = client_prppo.getProperty(this.summonProduct.COST_TYPE);
+		int left_pay_resource = client_prppo.GetCurrency(this.summonProduct.COST_TYPE);
 		
 		if(left_pay_resource < this.summonProduct.PACK_COST){
-			MainViewController.ToastAlert(Util.L("구매 비용이 부족합니다."));
+			MainViewController.ToastAlert(Localizer.Translate("구매 비용이 부족합니다."));
 			return;
 		}
 		
 		
-		string msg = string.Format(Util.L("{2}회 연속 뽑기 합니다. (비용: {0} {1:n0})"),
-		                                  StringUtil.getPaymentLableByType(this.summonProduct.COST_TYPE),
+		string msg = string.Format(Localizer.Translate("{2}회 연속 뽑기 합니다. (비용: {0} {1:n0})"),
+		                                  JR.C(this.summonProduct.COST_TYPE),
 		                                  this.summonProduct.PACK_COST,
 		                                  this.summonProduct.PACK_NUMBER);
 		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (msg, 
@@ -410,10 +411,10 @@ public class GachaHero : MonoBehaviour {
 	}
 
 	private void checkBags(System.Action cb, int size){
-		ClientProperty c = MainDataManager.instance.getClientProperty();
+		UserInfo c = MainDataManager.instance.getUserInfo();
 		
 		if(gachaType == GachaType.HERO || gachaType == GachaType.ALL){
-			List<UnitInfo> uList = MainDataManager.instance.getHeroInventory();
+			List<UnitInfo> uList = MainDataManager.instance.getUnitInfoList();
 			if(uList.Count + size > c.UNIT_COUNT){
 				GameObject.Find ("00_Common").GetComponent<MainViewController> ().showCheckHeroInvenPopup(null,
 					null, 
@@ -439,9 +440,9 @@ public class GachaHero : MonoBehaviour {
 
 		return ret;
 	}
-	private void setSummonResult(SummonResult summon){
+	private void setSummonResult(RankRewardResult summon){
 		if(!summon.RESULT){
-			MainViewController.ToastAlert(Util.L("뽑기 처리 중 오류가 발생했습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("뽑기 처리 중 오류가 발생했습니다."));
 			return;
 		}
 
@@ -449,9 +450,9 @@ public class GachaHero : MonoBehaviour {
 		MainDataManager.instance.getSummonProduct(this.target_key,setSummonProduct);
 		MainViewController.doSummon(summon, this.summonProduct.COST_TYPE, (is_free)?0:this.summonProduct.COST);
 	}
-	private void setSummonPackResult(SummonResult[] summon){
+	private void setSummonPackResult(RankRewardResult[] summon){
 		if(summon.Length == 0){
-			MainViewController.ToastAlert(Util.L("뽑기 처리 중 오류가 발생했습니다."));
+			MainViewController.ToastAlert(Localizer.Translate("뽑기 처리 중 오류가 발생했습니다."));
 			return;
 		}
 		
@@ -475,8 +476,8 @@ public class GachaHero : MonoBehaviour {
 	}
 	private void checkCostAndSummon(){
 		if(!is_free && !is_tutorial){
-			if(!StringUtil.isEnoughResource(this.summonProduct.COST_TYPE, this.summonProduct.COST)){
-				MainViewController.ToastAlert(StringUtil.getLackResourceMessage(this.summonProduct.COST_TYPE));
+			if(!JR.B(this.summonProduct.COST_TYPE, this.summonProduct.COST)){
+				MainViewController.ToastAlert(JR.B(this.summonProduct.COST_TYPE));
 				return;
 			}
 		}

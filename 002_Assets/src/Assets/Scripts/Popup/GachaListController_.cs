@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using A;
+using Util;
 
 public class GachaListController : MonoBehaviour {
 	
@@ -35,7 +36,7 @@ public class GachaListController : MonoBehaviour {
 			go.transform.localScale = new Vector3(1f,1f,1f);
 			go.transform.localPosition = new Vector3(0f,0f,-10f);
 			
-			go.name = StringUtil.strFormat("GACHA_{0:D2}", sav.DP_ORDER);
+			go.name = string.Format("GACHA_{0:D2}", sav.DP_ORDER);
 			
 			GachaHero g = go.GetComponent<GachaHero>();
 			if(g != null){
@@ -44,6 +45,6 @@ public class GachaListController : MonoBehaviour {
 			}
 			
 		}
-		StringUtil.bestResizableBoundsForGrid(gachaGrid);
+		GameExtensions.RepositionGrid(gachaGrid);
 	}
 }

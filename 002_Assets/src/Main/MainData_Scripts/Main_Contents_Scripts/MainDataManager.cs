@@ -2574,4 +2574,30 @@ public class MainDataManager : MonoBehaviour
 	public long getSelectUnitSeq() {
 		return GetBattleManager().gll();
 	}
+	// 뽑기 (A.MEB 가 상품을 가진다): 상품의 뽑기 종류 (summon_list 의 SUMMON_TYPE), 상품 하나를 다시 받기, 상품 목록을 다시 받기
+	public A.SummonInfo getSummonType(string summonType) {
+		return GetStageManager().SummonByType(summonType);
+	}
+
+	public void getSummonProduct(string targetKey, Action<A.SummonProductInfo> callback) {
+		GetEquipCharManager().C(targetKey, callback);
+	}
+
+	public void reset_summon_cache() {
+		GetEquipCharManager().Q();
+	}
+
+	// 한 번 뽑기 (store/set_summon_product), 여러 번 뽑기 (store/set_summon_pack)
+	public void doSummon(string targetKey, bool isFree, bool isTutorial, Action<A.RankRewardResult> callback) {
+		GetEquipCharManager().B(targetKey, isFree, isTutorial, callback);
+	}
+
+	public void doSummonPack(string targetKey, Action<A.RankRewardResult[]> callback) {
+		GetEquipCharManager().B(targetKey, callback);
+	}
+
+	// 가방 안의 아이템 수 (A.TBB 가 가진다)
+	public int getItemInventoryCount() {
+		return GetBattleManager().gjq().Count;
+	}
 }

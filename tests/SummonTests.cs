@@ -1,0 +1,52 @@
+using Xunit;
+
+namespace Tests
+{
+	// Summon (issue 17): the gacha layer's products, one and ten summons with their result screens, the code's checks.
+	public class SummonTests
+	{
+		const string Layer = "call MenuController.setGachaLayer";
+		const string Slot = "05_Gacha/gachaGrid/GACHA_0";
+
+		[Fact]
+		public void TheGachaLayerListsTheStandInsProductsWithTheirPrices()
+		{
+			string output = Session.Play("summoner", Layer, "frames 10", "show 05_Gacha");
+
+			Assert.Contains("ProductNameLabel  [UILabel text=\"Hero summon\"]", output);
+			Assert.Contains("ProductNameLabel  [UILabel text=\"Equipment summon\"]", output);
+			Assert.Contains("CostLabel  [UILabel text=\"1,000\"]", output);
+			Assert.Contains("CostTypeIcon  [UISprite spriteName=\"Icon_Money_Gold\"]", output);
+			Assert.Contains("PackCostLabel  [UILabel text=\"450\"]", output);
+		}
+
+		[Fact]
+		public void OneAndTenSummonsShowTheirResultsAndTooDearOneIsRefused()
+		{
+			string output = Session.Play("summoner", Layer, "frames 10",
+				"call " + Slot + "1/GachaHero.doSummon", "show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm", "frames 20", "show RESULT_GACHA",
+				"call SummonHeroResultController.close", "frames 2",
+				"call " + Slot + "1/GachaHero.doSummonPack", "call MessageController.clickConfirm", "frames 20", "show RESULT_GACHA",
+				"call " + Slot + "3/GachaHero.doSummon", "frames 2", "show Camera");
+
+			Assert.Contains("messageLabel  [UILabel text=\"보석 50개를 사용하여 영웅을 뽑으시겠습니까?\"]", output);
+			Assert.Contains("RESULT_GACHA  [SummonHeroResultController]", output);
+			Assert.Contains("HeroNameLabel  [UILabel text=\"Archer\"]", output);
+			Assert.Contains("RESULT_GACHA  [Summon10HeroResultController]", output);
+			Assert.Contains("Rank  [UISlider sliderValue=0.2857143", output);
+			Assert.Contains("Label  [UILabel text=\"구매 비용이 부족합니다.\"]", output);
+		}
+
+		[Fact]
+		public void AFullHeroInventoryShowsTheCheckPopupInsteadOfSummoning()
+		{
+			string output = Session.Play("tester", Layer, "frames 10",
+				"call " + Slot + "1/GachaHero.doSummon", "frames 2", "show 00_Common/checkHeroInventoryPopup", "show 00_Common/messagePopup");
+
+			Assert.Contains("checkHeroInventoryPopup  [CheckHeroInventoryController]", output);
+			Assert.Contains("extendCountLabel  [UILabel text=\"3 칸 확장\"]", output);
+			Assert.DoesNotContain("뽑으시겠습니까", output);
+		}
+	}
+}
