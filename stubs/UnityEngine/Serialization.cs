@@ -14,7 +14,7 @@ namespace UnityEngine
 {
 	internal static class Serialization
 	{
-		const int Depth = 3;
+		const int Depth = 5;
 
 		internal static IEnumerable<FieldInfo> SerializedFields(Type type)
 		{

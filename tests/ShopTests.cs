@@ -1,0 +1,42 @@
+using Xunit;
+
+namespace Tests
+{
+	// Shop (issue 18): the shop layer, gold and tickets bought with gems or gold, gems for money refused.
+	public class ShopTests
+	{
+		const string Gold = "Popup_Purchase_Gem(Clone)/GoldLayer/grid/Slot_0";
+
+		[Fact]
+		public void TheShopListsTheStandInsProductsAndBuysWithGemsAndGoldOrRefuses()
+		{
+			string output = Session.Play("tester", "call MenuController.setShopLayer", "frames 10", "show 07_Shop",
+				"call UserResourceController.goExchangeGold", "frames 10", "show Popup_Purchase_Gem(Clone)/GoldLayer",
+				"call " + Gold + "0/BuyProductSlotController.purchase", "show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm", "frames 10", "show Camera",
+				"call " + Gold + "2/BuyProductSlotController.purchase", "call MessageController.clickConfirm", "frames 10", "show Camera",
+				"call " + Gold + "3/BuyProductSlotController.purchase", "call MessageController.clickConfirm", "frames 10", "show Camera");
+
+			Assert.Contains("07_Shop  [MenuStoreInitializer]", output);
+			Assert.Contains("productValueLabel  [UILabel text=\"Gold 100,000\"]", output);
+			Assert.Contains("paymentValueLabel  [UILabel text=\"50,000\"]", output);
+			Assert.Contains("messageLabel  [UILabel text=\"골드 10000개를 구매하시겠습니까?\"]", output);
+			Assert.Contains("Label  [UILabel text=\"구매를 완료했습니다.\"]", output);
+			Assert.Contains("Label  [UILabel text=\"골드가 부족합니다.\"]", output);
+		}
+
+		[Fact]
+		public void GemsForMoneyAreRefusedAndNoGemIsAdded()
+		{
+			string output = Session.Play("tester", "call UserResourceController.showPurchaseGem", "frames 10",
+				"show Popup_Purchase_Gem(Clone)/GemLayer",
+				"call Popup_Purchase_Gem(Clone)/GemLayer/grid/Slot_01/PaymentGemSlotController.purchase",
+				"call MessageController.clickConfirm", "frames 10", "show Camera", "show 00_Common/TopMenu/gemLabel");
+
+			Assert.Contains("productValueLabel  [UILabel text=\"Gem 1,000+200\"]", output);
+			Assert.Contains("Label  [UILabel text=\"PAYMENT_REFUSED\"]", output);
+			Assert.DoesNotContain("구매를 완료했습니다", output);
+			Assert.Contains("label  [UILabel text=\"500\"]", output);
+		}
+	}
+}
