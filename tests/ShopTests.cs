@@ -26,6 +26,24 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheBlackMarketShowsBuysRefusesAndRefreshes()
+		{
+			const string Slot = "07_Shop/BlackMarket/Panel/ProductGrid/ProductSlotPrefab(Clone)";
+			string output = Session.Play("summoner", "call MenuController.setShopLayer", "frames 10", "show 07_Shop/BlackMarket/Panel",
+				"call " + Slot + "/MarketProductSlotController.selectProduct", "frames 2", "show 07_Shop/BlackMarket/BuyMarketPopup",
+				"call MarketPopupController.buyProduct", "show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm", "frames 20", "show " + Slot + "/SoldLayer",
+				"call MarketController.refreshMarket", "call MessageController.clickConfirm", "frames 20", "show 07_Shop/BlackMarket/Panel");
+
+			Assert.Contains("Label  [UILabel text=\"Archer\"]", output);
+			Assert.Contains("CostLabel  [UILabel text=\"900\"]", output);
+			Assert.Contains("JobNameLabel  [UILabel text=\"Knight\"]", output);
+			Assert.Contains("messageLabel  [UILabel text=\"이 상품을 골드 3,000개로 구매하시겠습니까?\"]", output);
+			Assert.Contains("SoldLayer\n", output.Replace("\r", ""));
+			Assert.Contains("CostLabel  [UILabel text=\"1,500\"]", output);
+		}
+
+		[Fact]
 		public void GemsForMoneyAreRefusedAndNoGemIsAdded()
 		{
 			string output = Session.Play("tester", "call UserResourceController.showPurchaseGem", "frames 10",

@@ -274,14 +274,15 @@ namespace UnityEngine
 					foreach (Component c in go.components.ToArray())
 						if (c is MonoBehaviour mb && mb.enabled)
 							live.Add(mb);
+			// an object that an earlier Start or Update of this frame turned off gets neither (as in Unity)
 			foreach (MonoBehaviour mb in live)
-				if (!mb.started && !mb.destroyed)
+				if (!mb.started && !mb.destroyed && mb.gameObject.activeInHierarchy)
 				{
 					mb.started = true;
 					Messages.Call(mb, "Start", null);
 				}
 			foreach (MonoBehaviour mb in live)
-				if (!mb.destroyed && mb.enabled)
+				if (!mb.destroyed && mb.enabled && mb.started && mb.gameObject.activeInHierarchy)
 					Messages.Call(mb, "Update", null);
 			foreach (Coroutine c in coroutines.ToArray())
 				if (!c.done && c.Ready())

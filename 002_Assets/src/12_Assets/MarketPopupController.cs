@@ -10,12 +10,12 @@ public class MarketPopupController : MonoBehaviour
   public GameObject HeroInfoLayer;
   public GameObject AccessoryInfoLayer;
 
-  MarketObjectBin.MarketProduct product;
+  A.MarketProductInfo product;
 
-  private Action<MarketObjectBin.PurchaseResultBin> purchase_cb;
+  private Action<A.VLB> purchase_cb;
 
 
-  public void openPopup (MarketObjectBin.MarketProduct mp, Action<MarketObjectBin.PurchaseResultBin> cb)
+  public void openPopup (A.MarketProductInfo mp, Action<A.VLB> cb)
   {
     product = mp;
 
@@ -72,7 +72,7 @@ public class MarketPopupController : MonoBehaviour
       }
     }
 
-  GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm(Localizer.Translate("이 상품을 _COST_TYPE_ _COST_개로 구매하시겠습니까?").Replace ("_COST_TYPE_", A.JR.C(product.COST_TYPE)).Replace ("_COST_", string.Format ("{0:n0}", product.get_B ()))  , buyConfirm);
+  GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm(Localizer.Translate("이 상품을 _COST_TYPE_ _COST_개로 구매하시겠습니까?").Replace ("_COST_TYPE_", A.JR.C(product.COST_TYPE)).Replace ("_COST_", string.Format ("{0:n0}", product.FinalCost))  , buyConfirm);
   }
 
   public void close() {
@@ -83,7 +83,7 @@ public class MarketPopupController : MonoBehaviour
 
 
   private void buyConfirm() {
-    if(!A.JR.B(product.COST_TYPE, product.get_B())) {
+    if(!A.JR.B(product.COST_TYPE, product.FinalCost)) {
       Util.GameExtensions.InvokeDelayed (this, () => { 
         MainViewController.ToastAlert(A.JR.B(product.COST_TYPE));
       }, 0.2f);

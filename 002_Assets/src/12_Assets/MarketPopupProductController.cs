@@ -29,70 +29,70 @@ public class MarketPopupProductController : MonoBehaviour {
 
   int idx = 0;
 
-  public void SetProduct(MarketObjectBin.MarketProduct mp) {
+  public void SetProduct(A.MarketProductInfo mp) {
     if (mp != null) {
-      CostLabel.text = string.Format ("{0:n0}",mp.get_B());
-      Util.setCostTypeSprite (CostTypeSprite, mp.COST_TYPE);
+      CostLabel.text = string.Format ("{0:n0}",mp.FinalCost);
+      A.JR.B (CostTypeSprite, mp.COST_TYPE);
 
       if (mp.SELL_TYPE == "ESSENCE") {
         CountLabel.text = "수량 : " + mp.CNT.ToString ();
-        EssenceBin.Essence e = MainDataManager.instance.getEssenceInfo (mp.SELL_IDX);
+        A.VMB e = MainDataManager.instance.getJobEssenceDB (mp.SELL_IDX);
 
-        IconSprite.spriteName = e.get_B();
+        IconSprite.spriteName = e.B;
 
         NameLabel.text = e.NAME;
 
         TypeLabel.text = e.DESCRIPTION;
       } else if (mp.SELL_TYPE == "ITEM") {
-        Item item = MainDataManager.instance.getItemInfo (mp.SELL_IDX);
+        Item item = MainDataManager.instance.getItem (mp.SELL_IDX);
 
-        IconSprite.spriteName = item.get_B();
+        IconSprite.spriteName = item.B;
 
         NameLabel.text = item.NAME;
 
         RankSlider.sliderValue = item.RANK / 7f;
 
         TypeSprite.gameObject.SetActive (true);
-        ExerciseManager.setJob (TypeSprite, item.JOB_TYPE);
-        TypeLabel.text = ExerciseManager.getSlotName(item.JOB_TYPE, item.SLOT);
+        A.KR.B(TypeSprite, item.JOB_TYPE);
+        TypeLabel.text = A.KR.B(item.JOB_TYPE, item.SLOT);
 
         drawItemOptions (item);
       } else if(mp.SELL_TYPE == "ACCESSORY") {
-        A.BMB accessory = MainDataManager.instance.getAccessoryInfo (mp.SELL_IDX);
+        A.BMB accessory = MainDataManager.instance.getAccessoryDB (mp.SELL_IDX);
 
-        IconSprite.spriteName = accessory.get_D();
+        IconSprite.spriteName = accessory.D;
 
         NameLabel.text = accessory.NAME;
 
         RankSlider.sliderValue = accessory.GRADE / 7f;
 
-        DescLabel.text = accessory.get_C();
+        DescLabel.text = accessory.C;
       } else if (mp.SELL_TYPE == "HERO") {
-        HeroInfoBin.Hero h = MainDataManager.instance.getHeroInfo(mp.SELL_IDX);
+        A.KNB h = MainDataManager.instance.GetHeroData(mp.SELL_IDX);
 
         NameLabel.text = h.HERO_NAME;
 
-        BattleLockerStageController.setHeroRank(RankSlider, h);  
+        A.SR.B(RankSlider, h);  
 
         RankSlider.sliderValue = mp.RANK / 7f;
 
-        ExerciseManager.setJob(TypeSprite,h.get_B()); 
+        A.KR.B(TypeSprite,h.JobType); 
 
-        JobNameLabel.text = h.get_B();
+        JobNameLabel.text = h.JobName;
         JobTable.repositionNow = true;
         
-        BattleLockerStageController.setHeroRune(AltarSprite,h); 
+        A.SR.B(AltarSprite,h); 
 
         UnitInfo info = new UnitInfo();
         info.HERO_IDX = h.HERO_IDX;
         info.RANK = h.RANK;
         info.JOB_IDX = h.START_JOB_IDX;
-        info.ACTIVE_SKILL_IDX = h.get_C();
+        info.ACTIVE_SKILL_IDX = h.ActiveSkillIdx;
         info.LEVEL = h.START_LV;
 
-        Util.destroyChildren(HeroUnitLayer);
+        Util.GameExtensions.DestroyChildren(HeroUnitLayer);
 
-        HeroLayerController hctrl = BattleLockerStageController.setHero( info, HeroUnitLayer, true,
+        A.HL hctrl = A.SR.C( info, HeroUnitLayer, true,
             new Vector3(140, 140, 1)
             ,new Vector3(0,0,0)
           );  
@@ -160,6 +160,6 @@ public class MarketPopupProductController : MonoBehaviour {
     }
 
     idx = 0;
-    Util.destroyChildren (grid.gameObject);
+    Util.GameExtensions.DestroyChildren(grid.gameObject);
   }
 }

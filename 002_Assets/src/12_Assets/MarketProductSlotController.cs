@@ -17,9 +17,9 @@ public class MarketProductSlotController : MonoBehaviour
   }
   public GameObject ExpensiveLayer;
 
-  MarketObjectBin.MarketProduct product;
+  A.MarketProductInfo product;
 
-  public void setProduct(MarketObjectBin.MarketProduct prd) {
+  public void setProduct(A.MarketProductInfo prd) {
     product = prd;
 
     if (product.PRODUCT_IDX != 0) {
@@ -29,72 +29,72 @@ public class MarketProductSlotController : MonoBehaviour
 
       switch (product.SELL_TYPE.ToUpper ()) {
       case "ESSENCE":
-        EssenceBin.Essence info = MainDataManager.instance.getEssenceInfo (product.SELL_IDX);
+        A.VMB info = MainDataManager.instance.getJobEssenceDB (product.SELL_IDX);
         setEssence (info, product.CNT);
         setExpensive (product.CATEGORY);
         break;
 
       case "ITEM":
-        Item item = MainDataManager.instance.getItemInfo (product.SELL_IDX);
+        Item item = MainDataManager.instance.getItem (product.SELL_IDX);
         setItem (item, product.CNT);
         setExpensive (product.CATEGORY);
         break;
 
       case "ACCESSORY":
-        A.BMB acc = MainDataManager.instance.getAccessoryInfo (product.SELL_IDX);
+        A.BMB acc = MainDataManager.instance.getAccessoryDB (product.SELL_IDX);
         setItem (acc, product.CNT);
         setExpensive (product.CATEGORY);
         break;
 
       case "HERO":
-        HeroInfoBin.Hero h = MainDataManager.instance.getHeroInfo (product.SELL_IDX);
+        A.KNB h = MainDataManager.instance.GetHeroData (product.SELL_IDX);
         setHero (h); 
 
         break;
       }
 
-      Util.setCostTypeSprite (CostTypeSprite, product.COST_TYPE);
-      CostLabel.text = string.Format ("{0:n0}",product.get_B());
+      A.JR.B (CostTypeSprite, product.COST_TYPE);
+      CostLabel.text = string.Format ("{0:n0}",product.FinalCost);
 
       setSold (product.IS_SOLD);
     }
   }
 
-  void setEssence(EssenceBin.Essence e, int cnt) {
+  void setEssence(A.VMB e, int cnt) {
     EssenceLayer.transform.FindChild ("Label").GetComponent<UILabel> ().text = e.NAME;
     EssenceLayer.transform.FindChild ("Label_Count").GetComponent<UILabel> ().text = "x" + cnt.ToString ();
-    EssenceLayer.transform.FindChild ("Icon").GetComponent<UISprite> ().spriteName = e.get_B();
-    EssenceLayer.transform.FindChild ("Label_Type").GetComponent<UILabel> ().text = e.get_C();
+    EssenceLayer.transform.FindChild ("Icon").GetComponent<UISprite> ().spriteName = e.B;
+    EssenceLayer.transform.FindChild ("Label_Type").GetComponent<UILabel> ().text = e.C;
     JobIcon.gameObject.SetActive (false);
   }
 
   void setItem(Item i, int cnt) {
     ItemLayer.transform.FindChild ("Label").GetComponent<UILabel> ().text = i.NAME;
     ItemLayer.transform.FindChild ("Label_Count").GetComponent<UILabel> ().text = "x" + cnt.ToString ();
-    ItemLayer.transform.FindChild ("Icon_Equip").GetComponent<UISprite> ().spriteName = i.get_B();
+    ItemLayer.transform.FindChild ("Icon_Equip").GetComponent<UISprite> ().spriteName = i.B;
     ItemLayer.transform.FindChild ("Rank").GetComponent<UISlider> ().sliderValue = i.RANK / 7f;
 
-    ExerciseManager.setJob(JobIcon,i.JOB_TYPE);
+    A.KR.B(JobIcon,i.JOB_TYPE);
   }
 
   void setItem(A.BMB a, int cnt) {
     ItemLayer.transform.FindChild ("Label").GetComponent<UILabel> ().text = a.NAME;
     ItemLayer.transform.FindChild ("Label_Count").GetComponent<UILabel> ().text = "x" + cnt.ToString ();
-    ItemLayer.transform.FindChild ("Icon_Equip").GetComponent<UISprite> ().spriteName = a.get_D();
+    ItemLayer.transform.FindChild ("Icon_Equip").GetComponent<UISprite> ().spriteName = a.D;
     ItemLayer.transform.FindChild ("Rank").GetComponent<UISlider> ().sliderValue = a.GRADE / 7f;
 
     JobIcon.gameObject.SetActive (false);
   }
 
-  void setHero(HeroInfoBin.Hero h) {
+  void setHero(A.KNB h) {
     HeroLayer.transform.FindChild ("Label").GetComponent<UILabel> ().text = h.HERO_NAME;
-    HeroLayer.transform.FindChild ("Icon").GetComponent<UISprite> ().spriteName = h.get_D();
+    HeroLayer.transform.FindChild ("Icon").GetComponent<UISprite> ().spriteName = h.HeroSpriteName;
     HeroLayer.transform.FindChild ("Rank").GetComponent<UISlider> ().sliderValue = product.RANK / 7f;
 
-    BattleLockerStageController.setHeroFrame (HeroLayer.transform.FindChild("Frame").GetComponent<UISprite>(), h);
-    BattleLockerStageController.setHeroRank (HeroLayer.transform.FindChild("Rank").GetComponent<UISlider>(), h);
+    A.SR.C (HeroLayer.transform.FindChild("Frame").GetComponent<UISprite>(), h);
+    A.SR.B (HeroLayer.transform.FindChild("Rank").GetComponent<UISlider>(), h);
 
-    ExerciseManager.setJob(JobIcon, h.get_B());
+    A.KR.B(JobIcon, h.JobType);
   }
 
   void setSold(bool sold) {
@@ -131,7 +131,7 @@ public class MarketProductSlotController : MonoBehaviour
     transform.parent.parent.parent.GetComponent<MarketController> ().openPopup (product, purchaseResult);
   }
 
-  void purchaseResult (MarketObjectBin.PurchaseResultBin r)
+  void purchaseResult (A.VLB r)
   {
     if (r.RESULT) {
       product.IS_SOLD = true;
