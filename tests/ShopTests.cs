@@ -44,6 +44,18 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AResourceExchangeShowsItsOfferAndRuns()
+		{
+			string output = Session.Play("tester", "call MenuController.setShopLayer", "open ResourceExchangeController",
+				"call ResourceExchangeController.setType TICKET", "frames 10", "show ResourceExchangeController",
+				"call ResourceExchangeController.doExchangeResource", "frames 20", "show Camera");
+
+			Assert.Contains("ResourceCountLabel  [UILabel text=\"x10\"]", output);
+			Assert.Contains("(오늘 구입가능: 3)", output);
+			Assert.Contains("Label  [UILabel text=\"구매에 성공하였습니다.\"]", output);
+		}
+
+		[Fact]
 		public void GemsForMoneyAreRefusedAndNoGemIsAdded()
 		{
 			string output = Session.Play("tester", "call UserResourceController.showPurchaseGem", "frames 10",

@@ -61,7 +61,7 @@ public class PackagePurchaseSlotController : MonoBehaviour
 		}
 	}
 
-	private void cbBuyCashProduct(ResultInfo result)
+	private void cbBuyCashProduct(A.VLB result)
 	{
 		if (result.RESULT)
 		{

@@ -71,10 +71,10 @@ public class ResourceExchangeController : MonoBehaviour
 			MainViewController.ToastAlert(Localizer.Translate("구입비용이 부족합니다."));
 			return;
 		}
-		MainDataManager.GetEquipCharManager().B(this.ResourceExInfo, new Action<ResultInfo>(this.cbExchangeResource));
+		MainDataManager.GetEquipCharManager().B(this.ResourceExInfo, new Action<A.VLB>(this.cbExchangeResource));
 	}
 
-	private void cbExchangeResource(ResultInfo r)
+	private void cbExchangeResource(A.VLB r)
 	{
 		if (!r.RESULT)
 		{
