@@ -56,6 +56,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void APackagesInfoShowsAndItsPurchaseIsRefused()
+		{
+			string output = Session.Play("tester", "call MenuController.setShopLayer", "open PackageProductListController", "frames 10",
+				"show 00_Common/packageProductPopup", "call PackageProductController.buyProduct", "call MessageController.clickConfirm",
+				"frames 10", "show Camera");
+
+			Assert.Contains("PurchaseCntLabel  [UILabel text=\"구매횟수 : 1 / 3\"]", output);
+			Assert.Contains("Label  [UILabel text=\"PAYMENT_REFUSED\"]", output);
+		}
+
+		[Fact]
 		public void GemsForMoneyAreRefusedAndNoGemIsAdded()
 		{
 			string output = Session.Play("tester", "call UserResourceController.showPurchaseGem", "frames 10",
