@@ -67,6 +67,19 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheVipScreenShowsEachLevelsBenefitsAndTheGemsToReachIt()
+		{
+			string output = Session.Play("tester", "call MenuController.setShopLayer", "open VIPInfoController",
+				"call VIPInfoController.setVipInfo 1", "frames 2", "call VIPInfoController.nextLevel", "frames 2", "show VIPInfoController",
+				"open PackagePurchaseController", "frames 10", "show PackagePurchaseController");
+
+			Assert.Contains("curVIPTitleLabel  [UILabel text=\"2\"]", output);
+			Assert.Contains("누적 충전 500보석에 도달하면", output);
+			Assert.Contains("upgradeLabel  [UILabel text=\"+10%\"]", output);
+			Assert.Contains("userVipLevelExpLabel  [UILabel text=\"0/100\"]", output);
+		}
+
+		[Fact]
 		public void GemsForMoneyAreRefusedAndNoGemIsAdded()
 		{
 			string output = Session.Play("tester", "call UserResourceController.showPurchaseGem", "frames 10",

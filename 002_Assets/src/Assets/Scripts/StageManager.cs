@@ -131,6 +131,7 @@ public sealed class StageManager : FU
 		loader.C("essence_list", new Action<string>(OnEssenceList));
 		loader.C("league_list", new Action<string>(OnLeagueList));
 		loader.C("vip", new Action<string>(OnVip));
+		loader.C("vip_price", new Action<string>(OnVipPrice));
 		loader.C("summon_list", new Action<string>(OnSummonList));
 		loader.C("training_slot", new Action<string>(OnTrainingSlots));
 		loader.C("level_open_list", new Action<string>(OnLevelOpenList));
@@ -814,5 +815,26 @@ public sealed class StageManager : FU
 			}
 		}
 		return null;
+	}
+	// VIP 등급에 이르는 누적 충전 보석 (vip_price), 등급마다
+	private Dictionary<int, GemPriceInfo> vipPricesByGrade = new Dictionary<int, GemPriceInfo>();
+
+	private void OnVipPrice(string json)
+	{
+		vipPricesByGrade = Index<int, GemPriceInfo>(json, delegate(GemPriceInfo price) { return price.GRADE; });
+	}
+
+	// 등급에 이르는 누적 충전 보석, 없는 등급 (최고 등급 다음) 은 null
+	public GemPriceInfo VipPrice(int vipGrade)
+	{
+		GemPriceInfo price;
+		vipPricesByGrade.TryGetValue(vipGrade, out price);
+		return price;
+	}
+
+	// 횟수 제한들 (try_cnt): VIP 혜택의 이름 (KEY_TYPE_KEY_IDX 가 vip 의 열쇠)
+	public List<TryLimitInfo> TryLimits()
+	{
+		return new List<TryLimitInfo>(tryLimits.Values);
 	}
 }

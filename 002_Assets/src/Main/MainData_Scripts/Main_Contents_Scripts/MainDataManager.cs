@@ -2600,4 +2600,8 @@ public class MainDataManager : MonoBehaviour
 	public int getItemInventoryCount() {
 		return GetBattleManager().gjq().Count;
 	}
+	// 다음 VIP 등급에 이르는 누적 충전 보석 (없으면 최고 등급)
+	public A.GemPriceInfo getVipInfoForNextLevel(int vipLv) {
+		return GetStageManager().VipPrice(vipLv);
+	}
 }

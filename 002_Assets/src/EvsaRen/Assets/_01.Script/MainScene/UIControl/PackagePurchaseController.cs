@@ -53,7 +53,7 @@ public class PackagePurchaseController : MonoBehaviour
 
         userVipLevelLabel.text = r1.VIP_LV.ToString();
 
-        AQ vip_info = MainDataManager.instance.getVipInfoForNextLevel(r1.VIP_LV + 1);
+        A.GemPriceInfo vip_info = MainDataManager.instance.getVipInfoForNextLevel(r1.VIP_LV + 1);
 
         if (vip_info == null)
         {

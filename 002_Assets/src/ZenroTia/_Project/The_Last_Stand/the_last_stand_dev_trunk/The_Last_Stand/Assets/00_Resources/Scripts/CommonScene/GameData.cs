@@ -47,6 +47,24 @@ namespace DataChef
 			return MainDataManager.GetStageManager().ghw(heroIdx);
 		}
 
+		// VIP 등급의 혜택 (KEY_TYPE_KEY_IDX -> 값), 없는 등급은 null
+		public Dictionary<string, A.GradeValueInfo> GetVipInfo(int vipLv)
+		{
+			return MainDataManager.GetStageManager().ghn(vipLv);
+		}
+
+		// VIP 혜택이 붙는 것들 (횟수 제한 표: 이름과 열쇠)
+		public List<A.TryLimitInfo> GetVipItemInfoList()
+		{
+			return MainDataManager.GetStageManager().TryLimits();
+		}
+
+		// VIP 등급에 이르는 누적 충전 보석
+		public A.GemPriceInfo get_Sea_Level_amount(int vipLv)
+		{
+			return MainDataManager.GetStageManager().VipPrice(vipLv);
+		}
+
 		// 내 로그인 정보
 		public A.UserLoginInfo getUserInfo()
 		{

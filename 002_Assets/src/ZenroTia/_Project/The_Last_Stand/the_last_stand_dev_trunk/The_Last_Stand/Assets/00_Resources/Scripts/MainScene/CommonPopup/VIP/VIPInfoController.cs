@@ -38,15 +38,15 @@ public class VIPInfoController : MonoBehaviour {
 	// 레벨업 될때 갱신
 	public void levelup(int prev_vip_lv,int current_vip_lv)
 	{
-		Dictionary<string, VipInfo> prev_vipInfo  = null;
+		Dictionary<string, A.GradeValueInfo> prev_vipInfo  = null;
 		if( current_vip_lv > 0 ) {
 			prev_vipInfo = GameData.Instance.GetVipInfo( prev_vip_lv ); // 이전 vip 정보
 		}
-		Dictionary<string, VipInfo> cur_vipInfo   = GameData.Instance.GetVipInfo( current_vip_lv );    // 현재 vip 정보
-		List<Item_Info> item_infos                = GameData.Instance.GetVipItemInfoList(); // 전체 vip 리스트
+		Dictionary<string, A.GradeValueInfo> cur_vipInfo   = GameData.Instance.GetVipInfo( current_vip_lv );    // 현재 vip 정보
+		List<A.TryLimitInfo> item_infos                = GameData.Instance.GetVipItemInfoList(); // 전체 vip 리스트
 
 		Dictionary<string,string> vipList     = new Dictionary<string, string>();
-		foreach(Item_Info item in item_infos) {
+		foreach(A.TryLimitInfo item in item_infos) {
 			string key = item.KEY_TYPE + "_" + item.KEY_IDX;
 			
 			// vip 대상 아니면 패스
@@ -139,10 +139,10 @@ public class VIPInfoController : MonoBehaviour {
 		}
 
 		this.vip_lv = vip_lv;
-		List<Item_Info> item_infos = GameData.Instance.GetVipItemInfoList(); // 전체 vip 리스트
+		List<A.TryLimitInfo> item_infos = GameData.Instance.GetVipItemInfoList(); // 전체 vip 리스트
 		Dictionary<string,string> vipList     = new Dictionary<string, string>();
-		Dictionary<string, VipInfo> cur_vipInfo   = GameData.Instance.GetVipInfo( vip_lv );    // 현재 vip 정보
-		foreach(Item_Info item in item_infos) {
+		Dictionary<string, A.GradeValueInfo> cur_vipInfo   = GameData.Instance.GetVipInfo( vip_lv );    // 현재 vip 정보
+		foreach(A.TryLimitInfo item in item_infos) {
 			string key = item.KEY_TYPE + "_" + item.KEY_IDX;
 			
 			// vip 대상 아니면 패스
@@ -169,7 +169,7 @@ public class VIPInfoController : MonoBehaviour {
 		}
 
 		if (this.tipVIPLabel != null) {
-			AQUARIUM_DATA qua__dat = GameData.Instance.get_Sea_Level_amount(vip_lv);
+			A.GemPriceInfo qua__dat = GameData.Instance.get_Sea_Level_amount(vip_lv);
 			if(qua__dat == null){
 				this.tipVIPLabel.text = GameData.Instance.getLocalizeString("최고 레벨입니다.");
 			}else{
