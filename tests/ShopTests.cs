@@ -80,6 +80,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ACouponWantsItsCodeThenIsProcessed()
+		{
+			string output = Session.Play("tester", "open PromotionController", "call PromotionController.processCoupon", "frames 2",
+				"show Camera", "type PromotionController/couponCode WELCOME2026", "call PromotionController.processCoupon", "frames 10",
+				"show Camera");
+
+			Assert.Contains("Label  [UILabel text=\"쿠폰 코드를 입력해 주세요.\"]", output);
+			Assert.Contains("Label  [UILabel text=\"쿠폰에 따른 보상을 완료하였습니다. 편지함을 확인해 주세요.\"]", output);
+		}
+
+		[Fact]
 		public void GemsForMoneyAreRefusedAndNoGemIsAdded()
 		{
 			string output = Session.Play("tester", "call UserResourceController.showPurchaseGem", "frames 10",
