@@ -103,5 +103,15 @@ namespace Tests
 			Assert.DoesNotContain("구매를 완료했습니다", output);
 			Assert.Contains("label  [UILabel text=\"500\"]", output);
 		}
+
+		[Fact]
+		public void AStorePackageForMoneyIsRefusedByTheLineSdk()
+		{
+			string output = Session.Play("tester", "open PackageProductListController", "frames 10", "open StorePackageController",
+				"call StorePackageController.buyProduct 2", "call MessageController.clickConfirm", "frames 20", "show Camera");
+
+			Assert.Contains("Label  [UILabel text=\"정보를 불러오는 중 에러가 발생했습니다.\"]", output);
+			Assert.DoesNotContain("아이템 구매를 완료하였습니다", output);
+		}
 	}
 }

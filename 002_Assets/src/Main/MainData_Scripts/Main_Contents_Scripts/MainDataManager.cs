@@ -2604,4 +2604,10 @@ public class MainDataManager : MonoBehaviour
 	public A.GemPriceInfo getVipInfoForNextLevel(int vipLv) {
 		return GetStageManager().VipPrice(vipLv);
 	}
+	// 사용자 정보를 서버에서 다시 받는다 (USER_INFO: 로그인 정보)
+	public void RequestEntry(UserDataManager.RequestType type) {
+		if (type == UserDataManager.RequestType.USER_INFO) {
+			getUserDataFromServer();
+		}
+	}
 }

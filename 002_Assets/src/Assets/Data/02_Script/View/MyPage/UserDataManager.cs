@@ -16,6 +16,12 @@ public class UserDataManager
         USER_LEVEL,     // 계정 레벨
     }
 
+    // RequestEntry: 서버에서 다시 받을 사용자 정보
+    public enum RequestType
+    {
+        USER_INFO,      // 로그인 정보 (user_resource/user_info)
+    }
+
     // 리스너를 걸 때 듣는 일 (A.MEB 가 알린다)
     public static class DataEvent
     {
