@@ -804,6 +804,7 @@ public sealed class StageManager : FU
 		list.Sort(delegate(BMB a, BMB b) { return a.GRADE != b.GRADE ? a.GRADE.CompareTo(b.GRADE) : a.ACCESSORY_IDX.CompareTo(b.ACCESSORY_IDX); });
 		return list;
 	}
+
 	// 뽑기 종류 (SUMMON_TYPE) 의 정보, 없으면 null
 	public SummonInfo SummonByType(string summonType)
 	{
@@ -816,6 +817,7 @@ public sealed class StageManager : FU
 		}
 		return null;
 	}
+
 	// VIP 등급에 이르는 누적 충전 보석 (vip_price), 등급마다
 	private Dictionary<int, GemPriceInfo> vipPricesByGrade = new Dictionary<int, GemPriceInfo>();
 

@@ -2574,6 +2574,7 @@ public class MainDataManager : MonoBehaviour
 	public long getSelectUnitSeq() {
 		return GetBattleManager().gll();
 	}
+
 	// 뽑기 (A.MEB 가 상품을 가진다): 상품의 뽑기 종류 (summon_list 의 SUMMON_TYPE), 상품 하나를 다시 받기, 상품 목록을 다시 받기
 	public A.SummonInfo getSummonType(string summonType) {
 		return GetStageManager().SummonByType(summonType);
@@ -2600,10 +2601,12 @@ public class MainDataManager : MonoBehaviour
 	public int getItemInventoryCount() {
 		return GetBattleManager().gjq().Count;
 	}
+
 	// 다음 VIP 등급에 이르는 누적 충전 보석 (없으면 최고 등급)
 	public A.GemPriceInfo getVipInfoForNextLevel(int vipLv) {
 		return GetStageManager().VipPrice(vipLv);
 	}
+
 	// 사용자 정보를 서버에서 다시 받는다 (USER_INFO: 로그인 정보)
 	public void RequestEntry(UserDataManager.RequestType type) {
 		if (type == UserDataManager.RequestType.USER_INFO) {
