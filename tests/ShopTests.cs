@@ -10,7 +10,7 @@ namespace Tests
 		[Fact]
 		public void TheShopListsTheStandInsProductsAndBuysWithGemsAndGoldOrRefuses()
 		{
-			string output = Session.Play("tester", "call MenuController.setShopLayer", "frames 10", "show 07_Shop",
+			string output = Session.Play("tester", "call MenuController.setShopLayer", "frames 10", "call ShopTabController.setTab3", "show 07_Shop",
 				"call UserResourceController.goExchangeGold", "frames 10", "show Popup_Purchase_Gem(Clone)/GoldLayer",
 				"call " + Gold + "0/BuyProductSlotController.purchase", "show 00_Common/messagePopup/messageLabel",
 				"call MessageController.clickConfirm", "frames 10", "show Camera",
@@ -18,6 +18,7 @@ namespace Tests
 				"call " + Gold + "3/BuyProductSlotController.purchase", "call MessageController.clickConfirm", "frames 10", "show Camera");
 
 			Assert.Contains("07_Shop  [MenuStoreInitializer]", output);
+			Assert.Contains("tabCheckboxs2  [UICheckbox isChecked=True]", output);
 			Assert.Contains("productValueLabel  [UILabel text=\"Gold 100,000\"]", output);
 			Assert.Contains("paymentValueLabel  [UILabel text=\"50,000\"]", output);
 			Assert.Contains("messageLabel  [UILabel text=\"골드 10000개를 구매하시겠습니까?\"]", output);
