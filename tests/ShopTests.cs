@@ -34,14 +34,17 @@ namespace Tests
 				"call " + Slot + "/MarketProductSlotController.selectProduct", "frames 2", "show 07_Shop/BlackMarket/BuyMarketPopup",
 				"call MarketPopupController.buyProduct", "show 00_Common/messagePopup/messageLabel",
 				"call MessageController.clickConfirm", "frames 20", "show " + Slot + "/SoldLayer",
-				"call MarketController.refreshMarket", "call MessageController.clickConfirm", "frames 20", "show 07_Shop/BlackMarket/Panel");
+				"call MarketController.refreshMarket", "call MessageController.clickConfirm", "frames 20", "show 07_Shop/BlackMarket/Panel",
+				"call " + Slot + "/MarketProductSlotController.selectProduct", "call MarketPopupController.buyProduct",
+				"show 00_Common/messagePopup/messageLabel", "call MessageController.clickConfirm", "frames 10", "show Camera");
 
 			Assert.Contains("Label  [UILabel text=\"Archer\"]", output);
 			Assert.Contains("CostLabel  [UILabel text=\"900\"]", output);
 			Assert.Contains("JobNameLabel  [UILabel text=\"Knight\"]", output);
 			Assert.Contains("messageLabel  [UILabel text=\"이 상품을 골드 3,000개로 구매하시겠습니까?\"]", output);
 			Assert.Contains("SoldLayer\n", output.Replace("\r", ""));
-			Assert.Contains("CostLabel  [UILabel text=\"1,500\"]", output);
+			Assert.Contains("messageLabel  [UILabel text=\"이 상품을 보석 900개로 구매하시겠습니까?\"]", output);
+			Assert.Contains("Label  [UILabel text=\"보석이 부족합니다.\"]", output);
 		}
 
 		[Fact]
