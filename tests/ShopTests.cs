@@ -95,6 +95,14 @@ namespace Tests
 		}
 
 		[Fact]
+		public void AGiftsAttachmentIsReceivedWithTheCodesMessage()
+		{
+			string output = Session.Play("tester", "open GiftController", "call GiftController.getAttach 1", "frames 20", "show Camera");
+
+			Assert.Contains("Label  [UILabel text=\"보석 50개를 선물 받았습니다.\"]", output);
+		}
+
+		[Fact]
 		public void GemsForMoneyAreRefusedAndNoGemIsAdded()
 		{
 			string output = Session.Play("tester", "call UserResourceController.showPurchaseGem", "frames 10",
