@@ -3,15 +3,8 @@ using Xunit;
 namespace Tests
 {
 	// Shop (issue 18): the shop layer, gold and tickets bought with gems or gold, gems for money refused.
-	public class ShopTests
+	public class ShopTests : InKorean
 	{
-		// the code's messages in Korean, whatever language an earlier test chose
-		public ShopTests()
-		{
-			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
-			GameCore.Localizer.dict = null;
-		}
-
 		const string Gold = "Popup_Purchase_Gem(Clone)/GoldLayer/grid/Slot_0";
 
 		[Fact]

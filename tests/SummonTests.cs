@@ -3,15 +3,8 @@ using Xunit;
 namespace Tests
 {
 	// Summon (issue 17): the gacha layer's products, one and ten summons with their result screens, the code's checks.
-	public class SummonTests
+	public class SummonTests : InKorean
 	{
-		// the code's messages in Korean, whatever language an earlier test chose
-		public SummonTests()
-		{
-			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
-			GameCore.Localizer.dict = null;
-		}
-
 		const string Layer = "call MenuController.setGachaLayer";
 		const string Slot = "05_Gacha/gachaGrid/GACHA_0";
 
