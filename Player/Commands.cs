@@ -68,10 +68,7 @@ namespace Player
 				return;
 			}
 			string typeName = words[0].Substring(0, dot), methodName = words[0].Substring(dot + 1);
-			// "<path>/<Component>": the component on the object at that path (one of several alike, a list's slot)
-			int slash = typeName.LastIndexOf('/');
-			GameObject at = slash < 0 ? null : ScenePlayer.Find(typeName.Substring(0, slash));
-			Component target = slash < 0 ? FindComponent(typeName) : at == null ? null : FindComponent(at, typeName.Substring(slash + 1));
+			Component target = FindComponent(typeName);
 			if (target == null)
 			{
 				output.WriteLine("no component " + typeName + " in the scene");
@@ -120,25 +117,29 @@ namespace Player
 			return values;
 		}
 
-		// The first component of that type name, on an active object where there is one.
-		static Component FindComponent(GameObject go, string typeName)
-		{
-			foreach (Component c in go.GetComponents<Component>())
-				if (c.GetType().Name == typeName || c.GetType().FullName == typeName)
-					return c;
-			return null;
-		}
-
+		// The first component of that type name, on an active object where there is one; "<object path>/<Component>":
+		// the one on that object (a slot of a list, where the list holds several).
 		static Component FindComponent(string typeName)
 		{
+			int slash = typeName.LastIndexOf('/');
+			if (slash > 0)
+			{
+				GameObject at = ScenePlayer.Find(typeName.Substring(0, slash));
+				if (at != null)
+					foreach (Component c in at.GetComponents<Component>())
+						if (c.GetType().Name == typeName.Substring(slash + 1))
+							return c;
+				return null;
+			}
 			Component inactive = null;
 			foreach (GameObject go in ScenePlayer.All())
-			{
-				Component c = FindComponent(go, typeName);
-				if (c != null && go.activeInHierarchy)
-					return c;
-				inactive = inactive ?? c;
-			}
+				foreach (Component c in go.GetComponents<Component>())
+					if (c.GetType().Name == typeName || c.GetType().FullName == typeName)
+					{
+						if (go.activeInHierarchy)
+							return c;
+						inactive = inactive ?? c;
+					}
 			return inactive;
 		}
 

@@ -24,32 +24,13 @@ namespace Player
 			Assembly.Load("Assembly-CSharp");
 			Host.SceneRequested = (name, additive) => requests.Enqueue(new KeyValuePair<string, bool>(name, additive));
 			Host.SceneAvailable = table.Has;
+			Host.PrefabMade = MakePrefab;
 			if (table.Has(Prefabs))
-			{
 				Declare(Prefabs);
-				Resources.PrefabMade = PlacePrefabParts;
-			}
 		}
 
-		// A "Prefabs" line under a prefab's path ("Popup/x/Child: Component") puts its components on that child of the prefab.
-		void PlacePrefabParts(string path, GameObject prefab)
-		{
-			foreach (SceneTable.Root root in table.RootsOf(Prefabs))
-				if (root.Path.StartsWith(path + "/"))
-				{
-					Transform at = prefab.transform;
-					foreach (string part in root.Path.Substring(path.Length + 1).Split('/'))
-						at = at.Find(part);
-					foreach (string spec in root.Components)
-					{
-						Type type = FindType(spec.Split(' ', StringSplitOptions.RemoveEmptyEntries)[0]);
-						if (type != null && at.gameObject.GetComponent(type) == null)
-							at.gameObject.AddComponent(type);
-					}
-				}
-		}
-
-		// The table's part that no scene loads: what the prefabs that Resources.Load hands out hold.
+		// The table's part that no scene loads: what the components of the prefabs that Resources.Load hands out hold
+		// ("field*n": an array of n objects).
 		public const string Prefabs = "Prefabs";
 
 		// Loads the first scene and plays its first frames.
@@ -127,15 +108,19 @@ namespace Player
 					else if (go.GetComponent(type) == null)
 						go.AddComponent(type);
 				}
+				if (root.Inactive)
+					go.SetActive(false);
 			}
 			foreach (GameObject top in made)
-				top.SetActive(true);
+				if (!table.RootsOf(scene).Exists(r => r.Inactive && r.Path == top.name))
+					top.SetActive(true);
 			if (missing.Count > 0)
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
 		}
 
 		// "<Component> -field field=path field*n": the references that this scene leaves unset, or wires to the object at
-		// that path (any line of the scene may say it of a component of another line), the arrays that it fills with n
+		// that path (any line of the scene may say it of a component of another line; "Type.field@object" for that object's
+		// component alone), the arrays that it fills with n
 		// objects. The lines of "Prefabs" say it of the prefabs' components, which no scene holds.
 		void Declare(string scene)
 		{
@@ -147,15 +132,37 @@ namespace Player
 						if (word.StartsWith("-"))
 							Host.Unwired.Add(words[0] + "." + word.Substring(1));
 						else if (word.Contains("="))
+						{
 							Host.Wired[words[0] + "." + word.Split('=')[0]] = word.Split('=')[1];
+							Host.Wired[words[0] + "." + word.Split('=')[0] + "@" + root.Path.Split('/')[^1]] = word.Split('=')[1];
+						}
 						else if (word.Contains("*"))
 							Host.Sized[words[0] + "." + word.Split('*')[0]] = int.Parse(word.Split('*')[1]);
 				}
 		}
 
-		static GameObject MakePath(string path)
+		// "Prefab <path> | <object path>: <Component>": the objects under a prefab's root that Resources.Load hands out.
+		void MakePrefab(string path, GameObject prefab)
 		{
-			Transform at = null;
+			if (!table.Has("Prefab " + path))
+				return;
+			foreach (SceneTable.Root root in table.RootsOf("Prefab " + path))
+			{
+				GameObject go = MakePath(root.Path, prefab.transform);
+				foreach (string spec in root.Components)
+				{
+					Type type = FindType(spec.Split(' ')[0]);
+					if (type != null && go.GetComponent(type) == null)
+						go.AddComponent(type);
+				}
+				if (root.Inactive)
+					go.SetActive(false);
+			}
+		}
+
+		static GameObject MakePath(string path, Transform under = null)
+		{
+			Transform at = under;
 			foreach (string part in path.Split('/'))
 			{
 				Transform next = at == null ? FindRoot(part) : at.Find(part);

@@ -27,7 +27,7 @@ namespace Tests
 				"call " + Slot + "1/GachaHero.doSummon", "show 00_Common/messagePopup/messageLabel",
 				"call MessageController.clickConfirm", "frames 20", "show RESULT_GACHA",
 				"call SummonHeroResultController.close", "frames 2",
-				"call " + Slot + "1/GachaHero.doSummonPack", "call MessageController.clickConfirm", "frames 20", "show RESULT_GACHA",
+				"call " + Slot + "2/GachaHero.doSummonPack", "call MessageController.clickConfirm", "frames 20", "show RESULT_GACHA",
 				"call " + Slot + "3/GachaHero.doSummon", "frames 2", "show Camera");
 
 			Assert.Contains("messageLabel  [UILabel text=\"보석 50개를 사용하여 영웅을 뽑으시겠습니까?\"]", output);
@@ -41,8 +41,8 @@ namespace Tests
 		[Fact]
 		public void AFullHeroInventoryShowsTheCheckPopupInsteadOfSummoning()
 		{
-			string output = Session.Play("tester", Layer, "frames 10",
-				"call " + Slot + "1/GachaHero.doSummon", "frames 2", "show 00_Common/checkHeroInventoryPopup", "show 00_Common/messagePopup");
+			string output = Session.Play("summoner", Layer, "frames 10",
+				"call " + Slot + "1/GachaHero.doSummonPack", "frames 2", "show 00_Common/checkHeroInventoryPopup", "show 00_Common/messagePopup");
 
 			Assert.Contains("checkHeroInventoryPopup  [CheckHeroInventoryController]", output);
 			Assert.Contains("extendCountLabel  [UILabel text=\"3 칸 확장\"]", output);

@@ -37,6 +37,10 @@ namespace UnityEngine
 		// The arrays ("Type.field") that a prefab or scene fills with that many objects: a placeholder gets as many placeholders.
 		public static readonly Dictionary<string, int> Sized = new Dictionary<string, int>();
 
+		// Called by Resources.Load when it makes a prefab's placeholder (the prefab's path, its root): the host adds the
+		// objects that the prefab holds.
+		public static Action<string, GameObject> PrefabMade;
+
 		// Whether the host has the named scene (Application.CanStreamedLevelBeLoaded).
 		public static Func<string, bool> SceneAvailable;
 
