@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 
 namespace Player
@@ -25,13 +26,7 @@ namespace Player
 			Host.SceneRequested = (name, additive) => requests.Enqueue(new KeyValuePair<string, bool>(name, additive));
 			Host.SceneAvailable = table.Has;
 			Host.PrefabMade = MakePrefab;
-			if (table.Has(Prefabs))
-				Declare(Prefabs);
 		}
-
-		// The table's part that no scene loads: what the components of the prefabs that Resources.Load hands out hold
-		// ("field*n": an array of n objects).
-		public const string Prefabs = "Prefabs";
 
 		// Loads the first scene and plays its first frames.
 		public void Start(string scene)
@@ -88,6 +83,8 @@ namespace Player
 			List<GameObject> made = new List<GameObject>();
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
+				if (root.OfPrefabs)
+					continue;
 				GameObject top = MakePath(root.Path).transform.root.gameObject;
 				if (!before.Contains(top) && !made.Contains(top))
 				{
@@ -98,6 +95,8 @@ namespace Player
 			Declare(scene);
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
+				if (root.OfPrefabs)
+					continue;
 				GameObject go = MakePath(root.Path);
 				foreach (string spec in root.Components)
 				{
@@ -105,8 +104,12 @@ namespace Player
 					Type type = FindType(name);
 					if (type == null)
 						missing.Add(name);
-					else if (go.GetComponent(type) == null)
-						go.AddComponent(type);
+					else
+					{
+						if (go.GetComponent(type) == null)
+							go.AddComponent(type);
+						SetLists(go.GetComponent(type), spec);
+					}
 				}
 				if (root.Inactive)
 					go.SetActive(false);
@@ -121,13 +124,13 @@ namespace Player
 		// "<Component> -field field=path field*n": the references that this scene leaves unset, or wires to the object at
 		// that path (any line of the scene may say it of a component of another line; "Type.field@object" for that object's
 		// component alone), the arrays that it fills with n
-		// objects. The lines of "Prefabs" say it of the prefabs' components, which no scene holds.
+		// objects ("(prefabs)" lines say it of the prefabs' components).
 		void Declare(string scene)
 		{
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 				foreach (string spec in root.Components)
 				{
-					string[] words = spec.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					string[] words = ListValue.Replace(spec, "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
 					foreach (string word in words)
 						if (word.StartsWith("-"))
 							Host.Unwired.Add(words[0] + "." + word.Substring(1));
@@ -139,6 +142,20 @@ namespace Player
 						else if (word.Contains("*"))
 							Host.Sized[words[0] + "." + word.Split('*')[0]] = int.Parse(word.Split('*')[1]);
 				}
+		}
+
+		// "<Component> field=[a;b;c]": a list of texts that the scene (or the prefab) set on the component, e.g. a
+		// UIPopupList's items
+		static readonly Regex ListValue = new Regex(@"\s*(\w+)=\[([^\]]*)\]");
+
+		static void SetLists(Component c, string spec)
+		{
+			foreach (Match m in ListValue.Matches(spec))
+			{
+				FieldInfo f = c.GetType().GetField(m.Groups[1].Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (f != null && f.FieldType == typeof(List<string>))
+					f.SetValue(c, new List<string>(m.Groups[2].Value.Split(';')));
+			}
 		}
 
 		// "Prefab <path> | <object path>: <Component>": the objects under a prefab's root that Resources.Load hands out.

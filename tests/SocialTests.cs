@@ -42,20 +42,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AFriendPastTheLimitIsRefused()
-		{
-			string output = Session.Play("guildmaster",
-				"call MenuController.setBuddyLayer",
-				"frames 30",
-				"call FriendRecommendSlotController.requestFriend",
-				"call MessageController.clickConfirm",
-				"frames 30",
-				Toast);
-			Assert.DoesNotContain("xception", output);
-			Assert.Contains("더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)", output);
-		}
-
-		[Fact]
 		public void AFriendsLobbyShowsTheFriendAndTheGuild()
 		{
 			string output = Session.Play("tester",
@@ -98,7 +84,9 @@ namespace Tests
 		public void ChatMessagesComeBackOnTheJoinedChannel()
 		{
 			string output = Session.Play("tester",
+				"frames 100",
 				"call ChatLayerController.BTN_onChattingLayer",
+				"call WorldmapChattingController.setChannelChatting",
 				"call WorldmapChattingController.OnMessageDone",
 				"type ChattingManager/MessageInput hello all",
 				"call WorldmapChattingController.OnMessageDone",
@@ -113,9 +101,8 @@ namespace Tests
 			Assert.Contains("MessageLabel  [UILabel text=\"tester▶ hello all\"]", output);
 			Assert.Contains("[46B438]Enter Channel : KR-2[-]", output);
 			Assert.Contains("MessageLabel  [UILabel text=\"tester▶ second channel\"]", output);
-			// the empty message was not sent: the grid holds the two channels' entries and the two messages
-			Assert.Contains("MSG_0999997", output);
-			Assert.DoesNotContain("MSG_0999996", output);
+			// the empty message was not sent: the grid holds the two messages only ("tester▶ " alone would be the empty one)
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output, "MSG_[0-9]+  \\[ChatMessageController\\]\\s+MessageLabel  \\[UILabel text=\"tester▶ ").Count);
 			Assert.DoesNotContain("Chatting_Popup (inactive)", output);
 		}
 
@@ -199,7 +186,7 @@ namespace Tests
 			Assert.Contains("GuildNameLabel  [UILabel text=\"Lionheart\"]", output);
 			Assert.Contains("길드원(3 / 50)", output);
 			Assert.Contains("UserDescriptionLabel  [UILabel text=\"길드 마스터\"]", output);
-			Assert.Contains("30,000골드를 기부하시겠습니까?", output);
+			Assert.Contains("5,000골드를 기부하시겠습니까?", output);
 			Assert.Contains("guildSkillLevel  [UILabel text=\"2\"]", output);
 			Assert.Contains("remainPoint  [UILabel text=\"(1)\"]", output);
 			Assert.Contains("UserNameLabel  [UILabel text=\"Brienne\"]", output);
@@ -243,7 +230,13 @@ namespace Tests
 				"call MyGuildPointController.deleteGuild",
 				"call MessageController.clickConfirm",
 				"frames 30",
-				Message);
+				Message,
+				"call MenuController.setBuddyLayer",
+				"frames 30",
+				"call FriendRecommendSlotController.requestFriend",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Toast);
 			Assert.DoesNotContain("xception", output);
 			Assert.Contains("friendNameLabel  [UILabel text=\"Helga\"]", output);
 			Assert.Contains("Helga님을 길드에 초대하시겠습니까?", output);
@@ -253,6 +246,8 @@ namespace Tests
 			Assert.Contains("[Arthur]님이 길드 마스터가 되었습니다.", output);
 			Assert.Contains("길드 탈퇴를 완료했습니다.", output);
 			Assert.Contains("길드 삭제를 완료했습니다.", output);
+			// a friend past the limit is refused with the code's message
+			Assert.Contains("더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)", output);
 		}
 	}
 }

@@ -19,6 +19,7 @@ public sealed class MyAsyncTCPClient {
     private MyAsyncTCPClient()
     {
         A.BR.instance().DataReceived += delegate(A.BR.PQ msg) {
+            onReceiveNotice = (OnReceiveNotice)Alive(onReceiveNotice);
             if (onReceiveNotice != null)
                 onReceiveNotice(msg);
         };
@@ -57,9 +58,24 @@ public sealed class MyAsyncTCPClient {
         socket.Send<T>(message);
     }
 
+    // 리스너 중 없어진 화면 (씬이 다시 로드되어 파괴된 ChattingController) 의 것을 뺀다
+    private static Delegate Alive(Delegate listeners)
+    {
+        if (listeners == null)
+            return null;
+        foreach (Delegate listener in listeners.GetInvocationList())
+        {
+            UnityEngine.Object owner = listener.Target as UnityEngine.Object;
+            if (!ReferenceEquals(owner, null) && owner == null)
+                listeners = Delegate.Remove(listeners, listener);
+        }
+        return listeners;
+    }
+
     // 서버에서 온 채팅 메시지 ('M' 프레임)
     internal void ReceiveMessage(PushMessage msg)
     {
+        onReceive = (OnReceive)Alive(onReceive);
         if (msg != null && onReceive != null)
             onReceive(msg);
     }

@@ -2053,6 +2053,7 @@ public class MainDataManager : MonoBehaviour
 	public static class Notice
 	{
 		public const A.TBB.HZ TEAM_CHANGED = A.TBB.HZ.J;
+		public const A.TBB.HZ INITIALIZE = A.TBB.HZ.C;
 	}
 
 	public void addListener(A.TBB.HZ trigger, GameObject owner, A.TBB.IZ callback) {
@@ -2074,6 +2075,8 @@ public class MainDataManager : MonoBehaviour
 	public static class EventType
 	{
 		public const A.MEB.WBB GOLD_CHAGE = A.MEB.WBB.B;
+		// 가방이 바뀜: 재화 (아이템 수) 를 다시 받는다 (sendEvent)
+		public const A.MEB.VBB INVEN_CHAGE = A.MEB.VBB.C;
 	}
 
 	// 나의 유닛, 아이템, 장신구 (A.TBB 가 가진다)
@@ -2571,6 +2574,132 @@ public class MainDataManager : MonoBehaviour
 	// 고른 유닛 (강화, 진화의 대상: A.TBB 가 기억한다)
 	public long getSelectUnitSeq() {
 		return GetBattleManager().gll();
+	}
+
+	// 영웅 정보 (UnitInfoController): 훈련, 스킬 레벨, 팀, 회원포인트 교환 (A.TBB 가 한다)
+	public A.UserTraining getCardTrainingInfoByUnitSeq(long unitSeq) {
+		return getTrainingData(unitSeq);
+	}
+
+	// 유닛 하나를 서버에서 다시 받아 (unit/info), 가진 것보다 새것 (STATUS_AT 이 다름) 이면 나의 유닛에 넣는다
+	public void checkUnitInfo(long unitSeq) {
+		GetBattleManager().B(unitSeq, delegate(UnitInfo unit) {
+			UnitInfo mine = getUnitBySeq(unitSeq);
+			if (unit != null && unit.UNIT_SEQ == unitSeq && (mine == null || mine.STATUS_AT != unit.STATUS_AT)) {
+				setUnit(unit);
+			}
+		});
+	}
+
+	public void getUnityBySeq(long unitSeq, Action<UnitInfo> callback) {
+		GetBattleManager().B(unitSeq, callback);
+	}
+
+	public void setUnit(UnitInfo unit) {
+		GetBattleManager().B(unit);
+	}
+
+	public void levelupSkill(string skillType, long unitSeq, Action<A.EssenceResult> callback) {
+		GetBattleManager().B(skillType, unitSeq, callback);
+	}
+
+	public void levelupSkill(UnitInfo unit, Action<A.EssenceResult> callback) {
+		GetBattleManager().B(unit, callback);
+	}
+
+	// 알림을 다시 만든다: 유닛 목록을 다시 받으면 A.TBB 가 목록의 알림 (HZ.C, HZ.B) 을 보낸다
+	public void updateNoticeData(A.TBB.HZ notice) {
+		GetBattleManager().gjp();
+	}
+
+	public void loadList(Action<A.VLB> callback) {
+		GetBattleManager().B(callback);
+	}
+
+	public List<UnitInfo> getListATTACK_TEAM() {
+		return get_lobby_team_unit_list();
+	}
+
+	public void setOutFromAttackTeam(long unitSeq, Action<A.VLB> callback) {
+		GetBattleManager().E(unitSeq, callback);
+	}
+
+	public void setAttackTeamChangeUnit(UnitInfo unit) {
+		GetBattleManager().E(unit.UNIT_SEQ);
+	}
+
+	public void setAttackTeamUnitValueBySeq(UnitInfo unit, UnitInfo value) {
+		GetBattleManager().O(unit, value);
+	}
+
+	public int getUnitApoint(long unitSeq) {
+		return GetBattleManager().gly(unitSeq);
+	}
+
+	public void apointUnit(List<long> unitSeqs, Action<A.VLB> callback) {
+		GetBattleManager().C(unitSeqs, callback);
+	}
+
+	// 재화를 바꾼다 (서버가 이미 뺀 값을 화면에도): A.MEB 가 가진 재화
+	public void updateCostInfo(string resourceType, int amount) {
+		GetEquipCharManager().B(resourceType, amount);
+	}
+
+	// 아이템 (type, idx) 이 떨어지는 곳 (StageManager 의 드롭 표): 스테이지, 보스, 뽑기 상점, 아레나 보상
+	public static List<CT.DropInfo> GetMapDropData(string type, int idx) {
+		return GetStageManager().GetMapDrops(type, idx);
+	}
+
+	public static List<CT.StageBossDrop> GetStageBossDropData(string type, int idx) {
+		return GetStageManager().GetBossDrops(type, idx);
+	}
+
+	public static A.StoreFlags GetStoreInfo(string type, int idx) {
+		return GetStageManager().GetStoreDrops(type, idx);
+	}
+
+	public static bool HasLeagueReward(string type, int idx) {
+		return GetStageManager().IsLeagueRewardDrop(type, idx);
+	}
+
+	// 화면의 이벤트 (EnumDefine.eEventType) 와 고른 장비: getInstance2() 는 이 관리자. setListener 로 듣고, callEvent 로 같은 이름의 이벤트를 듣는 화면을 부른다
+	public delegate void EventCallBackDelegate();
+
+	// 고른 아이템, 장신구는 A.TBB 가 기억하는 것 (SelectUserItem, SelectUserAccessory): 영웅에 끼우는 목록이 그것을 읽는다
+	public long NowSelItemSeq {
+		get { return GetSelectedUserItemSeq(); }
+		set { SelectUserItem(value); }
+	}
+
+	public long NowSelAccSeq {
+		get { return GetSelectedUserAccessorySeq(); }
+		set { SelectUserAccessory(value); }
+	}
+
+	public string NowSelLayerName = string.Empty;
+
+	public static MainDataManager getInstance2() {
+		return instance;
+	}
+
+	public void setListener(EnumDefine.eEventType type, GameObject owner, EventCallBackDelegate callback) {
+		Subscribe(type, owner, delegate() {
+			callback();
+		});
+	}
+
+	public void callEvent(EnumDefine.eCallEventType type) {
+		NotifyView(type);
+	}
+
+	// A.MEB 에 다시 받을 것을 알린다 (EventType.INVEN_CHAGE: 재화)
+	public void sendEvent(A.MEB.VBB type) {
+		GetEquipCharManager().B(type);
+	}
+
+	// 아이템 가방의 크기 (UserInfo.ITEM_COUNT)
+	public int getInvenMax() {
+		return getUserInfo().ITEM_COUNT;
 	}
 
 	// 채팅 소켓 (GameCore.SocketManager): 인증이 끝나면 유저 번호를 저장하고, 로컬 푸시는 설정 LOCAL_PUSH 가 "N" 이 아니면 받으며,
