@@ -92,21 +92,7 @@ namespace Player
 					made.Add(top);
 				}
 			}
-			// "<Component> -field field=path": the references that this scene leaves unset, or wires to the object at
-			// that path (any line of the scene may say it of a component of another line)
-			foreach (SceneTable.Root root in table.RootsOf(scene))
-				foreach (string spec in root.Components)
-				{
-					string[] words = ListValue.Replace(spec, "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
-					foreach (string word in words)
-						if (word.StartsWith("-"))
-							Host.Unwired.Add(words[0] + "." + word.Substring(1));
-						else if (word.Contains("="))
-						{
-							Host.Wired[words[0] + "." + word.Split('=')[0]] = word.Split('=')[1];
-							Host.Wired[words[0] + "." + word.Split('=')[0] + "@" + root.Path.Split('/')[^1]] = word.Split('=')[1];
-						}
-				}
+			Declare(scene);
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
 				if (root.OfPrefabs)
@@ -133,6 +119,29 @@ namespace Player
 					top.SetActive(true);
 			if (missing.Count > 0)
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
+		}
+
+		// "<Component> -field field=path field*n": the references that this scene leaves unset, or wires to the object at
+		// that path (any line of the scene may say it of a component of another line; "Type.field@object" for that object's
+		// component alone), the arrays that it fills with n
+		// objects ("(prefabs)" lines say it of the prefabs' components).
+		void Declare(string scene)
+		{
+			foreach (SceneTable.Root root in table.RootsOf(scene))
+				foreach (string spec in root.Components)
+				{
+					string[] words = ListValue.Replace(spec, "").Split(' ', StringSplitOptions.RemoveEmptyEntries);
+					foreach (string word in words)
+						if (word.StartsWith("-"))
+							Host.Unwired.Add(words[0] + "." + word.Substring(1));
+						else if (word.Contains("="))
+						{
+							Host.Wired[words[0] + "." + word.Split('=')[0]] = word.Split('=')[1];
+							Host.Wired[words[0] + "." + word.Split('=')[0] + "@" + root.Path.Split('/')[^1]] = word.Split('=')[1];
+						}
+						else if (word.Contains("*"))
+							Host.Sized[words[0] + "." + word.Split('*')[0]] = int.Parse(word.Split('*')[1]);
+				}
 		}
 
 		// "<Component> field=[a;b;c]": a list of texts that the scene (or the prefab) set on the component, e.g. a

@@ -34,6 +34,9 @@ namespace UnityEngine
 		// The references ("Type.field") that the host's scenes wire to an object elsewhere in the scene: its path.
 		public static readonly Dictionary<string, string> Wired = new Dictionary<string, string>();
 
+		// The arrays ("Type.field") that a prefab or scene fills with that many objects: a placeholder gets as many placeholders.
+		public static readonly Dictionary<string, int> Sized = new Dictionary<string, int>();
+
 		// Called by Resources.Load when it makes a prefab's placeholder (the prefab's path, its root): the host adds the
 		// objects that the prefab holds.
 		public static Action<string, GameObject> PrefabMade;
@@ -275,14 +278,15 @@ namespace UnityEngine
 					foreach (Component c in go.components.ToArray())
 						if (c is MonoBehaviour mb && mb.enabled)
 							live.Add(mb);
+			// an object that an earlier Start or Update of this frame turned off gets neither (as in Unity)
 			foreach (MonoBehaviour mb in live)
-				if (!mb.started && !mb.destroyed)
+				if (!mb.started && !mb.destroyed && mb.gameObject.activeInHierarchy)
 				{
 					mb.started = true;
 					Messages.Call(mb, "Start", null);
 				}
 			foreach (MonoBehaviour mb in live)
-				if (!mb.destroyed && mb.enabled)
+				if (!mb.destroyed && mb.enabled && mb.started && mb.gameObject.activeInHierarchy)
 					Messages.Call(mb, "Update", null);
 			foreach (Coroutine c in coroutines.ToArray())
 				if (!c.done && c.Ready())

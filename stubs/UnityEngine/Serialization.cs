@@ -6,7 +6,8 @@
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's own children hold, or else its hierarchy, is wired to that script; a field that the host's scene wires elsewhere
 // (Host.Wired, for all such components or for the one on the object named) gets the object at that path (the prefab
-// of an "@<path>"), an array the objects at its paths ("a;b;c"), a text field that text.
+// of an "@<path>"), an array the objects at its paths ("a;b;c"), a text field that text; an array that it sizes
+// (Host.Sized, "field*n") gets that many placeholders.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -39,6 +40,8 @@ namespace UnityEngine
 					f.SetValue(c, Host.Wired[WiredKey(c, f)]);
 				else if (type == typeof(string))
 					f.SetValue(c, "");
+				else if (placeholder && type.IsArray && Host.Sized.ContainsKey(c.GetType().Name + "." + f.Name))
+					f.SetValue(c, SizeArray(c, f.Name, type.GetElementType(), Host.Sized[c.GetType().Name + "." + f.Name]));
 				else if (type.IsArray && type.GetArrayRank() == 1)
 					f.SetValue(c, Array.CreateInstance(type.GetElementType(), 0));
 				else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
@@ -109,6 +112,18 @@ namespace UnityEngine
 			Array array = Array.CreateInstance(element, each.Length);
 			for (int i = 0; i < each.Length; i++)
 				array.SetValue(WireTo(each[i], element), i);
+			return array;
+		}
+
+		// An array that the prefab filled: count placeholders of the element type, named after the field and index.
+		static Array SizeArray(Component owner, string name, Type type, int count)
+		{
+			Array array = Array.CreateInstance(type, count);
+			for (int i = 0; i < count; i++)
+			{
+				GameObject go = Made(Host.Placeholder(name + i, owner.transform));
+				array.SetValue(type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.GetComponent(type), i);
+			}
 			return array;
 		}
 
