@@ -24,6 +24,7 @@ namespace Player
 			Assembly.Load("Assembly-CSharp");
 			Host.SceneRequested = (name, additive) => requests.Enqueue(new KeyValuePair<string, bool>(name, additive));
 			Host.SceneAvailable = table.Has;
+			Host.PrefabMade = MakePrefab;
 		}
 
 		// Loads the first scene and plays its first frames.
@@ -112,6 +113,8 @@ namespace Player
 					else if (go.GetComponent(type) == null)
 						go.AddComponent(type);
 				}
+				if (root.Inactive)
+					go.SetActive(false);
 			}
 			foreach (GameObject top in made)
 				top.SetActive(true);
@@ -119,9 +122,26 @@ namespace Player
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
 		}
 
-		static GameObject MakePath(string path)
+		// "Prefab <path> | <object path>: <Component>": the objects under a prefab's root that Resources.Load hands out.
+		void MakePrefab(string path, GameObject prefab)
 		{
-			Transform at = null;
+			if (!table.Has("Prefab " + path))
+				return;
+			foreach (SceneTable.Root root in table.RootsOf("Prefab " + path))
+			{
+				GameObject go = MakePath(root.Path, prefab.transform);
+				foreach (string spec in root.Components)
+				{
+					Type type = FindType(spec.Split(' ')[0]);
+					if (type != null && go.GetComponent(type) == null)
+						go.AddComponent(type);
+				}
+			}
+		}
+
+		static GameObject MakePath(string path, Transform under = null)
+		{
+			Transform at = under;
 			foreach (string part in path.Split('/'))
 			{
 				Transform next = at == null ? FindRoot(part) : at.Find(part);

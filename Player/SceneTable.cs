@@ -11,12 +11,14 @@ namespace Player
 		public sealed class Root
 		{
 			public string Path;
+			public bool Inactive;
 			public List<string> Components = new List<string>();
 		}
 
 		readonly Dictionary<string, List<Root>> scenes = new Dictionary<string, List<Root>>();
 
-		// Lines: "<scene> | <object path>: <Component>, <Component>"; '#' starts a comment.
+		// Lines: "<scene> | <object path>: <Component>, <Component>"; '#' starts a comment; "<object path> (inactive)" is an
+		// object that the scene saved inactive (a popup that the code shows with SetActive).
 		public static SceneTable Read(string file)
 		{
 			SceneTable table = new SceneTable();
@@ -28,6 +30,11 @@ namespace Player
 				string[] sceneAndRest = line.Split('|');
 				string[] pathAndComponents = sceneAndRest[1].Split(':');
 				Root root = new Root { Path = pathAndComponents[0].Trim() };
+				if (root.Path.EndsWith(" (inactive)"))
+				{
+					root.Path = root.Path.Substring(0, root.Path.Length - " (inactive)".Length).Trim();
+					root.Inactive = true;
+				}
 				if (pathAndComponents.Length > 1)
 					foreach (string c in pathAndComponents[1].Split(','))
 						if (c.Trim().Length > 0)

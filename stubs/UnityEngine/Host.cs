@@ -34,6 +34,10 @@ namespace UnityEngine
 		// The references ("Type.field") that the host's scenes wire to an object elsewhere in the scene: its path.
 		public static readonly Dictionary<string, string> Wired = new Dictionary<string, string>();
 
+		// Called by Resources.Load when it makes a prefab's placeholder (the prefab's path, its root): the host adds the
+		// objects that the prefab holds.
+		public static Action<string, GameObject> PrefabMade;
+
 		// Whether the host has the named scene (Application.CanStreamedLevelBeLoaded).
 		public static Func<string, bool> SceneAvailable;
 

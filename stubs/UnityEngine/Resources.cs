@@ -42,6 +42,8 @@ namespace UnityEngine
 				prefab = Host.Placeholder(Path.GetFileName(path), null);
 				prefab.inScene = false;
 				prefabs[path] = prefab;
+				if (Host.PrefabMade != null)
+					Host.PrefabMade(path, prefab);
 			}
 			return prefab;
 		}

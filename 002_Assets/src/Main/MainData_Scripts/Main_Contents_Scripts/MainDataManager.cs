@@ -2574,4 +2574,9 @@ public class MainDataManager : MonoBehaviour
 	public long getSelectUnitSeq() {
 		return GetBattleManager().gll();
 	}
+
+	// 그 리그 (콘텐츠 열림 키, LeagueRuleManager) 를 할 수 있는지: 열렸으면 MainViewController.enterArena 가 리그로 들어간다
+	public bool IsLeaguePlaying(string leagueType) {
+		return GetStageManager().gie(leagueType, 1);
+	}
 }
