@@ -1,0 +1,86 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+	// Messages, mail, tickets and notices (issue 22), from the log-in through the lobby's buttons.
+	public class MailTests
+	{
+		[Fact]
+		public void TheMailboxListsTheMessagesTakesOneAndTakesAll()
+		{
+			string output = Session.Play("tester",
+				"show 00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail",
+				"call MenuController.setMailLayer",
+				"frames 20",
+				"show Popup_Message/03_Gift",
+				"call MessageMainController.setTicketMessageLayer",
+				"frames 20",
+				"call MessageInfoController.getAttach",
+				"frames 20",
+				"show Camera",
+				"call MessageMainController.setSummonMessageLayer",
+				"frames 20",
+				"call MessageListController.summonFirst",
+				"show 00_Common/checkHeroInventoryPopup",
+				"call MessageMainController.setGiftMessageLayer",
+				"frames 20",
+				"call MessageMainController.BTN_receiveAll",
+				"show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm",
+				"frames 20");
+
+			// the badge counts the messages (user_resource/message_cnt)
+			Assert.Contains("01_Button_Mail  [MessageCheckController]\n  NewIcon\n", output.Replace("\r", ""));
+			// the list: each message with its sender and its time left (the code's rule: a year or more is "no limit")
+			Assert.Contains("CntLabel  [UILabel text=\"총 4건\"]", output);
+			Assert.Contains("messageLabel  [UILabel text=\"접속 보상: 골드 5,000\"]", output);
+			Assert.Contains("remainTimeLabel  [UILabel text=\"기간 제한 없음\"]", output);
+			Assert.Contains("remainTimeLabel  [UILabel text=\"3시간 30분 남음\"]", output);
+			Assert.Contains("senderNameLabel  [UILabel text=\"friend\"]", output);
+			// one taken: the code's toast of the stand-in's attachment
+			Assert.Contains("Label  [UILabel text=\"5000 골드를 선물 받았습니다.\"]", output);
+			// the hero with a full hero bag: the code's popup asks for one free slot
+			Assert.Contains("extendDescLabel  [UILabel text=\"최소 1칸 이상의 빈 슬롯이 필요합니다.", output);
+			// take all: the code's confirmation, then the stand-in's answer
+			Assert.Contains("messageLabel  [UILabel text=\"모든 편지를 받으시겠습니까?", output);
+			Assert.DoesNotContain("xception", output);
+		}
+
+		[Fact]
+		public void TheTopBarShowsTheTicketsAndTheirTimers()
+		{
+			string output = Session.Play("mailer", "show 00_Common/TopMenu");
+
+			Assert.Contains("label  [UILabel text=\"27\"]", output);
+			Assert.Contains("ticketMaxLabel  [UILabel text=\"/30\"]", output);
+			// 10 minutes a ticket, the last one 5 minutes ago by the server's clock: a little under 5 minutes left
+			Assert.Matches(new Regex("ticketTimeLabel  \\[UILabel text=\"04:5\\d\"\\]"), output);
+			Assert.Matches(new Regex("l_ticketTimeLabel  \\[UILabel text=\"24:5\\d\"\\]"), output);
+		}
+
+		[Fact]
+		public void TheDefenceLogAndTheLobbyNoticesShow()
+		{
+			string output = Session.Play("tester",
+				"frames 30",
+				"show 00_Common/defenceLogPopup",
+				"show 00_Common/messagePopup/messageLabel",
+				"call NotiController.loadLobbyNotice",
+				"frames 40",
+				"show 99_PopUp/03_Center_PopUp/Popup_Notice/GoBtnLayer",
+				"call NotiController.BTN_startDisplayPopup",
+				"show 99_PopUp/03_Center_PopUp/Popup_Notice/GoBtnLayer",
+				"call NotiController.BTN_startDisplayPopup",
+				"show 99_PopUp/03_Center_PopUp/Popup_Notice/noticePopupLayer").Replace("\r", "");
+
+			// the log check at the first entry: defence logs open the popup, the help log its alert
+			Assert.Contains("defenceLogPopup  [NoticeLogController]\n", output);
+			Assert.Contains("소환사님! 총 2명의 친구에게 도움을 주었습니다.", output);
+			// two notices of this store, one after the other (the first links to a notice page), the other store's left out
+			Assert.Contains("\nGoBtnLayer\n", output);
+			Assert.Contains("\nGoBtnLayer (inactive)\n", output);
+			Assert.Contains("noticePopupLayer (inactive)", output);
+		}
+	}
+}
