@@ -55,13 +55,13 @@ public class QuestPopupController : MonoBehaviour
 
 	public GameObject ShortcutLayer;
 
-	private DailyQuestService.UserQuest uq;
+	private A.UserQuest uq;
 
-	private QuestDB.QuestDetailDB quest;
+	private A.QuestInfo quest;
 
 	private void OnEnable()
 	{
-		DailyQuestService.UserQuest userQuest = MainDataManager.instance.getUserQuest();
+		A.UserQuest userQuest = MainDataManager.instance.localUserInfo;
 		this.setQuest(userQuest);
 	}
 
@@ -80,10 +80,10 @@ public class QuestPopupController : MonoBehaviour
 		this.NpcDane.SetActive("NpcFace_Dane" == name);
 	}
 
-	public void setQuest(DailyQuestService.UserQuest uq)
+	public void setQuest(A.UserQuest uq)
 	{
 		this.uq = uq;
-		this.quest = MainDataManager.instance.getQuestDetailDB(uq.QUEST_IDX);
+		this.quest = MainDataManager.instance.getQuestByIdx(uq.QUEST_IDX);
 		if (this.quest == null)
 		{
 			this.closePopup();
@@ -95,7 +95,7 @@ public class QuestPopupController : MonoBehaviour
 		this.TitleLabel.text = this.quest.TITLE;
 		this.NormalLayer.SetActive(false);
 		this.DoneLayer.SetActive(false);
-		UserInfo user = MainDataManager.instance.getUser();
+		A.UserLoginInfo user = MainDataManager.instance.uInfo;
 		if (uq.QUEST_STATUS == "DONE")
 		{
 			this.DoneLayer.SetActive(true);
@@ -162,21 +162,21 @@ public class QuestPopupController : MonoBehaviour
 		int num = 1;
 		int num2 = (this.uq.QUEST_STATUS != "DONE") ? 0 : num;
 		this.ProgressInfoLabel.text = string.Format("({0}/{1})", num2, num);
-		this.ProgressSlider.setValue((float)num2 / (float)num);
+		this.ProgressSlider.C((float)num2 / (float)num);
 	}
 
 	public void AcceptQuest()
 	{
-		MainDataManager.instance.acceptQuest(new Action<NetData>(this.cbAcceptQuest));
+		MainDataManager.GetEquipCharManager().K(new Action<A.VLB>(this.cbAcceptQuest));
 	}
 
-	public void cbAcceptQuest(NetData ret)
+	public void cbAcceptQuest(A.VLB ret)
 	{
 		if (!ret.RESULT)
 		{
 			return;
 		}
-		MainDataManager.instance.getUserQuestList(new Action<NetData>(this.onAcceptedQuestListLoaded));
+		MainDataManager.GetEquipCharManager().I(new Action<A.VLB>(this.onAcceptedQuestListLoaded));
 	}
 
 	private void loadQuestGuide(string prefab)
@@ -189,7 +189,7 @@ public class QuestPopupController : MonoBehaviour
 	{
 		if (this.quest != null && this.quest.TUTORIAL == "Y" && GameObject.Find("TutorialManager") == null)
 		{
-			CommonLib.setMyPrefs("QuestGuide", "Y", false, false);
+			GameCore.PlayerPrefsUtil.SetString("QuestGuide", "Y", false, false);
 			this.loadQuestGuide(this.quest.TUTORIAL_PREFAB);
 		}
 		this.closePopup();
@@ -202,18 +202,18 @@ public class QuestPopupController : MonoBehaviour
 
 	public void GetReward()
 	{
-		MainDataManager.instance.completeQuest(new Action<NetData>(this.onQuestCompleted));
+		MainDataManager.GetEquipCharManager().M(new Action<A.VLB>(this.onQuestCompleted));
 	}
 
-	public void cbGetReward(NetData ret)
+	public void cbGetReward(A.VLB ret)
 	{
 		if (!ret.RESULT)
 		{
 			return;
 		}
-		MainDataManager.instance.getUserQuestList(delegate(NetData r)
+		MainDataManager.GetEquipCharManager().I(delegate(A.VLB r)
 		{
-			DailyQuestService.UserQuest userQuest = MainDataManager.instance.getUserQuest();
+			A.UserQuest userQuest = MainDataManager.instance.localUserInfo;
 			this.setQuest(userQuest);
 		});
 	}
@@ -236,7 +236,7 @@ public class QuestPopupController : MonoBehaviour
 		}
 	}
 
-	private void onAcceptedQuestListLoaded(NetData r)
+	private void onAcceptedQuestListLoaded(A.VLB r)
 	{
 		if (this.quest.TUTORIAL == "Y")
 		{
@@ -245,7 +245,7 @@ public class QuestPopupController : MonoBehaviour
 		this.closePopup();
 	}
 
-	private void onQuestCompleted(NetData ret)
+	private void onQuestCompleted(A.VLB ret)
 	{
 		GameObject gameObject = CommonTransform.FindGameObject("01_Lobby/01_TopRight/Buttons/01_Button_Mail");
 		if (gameObject != null)

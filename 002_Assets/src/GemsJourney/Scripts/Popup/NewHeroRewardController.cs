@@ -12,10 +12,10 @@ public class NewHeroRewardController : MonoBehaviour {
     public void setHero(A.KNB hero) {
         HeroNameLabel.text = hero.HERO_NAME;
         RankSlider.sliderValue = hero.RANK / 7f;
-        DataManager.getInstance().commonClearUnitModel(UnitLayer);
-        UnitInfo unit = DataManager.getInstance().getHeroUnitInfo(hero.HERO_IDX);
-        DataManager.getInstance().commonMakeUnitModel(unit, UnitLayer, true);
-        DataManager.getInstance().commonChangedImage(JobIconSprite, unit.JOB_TYPE);
+        A.SR.B(UnitLayer);
+        UnitInfo unit = MainDataManager.instance.getUnit(hero.HERO_IDX);
+        A.SR.B(unit, UnitLayer, true);
+        A.KR.B(JobIconSprite, unit.JOB_TYPE);
         GrowLayer.SetActive(unit.JOB_TYPE == 10);
         HeroLayer.SetActive(unit.JOB_TYPE != 10);
     }
@@ -23,9 +23,9 @@ public class NewHeroRewardController : MonoBehaviour {
     public void setNewUnit(UnitInfo hero) {
         HeroNameLabel.text = hero.HERO_NAME;
         RankSlider.sliderValue = hero.RANK / 7f;
-        DataManager.getInstance().commonClearUnitModel(UnitLayer);
-        DataManager.getInstance().commonMakeUnitModel(hero, UnitLayer, true);
-        DataManager.getInstance().commonChangedImage(JobIconSprite, hero.JOB_TYPE);
+        A.SR.B(UnitLayer);
+        A.SR.B(hero, UnitLayer, true);
+        A.KR.B(JobIconSprite, hero.JOB_TYPE);
         GrowLayer.SetActive(hero.JOB_TYPE == 10);
         HeroLayer.SetActive(hero.JOB_TYPE != 10);
     }
