@@ -114,7 +114,10 @@ namespace Player
 						go.AddComponent(type);
 				}
 				if (root.Inactive)
+				{
 					go.SetActive(false);
+					made.Remove(go);
+				}
 			}
 			foreach (GameObject top in made)
 				top.SetActive(true);
