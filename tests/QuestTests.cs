@@ -76,18 +76,25 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheSevenDayAttendanceShowsTodaysStamp()
+		public void TheAttendanceShowsTodaysStamp()
 		{
-			string output = Session.Play("tester",
+			string output = Session.Play("mailer",
 				"call MainViewController.showContinue7AttendPopup",
 				"frames 20",
-				"show 99_PopUp/Popup_ContinueAttend/AttendGrid").Replace("\r", "");
+				"show 99_PopUp/Popup_ContinueAttend/AttendGrid",
+				"call LogCheckController.checkNormalAttend",
+				"frames 60",
+				"show ATTEND_NOTI_POP/attendGrid").Replace("\r", "");
 
 			Assert.Contains("DAY_07", output);
 			// day 1 received, day 2 missed, day 3 (today) ready to receive
 			Assert.Contains("DescLabel  [UILabel text=\"Day 1: 1,000 gold\"]\n    OpenCostLabel  [UILabel text=\"10\"]\n    FailLayer (inactive)\n    ReceivableLayer (inactive)\n    ReceivedLayer\n", output);
 			Assert.Contains("DescLabel  [UILabel text=\"Day 2: 2 tickets\"]\n    OpenCostLabel  [UILabel text=\"20\"]\n    FailLayer\n", output);
 			Assert.Contains("DescLabel  [UILabel text=\"Day 3: 50 gems\"]\n    OpenCostLabel  [UILabel text=\"30\"]\n    FailLayer (inactive)\n    ReceivableLayer\n", output);
+			// the month's attendance (the third day in a row): two days stamped, today's stamp played, the rest not yet
+			Assert.Contains("DayLabel  [UILabel text=\"7\"]", output);
+			Assert.Contains("Label  [UILabel text=\"50\"]\n    Mark  [Animation]\n", output);
+			Assert.Contains("Label  [UILabel text=\"3,000\"]\n    Mark (inactive)\n", output);
 		}
 
 		[Fact]
