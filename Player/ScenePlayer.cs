@@ -99,7 +99,10 @@ namespace Player
 						if (word.StartsWith("-"))
 							Host.Unwired.Add(words[0] + "." + word.Substring(1));
 						else if (word.Contains("="))
+						{
 							Host.Wired[words[0] + "." + word.Split('=')[0]] = word.Split('=')[1];
+							Host.Wired[words[0] + "." + word.Split('=')[0] + "@" + root.Path.Split('/')[^1]] = word.Split('=')[1];
+						}
 				}
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
@@ -114,13 +117,11 @@ namespace Player
 						go.AddComponent(type);
 				}
 				if (root.Inactive)
-				{
 					go.SetActive(false);
-					made.Remove(go);
-				}
 			}
 			foreach (GameObject top in made)
-				top.SetActive(true);
+				if (!table.RootsOf(scene).Exists(r => r.Inactive && r.Path == top.name))
+					top.SetActive(true);
 			if (missing.Count > 0)
 				output.WriteLine("not compiled yet: " + string.Join(", ", missing));
 		}
@@ -139,6 +140,8 @@ namespace Player
 					if (type != null && go.GetComponent(type) == null)
 						go.AddComponent(type);
 				}
+				if (root.Inactive)
+					go.SetActive(false);
 			}
 		}
 

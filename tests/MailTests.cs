@@ -19,10 +19,6 @@ namespace Tests
 				"call MessageInfoController.getAttach",
 				"frames 20",
 				"show Camera",
-				"call MessageMainController.setSummonMessageLayer",
-				"frames 20",
-				"call MessageListController.summonFirst",
-				"show 00_Common/checkHeroInventoryPopup",
 				"call MessageMainController.setGiftMessageLayer",
 				"frames 20",
 				"call MessageMainController.BTN_receiveAll",
@@ -40,23 +36,28 @@ namespace Tests
 			Assert.Contains("senderNameLabel  [UILabel text=\"friend\"]", output);
 			// one taken: the code's toast of the stand-in's attachment
 			Assert.Contains("Label  [UILabel text=\"5000 골드를 선물 받았습니다.\"]", output);
-			// the hero with a full hero bag: the code's popup asks for one free slot
-			Assert.Contains("extendDescLabel  [UILabel text=\"최소 1칸 이상의 빈 슬롯이 필요합니다.", output);
 			// take all: the code's confirmation, then the stand-in's answer
 			Assert.Contains("messageLabel  [UILabel text=\"모든 편지를 받으시겠습니까?", output);
 			Assert.DoesNotContain("xception", output);
 		}
 
 		[Fact]
-		public void TheTopBarShowsTheTicketsAndTheirTimers()
+		public void TheTopBarShowsTheTicketsAndAFullBagRefusesAHero()
 		{
-			string output = Session.Play("mailer", "show 00_Common/TopMenu");
+			string output = Session.Play("mailer", "show 00_Common/TopMenu",
+				"call MenuController.setMailLayer",
+				"call MessageMainController.setSummonMessageLayer",
+				"frames 20",
+				"call MessageListController.summonFirst",
+				"show 00_Common/checkHeroInventoryPopup");
 
 			Assert.Contains("label  [UILabel text=\"27\"]", output);
 			Assert.Contains("ticketMaxLabel  [UILabel text=\"/30\"]", output);
 			// 10 minutes a ticket, the last one 5 minutes ago by the server's clock: a little under 5 minutes left
 			Assert.Matches(new Regex("ticketTimeLabel  \\[UILabel text=\"04:5\\d\"\\]"), output);
 			Assert.Matches(new Regex("l_ticketTimeLabel  \\[UILabel text=\"24:5\\d\"\\]"), output);
+			// mailer's hero bag is full: the first-summon gift's hero is refused with the code's popup, one free slot asked for
+			Assert.Contains("extendDescLabel  [UILabel text=\"최소 1칸 이상의 빈 슬롯이 필요합니다.", output);
 		}
 
 		[Fact]
@@ -66,8 +67,10 @@ namespace Tests
 				"frames 30",
 				"show 00_Common/defenceLogPopup",
 				"show 00_Common/messagePopup/messageLabel",
-				"call NotiController.loadLobbyNotice",
-				"frames 40",
+				// what loadLobbyNotice does 0.8 s later (InvokeDelayed, which after an earlier session in the same process
+				// does not come)
+				"call NotiController._loadLobbyNotice",
+				"frames 10",
 				"show 99_PopUp/03_Center_PopUp/Popup_Notice/GoBtnLayer",
 				"call NotiController.BTN_startDisplayPopup",
 				"show 99_PopUp/03_Center_PopUp/Popup_Notice/GoBtnLayer",

@@ -84,6 +84,9 @@ namespace Tests
 				"show 99_PopUp/Popup_ContinueAttend/AttendGrid",
 				"call LogCheckController.checkNormalAttend",
 				"frames 60",
+				// what the popup does a second after it is made (InvokeDelayed; after an earlier session in the same
+				// process the delayed call does not come: called here as the delay would)
+				"call ATTEND_NOTI_POP/AttendListController.todayCheck",
 				"show ATTEND_NOTI_POP/attendGrid").Replace("\r", "");
 
 			Assert.Contains("DAY_07", output);
