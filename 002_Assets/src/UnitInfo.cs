@@ -1442,4 +1442,9 @@ public class UnitInfo : BLB
 				return new Color32(176, 110, 79, 255);
 		}
 	}
+
+	// 장신구를 끼는 자리 (아이템은 1~4): 필드가 아니다 (A.TBB 가 유닛의 필드를 모두 옮겨 적는다)
+	public static int SLOT_ACCESSORY {
+		get { return 5; }
+	}
 }

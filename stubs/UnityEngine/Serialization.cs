@@ -6,7 +6,7 @@
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's own children hold, or else its hierarchy, is wired to that script; a field that the host's scene wires elsewhere
 // (Host.Wired, for all such components or for the one on the object named) gets the object at that path, an array
-// the objects at its paths ("a;b;c").
+// the objects at its paths ("a;b;c"), a text field that text.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -35,6 +35,8 @@ namespace UnityEngine
 				Type type = f.FieldType;
 				if (placeholder && type.IsArray && Host.Wired.ContainsKey(WiredKey(c, f)))
 					f.SetValue(c, WireArray(Host.Wired[WiredKey(c, f)], type.GetElementType()));
+				else if (placeholder && type == typeof(string) && Host.Wired.ContainsKey(WiredKey(c, f)))
+					f.SetValue(c, Host.Wired[WiredKey(c, f)]);
 				else if (type == typeof(string))
 					f.SetValue(c, "");
 				else if (type.IsArray && type.GetArrayRank() == 1)
