@@ -10,7 +10,7 @@ namespace Tests
 		public void TheMailboxListsTheMessagesTakesOneAndTakesAll()
 		{
 			string output = Session.Play("tester",
-				"show 00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail",
+				"show Camera/01_Lobby/01_TopRight/Buttons/01_Button_Mail/NewIcon",
 				"call MenuController.setMailLayer",
 				"frames 20",
 				"show Popup_Message/03_Gift",
@@ -27,7 +27,7 @@ namespace Tests
 				"frames 20");
 
 			// the badge counts the messages (user_resource/message_cnt)
-			Assert.Contains("01_Button_Mail  [MessageCheckController]\n  NewIcon\n", output.Replace("\r", ""));
+			Assert.Contains("\nNewIcon\n", output.Replace("\r", ""));
 			// the list: each message with its sender and its time left (the code's rule: a year or more is "no limit")
 			Assert.Contains("CntLabel  [UILabel text=\"총 4건\"]", output);
 			Assert.Contains("messageLabel  [UILabel text=\"접속 보상: 골드 5,000\"]", output);

@@ -36,10 +36,10 @@ namespace Tests
 				"call MainViewController.showQuestPopup",
 				"show 99_PopUp/Popup_Quest/DoneDescLabel",
 				"show 99_PopUp/Popup_Quest/ProgressInfoLabel",
-				"show 00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail/NewIcon",
+				"show Camera/01_Lobby/01_TopRight/Buttons/01_Button_Mail/NewIcon",
 				"call QuestPopupController.GetReward",
 				"frames 20",
-				"show 00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail/NewIcon").Replace("\r", "");
+				"show Camera/01_Lobby/01_TopRight/Buttons/01_Button_Mail/NewIcon").Replace("\r", "");
 
 			Assert.Contains("DoneDescLabel  [UILabel text=\"Stage 1 cleared.\"]", output);
 			Assert.Contains("ProgressInfoLabel  [UILabel text=\"(1/1)\"]", output);

@@ -183,6 +183,13 @@ public static class NetworkManager
 	public static void ConnectSocket(SocketManager.AuthRequest request, Action<ResultCode, string> callback)
 	{
 		DisconnectSocket(false);
+		// 새 로그인 (저장된 uuid 가 없는 요청): 앞의 접속이 인증한 유저로 요청을 보내지 않는다
+		if (string.IsNullOrEmpty(request.uuid))
+		{
+			userSeq = 0L;
+			uuid = string.Empty;
+			checksum = string.Empty;
+		}
 		Connection current = new Connection();
 		connection = current;
 		bool authenticated = false;

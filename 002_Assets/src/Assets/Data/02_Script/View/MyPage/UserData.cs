@@ -47,13 +47,32 @@ public class UserData
         return MainDataManager.GetEquipCharManager().gmp();
     }
 
+    // 계정 포인트 (영웅을 바꿔 모은다): 사용자 정보 (재화) 의 A_PT
+    public int A_PT
+    {
+        get { return getUserInfo().A_PT; }
+    }
+
     // 사용자가 고른 언어 (ja, en, ko, zh-TW, th)
     public string LANG_TYPE
     {
-        get
-        {
-            UserLoginInfo info = MainDataManager.GetEquipCharManager().gmq();
-            return info == null ? string.Empty : info.LANG_TYPE;
-        }
+        get { return LoginInfo(delegate(UserLoginInfo info) { return info.LANG_TYPE; }); }
+    }
+
+    // 사용자의 이름과 사진 (로그인 정보)
+    public string USER_NAME
+    {
+        get { return LoginInfo(delegate(UserLoginInfo info) { return info.USER_NAME; }); }
+    }
+
+    public string IMG_URL
+    {
+        get { return LoginInfo(delegate(UserLoginInfo info) { return info.IMG_URL; }); }
+    }
+
+    private static string LoginInfo(Func<UserLoginInfo, string> field)
+    {
+        UserLoginInfo info = MainDataManager.GetEquipCharManager().gmq();
+        return info == null ? string.Empty : field(info);
     }
 }
