@@ -97,7 +97,7 @@ namespace Tests
 		[Fact]
 		public void AGiftsAttachmentIsReceivedWithTheCodesMessage()
 		{
-			string output = Session.Play("tester", "open GiftController", "call GiftController.getAttach 1", "frames 20", "show Camera");
+			string output = Session.Play("summoner", "open GiftController", "call GiftController.getAttach 1", "frames 20", "show Camera");
 
 			Assert.Contains("Label  [UILabel text=\"보석 50개를 선물 받았습니다.\"]", output);
 		}

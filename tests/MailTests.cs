@@ -1,0 +1,89 @@
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+	// Messages, mail, tickets and notices (issue 22), from the log-in through the lobby's buttons.
+	public class MailTests
+	{
+		[Fact]
+		public void TheMailboxListsTheMessagesTakesOneAndTakesAll()
+		{
+			string output = Session.Play("tester",
+				"show Camera/01_Lobby/01_TopRight/Buttons/01_Button_Mail/NewIcon",
+				"call MenuController.setMailLayer",
+				"frames 20",
+				"show Popup_Message/03_Gift",
+				"call MessageMainController.setTicketMessageLayer",
+				"frames 20",
+				"call MessageInfoController.getAttach",
+				"frames 20",
+				"show Camera",
+				"call MessageMainController.setGiftMessageLayer",
+				"frames 20",
+				"call MessageMainController.BTN_receiveAll",
+				"show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm",
+				"frames 20");
+
+			// the badge counts the messages (user_resource/message_cnt)
+			Assert.Contains("\nNewIcon\n", output.Replace("\r", ""));
+			// the list: each message with its sender and its time left (the code's rule: a year or more is "no limit")
+			Assert.Contains("CntLabel  [UILabel text=\"총 4건\"]", output);
+			Assert.Contains("messageLabel  [UILabel text=\"접속 보상: 골드 5,000\"]", output);
+			Assert.Contains("remainTimeLabel  [UILabel text=\"기간 제한 없음\"]", output);
+			Assert.Contains("remainTimeLabel  [UILabel text=\"3시간 30분 남음\"]", output);
+			Assert.Contains("senderNameLabel  [UILabel text=\"friend\"]", output);
+			// one taken: the code's toast of the stand-in's attachment
+			Assert.Contains("Label  [UILabel text=\"5000 골드를 선물 받았습니다.\"]", output);
+			// take all: the code's confirmation, then the stand-in's answer
+			Assert.Contains("messageLabel  [UILabel text=\"모든 편지를 받으시겠습니까?", output);
+			Assert.DoesNotContain("xception", output);
+		}
+
+		[Fact]
+		public void TheTopBarShowsTheTicketsAndAFullBagRefusesAHero()
+		{
+			string output = Session.Play("mailer", "show 00_Common/TopMenu",
+				"call MenuController.setMailLayer",
+				"call MessageMainController.setSummonMessageLayer",
+				"frames 20",
+				"call MessageListController.summonFirst",
+				"show 00_Common/checkHeroInventoryPopup");
+
+			Assert.Contains("label  [UILabel text=\"27\"]", output);
+			Assert.Contains("ticketMaxLabel  [UILabel text=\"/30\"]", output);
+			// 10 minutes a ticket, the last one 5 minutes ago by the server's clock: a little under 5 minutes left
+			Assert.Matches(new Regex("ticketTimeLabel  \\[UILabel text=\"04:5\\d\"\\]"), output);
+			Assert.Matches(new Regex("l_ticketTimeLabel  \\[UILabel text=\"24:5\\d\"\\]"), output);
+			// mailer's hero bag is full: the first-summon gift's hero is refused with the code's popup, one free slot asked for
+			Assert.Contains("extendDescLabel  [UILabel text=\"최소 1칸 이상의 빈 슬롯이 필요합니다.", output);
+		}
+
+		[Fact]
+		public void TheDefenceLogAndTheLobbyNoticesShow()
+		{
+			string output = Session.Play("tester",
+				"frames 30",
+				"show 00_Common/defenceLogPopup",
+				"show 00_Common/messagePopup/messageLabel",
+				// what loadLobbyNotice does 0.8 s later (InvokeDelayed, which after an earlier session in the same process
+				// does not come)
+				"call NotiController._loadLobbyNotice",
+				"frames 10",
+				"show 99_PopUp/03_Center_PopUp/Popup_Notice/GoBtnLayer",
+				"call NotiController.BTN_startDisplayPopup",
+				"show 99_PopUp/03_Center_PopUp/Popup_Notice/GoBtnLayer",
+				"call NotiController.BTN_startDisplayPopup",
+				"show 99_PopUp/03_Center_PopUp/Popup_Notice/noticePopupLayer").Replace("\r", "");
+
+			// the log check at the first entry: defence logs open the popup, the help log its alert
+			Assert.Contains("defenceLogPopup  [NoticeLogController]\n", output);
+			Assert.Contains("소환사님! 총 2명의 친구에게 도움을 주었습니다.", output);
+			// two notices of this store, one after the other (the first links to a notice page), the other store's left out
+			Assert.Contains("\nGoBtnLayer\n", output);
+			Assert.Contains("\nGoBtnLayer (inactive)\n", output);
+			Assert.Contains("noticePopupLayer (inactive)", output);
+		}
+	}
+}
