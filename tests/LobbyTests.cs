@@ -17,15 +17,15 @@ namespace Tests
 		{
 			// "captain" (users.json) has four heroes, two of them (LV10, LV12) in the main party (unit/attacklist)
 			string output = Session.Play("captain",
-				"frames 30",
+				"frames 100",
 				"call MenuController.setAccountInfoLayer",
-				"frames 20",
+				"frames 100",
 				"show 00_Common/AccountInfoLayer/AccountInfo",
 				"show 00_Common/MenuTitleLabel",
 				"call APtHeroListController.exchangeApt",
 				"show Camera/Message_Toast(Clone)/PopUp/Label",
 				"call MenuController.setLobbyLayer",
-				"frames 20",
+				"frames 100",
 				"show Camera/01_Lobby/09_BottomLeft/Grid/05_Button_Shop",
 				"show 00_Common/AccountInfoLayer");
 

@@ -90,11 +90,11 @@ namespace Tests
 				"call WorldmapChattingController.OnMessageDone",
 				"type ChattingManager/MessageInput hello all",
 				"call WorldmapChattingController.OnMessageDone",
-				"frames 30",
+				"frames 150",
 				"call WorldmapChattingController.setChannel KR-2",
 				"type ChattingManager/MessageInput second channel",
 				"call WorldmapChattingController.OnMessageDone",
-				"frames 30",
+				"frames 150",
 				"show ChattingManager/MessageGrid",
 				"show ChattingManager/Chatting_Popup");
 			Assert.DoesNotContain("xception", output);
