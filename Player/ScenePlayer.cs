@@ -180,21 +180,7 @@ namespace Player
 
 		static GameObject MakePath(string path, Transform under = null)
 		{
-			Transform at = under;
-			foreach (string part in path.Split('/'))
-			{
-				Transform next = at == null ? FindRoot(part) : at.Find(part);
-				at = next != null ? next : Host.Placeholder(part, at).transform;
-			}
-			return at.gameObject;
-		}
-
-		static Transform FindRoot(string name)
-		{
-			foreach (GameObject go in Host.Roots())
-				if (go.name == name)
-					return go.transform;
-			return null;
+			return Host.MakePath(path, under);
 		}
 
 		// A component type of the game (or of the stand-ins) by its name.

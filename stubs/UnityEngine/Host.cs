@@ -67,6 +67,25 @@ namespace UnityEngine
 			return go;
 		}
 
+		// The object at a path of names (from a root, or below "under"), inactive ones too; the missing ones are made as
+		// placeholders, as the scene or the prefab would have held them.
+		public static GameObject MakePath(string path, Transform under)
+		{
+			Transform at = under;
+			foreach (string part in path.Split('/'))
+			{
+				Transform next = null;
+				if (at != null)
+					next = at.Find(part);
+				else
+					foreach (GameObject root in Roots())
+						if (root.name == part && next == null)
+							next = root.transform;
+				at = next != null ? next : Placeholder(part, at).transform;
+			}
+			return at.gameObject;
+		}
+
 		internal static GameObject Find(string name)
 		{
 			bool path = name.Contains("/");

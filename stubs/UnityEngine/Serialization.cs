@@ -88,18 +88,7 @@ namespace UnityEngine
 				GameObject prefab = Resources.Prefab(path.Substring(1));
 				return type == typeof(GameObject) ? prefab : type == typeof(Transform) ? (object)prefab.transform : prefab.GetComponent(type);
 			}
-			Transform at = null;
-			foreach (string part in path.Split('/'))
-			{
-				Transform next = null;
-				if (at != null)
-					next = at.Find(part);
-				else
-					foreach (GameObject root in Host.Roots())
-						if (root.name == part)
-							next = root.transform;
-				at = next != null ? next : Host.Placeholder(part, at).transform;
-			}
+			Transform at = Host.MakePath(path, null).transform;
 			if (type == typeof(GameObject))
 				return at.gameObject;
 			return type == typeof(Transform) ? at : (object)at.gameObject.GetComponent(type);
