@@ -36,6 +36,7 @@ namespace UnityEngine
 		{
 			GameObject go = new GameObject(source.name);
 			go.isPlaceholder = source.isPlaceholder;
+			go.ofPrefab = source.ofPrefab;
 			go.tag = source.tag;
 			go.layer = source.layer;
 			go.SetActive(source.activeSelf);

@@ -8,6 +8,8 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool isPlaceholder;
+		// a placeholder of a prefab (Resources.Load) or made in one: it holds the children that its code looks for
+		internal bool ofPrefab;
 		internal bool keepOnLoad;
 		internal bool inScene = true;
 		bool activeSelfValue = true;

@@ -41,6 +41,7 @@ namespace UnityEngine
 			{
 				prefab = Host.Placeholder(Path.GetFileName(path), null);
 				prefab.inScene = false;
+				prefab.ofPrefab = true;
 				prefabs[path] = prefab;
 			}
 			return prefab;

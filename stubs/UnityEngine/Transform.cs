@@ -64,7 +64,8 @@ namespace UnityEngine
 			return children.ToArray().GetEnumerator();
 		}
 
-		// A path of child names separated by '/', inactive children included.
+		// A path of child names separated by '/', inactive children included; a prefab's placeholder makes the
+		// children that its code looks for.
 		public Transform Find(string path)
 		{
 			Transform at = this;
@@ -77,6 +78,11 @@ namespace UnityEngine
 						next = child;
 						break;
 					}
+				if (next == null && at.gameObject.ofPrefab)
+				{
+					next = Host.Placeholder(part, at).transform;
+					next.gameObject.ofPrefab = true;
+				}
 				if (next == null)
 					return null;
 				at = next;

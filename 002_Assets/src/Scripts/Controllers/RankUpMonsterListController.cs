@@ -49,7 +49,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 
     void rearrangeList() {
 		if (MonsterSlotDic == null) { return; }
-		List<UnitInfo> unitList = MainDataManager.GetBattleManager().glf();
+		List<UnitInfo> unitList = MainDataManager.GetBattleManager().gju();
 		
 		Dictionary<long, GameObject> newMonsterSlotDic = new Dictionary<long, GameObject>();
 		List<GameObject> newMonsterSlotList = new List<GameObject>();
@@ -116,7 +116,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
     }
 
 	void drawMonsterList() {
-		List<UnitInfo> unitList = MainDataManager.GetBattleManager().glf();
+		List<UnitInfo> unitList = MainDataManager.GetBattleManager().gju();
 		GameLog.Print(unitList.Count);
 		
 		MonsterSlotList = new List<GameObject>();

@@ -1,0 +1,125 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+	// The heroes (issue 14): the team layer and its list, hero info, build-up, rank up and job change, from the lobby's
+	// team button with the stand-in's heroes (unit/list: Knight 101, Archer 102, Mage 103 in the attack team; Squires 104,
+	// 105 and Growth Slimes 106, 107 as materials).
+	public class HeroTests
+	{
+		const string List = "Camera/04_Team/01_List/00_Unit_All_New/UnitGrid";
+		const string Hero = "Camera/04_Team/99_Popup/Popup_Hero";
+
+		static string Team(string userId, params string[] lines)
+		{
+			return Session.Play(userId, new[] { "frames 300", "call MenuController.setTeamLayerFromLobby", "frames 30" }.Concat(lines).ToArray());
+		}
+
+		// the card names of the list, in the order the grid sorts them (by name, as the code names them to be sorted)
+		static string[] SortedCards(string output, string prefix)
+		{
+			return Regex.Matches(output, "^  (" + prefix + "_[0-9_]+)  \\[UnitCardController\\]", RegexOptions.Multiline)
+				.Select(m => m.Groups[1].Value).Distinct().OrderBy(n => n, StringComparer.Ordinal).ToArray();
+		}
+
+		[Fact]
+		public void TheTeamButtonShowsTheHeroListSortedAsTheOrderButtonSaysAndTheAttackTeam()
+		{
+			string output = Team("tester", "show " + List, "call AllUnitListController.OnOrderChange \"레벨 높은 순\"",
+				"show " + List, "show Camera/04_Team/02_Attack", "show Camera/04_Team/90_Team/Slot_2");
+
+			Assert.DoesNotContain("has no receiver", output);
+			// grade first (team members, then rank): Knight (rank 3), Archer (2), Mage (1), then the others
+			Assert.Equal(new[] { "RANK_00_0007_0988_000001_101", "RANK_00_0008_0992_000002_102", "RANK_00_0009_0980_000003_103" },
+				SortedCards(output, "RANK").Take(3));
+			// level first: Mage (20), Knight (12), Archer (8)
+			Assert.Equal(new[] { "LV_00_0980_0009_000003_103", "LV_00_0988_0007_000001_101", "LV_00_0992_0008_000002_102" },
+				SortedCards(output, "LV").Take(3));
+			Assert.Contains("JobNameLabel  [UILabel text=\"Archer \"]", output);
+			Assert.Contains("UnitLevelLabel  [UILabel text=\"LV20\"]", output);
+			Assert.Matches("Member_1  \\[TeamUnitController\\]\\n(.*\\n)*?      nameLabel  \\[UILabel text=\"Knight\"\\]", output);
+			Assert.Contains("LvNameLabel  [UILabel text=\"[FBF467]LV8[-] Archer\"]", output);
+		}
+
+		[Fact]
+		public void HeroInfoShowsTheStatsTheJobsFormulasComputeForTwoHeroes()
+		{
+			string output = Team("tester",
+				"call " + List + "/RANK_00_0007_0988_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"show " + Hero + "/statInfoController", "show " + Hero + "/PowerLabel", "call UnitInfoController.closeHeroPopup",
+				"call " + List + "/RANK_00_0008_0992_000002_102/UnitCardController.showHeroInfo", "frames 5",
+				"show " + Hero + "/statInfoController");
+
+			Assert.DoesNotContain("exception", output);
+			// Knight, level 12, rank 3, +1: STR (25 + 3*12 + 5) * 1.15^3 * 1.02 = 102, STA 128; HP = STA*10 + LEVEL*5
+			Assert.Contains("StrengthLabel  [UILabel text=\"102\"]", output);
+			Assert.Contains("StaminaLabel  [UILabel text=\"128\"]", output);
+			Assert.Contains("HP_LABEL  [UILabel text=\"1340\"]", output);
+			// Archer, level 8, rank 2: STR (20 + 2*8 + 3) * 1.15^2 = 51, AGI 87; physical attack STR*2 + AGI/2 = 145
+			Assert.Contains("StrengthLabel  [UILabel text=\"51\"]", output);
+			Assert.Contains("AgilityLabel  [UILabel text=\"87\"]", output);
+			Assert.Contains("HP_LABEL  [UILabel text=\"480\"]", output);
+			Assert.Contains("PHYSICAL_ATTACK_LABEL  [UILabel text=\"145\"]", output);
+		}
+
+		static readonly string[] BuildUp = {
+			"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.showDetail",
+			"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.selectMember", "frames 5",
+			"call NewHeroInfoTabController.setBuildUpLayer", "frames 5",
+			"call BuildUpMonsterListController.selectSrc 104", "call BuildUpMonsterListController.selectSrc 105", "frames 5",
+			"show " + Hero + "/05_BuildUpLayer", "call BuildUpMonsterListController.enchantUnit", "frames 30",
+			"show " + Hero + "/05_BuildUpLayer/MonsterCountLabel", "show Camera/Message_Toast(Clone)" };
+
+		[Fact]
+		public void ALevelUpWithTwoMaterialsCostsTheirRanksAndGoesThroughOrIsRefusedForGold()
+		{
+			string rich = Team("tester", BuildUp);
+			string poor = Team("poor", BuildUp);
+
+			// materials of rank 1 and 2: 3 * 1,000 gold; the Knight's STR 102 would become 104 at +2
+			Assert.Contains("GoldCostLabel  [UILabel text=\"3,000\"]", rich);
+			Assert.Contains("NewStrengthLabel  [UILabel text=\"104\"]", rich);
+			Assert.Contains("SelectUnitBuildUpLabel  [UILabel text=\"[00b4ff]+2[-]\"]", rich);
+			// the stand-in's answer (unit/buildup) reloads the list: no material is chosen any more
+			Assert.Contains("MonsterCountLabel  [UILabel text=\"0 / 4\"]", rich);
+			Assert.DoesNotContain("exception", rich);
+			// 1,000 gold only
+			Assert.Contains("GoldLabel  [UILabel text=\"1,000\"]", poor);
+			Assert.Contains("Label  [UILabel text=\"강화 비용이 부족합니다.\"]", poor);
+			Assert.Contains("MonsterCountLabel  [UILabel text=\"2 / 4\"]", poor);
+		}
+
+		[Fact]
+		public void RankUpAndJobChangeGoThroughTheStandInsAnswers()
+		{
+			string output = Team("tester",
+				"call Camera/04_Team/02_Attack/Member_3/Card/TeamUnitCardController.showDetail",
+				"call Camera/04_Team/02_Attack/Member_3/Card/TeamUnitCardController.selectMember", "frames 5",
+				"call NewHeroInfoTabController.setRankUpLayer", "frames 15",
+				"call RankUpMonsterListController.selectMonster 106", "frames 10",
+				"show " + Hero + "/06_CompoundRankUpLayer", "call RankUpMonsterListController.rankUpUnit", "frames 30",
+				"call UnitInfoController.closeHeroPopup",
+				"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.showDetail",
+				"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.selectMember", "frames 5",
+				"call NewHeroInfoTabController.setJobLayer", "frames 5", "call JobChangeTreeController.setJobInfo 4", "frames 10",
+				"show " + Hero + "/JobLayer/jobChangeCostLabel", "call JobChangeTreeController.changeJob", "frames 30",
+				"show Screen_Jobchange(Clone)");
+
+			Assert.DoesNotContain("exception", output);
+			Assert.DoesNotContain("Exception: System.IndexOutOfRange", output);
+			// the Mage (+5, rank 1) with a Growth Slime: the stand-in's unit/rankup_exp makes it rank 2 for 1,500 gold
+			Assert.Contains("MonsterCountLabel  [UILabel text=\"1 / 2\"]", output);
+			Assert.Contains("RankIconSprite  [UISprite spriteName=\"Icon_Star_02\"]", output);
+			Assert.Contains("GoldCostLabel  [UILabel text=\"1,500\"]", output);
+			// the Knight to Paladin (job 4) for 2,000 gold: STR 102 -> 105, STA 128 -> 133, INT 31 -> 35
+			Assert.Contains("jobChangeCostLabel  [UILabel text=\"2,000\"]", output);
+			Assert.Contains("jobNameLabel  [UILabel text=\"Paladin\"]", output);
+			Assert.Contains("nextStrengthLabel  [UILabel text=\"105\"]", output);
+			Assert.Contains("nextStaminaLabel  [UILabel text=\"133\"]", output);
+			Assert.Contains("nextIntelligenceLabel  [UILabel text=\"35\"]", output);
+		}
+	}
+}
