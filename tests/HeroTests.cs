@@ -93,7 +93,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RankUpAndJobChangeGoThroughTheStandInsAnswers()
+		public void RankUpJobChangeAndTheBagsExtensionGoThroughTheStandInsAnswers()
 		{
 			string output = Team("tester",
 				"call Camera/04_Team/02_Attack/Member_3/Card/TeamUnitCardController.showDetail",
@@ -106,7 +106,9 @@ namespace Tests
 				"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.selectMember", "frames 5",
 				"call NewHeroInfoTabController.setJobLayer", "frames 5", "call JobChangeTreeController.setJobInfo 4", "frames 10",
 				"show " + Hero + "/JobLayer/jobChangeCostLabel", "call JobChangeTreeController.changeJob", "frames 30",
-				"show Screen_Jobchange(Clone)");
+				"show Screen_Jobchange(Clone)", "call MainViewController.showHeroInvenExtendPopup", "frames 3",
+				"show 00_Common/heroInventoryExtendPopup", "call HeroInventoryExtendController.extendHeroInventory", "frames 20",
+				"show Camera/Message_Toast(Clone)");
 
 			Assert.DoesNotContain("exception", output);
 			Assert.DoesNotContain("Exception: System.IndexOutOfRange", output);
@@ -120,6 +122,9 @@ namespace Tests
 			Assert.Contains("nextStrengthLabel  [UILabel text=\"105\"]", output);
 			Assert.Contains("nextStaminaLabel  [UILabel text=\"133\"]", output);
 			Assert.Contains("nextIntelligenceLabel  [UILabel text=\"35\"]", output);
+			// the hero bag: 30 of 200, 3 more for 100 gems, as the stand-in's user_resource/extend_hero_inventory answers
+			Assert.Contains("bagCountLabel  [UILabel text=\"(현재 30/최대 200)\"]", output);
+			Assert.Contains("Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]", output);
 		}
 	}
 }

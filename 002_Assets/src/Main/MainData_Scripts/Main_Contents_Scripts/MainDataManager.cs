@@ -2640,6 +2640,25 @@ public class MainDataManager : MonoBehaviour
 		GetBattleManager().C(unitSeqs, callback);
 	}
 
+	// 팀 목록 (StageTeamListController): 팀이 바뀌면 부른다
+	public void setListener(A.TBB.HZ trigger, GameObject owner, A.TBB.IZ callback) {
+		addListener(trigger, owner, callback);
+	}
+
+	// 고른 유닛의 정보를 최신으로 (UnitSimpleInfoController)
+	public void MODIFY_UNIT_INFO(long unitSeq) {
+		checkUnitInfo(unitSeq);
+	}
+
+	public A.KNB get_hero_info_by_id(int heroIdx) {
+		return GetHeroData(heroIdx);
+	}
+
+	// 게임의 설정값 (영웅 가방 확장 칸 수, 최대 칸 수)
+	public StageManager.DefaultConfig INGAME_CONTENTS {
+		get { return getFixedDataTable(); }
+	}
+
 	// 재화를 바꾼다 (서버가 이미 뺀 값을 화면에도): A.MEB 가 가진 재화
 	public void updateCostInfo(string resourceType, int amount) {
 		GetEquipCharManager().B(resourceType, amount);

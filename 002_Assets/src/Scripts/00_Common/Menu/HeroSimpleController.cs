@@ -1,4 +1,5 @@
 using UnityEngine;
+using REWARD = A.RewardInfo;
 
 public class HeroSimpleController : MonoBehaviour {
 	public GameObject HeroHeadLayer;

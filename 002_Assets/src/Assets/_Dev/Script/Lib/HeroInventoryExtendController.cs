@@ -1,5 +1,7 @@
 using A;
 using UnityEngine;
+using UserProfile = A.UserInfo;
+using RestResult = A.VLB;
 
 public class HeroInventoryExtendController : MonoBehaviour
 {
@@ -13,7 +15,7 @@ public class HeroInventoryExtendController : MonoBehaviour
 
 	private void OnEnable()
 	{
-		UserProfile us = MainDataManager.PL.UserProfile;
+		UserProfile us = MainDataManager.GetEquipCharManager().gmp();
 
 		int gem = us.HERO_BAG_EXTEND_COST;
 		extendGemLabel.text = string.Format("{0:n0}", gem);
@@ -31,22 +33,22 @@ public class HeroInventoryExtendController : MonoBehaviour
 
 	public void extendHeroInventory()
 	{
-		UserProfile us = MainDataManager.PL.UserProfile;
+		UserProfile us = MainDataManager.GetEquipCharManager().gmp();
 		int gem = us.HERO_BAG_EXTEND_COST;
 
-		if (!AssetChecker.isEnough("GEM", gem))
+		if (!JR.B("GEM", gem))
 		{
-			MainViewController.ToastAlert(GameCore.Localizer.Translate(AssetChecker.isEnough("GEM")));
+			MainViewController.ToastAlert(GameCore.Localizer.Translate(JR.B("GEM")));
 		}
 		else {
 
-			MainDataManager.PL.extendHeroInventory(_extendHeroInventory);
+			MainDataManager.GetEquipCharManager().C(new MEB.ZBB(_extendHeroInventory));
 		}
 	}
 
 	private void _extendHeroInventory(RestResult rest)
 	{
-		MainDataManager.PL.UserProfile.HERO_BAG_EXTEND_COST = safeInt(rest.RESULT_CODE);
+		MainDataManager.GetEquipCharManager().gmp().HERO_BAG_EXTEND_COST = safeInt(rest.RESULT_CODE);
 
 		MainViewController.ToastAlert(GameCore.Localizer.Translate("영웅 가방을 _EXTEND_CNT_칸 확장하였습니다.").Replace("_EXTEND_CNT_", MainDataManager.instance.INGAME_CONTENTS.heroBagExtendCount.ToString()));
 
