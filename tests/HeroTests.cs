@@ -18,6 +18,12 @@ namespace Tests
 			return Session.Play(userId, new[] { "frames 300", "call MenuController.setTeamLayerFromLobby", "frames 30" }.Concat(lines).ToArray());
 		}
 
+		static void Shows(string output, params string[] texts)
+		{
+			foreach (string text in texts)
+				Assert.Contains(text, output);
+		}
+
 		// the card names of the list, in the order the grid sorts them (by name, as the code names them to be sorted)
 		static string[] SortedCards(string output, string prefix)
 		{
@@ -29,17 +35,21 @@ namespace Tests
 		public void TheTeamButtonShowsTheHeroListSortedAsTheOrderButtonSaysAndTheAttackTeam()
 		{
 			string output = Team("tester", "show " + List, "call AllUnitListController.OnOrderChange \"레벨 높은 순\"",
-				"show " + List, "show Camera/04_Team/02_Attack", "show Camera/04_Team/90_Team/Slot_2");
+				"show " + List, "show Camera/04_Team/02_Attack", "show Camera/04_Team/90_Team/Slot_2",
+				"call " + List + "/RANK_00_0007_0988_000001_101/UnitCardController.showHeroInfo", "call UnitInfoController.setPosition2",
+				"frames 10", "show Camera/04_Team/02_Attack/Member_1/Card/nameLabel");
 
 			Assert.DoesNotContain("has no receiver", output);
+			Assert.DoesNotContain("exception", output);
 			// grade first (team members, then rank): Knight (rank 3), Archer (2), Mage (1), then the others
 			Assert.Equal(new[] { "RANK_00_0007_0988_000001_101", "RANK_00_0008_0992_000002_102", "RANK_00_0009_0980_000003_103" },
 				SortedCards(output, "RANK").Take(3));
 			// level first: Mage (20), Knight (12), Archer (8)
 			Assert.Equal(new[] { "LV_00_0980_0009_000003_103", "LV_00_0988_0007_000001_101", "LV_00_0992_0008_000002_102" },
 				SortedCards(output, "LV").Take(3));
-			Assert.Contains("JobNameLabel  [UILabel text=\"Archer \"]", output);
-			Assert.Contains("UnitLevelLabel  [UILabel text=\"LV20\"]", output);
+			Shows(output,
+				"JobNameLabel  [UILabel text=\"Archer \"]",
+				"UnitLevelLabel  [UILabel text=\"LV20\"]");
 			Assert.Matches("Member_1  \\[TeamUnitController\\]\\n(.*\\n)*?      nameLabel  \\[UILabel text=\"Knight\"\\]", output);
 			Assert.Contains("LvNameLabel  [UILabel text=\"[FBF467]LV8[-] Archer\"]", output);
 		}
@@ -55,14 +65,15 @@ namespace Tests
 
 			Assert.DoesNotContain("exception", output);
 			// Knight, level 12, rank 3, +1: STR (25 + 3*12 + 5) * 1.15^3 * 1.02 = 102, STA 128; HP = STA*10 + LEVEL*5
-			Assert.Contains("StrengthLabel  [UILabel text=\"102\"]", output);
-			Assert.Contains("StaminaLabel  [UILabel text=\"128\"]", output);
-			Assert.Contains("HP_LABEL  [UILabel text=\"1340\"]", output);
-			// Archer, level 8, rank 2: STR (20 + 2*8 + 3) * 1.15^2 = 51, AGI 87; physical attack STR*2 + AGI/2 = 145
-			Assert.Contains("StrengthLabel  [UILabel text=\"51\"]", output);
-			Assert.Contains("AgilityLabel  [UILabel text=\"87\"]", output);
-			Assert.Contains("HP_LABEL  [UILabel text=\"480\"]", output);
-			Assert.Contains("PHYSICAL_ATTACK_LABEL  [UILabel text=\"145\"]", output);
+			Shows(output,
+				"StrengthLabel  [UILabel text=\"102\"]",
+				"StaminaLabel  [UILabel text=\"128\"]",
+				"HP_LABEL  [UILabel text=\"1340\"]",
+				// Archer, level 8, rank 2: STR (20 + 2*8 + 3) * 1.15^2 = 51, AGI 87; physical attack STR*2 + AGI/2 = 145
+				"StrengthLabel  [UILabel text=\"51\"]",
+				"AgilityLabel  [UILabel text=\"87\"]",
+				"HP_LABEL  [UILabel text=\"480\"]",
+				"PHYSICAL_ATTACK_LABEL  [UILabel text=\"145\"]");
 		}
 
 		static readonly string[] BuildUp = {
@@ -80,16 +91,18 @@ namespace Tests
 			string poor = Team("poor", BuildUp);
 
 			// materials of rank 1 and 2: 3 * 1,000 gold; the Knight's STR 102 would become 104 at +2
-			Assert.Contains("GoldCostLabel  [UILabel text=\"3,000\"]", rich);
-			Assert.Contains("NewStrengthLabel  [UILabel text=\"104\"]", rich);
-			Assert.Contains("SelectUnitBuildUpLabel  [UILabel text=\"[00b4ff]+2[-]\"]", rich);
-			// the stand-in's answer (unit/buildup) reloads the list: no material is chosen any more
-			Assert.Contains("MonsterCountLabel  [UILabel text=\"0 / 4\"]", rich);
+			Shows(rich,
+				"GoldCostLabel  [UILabel text=\"3,000\"]",
+				"NewStrengthLabel  [UILabel text=\"104\"]",
+				"SelectUnitBuildUpLabel  [UILabel text=\"[00b4ff]+2[-]\"]",
+				// the stand-in's answer (unit/buildup) reloads the list: no material is chosen any more
+				"MonsterCountLabel  [UILabel text=\"0 / 4\"]");
 			Assert.DoesNotContain("exception", rich);
 			// 1,000 gold only
-			Assert.Contains("GoldLabel  [UILabel text=\"1,000\"]", poor);
-			Assert.Contains("Label  [UILabel text=\"강화 비용이 부족합니다.\"]", poor);
-			Assert.Contains("MonsterCountLabel  [UILabel text=\"2 / 4\"]", poor);
+			Shows(poor,
+				"GoldLabel  [UILabel text=\"1,000\"]",
+				"Label  [UILabel text=\"강화 비용이 부족합니다.\"]",
+				"MonsterCountLabel  [UILabel text=\"2 / 4\"]");
 		}
 
 		[Fact]
@@ -113,18 +126,19 @@ namespace Tests
 			Assert.DoesNotContain("exception", output);
 			Assert.DoesNotContain("Exception: System.IndexOutOfRange", output);
 			// the Mage (+5, rank 1) with a Growth Slime: the stand-in's unit/rankup_exp makes it rank 2 for 1,500 gold
-			Assert.Contains("MonsterCountLabel  [UILabel text=\"1 / 2\"]", output);
-			Assert.Contains("RankIconSprite  [UISprite spriteName=\"Icon_Star_02\"]", output);
-			Assert.Contains("GoldCostLabel  [UILabel text=\"1,500\"]", output);
-			// the Knight to Paladin (job 4) for 2,000 gold: STR 102 -> 105, STA 128 -> 133, INT 31 -> 35
-			Assert.Contains("jobChangeCostLabel  [UILabel text=\"2,000\"]", output);
-			Assert.Contains("jobNameLabel  [UILabel text=\"Paladin\"]", output);
-			Assert.Contains("nextStrengthLabel  [UILabel text=\"105\"]", output);
-			Assert.Contains("nextStaminaLabel  [UILabel text=\"133\"]", output);
-			Assert.Contains("nextIntelligenceLabel  [UILabel text=\"35\"]", output);
-			// the hero bag: 30 of 200, 3 more for 100 gems, as the stand-in's user_resource/extend_hero_inventory answers
-			Assert.Contains("bagCountLabel  [UILabel text=\"(현재 30/최대 200)\"]", output);
-			Assert.Contains("Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]", output);
+			Shows(output,
+				"MonsterCountLabel  [UILabel text=\"1 / 2\"]",
+				"RankIconSprite  [UISprite spriteName=\"Icon_Star_02\"]",
+				"GoldCostLabel  [UILabel text=\"1,500\"]",
+				// the Knight to Paladin (job 4) for 2,000 gold: STR 102 -> 105, STA 128 -> 133, INT 31 -> 35
+				"jobChangeCostLabel  [UILabel text=\"2,000\"]",
+				"jobNameLabel  [UILabel text=\"Paladin\"]",
+				"nextStrengthLabel  [UILabel text=\"105\"]",
+				"nextStaminaLabel  [UILabel text=\"133\"]",
+				"nextIntelligenceLabel  [UILabel text=\"35\"]",
+				// the hero bag: 30 of 200, 3 more for 100 gems, as the stand-in's user_resource/extend_hero_inventory answers
+				"bagCountLabel  [UILabel text=\"(현재 30/최대 200)\"]",
+				"Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]");
 		}
 	}
 }
