@@ -106,9 +106,12 @@ namespace Tests
 		}
 
 		[Fact]
-		public void RankUpJobChangeAndTheBagsExtensionGoThroughTheStandInsAnswers()
+		public void TalentRankUpJobChangeAndTheBagsExtensionGoThroughTheStandInsAnswers()
 		{
 			string output = Team("tester",
+				"call " + List + "/RANK_00_0007_0988_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"show " + Hero + "/SkillPointLabel", "call UnitInfoController.addTalentPt", "frames 20",
+				"show " + Hero + "/SkillPointLabel", "call UnitInfoController.closeHeroPopup",
 				"call Camera/04_Team/02_Attack/Member_3/Card/TeamUnitCardController.showDetail",
 				"call Camera/04_Team/02_Attack/Member_3/Card/TeamUnitCardController.selectMember", "frames 5",
 				"call NewHeroInfoTabController.setRankUpLayer", "frames 15",
@@ -125,6 +128,8 @@ namespace Tests
 
 			Assert.DoesNotContain("exception", output);
 			Assert.DoesNotContain("Exception: System.IndexOutOfRange", output);
+			// the Knight's talent: 9 points left of level 12, 8 after the stand-in's unit/skill_level_up (talent level 2)
+			Assert.Matches("SkillPointLabel  \\[UILabel text=\"9\"\\](.*\\n)*SkillPointLabel  \\[UILabel text=\"8\"\\]", output);
 			// the Mage (+5, rank 1) with a Growth Slime: the stand-in's unit/rankup_exp makes it rank 2 for 1,500 gold
 			Shows(output,
 				"MonsterCountLabel  [UILabel text=\"1 / 2\"]",

@@ -2055,7 +2055,7 @@ public class MainDataManager : MonoBehaviour
 	public static class Notice
 	{
 		public const A.TBB.HZ TEAM_CHANGED = A.TBB.HZ.J;
-		public const A.TBB.HZ INITIALIZE = A.TBB.HZ.C;
+		public const A.TBB.HZ INITIALIZE = A.TBB.HZ.D;
 	}
 
 	public void addListener(A.TBB.HZ trigger, GameObject owner, A.TBB.IZ callback) {
@@ -2581,11 +2581,11 @@ public class MainDataManager : MonoBehaviour
 		return getTrainingData(unitSeq);
 	}
 
-	// 유닛 하나를 서버에서 다시 받아 (unit/info), 가진 것보다 새것 (STATUS_AT 이 다름) 이면 나의 유닛에 넣는다
+	// 유닛 하나를 서버에서 다시 받아 (unit/info), 가진 것보다 새것 (STATUS_AT 이 나중) 이면 나의 유닛에 넣는다
 	public void checkUnitInfo(long unitSeq) {
 		GetBattleManager().B(unitSeq, delegate(UnitInfo unit) {
 			UnitInfo mine = getUnitBySeq(unitSeq);
-			if (unit != null && unit.UNIT_SEQ == unitSeq && (mine == null || mine.STATUS_AT != unit.STATUS_AT)) {
+			if (unit != null && unit.UNIT_SEQ == unitSeq && (mine == null || string.CompareOrdinal(unit.STATUS_AT, mine.STATUS_AT) > 0)) {
 				setUnit(unit);
 			}
 		});
@@ -2607,9 +2607,9 @@ public class MainDataManager : MonoBehaviour
 		GetBattleManager().B(unit, callback);
 	}
 
-	// 알림을 다시 만든다: 유닛 목록을 다시 받으면 A.TBB 가 목록의 알림 (HZ.C, HZ.B) 을 보낸다
+	// 알림을 다시 보낸다: A.TBB 의 GZ.D 는 알림 (Notice.INITIALIZE, HZ.D) 을 듣는 곳들에 알린다
 	public void updateNoticeData(A.TBB.HZ notice) {
-		GetBattleManager().gjp();
+		GetBattleManager().B(A.TBB.GZ.D);
 	}
 
 	public void loadList(Action<A.VLB> callback) {
