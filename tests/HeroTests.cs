@@ -32,12 +32,14 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheTeamButtonShowsTheHeroListSortedAsTheOrderButtonSaysAndTheAttackTeam()
+		public void TheTeamButtonShowsTheHeroListSortedAsTheOrderButtonSaysAndTheAttackTeamChanged()
 		{
 			string output = Team("tester", "show " + List, "call AllUnitListController.OnOrderChange \"레벨 높은 순\"",
 				"show " + List, "show Camera/04_Team/02_Attack", "show Camera/04_Team/90_Team/Slot_2",
-				"call " + List + "/RANK_00_0007_0988_000001_101/UnitCardController.showHeroInfo", "call UnitInfoController.setPosition2",
-				"frames 10", "show Camera/04_Team/02_Attack/Member_1/Card/nameLabel");
+				"call " + List + "/RANK_00_0007_0988_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"call UnitInfoController.setTeamPositionChangeMode", "show Camera/04_Team/02_Attack/Member_2",
+				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.selectMember", "frames 10",
+				"show Camera/04_Team/02_Attack/Member_2");
 
 			Assert.DoesNotContain("has no receiver", output);
 			Assert.DoesNotContain("exception", output);
@@ -52,6 +54,9 @@ namespace Tests
 				"UnitLevelLabel  [UILabel text=\"LV20\"]");
 			Assert.Matches("Member_1  \\[TeamUnitController\\]\\n(.*\\n)*?      nameLabel  \\[UILabel text=\"Knight\"\\]", output);
 			Assert.Contains("LvNameLabel  [UILabel text=\"[FBF467]LV8[-] Archer\"]", output);
+			// the Knight's position change: the slots show their marks, the Archer's slot is chosen, the stand-in answers
+			// (unit/change/attack_position) and the team, read again, hides them
+			Assert.Matches("\\n  SELECT_POSITION\\n(.*\\n)*  SELECT_POSITION \\(inactive\\)", output);
 		}
 
 		[Fact]

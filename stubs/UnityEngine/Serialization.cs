@@ -4,7 +4,7 @@
 // placeholder objects the scene would have wired, as children named after the field (the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's own children hold, or else its hierarchy, is wired to that script; a field that the host's scene wires elsewhere
-// (Host.Wired) gets the object at that path, an array the objects at its paths ("a;b;c").
+// (Host.Wired) gets the object at that path ("./a": under the object itself), an array the objects at its paths ("a;b;c").
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -32,7 +32,7 @@ namespace UnityEngine
 					continue;
 				Type type = f.FieldType;
 				if (placeholder && type.IsArray && Host.Wired.ContainsKey(c.GetType().Name + "." + f.Name))
-					f.SetValue(c, WireArray(Host.Wired[c.GetType().Name + "." + f.Name], type.GetElementType()));
+					f.SetValue(c, WireArray(Host.Wired[c.GetType().Name + "." + f.Name], type.GetElementType(), c.transform));
 				else if (type == typeof(string))
 					f.SetValue(c, "");
 				else if (type.IsArray && type.GetArrayRank() == 1)
@@ -42,7 +42,7 @@ namespace UnityEngine
 				else if (type.IsClass && !type.IsAbstract && type.IsSerializable && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null)
 					f.SetValue(c, Activator.CreateInstance(type));
 				else if (placeholder && Host.Wired.ContainsKey(c.GetType().Name + "." + f.Name))
-					f.SetValue(c, WireTo(Host.Wired[c.GetType().Name + "." + f.Name], type));
+					f.SetValue(c, WireTo(Host.Wired[c.GetType().Name + "." + f.Name], type, c.transform));
 				else if (placeholder && f.DeclaringType.Assembly.GetName().Name == "Assembly-CSharp" && Nesting(c.transform) < Depth && !Host.Unwired.Contains(c.GetType().Name + "." + f.Name))
 					f.SetValue(c, Wire(c, f.Name, type));
 			}
@@ -66,10 +66,11 @@ namespace UnityEngine
 		}
 
 		// The object at a path of the loaded scenes (inactive ones too), made as a placeholder where it is missing.
-		static object WireTo(string path, Type type)
+		static object WireTo(string path, Type type, Transform owner)
 		{
-			Transform at = null;
-			foreach (string part in path.Split('/'))
+			// "./a/b": under the object that holds the component (each slot of a list its own)
+			Transform at = path.StartsWith("./") ? owner : null;
+			foreach (string part in (at != null ? path.Substring(2) : path).Split('/'))
 			{
 				Transform next = null;
 				if (at != null)
@@ -86,12 +87,12 @@ namespace UnityEngine
 		}
 
 		// An array that the scene fills, its elements at the paths "a;b;c" in order.
-		static Array WireArray(string paths, Type element)
+		static Array WireArray(string paths, Type element, Transform owner)
 		{
 			string[] each = paths.Split(';');
 			Array array = Array.CreateInstance(element, each.Length);
 			for (int i = 0; i < each.Length; i++)
-				array.SetValue(WireTo(each[i], element), i);
+				array.SetValue(WireTo(each[i], element, owner), i);
 			return array;
 		}
 

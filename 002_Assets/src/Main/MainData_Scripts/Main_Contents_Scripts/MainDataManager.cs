@@ -2624,8 +2624,9 @@ public class MainDataManager : MonoBehaviour
 		GetBattleManager().E(unitSeq, callback);
 	}
 
+	// 자리를 바꿀 팀의 유닛 (팀 카드의 setPositionMarker, selectMember 가 glm 으로 읽는다)
 	public void setAttackTeamChangeUnit(UnitInfo unit) {
-		GetBattleManager().E(unit.UNIT_SEQ);
+		GetBattleManager().E(unit);
 	}
 
 	public void setAttackTeamUnitValueBySeq(UnitInfo unit, UnitInfo value) {
