@@ -70,8 +70,7 @@ namespace Player
 				return;
 			}
 			string typeName = words[0].Substring(0, dot), methodName = words[0].Substring(dot + 1);
-			// "<object path>/<Component>.<method>": the component on that object (one card of a list, say)
-			Component target = typeName.Contains('/') ? OnObject(typeName) : FindComponent(typeName);
+			Component target = FindComponent(typeName);
 			if (target == null)
 			{
 				output.WriteLine("no component " + typeName + " in the scene");
@@ -120,20 +119,20 @@ namespace Player
 			return values;
 		}
 
-		static Component OnObject(string pathAndType)
-		{
-			int slash = pathAndType.LastIndexOf('/');
-			GameObject go = ScenePlayer.Find(pathAndType.Substring(0, slash));
-			if (go != null)
-				foreach (Component c in go.GetComponents<Component>())
-					if (c.GetType().Name == pathAndType.Substring(slash + 1))
-						return c;
-			return null;
-		}
-
-		// The first component of that type name, on an active object where there is one.
+		// The first component of that type name, on an active object where there is one; "<object path>/<Component>":
+		// the one on that object (a slot of a list, where the list holds several).
 		static Component FindComponent(string typeName)
 		{
+			int slash = typeName.LastIndexOf('/');
+			if (slash > 0)
+			{
+				GameObject at = ScenePlayer.Find(typeName.Substring(0, slash));
+				if (at != null)
+					foreach (Component c in at.GetComponents<Component>())
+						if (c.GetType().Name == typeName.Substring(slash + 1))
+							return c;
+				return null;
+			}
 			Component inactive = null;
 			foreach (GameObject go in ScenePlayer.All())
 				foreach (Component c in go.GetComponents<Component>())

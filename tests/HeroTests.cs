@@ -146,8 +146,8 @@ namespace Tests
 				"nextStrengthLabel  [UILabel text=\"105\"]",
 				"nextStaminaLabel  [UILabel text=\"133\"]",
 				"nextIntelligenceLabel  [UILabel text=\"35\"]",
-				// the hero bag: 30 of 200, 3 more for 100 gems, as the stand-in's user_resource/extend_hero_inventory answers
-				"bagCountLabel  [UILabel text=\"(현재 30/최대 200)\"]",
+				// the hero bag: 100 of 200, 3 more for 100 gems, as the stand-in's user_resource/extend_hero_inventory answers
+				"bagCountLabel  [UILabel text=\"(현재 100/최대 200)\"]",
 				"Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]");
 		}
 	}

@@ -41,8 +41,9 @@ namespace UnityEngine
 			{
 				prefab = Host.Placeholder(Path.GetFileName(path), null);
 				prefab.inScene = false;
-				prefab.ofPrefab = true;
 				prefabs[path] = prefab;
+				if (Host.PrefabMade != null)
+					Host.PrefabMade(path, prefab);
 			}
 			return prefab;
 		}

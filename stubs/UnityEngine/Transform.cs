@@ -64,8 +64,8 @@ namespace UnityEngine
 			return children.ToArray().GetEnumerator();
 		}
 
-		// A path of child names separated by '/', inactive children included; a prefab's placeholder makes the
-		// children that its code looks for.
+		// A path of child names separated by '/', inactive children included. Under a placeholder (an object of
+		// a scene or a prefab that is not written), a missing child is the placeholder the prefab would have held.
 		public Transform Find(string path)
 		{
 			Transform at = this;
@@ -78,11 +78,8 @@ namespace UnityEngine
 						next = child;
 						break;
 					}
-				if (next == null && at.gameObject.ofPrefab)
-				{
+				if (next == null && at.gameObject.isPlaceholder)
 					next = Host.Placeholder(part, at).transform;
-					next.gameObject.ofPrefab = true;
-				}
 				if (next == null)
 					return null;
 				at = next;
