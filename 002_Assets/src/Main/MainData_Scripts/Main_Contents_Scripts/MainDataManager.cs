@@ -29,7 +29,7 @@ public class MainDataManager : MonoBehaviour
 	private A.PV dropManager;
 	private A.BaseCampManager unionSkillManager;
 	private HandbookDataManager handbookManager;
-	private NetworkManager.ConnectRequest _connectRequest;
+	private GameCore.SocketManager.AuthRequest _connectRequest;
 
 	private Dictionary<string, string> settings = new Dictionary<string, string>();
 	private bool _isGameStarted;
@@ -593,7 +593,7 @@ public class MainDataManager : MonoBehaviour
 	// Connect request a socket.
 	public void NetworkConnect(string userId)
 	{
-		_connectRequest = new NetworkManager.ConnectRequest();
+		_connectRequest = new GameCore.SocketManager.AuthRequest();
 		if (!string.IsNullOrEmpty(GetSetting("ACCESS_TOKEN")))
 		{
 			_connectRequest.accessToken = GetSetting("ACCESS_TOKEN");
@@ -2639,11 +2639,6 @@ public class MainDataManager : MonoBehaviour
 		GetBattleManager().C(unitSeqs, callback);
 	}
 
-	// 팀 목록 (StageTeamListController): 팀이 바뀌면 부른다
-	public void setListener(A.TBB.HZ trigger, GameObject owner, A.TBB.IZ callback) {
-		addListener(trigger, owner, callback);
-	}
-
 	// 고른 유닛의 정보를 최신으로 (UnitSimpleInfoController)
 	public void MODIFY_UNIT_INFO(long unitSeq) {
 		checkUnitInfo(unitSeq);
@@ -2661,5 +2656,19 @@ public class MainDataManager : MonoBehaviour
 	// 재화를 바꾼다 (서버가 이미 뺀 값을 화면에도): A.MEB 가 가진 재화
 	public void updateCostInfo(string resourceType, int amount) {
 		GetEquipCharManager().B(resourceType, amount);
+	}
+
+	// 채팅 소켓 (GameCore.SocketManager): 인증이 끝나면 유저 번호를 저장하고, 로컬 푸시는 설정 LOCAL_PUSH 가 "N" 이 아니면 받으며,
+	// 접속을 끊으며 객체도 치울 때 (Disconnect(true)) 이 객체를 없앤다
+	public void addUData() {
+		PlayerPrefsUtil.SetString("USERSEQ", GameCore.SocketManager.GetUserSeq().ToString(), false, true);
+	}
+
+	public bool getLocalPushFlag() {
+		return GetSetting("LOCAL_PUSH", "Y") != "N";
+	}
+
+	public void DestroyBomberMan() {
+		Destroy(gameObject);
 	}
 }
