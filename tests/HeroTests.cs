@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
 	// The heroes (issue 14): the team layer and its list, hero info, build-up, rank up and job change, from the lobby's
-	// team button with the stand-in's heroes (unit/list: Knight 101, Archer 102, Mage 103 in the attack team; Squires 104,
+	// team button with the stand-in's heroes (unit/list: Knight 101, Archer 102 in the attack team, Mage 103; Squires 104,
 	// 105 and Growth Slimes 106, 107 as materials).
 	public class HeroTests
 	{
@@ -36,24 +36,24 @@ namespace Tests
 		{
 			string output = Team("tester", "show " + List, "call AllUnitListController.OnOrderChange \"레벨 높은 순\"",
 				"show " + List, "show Camera/04_Team/02_Attack", "show Camera/04_Team/90_Team/Slot_2",
-				"call " + List + "/RANK_00_0007_0988_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
 				"call UnitInfoController.setTeamPositionChangeMode", "show Camera/04_Team/02_Attack/Member_2",
 				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.selectMember", "frames 10",
 				"show Camera/04_Team/02_Attack/Member_2");
 
 			Assert.DoesNotContain("has no receiver", output);
 			Assert.DoesNotContain("exception", output);
-			// grade first (team members, then rank): Knight (rank 3), Archer (2), Mage (1), then the others
-			Assert.Equal(new[] { "RANK_00_0007_0988_000001_101", "RANK_00_0008_0992_000002_102", "RANK_00_0009_0980_000003_103" },
+			// grade first (team members, then rank, level): Knight, Archer, then the Squire of rank 2
+			Assert.Equal(new[] { "RANK_00_0009_0995_000001_101", "RANK_00_0009_0995_000002_102", "RANK_01_0008_0999_000004_105" },
 				SortedCards(output, "RANK").Take(3));
-			// level first: Mage (20), Knight (12), Archer (8)
-			Assert.Equal(new[] { "LV_00_0980_0009_000003_103", "LV_00_0988_0007_000001_101", "LV_00_0992_0008_000002_102" },
+			// level first (team members first): Knight (5), Archer (5), then the Mage (20)
+			Assert.Equal(new[] { "LV_00_0995_0009_000001_101", "LV_00_0995_0009_000002_102", "LV_01_0980_0009_000003_103" },
 				SortedCards(output, "LV").Take(3));
 			Shows(output,
 				"JobNameLabel  [UILabel text=\"Archer \"]",
 				"UnitLevelLabel  [UILabel text=\"LV20\"]");
 			Assert.Matches("Member_1  \\[TeamUnitController\\]\\n(.*\\n)*?      nameLabel  \\[UILabel text=\"Knight\"\\]", output);
-			Assert.Contains("LvNameLabel  [UILabel text=\"[FBF467]LV8[-] Archer\"]", output);
+			Assert.Contains("LvNameLabel  [UILabel text=\"[FBF467]LV5[-] Archer\"]", output);
 			// the Knight's position change: the slots show their marks, the Archer's slot is chosen, the stand-in answers
 			// (unit/change/attack_position) and the team, read again, hides them
 			Assert.Matches("\\n  SELECT_POSITION\\n(.*\\n)*  SELECT_POSITION \\(inactive\\)", output);
@@ -63,22 +63,22 @@ namespace Tests
 		public void HeroInfoShowsTheStatsTheJobsFormulasComputeForTwoHeroes()
 		{
 			string output = Team("tester",
-				"call " + List + "/RANK_00_0007_0988_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
 				"show " + Hero + "/statInfoController", "show " + Hero + "/PowerLabel", "call UnitInfoController.closeHeroPopup",
-				"call " + List + "/RANK_00_0008_0992_000002_102/UnitCardController.showHeroInfo", "frames 5",
+				"call " + List + "/RANK_00_0009_0995_000002_102/UnitCardController.showHeroInfo", "frames 5",
 				"show " + Hero + "/statInfoController");
 
 			Assert.DoesNotContain("exception", output);
-			// Knight, level 12, rank 3, +1: STR (25 + 3*12 + 5) * 1.15^3 * 1.02 = 102, STA 128; HP = STA*10 + LEVEL*5
+			// Knight, level 5, rank 1: STR (20 + 2*5) * 1.15 = 34, STA (30 + 4*5) * 1.15 = 57; HP = STA * 10
 			Shows(output,
-				"StrengthLabel  [UILabel text=\"102\"]",
-				"StaminaLabel  [UILabel text=\"128\"]",
-				"HP_LABEL  [UILabel text=\"1340\"]",
-				// Archer, level 8, rank 2: STR (20 + 2*8 + 3) * 1.15^2 = 51, AGI 87; physical attack STR*2 + AGI/2 = 145
-				"StrengthLabel  [UILabel text=\"51\"]",
-				"AgilityLabel  [UILabel text=\"87\"]",
-				"HP_LABEL  [UILabel text=\"480\"]",
-				"PHYSICAL_ATTACK_LABEL  [UILabel text=\"145\"]");
+				"StrengthLabel  [UILabel text=\"34\"]",
+				"StaminaLabel  [UILabel text=\"57\"]",
+				"HP_LABEL  [UILabel text=\"570\"]",
+				// Archer, level 5, rank 1, +5: STR 5 * 1.15 * 1.10 = 6, AGI (15 + 5) * 1.265 = 25; physical attack STR*2 + AGI/2 = 24
+				"StrengthLabel  [UILabel text=\"6\"]",
+				"AgilityLabel  [UILabel text=\"25\"]",
+				"HP_LABEL  [UILabel text=\"500\"]",
+				"PHYSICAL_ATTACK_LABEL  [UILabel text=\"24\"]");
 		}
 
 		static readonly string[] BuildUp = {
@@ -95,30 +95,30 @@ namespace Tests
 			string rich = Team("tester", BuildUp);
 			string poor = Team("poor", BuildUp);
 
-			// materials of rank 1 and 2: 3 * 1,000 gold; the Knight's STR 102 would become 104 at +2
+			// materials of rank 1 and 2: 3 * 1,000 gold; the Knight's STR 34 would become 36 at +3
 			Shows(rich,
 				"GoldCostLabel  [UILabel text=\"3,000\"]",
-				"NewStrengthLabel  [UILabel text=\"104\"]",
-				"SelectUnitBuildUpLabel  [UILabel text=\"[00b4ff]+2[-]\"]",
+				"NewStrengthLabel  [UILabel text=\"36\"]",
+				"SelectUnitBuildUpLabel  [UILabel text=\"[00b4ff]+3[-]\"]",
 				// the stand-in's answer (unit/buildup) reloads the list: no material is chosen any more
-				"MonsterCountLabel  [UILabel text=\"0 / 4\"]");
+				"MonsterCountLabel  [UILabel text=\"0 / 5\"]");
 			Assert.DoesNotContain("exception", rich);
 			// 1,000 gold only
 			Shows(poor,
 				"GoldLabel  [UILabel text=\"1,000\"]",
 				"Label  [UILabel text=\"강화 비용이 부족합니다.\"]",
-				"MonsterCountLabel  [UILabel text=\"2 / 4\"]");
+				"MonsterCountLabel  [UILabel text=\"2 / 5\"]");
 		}
 
 		[Fact]
 		public void TalentRankUpJobChangeAndTheBagsExtensionGoThroughTheStandInsAnswers()
 		{
 			string output = Team("tester",
-				"call " + List + "/RANK_00_0007_0988_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
 				"show " + Hero + "/SkillPointLabel", "call UnitInfoController.addTalentPt", "frames 20",
 				"show " + Hero + "/SkillPointLabel", "call UnitInfoController.closeHeroPopup",
-				"call Camera/04_Team/02_Attack/Member_3/Card/TeamUnitCardController.showDetail",
-				"call Camera/04_Team/02_Attack/Member_3/Card/TeamUnitCardController.selectMember", "frames 5",
+				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.showDetail",
+				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.selectMember", "frames 5",
 				"call NewHeroInfoTabController.setRankUpLayer", "frames 15",
 				"call RankUpMonsterListController.selectMonster 106", "frames 10",
 				"show " + Hero + "/06_CompoundRankUpLayer", "call RankUpMonsterListController.rankUpUnit", "frames 30",
@@ -133,19 +133,19 @@ namespace Tests
 
 			Assert.DoesNotContain("exception", output);
 			Assert.DoesNotContain("Exception: System.IndexOutOfRange", output);
-			// the Knight's talent: 9 points left of level 12, 8 after the stand-in's unit/skill_level_up (talent level 2)
-			Assert.Matches("SkillPointLabel  \\[UILabel text=\"9\"\\](.*\\n)*SkillPointLabel  \\[UILabel text=\"8\"\\]", output);
-			// the Mage (+5, rank 1) with a Growth Slime: the stand-in's unit/rankup_exp makes it rank 2 for 1,500 gold
+			// the Knight's talent: 2 points left of level 5, 1 after the stand-in's unit/skill_level_up (talent level 2)
+			Assert.Matches("SkillPointLabel  \\[UILabel text=\"2\"\\](.*\\n)*SkillPointLabel  \\[UILabel text=\"1\"\\]", output);
+			// the Archer (+5, rank 1) with a Growth Slime: the stand-in's unit/rankup_exp makes it rank 2 for 1,500 gold
 			Shows(output,
 				"MonsterCountLabel  [UILabel text=\"1 / 2\"]",
 				"RankIconSprite  [UISprite spriteName=\"Icon_Star_02\"]",
 				"GoldCostLabel  [UILabel text=\"1,500\"]",
-				// the Knight to Paladin (job 4) for 2,000 gold: STR 102 -> 105, STA 128 -> 133, INT 31 -> 35
+				// the Knight to Paladin (job 4) for 2,000 gold: STR 34 -> 42, STA 57 -> 67, INT 5 -> 9
 				"jobChangeCostLabel  [UILabel text=\"2,000\"]",
 				"jobNameLabel  [UILabel text=\"Paladin\"]",
-				"nextStrengthLabel  [UILabel text=\"105\"]",
-				"nextStaminaLabel  [UILabel text=\"133\"]",
-				"nextIntelligenceLabel  [UILabel text=\"35\"]",
+				"nextStrengthLabel  [UILabel text=\"42\"]",
+				"nextStaminaLabel  [UILabel text=\"67\"]",
+				"nextIntelligenceLabel  [UILabel text=\"9\"]",
 				// the hero bag: 100 of 200, 3 more for 100 gems, as the stand-in's user_resource/extend_hero_inventory answers
 				"bagCountLabel  [UILabel text=\"(현재 100/최대 200)\"]",
 				"Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]");
