@@ -145,14 +145,15 @@ namespace Player
 			}
 		}
 
-		// "Prefab <path> | <object path>: <Component>": the objects under a prefab's root that Resources.Load hands out.
+		// "Prefab <path> | <object path>: <Component>": the objects under a prefab's root that Resources.Load hands out
+		// ("." is the prefab's root itself).
 		void MakePrefab(string path, GameObject prefab)
 		{
 			if (!table.Has("Prefab " + path))
 				return;
 			foreach (SceneTable.Root root in table.RootsOf("Prefab " + path))
 			{
-				GameObject go = MakePath(root.Path, prefab.transform);
+				GameObject go = root.Path == "." ? prefab : MakePath(root.Path, prefab.transform);
 				foreach (string spec in root.Components)
 				{
 					Type type = FindType(spec.Split(' ')[0]);
