@@ -1,0 +1,154 @@
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Tests
+{
+	// The heroes (issue 14): the team layer and its list, hero info, build-up, rank up and job change, from the lobby's
+	// team button with the stand-in's heroes (unit/list: Knight 101, Archer 102 in the attack team, Mage 103; Squires 104,
+	// 105 and Growth Slimes 106, 107 as materials).
+	public class HeroTests
+	{
+		const string List = "Camera/04_Team/01_List/00_Unit_All_New/UnitGrid";
+		const string Hero = "Camera/04_Team/99_Popup/Popup_Hero";
+
+		static string Team(string userId, params string[] lines)
+		{
+			return Session.Play(userId, new[] { "frames 300", "call MenuController.setTeamLayerFromLobby", "frames 30" }.Concat(lines).ToArray());
+		}
+
+		static void Shows(string output, params string[] texts)
+		{
+			foreach (string text in texts)
+				Assert.Contains(text, output);
+		}
+
+		// the card names of the list, in the order the grid sorts them (by name, as the code names them to be sorted)
+		static string[] SortedCards(string output, string prefix)
+		{
+			return Regex.Matches(output, "^  (" + prefix + "_[0-9_]+)  \\[UnitCardController\\]", RegexOptions.Multiline)
+				.Select(m => m.Groups[1].Value).Distinct().OrderBy(n => n, StringComparer.Ordinal).ToArray();
+		}
+
+		[Fact]
+		public void TheTeamButtonShowsTheHeroListSortedAsTheOrderButtonSaysAndTheAttackTeamChanged()
+		{
+			string output = Team("tester", "show " + List, "call AllUnitListController.OnOrderChange \"레벨 높은 순\"",
+				"show " + List, "show Camera/04_Team/02_Attack", "show Camera/04_Team/90_Team/Slot_2",
+				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"call UnitInfoController.setTeamPositionChangeMode", "show Camera/04_Team/02_Attack/Member_2",
+				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.selectMember", "frames 10",
+				"show Camera/04_Team/02_Attack/Member_2");
+
+			Assert.DoesNotContain("has no receiver", output);
+			Assert.DoesNotContain("exception", output);
+			// grade first (team members, then rank, level): Knight, Archer, then the Squire of rank 2
+			Assert.Equal(new[] { "RANK_00_0009_0995_000001_101", "RANK_00_0009_0995_000002_102", "RANK_01_0008_0999_000004_105" },
+				SortedCards(output, "RANK").Take(3));
+			// level first (team members first): Knight (5), Archer (5), then the Mage (20)
+			Assert.Equal(new[] { "LV_00_0995_0009_000001_101", "LV_00_0995_0009_000002_102", "LV_01_0980_0009_000003_103" },
+				SortedCards(output, "LV").Take(3));
+			Shows(output,
+				"JobNameLabel  [UILabel text=\"Archer \"]",
+				"UnitLevelLabel  [UILabel text=\"LV20\"]");
+			Assert.Matches("Member_1  \\[TeamUnitController\\]\\n(.*\\n)*?      nameLabel  \\[UILabel text=\"Knight\"\\]", output);
+			Assert.Contains("LvNameLabel  [UILabel text=\"[FBF467]LV5[-] Archer\"]", output);
+			// the Knight's position change: the slots show their marks, the Archer's slot is chosen, the stand-in answers
+			// (unit/change/attack_position) and the team, read again, hides them
+			Assert.Matches("\\n  SELECT_POSITION\\n(.*\\n)*  SELECT_POSITION \\(inactive\\)", output);
+		}
+
+		[Fact]
+		public void HeroInfoShowsTheStatsTheJobsFormulasComputeForTwoHeroes()
+		{
+			string output = Team("tester",
+				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"show " + Hero + "/statInfoController", "show " + Hero + "/PowerLabel", "call UnitInfoController.closeHeroPopup",
+				"call " + List + "/RANK_00_0009_0995_000002_102/UnitCardController.showHeroInfo", "frames 5",
+				"show " + Hero + "/statInfoController");
+
+			Assert.DoesNotContain("exception", output);
+			// Knight, level 5, rank 1: STR (20 + 2*5) * 1.15 = 34, STA (30 + 4*5) * 1.15 = 57; HP = STA * 10
+			Shows(output,
+				"StrengthLabel  [UILabel text=\"34\"]",
+				"StaminaLabel  [UILabel text=\"57\"]",
+				"HP_LABEL  [UILabel text=\"570\"]",
+				// Archer, level 5, rank 1, +5: STR 5 * 1.15 * 1.10 = 6, AGI (15 + 5) * 1.265 = 25; physical attack STR*2 + AGI/2 = 24
+				"StrengthLabel  [UILabel text=\"6\"]",
+				"AgilityLabel  [UILabel text=\"25\"]",
+				"HP_LABEL  [UILabel text=\"500\"]",
+				"PHYSICAL_ATTACK_LABEL  [UILabel text=\"24\"]");
+		}
+
+		static readonly string[] BuildUp = {
+			"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.showDetail",
+			"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.selectMember", "frames 5",
+			"call NewHeroInfoTabController.setBuildUpLayer", "frames 5",
+			"call BuildUpMonsterListController.selectSrc 104", "call BuildUpMonsterListController.selectSrc 105", "frames 5",
+			"show " + Hero + "/05_BuildUpLayer", "call BuildUpMonsterListController.enchantUnit", "frames 30",
+			"show " + Hero + "/05_BuildUpLayer/MonsterCountLabel", "show Camera/Message_Toast(Clone)" };
+
+		[Fact]
+		public void ALevelUpWithTwoMaterialsCostsTheirRanksAndGoesThroughOrIsRefusedForGold()
+		{
+			string rich = Team("tester", BuildUp);
+			string poor = Team("poor", BuildUp);
+
+			// materials of rank 1 and 2: 3 * 1,000 gold; the Knight's STR 34 would become 36 at +3
+			Shows(rich,
+				"GoldCostLabel  [UILabel text=\"3,000\"]",
+				"NewStrengthLabel  [UILabel text=\"36\"]",
+				"SelectUnitBuildUpLabel  [UILabel text=\"[00b4ff]+3[-]\"]",
+				// the stand-in's answer (unit/buildup) reloads the list: no material is chosen any more
+				"MonsterCountLabel  [UILabel text=\"0 / 5\"]");
+			Assert.DoesNotContain("exception", rich);
+			// 1,000 gold only
+			Shows(poor,
+				"GoldLabel  [UILabel text=\"1,000\"]",
+				"Label  [UILabel text=\"강화 비용이 부족합니다.\"]",
+				"MonsterCountLabel  [UILabel text=\"2 / 5\"]");
+		}
+
+		[Fact]
+		public void TalentRankUpJobChangeAndTheBagsExtensionGoThroughTheStandInsAnswers()
+		{
+			string output = Team("tester",
+				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"show " + Hero + "/SkillPointLabel", "call UnitInfoController.addTalentPt", "frames 20",
+				"show " + Hero + "/SkillPointLabel", "call UnitInfoController.closeHeroPopup",
+				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.showDetail",
+				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.selectMember", "frames 5",
+				"call NewHeroInfoTabController.setRankUpLayer", "frames 15",
+				"call RankUpMonsterListController.selectMonster 106", "frames 10",
+				"show " + Hero + "/06_CompoundRankUpLayer", "call RankUpMonsterListController.rankUpUnit", "frames 30",
+				"call UnitInfoController.closeHeroPopup",
+				"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.showDetail",
+				"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.selectMember", "frames 5",
+				"call NewHeroInfoTabController.setJobLayer", "frames 5", "call JobChangeTreeController.setJobInfo 4", "frames 10",
+				"show " + Hero + "/JobLayer/jobChangeCostLabel", "call JobChangeTreeController.changeJob", "frames 30",
+				"show Screen_Jobchange(Clone)", "call MainViewController.showHeroInvenExtendPopup", "frames 3",
+				"show 00_Common/heroInventoryExtendPopup", "call HeroInventoryExtendController.extendHeroInventory", "frames 20",
+				"show Camera/Message_Toast(Clone)");
+
+			Assert.DoesNotContain("exception", output);
+			Assert.DoesNotContain("Exception: System.IndexOutOfRange", output);
+			// the Knight's talent: 2 points left of level 5, 1 after the stand-in's unit/skill_level_up (talent level 2)
+			Assert.Matches("SkillPointLabel  \\[UILabel text=\"2\"\\](.*\\n)*SkillPointLabel  \\[UILabel text=\"1\"\\]", output);
+			// the Archer (+5, rank 1) with a Growth Slime: the stand-in's unit/rankup_exp makes it rank 2 for 1,500 gold
+			Shows(output,
+				"MonsterCountLabel  [UILabel text=\"1 / 2\"]",
+				"RankIconSprite  [UISprite spriteName=\"Icon_Star_02\"]",
+				"GoldCostLabel  [UILabel text=\"1,500\"]",
+				// the Knight to Paladin (job 4) for 2,000 gold: STR 34 -> 42, STA 57 -> 67, INT 5 -> 9
+				"jobChangeCostLabel  [UILabel text=\"2,000\"]",
+				"jobNameLabel  [UILabel text=\"Paladin\"]",
+				"nextStrengthLabel  [UILabel text=\"42\"]",
+				"nextStaminaLabel  [UILabel text=\"67\"]",
+				"nextIntelligenceLabel  [UILabel text=\"9\"]",
+				// the hero bag: 100 of 200, 3 more for 100 gems, as the stand-in's user_resource/extend_hero_inventory answers
+				"bagCountLabel  [UILabel text=\"(현재 100/최대 200)\"]",
+				"Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]");
+		}
+	}
+}
