@@ -83,6 +83,8 @@ namespace Player
 			List<GameObject> made = new List<GameObject>();
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
+				if (root.OfPrefabs)
+					continue;
 				GameObject top = MakePath(root.Path).transform.root.gameObject;
 				if (!before.Contains(top) && !made.Contains(top))
 				{
@@ -93,6 +95,8 @@ namespace Player
 			Declare(scene);
 			foreach (SceneTable.Root root in table.RootsOf(scene))
 			{
+				if (root.OfPrefabs)
+					continue;
 				GameObject go = MakePath(root.Path);
 				foreach (string spec in root.Components)
 				{

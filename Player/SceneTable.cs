@@ -12,6 +12,13 @@ namespace Player
 		{
 			public string Path;
 			public bool Inactive;
+
+			// "<scene> | (prefabs): <Component> -field": no object, only how the scene leaves the references of the
+			// prefabs that the code loads (Resources.Load placeholders)
+			public bool OfPrefabs
+			{
+				get { return Path == "(prefabs)"; }
+			}
 			public List<string> Components = new List<string>();
 		}
 
