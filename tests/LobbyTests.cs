@@ -33,6 +33,10 @@ namespace Tests
 			// lit by the black market's IS_NEW, the account layer off
 			Shows(output,
 				"AccountPtLabel  [UILabel text=\"1,200\"]",
+				// its level and experience (LV4: 200 of 1,600), VIP 1 with 150 of the 500 gems to VIP 2
+				"userAccountLevelLabel  [UILabel text=\"4\"]",
+				"userAccountLevelExpLabel  [UILabel text=\"12%\"]",
+				"userVipLevelExpLabel  [UILabel text=\"150/500\"]",
 				"HeroNameLabel  [UILabel text=\"Archer\"]",
 				"UnitLevelLabel  [UILabel text=\"LV8\"]",
 				"MenuTitleLabel  [UILabel text=\"회원\"]",

@@ -50,7 +50,7 @@ public class UserAccountInfoController : MonoBehaviour {
 
 		userVipLevelLabel.text = userAccountData.VIP_LV.ToString ();
 
-		AccountVipLevelData next_vip_lv_data = MainDataManager.instance.getAccountVipLevelData().getLevelDataByVipLv(userAccountData.VIP_LV + 1);
+		A.GemPriceInfo next_vip_lv_data = MainDataManager.instance.getVipInfoForNextLevel(userAccountData.VIP_LV + 1);
 
 		if(next_vip_lv_data == null)
 		{
