@@ -145,7 +145,7 @@ namespace Player
 		}
 
 		// "<Component> field=[a;b;c]": a list of texts that the scene (or the prefab) set on the component, e.g. a
-		// UIPopupList's items
+		// UIPopupList's items; "field=[n]" a number or a switch of it (a UIGrid's maxPerLine)
 		static readonly Regex ListValue = new Regex(@"\s*(\w+)=\[([^\]]*)\]");
 
 		static void SetLists(Component c, string spec)
@@ -155,6 +155,8 @@ namespace Player
 				FieldInfo f = c.GetType().GetField(m.Groups[1].Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (f != null && f.FieldType == typeof(List<string>))
 					f.SetValue(c, new List<string>(m.Groups[2].Value.Split(';')));
+				else if (f != null && f.FieldType.IsPrimitive)
+					f.SetValue(c, Convert.ChangeType(m.Groups[2].Value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 			}
 		}
 

@@ -48,6 +48,29 @@ namespace Tests
 			Assert.DoesNotContain("exception", output);
 		}
 
+		// Entering the world map and a layer with a list drawn on its OnEnable (the infinite dungeon's heroes) throws
+		// nothing: the exceptions of the game's scripts go to the error output, not to the session's.
+		[Fact]
+		public void TheWorldMapLoadsWithNoException()
+		{
+			System.IO.TextWriter error = System.Console.Error;
+			System.IO.StringWriter errors = new System.IO.StringWriter();
+			System.Console.SetError(errors);
+			try
+			{
+				Session.Play("tester",
+					"frames 60",
+					"call MenuController.setInfiniteLayer",
+					"frames 30",
+					"call MenuController.setLobbyLayer");
+			}
+			finally
+			{
+				System.Console.SetError(error);
+			}
+			Assert.DoesNotContain("Exception:", errors.ToString());
+		}
+
 		[Fact]
 		public void TheSoundSwitchesGoOffAndOnAndAreSaved()
 		{

@@ -99,6 +99,8 @@ namespace Tests
 			Assert.Contains("infiniteTodayResetCountLabel  [UILabel text=\"1/2\"]", output);
 			Assert.Matches("KillCountLabel  \\[UILabel text=\"10\"\\]\\s+RewardLabel[^\\n]*\\n\\s+PassedLayer\\n", output);
 			Assert.Matches("KillCountLabel  \\[UILabel text=\"30\"\\]\\s+RewardLabel[^\\n]*\\n\\s+PassedLayer \\(inactive\\)", output);
+			// the team's hero list: a card for each hero, named by the code after its sort key (the grid in rows)
+			Assert.Contains("RANK_0_0009_0980_000003_103  [InfiniteCardController]", output);
 			Assert.DoesNotMatch(StageScripts, output);
 		}
 
