@@ -71,6 +71,29 @@ namespace Tests
 			Assert.DoesNotContain("Exception:", errors.ToString());
 		}
 
+		// A growth hero's card in the team list opens its own popup (UpboyPopupController): its name and grade; its sale
+		// asks unit/sell_cost for the price, confirmed it sells (unit/sell_unit) and the popup closes.
+		[Fact]
+		public void TheGrowthHerosPopupShowsItAndSellsIt()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setTeamLayerFromLobby",
+				"frames 30",
+				"call Camera/04_Team/01_List/00_Unit_All_New/UnitGrid/RANK_01_0009_0999_000005_106/UnitCardController.showHeroInfo",
+				"show Camera/04_Team/99_Popup/Popup_Grow",
+				"call UpboyPopupController.sellHero",
+				"frames 10",
+				"show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm",
+				"frames 10",
+				"show Camera/04_Team/99_Popup/Popup_Grow");
+
+			Shows(output,
+				"Popup_Grow  [UpboyPopupController]\n  HeroNameLabel  [UILabel text=\"Growth Slime\"]",
+				"[FFFF00]300 골드[-]에 판매하시겠습니까?",
+				"Popup_Grow (inactive)  [UpboyPopupController]");
+		}
+
 		[Fact]
 		public void TheSoundSwitchesGoOffAndOnAndAreSaved()
 		{

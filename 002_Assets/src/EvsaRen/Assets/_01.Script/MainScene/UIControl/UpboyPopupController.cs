@@ -35,8 +35,8 @@ public class UpboyPopupController : MonoBehaviour
         RankSlider.sliderValue = unit.RANK / 7f;
 
         ZH.NGUITools.DestroyChildren(UnitLayer);
-        HLM cardBase = UIManager.getHeroUnit(unit, UnitLayer);
-        DescLabel.text = unit.HERO.HB.DESCRIPTION;
+        A.HL cardBase = A.SR.B(unit, UnitLayer, true);
+        DescLabel.text = unit.HERO.StartJob.DESCRIPTION;
     }
 
     public void sellHero()
