@@ -29,7 +29,7 @@ namespace Tests
 				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
 		}
 
-		static string Play(string userId, int stage, params string[] after)
+		internal static string Play(string userId, int stage, params string[] after)
 		{
 			FreshGame();
 			List<string> lines = new List<string>(ToTheBattle(stage));

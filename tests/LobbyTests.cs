@@ -94,6 +94,32 @@ namespace Tests
 				"Popup_Grow (inactive)  [UpboyPopupController]");
 		}
 
+		// A victory whose answer asks for a review (REVIEW): back in the lobby the review popup opens
+		// (ReviewRequireController.showPopup); closing it asks first; the review closes it when tutorial/review_reward answers.
+		[Fact]
+		public void AVictoryThatAsksForAReviewOpensTheReviewPopup()
+		{
+			string output = BattleTests.Play("tester", 1, "frames 400",
+				"call VictorySummonController.setSelectCard2", "frames 10",
+				"call NewResultVictoryController.goSummary1", "frames 60",
+				"call NewResultVictoryController.confirmStage", "frames 300",
+				"call ReviewRequireController.showPopup",
+				"show 00_Common/Popup_ReviewRequire",
+				"call ReviewRequireController.closePopup",
+				"show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm",
+				"show 00_Common/Popup_ReviewRequire",
+				"call ReviewRequireController.showPopup",
+				"call ReviewRequireController.goReview", "frames 10",
+				"show 00_Common/Popup_ReviewRequire");
+
+			string after = output.Substring(output.LastIndexOf("scene Worldmap"));
+			Shows(after,
+				"Popup_ReviewRequire  [ReviewRequireController]",
+				"리뷰를 작성하시면 [FF00FF]보석 10개[-]를 보상으로 받을 수 있어요!");
+			Assert.EndsWith("Popup_ReviewRequire (inactive)  [ReviewRequireController]\n  imageTexture  [UITexture]\n", after.Replace("\r", ""));
+		}
+
 		[Fact]
 		public void TheSoundSwitchesGoOffAndOnAndAreSaved()
 		{

@@ -417,6 +417,11 @@ namespace A
 			this.reviewRequested = review;
 		}
 
+		public bool isReviewRequested()
+		{
+			return this.reviewRequested;
+		}
+
 		public int E()
 		{
 			return this.resultCountG;
