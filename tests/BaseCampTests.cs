@@ -14,7 +14,8 @@ namespace Tests
 
 		// The camp layer lists the user's two camps (the default one shown in the details); a point added to the
 		// first raises it to the level the server answers, where the user's camp points (MAX_CAMP_POINT 3) are used
-		// up and its plus button goes; the second's point costs more gold than the user has: the code's toast.
+		// up and its plus button goes (a point added then is not sent); the second's point costs more gold than the user
+		// has: the code's toast.
 		[Fact]
 		public void TheCampLayerListsTheCampsAndAddsAPoint()
 		{
@@ -25,15 +26,22 @@ namespace Tests
 				"show Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1",
 				"show Camera/13_BaseCamp/Main",
 				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_2/BaseCampInfoController.addCampPoint", "frames 2",
-				"show Camera/Message_Toast(Clone)");
+				"show Camera/Message_Toast(Clone)",
+				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1/BaseCampInfoController.addCampPoint", "frames 30",
+				"show Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1");
 
 			Assert.Contains("baseCampLevelLabel  [UILabel text=\"LV2 [FFFFFF]Forest Camp[-]\"]", output);
 			Assert.Contains("baseCampLevelLabel  [UILabel text=\"LV1 [FFFFFF]Desert Camp[-]\"]", output);
-			string added = output.Substring(output.LastIndexOf("BASE_CAMP_1  [BaseCampInfoController"));
+			int last = output.LastIndexOf("BASE_CAMP_1  [BaseCampInfoController");
+			string added = output.Substring(0, last);
+			added = added.Substring(added.LastIndexOf("BASE_CAMP_1  [BaseCampInfoController"));
 			Assert.Contains("baseCampLevelLabel  [UILabel text=\"LV3 [FFFFFF]Forest Camp[-]\"]", added);
 			Assert.Contains("PlusButton (inactive)", added);
 			Assert.Contains("baseCampLevelLabel  [UILabel text=\"LV3\"]", added);
 			Assert.Contains("Label  [UILabel text=\"골드가 부족합니다.\"]", added);
+			// with no point left, a second add is not sent: the first add's level-up effect stays the only one
+			string refused = output.Substring(last);
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(refused, "LevelUPEffect\\(Clone\\)"));
 			Assert.DoesNotMatch("at (BaseCamp|Basecamp|Table)\\w*\\.", output);
 		}
 	}
