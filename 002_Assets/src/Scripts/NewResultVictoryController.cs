@@ -251,13 +251,13 @@ public class NewResultVictoryController : MonoBehaviour
 				MainDataManager.instance.NotifyView("ShowNewThemeBanner");
 				MainDataManager.GetQuestManager().C(MainDataManager.GetQuestManager().C(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME") + 1));
 			}, 2.5f);
-			MainDataManager.GetQuestManager().set_opened_new_theme_id(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME") + 1);
+			MainDataManager.GetQuestManager().gix(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME") + 1);
 			MainDataManager.instance.openNewTheme = true;
 		}
 		else
 		{
 			MainDataManager.instance.openNewTheme = false;
-			MainDataManager.GetQuestManager().set_opened_new_theme_id(0);
+			MainDataManager.GetQuestManager().gix(0);
 		}
 		this.battleResult = br;
 		MainDataManager.GetLeagueManager().setResultPoint(br.REVIEW);

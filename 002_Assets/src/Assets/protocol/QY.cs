@@ -609,13 +609,6 @@ public sealed class QY:FU{
 		done(result);
 	}
 
-	// 승리로 새로 열린 테마 (0: 없음)
-	private int openedNewThemeId;
-
-	public void set_opened_new_theme_id(int theme)
-	{
-		openedNewThemeId = theme;
-	}
     
     public ThemeInfo gjd()
 	{
