@@ -57,7 +57,7 @@ public class LevelUpListController : MonoBehaviour
 		selectedUnit = null;
 
 		clearUnits();
-		MainDataManager.instance.unit_levelup_exp(cbUnitLevelupExp);
+		MainDataManager.GetBattleManager().B(cbUnitLevelupExp);
 		}
 
 		void cbUnitLevelupExp(Dictionary<string, int> expMap)
@@ -73,16 +73,16 @@ public class LevelUpListController : MonoBehaviour
 
 		private void setGoldLabel ()
 		{
-				GoldLabel.text = string.Format("{0:#,0}", MainDataManager.instance.getUseBuildResource());
+				GoldLabel.text = string.Format("{0:#,0}", MainDataManager.instance.getUserInfo().GOLD);
 		}
 
 		private void drawGrowList ()
 		{
 				cardDic = new Dictionary<int, GameObject>();
 
-				List<USER_ESSENCE> lue = MainDataManager.instance.use_essence_list();
+				List<UserEssence> lue = MainDataManager.GetEquipCharManager().gnt();
 
-				foreach (USER_ESSENCE ue in lue)
+				foreach (UserEssence ue in lue)
 				{
 						makeMonsterCard(ue);
 				}
@@ -109,7 +109,7 @@ public class LevelUpListController : MonoBehaviour
 				Util.GameExtensions.DestroyChildren(GrowGrid);
 		}
 
-		private void makeMonsterCard (USER_ESSENCE ue)
+		private void makeMonsterCard (UserEssence ue)
 		{
 				GameObject card = (GameObject)Instantiate (GrowPrefab);
 				card.transform.parent = GrowGrid.transform;	
@@ -121,8 +121,8 @@ public class LevelUpListController : MonoBehaviour
 
 		void setSelectUnitInfo()
 		{
-				long hn = MainDataManager.instance.getSelectHeroNo();
-				UnitInfo ui = MainDataManager.instance.getUnitData(hn);
+				long hn = MainDataManager.GetBattleManager().gll();
+				UnitInfo ui = MainDataManager.GetBattleManager().glv(hn);
 
 				SelectUnitLevelLabel.text = ui.LEVEL.ToString();
 				SelectUnitLevelExpPercLabel.text = ui.EXP_PERC + "%";
@@ -131,7 +131,7 @@ public class LevelUpListController : MonoBehaviour
 				SliderFade sf = SelectUnitLevelExpSlider.GetComponent<SliderFade>();
 				if( sf != null )
 				{
-						sf.Ready(ui.EXP_PERC / 100f);
+						sf.C(ui.EXP_PERC / 100f);
 				}
 
 				if( PowerLabel != null )
@@ -155,7 +155,7 @@ public class LevelUpListController : MonoBehaviour
 
 				if(ui.LEVEL >= ui.HERO.HERO_LV_MAX )
 				{
-						MainViewController.Alert(MessageText.get("최대 성장 레벨입니다."));
+						MainViewController.Alert(MR.B("최대 성장 레벨입니다."));
 				}
 
 				setLevelChangeInfo();
@@ -164,8 +164,8 @@ public class LevelUpListController : MonoBehaviour
 
 		void setLevelChangeInfo()
 		{
-				long hn = MainDataManager.instance.getSelectHeroNo();
-				UnitInfo ui = MainDataManager.instance.getUnitData(hn);
+				long hn = MainDataManager.GetBattleManager().gll();
+				UnitInfo ui = MainDataManager.GetBattleManager().glv(hn);
 
 				StrengthLabel.text = ui.STRENGTH.ToString();
 				StaminaLabel.text = ui.STAMINA.ToString();
@@ -174,7 +174,7 @@ public class LevelUpListController : MonoBehaviour
 
 
 				UnitInfo tmpUnitInfo = new UnitInfo();
-				MainDataManager.instance.copyUnit(tmpUnitInfo, ui);
+				MainDataManager.GetBattleManager().C(tmpUnitInfo, ui);
 				if(ui.LEVEL < ui.HERO.HERO_LV_MAX )
 				{
 						tmpUnitInfo.LEVEL = tmpUnitInfo.LEVEL + 1;
@@ -189,8 +189,8 @@ public class LevelUpListController : MonoBehaviour
 
 		void setSelectUnitInfoUpdate()
 		{
-				long hn = MainDataManager.instance.getSelectHeroNo();
-				UnitInfo ui = MainDataManager.instance.getUnitData(hn);
+				long hn = MainDataManager.GetBattleManager().gll();
+				UnitInfo ui = MainDataManager.GetBattleManager().glv(hn);
 
 				SelectUnitLevelLabel.text = ui.LEVEL.ToString();
 				SelectUnitLevelExpPercLabel.text = ui.EXP_PERC + "%";
@@ -199,7 +199,7 @@ public class LevelUpListController : MonoBehaviour
 				SliderFade sf = SelectUnitLevelExpSlider.GetComponent<SliderFade>();
 				if( sf != null )
 				{
-						sf.ready_animation( ( ui.EXP_PERC / 100f ) + ( ui.LEVEL - selectedUnit.LEVEL ) );
+						sf.B( ( ui.EXP_PERC / 100f ) + ( ui.LEVEL - selectedUnit.LEVEL ) );
 				}
 
 				if( PowerLabel != null )
@@ -224,7 +224,7 @@ public class LevelUpListController : MonoBehaviour
 
 				if(ui.LEVEL >= ui.HERO.HERO_LV_MAX )
 				{
-						MainViewController.Alert(MessageText.get("최대 성장 레벨입니다."));
+						MainViewController.Alert(MR.B("최대 성장 레벨입니다."));
 				}
 
 		}
@@ -235,19 +235,19 @@ public class LevelUpListController : MonoBehaviour
 		}
 
 		private void endLevelUpLayer(){
-				long hn = MainDataManager.instance.getSelectHeroNo();
-				UnitInfo ui = MainDataManager.instance.getUnitData(hn);
+				long hn = MainDataManager.GetBattleManager().gll();
+				UnitInfo ui = MainDataManager.GetBattleManager().glv(hn);
 				gameObject.transform.parent.SendMessage("setLevelInfo",ui);
 				GoldCostLabel.text = "0";
 		}
 
 		bool check_scroll=false;
 
-		USER_ESSENCE continue_ess;
+		UserEssence continue_ess;
 
 		bool pressed =false;
 
-		private void addUnitExp (USER_ESSENCE ue)
+		private void addUnitExp (UserEssence ue)
 		{
 				if (check_scroll == false) {
 						return;
@@ -260,10 +260,10 @@ public class LevelUpListController : MonoBehaviour
 
 				if (ue.CNT > 0){
 						doing=true;
-						long hn = MainDataManager.instance.getSelectHeroNo();
-						MainDataManager.instance.unit_levelup_exp(hn,ue.ESSENCE_IDX,1,(EssenceResult ret)=> {
-								MainDataManager.instance.addUnitData(ret.UNIT);
-								MainDataManager.instance.modify_use_essence(ret.USER_ESSENCE);
+						long hn = MainDataManager.GetBattleManager().gll();
+						MainDataManager.GetBattleManager().B(hn,ue.ESSENCE_IDX,1,(EssenceResult ret)=> {
+								MainDataManager.GetBattleManager().B(ret.UNIT);
+								MainDataManager.GetEquipCharManager().B(ret.USER_ESSENCE);
 								setSelectUnitInfoUpdate();
 								setLevelChangeInfo();
 								cardDic[ret.USER_ESSENCE.ESSENCE_IDX].SendMessage("setUserEssence",ret.USER_ESSENCE);
@@ -272,10 +272,10 @@ public class LevelUpListController : MonoBehaviour
 
 						});
 				}else{
-						MainViewController.ToastAlert(MessageText.get("성장재료를 모두 소비했습니다."));
+						MainViewController.ToastAlert(MR.B("성장재료를 모두 소비했습니다."));
 				}
 		}
-		void startUnitExp (USER_ESSENCE ue)
+		void startUnitExp (UserEssence ue)
 		{
 				continue_ess = ue;
 				pressed = true;
@@ -296,16 +296,16 @@ public class LevelUpListController : MonoBehaviour
 				}
 
 				if(continue_ess.CNT > 0){
-						long hn = MainDataManager.instance.getSelectHeroNo();
-						UnitInfo ui = MainDataManager.instance.getUnitData(hn);
+						long hn = MainDataManager.GetBattleManager().gll();
+						UnitInfo ui = MainDataManager.GetBattleManager().glv(hn);
 						tempUnit = new UnitInfo();
-						MainDataManager.instance.copyUnit(tempUnit,ui);
+						MainDataManager.GetBattleManager().C(tempUnit,ui);
 						use_cnt = 0;
 						_startUnitExp();
 				}
 		}
 
-		void endUnitExp (USER_ESSENCE ue)
+		void endUnitExp (UserEssence ue)
 		{
 				pressed = false;
 				sendExp();
@@ -320,17 +320,17 @@ public class LevelUpListController : MonoBehaviour
 						}
 				} else {
 						sendExp();
-						MainViewController.ToastAlert(MessageText.get("성장재료를 모두 소비했습니다."));
+						MainViewController.ToastAlert(MR.B("성장재료를 모두 소비했습니다."));
 				}
 		}
 
 		void tempCalc ()
 		{
-				long hn = MainDataManager.instance.getSelectHeroNo();
-				UnitInfo base_ui = MainDataManager.instance.getUnitData(hn);
+				long hn = MainDataManager.GetBattleManager().gll();
+				UnitInfo base_ui = MainDataManager.GetBattleManager().glv(hn);
 				UnitInfo ui = new UnitInfo();
-				MainDataManager.instance.copyUnit(ui,base_ui);
-				var ea = use_cnt * expMap[continue_ess.get_ESSENCE_MSTR_IDX().ToString()];
+				MainDataManager.GetBattleManager().C(ui,base_ui);
+				var ea = use_cnt * expMap[continue_ess.ESSENCE_IDX.ToString()];
 				ui.ADD_EXP(ea);
 
 				SelectUnitLevelLabel.text = ui.LEVEL.ToString();
@@ -340,7 +340,7 @@ public class LevelUpListController : MonoBehaviour
 				SliderFade sf = SelectUnitLevelExpSlider.GetComponent<SliderFade>();
 				if( sf != null )
 				{
-						sf.ready_animation( ( ui.EXP_PERC / 100f ) + ( ui.LEVEL - tempUnit.LEVEL ) );
+						sf.B( ( ui.EXP_PERC / 100f ) + ( ui.LEVEL - tempUnit.LEVEL ) );
 				}
 
 				if( PowerLabel != null )
@@ -383,8 +383,8 @@ public class LevelUpListController : MonoBehaviour
 										return;
 								}
 								doing = true;
-								long hn = MainDataManager.instance.getSelectHeroNo();
-								MainDataManager.instance.unit_levelup_exp(hn,continue_ess.ESSENCE_IDX,use_cnt,cbAddUnitExp);
+								long hn = MainDataManager.GetBattleManager().gll();
+								MainDataManager.GetBattleManager().B(hn,continue_ess.ESSENCE_IDX,use_cnt,cbAddUnitExp);
 								use_cnt=0;
 						}	
 				}
@@ -393,13 +393,13 @@ public class LevelUpListController : MonoBehaviour
 		void cbAddUnitExp (EssenceResult ret)
 		{
 				if ( ret.RESULT ) {
-						MainDataManager.instance.addUnitData (ret.UNIT);
-						MainDataManager.instance.modify_use_essence (ret.USER_ESSENCE);
+						MainDataManager.GetBattleManager().B(ret.UNIT);
+						MainDataManager.GetEquipCharManager().B(ret.USER_ESSENCE);
 						setSelectUnitInfoUpdate ();
 						cardDic [ret.USER_ESSENCE.ESSENCE_IDX].SendMessage ("setUserEssence", ret.USER_ESSENCE);
 						doing = false;
 				} else {
-						MainViewController.ToastAlert ( MessageText.get("영웅 성장 중 오류가 발생했습니다."));
+						MainViewController.ToastAlert ( MR.B("영웅 성장 중 오류가 발생했습니다."));
 						doing = false;
 				}
 		}
