@@ -1,11 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using RESULT;
-using DATA;
-using CHARACTER;
-using PVP;
-using ITEM;
+using A;
 using GameCore;
 
 public class DailyStageInfoController : MonoBehaviour {
@@ -55,15 +51,15 @@ public class DailyStageInfoController : MonoBehaviour {
     public GameObject StageMonsterPrefab;
     public GameObject DropTargetInfoLayer;
 
-    public STAGE stageInfo;
+    public StageInfo stageInfo;
 
     private SelectHelperController helperController;
 
-    DAILYCOUNT_BASIC dailyTryCntInfo = null;
+    TryCountResult dailyTryCntInfo = null;
 
     bool is_pass_cooltime = false;
 
-    List<REWARD> rewardList;
+    List<RewardInfo> rewardList;
     bool hasHero = false;
     bool hasItem = false;
 
@@ -71,18 +67,18 @@ public class DailyStageInfoController : MonoBehaviour {
 
     private System.Action next = null;
 
-    string helper_type = SelectHelperController.FRIEND;
+    string helper_type = "FRIEND";
 
     void Start() {
-        MainDataManager.instance.bindEvent(DataMng<EM.AssetType>.DATA_EVENT.UPDATE, gameObject, SetUserBaseCamp);
-        MainDataManager.instance.timerBindEvent(DataMng<DATA.TimerType>.DATA_EVENT.UPDATE_TIMER, gameObject, checkTryCnt);
-        MainDataManager.instance.heroBindEvent(DataMng<UnitType>.DATA_EVENT.UPDATE, gameObject, setTeamPower);
+        MainDataManager.GetUnionSkillManager().AddListener(BaseCampManager.BaseCampEvent.MyBaseCampChanged, gameObject, new BaseCampManager.BaseCampEventHandler(SetUserBaseCamp));
+        MainDataManager.instance.AddEvent(MainDataEvent.DAILY_UPDATE, gameObject, new MEB.YBB(checkTryCnt));
+        MainDataManager.instance.addListener(A.TBB.HZ.J, gameObject, new A.TBB.IZ(setTeamPower));
 
         getFriends();
     }
 
     void OnEnable() {
-        MainDataManager.instance.timerChangeType(string.Empty);
+        MainDataManager.GetEquipCharManager().IB(string.Empty);
 
         setTeamPower();
     }
@@ -123,15 +119,15 @@ public class DailyStageInfoController : MonoBehaviour {
             tryCnt = tryCnt < 0 ? 0 : tryCnt;
 
             if (tryCnt == 0) {
-                type = CurrencyMng.GEM;
+                type = "GEM";
                 cost = stageInfo.GEM_COST;
             }
         }
         switch (type) {
-            case CurrencyMng.TICKET:
+            case "TICKET":
                 costTypeSprite.spriteName = "Icon_Money_Ticket_Fixed";
                 break;
-            case CurrencyMng.GEM:
+            case "GEM":
                 costTypeSprite.spriteName = "Icon_Money_Crystal";
                 break;
             default:
@@ -142,7 +138,7 @@ public class DailyStageInfoController : MonoBehaviour {
         ticketCostLabel2.text = ticketCostLabel.text;
     }
 
-    public void setStageInfo(STAGE stageInfo) {
+    public void setStageInfo(StageInfo stageInfo) {
         this.stageInfo = stageInfo;
         if (stageLabel != null)
             stageLabel.text = stageInfo.STAGE_NAME + "";
@@ -151,10 +147,10 @@ public class DailyStageInfoController : MonoBehaviour {
         DisableButton.SetActive(false);
         OKButton.SetActive(true);
 
-        setCost(CurrencyMng.TICKET, stageInfo.TICKET_COST);
+        setCost("TICKET", stageInfo.TICKET_COST);
 
-        CRI.Inst().congratForTF("BATTLE_STAGE", stageInfo.STAGE);
-        CRI.Inst().congratForTF("BATTLE_THEME", stageInfo.THEME);
+        PlayerPrefsUtil.SetInt("BATTLE_STAGE", stageInfo.STAGE, false);
+        PlayerPrefsUtil.SetInt("BATTLE_THEME", stageInfo.THEME, false);
 
         SetUserBaseCamp();
         rightBaseCampRoot.SendMessage("setStageCampInfo", stageInfo.STAGE_SEQ);
@@ -173,7 +169,7 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     private void setStageMonster() {
-        MainDataManager.instance.getWaveInfoWithWaveNo(stageInfo.STAGE, delegate (List<List<UnitInfo>> wave_list) {
+        MainDataManager.GetQuestManager().B(stageInfo.STAGE, delegate (List<List<UnitInfo>> wave_list) {
             Dictionary<int, UnitInfo> dicStageMonster = new Dictionary<int, UnitInfo>();
             int power = 0;
             UnitInfo bossMonster = null;
@@ -210,9 +206,9 @@ public class DailyStageInfoController : MonoBehaviour {
                 newMonster.transform.localScale = new Vector3(1f, 1f, 1f);
                 newMonster.transform.localPosition = new Vector3(StageMonsterGrid.cellWidth * arrayIdx, 0f, -10f);
                 newMonster.GetComponent<HeroSimpleController>().setHeroInfo(unitInfo.HERO_IDX);
-                newMonster.GetComponent<HeroSimpleController>().setBossLayer((unitInfo.BOSS_YN == Const.Y) ? true : false);
+                newMonster.GetComponent<HeroSimpleController>().setBossLayer((unitInfo.BOSS_YN == "Y") ? true : false);
 
-                newMonster.name = "Monster_" + ((unitInfo.BOSS_YN == Const.Y) ? "0" : "1") + "_" + arrayIdx.ToString("000");
+                newMonster.name = "Monster_" + ((unitInfo.BOSS_YN == "Y") ? "0" : "1") + "_" + arrayIdx.ToString("000");
 
                 arrayIdx++;
             }
@@ -225,11 +221,11 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     void checkTryCnt() {
-        dailyTryCntInfo = MainDataManager.instance.getDailycount(TIMER_TYPE.DAILYCOUNT, stageInfo.THEME);
+        dailyTryCntInfo = MainDataManager.instance.getBossTryCount("DAILYCOUNT", stageInfo.THEME);
         setTryCntInfo(dailyTryCntInfo);
     }
 
-    public void setTryCntInfo(DAILYCOUNT_BASIC dailyTryCntInfo) {
+    public void setTryCntInfo(TryCountResult dailyTryCntInfo) {
         this.dailyTryCntInfo = dailyTryCntInfo;
 
         int tryCnt = dailyTryCntInfo.MAX_TRY_CNT - dailyTryCntInfo.TRY_CNT;
@@ -267,23 +263,23 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     public void setRewardList() {
-        rewardList = new List<REWARD>();
+        rewardList = new List<RewardInfo>();
         hasHero = false;
         hasItem = false;
 
-        List<REWARD> _rewardList = MainDataManager.instance.getPossibleRewardList(stageInfo.STAGE_SEQ);
+        List<MLB> _rewardList = MainDataManager.GetStageManager().ghk(stageInfo.STAGE_SEQ);
 
-        foreach (REWARD _reward in _rewardList) {
-            REWARD reward = new REWARD();
+        foreach (MLB _reward in _rewardList) {
+            RewardInfo reward = new RewardInfo();
             reward.REWARD_TYPE = _reward.REWARD_TYPE;
             reward.REWARD_VALUE = _reward.REWARD_VALUE;
             reward.REWARD_CNT = _reward.REWARD_CNT;
             rewardList.Add(reward);
 
-            if (_reward.REWARD_TYPE == RewardType.HERO) {
+            if (_reward.REWARD_TYPE == "HERO") {
                 hasHero = true;
             }
-            if (_reward.REWARD_TYPE == RewardType.ITEM || _reward.REWARD_TYPE == RewardType.ACCESSORY) {
+            if (_reward.REWARD_TYPE == "ITEM" || _reward.REWARD_TYPE == "ACCESSORY") {
                 hasItem = true;
             }
         }
@@ -298,7 +294,7 @@ public class DailyStageInfoController : MonoBehaviour {
 
         int count = 0;
         while (count < rewardList.Count) {
-            REWARD reward = rewardList[count];
+            RewardInfo reward = rewardList[count];
             string key = reward.REWARD_TYPE + "_" + reward.REWARD_VALUE;
             if (hashSet.Contains(key))
             {
@@ -308,7 +304,7 @@ public class DailyStageInfoController : MonoBehaviour {
 
             bool add = hashSet.Add(key);
             
-            if (reward.REWARD_TYPE.Equals(RewardType.HERO)) {
+            if (reward.REWARD_TYPE.Equals("HERO")) {
                 GameObject newObject = (GameObject)Instantiate(RewardMonsterPrefab);
                 newObject.transform.parent = RewardGrid.transform;
                 newObject.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -317,7 +313,7 @@ public class DailyStageInfoController : MonoBehaviour {
 
                 newObject.name = "Reward_" + form(tempCnt);
                 ++tempCnt;
-            } else if (reward.REWARD_TYPE.Equals(RewardType.ESSENCE)) {
+            } else if (reward.REWARD_TYPE.Equals("ESSENCE")) {
                 GameObject newObject = (GameObject)Instantiate(RewardEssencePrefab);
                 newObject.transform.parent = RewardGrid.transform;
                 newObject.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -326,7 +322,7 @@ public class DailyStageInfoController : MonoBehaviour {
 
                 newObject.name = "Reward_" + form(tempCnt);
                 ++tempCnt;
-            } else if (reward.REWARD_TYPE.Equals(RewardType.ITEM)) {
+            } else if (reward.REWARD_TYPE.Equals("ITEM")) {
                 GameObject newObject = (GameObject)Instantiate(RewardEssencePrefab);
                 newObject.transform.parent = RewardGrid.transform;
                 newObject.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -335,7 +331,7 @@ public class DailyStageInfoController : MonoBehaviour {
 
                 newObject.name = "Reward_" + form(tempCnt);
                 ++tempCnt;
-            } else if (reward.REWARD_TYPE.Equals(RewardType.ACCESSORY)) {
+            } else if (reward.REWARD_TYPE.Equals("ACCESSORY")) {
                 GameObject newObject = (GameObject)Instantiate(RewardEssencePrefab);
                 newObject.transform.parent = RewardGrid.transform;
                 newObject.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -379,7 +375,7 @@ public class DailyStageInfoController : MonoBehaviour {
     public void _startBattle2() {
         MainDataManager.instance.setCanBack(true);
 
-        PLAYER_BASIC playerInfo = MainDataManager.instance.getPlayer();
+        UserInfo playerInfo = MainDataManager.instance.getUserInfo();
         if (dailyTryCntInfo.TRY_CNT >= dailyTryCntInfo.MAX_TRY_CNT) {
             if (playerInfo.GEM < stageInfo.GEM_COST) {
                 MainViewController.ToastAlert(Localizer.Translate("보석이 부족합니다."));
@@ -408,8 +404,8 @@ public class DailyStageInfoController : MonoBehaviour {
     void checkInventoryCondition() {
         GameObject.Find("00_Common").GetComponent<MainViewController>().hideAlert();
 
-        PLAYER_BASIC player = MainDataManager.instance.getPlayer();
-        List<UnitInfo> userHeroList = MainDataManager.instance.getUserHeroList();
+        UserInfo player = MainDataManager.instance.getUserInfo();
+        List<UnitInfo> userHeroList = MainDataManager.instance.getUnitInfoList();
         if (hasHero) {
             if (userHeroList.Count + 1 > player.UNIT_COUNT) {
                 showHeroInvenAlert();
@@ -432,8 +428,8 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     void checkItemInventoryCondition() {
-        PLAYER_BASIC player = MainDataManager.instance.getPlayer();
-        int itemCnt = MainDataManager.instance.getItemCount();
+        UserInfo player = MainDataManager.instance.getUserInfo();
+        int itemCnt = MainDataManager.instance.getItemInventoryCount();
         if (hasItem) {
             if (itemCnt + 1 >= player.ITEM_COUNT ) {
                 showItemInvenAlert();
@@ -473,7 +469,7 @@ public class DailyStageInfoController : MonoBehaviour {
     public void _startBattle() {
         MainDataManager.instance.setCanBack(true);
         
-        PLAYER_BASIC playerInfo = MainDataManager.instance.getPlayer();
+        UserInfo playerInfo = MainDataManager.instance.getUserInfo();
         if (dailyTryCntInfo.TRY_CNT >= dailyTryCntInfo.MAX_TRY_CNT) {
             if (playerInfo.GEM < stageInfo.GEM_COST) {
                 MainViewController.ToastAlert(Localizer.Translate("보석이 부족합니다."));
@@ -487,7 +483,7 @@ public class DailyStageInfoController : MonoBehaviour {
         }
         
         if (helperController.getHelper() != null) {
-            if (helper_type == SelectHelperController.SIDEKICK) {
+            if (helper_type == "SIDEKICK") {
                 useSideKick();
                 return;
             }
@@ -496,22 +492,22 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     void useSideKick() {
-        string currencyType = CurrencyMng.GOLD;
-        int currencyValue = MainDataManager.instance.csf.sidekickUseGold;
+        string currencyType = "GOLD";
+        int currencyValue = MainDataManager.GetStageManager().cjf.sidekickUseGold;
 
 
-        if (!CurrencyMng.HasEnough(currencyType, currencyValue)) {
-            MainViewController.ToastAlert(CurrencyMng.NotEnoughMsg(currencyType));
+        if (!JR.B(currencyType, currencyValue)) {
+            MainViewController.ToastAlert(JR.B(currencyType));
             return;
         }
 
-        MainDataManager.instance.GetSideKickReward(helperController.getHelper().USER_SEQ, cbSidekickReward);
+        MainDataManager.GetLeagueManager().B(helperController.getHelper().USER_SEQ, new System.Action<VLB>(cbSidekickReward));
     }
 
-    void cbSidekickReward(GET_SIDE_KICK_REWARD result) {
+    void cbSidekickReward(VLB result) {
         if (result.RESULT) {
             //보상
-            MainDataManager.instance.usedSideKick(helperController.getHelper());
+            MainDataManager.GetBattleManager().D(helperController.getHelper());
 
             cb_startBattle();
         } else {
@@ -521,27 +517,27 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     void cb_startBattle() {
-        MainDataManager.instance.setBattleType(A.EU.BattleType.stage);
+        MainDataManager.GetLeagueManager().B(A.EU.BattleType.stage);
 
-        MainDataManager.instance.setHelperCharacter(helperController.getHelper());
-        MainDataManager.instance.setBattleHelper(helperController.getHelper());
+        MainDataManager.GetLeagueManager().C(helperController.getHelper());
+        MainDataManager.GetLeagueManager().B(helperController.getHelper());
 
-        MainDataManager.instance.setTeamInfo(stageInfo.THEME, stageInfo.STAGE, __startBatle);
+        MainDataManager.GetLeagueManager().C(stageInfo.THEME, stageInfo.STAGE, __startBatle);
 
         helperController.initHelper();
     }
 
     void __startBatle() {
-        CRI.Inst().congratForTF("BATTLE_STAGE", stageInfo.STAGE);
-        CRI.Inst().congratForTF("BATTLE_THEME", stageInfo.THEME);
+        PlayerPrefsUtil.SetInt("BATTLE_STAGE", stageInfo.STAGE, false);
+        PlayerPrefsUtil.SetInt("BATTLE_THEME", stageInfo.THEME, false);
 
-        MainDataManager.instance.setStageInfo(stageInfo.THEME, stageInfo.STAGE, _startBattle);
+        MainDataManager.GetQuestManager().D(stageInfo.THEME, stageInfo.STAGE, _startBattle);
     }
 
-    void _startBattle(ENTER_STAGE_RESULT result) {
+    void _startBattle(VLB result) {
         buddyLayer.SetActive(false);
         if (result.RESULT) {
-            MainDataManager.instance.setBackStage(result.RESULT_CODE);
+            MainDataManager.GetLeagueManager().G(result.RESULT_CODE);
             MainDataManager.instance.setBackMenu(EM.MainMenuType.DUNGEON);
             GameObject.Find("SceneManager").SendMessage("ChangeScene");
         } else {
@@ -570,7 +566,7 @@ public class DailyStageInfoController : MonoBehaviour {
         teamBtnLayer.SetActive(btn_enable);
     }
 
-    public void setDropTargetInfo(STAGE_DROP_TARGET dropInfo) {
+    public void setDropTargetInfo(TMB dropInfo) {
         DropTargetInfoLayer.SetActive(true);
         DropTargetInfoLayer.GetComponent<DropTargetInfoController>().on_change_target(dropInfo);
     }
@@ -588,24 +584,24 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     public void showRune() {
-        findChildObject("03_Center_PopUp/Popup_Rune").SetActive(true);
+        GameObject.Find("03_Center_PopUp/Popup_Rune").SetActive(true);
     }
 
     void setTeamPower() {
         if (teamPowerLabel != null) {
-            teamPowerLabel.text = MainDataManager.instance.getTeamTotalPower().ToString("n0");
+            teamPowerLabel.text = MainDataManager.GetEquipCharManager().god().ToString("n0");
         }
 
         SetHeroIcon();
     }
 
     void SetHeroIcon() {
-        HeroNewIconLayer.SetActive(MainDataManager.instance.hasHeroEnhanceUpgradable());
-        SkillUPLayer.SetActive(MainDataManager.instance.hasHeroEnhanceUpgradable());
+        HeroNewIconLayer.SetActive(MainDataManager.GetBattleManager().gkc());
+        SkillUPLayer.SetActive(MainDataManager.GetBattleManager().gkc());
     }
 
     public void getFriends() {
-        this.helper_type = SelectHelperController.FRIEND;
+        this.helper_type = "FRIEND";
         if (helperFriendController != null) {
             helperFriendController.gameObject.SetActive(true);
         }
@@ -617,7 +613,7 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     public void getSideKick() {
-        this.helper_type =SelectHelperController.SIDEKICK;
+        this.helper_type ="SIDEKICK";
         if (helperFriendController != null) {
             helperFriendController.gameObject.SetActive(false);
         }

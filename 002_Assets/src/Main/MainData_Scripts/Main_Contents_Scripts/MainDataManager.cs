@@ -2779,4 +2779,16 @@ public class MainDataManager : MonoBehaviour
 	public bool IsLeaguePlaying(string leagueType) {
 		return GetStageManager().gie(leagueType, 1);
 	}
+
+	// 일일 던전 (equip): 전투에 들어가기 전에 적는 것, 돌아올 수 있는가와 돌아올 메뉴
+	private bool canBack;
+	private EM.MainMenuType backMenu;
+
+	public void setCanBack(bool canBack) {
+		this.canBack = canBack;
+	}
+
+	public void setBackMenu(EM.MainMenuType backMenu) {
+		this.backMenu = backMenu;
+	}
 }
