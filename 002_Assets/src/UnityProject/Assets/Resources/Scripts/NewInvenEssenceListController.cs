@@ -50,24 +50,24 @@ public class NewInvenEssenceListController : MonoBehaviour
 		if(target != null) {
 			InvenEssenceInfoController iec = RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>();
 			
-			User_Material um = iec.getUserEssence();
+			UserEssence um = iec.getUserEssence();
 			
 			if(um == null || um.CNT == 0) {
-				iec.setUserEssence(new User_Material());
+				iec.setUserEssence(new UserEssence());
 			}
 			
 			drawEssenceList();
 
 		}else {
 
-			Util.TimeLine(this, setInitInfo, 0.2f);
+			Util.GameExtensions.InvokeDelayed(this, setInitInfo, 0.2f);
 		}
 	}
 
 
 	void Start()
 	{
-		MainDataManager.userData().addGroup(UserGroup.TYPE.MATERIAL, this.gameObject, loadEssenceList);
+		MainDataManager.instance.AddEvent(MainDataManager.MESSAGE_LIST.MESSENCE_UPDATE, this.gameObject, loadEssenceList);
 	}
 
 	private void loadEssenceList()
@@ -82,7 +82,7 @@ public class NewInvenEssenceListController : MonoBehaviour
 	{
 		clearGrid();
 
-		User_Material um = null;
+		UserEssence um = null;
 
 		if(RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>() != null) {
 			um = RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").GetComponent <InvenEssenceInfoController>().getUserEssence();
@@ -93,7 +93,7 @@ public class NewInvenEssenceListController : MonoBehaviour
 		}else {
 			selected_idx = um.ESSENCE_IDX;
 
-			um = MainDataManager.userData().getEssence(selected_idx);
+			um = MainDataManager.instance.getUserEssence(selected_idx);
 
 			if(um == null || um.CNT == 0) {
 				selected_idx = 0;
@@ -102,32 +102,32 @@ public class NewInvenEssenceListController : MonoBehaviour
 		}
 
 	
-		List<User_Material> my_materials = MainDataManager.userData().getUserMaterials();
+		List<UserEssence> my_materials = MainDataManager.instance.getUserEssenceList();
 		slot_list = new List<GameObject>();
 		essDic = new Dictionary<int, EssenceMiniSlotController>();
 		
 		//이부분이 정렬 부분임
 
-		my_materials.Sort(delegate(User_Material acc1, User_Material acc2) {
+		my_materials.Sort(delegate(UserEssence acc1, UserEssence acc2) {
 			
-			string val1 = acc1.field(ord);
-			string val2 = acc2.field(ord);
+			string val1 = acc1.GetSortKey(ord);
+			string val2 = acc2.GetSortKey(ord);
 
 			
 			return val1.CompareTo(val2);
 		});
 		
 		GameObject	selSlot = null;
-		User_Material selEss = null;
+		UserEssence selEss = null;
 
 
 
 		int idx = 0;
-		foreach (User_Material mm in my_materials) {
+		foreach (UserEssence mm in my_materials) {
 			if(mm.CNT > 0){
 
-				if(mm.MM != null){
-					if(mm.MM.TYPE != (int)StaticDataManager.ESSENCE_TYPE.PIECE ){
+				if(mm.ESSENCE != null){
+					if(mm.ESSENCE.TYPE != 3 ){
 
 
 						float x = EssGrid.cellWidth * (idx % EssGrid.maxPerLine);
@@ -166,10 +166,10 @@ public class NewInvenEssenceListController : MonoBehaviour
 
 		if(idx == 0) {
 
-			RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").SendMessage("setUserEssence", new User_Material() );
+			RR.B("Camera/06_New_Inventory/02_Main/02_Material/Info_Material").SendMessage("setUserEssence", new UserEssence() );
 		}else{
 			if(first) {
-				Util.TimeLine(this, delegate() {
+				Util.GameExtensions.InvokeDelayed(this, delegate() {
 					if(selSlot != null) {
 						selSlot.GetComponent <UICheckbox>().isChecked = true;
 					}
@@ -223,7 +223,7 @@ public class NewInvenEssenceListController : MonoBehaviour
 			}
 		}	
 		EssGrid.Reposition ();
-		Util.RefreshGrid (EssGrid);
+		Util.GameExtensions.ResetDraggablePanel (EssGrid);
 		
 		if(first != null) {
 			first.GetComponent <UICheckbox>().isChecked = true;

@@ -200,7 +200,7 @@ public class RecipeCombineController : MonoBehaviour
         UISprite icon = stepLayer.transform.FindChild("Icon").GetComponent<UISprite>();
         stepLayer.transform.FindChild("Focus").gameObject.SetActive(true);
 
-        icon.spriteName = r.ICO_1;
+        icon.spriteName = r.ResultSpriteName;
     }
     private void setFocus(GameObject stepLayer, string type, int idx)
     {
@@ -213,17 +213,17 @@ public class RecipeCombineController : MonoBehaviour
         if (type == "ITEM")
         {
             Item e = MainDataManager.getTableData().getItem(idx);
-            icon.spriteName = e.ICO_1;
+            icon.spriteName = e.B;
         }
         else if (type == "ESSENCE")
         {
             A.VMB e = MainDataManager.getTableData().getEssence(idx);
-            icon.spriteName = e.ICO_1;
+            icon.spriteName = e.B;
         }
         else if (type == "ACCESSORY")
         {
             A.BMB a = MainDataManager.getTableData().getAcc(idx);
-            icon.spriteName = a.ICO_1;
+            icon.spriteName = a.D;
         }
     }
 
@@ -316,33 +316,33 @@ public class RecipeCombineController : MonoBehaviour
 
     private void doRecipe()
     {
-        PlayerInfo p = MainDataManager.getUserData().getMyPlayer();
+        A.UserInfo p = MainDataManager.getUserData().getUserInfo();
 
         if (recipe.COST_TYPE == "GOLD" && p.GOLD < recipe.COST)
         {
-            MainViewController.ToastAlert(R.Message("장비 조합 비용이 부족합니다."));
+            MainViewController.ToastAlert(A.MR.B("장비 조합 비용이 부족합니다."));
             return;
         }
 
         if (recipe.COST_TYPE == "GEM" && p.GEM < recipe.COST)
         {
-            MainViewController.ToastAlert(R.Message("장비 조합 비용이 부족합니다."));
+            MainViewController.ToastAlert(A.MR.B("장비 조합 비용이 부족합니다."));
             return;
         }
 
         if (recipe.COST_TYPE == "BADGE" && p.BADGE < recipe.COST)
         {
-            MainViewController.ToastAlert(R.Message("장비 조합 비용이 부족합니다."));
+            MainViewController.ToastAlert(A.MR.B("장비 조합 비용이 부족합니다."));
             return;
         }
 
         if (recipe.COST_TYPE == "A_BADGE" && p.A_BADGE < recipe.COST)
         {
-            MainViewController.ToastAlert(R.Message("장비 조합 비용이 부족합니다."));
+            MainViewController.ToastAlert(A.MR.B("장비 조합 비용이 부족합니다."));
             return;
         }
 
-        int limit = MainDataManager.getItemData().getItemCapacity();
+        int limit = MainDataManager.instance.getItemInventoryCount();
 
         if (p.ITEM_COUNT > limit)
         {
@@ -365,21 +365,21 @@ public class RecipeCombineController : MonoBehaviour
 
         if (recipe.RECIPE_IDX != startRecipe.RECIPE_IDX)
         {
-            MainDataManager.getItemData().reqDoRecipe(recipe.RECIPE_IDX, false, cbDoRecipe);
+            MainDataManager.GetBattleManager().B(recipe.RECIPE_IDX, false, cbDoRecipe);
         }
         else
         {
-            A.RecipeInfo selectedRecipe = MainDataManager.getItemData().getSelectedRecipe();
-            MainDataManager.getItemData().reqDoRecipe(recipe.RECIPE_IDX, selectedRecipe != null, cbDoRecipe);
+            A.RecipeInfo selectedRecipe = MainDataManager.GetBattleManager().gkd();
+            MainDataManager.GetBattleManager().B(recipe.RECIPE_IDX, selectedRecipe != null, cbDoRecipe);
         }
     }
 
-    private void cbDoRecipe(CommonReturn ret)
+    private void cbDoRecipe(A.VLB ret)
     {
         if(ret.RESULT)
         {
             Effect.SendMessage("setRecipeEnd");
-            GameObject itemInvenPopup = ObjectRegistry.get("09_Books/02_ItemBook/Left");
+            GameObject itemInvenPopup = A.RR.B("09_Books/02_ItemBook/Left");
             if(itemInvenPopup.activeInHierarchy)
             {
                 if(recipe.RECIPE_TYPE == "ITEM")
@@ -392,7 +392,7 @@ public class RecipeCombineController : MonoBehaviour
         {
             Effect.SendMessage("setRecipeEnd");
             Destroy(Effect);
-            MainViewController.ToastAlert(R.Message("장비 제작 중 오류가 발생했습니다."));
+            MainViewController.ToastAlert(A.MR.B("장비 제작 중 오류가 발생했습니다."));
         }
     }
 
@@ -404,11 +404,11 @@ public class RecipeCombineController : MonoBehaviour
         }
         else if (step_idx == 0)
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(R.Message("장비 제작을 완료했습니다."),
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(A.MR.B("장비 제작을 완료했습니다."),
                 () =>
                 {
                     this.gameObject.transform.parent.gameObject.SetActive(false);
-                    MainDataManager.getItemData().setTypeActive(TApplication.TouchType.EQUIP_MAKE);
+                    MainDataManager.instance.refreshWaitingCount(MainDataManager.WAITING_LIST.UNIT_EQUIP);
                 }, 0f);
         }
 

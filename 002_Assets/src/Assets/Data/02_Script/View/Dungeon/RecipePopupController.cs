@@ -22,7 +22,7 @@ public class RecipePopupController : MonoBehaviour
 
     private void Start()
     {
-        MainDataManager.getUserData().setViewChange(UserDataManager.ViewType.DUNGEON_RECIPE, this.gameObject, setGoldLabel);
+        MainDataManager.GetEquipCharManager().B(A.MEB.WBB.B, this.gameObject, setGoldLabel);
     }
 
     void OnEnable()
@@ -32,13 +32,13 @@ public class RecipePopupController : MonoBehaviour
     }
     private void setGoldLabel()
     {
-        PlayerInfo p = MainDataManager.getUserData().getMyPlayer();
+        A.UserInfo p = MainDataManager.getUserData().getUserInfo();
         OwnGoldLabel.text = string.Format("{0:#,0}", p.GOLD);
     }
 
     public void setRecipe(A.RecipeInfo recipe)
     {
-        MainDataManager.getItemData().setSelectedRecipe(string.Empty, 0, 0);
+        MainDataManager.GetBattleManager().B(string.Empty, 0, 0);
         if (recipe.RECIPE_TYPE == "ITEM")
         {
             setItemRecipe(recipe);
@@ -83,7 +83,7 @@ public class RecipePopupController : MonoBehaviour
 
     private void setItem(Item item)
     {
-        EquipIconSprite.spriteName = item.ICO_1;
+        EquipIconSprite.spriteName = item.B;
         EquipNameLabel.text = item.NAME;
         RankSlider.sliderValue = item.RANK / 7f;
 
@@ -94,7 +94,7 @@ public class RecipePopupController : MonoBehaviour
 
     private void setAccessory(A.BMB acc)
     {
-        EquipIconSprite.spriteName = acc.ICO_1;
+        EquipIconSprite.spriteName = acc.D;
         EquipNameLabel.text = acc.NAME;
         RankSlider.sliderValue = acc.GRADE / 7f;
 
@@ -110,7 +110,7 @@ public class RecipePopupController : MonoBehaviour
     {
         clearOptions(ItemOptionGrid);
         GameObject go = (GameObject)Instantiate(AccOptionPrefab);
-        go.transform.FindChild("Label").GetComponent<UILabel>().text = acc.ACC_DC;
+        go.transform.FindChild("Label").GetComponent<UILabel>().text = acc.C;
         go.transform.parent = ItemOptionGrid.transform;
         go.transform.localScale = new Vector3(1f, 1f, 1f);
         go.transform.localPosition = new Vector3(0f, 0f, -10f);
@@ -123,10 +123,10 @@ public class RecipePopupController : MonoBehaviour
     private void setItemOptions(Item item)
     {
         clearOptions(ItemOptionGrid);
-        drawStat1(item.STRENGTH, R.Message("힘"));
-        drawStat1(item.STAMINA, R.Message("체력"));
-        drawStat1(item.INTELLIGENCE, R.Message("지능"));
-        drawStat1(item.AGILITY, R.Message("민첩"));
+        drawStat1(item.STRENGTH, A.MR.B("힘"));
+        drawStat1(item.STAMINA, A.MR.B("체력"));
+        drawStat1(item.INTELLIGENCE, A.MR.B("지능"));
+        drawStat1(item.AGILITY, A.MR.B("민첩"));
         drawStat2(item.S_HP, item.NM_HP);
         drawStat2(item.S_PATT, item.NM_PATT);
         drawStat2(item.S_MATT, item.NM_MATT);
@@ -186,7 +186,7 @@ public class RecipePopupController : MonoBehaviour
 
     private void closePopup()
     {
-        MainDataManager.getItemData().setSelectedRecipe(null);
+        MainDataManager.GetBattleManager().B((A.RecipeInfo)null);
         this.gameObject.SetActive(false);
     }
 }
