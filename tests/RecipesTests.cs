@@ -36,5 +36,29 @@ namespace Tests
 			Assert.Contains("SelectUnitLevelLabel  [UILabel text=\"6\"]", after);
 			Assert.Contains("NameLabel  [UILabel text=\"Small Growth Stone\"]\n      CountLabel  [UILabel text=\"4\"]", after);
 		}
+			// The inventory's material tab: the essences that are not growth ones (Silver Ore ×2, Iron Ore ×4; grade high
+		// first), the first one's info; its sell popup refuses a count of none with the code's toast, caps 3 at the 2 held
+		// (2 × the 30 gold of item/sell_essence_cost), asks, and sends item/sell_essence on the confirmation.
+		[Fact]
+		public void TheMaterialTabListsTwoEssencesAndSellsOne()
+		{
+			const string Material = "Camera/06_New_Inventory/02_Main/02_Material";
+			string output = Session.Play("tester", "frames 300", "call MenuController.setInventoryLayerFromLobby", "frames 10",
+				"call NewMenuInvenInitializer.showEssenceList", "frames 20", "show " + Material,
+				"call InvenEssenceInfoController.sellEssence", "frames 10", "call SellEssenceInfoController.sellEssence",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"type " + Material + "/Popup_EssenceSell/SellCountLabel 3", "call SellEssenceInfoController.calcSellCost",
+				"call SellEssenceInfoController.sellEssence", "show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm", "frames 20", "show " + Material + "/Popup_EssenceSell");
+
+			Assert.DoesNotContain("Exception", output);
+			Assert.Contains("RANK_0008_0002_0002 (inactive)  [EssenceMiniSlotController; UICheckbox isChecked=True]\n      EssenceSprite  [UISprite spriteName=\"Essence_2\"]\n      NameLabel  [UILabel text=\"Silver Ore\"]", output);
+			Assert.Contains("RANK_0009_0004_0001", output);
+			Assert.DoesNotContain("Growth Stone", output);
+			Assert.Contains("NameLabel  [UILabel text=\"Silver Ore\"]\n    EssenceSprite  [UISprite spriteName=\"Essence_2\"]\n    CountLabel  [UILabel text=\"보유 : 2\"]\n    TypeLabel  [UILabel text=\"장비제작재료\"]", output);
+			Assert.Contains("Label  [UILabel text=\"판매할 재료의 갯수를 확인하세요.\"]", output);
+			Assert.Contains("messageLabel  [UILabel text=\"60골드에 판매하시겠습니까?\"]", output);
+			Assert.Contains("Popup_EssenceSell (inactive)  [SellEssenceInfoController]", output);
+		}
 	}
 }
