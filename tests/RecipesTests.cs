@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text;
 using Xunit;
 
 namespace Tests
@@ -9,12 +10,33 @@ namespace Tests
 	{
 		const string LevelUp = "Camera/04_Team/99_Popup/Popup_Hero/04_LevelUpLayer";
 
+		// the game's log (its "request: <url>" lines): what the session sent to the stand-in
+		static readonly StringBuilder log = new StringBuilder();
+
+		static RecipesTests()
+		{
+			UnityEngine.Application.RegisterLogCallbackThreaded(delegate(string message, string stackTrace, UnityEngine.LogType type)
+			{
+				lock (log)
+					log.AppendLine(message);
+			});
+		}
+
+		// how many times the session sent that path
+		static int Sent(string path)
+		{
+			lock (log)
+				return log.ToString().Split('\n').Count(l => l.TrimEnd().EndsWith("sqnd/" + path));
+		}
+
 		// The hero's level-up with growth essences: the Knight's info, its level-up tab lists the four growth essences
 		// (A.MEB's, none missing), a touch on one sends unit/levelup_material, whose answer (the Knight at level 6, one
 		// essence less) the layer shows; one that the user has none of gets the code's toast.
 		[Fact]
 		public void AGrowthEssenceLevelsTheHeroUpAndOneThatIsUsedUpIsRefused()
 		{
+			lock (log)
+				log.Clear();
 			string grow = LevelUp + "/GrowGrid/RANK_0009_0005_0028/GrowMiniSlotController.";
 			string none = LevelUp + "/GrowGrid/RANK_0006_0000_0031/GrowMiniSlotController.";
 			string output = Session.Play("tester", "frames 300", "call MenuController.setTeamLayerFromLobby", "frames 10",
@@ -33,6 +55,7 @@ namespace Tests
 			Assert.Contains("NameLabel  [UILabel text=\"Small Growth Stone\"]\n      CountLabel  [UILabel text=\"5\"]", before);
 			Assert.Contains("RANK_0006_0000_0031", before);
 			Assert.Contains("Label  [UILabel text=\"성장재료를 모두 소비했습니다.\"]", output);
+			Assert.Equal(1, Sent("unit/levelup_material"));
 			Assert.Contains("SelectUnitLevelLabel  [UILabel text=\"6\"]", after);
 			Assert.Contains("NameLabel  [UILabel text=\"Small Growth Stone\"]\n      CountLabel  [UILabel text=\"4\"]", after);
 		}
@@ -59,6 +82,41 @@ namespace Tests
 			Assert.Contains("Label  [UILabel text=\"판매할 재료의 갯수를 확인하세요.\"]", output);
 			Assert.Contains("messageLabel  [UILabel text=\"60골드에 판매하시겠습니까?\"]", output);
 			Assert.Contains("Popup_EssenceSell (inactive)  [SellEssenceInfoController]", output);
+		}
+			// A recipe from the item book's accessory tab: the Ruby Ring's detail opens its recipe (Iron Ore 4 of 2, Silver Ore
+		// 2 of 1, 100 gold), the make sends recipe/do_recipe and its close says it is done; the Sapphire Amulet's recipe lacks
+		// materials (Silver Ore 2 of 5, no Ruby Ring): no make button, and the missing ore shows its drop places.
+		[Fact]
+		public void ARecipeOfTwoMaterialsIsMadeAndOneWithAMaterialMissingShowsWhereItDrops()
+		{
+			const string Book = "00_Common/BookLayer/ItemBookLayer/AccessoryBook";
+			const string Combine = Book + "/AccInfo/Popup_Recipe/RecipeCombine";
+			lock (log)
+				log.Clear();
+			string output = Session.Play("tester", "frames 300", "call MenuController.setBookLayer",
+				"call MenuController.setItemBookLayerFromEmpty", "frames 10", "call AccDetailInfoController.showRecipe", "frames 10",
+				"show " + Combine, "call RecipeCombineController.doRecipe", "frames 10", "call RecipeCombineController.closeRecipe",
+				"show 00_Common/messagePopup/messageLabel", "call MessageController.clickConfirm",
+				"call " + Book + "/RowPrefab(Clone)/itemControllers1/ItemBookInfoController.showDetail",
+				"call AccDetailInfoController.showRecipe", "frames 10", "show " + Combine,
+				"call RecipeCombineController.setNext1", "frames 10", "show " + Combine + "/RecipeDropLayer");
+
+			int second = output.IndexOf("NameLabel  [UILabel text=\"Sapphire Amulet\"]");
+			Assert.True(second > 0);
+			string first = output.Substring(0, second);
+			Assert.Contains("NameLabel  [UILabel text=\"Iron Ore\"]\n    CountLabel  [UILabel text=\"4/2\"]", first);
+			Assert.Contains("NameLabel  [UILabel text=\"Silver Ore\"]\n    CountLabel  [UILabel text=\"2/1\"]", first);
+			Assert.Contains("  CombineBtnLayer\n", first);
+			Assert.Contains("CostLabel  [UILabel text=\"100\"]", first);
+			Assert.Contains("messageLabel  [UILabel text=\"장비 제작을 완료했습니다.\"]", first);
+			Assert.Equal(1, Sent("recipe/do_recipe"));
+			Assert.Equal(2, Sent("accessory/list"));  // the log-in's and the one that takes the made accessory in
+			string rest = output.Substring(second);
+			Assert.Contains("NameLabel  [UILabel text=\"Silver Ore\"]\n    CountLabel  [UILabel text=\"2/5\"]", rest);
+			Assert.Contains("NameLabel  [UILabel text=\"Ruby Ring\"]\n    CountLabel  [UILabel text=\"0/1\"]", rest);
+			Assert.Contains("CombineBtnLayer (inactive)", rest);
+			Assert.Contains("Label_2  [UILabel text=\"Forest 1\"]", rest);
+			Assert.Contains("Label_2  [UILabel text=\"Forest 2\"]", rest);
 		}
 	}
 }

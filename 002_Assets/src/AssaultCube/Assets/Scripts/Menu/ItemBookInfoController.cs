@@ -34,6 +34,7 @@ public class ItemBookInfoController : MonoBehaviour {
 		this.itemInfoController = itemInfoController;
 	}
 	public void setAccInfoController(AccDetailInfoController accInfoController) {
+		this.itemInfoController = accInfoController;
 	}
 	public void setEssenceInfoController(EssenceInfoController essInfoController) {
 		this.essInfoController = essInfoController;
