@@ -118,5 +118,28 @@ namespace Tests
 			Assert.Contains("Label_2  [UILabel text=\"Forest 1\"]", rest);
 			Assert.Contains("Label_2  [UILabel text=\"Forest 2\"]", rest);
 		}
+			// Runes: the stage info's rune popup lists A.VY's two runes (resource/rune_list); choosing the Rune of Ice (kept in
+		// the setting MY_RUNE_IDX) changes the rune that the stage info shows; the Rune of Fire is chosen again at the end,
+		// as the other sessions of this process find it.
+		[Fact]
+		public void TheRunePopupListsTheRunesAndTheChosenOneShowsOnTheStageInfo()
+		{
+			const string Runes = "99_PopUp/03_Center_PopUp/Popup_Rune/RuneList/Grid/";
+			const string Shown = "Camera/02_01_Adventure/Popup_StageInfo/RuneButton";
+			string output = Session.Play("tester", "frames 300", "call MenuController.setAdventureLayer",
+				"call MenuController.setStage 1", "frames 10", "call MenuController.setStage 1", "frames 20",
+				"call StageInfoController.showRune", "call " + Runes + "RUNE_1/RuneDPController.changeRune",
+				"show 99_PopUp/03_Center_PopUp/Popup_Rune", "show " + Shown,
+				"call " + Runes + "RUNE_2/RuneDPController.changeRune", "show " + Shown,
+				"call " + Runes + "RUNE_1/RuneDPController.changeRune", "show " + Shown);
+
+			Assert.Contains("RUNE_1 (inactive)  [RuneDPController]\n        runeIconSprite  [UISprite spriteName=\"rune_1\"]\n        runeNameLabel  [UILabel text=\"Rune of Fire\"]", output);
+			Assert.Contains("RUNE_2 (inactive)  [RuneDPController]\n        runeIconSprite  [UISprite spriteName=\"rune_2\"]\n        runeNameLabel  [UILabel text=\"Rune of Ice\"]", output);
+			string[] shown = output.Split("RuneButton  [RuneDPController]").Skip(1).Select(t => t.Substring(0, t.IndexOf("ChangeButton"))).ToArray();
+			Assert.Equal(3, shown.Length);
+			Assert.Contains("Rune of Fire", shown[0]);
+			Assert.Contains("runeNameLabel  [UILabel text=\"Rune of Ice\"]\n  runeDescriptionLabel  [UILabel text=\"The party's attacks slow.\"]", shown[1]);
+			Assert.Contains("Rune of Fire", shown[2]);
+		}
 	}
 }
