@@ -19,7 +19,7 @@ public class DailyStageController : MonoBehaviour
 
 	private void Start()
 	{
-		MainDataManager.instance.AddEventListener(MainDataEvent.EventType.RESET_CONTENERS, base.gameObject, new MainDataEvent.ChangedContentsCallBack(this.setActiveStage));
+		MainDataManager.instance.AddEvent(Datas.MainData.OPEN_LEVEL_COMPLETE, base.gameObject, new MEB.YBB(this.setActiveStage));
 	}
 
 	private void OnEnable()
@@ -36,63 +36,63 @@ public class DailyStageController : MonoBehaviour
 		this.setActiveStage();
 		if (this.RewardGrid != null)
 		{
-			List<RewardInfo> list = MainDataManager.instance.getDailyStageReward(stageInfo.STAGE_SEQ);
-			Dictionary<string, RewardInfo> dictionary = new Dictionary<string, RewardInfo>();
-			using (List<RewardInfo>.Enumerator enumerator = list.GetEnumerator())
+			List<MLB> list = MainDataManager.GetStageManager().ghk(stageInfo.STAGE_SEQ);
+			Dictionary<string, MLB> dictionary = new Dictionary<string, MLB>();
+			using (List<MLB>.Enumerator enumerator = list.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					RewardInfo current = enumerator.Current;
+					MLB current = enumerator.Current;
 					if (!dictionary.ContainsKey(current.REWARD_TYPE + "_" + current.REWARD_VALUE))
 					{
 						dictionary[current.REWARD_TYPE + "_" + current.REWARD_VALUE] = current;
 					}
 				}
 			}
-			using (Dictionary<string, RewardInfo>.Enumerator enumerator2 = dictionary.GetEnumerator())
+			using (Dictionary<string, MLB>.Enumerator enumerator2 = dictionary.GetEnumerator())
 			{
 				while (enumerator2.MoveNext())
 				{
-					KeyValuePair<string, RewardInfo> current2 = enumerator2.Current;
+					KeyValuePair<string, MLB> current2 = enumerator2.Current;
 					GameObject gameObject = UnityEngine.Object.Instantiate(this.RewardPrefab) as GameObject;
 					gameObject.transform.parent = this.RewardGrid.transform;
 					gameObject.transform.localPosition = new Vector3(0f, 0f, -1f);
 					gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
 					if (current2.Value.REWARD_TYPE == "HERO")
 					{
-						HeroInfo heroInfo = MainDataManager.instance.getHeroInfo(current2.Value.REWARD_VALUE);
-						gameObject.transform.FindChild("Icon_Hero").GetComponent<UISprite>().spriteName = heroInfo.ICON_NAME;
+						KNB heroInfo = MainDataManager.GetStageManager().ghw(current2.Value.REWARD_VALUE);
+						gameObject.transform.FindChild("Icon_Hero").GetComponent<UISprite>().spriteName = heroInfo.HeroSpriteName;
 						gameObject.transform.FindChild("Icon_Hero").gameObject.SetActive(true);
 						gameObject.transform.FindChild("Icon_Equipment").gameObject.SetActive(false);
 						gameObject.transform.FindChild("Icon_Resource").gameObject.SetActive(false);
 					}
 					else if (current2.Value.REWARD_TYPE == "ITEM")
 					{
-						Item itemInfo = MainDataManager.instance.getItemInfo(current2.Value.REWARD_VALUE);
-						gameObject.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = itemInfo.ICON_NAME;
+						Item itemInfo = MainDataManager.GetStageManager().ghb(current2.Value.REWARD_VALUE);
+						gameObject.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = itemInfo.SPRITE_NAME;
 						gameObject.transform.FindChild("Icon_Equipment").gameObject.SetActive(true);
 						gameObject.transform.FindChild("Icon_Hero").gameObject.SetActive(false);
 						gameObject.transform.FindChild("Icon_Resource").gameObject.SetActive(false);
 					}
 					else if (current2.Value.REWARD_TYPE == "ACCESSORY")
 					{
-						AccessoryInfo accessoryInfo = MainDataManager.instance.getAccessoryInfo(current2.Value.REWARD_VALUE);
-						gameObject.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = accessoryInfo.ICON_NAME;
+						BMB accessoryInfo = MainDataManager.GetStageManager().ghg(current2.Value.REWARD_VALUE);
+						gameObject.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = accessoryInfo.SPRITE_NAME;
 						gameObject.transform.FindChild("Icon_Equipment").gameObject.SetActive(true);
 						gameObject.transform.FindChild("Icon_Hero").gameObject.SetActive(false);
 						gameObject.transform.FindChild("Icon_Resource").gameObject.SetActive(false);
 					}
 					else if (current2.Value.REWARD_TYPE == "ESSENCE")
 					{
-						EssenceInfo essenceInfo = MainDataManager.instance.getEssenceInfo(current2.Value.REWARD_VALUE);
-						gameObject.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = essenceInfo.ICON_NAME;
+						VMB essenceInfo = MainDataManager.GetStageManager().ghi(current2.Value.REWARD_VALUE);
+						gameObject.transform.FindChild("Icon_Equipment").GetComponent<UISprite>().spriteName = essenceInfo.SPRITE_NAME;
 						gameObject.transform.FindChild("Icon_Equipment").gameObject.SetActive(true);
 						gameObject.transform.FindChild("Icon_Hero").gameObject.SetActive(false);
 						gameObject.transform.FindChild("Icon_Resource").gameObject.SetActive(false);
 					}
 					else
 					{
-						gameObject.transform.FindChild("Icon_Resource").GetComponent<UISprite>().spriteName = current2.Value.SpriteName;
+						gameObject.transform.FindChild("Icon_Resource").GetComponent<UISprite>().spriteName = current2.Value.B;
 						gameObject.transform.FindChild("Icon_Resource").gameObject.SetActive(true);
 						gameObject.transform.FindChild("Icon_Hero").gameObject.SetActive(false);
 						gameObject.transform.FindChild("Icon_Equipment").gameObject.SetActive(false);
@@ -115,7 +115,7 @@ public class DailyStageController : MonoBehaviour
 
 	private void setActiveStage()
 	{
-		bool flag = MainDataManager.instance.isValidContents("STAGE", this.stageInfo.STAGE);
+		bool flag = MainDataManager.GetStageManager().gie("STAGE", this.stageInfo.STAGE);
 		if (flag)
 		{
 			this.LockObject.SetActive(false);
@@ -132,14 +132,14 @@ public class DailyStageController : MonoBehaviour
 
 	public void displayStageInfo()
 	{
-		MainDataManager.stageInstance.getAllStageInfo(false);
-		bool flag = MainDataManager.instance.isValidContents("STAGE", this.stageInfo.STAGE);
+		MainDataManager.GetQuestManager().B(false);
+		bool flag = MainDataManager.GetStageManager().gie("STAGE", this.stageInfo.STAGE);
 		if (!flag)
 		{
-			ContentsOpenConditionInfo contentsOpenCondition = MainDataManager.instance.getContentsOpenCondition("STAGE", this.stageInfo.STAGE);
+			ContentOpenInfo contentsOpenCondition = MainDataManager.GetStageManager().gif("STAGE", this.stageInfo.STAGE);
 			if (contentsOpenCondition.CHECK_TYPE == "STAGE")
 			{
-				StageInfo stageInfo = MainDataManager.stageInstance.getStageInfo(contentsOpenCondition.LEVEL - 1);
+				StageInfo stageInfo = MainDataManager.GetQuestManager().git(contentsOpenCondition.LEVEL - 1);
 				if (stageInfo != null)
 				{
 					MainViewController.ToastAlert(Localizer.Translate("스테이지 [_STAGE_NAME_] 클리어 후 입장 가능합니다.").Replace("_STAGE_NAME_", stageInfo.STAGE_NAME));
@@ -152,14 +152,14 @@ public class DailyStageController : MonoBehaviour
 		}
 		else
 		{
-			DailyStageMainController component = GameObjectUtil.Find("02_30_Daily/02_StageListPopup/01_Stage").GetComponent<DailyStageMainController>();
-			if (!component.is_pass_cooltime)
+			DailyStageMainController component = RR.B("02_30_Daily/02_StageListPopup/01_Stage").GetComponent<DailyStageMainController>();
+			if (!component.get_is_pass_cooltime())
 			{
 				MainViewController.ToastAlert(Localizer.Translate("입장 대기 시간이 남아 있습니다."));
 			}
 			else
 			{
-				TryCountInfo tryCntInfo = component.getTryCntInfo();
+				TryCountResult tryCntInfo = component.getTryCntInfo();
 				GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load("Popup/Popup_DailyStageInfo", typeof(GameObject))) as GameObject;
 				gameObject.transform.parent = GameObject.Find("02_30_Daily").transform;
 				gameObject.transform.localPosition = new Vector3(0f, 0f, -10000f);

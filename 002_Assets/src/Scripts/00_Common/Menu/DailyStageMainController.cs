@@ -42,7 +42,7 @@ public class DailyStageMainController : MonoBehaviour {
 	}
 
 	void Start(){
-		MainDataManager.instance.AddEventHandler(MainDataEvent.DAILY_UPDATE, this.gameObject, new A.MEB.YBB(checkTryCnt));
+		MainDataManager.instance.AddEvent(MainDataEvent.DAILY_UPDATE, this.gameObject, new A.MEB.YBB(checkTryCnt));
 	}
 
 	void Update(){
