@@ -19,14 +19,7 @@ public partial class LvUpSrcEquipListController {
 
 		SelectedList = new List<UserEquip> (selDic.Values);
 
-		Util.GameExtensions.DestroyChildren (SelectedEquipGrid);
-		foreach (UserEquip ue in SelectedList) {
-			GameObject newobj = (GameObject)Instantiate (SelEquipPrefab);
-			newobj.transform.parent = SelectedEquipGrid.transform;
-			newobj.transform.localScale = new Vector3 (1, 1, 1);
-			newobj.GetComponent<UserEquipMiniInfoController> ().setUserEquip (ue);
-		}
-		SelectedEquipGrid.Reposition ();
+		UserEquipMiniInfoController.showUserEquips (SelectedEquipGrid, SelEquipPrefab, SelectedList);
 
 		getEnchantExp ();
 	}

@@ -41,7 +41,7 @@ public partial class SellEquipListController : MonoBehaviour {
 	void _drawItemList(){
 		SelectedList = new List<UserEquip>();
 
-		Bundle.clear(EquipGrid);
+		Util.GameExtensions.DestroyChildren(EquipGrid);
 
 		List<UserEquip> invenList = MainDataManager.GetBattleManager().gjr();
 
@@ -57,7 +57,7 @@ public partial class SellEquipListController : MonoBehaviour {
 
 		EquipGrid.Reposition();
 
-		Bundle.refresh(EquipGrid);
+		Util.GameExtensions.ResetDraggablePanel(EquipGrid);
 		
 		selectUserEquip(null);
 	}

@@ -40,12 +40,12 @@ public class SrcEquipListController : MonoBehaviour {
 	}
 	
 	void _drawItemList(){
-		sel_item_seq = MainDataManager.instance.selected_src_item_seq;
+		sel_item_seq = MainDataManager.instance.GetSelectedUserItemSeq();
 		UserItem sel_equip = MainDataManager.instance.getUserItem(sel_item_seq);
 
 		SelectedList = new List<long>();
 
-		List<UserItem> list = MainDataManager.instance.getSrcEquipList(sel_equip);
+		List<UserItem> list = MainDataManager.GetBattleManager().B(sel_equip);
 
 		clearUnits(EquipGrid);
 		clearUnits(SelectedEquipGrid);
@@ -64,7 +64,7 @@ public class SrcEquipListController : MonoBehaviour {
 	}
 
 	void clearUnits(UIGrid grid){
-		Bundle.clear(grid);
+		Util.GameExtensions.DestroyChildren(grid);
 	}
 	
 	void closePopup(){
@@ -72,12 +72,12 @@ public class SrcEquipListController : MonoBehaviour {
 	}
 
 	void getUpgradeCost(){
-		long user_item_seq = MainDataManager.instance.selected_src_item_seq;
+		long user_item_seq = MainDataManager.instance.GetSelectedUserItemSeq();
 		if(SelectedList.Count == 0){
 			UserItem ui = MainDataManager.instance.getUserItem(user_item_seq);
 			cbUpgradeCost(ui);
 		}else{
-			MainDataManager.instance.getUpgradeCostItem(user_item_seq, SelectedList, cbUpgradeCost);
+			MainDataManager.GetBattleManager().B(user_item_seq, SelectedList, new System.Action<UserItem>(cbUpgradeCost));
 		}
 	}
 
@@ -91,11 +91,11 @@ public class SrcEquipListController : MonoBehaviour {
 			MainViewController.ToastAlert(Localizer.Translate("성장 재료 아이템을 선택해주세요."));
 			return;
 		}
-		if(upgraded_user_item.UPGRADE_COST > MainDataManager.instance.player_info.GOLD){
+		if(upgraded_user_item.UPGRADE_COST > MainDataManager.instance.getUserInfo().GOLD){
 			MainViewController.ToastAlert(Localizer.Translate("골드가 부족합니다."));
 			return;
 		}
-		long user_item_seq = MainDataManager.instance.selected_src_item_seq;
-		MainDataManager.instance.updateUserItem(user_item_seq, SelectedList);
+		long user_item_seq = MainDataManager.instance.GetSelectedUserItemSeq();
+		MainDataManager.GetBattleManager().B(user_item_seq, SelectedList);
 	}
 }

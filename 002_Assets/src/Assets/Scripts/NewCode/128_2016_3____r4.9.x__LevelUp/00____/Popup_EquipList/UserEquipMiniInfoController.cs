@@ -37,6 +37,20 @@ public class UserEquipMiniInfoController : MonoBehaviour
 
 	private bool show;
 
+	// 고른 장비들을 격자에 다시 그린다: 하나에 prefab 의 복사본 하나 (재료 장비, 팔 장비를 고르는 목록)
+	public static void showUserEquips(UIGrid grid, GameObject prefab, System.Collections.Generic.List<UserEquip> equips)
+	{
+		GameExtensions.DestroyChildren(grid);
+		foreach (UserEquip ue in equips)
+		{
+			GameObject newobj = (GameObject)Instantiate(prefab);
+			newobj.transform.parent = grid.transform;
+			newobj.transform.localScale = new Vector3(1, 1, 1);
+			newobj.GetComponent<UserEquipMiniInfoController>().setUserEquip(ue);
+		}
+		grid.Reposition();
+	}
+
 	public void setUserEquip(UserEquip user_equip)
 	{
 		this.user_equip = user_equip;
