@@ -21,6 +21,20 @@ namespace Tests
 			return player;
 		}
 
+		// "until <path> <text>": frames until `show <path>` prints the text (an answer of the server or the socket,
+		// whose time the machine's load decides), 20 seconds at most
+		static void Until(ScenePlayer player, string path, string text)
+		{
+			Stopwatch clock = Stopwatch.StartNew();
+			StringWriter shown = new StringWriter();
+			while (!shown.ToString().Contains(text) && clock.Elapsed.TotalSeconds < 20)
+			{
+				player.Frames(5);
+				shown.GetStringBuilder().Clear();
+				new Commands(player, shown).Run("show " + path);
+			}
+		}
+
 		// Logs in as userId with the server stand-in running, then runs the commands; returns all the output.
 		public static string Play(string userId, params string[] lines)
 		{
@@ -31,7 +45,10 @@ namespace Tests
 				player.Frames(5);
 				Commands commands = new Commands(player, output);
 				foreach (string line in lines)
-					commands.Run(line);
+					if (line.StartsWith("until "))
+						Until(player, line.Split(' ', 3)[1], line.Split(' ', 3)[2]);
+					else
+						commands.Run(line);
 				return output.ToString();
 			}
 		}
