@@ -49,6 +49,8 @@ namespace Player
 				Host.Frame();
 				LoadRequested();
 				System.Threading.Thread.Sleep(10);
+				// the server stand-in is on this machine: its answers come by the next frame, however loaded the machine is
+				System.Threading.SpinWait.SpinUntil(() => A.YO.Waiting == 0, 10000);
 			}
 		}
 

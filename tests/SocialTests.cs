@@ -118,7 +118,7 @@ namespace Tests
 				"type 10_Guild/04_Ranking/guildSearchInput Lion",
 				"call GuildRankingController.searchGuild",
 				"frames 30",
-				"show 10_Guild/04_Ranking/RankingGrid",
+				"show 10_Guild/04_Ranking/Scroll/RankingGrid",
 				"call GuildRankSlotController.selectGuildSlot",
 				"frames 20",
 				"call GuildRankingController.applyGuild",

@@ -25,9 +25,10 @@ namespace Tests
 		{
 			string output = Session.Play("summoner", Layer, "frames 10",
 				"call " + Slot + "1/GachaHero.doSummon", "show 00_Common/messagePopup/messageLabel",
-				"call MessageController.clickConfirm", "frames 20", "show RESULT_GACHA",
+				"call MessageController.clickConfirm", "frames 20", "show RESULT_GACHA", "frames 60", "show 00_Common/TopMenu/gemLabel",
 				"call SummonHeroResultController.close", "frames 2",
 				"call " + Slot + "2/GachaHero.doSummonPack", "call MessageController.clickConfirm", "frames 20", "show RESULT_GACHA",
+				"frames 60", "show 00_Common/TopMenu/goldLabel",
 				"call " + Slot + "3/GachaHero.doSummon", "frames 2", "show Camera");
 
 			Assert.Contains("messageLabel  [UILabel text=\"보석 50개를 사용하여 영웅을 뽑으시겠습니까?\"]", output);
@@ -35,6 +36,9 @@ namespace Tests
 			Assert.Contains("HeroNameLabel  [UILabel text=\"Archer\"]", output);
 			Assert.Contains("RESULT_GACHA  [Summon10HeroResultController]", output);
 			Assert.Contains("Rank  [UISlider sliderValue=0.2857143", output);
+			// the top bar shows what the server says is left: 500 - 50 gems, then 10,000 - 9,000 gold
+			Assert.Contains("gemLabel  [UILabel text=\"\"; NumberSpinner]\n  label  [UILabel text=\"450\"]", output.Replace("\r", ""));
+			Assert.Contains("goldLabel  [UILabel text=\"\"; NumberSpinner]\n  label  [UILabel text=\"1000\"]", output.Replace("\r", ""));
 			Assert.Contains("Label  [UILabel text=\"구매 비용이 부족합니다.\"]", output);
 		}
 

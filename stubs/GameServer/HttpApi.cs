@@ -2,7 +2,8 @@
 // POST /sqnd/user_resource/login with a form body). Listens on 127.0.0.1 only. It is not the server: no game rules;
 // each path is answered with the file data/<path>.json as it is (resource/<table> included, whatever the
 // lang_type), or data/<user ID>/<path>.json where the user of the request's user_seq (users.json) has one,
-// and a path without a file gets 404 with a JSON error body. The fields that server.json's "keeps" names are given
+// and a path without a file gets 404 with a JSON error body; data/<user ID>/after/<P>/ holds that user's answers once
+// P was asked for (After). The fields that server.json's "keeps" names are given
 // back as sent (Kept).
 using System;
 using System.Collections.Generic;
@@ -110,9 +111,35 @@ namespace GameServer
 			string file = Path.Combine(settings.DataFolder, path.Replace('/', Path.DirectorySeparatorChar) + ".json");
 			if (userFolder != null && File.Exists(Path.Combine(settings.DataFolder, userFolder, path + ".json")))
 				file = Path.Combine(settings.DataFolder, userFolder, path + ".json");
+			if (userFolder != null)
+				file = After(userFolder, path) ?? file;
 			if (!File.Exists(file))
 				return NotFound(target);
 			return new KeyValuePair<int, string>(200, File.ReadAllText(file, Encoding.UTF8));
+		}
+
+		// The paths each user has asked for, the latest last: once a user has asked for path P, that user's
+		// data/<user ID>/after/<P>/<path>.json answers in place of <path>.json (the state after P, written as data: a
+		// summon's gems spent, a mail taken), from the latest P that has one.
+		readonly Dictionary<string, List<string>> asked = new Dictionary<string, List<string>>();
+
+		string After(string user, string path)
+		{
+			lock (asked)
+			{
+				if (!asked.ContainsKey(user))
+					asked[user] = new List<string>();
+				string found = null;
+				for (int i = asked[user].Count - 1; i >= 0 && found == null; i--)
+				{
+					string file = Path.Combine(settings.DataFolder, user, "after", asked[user][i], path + ".json");
+					if (File.Exists(file))
+						found = file;
+				}
+				asked[user].Remove(path);
+				asked[user].Add(path);
+				return found;
+			}
 		}
 
 		// What a request to a path of settings.Keeps sets is remembered for that user, and later answers give it in place of

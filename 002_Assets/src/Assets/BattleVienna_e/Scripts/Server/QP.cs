@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Net.Http;
+using System.Threading;
 using System.Threading.Tasks;
 using LitJson2;
 
@@ -112,38 +113,51 @@ namespace A
 			string url = BR.anp + path;
 			YO pump = YO.alf;
 			GameLog.Trace("request: " + url);
+			Interlocked.Increment(ref YO.Waiting);
 			Task.Run(async delegate
 			{
-				string error = null;
-				for (int i = 0; i < Math.Max(1, tries); i++)
+				try
 				{
-					try
+					await Post(url, form, tries, pump, onText, onError);
+				}
+				finally
+				{
+					Interlocked.Decrement(ref YO.Waiting);
+				}
+			});
+		}
+
+		private static async Task Post(string url, List<KeyValuePair<string, string>> form, int tries, YO pump, Action<string> onText, Action<string> onError)
+		{
+			string error = null;
+			for (int i = 0; i < Math.Max(1, tries); i++)
+			{
+				try
+				{
+					using (HttpResponseMessage response = await client.PostAsync(url, new FormUrlEncodedContent(form)))
 					{
-						using (HttpResponseMessage response = await client.PostAsync(url, new FormUrlEncodedContent(form)))
+						string text = await response.Content.ReadAsStringAsync();
+						if (response.IsSuccessStatusCode)
 						{
-							string text = await response.Content.ReadAsStringAsync();
-							if (response.IsSuccessStatusCode)
-							{
-								pump.B(delegate { onText(text); });
-								return;
-							}
-							error = string.IsNullOrEmpty(text) ? ((int)response.StatusCode).ToString() : text;
-							break;
+							pump.B(delegate { onText(text); });
+							return;
 						}
-					}
-					catch (Exception ex)
-					{
-						error = ex.Message;
+						error = string.IsNullOrEmpty(text) ? ((int)response.StatusCode).ToString() : text;
+						break;
 					}
 				}
-				pump.B(delegate
+				catch (Exception ex)
 				{
-					GameLog.Trace("request failed: " + url + " : " + error);
-					if (onError != null)
-					{
-						onError(error);
-					}
-				});
+					error = ex.Message;
+				}
+			}
+			pump.B(delegate
+			{
+				GameLog.Trace("request failed: " + url + " : " + error);
+				if (onError != null)
+				{
+					onError(error);
+				}
 			});
 		}
 	}

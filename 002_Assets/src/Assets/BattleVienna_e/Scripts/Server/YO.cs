@@ -14,6 +14,9 @@ namespace A
 		public delegate void VO(string text);
 
 		private static YO instance;
+
+		// 보냈으나 응답이 아직 예약되지 않은 요청의 수 (QP 가 세고, 호스트는 프레임 사이에 응답을 기다릴 수 있다)
+		public static int Waiting;
 		private readonly Queue<Action> pending = new Queue<Action>();
 
 		public static YO alf
