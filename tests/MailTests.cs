@@ -19,12 +19,15 @@ namespace Tests
 				"call MessageInfoController.getAttach",
 				"frames 20",
 				"show Camera",
+				"frames 60",
+				"show 00_Common/TopMenu/goldLabel",
 				"call MessageMainController.setGiftMessageLayer",
 				"frames 20",
 				"call MessageMainController.BTN_receiveAll",
 				"show 00_Common/messagePopup/messageLabel",
 				"call MessageController.clickConfirm",
-				"frames 20");
+				"frames 60",
+				"show 00_Common/TopMenu/gemLabel");
 
 			// the badge counts the messages (user_resource/message_cnt)
 			Assert.Contains("\nNewIcon\n", output.Replace("\r", ""));
@@ -38,6 +41,9 @@ namespace Tests
 			Assert.Contains("Label  [UILabel text=\"5000 골드를 선물 받았습니다.\"]", output);
 			// take all: the code's confirmation, then the stand-in's answer
 			Assert.Contains("messageLabel  [UILabel text=\"모든 편지를 받으시겠습니까?", output);
+			// the top bar shows the resources the server gives after each: 5,000 gold more, then 100 gems more
+			Assert.Contains("goldLabel  [UILabel text=\"\"; NumberSpinner]\n  label  [UILabel text=\"15000\"]", output.Replace("\r", ""));
+			Assert.Contains("gemLabel  [UILabel text=\"\"; NumberSpinner]\n  label  [UILabel text=\"600\"]", output.Replace("\r", ""));
 			Assert.DoesNotContain("xception", output);
 		}
 
