@@ -13,7 +13,7 @@ public class SrcAccListController : MonoBehaviour {
 	List<long> SelectedList;
 	long sel_acc_seq;
 	Dictionary<long,bool> selDic;
-	UserAcc upgraded_user_acc;
+	A.UserAccessory upgraded_user_acc;
 	// Use this for initialization
 	void Start () {
 		MainDataManager.instance.addListener(MainDataManager.SIGNAL.USER_ACC_CHANGED, gameObject, drawItemList2);
@@ -40,17 +40,17 @@ public class SrcAccListController : MonoBehaviour {
 
 	
 	void _drawItemList(){
-		sel_acc_seq = MainDataManager.instance.selected_src_acc_seq;
-		UserAcc sel_acc = MainDataManager.instance.getUserAcc(sel_acc_seq);
+		sel_acc_seq = MainDataManager.instance.GetSelectedUserAccessorySeq();
+		A.UserAccessory sel_acc = MainDataManager.instance.getUserAccessoryBySeq(sel_acc_seq);
 
 		SelectedList = new List<long>();
 		
-		List<UserAcc> list = MainDataManager.instance.getSrcAccList(sel_acc);
+		List<A.UserAccessory> list = MainDataManager.GetBattleManager().gky(sel_acc.GRADE);
 		
 		clearUnits(EquipGrid);
 		clearUnits(SelectedEquipGrid);
 		
-		foreach(UserAcc ua in list){
+		foreach(A.UserAccessory ua in list){
 			GameObject em = (GameObject)Instantiate(EquipPrefab);
 			em.transform.parent = EquipGrid.transform;
 			em.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -65,7 +65,7 @@ public class SrcAccListController : MonoBehaviour {
 	}
 	
 	void clearUnits(UIGrid grid){
-		Bundle.clear(grid);
+		Util.GameExtensions.DestroyChildren(grid);
 	}
 
 	void closePopup(){
@@ -73,16 +73,16 @@ public class SrcAccListController : MonoBehaviour {
 	}
 
 	void getUpgradeCost(){
-		long user_acc_seq = MainDataManager.instance.selected_src_acc_seq;
+		long user_acc_seq = MainDataManager.instance.GetSelectedUserAccessorySeq();
 		if(SelectedList.Count == 0){
-			UserAcc ua = MainDataManager.instance.getUserAcc(user_acc_seq);
+			A.UserAccessory ua = MainDataManager.instance.getUserAccessoryBySeq(user_acc_seq);
 			cbUpgradeCost(ua);
 		}else{
-			MainDataManager.instance.getUpgradeCostAccessory(user_acc_seq, SelectedList, cbUpgradeCost);
+			MainDataManager.GetBattleManager().B(user_acc_seq, SelectedList, new System.Action<A.UserAccessory>(cbUpgradeCost));
 		}
 	}
 
-	void cbUpgradeCost(UserAcc ua){
+	void cbUpgradeCost(A.UserAccessory ua){
 		upgraded_user_acc = ua;
 		GameObject.Find("06_01_Inventory/Left/Info_Equipment").SendMessage("setUpgradeUserAcc",ua);
 	}
@@ -92,11 +92,11 @@ public class SrcAccListController : MonoBehaviour {
 			MainViewController.ToastAlert(Localizer.Translate("성장 재료 아이템을 선택해주세요."));
 			return;
 		}
-		if(upgraded_user_acc.UPGRADE_COST > MainDataManager.instance.player_info.GOLD){
+		if(upgraded_user_acc.UPGRADE_COST > MainDataManager.instance.getUserInfo().GOLD){
 			MainViewController.ToastAlert(Localizer.Translate("골드가 부족합니다."));
 			return;
 		}
-		long user_acc_seq = MainDataManager.instance.selected_src_acc_seq;
-		MainDataManager.instance.updateUserAccessory(user_acc_seq, SelectedList);
+		long user_acc_seq = MainDataManager.instance.GetSelectedUserAccessorySeq();
+		MainDataManager.GetBattleManager().C(user_acc_seq, SelectedList);
 	}
 }
