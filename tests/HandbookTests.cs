@@ -29,6 +29,7 @@ namespace Tests
 				"show 00_Common/Popup_handbookLayer/TargetNameLabel",
 				"call MenuController.setBookLayer",
 				"call MenuController.setItemBookLayerFromEmpty",
+				"frames 60",
 				"show 00_Common/BookLayer");
 
 			LobbyTests.Shows(output,
@@ -41,7 +42,10 @@ namespace Tests
 				"Label  [UILabel text=\"이미 추천한 항목입니다.\"]",
 				"TargetNameLabel  [UILabel text=\"Knight\"]",
 				"  ItemBookLayer\n",
-				"  HeroBookLayer (inactive)\n");
+				"  HeroBookLayer (inactive)\n",
+				// the item book: the table's weapons by category (none of the two owned), in a row of slots
+				"typeLabel  [UILabel text=\"방어계열 무기 ([FEF668]0[-]/2)\"]",
+				"itemImgSprite  [UISprite spriteName=\"0104\"]");
 			Assert.DoesNotContain("exception", output);
 		}
 
