@@ -55,7 +55,9 @@ namespace Player
 				output.WriteLine("no component " + name);
 				return;
 			}
-			Host.Placeholder(name, null).AddComponent(type);
+			GameObject screen = Host.Placeholder(name, null);
+			Host.PrefabMade?.Invoke(name, screen); // "Prefab <Component> | …" lines: the objects under the screen's prefab
+			screen.AddComponent(type);
 			output.WriteLine("opened " + name);
 		}
 

@@ -150,5 +150,31 @@ namespace Tests
 				"bagCountLabel  [UILabel text=\"(현재 100/최대 200)\"]",
 				"Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]");
 		}
+
+		// A friend's team (issue 20): from the friend list, Arthur's lobby, his defence team (unit/defence_unit_list: the
+		// Knight at 1, the Archer at 3); a member touched shows that hero's info, its stats computed from the job's formulas
+		[Fact]
+		public void AFriendsTeamShowsTheirHeroesAndATouchedOnesInfo()
+		{
+			const string Team = "BuddyTeamController";
+			string output = Session.Play("tester", "frames 300", "call MenuController.setBuddyLayer", "frames 30",
+				"call FriendSlotController.visitFriendLobby", "frames 30", "open " + Team, "frames 40",
+				"show " + Team + "/members0", "show " + Team + "/members1", "show " + Team + "/TeamPowerLabel",
+				"call " + Team + "/members0/MemberSlotController.click", "frames 5", "show " + Team + "/friendUnitInfoController",
+				"call " + Team + "/members2/MemberSlotController.click", "frames 5", "show " + Team + "/friendUnitInfoController");
+
+			Assert.DoesNotContain("xception", output);
+			Shows(output,
+				"jobLabel  [UILabel text=\"Knight\"]",
+				"positionLabel  [UILabel text=\"2\"]",
+				"TeamPowerLabel  [UILabel text=\"10395\"]",
+				"HeroNameLabel  [UILabel text=\"Knight\"]",
+				"StrengthLabel  [UILabel text=\"90\"]",
+				"HP_LABEL  [UILabel text=\"1630\"]",
+				"HeroNameLabel  [UILabel text=\"Archer\"]",
+				"IntelligenceLabel  [UILabel text=\"66\"]");
+			// the empty slot (position 2) shows no hero
+			Assert.Matches("members1  \\[MemberSlotController\\]\\n(.*\\n)*?  jobLabel  \\[UILabel text=\"\"\\]", output);
+		}
 	}
 }

@@ -2779,4 +2779,13 @@ public class MainDataManager : MonoBehaviour
 	public bool IsLeaguePlaying(string leagueType) {
 		return GetStageManager().gie(leagueType, 1);
 	}
+
+	// 영웅 (heroes): 영웅의 아이템 칸 (HeroItemSlotController) 이 보여 줄 장비를 고른다 (A.TBB 가 기억한다, 장비 화면이 읽는다)
+	public static MainDataManager getInventoryProtocol() {
+		return instance;
+	}
+
+	public void equipItem(UserItem userItem) {
+		GetBattleManager().glp(userItem);
+	}
 }
