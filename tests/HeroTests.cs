@@ -176,5 +176,35 @@ namespace Tests
 			// the empty slot (position 2) shows no hero
 			Assert.Matches("members1  \\[MemberSlotController\\]\\n(.*\\n)*?  jobLabel  \\[UILabel text=\"\"\\]", output);
 		}
+	
+
+		// Training (the account layer's training tab): the slots of the table (resource/training_slot), one opened by the
+		// account level, one locked, one for gems the user lacks; a hero put to training (unit/start_training), then ended
+		[Fact]
+		public void TrainingSlotsShowTheirRulesAndAHeroIsTrainedAndTakenOut()
+		{
+			const string Training = "00_Common/AccountInfoLayer/Training";
+			string output = Session.Play("tester", "frames 300", "call MenuController.setAccountInfoLayer", "frames 5",
+				"call MembershipMainController.setTrainingLayer", "frames 20", "show " + Training + "/Panel",
+				"call " + Training + "/Panel/Grid/SLOT_003/TrainingSlotController.clickTraining", "frames 5",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call " + Training + "/Panel/Grid/SLOT_001/TrainingSlotController.clickTraining", "frames 10",
+				"call " + Training + "/HeroList/Panel/TrainingUnitGrid/RANK_01_0009_0980_000003_103/UnitCardController.setTrainingSlot",
+				"frames 20", "show " + Training + "/Panel/Grid/SLOT_001",
+				"call " + Training + "/Panel/Grid/SLOT_001/TrainingSlotController.clickTraining", "show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm", "frames 20", "show " + Training + "/Panel/Grid/SLOT_001");
+
+			Assert.DoesNotContain("Exception: System.DivideByZero", output);
+			Assert.DoesNotContain("has no receiver", output);
+			Shows(output,
+				"ExpLabel  [UILabel text=\"100xp / 1시간\"]",
+				"LockedDescLabel  [UILabel text=\"계정 레벨 10이상 오픈\"]",
+				"CostLabel  [UILabel text=\"1000\"]",
+				"Label  [UILabel text=\"보석이 부족합니다.\"]",
+				"messageLabel  [UILabel text=\"훈련을 종료하시겠습니까?\"]");
+			// the Mage in slot 1 while it trains, the slot open again once it ended
+			Assert.Matches("SLOT_001  \\[TrainingSlotController\\]\\n  LockedLayer \\(inactive\\)\\n  OpenLayer \\(inactive\\)\\n  TrainingLayer\\n(.*\\n)*?  HeroNameLabel  \\[UILabel text=\"Mage\"\\]", output);
+			Assert.Matches("훈련을 종료하시겠습니까\\?(.*\\n)*SLOT_001  \\[TrainingSlotController\\]\\n  LockedLayer \\(inactive\\)\\n  OpenLayer\\n  TrainingLayer \\(inactive\\)", output);
+		}
 	}
 }

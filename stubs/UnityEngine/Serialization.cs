@@ -7,7 +7,7 @@
 // object's own children hold, or else its hierarchy, is wired to that script; a field that the host's scene wires elsewhere
 // (Host.Wired, for all such components or for the one on the object named) gets the object at that path (the prefab
 // of an "@<path>"), an array the objects at its paths ("a;b;c"), a text field that text; an array that it sizes
-// (Host.Sized, "field*n") gets that many placeholders.
+// (Host.Sized, "field*n") gets that many placeholders; a number field, the number that the scene sets on that object's one.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -31,6 +31,9 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in SerializedFields(c.GetType()))
 			{
+				// a number that the scene (or the prefab) set on that object's component ("field=n")
+				if (placeholder && f.FieldType.IsPrimitive && Host.Wired.TryGetValue(c.GetType().Name + "." + f.Name + "@" + c.gameObject.name, out string number))
+					f.SetValue(c, Convert.ChangeType(number, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 				if (f.GetValue(c) != null)
 					continue;
 				Type type = f.FieldType;
