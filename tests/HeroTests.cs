@@ -206,5 +206,26 @@ namespace Tests
 			Assert.Matches("SLOT_001  \\[TrainingSlotController\\]\\n  LockedLayer \\(inactive\\)\\n  OpenLayer \\(inactive\\)\\n  TrainingLayer\\n(.*\\n)*?  HeroNameLabel  \\[UILabel text=\"Mage\"\\]", output);
 			Assert.Matches("훈련을 종료하시겠습니까\\?(.*\\n)*SLOT_001  \\[TrainingSlotController\\]\\n  LockedLayer \\(inactive\\)\\n  OpenLayer\\n  TrainingLayer \\(inactive\\)", output);
 		}
+	
+
+		// The heroes not owned yet ("smith" has the Knight and the Archer): the hero table's others, one's info (HeroInfoController)
+		[Fact]
+		public void TheHeroesNotOwnedAreListedAndOneShowsItsInfo()
+		{
+			const string Locked = "Camera/04_Team/01_List/01_Unit_Locked/LockedUnitGrid";
+			string output = Team("smith", "show " + Locked,
+				"call " + Locked + "/RANK_10_0009_1000_000003_0/UnitCardController.showHeroInfo", "frames 10",
+				"show Camera/04_Team/99_Popup/Popup_HeroInfo");
+
+			Assert.DoesNotContain("Exception: System.DivideByZero", output);
+			Assert.DoesNotContain("RANK_10_0009_1000_000001_0", output);
+			Shows(output,
+				"RANK_10_0009_1000_000004_0  [UnitCardController]",
+				"HeroNameLabel2  [UILabel text=\"Growth Slime\"]",
+				"Popup_HeroInfo  [HeroInfoController]",
+				"HeroPortrait  [UISprite spriteName=\"hero_3_3\"; HeroPortraitController]",
+				"SkillNameLabel  [UILabel text=\"Guard\"]");
+			Assert.Matches("Popup_HeroInfo  \\[HeroInfoController\\]\\n(.*\\n)*?  HeroNameLabel  \\[UILabel text=\"Mage\"\\]", output);
+		}
 	}
 }
