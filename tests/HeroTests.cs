@@ -227,5 +227,21 @@ namespace Tests
 				"SkillNameLabel  [UILabel text=\"Guard\"]");
 			Assert.Matches("Popup_HeroInfo  \\[HeroInfoController\\]\\n(.*\\n)*?  HeroNameLabel  \\[UILabel text=\"Mage\"\\]", output);
 		}
+	
+
+		// A hero out of the attack team (unit/remove_team) from its info; "newbie"'s team has one hero, whom the code keeps
+		[Fact]
+		public void AHeroLeavesTheAttackTeamButTheLastOneStays()
+		{
+			string[] leave = { "call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.showDetail",
+				"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.selectMember", "frames 5",
+				"call UnitInfoController.removeFromTeam", "frames 20", "show Camera/Message_Toast(Clone)/PopUp/Label" };
+			string tester = Team("tester", leave);
+			string newbie = Team("newbie", leave);
+
+			Assert.Contains("Label  [UILabel text=\"팀 해제를 완료했습니다.\"]", tester);
+			Assert.Contains("Label  [UILabel text=\"적어도 한 명 이상의 영웅이 팀에 배치되어야 합니다.\"]", newbie);
+			Assert.DoesNotContain("팀 해제를 완료했습니다.", newbie);
+		}
 	}
 }
