@@ -243,5 +243,21 @@ namespace Tests
 			Assert.Contains("Label  [UILabel text=\"적어도 한 명 이상의 영웅이 팀에 배치되어야 합니다.\"]", newbie);
 			Assert.DoesNotContain("팀 해제를 완료했습니다.", newbie);
 		}
+	
+
+		// Skills: a Squire of level 1 has no level-up point for its active skill (the code's toast); the Knight's goes to it
+		[Fact]
+		public void AnActiveSkillTakesAPointAndAHeroWithoutPointsIsRefused()
+		{
+			string output = Team("tester",
+				"call " + List + "/RANK_01_0008_0999_000004_105/UnitCardController.showHeroInfo", "frames 5",
+				"call UnitInfoController.addActiveSkillPt", "frames 10", "show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call UnitInfoController.closeHeroPopup",
+				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"call UnitInfoController.addActiveSkillPt", "frames 20", "show " + Hero + "/SkillPointLabel");
+
+			Assert.Contains("Label  [UILabel text=\"레벨 업 포인트가 부족합니다.\"]", output);
+			Assert.Contains("SkillPointLabel  [UILabel text=\"1\"]", output);
+		}
 	}
 }
