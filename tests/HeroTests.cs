@@ -34,14 +34,17 @@ namespace Tests
 		[Fact]
 		public void TheTeamButtonShowsTheHeroListSortedAsTheOrderButtonSaysAndTheAttackTeamChanged()
 		{
-			string output = Team("tester", "show " + List, "call AllUnitListController.OnOrderChange \"레벨 높은 순\"",
+			string output = Team("tester", "show Camera/04_Team/01_List/UnitCount", "show " + List, "call AllUnitListController.OnOrderChange \"레벨 높은 순\"",
 				"show " + List, "show Camera/04_Team/02_Attack", "show Camera/04_Team/90_Team/Slot_2",
 				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
 				"call UnitInfoController.setTeamPositionChangeMode", "show Camera/04_Team/02_Attack/Member_2",
 				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.selectMember", "frames 10",
-				"show Camera/04_Team/02_Attack/Member_2");
+				"show Camera/04_Team/02_Attack/Member_2", "show Camera/04_Team/01_List/UnitCount");
 
 			Assert.DoesNotContain("has no receiver", output);
+			// the counts: five heroes (the slimes aside) of the bag's 100, the team's power (user_resource/get_team_power), after
+			// the position change the sum of the team's computed powers
+			Assert.Matches("unitLabel  \\[UILabel text=\"5/100\"\\]\\n  teamPowerLabel  \\[UILabel text=\"2210\"\\](.*\\n)*  teamPowerLabel  \\[UILabel text=\"6165\"\\]", output);
 			Assert.DoesNotContain("exception", output);
 			// grade first (team members, then rank, level): Knight, Archer, then the Squire of rank 2
 			Assert.Equal(new[] { "RANK_00_0009_0995_000001_101", "RANK_00_0009_0995_000002_102", "RANK_01_0008_0999_000004_105" },

@@ -41,12 +41,12 @@ public class UnitCountController : MonoBehaviour {
 
 	void initTeamPower()
 	{
-		MainDataManager.UserInstance.GetAccountValue(0L, delegate(AccountValue result) {
+		MainDataManager.UserInstance.GetAccountValue(0L, delegate(A.VLB result) {
 			cbInitTeamPower(result);
 		});
 	}
 
-	void cbInitTeamPower(AccountValue result)
+	void cbInitTeamPower(A.VLB result)
 	{
 		teamPowerLabel.text = result.INT_VALUE.ToString();
 	}

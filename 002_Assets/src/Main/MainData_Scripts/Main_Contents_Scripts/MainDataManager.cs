@@ -2789,6 +2789,19 @@ public class MainDataManager : MonoBehaviour
 		GetBattleManager().glp(userItem);
 	}
 
+	// 영웅 (heroes): 영웅 수 (UnitCountController): 사용자 정보 (UserData), 나의 영웅들, 영웅 목록이 바뀔 때 (A.TBB 가 알린다)
+	public static UserData UserInstance {
+		get { return getUserData(); }
+	}
+
+	public List<UnitInfo> getUnitOwnedList() {
+		return GetBattleManager().gkp();
+	}
+
+	public void AddEventHandler(A.TBB.HZ trigger, GameObject owner, A.TBB.IZ callback) {
+		addListener(trigger, owner, callback);
+	}
+
 	// 일일 던전 (equip): 전투에 들어가기 전에 적는 것, 돌아올 수 있는가와 돌아올 메뉴
 	private bool canBack;
 	private EM.MainMenuType backMenu;

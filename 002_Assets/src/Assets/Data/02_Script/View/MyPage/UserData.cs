@@ -75,4 +75,36 @@ public class UserData
         UserLoginInfo info = MainDataManager.GetEquipCharManager().gmq();
         return info == null ? string.Empty : field(info);
     }
+
+    // 영웅 수와 팀 전투력 (UnitCountController 가 MainDataManager.UserInstance 로 부른다): 영웅 가방의 칸 수, 나의 팀 전투력
+    // (user_resource/get_team_power, 0 이면 나의 것), 공격 팀의 전투력 합, 정보가 바뀔 때 (A.MEB 가 알린다)
+    public int UNIT_COUNT
+    {
+        get { return getUserInfo().UNIT_COUNT; }
+    }
+
+    public UserData getUserData()
+    {
+        return this;
+    }
+
+    public void GetAccountValue(long targetUserSeq, Action<VLB> callback)
+    {
+        MainDataManager.GetEquipCharManager().C(targetUserSeq, callback);
+    }
+
+    public int getTeamPower()
+    {
+        return MainDataManager.GetEquipCharManager().god();
+    }
+
+    public void AddEventHandler(MEB.WBB type, UnityEngine.GameObject owner, MEB.YBB callback)
+    {
+        MainDataManager.instance.addEventListener(type, owner, callback);
+    }
+
+    public void AddEventHandler(TBB.HZ trigger, UnityEngine.GameObject owner, TBB.IZ callback)
+    {
+        MainDataManager.instance.addListener(trigger, owner, callback);
+    }
 }
