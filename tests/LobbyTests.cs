@@ -33,6 +33,10 @@ namespace Tests
 			// lit by the black market's IS_NEW, the account layer off
 			Shows(output,
 				"AccountPtLabel  [UILabel text=\"1,200\"]",
+				// its level and experience (LV4: 200 of 1,600), VIP 1 with 150 of the 500 gems to VIP 2
+				"userAccountLevelLabel  [UILabel text=\"4\"]",
+				"userAccountLevelExpLabel  [UILabel text=\"12%\"]",
+				"userVipLevelExpLabel  [UILabel text=\"150/500\"]",
 				"HeroNameLabel  [UILabel text=\"Archer\"]",
 				"UnitLevelLabel  [UILabel text=\"LV8\"]",
 				"MenuTitleLabel  [UILabel text=\"회원\"]",
@@ -42,6 +46,52 @@ namespace Tests
 			Assert.DoesNotContain("LV10", output);
 			Assert.DoesNotContain("LV12", output);
 			Assert.DoesNotContain("exception", output);
+		}
+
+		// Entering the world map and a layer with a list drawn on its OnEnable (the infinite dungeon's heroes) throws
+		// nothing: the exceptions of the game's scripts go to the error output, not to the session's.
+		[Fact]
+		public void TheWorldMapLoadsWithNoException()
+		{
+			System.IO.TextWriter error = System.Console.Error;
+			System.IO.StringWriter errors = new System.IO.StringWriter();
+			System.Console.SetError(errors);
+			try
+			{
+				Session.Play("tester",
+					"frames 60",
+					"call MenuController.setInfiniteLayer",
+					"frames 30",
+					"call MenuController.setLobbyLayer");
+			}
+			finally
+			{
+				System.Console.SetError(error);
+			}
+			Assert.DoesNotContain("Exception:", errors.ToString());
+		}
+
+		// A growth hero's card in the team list opens its own popup (UpboyPopupController): its name and grade; its sale
+		// asks unit/sell_cost for the price, confirmed it sells (unit/sell_unit) and the popup closes.
+		[Fact]
+		public void TheGrowthHerosPopupShowsItAndSellsIt()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setTeamLayerFromLobby",
+				"frames 30",
+				"call Camera/04_Team/01_List/00_Unit_All_New/UnitGrid/RANK_01_0009_0999_000005_106/UnitCardController.showHeroInfo",
+				"show Camera/04_Team/99_Popup/Popup_Grow",
+				"call UpboyPopupController.sellHero",
+				"frames 10",
+				"show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm",
+				"frames 10",
+				"show Camera/04_Team/99_Popup/Popup_Grow");
+
+			Shows(output,
+				"Popup_Grow  [UpboyPopupController]\n  HeroNameLabel  [UILabel text=\"Growth Slime\"]",
+				"[FFFF00]300 골드[-]에 판매하시겠습니까?",
+				"Popup_Grow (inactive)  [UpboyPopupController]");
 		}
 
 		[Fact]
