@@ -262,5 +262,19 @@ namespace Tests
 			Assert.Contains("Label  [UILabel text=\"레벨 업 포인트가 부족합니다.\"]", output);
 			Assert.Contains("SkillPointLabel  [UILabel text=\"1\"]", output);
 		}
+	
+
+		// The heroes to grow with a growth essence (the inventory's material info, LevelHeroListController): each hero up to
+		// level 30, level low first as its sort popup says
+		[Fact]
+		public void TheHeroesToGrowAreListedLevelLowFirst()
+		{
+			string output = Session.Play("tester", "frames 300", "call MenuController.setInventoryLayerFromLobby", "frames 10",
+				"call NewMenuInvenInitializer.showEssenceList", "frames 20", "call InvenEssenceInfoController.showLevelUpHeroes",
+				"frames 20", "show Camera/06_New_Inventory/02_Main/02_Material/Info_Material/LevelUpHeroLayer/Panel/HeroGrid");
+
+			Assert.Matches("LV_00_0005_0009__000001_101  \\[UnitForLevelupController\\](.*\\n)*?    HeroLevelLabel  \\[UILabel text=\"LV5\"\\]", output);
+			Shows(output, "LV_01_0020_0009__000003_103  [UnitForLevelupController]", "ExpPercLabel  [UILabel text=\"3.1%\"]");
+		}
 	}
 }
