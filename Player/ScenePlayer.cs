@@ -166,16 +166,81 @@ namespace Player
 				return;
 			foreach (SceneTable.Root root in table.RootsOf("Prefab " + path))
 			{
-				GameObject go = root.Path == "." ? prefab : MakePath(root.Path, prefab.transform);
+				GameObject go = root.Path == "." ? prefab : root.Plain ? MakePlain(root.Path, prefab.transform) : MakePath(root.Path, prefab.transform);
 				foreach (string spec in root.Components)
 				{
 					Type type = FindType(spec.Split(' ')[0]);
-					if (type != null && go.GetComponent(type) == null)
-						go.AddComponent(type);
+					if (type == null)
+						continue;
+					MatchCollection values = PrefabValue.Matches(spec);
+					foreach (Match m in values)
+						Host.Unwired.Add(type.Name + "." + m.Groups[1].Value);
+					foreach (Match m in Unset.Matches(spec))
+						Host.Unwired.Add(type.Name + "." + m.Groups[1].Value);
+					Component c = go.GetComponent(type) ?? go.AddComponent(type);
+					foreach (Match m in values)
+						SetValue(c, m.Groups[1].Value, m.Groups[2].Value.Trim('"'), prefab.transform);
 				}
 				if (root.Inactive)
 					go.SetActive(false);
 			}
+		}
+
+		// "Prefab <path> | <object>: <Component> field=value -field": what the prefab set on its component (or left unset): an object of the prefab by
+		// its path under the prefab's root ("." the root), an array of them ("a;b;c"), a text ("text with spaces" in
+		// quotes), a number, true/false or an enum's name.
+		static readonly Regex PrefabValue = new Regex(@"(\w+)=(""[^""]*""|\S+)");
+		static readonly Regex Unset = new Regex(@"\s-(\w+)");
+
+		static void SetValue(Component c, string name, string text, Transform prefab)
+		{
+			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+			FieldInfo f = c.GetType().GetField(name, flags);
+			PropertyInfo p = f == null ? c.GetType().GetProperty(name, flags) : null;
+			Type type = f != null ? f.FieldType : p?.PropertyType;
+			if (type == null)
+				return;
+			object value;
+			if (type.IsArray && type != typeof(string))
+			{
+				string[] each = text.Split(';');
+				Array array = Array.CreateInstance(type.GetElementType(), each.Length);
+				for (int i = 0; i < each.Length; i++)
+					array.SetValue(ValueOf(type.GetElementType(), each[i], prefab), i);
+				value = array;
+			}
+			else
+				value = ValueOf(type, text, prefab);
+			if (f != null)
+				f.SetValue(c, value);
+			else
+				p.SetValue(c, value);
+		}
+
+		static object ValueOf(Type type, string text, Transform prefab)
+		{
+			if (type == typeof(string))
+				return text;
+			if (type.IsEnum)
+				return Enum.Parse(type, text);
+			if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+			{
+				GameObject go = text == "." ? prefab.gameObject : MakePath(text, prefab);
+				return type == typeof(GameObject) ? go : type == typeof(Transform) ? go.transform : (object)go.GetComponent(type);
+			}
+			return System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
+		}
+
+		static GameObject MakePlain(string path, Transform under)
+		{
+			int slash = path.LastIndexOf('/');
+			Transform parent = slash < 0 ? under : MakePath(path.Substring(0, slash), under).transform;
+			foreach (Transform child in parent)
+				if (child.name == path.Substring(slash + 1))
+					return child.gameObject;
+			GameObject go = new GameObject(path.Substring(slash + 1));
+			go.transform.parent = parent;
+			return go;
 		}
 
 		static GameObject MakePath(string path, Transform under = null)

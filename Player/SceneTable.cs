@@ -13,6 +13,10 @@ namespace Player
 			public string Path;
 			public bool Inactive;
 
+			// "<object path> (plain)": an object of a prefab that holds only the components its line names (a button that a
+			// tutorial marks at run time: the code asks whether it holds its marks yet)
+			public bool Plain;
+
 			// "<scene> | (prefabs): <Component> -field": no object, only how the scene leaves the references of the
 			// prefabs that the code loads (Resources.Load placeholders)
 			public bool OfPrefabs
@@ -41,6 +45,11 @@ namespace Player
 				{
 					root.Path = root.Path.Substring(0, root.Path.Length - " (inactive)".Length).Trim();
 					root.Inactive = true;
+				}
+				if (root.Path.EndsWith(" (plain)"))
+				{
+					root.Path = root.Path.Substring(0, root.Path.Length - " (plain)".Length).Trim();
+					root.Plain = true;
 				}
 				if (pathAndComponents.Length > 1)
 					foreach (string c in pathAndComponents[1].Split(','))

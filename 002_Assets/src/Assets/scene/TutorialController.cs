@@ -17,7 +17,7 @@ public partial class TutorialController : MonoBehaviour {
 	void OnEnable () {
 		if(!MainDataManager.is_started){
 			if(FX.chm){
-				if(MainDataManager.GetFirebaseManager().mLoginType != LCK.DDB){
+				if(MainDataManager.GetFirebaseManager().mLoginType == 1){
 					PlayerPrefsUtil.SetInt ("CHECK_LEAD_LINE", 1, true);
 					MainDataManager.GetFirebaseManager().B(() =>
 					{

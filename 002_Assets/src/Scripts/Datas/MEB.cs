@@ -2296,5 +2296,12 @@ using LitJson2;
     public void setSelectUserEssenceIdx(int essenceIdx) {
       this.selectedEssenceIdx = essenceIdx;
     }
+
+    // 튜토리얼: 소환 화면이 보여 줄 소환 그룹 (튜토리얼이 끝나며 비운다)
+    private string currentSummonGroup = string.Empty;
+
+    public void set_current_group(string group) {
+      this.currentSummonGroup = group;
+    }
   }
 }

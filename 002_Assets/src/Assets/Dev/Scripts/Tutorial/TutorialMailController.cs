@@ -35,7 +35,7 @@ public class TutorialMailController : MonoBehaviour {
 
                 GameObject.Find("World/Scene/UI Root (2D)/Camera/00_Common").SendMessage("setLobbyLayer");
 
-                MainDataManager.getGachaManager().set_current_group(string.Empty);
+                MainDataManager.GetEquipCharManager().set_current_group(string.Empty);
 
                 GameObject.Find("TutorialManager").SendMessage("NextTutorial");
             }
@@ -59,10 +59,10 @@ public class TutorialMailController : MonoBehaviour {
     }
 
     private void sendTeamMate() {
-        MainDataManager.getMailManager().recv_teammate(new System.Action<ResultData>(complete));
+        MainDataManager.GetToolManager().D(new System.Action<A.VLB>(complete));
     }
 
-    private void complete(ResultData r) {
+    private void complete(A.VLB r) {
         if (r.RESULT) {
             go_lobby = true;
         } else {

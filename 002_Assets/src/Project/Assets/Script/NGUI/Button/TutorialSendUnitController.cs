@@ -23,15 +23,15 @@ public class TutorialSendUnitController : MonoBehaviour {
 	}
 
 	private void sendRequest(){
-		MainDataManager.GetGachaData().GetUnitGachaResult( request_key, 
+		MainDataManager.GetToolManager().D( request_key, 
                                                    (A.VLB r) => {
 			if(r.RESULT){
 				if(r.RESULT_CODE == "UNIT"){
-					MainDataManager.GetUnitData().MyUnitInfoUpdate( UnitData.UnitGetType.GACHA);
+					MainDataManager.GetBattleManager().B( A.TBB.GZ.B);
 				}
 				
 				if(r.RESULT_CODE == "ESSENCE"){
-					MainDataManager.GetPlayerData().PlayerInfoUpdate( PlayerData.UpdateType.ESSENCE);
+					MainDataManager.GetEquipCharManager().B( A.MEB.VBB.D);
 				}
 			}
 			

@@ -1,0 +1,63 @@
+using Xunit;
+
+namespace Tests
+{
+	// The tutorial (issue 25): a new user's first steps from the log-in, as the server's tutorial/now_tutorial names them.
+	public class TutorialTests
+	{
+		[Fact]
+		public void ANewUserChoosesTwoHeroesSetsANameGetsTheGiftAndReachesTheLobby()
+		{
+			// "newbie" (users.json, data/newbie/tutorial/now_tutorial) is at the first step: the step prefab
+			// NewTutorial/c_TutorialManager_01_NoUnit runs as "TutorialManager"
+			string output = Session.Play("newbie",
+				"frames 60",
+				"show TutorialManager/01_Dialog/Dialog",
+				"click TutorialManager/01_Dialog/NextTouch",
+				"frames 20",
+				"show TutorialManager/02_FirstHero/HeroGrid/Hero3/nameLabel",
+				"click TutorialManager/02_FirstHero/HeroGrid/Hero1",
+				"click TutorialManager/02_FirstHero/StartButton",
+				"click TutorialManager/02_FirstHero/HeroGrid/Hero3",
+				"click TutorialManager/02_FirstHero/StartButton",
+				"frames 20",
+				"click TutorialManager/03_Name/NameButton",
+				"show TutorialManager/03_Name/Message",
+				"type TutorialManager/03_Name/NameInput Lancelot",
+				"click TutorialManager/03_Name/NameButton",
+				"show TutorialManager/03_Name/Popup/Message",
+				"click TutorialManager/03_Name/Popup/Confirm/OkButton",
+				"frames 60",
+				"show TutorialManager/05_End/Dialog",
+				"click TutorialManager/05_End/NextTouch",
+				"frames 20",
+				"show TutorialManager",
+				"show 00_Common/TopMenu/nicknameLabel");
+
+			// the greeting; the third hero of tutorial/get_first_hero_list; one hero chosen leaves the start button hidden,
+			// two show it; an empty name gets the code's message, a name its confirmation; the gift step goes on by itself
+			// to the farewell, whose touch ends the tutorial (the manager is gone); the lobby shows the name set
+			LobbyTests.Shows(output,
+				"Dialog  [UILabel text=\"어서 와요! 함께 싸울 영웅 둘을 골라 주세요.\"]",
+				"nameLabel  [UILabel text=\"Mage\"]",
+				"TutorialManager/02_FirstHero/StartButton is not active",
+				"Message  [UILabel text=\"당신의 이름이 궁금해요...\"]",
+				"Message  [UILabel text=\"[00FF00]Lancelot[-]\n이 이름으로 결정하시겠습니까?\"]",
+				"Dialog  [UILabel text=\"선물을 우편함에 넣어 두었어요. 이제 모험을 떠나요!\"]",
+				"no object TutorialManager",
+				"nicknameLabel  [UILabel text=\"Lancelot\"]");
+			Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "is not active"));
+		}
+
+		[Fact]
+		public void AUserWhoseTutorialIsDoneGoesStraightToTheLobby()
+		{
+			// tester's tutorial/now_tutorial (the shared file) is at -99: no step prefab is loaded
+			string output = Session.Play("tester",
+				"frames 60",
+				"show TutorialManager",
+				"show 00_Common/TopMenu/nicknameLabel");
+			LobbyTests.Shows(output, "no object TutorialManager", "nicknameLabel  [UILabel text=\"tester\"]");
+		}
+	}
+}
