@@ -28,6 +28,9 @@ namespace Tests
 				"show TutorialManager/03_Name/Popup/Message",
 				"click TutorialManager/03_Name/Popup/Confirm/OkButton",
 				"frames 60",
+				"show TutorialManager/04_Gift/Dialog",
+				"click TutorialManager/04_Gift/NextTouch",
+				"frames 5",
 				"show TutorialManager/05_End/Dialog",
 				"click TutorialManager/05_End/NextTouch",
 				"frames 20",
@@ -35,18 +38,48 @@ namespace Tests
 				"show 00_Common/TopMenu/nicknameLabel");
 
 			// the greeting; the third hero of tutorial/get_first_hero_list; one hero chosen leaves the start button hidden,
-			// two show it; an empty name gets the code's message, a name its confirmation; the gift step goes on by itself
-			// to the farewell, whose touch ends the tutorial (the manager is gone); the lobby shows the name set
+			// two show it; an empty name gets the code's message, a name its confirmation; after the gift (the name saved) a
+			// touch goes to the farewell, whose touch ends the tutorial (the manager is gone); the lobby shows the name set
 			LobbyTests.Shows(output,
 				"Dialog  [UILabel text=\"어서 와요! 함께 싸울 영웅 둘을 골라 주세요.\"]",
 				"nameLabel  [UILabel text=\"Mage\"]",
 				"TutorialManager/02_FirstHero/StartButton is not active",
 				"Message  [UILabel text=\"당신의 이름이 궁금해요...\"]",
 				"Message  [UILabel text=\"[00FF00]Lancelot[-]\n이 이름으로 결정하시겠습니까?\"]",
+				"Dialog  [UILabel text=\"첫 선물과 동료가 도착했어요.\"]",
 				"Dialog  [UILabel text=\"선물을 우편함에 넣어 두었어요. 이제 모험을 떠나요!\"]",
 				"no object TutorialManager",
 				"nicknameLabel  [UILabel text=\"Lancelot\"]");
 			Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "is not active"));
+		}
+
+		[Fact]
+		public void TheQuestGuideTakesTheUserThroughItsStepsAndEnds()
+		{
+			// "guide" (users.json) is on quest 3 (DOING), whose TUTORIAL_PREFAB is NewTutorial/Quest/Quest_Hero
+			string output = Session.Play("guide",
+				"frames 30",
+				"call MainViewController.showQuestPopup",
+				"frames 20",
+				"show 99_PopUp/Popup_Quest/QuestGuideLayer",
+				"call QuestPopupController.checkQuestGuide",
+				"frames 10",
+				"show TutorialManager/02_Team/Dialog",
+				"click TutorialManager/02_Team/NextTouch",
+				"frames 5",
+				"click TutorialManager/03_Hero/Grid/Hero2",
+				"frames 5",
+				"show TutorialManager/04_End/Dialog",
+				"click TutorialManager/04_End/NextTouch",
+				"frames 10",
+				"show TutorialManager");
+			LobbyTests.Shows(output,
+				"QuestGuideLayer\n",
+				"Dialog  [UILabel text=\"함께 싸울 영웅들을 만나 볼까요?\"]",
+				"Dialog  [UILabel text=\"영웅을 키우면 더 멀리 갈 수 있어요.\"]",
+				"no object TutorialManager");
+			// the guide is over: the lobby does not load it again
+			Assert.Equal("N", GameCore.PlayerPrefsUtil.GetString("QuestGuide", null, false, false));
 		}
 
 		[Fact]

@@ -102,12 +102,28 @@ namespace UnityEngine
 					string[] parts = trimmed.Split(new[] { '/' }, 2);
 					if (go.name != parts[0])
 						continue;
-					Transform t = parts.Length == 1 ? go.transform : go.transform.Find(parts[1]);
+					Transform t = parts.Length == 1 ? go.transform : Below(go.transform, parts[1]);
 					if (t != null && t.gameObject.activeInHierarchy)
 						return t.gameObject;
 				}
 			}
 			return null;
+		}
+
+		// The object at a path below t, as it is: a look-up makes no placeholder (GameObject.Find finds, it does not make)
+		static Transform Below(Transform t, string path)
+		{
+			foreach (string part in path.Split('/'))
+			{
+				Transform next = null;
+				foreach (Transform child in t)
+					if (child.name == part && !child.gameObject.destroyed && next == null)
+						next = child;
+				if (next == null)
+					return null;
+				t = next;
+			}
+			return t;
 		}
 
 		internal static IEnumerable<Object> FindAll(Type type, bool includeInactive)
