@@ -54,7 +54,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheQuestGuideTakesTheUserThroughItsStepsAndEnds()
+		public void TheQuestGuideAndAStagesGuideTakeTheUserThroughTheirStepsAndEnd()
 		{
 			// "guide" (users.json) is on quest 3 (DOING), whose TUTORIAL_PREFAB is NewTutorial/Quest/Quest_Hero
 			string output = Session.Play("guide",
@@ -72,13 +72,25 @@ namespace Tests
 				"show TutorialManager/04_End/Dialog",
 				"click TutorialManager/04_End/NextTouch",
 				"frames 10",
+				"show TutorialManager",
+				"call MenuController.setAdventureLayer",
+				"call MenuController.setStage 2",
+				"frames 10",
+				"call MenuController.setStage 2",
+				"frames 20",
+				"show TutorialManager/01_Guide/Dialog",
+				"click TutorialManager/01_Guide/NextTouch",
+				"frames 10",
 				"show TutorialManager");
+			// the quest guide's steps, then none; stage 2 (past guide's last guide stage 1, not cleared) opens the guide that
+			// its level_open_list row names, which a touch ends
 			LobbyTests.Shows(output,
 				"QuestGuideLayer\n",
 				"Dialog  [UILabel text=\"함께 싸울 영웅들을 만나 볼까요?\"]",
 				"Dialog  [UILabel text=\"영웅을 키우면 더 멀리 갈 수 있어요.\"]",
-				"no object TutorialManager");
-			// the guide is over: the lobby does not load it again
+				"Dialog  [UILabel text=\"이 스테이지를 깨면 새 길이 열려요.\"]");
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output, "no object TutorialManager").Count);
+			// the quest guide is over: the lobby does not load it again
 			Assert.Equal("N", GameCore.PlayerPrefsUtil.GetString("QuestGuide", null, false, false));
 		}
 
