@@ -74,15 +74,15 @@ namespace Tests
 				"frames 10",
 				"show TutorialManager",
 				"call MenuController.setAdventureLayer",
-				"call MenuController.setStage 2",
+				"call MenuController.setStage 3",
 				"frames 10",
-				"call MenuController.setStage 2",
+				"call MenuController.setStage 3",
 				"frames 20",
 				"show TutorialManager/01_Guide/Dialog",
 				"click TutorialManager/01_Guide/NextTouch",
 				"frames 10",
 				"show TutorialManager");
-			// the quest guide's steps, then none; stage 2 (past guide's last guide stage 1, not cleared) opens the guide that
+			// the quest guide's steps, then none; stage 3 (past guide's last guide stage 2, not cleared) opens the guide that
 			// its level_open_list row names, which a touch ends
 			LobbyTests.Shows(output,
 				"QuestGuideLayer\n",
