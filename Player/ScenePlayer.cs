@@ -188,9 +188,9 @@ namespace Player
 			}
 		}
 
-		// "Prefab <path> | <object>: <Component> field=value -field": what the prefab set on its component (or left unset): an object of the prefab by
-		// its path under the prefab's root ("." the root), an array of them ("a;b;c"), a text ("text with spaces" in
-		// quotes), a number, true/false or an enum's name.
+		// "Prefab <path> | <object>: <Component> field=value -field": what the prefab set on its component (or left
+		// unset): an object of the prefab by its path under the prefab's root ("." the root), an array of them ("a;b;c"),
+		// a text ("text with spaces" in quotes), a number, true/false or an enum's name.
 		static readonly Regex PrefabValue = new Regex(@"(\w+)=(""[^""]*""|\S+)");
 		static readonly Regex Unset = new Regex(@"\s-(\w+)");
 
@@ -233,6 +233,7 @@ namespace Player
 			return System.Convert.ChangeType(text, type, System.Globalization.CultureInfo.InvariantCulture);
 		}
 
+		// "(plain)": an object of the prefab that is no placeholder (GetComponent adds nothing to it)
 		static GameObject MakePlain(string path, Transform under)
 		{
 			int slash = path.LastIndexOf('/');
