@@ -20,7 +20,7 @@ namespace Tests
 
 		// a fresh game: what an earlier session kept across its loads (MainDataManager, its managers' caches such as
 		// the stages' waves, DontDestroyObject's names) goes first, as a new start of the program would have it
-		static void FreshGame()
+		internal static void FreshGame()
 		{
 			foreach (UnityEngine.GameObject go in UnityEngine.Host.Roots())
 				UnityEngine.Object.DestroyImmediate(go);

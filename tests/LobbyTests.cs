@@ -72,14 +72,16 @@ namespace Tests
 			Assert.DoesNotMatch("at (InfiniteHeroListController|InfiniteCardController|GuildRankingController)\\.", errors.ToString());
 		}
 
-		// A growth hero's card in the team list opens its own popup (UpboyPopupController): its name and grade; its sale
+		// A growth hero's card in the team list (in grade order, whose names the path takes) opens its own popup (UpboyPopupController): its name and grade; its sale
 		// asks unit/sell_cost for the price, confirmed it sells (unit/sell_unit) and the popup closes.
 		[Fact]
 		public void TheGrowthHerosPopupShowsItAndSellsIt()
 		{
+			BattleTests.FreshGame();
 			string output = Session.Play("tester",
 				"call MenuController.setTeamLayerFromLobby",
 				"frames 30",
+				"call AllUnitListController.OnOrderChange \"등급 높은 순\"",
 				"call Camera/04_Team/01_List/00_Unit_All_New/UnitGrid/RANK_01_0009_0999_000005_106/UnitCardController.showHeroInfo",
 				"show Camera/04_Team/99_Popup/Popup_Grow",
 				"call UpboyPopupController.sellHero",
