@@ -2043,6 +2043,8 @@ public class MainDataManager : MonoBehaviour
 	public static class CallListType
 	{
 		public const A.TBB.HZ LOBBY = A.TBB.HZ.J;
+		// 제작 (레시피) 이 끝남: 장비 성장 정보 (UpgradeEquipInfoController) 가 닫힌다
+		public const A.TBB.HZ CLOSE = A.TBB.HZ.O;
 	}
 
 	public static class ListenType
