@@ -4,15 +4,9 @@ namespace Tests
 {
 	// The daily dungeon's tries left (issue 19): the stage list of today's theme and a stage's info popup count the
 	// tries of the theme (user_resource/get_all_try_cnt_cooltime: DAILYCOUNT 5001, 1 of 3 used).
-	public class DailyDungeonTests
+	public class DailyDungeonTests : InKorean
 	{
 		const string Daily = "Camera/02_30_Daily";
-
-		public DailyDungeonTests()
-		{
-			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
-			GameCore.Localizer.dict = null;
-		}
 
 		[Fact]
 		public void TheStageListAndTheStageInfoShowTheTriesLeft()
