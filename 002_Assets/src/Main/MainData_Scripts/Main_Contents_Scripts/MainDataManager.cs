@@ -2779,4 +2779,9 @@ public class MainDataManager : MonoBehaviour
 	public bool IsLeaguePlaying(string leagueType) {
 		return GetStageManager().gie(leagueType, 1);
 	}
+
+	// 아레나 (issue 29): 쌓인 일 (RequestAction) 을 이 프레임을 기다리지 않고 지금 한다
+	public static void update() {
+		HandleActions();
+	}
 }
