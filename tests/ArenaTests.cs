@@ -33,5 +33,28 @@ namespace Tests
 			Assert.Contains("Label  [UILabel text=\"아직 보상 받을 수 없습니다.\"]", output);
 			Assert.DoesNotMatch(ArenaScripts, output);
 		}
+
+		// A boss raid room: made on the socket stand-in (its owner is told the room, ROOM_INFO fills the first party
+		// slot), the online friends listed, one invited (the stand-in's RECEIVED_ROOM_INVITE: the code's toast), the raid
+		// started (ROOM_START: stage/start_battle, then the loading scene).
+		[Fact]
+		public void ABossRoomIsMadeAFriendInvitedAndTheRaidStarted()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setBossLayer", "call BossMenuController.showBossInfo", "frames 20",
+				"call BossDungeonStartController.InviteStartBattle", "frames 30",
+				"show Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite",
+				"call Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite/Panel/FriendGrid/FriendSlot(Clone)/FriendSlotController.inviteUser", "frames 20",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call BossInviteRoomController.StartBattle", "frames 40");
+
+			string room = output.Substring(output.IndexOf("Popup_Invite  [BossInviteRoomController]"));
+			Assert.Matches("partyUsers0  \\[PartyUserController\\]\\s+BlankSlotLayer \\(inactive\\)\\s+WaitSlotLayer\\n", room);
+			Assert.Matches("partyUsers1  \\[PartyUserController\\]\\s+BlankSlotLayer\\s+WaitSlotLayer \\(inactive\\)", room);
+			Assert.Contains("friendNameLabel  [UILabel text=\"Arthur\"]", room);
+			Assert.Contains("Label  [UILabel text=\"11님에게 초대 메시지를 전달했습니다.\"]", output);
+			Assert.Contains("scene LoadingScene", output);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
 	}
 }

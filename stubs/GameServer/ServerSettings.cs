@@ -21,6 +21,11 @@ namespace GameServer
 		public System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>> Keeps =
 			new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>();
 
+		// "rooms": a room's stage -> the USER_SEQs already waiting in a room made for that stage (the realtime arena's
+		// other player)
+		public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>> Rooms =
+			new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>();
+
 		public string DataFolder
 		{
 			get { return Path.Combine(Folder, "data"); }
@@ -54,6 +59,8 @@ namespace GameServer
 						settings.SocketPort = value.GetInt32();
 					if (doc.RootElement.TryGetProperty("keeps", out value))
 						settings.Keeps = JsonSerializer.Deserialize<System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>>(value.GetRawText());
+					if (doc.RootElement.TryGetProperty("rooms", out value))
+						settings.Rooms = JsonSerializer.Deserialize<System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>>(value.GetRawText());
 				}
 			}
 			settings.HttpPort = Override("GAME_SERVER_HTTP_PORT", settings.HttpPort);

@@ -7,7 +7,15 @@
 // and {"command":"channels"} is answered 'C' {"channels":[…]} (the channels joined on this socket), 'M' (a chat
 // message) goes to every socket that joined its "channel", the sender's included, 'P' (a whisper) to the sockets
 // of the user whose USER_SEQ is its "to"; 'L' {"id":n} is answered 'L' with the same id (1
-// when it is 0); room messages ('R') go nowhere.
+// when it is 0).
+// Rooms (the boss raid's and the realtime arena's, A.BR.QQ 'R' frames, answered with A.BR.PQ 'P' frames from "0"): a
+// NEW_ROOM_REQUEST makes a room of its stage, a ROOM_REQUEST joins the stage's open room or makes one; a room made for
+// a stage that server.json's "rooms" names holds the users it lists as already waiting there. The first socket in a
+// room is told ROOM_RESPONSE_OWNER, a later one ROOM_RESPONSE, the message being the room's battle_id; ROOM_INFO adds
+// its sender to the users and sends every socket of the room ROOM_INFO {battle_id, users, stage}; ROOM_START is sent
+// on to every socket of the room; ROOM_EXIT answers its sender ROOM_EXIT and leaves, ROOM_EXIT_ALL sends every socket
+// ROOM_EXIT and ends the room. A whisper of type ROOM_INVITE is answered to its sender RECEIVED_ROOM_INVITE from
+// its addressee, with the addressee's USER_NAME of users.json (or its USER_SEQ).
 // The session key (GameCore.SocketManager): 'K' (a zero byte, then a 16-byte AES key encrypted with the public key
 // of the client's ServerCertificate, PKCS#1) is answered '0' {"iv": base64}; from then on an 'X' frame holds a
 // frame encrypted with that key and IV (AES-128-CBC, PKCS#7), which is read as if it came plain. The private key
@@ -32,6 +40,9 @@ namespace GameServer
 		readonly List<TcpClient> clients = new List<TcpClient>();
 		// the sockets that logged in: their stream, user and channels
 		readonly List<Session> sessions = new List<Session>();
+		// the open rooms, by battle_id
+		readonly Dictionary<string, Room> rooms = new Dictionary<string, Room>();
+		int roomCount;
 
 		sealed class Session
 		{
@@ -40,6 +51,13 @@ namespace GameServer
 			public readonly HashSet<string> Channels = new HashSet<string>();
 			public byte[] Key;
 			public byte[] Iv;
+		}
+
+		sealed class Room
+		{
+			public string BattleId, Stage;
+			public readonly List<string> Users = new List<string>();
+			public readonly List<Session> Sockets = new List<Session>();
 		}
 
 		public SocketServer(ServerSettings settings, TextWriter log)
@@ -118,6 +136,9 @@ namespace GameServer
 			{
 				lock (sessions)
 					sessions.Remove(session);
+				lock (rooms)
+					foreach (Room room in rooms.Values)
+						room.Sockets.Remove(session);
 				lock (clients)
 					clients.Remove(client);
 				client.Close();
@@ -176,7 +197,92 @@ namespace GameServer
 							targets.Add(other);
 				foreach (Session target in targets)
 					Send(target.Stream, type, message.ToJsonString());
+				if (type == 'P' && Text(message, "type") == "ROOM_INVITE")
+					Send(stream, 'P', Whisper("RECEIVED_ROOM_INVITE", to, session.UserSeq, NameOf(to)));
 			}
+			else if (type == 'R' && message != null)
+			{
+				AnswerRoom(session, message);
+			}
+		}
+
+		// A room message: the room made, joined, told who is in it, started, left.
+		void AnswerRoom(Session session, JsonNode message)
+		{
+			string kind = Text(message, "type"), stage = Text(message, "stage"), battleId = Text(message, "battle_id");
+			List<Session> targets = new List<Session>();
+			string kindSent = kind, body = battleId;
+			lock (rooms)
+			{
+				Room room;
+				if (kind == "NEW_ROOM_REQUEST" || kind == "ROOM_REQUEST")
+				{
+					room = null;
+					if (kind == "ROOM_REQUEST")
+						foreach (Room open in rooms.Values)
+							if (open.Stage == stage)
+								room = open;
+					if (room == null)
+					{
+						room = new Room { BattleId = "ROOM_" + stage + "_" + (++roomCount), Stage = stage };
+						if (stage != null && settings.Rooms.ContainsKey(stage))
+							room.Users.AddRange(settings.Rooms[stage]);
+						rooms[room.BattleId] = room;
+					}
+					kindSent = room.Sockets.Count == 0 ? "ROOM_RESPONSE_OWNER" : "ROOM_RESPONSE";
+					body = room.BattleId;
+					room.Sockets.Add(session);
+					targets.Add(session);
+				}
+				else if (battleId == null || !rooms.TryGetValue(battleId, out room))
+				{
+					return;
+				}
+				else if (kind == "ROOM_INFO")
+				{
+					if (!room.Users.Contains(session.UserSeq))
+						room.Users.Add(session.UserSeq);
+					if (!room.Sockets.Contains(session))
+						room.Sockets.Add(session);
+					body = JsonSerializer.Serialize(new Dictionary<string, object> { { "battle_id", room.BattleId }, { "users", room.Users }, { "stage", room.Stage } });
+					targets.AddRange(room.Sockets);
+				}
+				else if (kind == "ROOM_START")
+				{
+					targets.AddRange(room.Sockets);
+				}
+				else if (kind == "ROOM_EXIT" || kind == "ROOM_EXIT_ALL")
+				{
+					kindSent = "ROOM_EXIT";
+					targets.AddRange(kind == "ROOM_EXIT" ? new List<Session> { session } : room.Sockets);
+					room.Users.Remove(session.UserSeq);
+					room.Sockets.Remove(session);
+					if (kind == "ROOM_EXIT_ALL" || room.Sockets.Count == 0)
+						rooms.Remove(room.BattleId);
+				}
+				else
+				{
+					return;
+				}
+			}
+			foreach (Session target in targets)
+				Send(target.Stream, 'P', Whisper(kindSent, "0", target.UserSeq, body));
+		}
+
+		static string Whisper(string kind, string from, string to, string message)
+		{
+			return JsonSerializer.Serialize(new Dictionary<string, string> { { "from", from }, { "to", to }, { "message", message }, { "type", kind } });
+		}
+
+		// The USER_NAME of the user of users.json with that USER_SEQ (its USER_SEQ when there is none).
+		string NameOf(string userSeq)
+		{
+			JsonObject users = File.Exists(settings.UsersFile) ? Parse(File.ReadAllText(settings.UsersFile, Encoding.UTF8)) as JsonObject : null;
+			if (users != null)
+				foreach (KeyValuePair<string, JsonNode> user in users)
+					if (user.Value["USER_SEQ"] != null && user.Value["USER_SEQ"].ToString() == userSeq && Text(user.Value, "USER_NAME") != null)
+						return Text(user.Value, "USER_NAME");
+			return userSeq;
 		}
 
 		// The session key that a 'K' frame carries: a zero byte, then the key encrypted with the server's public key.
