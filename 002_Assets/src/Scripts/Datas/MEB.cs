@@ -2296,5 +2296,17 @@ using LitJson2;
     public void setSelectUserEssenceIdx(int essenceIdx) {
       this.selectedEssenceIdx = essenceIdx;
     }
+
+    // 리그 (league): 유저 정보를 누구의 것으로 여는지 (적의 방어팀을 보는 중인지)
+    public enum OpenUserType {
+      Enemy,
+      Enemy_League
+    }
+
+    private OpenUserType openType;
+
+    public void setOpenType(OpenUserType type) {
+      this.openType = type;
+    }
   }
 }

@@ -1,8 +1,8 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using FormulaBase;
-using ProtocolEnum;
+using A;
+using Util;
 
 public class LeagueDefenceTeamController : MonoBehaviour
 {
@@ -27,8 +27,8 @@ public class LeagueDefenceTeamController : MonoBehaviour
     public GameObject teamBtnLayer;
     public GameObject noticeTeamBtnLayer;
 
-    private BattleDataManager battleDataMgr;
-    private MainUserDataManager userInfoDataMgr;
+    private EU battleDataMgr;
+    private MEB userInfoDataMgr;
 
     private bool loadDefenceInfo;
     private bool selectedTarget;
@@ -43,8 +43,8 @@ public class LeagueDefenceTeamController : MonoBehaviour
 
     private void OnEnable()
     {
-        battleDataMgr = MainDataManager.BattleDataMgr();
-        userInfoDataMgr = MainDataManager.UserInfoDataMgr();
+        battleDataMgr = MainDataManager.GetLeagueManager();
+        userInfoDataMgr = MainDataManager.GetEquipCharManager();
     }
 
     void Update()
@@ -64,17 +64,17 @@ public class LeagueDefenceTeamController : MonoBehaviour
     //리그 상대 방어팀 로드
     private void loadDefenceTeam()
     {
-        long battleKey = battleDataMgr.getBattleKey();
-        battleDataMgr.reqLoadDefenseTeam(battleKey, showDefenceTeam);
-        if (battleDataMgr.getBattleType() != BattleDataManager.BattleType.arena_league)
+        long battleKey = battleDataMgr.D();
+        battleDataMgr.B(battleKey, new EU.LS(showDefenceTeam));
+        if (battleDataMgr.B() != EU.BattleType.arena_league)
         {
-            battleDataMgr.reqLoadLeagueReward(battleKey, setReward);
+            battleDataMgr.B(battleKey, new EU.NS(setReward));
         }
         else
         {
-            battleDataMgr.reqLoadWorldLeagueReward(battleKey, setReward);
+            battleDataMgr.D(battleKey, new EU.NS(setReward));
         }
-        MainDataManager.UserBaseCampDataMgr().reqOpenerBaseCampInfo(battleKey, setBaseCamp);
+        MainDataManager.GetUnionSkillManager().RequestBaseCamp(battleKey, setBaseCamp);
     }
 
     //찾기 버튼
@@ -101,21 +101,21 @@ public class LeagueDefenceTeamController : MonoBehaviour
     private void findOpponent()
     {
         countdown = false;
-        battleDataMgr.reqFindLeagueOpponent(false, setLeagueTarget);
+        battleDataMgr.B(false, new EU.QS(setLeagueTarget));
     }
 
     //선택 버튼
     private void loadTarget()
     {
-        battleDataMgr.reqFindLeagueOpponents(battleDataMgr.getBattleKey(), _loadTarget);
+        battleDataMgr.B(battleDataMgr.D(), new EU.MS(_loadTarget));
     }
 
     //선택 버튼
-    private void _loadTarget(ResultObject result)
+    private void _loadTarget(VLB result)
     {
         if (result.RESULT)
         {
-            LeagueUserInfo target = battleDataMgr.getLeagueUser();
+            ANB target = battleDataMgr.gck();
             setLeagueTarget(target);
         }
         else
@@ -137,7 +137,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
         }
     }
 
-    public void setNoticeLeagueTarget(LeagueUserInfo target)
+    public void setNoticeLeagueTarget(ANB target)
     {
         Debug.Log("SET NOTICE LEAGUE TARGET ");
         MainDataManager.instance.setBattleType(A.EU.BattleType.revenge_league);
@@ -148,7 +148,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
     }
 
     //리그 상대 리스트 로드 후 리그 상대 출현
-    public void setLeagueTarget(LeagueUserInfo target)
+    public void setLeagueTarget(ANB target)
     {
         Debug.Log("SET LEAGUE TARGET ");
         countdown = true;
@@ -163,17 +163,17 @@ public class LeagueDefenceTeamController : MonoBehaviour
         {
             nextBtnLayer.SetActive(false);
         }
-        MainDataManager.UserInfoDataMgr().setOpenType(MainUserDataManager.OpenUserType.Enemy_League);
+        MainDataManager.GetEquipCharManager().setOpenType(MEB.OpenUserType.Enemy_League);
         setTarget(target);
     }
 
-    private void setTarget(LeagueUserInfo target)
+    private void setTarget(ANB target)
     {
-        battleDataMgr.setBattleKey(target.USER_SEQ);//상대 키 세팅
-        battleDataMgr.setImgUrl(target.IMG_URL);
-        battleDataMgr.setLeagueUser(target); //유저정보 세팅
+        battleDataMgr.B(target.USER_SEQ);//상대 키 세팅
+        battleDataMgr.B(target.IMG_URL);
+        battleDataMgr.B(target); //유저정보 세팅
         loadDefenceTeam();
-        userInfoDataMgr.setOpenType(MainUserDataManager.OpenUserType.Enemy);
+        userInfoDataMgr.setOpenType(MEB.OpenUserType.Enemy);
         setTargetUser(target);
         initTimer("10");
     }
@@ -212,7 +212,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
     //슬롯 초기화
     private void initSlot()
     {
-        CommonUtils.removeGridObject(slotGrid);
+        GameExtensions.DestroyChildren(slotGrid);
         mcList = new List<MemberSlotController>();
         for (int i = 1; i <= 4; i++)
         {
@@ -292,15 +292,15 @@ public class LeagueDefenceTeamController : MonoBehaviour
     }
 
     //상대 유저 정보
-    public void setTargetUser(LeagueUserInfo user)
+    public void setTargetUser(ANB user)
     {
         userName.text = user.USER_NAME;
         honor.text = user.HONOR + "";
-        ResourceUtil.SetLevelPortrait(userImage, user.IMG_URL, true);
+        FQ.B(userImage, user.IMG_URL, true);
     }
 
     //보상
-    public void setReward(LeagueReward br)
+    public void setReward(FLB br)
     {
         rewardGold.text = br.GOLD + "";
         rewardTicket.text = br.BADGE + "";
@@ -311,7 +311,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
     //상대 대본영 정보
     public void setBaseCamp(A.UserBaseCamp userBaseCamp)
     {
-        BaseCampListInfo baseCampInfo = MainDataManager.MasterBaseCampDataMgr().getBaseCamp(userBaseCamp.BASE_CAMP_IDX);
+        LMB baseCampInfo = MainDataManager.GetBaseCampDataMng().GetBaseCampVO(userBaseCamp.BASE_CAMP_IDX);
         groundSprite.spriteName = baseCampInfo != null ? baseCampInfo.SPRITE_NAME : "";
         targetBaseCampName.text = baseCampInfo != null ? baseCampInfo.NAME : "";
         targetBaseCampLV.text = userBaseCamp.LEVEL + "";
@@ -320,7 +320,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
     //리그 찾기 전 코스트가 있는지 체크
     public void checkCost()
     {
-        int myGold = MainDataManager.UserInfoDataMgr().getGold();
+        int myGold = MainDataManager.GetEquipCharManager().gmp().GOLD;
         if (myGold < battleCost)
         {
             MainViewController.ToastAlert(A.MR.B("검색 비용이 부족합니다."));
@@ -333,7 +333,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
     {
         CancelInvoke("countDownBattleStart");
 
-        A.UserInfo ur = MainDataManager.UserInfoDataMgr().getUserResourceInfo();
+        A.UserInfo ur = MainDataManager.GetEquipCharManager().gmp();
 
         if (!string.IsNullOrEmpty(ur.SHIELD_END_AT))
         {
@@ -361,7 +361,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
 
     private void _startBattle()
     {
-        A.UserInfo ur = userInfoDataMgr.getUserResourceInfo();
+        A.UserInfo ur = userInfoDataMgr.gmp();
 
         if (ur.L_TICKET == 0)
         {
@@ -369,22 +369,22 @@ public class LeagueDefenceTeamController : MonoBehaviour
             return;
         }
 
-        LeagueUserInfo leagueUser = MainDataManager.BattleDataMgr().getLeagueUser();
-        MainDataManager.BattleDataMgr().reqStartBattle(leagueUser.USER_SEQ, "LEAGUE", __startBattle);
+        ANB leagueUser = MainDataManager.GetLeagueManager().gck();
+        MainDataManager.GetLeagueManager().B(leagueUser.USER_SEQ, "LEAGUE", new EU.MS(__startBattle));
     }
 
-    public void __startBattle(ResultObject result)
+    public void __startBattle(VLB result)
     {
         A.EU.BattleType bt = MainDataManager.GetLeagueManager().B();
         Debug.Log(bt);
         switch (bt)
         {
-            case BattleDataManager.BattleType.revenge_league:
-                MainDataManager.BattleDataMgr().setRevengeLeague();
+            case EU.BattleType.revenge_league:
+                MainDataManager.GetLeagueManager().gdu();
                 break;
         }
 
-        MainDataManager.BattleDataMgr().setUnit(null);
+        MainDataManager.GetLeagueManager().B((global::UnitInfo)null);
 
         isSendCloseObj = true;
         closePopup();
@@ -399,10 +399,10 @@ public class LeagueDefenceTeamController : MonoBehaviour
             isSendCloseObj = false;
             return;
         }
-        LeagueUserInfo user = MainDataManager.BattleDataMgr().getLeagueUser();
+        ANB user = MainDataManager.GetLeagueManager().gck();
         if (user != null)
         {
-            MainDataManager.BattleDataMgr().reqCancelLeagueOpponent(user.USER_SEQ, isRandomAttack);
+            MainDataManager.GetLeagueManager().B(user.USER_SEQ, isRandomAttack);
         }
     }
 }
