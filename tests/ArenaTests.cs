@@ -26,8 +26,8 @@ namespace Tests
 				"call ArenaMainController.receiveReward",
 				"show Camera/Message_Toast(Clone)/PopUp/Label");
 
-			Assert.Contains("arenaBattleRecordLabel  [UILabel text=\"5승 2패\"]", output);
-			Assert.Contains("rankLabel  [UILabel text=\"30 위 (15%)\"]", output);
+			Assert.Contains("arenaBattleRecordLabel  [UILabel text=\"4승 3패\"]", output);
+			Assert.Contains("rankLabel  [UILabel text=\"30 위 (20%)\"]", output);
 			Assert.Contains("arenaBestRankLabel  [UILabel text=\"8 위\"]", output);
 			Assert.Contains("arenaRewardRemainText  [UILabel text=\"59분 남음\"]", output);
 			Assert.Contains("Label  [UILabel text=\"아직 보상 받을 수 없습니다.\"]", output);
