@@ -14,13 +14,13 @@ public class ResultDefeatController : MonoBehaviour
 
 	public GameObject lastButtonLayer;
 
-	private CommonDataManager GetCommonDataMgr;
+	private A.QY GetCommonDataMgr;
 
-	private DataManager DataMgr;
+	private A.MEB DataMgr;
 
-	private DownloadManager DownLoadMgr;
+	private A.TBB DownLoadMgr;
 
-	private BattleDataManager battleDataMgr;
+	private A.EU battleDataMgr;
 
 	private int wave = -1;
 
@@ -31,16 +31,16 @@ public class ResultDefeatController : MonoBehaviour
 
 	private void InitDataManager()
 	{
-		this.GetCommonDataMgr = MainDataManager.CommonDataMgr();
-		this.DataMgr = MainDataManager.DataMgr();
-		this.DownLoadMgr = MainDataManager.GetDB();
-		this.battleDataMgr = MainDataManager.BattleMgr();
-		CommonFunc.DelayAction(this, this.battleEnd, 0.2f);
+		this.GetCommonDataMgr = MainDataManager.GetQuestManager();
+		this.DataMgr = MainDataManager.GetEquipCharManager();
+		this.DownLoadMgr = MainDataManager.GetBattleManager();
+		this.battleDataMgr = MainDataManager.GetLeagueManager();
+		Util.GameExtensions.InvokeDelayed(this, this.battleEnd, 0.2f);
 	}
 
 	private void battleEnd()
 	{
-		this.wave = this.battleDataMgr.GetMyWave();
+		this.wave = this.battleDataMgr.E();
 		this.stageBattleEnd();
 	}
 
@@ -49,13 +49,13 @@ public class ResultDefeatController : MonoBehaviour
 		this.battleDataMgr.SetBattleBoss(null);
 		int intValue = GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 		int intValue2 = GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME");
-		int battleTime = this.battleDataMgr.GetBattleTime();
+		int battleTime = BattleScript.instance.GetBattleTime();
 		string unitIdxData = BattleScript.instance.GetUnitIdxData();
-		this.GetCommonDataMgr.Get_BattleEnd(intValue2, intValue, this.wave, battleTime, unitIdxData, delegate(BattleEndResult br)
+		this.GetCommonDataMgr.D(intValue2, intValue, this.wave, battleTime, unitIdxData, delegate(A.FLB br)
 		{
-			this.DownLoadMgr.Send(DownloadManager.Command.PreLoadUnitViewBill);
-			this.DataMgr.Send(DataManager.SendEvent.UpdateMyAccounLevel);
-			this.DataMgr.Send(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME"));
+			this.DownLoadMgr.B(A.TBB.GZ.B);
+			this.DataMgr.B(A.MEB.VBB.G);
+			this.GetCommonDataMgr.C(this.GetCommonDataMgr.C(GameCore.PlayerPrefsUtil.GetInt("BATTLE_THEME")));
 			this.SetNumber(this.Gold, br.GOLD);
 			this.buttonLayer.SetActive(true);
 		});
@@ -87,7 +87,7 @@ public class ResultDefeatController : MonoBehaviour
 
 	public void ok()
 	{
-		CommonFunc.DelayAction(this, this.showLastBtn, 1f);
+		Util.GameExtensions.InvokeDelayed(this, this.showLastBtn, 1f);
 		this.buttonLayer.SetActive(false);
 		this.attackTeamView.SendMessage("Send", null, SendMessageOptions.DontRequireReceiver);
 	}
@@ -99,13 +99,13 @@ public class ResultDefeatController : MonoBehaviour
 
 	public void returnToStage()
 	{
-		this.battleDataMgr.setResultFlag("STAGE_LIST");
+		MainDataManager.GetEquipCharManager().IB("STAGE_LIST");
 		this.WorldMap();
 	}
 
 	public void retryStage()
 	{
-		this.battleDataMgr.setResultFlag("STAGE_RETRY");
+		MainDataManager.GetEquipCharManager().IB("STAGE_RETRY");
 		this.WorldMap();
 	}
 

@@ -153,6 +153,7 @@ public sealed class StageManager : FU
 		loader.C("league_reward_drop_list", delegate(string json) { leagueRewardDrops = JsonMapper.ToObject<List<string>>(json); });
 		loader.C("stage_reward", new Action<string>(OnStageReward));
 		loader.C("infinite_reward", delegate(string json) { infiniteRewards = JsonMapper.ToObject<List<ONB>>(json); });
+		loader.C("boss_reward", delegate(string json) { bossRewards = JsonMapper.ToObject<List<BossRewardInfo>>(json); });
 		loader.D("user_resource/attend_reward_list", delegate(string json) { attendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.D("user_resource/event_attend_reward_list", delegate(string json) { eventAttendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.B(onDone);
@@ -941,5 +942,19 @@ public sealed class StageManager : FU
 	public List<TryLimitInfo> TryLimits()
 	{
 		return new List<TryLimitInfo>(tryLimits.Values);
+	}
+
+	// 전투 결과 (issue 27): 무한 던전의 처치 수 (KILL_CNT) 에 걸린 보상, 없으면 null
+	public ONB GetInfiniteDungeonInfo(int killCnt)
+	{
+		return infiniteRewards.Find(delegate(ONB reward) { return reward.KILL_CNT == killCnt; });
+	}
+
+	// 보스 보상 표 ("boss_reward"): 보상의 값 (REWARD_VALUE) 에 걸린 줄 (이름 TITLE), 없으면 null
+	private List<BossRewardInfo> bossRewards = new List<BossRewardInfo>();
+
+	public BossRewardInfo GetBossReward(int rewardValue)
+	{
+		return bossRewards.Find(delegate(BossRewardInfo reward) { return reward.REWARD_VALUE == rewardValue; });
 	}
 }

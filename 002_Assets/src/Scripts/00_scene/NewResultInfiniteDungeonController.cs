@@ -19,7 +19,7 @@ public class NewResultInfiniteDungeonController : MonoBehaviour {
 	public InfiniteRewardController nextRewardCtrl;
 	public UILabel nextKillDescLabel;
 
-	private InfiniteDungeonBattleResult battleResult = null;
+	private A.KLB battleResult = null;
 
 	void OnEnable()
 	{
@@ -28,23 +28,23 @@ public class NewResultInfiniteDungeonController : MonoBehaviour {
 
 	private void battleEnd()
 	{
-		BattleManager battleMgr = MainDataManager.BattleMgr();
+		A.EU battleMgr = MainDataManager.GetLeagueManager();
 		int killCnt = battleMgr.KillCnt;
-		int prevKillCnt = MainDataManager.BattleMgr().ReceivedKill;
+		int prevKillCnt = MainDataManager.GetLeagueManager().ReceivedKill;
 		killCntLabel.text = prevKillCnt + killCnt + "";
 
 		int damage = battleMgr.myTotalDamage;
 		Step1Layer.SetActive(true);
 
-		MainDataManager.BattleMgr().ChangeSkillNo(null);	
+		MainDataManager.GetLeagueManager().ChangeSkillNo(null);	
 		
 		int stage = PlayerPrefsUtil.GetInt("BATTLE_STAGE");
 		int theme = PlayerPrefsUtil.GetInt("BATTLE_THEME");
-		MainDataManager.StageData().AfterBattleResultInfiniteDungeon(theme, stage, killCnt, damage, prevKillCnt, nextStep);
+		MainDataManager.GetQuestManager().B(theme, stage, killCnt, damage, prevKillCnt, nextStep);
 
 	}
 
-	private void nextStep(InfiniteDungeonBattleResult result)
+	private void nextStep(A.KLB result)
 	{
 		battleResult = result;
 
@@ -70,7 +70,7 @@ public class NewResultInfiniteDungeonController : MonoBehaviour {
 	{
 		Util.GameExtensions.InvokeDelayed(this, showNoRewardLayer, step2Delay);
 
-		InfiniteDungeonInfo idi = MainDataManager.ItemData().GetInfiniteDungeonInfo(battleResult.RECEIVED_KILL + 20);
+		A.ONB idi = MainDataManager.GetStageManager().GetInfiniteDungeonInfo(battleResult.RECEIVED_KILL + 20);
 
 		if(idi != null) {
 			nextRewardCtrl.setReward(idi);
@@ -97,7 +97,7 @@ public class NewResultInfiniteDungeonController : MonoBehaviour {
 	{
 		List<int> list = battleResult.REWARD_KEYS;
 		foreach(int idi_idx in list) {
-			InfiniteDungeonInfo idi = MainDataManager.ItemData().GetInfiniteDungeonInfo(idi_idx);
+			A.ONB idi = MainDataManager.GetStageManager().GetInfiniteDungeonInfo(idi_idx);
 
 			GameObject go = (GameObject)GameObject.Instantiate(rewardPrefeb);
 			go.transform.parent = rewardGrid.transform;

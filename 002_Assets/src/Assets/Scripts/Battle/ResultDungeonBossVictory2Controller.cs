@@ -34,8 +34,8 @@ public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 	void Start () {
 		setExpPercentSlide (false);
 
-		MainDataManager.UserManager().RegisterDataChanged(UserDataManager.ChangeType.ACCOUNT_EXP, this.gameObject,
-                                                             new UserDataManager.DataChangedListener(delegate {
+		MainDataManager.GetEquipCharManager().B(A.MEB.WBB.H, this.gameObject,
+                                                             new A.MEB.YBB(delegate {
 			setExpPercentSlide(true);
 		}));
 	}
@@ -47,19 +47,19 @@ public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 		foreach( GameObject obj in OffGameObjectList ) {
 			obj.SetActive(false);
 		}
-		boss_battle_id = MainDataManager.BattleManager().GetBossBattleID();
-		MainDataManager.BattleManager().GetBossResult(boss_battle_id, MainDataManager.BattleManager().GetStageSO(),
-                                                                          new BattleDataManager.BossResultListener(
+		boss_battle_id = MainDataManager.GetLeagueManager().GetBossBattleID();
+		MainDataManager.GetLeagueManager().D(boss_battle_id, BattleScript.instance.GetBattleTime(),
+                                                                          new A.EU.US(
 			setBossResult
 		));
 	}
 
 	private void getBossResult2() {
-		UserAccountInfo_S userAccount = MainDataManager.UserManager().GetUserAccountInfo();
+		A.UserAccount userAccount = MainDataManager.GetEquipCharManager().gmn();
 
 		if(AccountLevelLabel != null) {
 			AccountLevelLabel.text = "LV" + userAccount.ACCOUNT_LV;
-			AccountLevelExpLabel.text = Math.Floor(userAccount.AccountLevelExpPercent) + "%";
+			AccountLevelExpLabel.text = Math.Floor(userAccount.ACCOUNT_EXP_PERC) + "%";
 
 			if(account_lv_changed) {
 				GameObject levelUpEffect = (GameObject) Instantiate(LevelUpEffectPrefab);
@@ -72,17 +72,17 @@ public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 		GameExtensions.InvokeDelayed(this, new Action(delayGetBossResultObject), 1f);
 	}
 
-	private void setBossResult(BossResultInfo br) {
+	private void setBossResult(A.JLB br) {
 		if(!br.RESULT) {
 			return;
 		}
-		MainDataManager.UserManager().SetUserValue(UserDataManager.UserValueType.STAMINA);
-		MainDataManager.UserManager().SetUserValue(UserDataManager.UserValueType.CASH);
+		MainDataManager.GetEquipCharManager().B(A.MEB.VBB.C);
+		MainDataManager.GetEquipCharManager().B(A.MEB.VBB.C);
 
-		ItemSpriteUtil.SetItemTypeSprite(PartyBonusIcon, br.bonus_type);
+		A.JR.B(PartyBonusIcon, br.bonus_type);
 		PartyBonusLabel.text = br.bonus_value.ToString();
 
-		BossRewardInfo rewardInfo = MainDataManager.TableManager().GetBossReward(br.reward.REWARD_VALUE);
+		BossRewardInfo rewardInfo = MainDataManager.GetStageManager().GetBossReward(br.reward.REWARD_VALUE);
 		BossRewardLabel.text = rewardInfo.TITLE;
 		BossBadgeLabel.text = br.B_BADGE.ToString();
 	}
@@ -99,16 +99,16 @@ public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 	}
 
 	bool checkQuestPrefab() {
-		QuestInfo questInfo = MainDataManager.UserManager().GetQuestInfo();
+		A.UserQuest questInfo = MainDataManager.GetEquipCharManager().gmy();
 		if(questInfo == null) {
 			return false;
 		}
-		QuestData questData = MainDataManager.TableManager().GetQuestData(questInfo.QUEST_IDX);
+		A.QuestInfo questData = MainDataManager.GetStageManager().GetQuest(questInfo.QUEST_IDX);
 		if(questData == null) {
 			return false;
 		}
 		if(questData.CLEAR_TYPE == "STAGE") {
-			if(questData.CLEAR_VALUE == CrossReferManager.GetConstValue("BATTLE_STAGE")) {
+			if(questData.CLEAR_VALUE == GameCore.PlayerPrefsUtil.GetInt("BATTLE_STAGE")) {
 				if(questData.ENDBATTLE_PREFAB != string.Empty) {
 					GameObject tutorialManager = (GameObject)Instantiate(Resources.Load("NewTutorial/Quest/" + questData.ENDBATTLE_PREFAB, typeof(GameObject)));
 					tutorialManager.name = "TutorialManager";
@@ -124,18 +124,18 @@ public class ResultDungeonBossVictory2Controller : MonoBehaviour {
 			return;
 		}
 
-		UserAccountInfo_S userAccount = MainDataManager.UserManager().GetUserAccountInfo();
+		A.UserAccount userAccount = MainDataManager.GetEquipCharManager().gmn();
 
 		if (!ani){
 			AccountLevelLabel.text = "LV" + userAccount.ACCOUNT_LV;
-			AccountLevelExpLabel.text = Math.Floor(userAccount.AccountLevelExpPercent) + "%";
+			AccountLevelExpLabel.text = Math.Floor(userAccount.ACCOUNT_EXP_PERC) + "%";
 			AccountLevelSlider.GetComponent<SliderFade>().oneIsZero = true;
-			AccountLevelSlider.GetComponent<SliderFade>().C(userAccount.AccountLevelExpPercent / 100f);
+			AccountLevelSlider.GetComponent<SliderFade>().C(userAccount.ACCOUNT_EXP_PERC / 100f);
 		}
 		else {
 			GameExtensions.InvokeDelayed(this,delegate(){
 				AccountLevelSlider.GetComponent<SliderFade>().oneIsZero = true;
-				AccountLevelSlider.GetComponent<SliderFade>().B(userAccount.AccountLevelExpPercent / 100f + (userAccount.ACCOUNT_LV - before_account_lv));
+				AccountLevelSlider.GetComponent<SliderFade>().B(userAccount.ACCOUNT_EXP_PERC / 100f + (userAccount.ACCOUNT_LV - before_account_lv));
 			},1.5f);
 		}
 

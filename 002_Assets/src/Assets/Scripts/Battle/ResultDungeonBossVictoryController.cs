@@ -46,13 +46,13 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 	}
 	
 	private void getBossResult() {
-		boss_battle_id = MainDataManager.BattleManager().GetBossBattleID();
-		MainDataManager.BattleManager().GetBossBattleResult(boss_battle_id, MainDataManager.BattleManager().GetStageSO(),
-                                                 new BattleDataManager.BossResultListener(setBossResult));
+		boss_battle_id = MainDataManager.GetLeagueManager().GetBossBattleID();
+		MainDataManager.GetLeagueManager().B(boss_battle_id, BattleScript.instance.GetBattleTime(),
+                                                 new A.EU.US(setBossResult));
 	}
 
 	private void setBossResult(A.JLB br) {
-		MainDataManager.UserManager().InitBgMusicPlay(CrossReferManager.GetConstValue("BATTLE_THEME"));
+		WorldBgmConfig.H();
 		A.UserLoginInfo userInfo = MainDataManager.GetEquipCharManager().gmq();
 
 		this.battleResult = br;
@@ -144,8 +144,8 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 		}
 		diced = true;
 
-		MainDataManager.BattleManager().GetBossReward(boss_battle_id, 
-            new BattleDataManager.BossRewardResultListener(setRewardResult));
+		MainDataManager.GetLeagueManager().B(boss_battle_id, 
+            new A.EU.MS(setRewardResult));
 
 		bool isSucceed = MyDiceLayer.GetComponent<Animation>().Play();
 		Step2BtnLayer.SetActive(false);

@@ -24,16 +24,16 @@ public class ResultReplayController : MonoBehaviour {
 	}
 	
 	void loadReplayData() {
-		long battle_seq = MainDataManager.BattleManager().GetBattleSeq();
+		long battle_seq = MainDataManager.GetLeagueManager().gdo();
 		
-		MainDataManager.BattleManager().GetReplayData(battle_seq, 
-		new BattleDataManager.ReplayDataListener(_loadReplayData));
+		MainDataManager.GetLeagueManager().B(battle_seq, 
+		new A.EU.TS(_loadReplayData));
 	}
 	
-	void _loadReplayData(List<ReplayDataInfo> list){
+	void _loadReplayData(List<A.ELB> list){
 		Dictionary<long,BattleSummary> userBattleData = new Dictionary<long,BattleSummary>();
 
-		foreach(ReplayDataInfo info in list) {
+		foreach(A.ELB info in list) {
 
 			BattleSummary data = null;
 			if(userBattleData.ContainsKey(info.USER_SEQ)) {
@@ -128,51 +128,51 @@ public class ResultReplayController : MonoBehaviour {
 
 	void setAttackValue(BattleSummary att_bs)
 	{
-		UserDataInfo attackUserInfo = MainDataManager.UserManager().GetUserData();
+		A.UserLoginInfo attackUserInfo = MainDataManager.GetEquipCharManager().gmq();
 		if(att_bs.USER_SEQ == attackUserInfo.USER_SEQ) {
 			AttackUserName.text = attackUserInfo.USER_NAME;
-			UrlTexture.SetUrlTexture(AttackUserImg,attackUserInfo.IMG_URL, true);
+			FQ.B(AttackUserImg,attackUserInfo.IMG_URL, true);
 		}
 		else {
 			op_user_seq = att_bs.USER_SEQ;
-			MainDataManager.UserManager().getOpponentInfo(att_bs.USER_SEQ, setAttackUserInfo);
+			MainDataManager.GetEquipCharManager().B(att_bs.USER_SEQ, setAttackUserInfo);
 		}
 
 		setValue(AttackGold, att_bs.GOLD);
 		setValue(AttackBadge, att_bs.BADGE);
 	}
 	
-	void setAttackUserInfo(UserDataInfo attackUserInfo)
+	void setAttackUserInfo(A.UserLoginInfo attackUserInfo)
 	{
 		AttackUserName.text = attackUserInfo.USER_NAME;
-		UrlTexture.SetUrlTexture(AttackUserImg,attackUserInfo.IMG_URL, true);
+		FQ.B(AttackUserImg,attackUserInfo.IMG_URL, true);
 	}
 
 	void setDefenceValue(BattleSummary def_bs)
 	{
-		UserDataInfo defenceUserInfo = MainDataManager.UserManager().GetUserData();
+		A.UserLoginInfo defenceUserInfo = MainDataManager.GetEquipCharManager().gmq();
 		if(def_bs.USER_SEQ == defenceUserInfo.USER_SEQ) {
 			DefenceUserName.text = defenceUserInfo.USER_NAME;
-			UrlTexture.SetUrlTexture(DefenceUserImg,defenceUserInfo.IMG_URL, true);
+			FQ.B(DefenceUserImg,defenceUserInfo.IMG_URL, true);
 		}
 		else {
 			op_user_seq = def_bs.USER_SEQ;
-			MainDataManager.UserManager().getOpponentInfo(def_bs.USER_SEQ, setDefenceUserInfo);
+			MainDataManager.GetEquipCharManager().B(def_bs.USER_SEQ, setDefenceUserInfo);
 		}
 
 		setValue(DefenceGold, def_bs.GOLD);
 		setValue(DefenceBadge, def_bs.BADGE);
 	}
 
-	void setDefenceUserInfo(UserDataInfo defenceUserInfo)
+	void setDefenceUserInfo(A.UserLoginInfo defenceUserInfo)
 	{
 		DefenceUserName.text = defenceUserInfo.USER_NAME;
-		UrlTexture.SetUrlTexture(DefenceUserImg,defenceUserInfo.IMG_URL, true);
+		FQ.B(DefenceUserImg,defenceUserInfo.IMG_URL, true);
 	}
 
 	public void visitFriendLobby() {
-		MainDataManager.FriendManager().InitFriendUnitInfoList(op_user_seq);
-		MainDataManager.BattleManager().GetOpponentUnitList(op_user_seq, new BattleDataManager.UnitListListener(showDefenceTeam));
+		MainDataManager.GetFriendManager().B(op_user_seq);
+		MainDataManager.GetLeagueManager().B(op_user_seq, new A.EU.LS(showDefenceTeam));
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList) {
@@ -199,7 +199,7 @@ public class ResultReplayController : MonoBehaviour {
 	}
 	
 	void WorldMap() {
-		LogUtil.Log("################ LOAD WORLD MAP!! ");
+		GameLog.Print("################ LOAD WORLD MAP!! ");
 		MainDataManager.GetLeagueManager().I("REPLAY_DONE");
 		MainDataManager.LoadScene("LoadingScene");
 	}

@@ -1713,5 +1713,22 @@ namespace A
 			global::MainDataManager.GetLeagueManager().I("BATTLE");
 			global::MainDataManager.LoadLevel("LoadingScene");
 		}
+
+		// BattleDataManager (the result screens' name for this manager, issue 27): what the boss, infinite and replay
+		// result screens ask that no member above holds
+		// 보스 전투의 아이디: 초대받아 정해진 것 (SetBattleBoss), 없으면 이 전투의 아이디
+		public string GetBossBattleID()
+		{
+			return string.IsNullOrEmpty(this.battleBossId) ? this.gdc() : this.battleBossId;
+		}
+
+		// 무한 던전: 이번 전투에서 쓰러뜨린 적 (나온 적 - 남은 적)
+		public int KillCnt
+		{
+			get { return this.G() - this.gcr(); }
+		}
+
+		// 무한 던전: 이 전투 전에 보상을 받은 처치 수 (end_dungeon_infinite 의 답 RECEIVED_KILL)
+		public int ReceivedKill;
 	}
 }

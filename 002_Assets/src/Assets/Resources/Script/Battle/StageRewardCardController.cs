@@ -63,7 +63,7 @@ public class StageRewardCardController : MonoBehaviour {
 		}
 	}
 	
-	public void setBossReward( BossRewardInfo boss_reward )
+	public void setBossReward( OLB boss_reward )
 	{
 		RewardInfo reward = new RewardInfo();
 		reward.REWARD_TYPE =  boss_reward.REWARD_TYPE ;
