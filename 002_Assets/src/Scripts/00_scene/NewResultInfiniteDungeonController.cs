@@ -30,7 +30,7 @@ public class NewResultInfiniteDungeonController : MonoBehaviour {
 	{
 		A.EU battleMgr = MainDataManager.GetLeagueManager();
 		int killCnt = battleMgr.KillCnt;
-		int prevKillCnt = MainDataManager.GetLeagueManager().ReceivedKill;
+		int prevKillCnt = MainDataManager.GetLeagueManager().gcj();
 		killCntLabel.text = prevKillCnt + killCnt + "";
 
 		int damage = battleMgr.myTotalDamage;

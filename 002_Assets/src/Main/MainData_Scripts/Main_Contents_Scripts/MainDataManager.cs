@@ -1075,16 +1075,15 @@ public class MainDataManager : MonoBehaviour
 	}
 
 	// 전투에 들어가기: 고른 스테이지, 출전 유닛, 전투 방
-	private A.StageInfo currentSelectedStage;
 	private A.StageInfo bossClearedStage;
-	private string battleRoomId = string.Empty;
 
+	// 전투의 스테이지 (A.EU 가 가진다: 보스 결과의 요청이 읽는다)
 	public void setCurrentSelectedStageInformation(A.StageInfo stage) {
-		currentSelectedStage = stage;
+		GetLeagueManager().B(stage);
 	}
 
 	public A.StageInfo getCurrentSelectedStageInformation() {
-		return currentSelectedStage;
+		return GetLeagueManager().gcn();
 	}
 
 	// 깬 보스 스테이지 (보스 화면이 다음 보스를 고를 때 본다, 보고 나면 null)
@@ -1102,6 +1101,7 @@ public class MainDataManager : MonoBehaviour
 		if (bossThemes == null || bossThemes.Count == 0) {
 			return null;
 		}
+		A.StageInfo currentSelectedStage = getCurrentSelectedStageInformation();
 		if (currentSelectedStage != null) {
 			foreach (A.ThemeInfo theme in bossThemes) {
 				if (theme.THEME == currentSelectedStage.THEME) {
@@ -1112,8 +1112,9 @@ public class MainDataManager : MonoBehaviour
 		return bossThemes[0];
 	}
 
-	// 전투에 데려갈 친구 유닛 (null: 없음), 전투의 종류 (A.EU 가 가진다)
+	// 전투에 데려갈 친구 유닛 (null: 없음) 과 그를 더한 출전 팀, 전투의 종류 (A.EU 가 가진다: 스테이지의 시작이 부르는 C, B 처럼)
 	public void setSelectedUnitInfo(UnitInfo unit) {
+		GetLeagueManager().C(unit);
 		GetLeagueManager().B(unit);
 	}
 
@@ -1139,12 +1140,13 @@ public class MainDataManager : MonoBehaviour
 		return GetQuestManager().giz();
 	}
 
+	// 전투 방 (stage/start_battle 의 RESULT_CODE): A.EU 의 전투 아이디
 	public void setBattleRoomId(string roomId) {
-		battleRoomId = roomId;
+		GetLeagueManager().G(roomId);
 	}
 
 	public string getBattleRoomId() {
-		return battleRoomId;
+		return GetLeagueManager().gdc();
 	}
 
 	// 모험 (일반) 스테이지인가 (정예가 아닌 테마)
@@ -1165,11 +1167,9 @@ public class MainDataManager : MonoBehaviour
 		GetQuestManager().E(theme, stage, callback);
 	}
 
-	// 스테이지의 유닛 배치 (웨이브) 를 받아 두고 callback
+	// 스테이지의 유닛 배치 (웨이브) 를 A.EU 에 받아 두고 callback
 	public void setCurrentSpawnPosInfo(int theme, int stage, Action callback) {
-		GetQuestManager().B(stage, delegate(List<List<UnitInfo>> waves) {
-			callback();
-		});
+		GetLeagueManager().C(theme, stage, callback);
 	}
 
 	public A.TryCountResult getBossTryCount(string keyType, int keyIdx) {
@@ -1354,7 +1354,6 @@ public class MainDataManager : MonoBehaviour
 	public bool isPlayStageMove;
 	public bool isTriggerSpecialProduct;
 	private string bossRoomId = string.Empty;
-	private string bossBattleRoomId = string.Empty;
 
 	public void setBossRoomId(string roomId) {
 		bossRoomId = roomId;
@@ -1364,12 +1363,13 @@ public class MainDataManager : MonoBehaviour
 		return bossRoomId;
 	}
 
+	// 보스 전투의 방 (빠른 입장의 battle_id): A.EU 의 보스 전투 (결과 화면들이 읽는다)
 	public void setBossBattleRoomId(string roomId) {
-		bossBattleRoomId = roomId;
+		GetLeagueManager().SetBattleBoss(roomId);
 	}
 
 	public string getBossBattleRoomId() {
-		return bossBattleRoomId;
+		return GetLeagueManager().GetBossBattleID();
 	}
 
 	// 나의 사용자 정보 (번호, 업적 보상, 다시 받기)

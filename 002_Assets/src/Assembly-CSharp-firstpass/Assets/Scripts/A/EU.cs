@@ -1727,8 +1727,5 @@ namespace A
 		{
 			get { return this.G() - this.gcr(); }
 		}
-
-		// 무한 던전: 이 전투 전에 보상을 받은 처치 수 (end_dungeon_infinite 의 답 RECEIVED_KILL)
-		public int ReceivedKill;
 	}
 }

@@ -10,6 +10,12 @@ public partial class BattleScript
 	public GameObject victoryResult;
 	public GameObject defeatResult;
 
+	// 다른 전투의 결과 화면 원본: 보스 던전의 승리와 패배, 무한 던전 (끝나면 처치 수), 리플레이 (EU 의 모드 "REPLAY")
+	public GameObject bossVictoryResult;
+	public GameObject bossDefeatResult;
+	public GameObject infiniteResult;
+	public GameObject replayResult;
+
 	// 유닛 머리 위의 체력 막대 (SliderFade) 의 원본
 	public GameObject healthSlider;
 
@@ -138,12 +144,35 @@ public partial class BattleScript
 			battle.myTotalDamage = damage;
 			battle.C(aliveMine, mine, aliveHelpers, helpers, aliveEnemies, this.enemyTeam.teams[0].aiv.Count, this.waveCount);
 		}
-		GameObject screen = won ? this.victoryResult : this.defeatResult;
+		GameObject screen = this.ResultScreen(battle, won);
 		if (screen != null)
 		{
 			GameObject shown = Object.Instantiate(screen) as GameObject;
 			shown.SetActive(true);
 		}
+	}
+
+	// 전투의 종류 (EU 의 B, 모드 gdn) 에 맞는 결과 화면의 원본, 장면에 없으면 스테이지의 것
+	private GameObject ResultScreen(EU battle, bool won)
+	{
+		GameObject screen = null;
+		if (battle != null && battle.gdn() == "REPLAY")
+		{
+			screen = this.replayResult;
+		}
+		else if (battle != null && battle.B() == EU.BattleType.dungeon_infinite)
+		{
+			screen = this.infiniteResult;
+		}
+		else if (battle != null && battle.B() == EU.BattleType.dungeon_boss)
+		{
+			screen = won ? this.bossVictoryResult : this.bossDefeatResult;
+		}
+		if (screen == null)
+		{
+			screen = won ? this.victoryResult : this.defeatResult;
+		}
+		return screen;
 	}
 
 	// 상대가 정해지면 (리그의 전투 준비): EU 가 든 두 편을 세우고 시계를 돌린다
