@@ -145,7 +145,8 @@ namespace Player
 		}
 
 		// "<Component> field=[a;b;c]": a list of texts that the scene (or the prefab) set on the component, e.g. a
-		// UIPopupList's items; "text=[5]" on a text property: the text that the prefab gave it (a label's)
+		// UIPopupList's items; "text=[5]" on a text property, "maxPerLine=[5]" on a number field: the value that the prefab
+		// gave it (a label's text, a grid's cells a line)
 		static readonly Regex ListValue = new Regex(@"\s*(\w+)=\[([^\]]*)\]");
 
 		static void SetLists(Component c, string spec)
@@ -155,6 +156,8 @@ namespace Player
 				FieldInfo f = c.GetType().GetField(m.Groups[1].Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (f != null && f.FieldType == typeof(List<string>))
 					f.SetValue(c, new List<string>(m.Groups[2].Value.Split(';')));
+				if (f != null && f.FieldType == typeof(int))
+					f.SetValue(c, int.Parse(m.Groups[2].Value));
 				PropertyInfo p = c.GetType().GetProperty(m.Groups[1].Value);
 				if (f == null && p != null && p.PropertyType == typeof(string))
 					p.SetValue(c, m.Groups[2].Value);
