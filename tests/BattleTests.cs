@@ -81,6 +81,35 @@ namespace Tests
 			Assert.Contains("StageNameLabel  [UILabel text=\"Forest 2\"]", screen);
 			Assert.Contains("scene Worldmap", output.Substring(output.IndexOf("New_Result_Defeat(Clone)")));
 		}
+		// The other battles that start the same way: the boss dungeon's fast room to its victory (the party's dice, the
+		// boss's bonus and title), back to the lobby; the infinite dungeon with one chosen hero to its end (the kills before
+		// and in this run, the reward reached), back to the lobby.
+		[Fact]
+		public void TheBossAndInfiniteDungeonsReachTheirResultScreens()
+		{
+			FreshGame();
+			string output = Session.Play("tester", "frames 100",
+				"call MenuController.setBossLayer", "call BossMenuController.showBossInfo", "frames 30",
+				"call BossDungeonStartController.FastStartBattle", "frames 30", "call BossFastRoomController._StartBattle",
+				"frames 430", "show Result_DungeonBoss_Victory(Clone)",
+				"call ResultDungeonBossVictoryController.returnToStage", "frames 60",
+				"call MenuController.setInfiniteLayer", "frames 30", "call InfiniteHeroListController.selectUnit 101",
+				"call DungeonStartController.StartBattle", "frames 440", "show New_Result_InfiniteDungeon(Clone)",
+				"call NewResultInfiniteDungeonController.BTN_returnToStage", "frames 60");
+
+			string boss = output.Substring(output.IndexOf("Result_DungeonBoss_Victory(Clone)  [ResultDungeonBossVictoryController]"));
+			Assert.Contains("User1NameLabel  [UILabel text=\"Arthur\"]", boss);
+			Assert.Contains("User1DiceLabel  [UILabel text=\"10\"]", boss);
+			Assert.Contains("MyDiceLabel  [UILabel text=\"5\"]", boss);
+			Assert.Contains("PartyBonusLabel  [UILabel text=\"500\"]", boss);
+			Assert.Contains("BossRewardLabel  [UILabel text=\"Dragon Slayer\"]", boss);
+			string infinite = boss.Substring(boss.IndexOf("scene Worldmap"));
+			infinite = infinite.Substring(infinite.IndexOf("New_Result_InfiniteDungeon(Clone)  [NewResultInfiniteDungeonController]"));
+			Assert.Contains("killCntLabel  [UILabel text=\"17\"]", infinite);
+			Assert.Contains("RewardPrefab(Clone)  [InfiniteRewardController]\n      KillCountLabel  [UILabel text=\"10\"]", infinite);
+			Assert.Contains("scene Worldmap", infinite);
+		}
+
 		static UnitInfo Unit(int hero, int strength, int intelligence, int stamina)
 		{
 			UnitInfo unit = new UnitInfo();
