@@ -36,7 +36,7 @@ namespace Tests
 
 		// A boss raid room: made on the socket stand-in (its owner is told the room, ROOM_INFO fills the first party
 		// slot), the online friends listed, one invited (the stand-in's RECEIVED_ROOM_INVITE: the code's toast), the raid
-		// started (ROOM_START: stage/start_battle, then the loading scene).
+		// started (ROOM_START: stage/start_battle) and fought to the boss victory screen.
 		[Fact]
 		public void ABossRoomIsMadeAFriendInvitedAndTheRaidStarted()
 		{
@@ -46,14 +46,17 @@ namespace Tests
 				"show Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite",
 				"call Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite/Panel/FriendGrid/FriendSlot(Clone)/FriendSlotController.inviteUser", "frames 20",
 				"show Camera/Message_Toast(Clone)/PopUp/Label",
-				"call BossInviteRoomController.StartBattle", "frames 40");
+				"call BossInviteRoomController.StartBattle", "frames 500",
+				"show Result_DungeonBoss_Victory(Clone)");
 
 			string room = output.Substring(output.IndexOf("Popup_Invite  [BossInviteRoomController]"));
 			Assert.Matches("partyUsers0  \\[PartyUserController\\]\\s+BlankSlotLayer \\(inactive\\)\\s+WaitSlotLayer\\n", room);
 			Assert.Matches("partyUsers1  \\[PartyUserController\\]\\s+BlankSlotLayer\\s+WaitSlotLayer \\(inactive\\)", room);
 			Assert.Contains("friendNameLabel  [UILabel text=\"Arthur\"]", room);
 			Assert.Contains("Label  [UILabel text=\"11님에게 초대 메시지를 전달했습니다.\"]", output);
-			Assert.Contains("scene LoadingScene", output);
+			Assert.Contains("scene Battle", output);
+			Assert.Contains("Result_DungeonBoss_Victory(Clone)  [ResultDungeonBossVictoryController]", output);
+			Assert.Contains("BossBadgeLabel  [UILabel text=\"7\"]", output);
 			Assert.DoesNotMatch(ArenaScripts, output);
 		}
 	}

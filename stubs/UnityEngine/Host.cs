@@ -161,7 +161,8 @@ namespace UnityEngine
 		{
 			foreach (Component c in go.components.ToArray())
 			{
-				if (!(c is MonoBehaviour mb))
+				// a script destroyed with its object gets nothing when the object leaves its (inactive) parent
+				if (!(c is MonoBehaviour mb) || mb.destroyed)
 					continue;
 				if (nowActive)
 				{
