@@ -59,5 +59,33 @@ namespace Tests
 			Assert.Contains("BossBadgeLabel  [UILabel text=\"7\"]", output);
 			Assert.DoesNotMatch(ArenaScripts, output);
 		}
+
+		// A stage's raid (as raider, who holds raid tickets): battle/raid_stage's experience, gold, main reward and two
+		// bonus rewards on the raid result popup (the third bonus slot hidden); a stage not cleared with A+ is refused
+		// with the code's toast.
+		[Fact]
+		public void AStageRaidShowsItsRewardsAndRefusesAStageNotClearedWithAPlus()
+		{
+			string output = Session.Play("raider",
+				"call MenuController.setAdventureLayer",
+				"call MenuController.setStage 1", "frames 40", "call MenuController.setStage 1", "frames 40",
+				"call StageInfoController.startRaid", "frames 30",
+				"show Camera/02_01_Adventure",
+				"call StageInfoController.closeStageInfoPopup", "frames 2",
+				"call MenuController.setStage 2", "frames 40",
+				"call StageInfoController.startRaid", "frames 2",
+				"show Camera/Message_Toast(Clone)/PopUp/Label");
+
+			string raid = output.Substring(output.IndexOf("Popup_RaidResult(Clone)  [RaidResultController]"));
+			Assert.Matches("MainReward  \\[RaidRewardController\\]\\s+ResourceLayer \\(inactive\\)\\s+NotResourceLayer\\s+RankSprite  \\[UISprite spriteName=\"Icon_Stage_01\"\\]", raid);
+			Assert.Contains("itemSprite  [UISprite spriteName=\"0102\"]", raid);
+			Assert.Matches("Bonus2Reward  \\[RaidRewardController\\]\\s+ResourceLayer\\n", raid);
+			Assert.Contains("ResourceLabel  [UILabel text=\"300\"]", raid);
+			Assert.Contains("Bonus3Reward (inactive)", raid);
+			Assert.Contains("AccountExpLabel  [UILabel text=\"40\"]", raid);
+			Assert.Contains("GoldLabel  [UILabel text=\"600\"]", raid);
+			Assert.Contains("Label  [UILabel text=\"모험을 A+로 클리어해야 소탕이 가능합니다.\"]", output);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
 	}
 }

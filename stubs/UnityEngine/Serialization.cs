@@ -2,7 +2,7 @@
 // [SerializeField]) hold empty strings, arrays and lists rather than null; on a placeholder (an object
 // that a scene or prefab would have made), its unset fields of a GameObject or component type get the
 // placeholder objects the scene would have wired, as children named after the field (the prefab's child of that
-// name where it holds one; the game's own
+// name where it holds one, of a script type too where that child holds the script; the game's own
 // scripts only: a widget's unset target means itself); a field of a script type of the game that the
 // object's own children hold, or else its hierarchy, is wired to that script; a field that the host's scene wires elsewhere
 // (Host.Wired, for all such components or for the one on the object named) gets the object at that path (the prefab
@@ -122,6 +122,12 @@ namespace UnityEngine
 				return Made(owner.transform.Find(name).gameObject);
 			if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))
 				return null;
+			// the child named after the field, where the prefab gave it that script (several fields of one script type)
+			foreach (Transform child in owner.transform)
+				if (child.name == name)
+					foreach (Component named in child.gameObject.components)
+						if (named.GetType() == type)
+							return named;
 			if (type.Assembly.GetName().Name == "Assembly-CSharp")
 				foreach (Transform scope in new[] { owner.transform, owner.transform.root })
 					foreach (Component existing in scope.GetComponentsInChildren<Component>(true))

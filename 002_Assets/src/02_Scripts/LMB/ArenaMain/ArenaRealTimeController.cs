@@ -27,18 +27,18 @@ public class ArenaRealTimeController : MonoBehaviour {
 		this.isSendPacket = false;
 		this.battle_id = string.Empty;
 
-		RealTimeManager.getInstance ().DataListener_FromServer += this.roomMessageListener;
-		RealTimeManager.getInstance ().DataListener_Private += this.privateMessageListner;
+		A.BR.instance ().E += this.roomMessageListener;
+		A.BR.instance ().DataReceived += this.privateMessageListner;
 
-		waitTimeLabel.text = RealTimeManager.TIME_OUT.ToString ();
+		waitTimeLabel.text = A.BR.TIME_OUT.ToString ();
 		this.startTimer ();
 
 		this.setStageInfo();
 	}
 
 	void OnDisable () {
-		RealTimeManager.getInstance ().DataListener_FromServer -= this.roomMessageListener;
-		RealTimeManager.getInstance ().DataListener_Private -= this.privateMessageListner;
+		A.BR.instance ().E -= this.roomMessageListener;
+		A.BR.instance ().DataReceived -= this.privateMessageListner;
 	}
 
 	void Update(){
@@ -85,13 +85,13 @@ public class ArenaRealTimeController : MonoBehaviour {
 	}
 
 
-	private void roomMessageListener ( RealTimeManager.DataStruct msg )
+	private void roomMessageListener ( A.BR.QQ msg )
 	{
 		GameLog.Print("Room Message : " + msg.stage); 
 		GameLog.Print( msg ); 
 	}
 
-	private void privateMessageListner ( RealTimeManager.PrivateStruct msg )
+	private void privateMessageListner ( A.BR.PQ msg )
 	{ // 실시간 방에 들어간 이후 패킷들
 		this.isSendPacket = true;
 		GameLog.Print("RECEIVE ARENA REAL TIME ROOM MSG: " + msg.type);
@@ -152,13 +152,13 @@ public class ArenaRealTimeController : MonoBehaviour {
 
 		A.UserAccount userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
-		RealTimeManager.DataStruct Datas = new RealTimeManager.DataStruct ();
+		A.BR.QQ Datas = new A.BR.QQ ();
 		Datas.battle_id = this.battle_id;
 		Datas.type		= "ROOM_EXIT";
 		Datas.stage		= "1";
 		Datas.user_seq	= userInfo.USER_SEQ.ToString ();
 		
-		RealTimeManager.getInstance ().SendDataPacket ( Datas );
+		A.BR.instance ().SendMessage ( Datas );
 
 	}
 
@@ -167,7 +167,7 @@ public class ArenaRealTimeController : MonoBehaviour {
 		/// UI 초기화
 		this.timer = false;
 		this.gameObject.SetActive (false);
-		waitTimeLabel.text = RealTimeManager.TIME_OUT.ToString();
+		waitTimeLabel.text = A.BR.TIME_OUT.ToString();
 	}
 
 	
@@ -179,35 +179,35 @@ public class ArenaRealTimeController : MonoBehaviour {
 		
 		A.UserAccount userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
-		RealTimeManager.DataStruct Datas = new RealTimeManager.DataStruct ();
+		A.BR.QQ Datas = new A.BR.QQ ();
 		Datas.type = "ROOM_REQUEST";
 		Datas.stage = "1";
 		Datas.user_seq = userInfo.USER_SEQ.ToString ();
 
-		RealTimeManager.getInstance ().SendDataPacket ( Datas );
+		A.BR.instance ().SendMessage ( Datas );
 	}
 	
 	/**
 	 * 방정보 요청에 보내기 
 	 */
-	private void sendRoomInfo( RealTimeManager.PrivateStruct msg ){ //rtmsg패치
+	private void sendRoomInfo( A.BR.PQ msg ){ //rtmsg패치
 		GameLog.Print("SEND ROOM INFO!");
 		A.UserAccount userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
-		RealTimeManager.DataStruct Datas = new RealTimeManager.DataStruct ();
+		A.BR.QQ Datas = new A.BR.QQ ();
 		Datas.type		= "ROOM_INFO";
 		Datas.stage 	= "1";
 		Datas.battle_id	= msg.message;
 		this.battle_id = msg.message;
 		Datas.user_seq  = userInfo.USER_SEQ.ToString ();
 		
-		RealTimeManager.getInstance ().SendDataPacket ( Datas );
+		A.BR.instance ().SendMessage ( Datas );
 	}
 	
 	/** 
 	 * 현재 방정보  
 	 */
-	private void setRoomInfo( RealTimeManager.PrivateStruct msg ){ //rtmsg패치
+	private void setRoomInfo( A.BR.PQ msg ){ //rtmsg패치
 		GameLog.Print("roomInfo : " + msg.message );
 		
 		RoomInfo roomInfo = LitJson2.JsonMapper.ToObject<RoomInfo>(msg.message);
@@ -235,13 +235,13 @@ public class ArenaRealTimeController : MonoBehaviour {
 	public void StartBattle(){ //rtmsg패치
 		A.UserAccount userInfo = MainDataManager.getUserData ().getUserBaseInfo ();
 		
-		RealTimeManager.DataStruct Datas = new RealTimeManager.DataStruct ();
+		A.BR.QQ Datas = new A.BR.QQ ();
 		Datas.type 	 = "ROOM_START";
 		Datas.stage  = "1";
 		Datas.battle_id = this.battle_id;
 		Datas.user_seq  = userInfo.USER_SEQ.ToString ();
 		
-		RealTimeManager.getInstance ().SendDataPacket ( Datas );
+		A.BR.instance ().SendMessage ( Datas );
 	}
 	
 	/** 
@@ -257,13 +257,13 @@ public class ArenaRealTimeController : MonoBehaviour {
 			if ( userInfo.USER_SEQ.ToString () != u )
 			{	// 참여자들의 USER_SEQ가 서버로부터 넘어옴
 
-				MainDataManager.getAnotherUserData ().get_BattleTarget_UserAllinfo (Convert.ToInt64(u), _setTargetInfo );
+				MainDataManager.GetFriendManager ().C (Convert.ToInt64(u), _setTargetInfo );
 				break;
 			}
 		}
 	}
 
-	private void _setTargetInfo(USER_ALLINFO userInfo)
+	private void _setTargetInfo(A.ANB userInfo)
 	{
 		MainDataManager.GetLeagueManager().G(this.battle_id);
 

@@ -18,7 +18,10 @@ namespace A
 		private static readonly BR singleton = new BR();
 		private static bool enabled;
 
-		// 방 메시지 (보스 초대 방)
+		// 실시간 아레나 방에서 상대를 기다리는 시간 (초): 지나면 보통 아레나 상대를 찾는다 (ArenaRealTimeController)
+		public const int TIME_OUT = 10;
+
+		// 방 메시지 (보스 초대 방, 실시간 아레나 방)
 		[GameData]
 		public sealed class QQ
 		{
