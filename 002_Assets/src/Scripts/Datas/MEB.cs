@@ -2308,5 +2308,12 @@ using LitJson2;
     public void setOpenType(OpenUserType type) {
       this.openType = type;
     }
+
+    // 튜토리얼: 소환 화면이 보여 줄 소환 그룹 (튜토리얼이 끝나며 비운다)
+    private string currentSummonGroup = string.Empty;
+
+    public void set_current_group(string group) {
+      this.currentSummonGroup = group;
+    }
   }
 }
