@@ -147,8 +147,8 @@ namespace Player
 		}
 
 		// "<Component> field=[a;b;c]": a list of texts that the scene (or the prefab) set on the component, e.g. a
-		// UIPopupList's items; "text=[5]" on a text property, "maxPerLine=[5]" on a number field: the value that the prefab
-		// gave it (a label's text, a grid's cells a line)
+		// UIPopupList's items; "field=[n]" a number or a switch of it (a UIGrid's maxPerLine); "text=[5]" on a text
+		// property: the value that the prefab gave it (a label's text)
 		static readonly Regex ListValue = new Regex(@"\s*(\w+)=\[([^\]]*)\]");
 
 		static void SetLists(Component c, string spec)
@@ -158,8 +158,8 @@ namespace Player
 				FieldInfo f = c.GetType().GetField(m.Groups[1].Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (f != null && f.FieldType == typeof(List<string>))
 					f.SetValue(c, new List<string>(m.Groups[2].Value.Split(';')));
-				if (f != null && f.FieldType == typeof(int))
-					f.SetValue(c, int.Parse(m.Groups[2].Value));
+				else if (f != null && f.FieldType.IsPrimitive)
+					f.SetValue(c, Convert.ChangeType(m.Groups[2].Value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
 				PropertyInfo p = c.GetType().GetProperty(m.Groups[1].Value);
 				if (f == null && p != null && p.PropertyType == typeof(string))
 					p.SetValue(c, m.Groups[2].Value);

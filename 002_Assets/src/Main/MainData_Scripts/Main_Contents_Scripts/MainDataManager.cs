@@ -2784,4 +2784,38 @@ public class MainDataManager : MonoBehaviour
 	public static void update() {
 		HandleActions();
 	}
+
+	// 영웅 (heroes): 영웅의 아이템 칸 (HeroItemSlotController) 이 보여 줄 장비를 고른다 (A.TBB 가 기억한다, 장비 화면이 읽는다)
+	public static MainDataManager getInventoryProtocol() {
+		return instance;
+	}
+
+	public void equipItem(UserItem userItem) {
+		GetBattleManager().glp(userItem);
+	}
+
+	// 영웅 (heroes): 영웅 수 (UnitCountController): 사용자 정보 (UserData), 나의 영웅들, 영웅 목록이 바뀔 때 (A.TBB 가 알린다)
+	public static UserData UserInstance {
+		get { return getUserData(); }
+	}
+
+	public List<UnitInfo> getUnitOwnedList() {
+		return GetBattleManager().gkp();
+	}
+
+	public void AddEventHandler(A.TBB.HZ trigger, GameObject owner, A.TBB.IZ callback) {
+		addListener(trigger, owner, callback);
+	}
+
+	// 일일 던전 (equip): 전투에 들어가기 전에 적는 것, 돌아올 수 있는가와 돌아올 메뉴
+	private bool canBack;
+	private EM.MainMenuType backMenu;
+
+	public void setCanBack(bool canBack) {
+		this.canBack = canBack;
+	}
+
+	public void setBackMenu(EM.MainMenuType backMenu) {
+		this.backMenu = backMenu;
+	}
 }
