@@ -2297,6 +2297,18 @@ using LitJson2;
       this.selectedEssenceIdx = essenceIdx;
     }
 
+    // 리그 (league): 유저 정보를 누구의 것으로 여는지 (적의 방어팀을 보는 중인지)
+    public enum OpenUserType {
+      Enemy,
+      Enemy_League
+    }
+
+    private OpenUserType openType;
+
+    public void setOpenType(OpenUserType type) {
+      this.openType = type;
+    }
+
     // 튜토리얼: 소환 화면이 보여 줄 소환 그룹 (튜토리얼이 끝나며 비운다)
     private string currentSummonGroup = string.Empty;
 

@@ -1,0 +1,91 @@
+using Xunit;
+
+namespace Tests
+{
+	// Arena, realtime PVP, boss raid rooms and their results (issue 29), from the lobby's menu buttons.
+	public class ArenaTests
+	{
+		// the code's messages are checked in Korean, whatever language an earlier test left set
+		public ArenaTests()
+		{
+			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
+			GameCore.Localizer.dict = null;
+		}
+
+		// an exception thrown in the area's scripts
+		const string ArenaScripts = "at (Arena|CheckSelectMatch|RealTime|Boss|Raid|Room|Party|Defence|NewBoss|Result)\\w*\\.";
+
+		// The arena layer: the user's arena record (league/user_league_info's ARENA), its ranking, the match cost; the
+		// reward asked for before its time gets the code's toast.
+		[Fact]
+		public void TheArenaShowsTheRecordAndRefusesAnEarlyReward()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setArenaLeagueLayer", "frames 10",
+				"show Camera/03_02_Arena",
+				"call ArenaMainController.receiveReward",
+				"show Camera/Message_Toast(Clone)/PopUp/Label");
+
+			Assert.Contains("arenaBattleRecordLabel  [UILabel text=\"4승 3패\"]", output);
+			Assert.Contains("rankLabel  [UILabel text=\"30 위 (20%)\"]", output);
+			Assert.Contains("arenaBestRankLabel  [UILabel text=\"8 위\"]", output);
+			Assert.Contains("arenaRewardRemainText  [UILabel text=\"59분 남음\"]", output);
+			Assert.Contains("Label  [UILabel text=\"아직 보상 받을 수 없습니다.\"]", output);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+
+		// A boss raid room: made on the socket stand-in (its owner is told the room, ROOM_INFO fills the first party
+		// slot), the online friends listed, one invited (the stand-in's RECEIVED_ROOM_INVITE: the code's toast), the raid
+		// started (ROOM_START: stage/start_battle) and fought to the boss victory screen.
+		[Fact]
+		public void ABossRoomIsMadeAFriendInvitedAndTheRaidStarted()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setBossLayer", "call BossMenuController.showBossInfo", "frames 20",
+				"call BossDungeonStartController.InviteStartBattle", "frames 30",
+				"show Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite",
+				"call Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite/Panel/FriendGrid/FriendSlot(Clone)/FriendSlotController.inviteUser", "frames 20",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call BossInviteRoomController.StartBattle", "frames 500",
+				"show Result_DungeonBoss_Victory(Clone)");
+
+			string room = output.Substring(output.IndexOf("Popup_Invite  [BossInviteRoomController]"));
+			Assert.Matches("partyUsers0  \\[PartyUserController\\]\\s+BlankSlotLayer \\(inactive\\)\\s+WaitSlotLayer\\n", room);
+			Assert.Matches("partyUsers1  \\[PartyUserController\\]\\s+BlankSlotLayer\\s+WaitSlotLayer \\(inactive\\)", room);
+			Assert.Contains("friendNameLabel  [UILabel text=\"Arthur\"]", room);
+			Assert.Contains("Label  [UILabel text=\"11님에게 초대 메시지를 전달했습니다.\"]", output);
+			Assert.Contains("scene Battle", output);
+			Assert.Contains("Result_DungeonBoss_Victory(Clone)  [ResultDungeonBossVictoryController]", output);
+			Assert.Contains("BossBadgeLabel  [UILabel text=\"7\"]", output);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+
+		// A stage's raid (as raider, who holds raid tickets): battle/raid_stage's experience, gold, main reward and two
+		// bonus rewards on the raid result popup (the third bonus slot hidden); a stage not cleared with A+ is refused
+		// with the code's toast.
+		[Fact]
+		public void AStageRaidShowsItsRewardsAndRefusesAStageNotClearedWithAPlus()
+		{
+			string output = Session.Play("raider",
+				"call MenuController.setAdventureLayer",
+				"call MenuController.setStage 1", "frames 40", "call MenuController.setStage 1", "frames 40",
+				"call StageInfoController.startRaid", "frames 30",
+				"show Camera/02_01_Adventure",
+				"call StageInfoController.closeStageInfoPopup", "frames 2",
+				"call MenuController.setStage 2", "frames 40",
+				"call StageInfoController.startRaid", "frames 2",
+				"show Camera/Message_Toast(Clone)/PopUp/Label");
+
+			string raid = output.Substring(output.IndexOf("Popup_RaidResult(Clone)  [RaidResultController]"));
+			Assert.Matches("MainReward  \\[RaidRewardController\\]\\s+ResourceLayer \\(inactive\\)\\s+NotResourceLayer\\s+RankSprite  \\[UISprite spriteName=\"Icon_Stage_01\"\\]", raid);
+			Assert.Contains("itemSprite  [UISprite spriteName=\"0102\"]", raid);
+			Assert.Matches("Bonus2Reward  \\[RaidRewardController\\]\\s+ResourceLayer\\n", raid);
+			Assert.Contains("ResourceLabel  [UILabel text=\"300\"]", raid);
+			Assert.Contains("Bonus3Reward (inactive)", raid);
+			Assert.Contains("AccountExpLabel  [UILabel text=\"40\"]", raid);
+			Assert.Contains("GoldLabel  [UILabel text=\"600\"]", raid);
+			Assert.Contains("Label  [UILabel text=\"모험을 A+로 클리어해야 소탕이 가능합니다.\"]", output);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+	}
+}
