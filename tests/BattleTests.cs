@@ -73,13 +73,14 @@ namespace Tests
 		public void AStrongerStageEndsInTheDefeatScreen()
 		{
 			string output = Play("loser", 2, "frames 200", "show New_Result_Defeat(Clone)",
-				"call NewResultDefeatController.confirmStage", "frames 30");
+				"call NewResultDefeatController.confirmStage", "frames 30", "show 00_Common/DefeatTipPopup");
 
 			string screen = output.Substring(output.IndexOf("New_Result_Defeat(Clone)  [NewResultDefeatController]"));
 			Assert.Contains("Step1Layer (inactive)", screen);
 			Assert.Contains("label  [UILabel text=\"30\"]", screen);
 			Assert.Contains("StageNameLabel  [UILabel text=\"Forest 2\"]", screen);
 			Assert.Contains("scene Worldmap", output.Substring(output.IndexOf("New_Result_Defeat(Clone)")));
+			Assert.EndsWith("\nDefeatTipPopup\n", output);
 		}
 		// The other battles that start the same way: the boss dungeon's fast room to its victory (the party's dice, the
 		// boss's bonus and title), back to the lobby; the infinite dungeon with one chosen hero to its end (the kills before

@@ -7,7 +7,7 @@ using GameCore;
 
 public partial class MainViewController : MonoBehaviour {
 	
-	private bool started = false;
+	private static bool started = false;
 	private bool isForceLoading = false;
 
 	public GameObject messagePopup;
