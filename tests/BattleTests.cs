@@ -165,6 +165,7 @@ namespace Tests
 				Assert.Equal(1, counts.I());
 				Assert.Equal(0, counts.gcr());
 				Assert.Equal(2, counts.E());
+				Assert.Equal("2_2:0,2_2:0", battle.getOppBattleResult());
 				UnityEngine.Object.DestroyImmediate(battle.gameObject);
 			}
 		}

@@ -216,6 +216,17 @@ public partial class BattleScript
 		return string.Join(",", units.ToArray());
 	}
 
+	// 상대 편 유닛들이 어떻게 끝났는가 (영웅 번호_직업 번호:남은 체력, 쉼표로): 리그의 결과와 함께 서버에 보낸다
+	public string getOppBattleResult()
+	{
+		List<string> units = new List<string>();
+		this.enemyTeam.B((SM unit) =>
+		{
+			units.Add(KYB.C(unit.acu.heroIndex) + "_" + KYB.C(unit.acu.jobIndex) + ":" + Mathf.Max(KYB.C(unit.aek), 0));
+		});
+		return string.Join(",", units.ToArray());
+	}
+
 	// 우리 유닛이 스킬을 쓴 횟수 (영웅 번호:횟수, 쉼표로): 패배와 함께 서버에 보낸다
 	public string getUsedHeroNoAndSkillNoString()
 	{
