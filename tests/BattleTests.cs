@@ -51,6 +51,8 @@ namespace Tests
 				"show Battle/team1", "frames 15", "show Battle/team1", "frames 400",
 				"show New_Result_Victory(Clone)/01_Grade", "show New_Result_Victory(Clone)/02_Summon_Card",
 				"call VictorySummonController.setSelectCard2", "frames 10",
+				"call VictorySummonController.oneMoreSummon", "frames 50", "call VictorySummonController.setSelectCard1", "frames 10",
+				"show New_Result_Victory(Clone)/02_Summon_Card",
 				"call NewResultVictoryController.goSummary1", "frames 60",
 				"show New_Result_Victory(Clone)",
 				"call NewResultVictoryController.confirmStage", "frames 30");
@@ -61,6 +63,10 @@ namespace Tests
 			Assert.Contains("GoldLabel  [UILabel text=\"3,000\"]", output);
 			Assert.Contains("GoldLabel  [UILabel text=\"1,200\"]", output);
 			Assert.Contains("01_Reward_Card_Back (inactive)", output);
+			// one more summon (1,000 gold, tester has 10,000): the first card picked leaves, the second pick gets the second reward
+			string again = output.Substring(output.LastIndexOf("02_Summon_Card  [VictorySummonController]"));
+			Assert.Matches("01_Reward_Card  \\[StageRewardCardController\\](\\n    .*)*GoldLabel  \\[UILabel text=\"1,200\"\\]\\n    selectEffect\\n  02_Reward_Card \\(inactive\\)", again);
+			Assert.Contains("01_Buttons (inactive)", again);
 			string summary = output.Substring(output.LastIndexOf("New_Result_Victory(Clone)  [NewResultVictoryController]"));
 			Assert.Contains("label  [UILabel text=\"350\"]", summary);
 			Assert.Contains("StageNameLabel  [UILabel text=\"Forest 1\"]", summary);
