@@ -239,8 +239,8 @@ namespace UnityEngine
 				bool active = go.activeInHierarchy;
 				foreach (Component c in go.components.ToArray())
 					DestroyComponent(c, active);
-				go.transform.parent = null;
 				go.destroyed = true;
+				go.transform.parent = null;
 				objects.Remove(go);
 			}
 			else if (obj is Component c)

@@ -34,7 +34,7 @@ namespace UnityEngine
 				value.children.Add(this);
 				gameObject.inScene = value.gameObject.inScene;
 			}
-			if (was != gameObject.activeInHierarchy)
+			if (was != gameObject.activeInHierarchy && !gameObject.destroyed)
 				Host.ActiveChanged(gameObject, !was);
 		}
 
