@@ -115,6 +115,7 @@ namespace Tests
 			Assert.Contains("killCntLabel  [UILabel text=\"17\"]", infinite);
 			Assert.Contains("RewardPrefab(Clone)  [InfiniteRewardController]\n      KillCountLabel  [UILabel text=\"10\"]", infinite);
 			Assert.Contains("scene Worldmap", infinite);
+			Assert.DoesNotContain("xception", output);
 		}
 
 		static UnitInfo Unit(int hero, int strength, int intelligence, int stamina)
