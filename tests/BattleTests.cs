@@ -110,6 +110,10 @@ namespace Tests
 			Assert.Contains("MyDiceLabel  [UILabel text=\"5\"]", boss);
 			Assert.Contains("PartyBonusLabel  [UILabel text=\"500\"]", boss);
 			Assert.Contains("BossRewardLabel  [UILabel text=\"Dragon Slayer\"]", boss);
+			// my dice (5) lose to Arthur's (10) and there is no third player: the second card is mine
+			Assert.Contains("02_Reward_Card  [StageRewardCardController]\n      selectEffect\n", boss);
+			Assert.Contains("GoldLabel  [UILabel text=\"3,000\"]", boss);
+			Assert.Equal(2, Regex.Matches(boss.Substring(0, boss.IndexOf("PartyBonusLabel")), "selectEffect \\(inactive\\)").Count);
 			string infinite = boss.Substring(boss.IndexOf("scene Worldmap"));
 			infinite = infinite.Substring(infinite.IndexOf("New_Result_InfiniteDungeon(Clone)  [NewResultInfiniteDungeonController]"));
 			Assert.Contains("killCntLabel  [UILabel text=\"17\"]", infinite);
