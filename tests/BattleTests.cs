@@ -20,7 +20,7 @@ namespace Tests
 
 		// a fresh game: what an earlier session kept across its loads (MainDataManager, its managers' caches such as
 		// the stages' waves, DontDestroyObject's names) goes first, as a new start of the program would have it
-		static void FreshGame()
+		internal static void FreshGame()
 		{
 			foreach (UnityEngine.GameObject go in UnityEngine.Host.Roots())
 				UnityEngine.Object.DestroyImmediate(go);
@@ -29,7 +29,7 @@ namespace Tests
 				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
 		}
 
-		static string Play(string userId, int stage, params string[] after)
+		internal static string Play(string userId, int stage, params string[] after)
 		{
 			FreshGame();
 			List<string> lines = new List<string>(ToTheBattle(stage));

@@ -34,14 +34,17 @@ namespace Tests
 		[Fact]
 		public void TheTeamButtonShowsTheHeroListSortedAsTheOrderButtonSaysAndTheAttackTeamChanged()
 		{
-			string output = Team("tester", "show " + List, "call AllUnitListController.OnOrderChange \"레벨 높은 순\"",
+			string output = Team("tester", "show Camera/04_Team/01_List/UnitCount", "show " + List, "call AllUnitListController.OnOrderChange \"레벨 높은 순\"",
 				"show " + List, "show Camera/04_Team/02_Attack", "show Camera/04_Team/90_Team/Slot_2",
 				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
 				"call UnitInfoController.setTeamPositionChangeMode", "show Camera/04_Team/02_Attack/Member_2",
 				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.selectMember", "frames 10",
-				"show Camera/04_Team/02_Attack/Member_2");
+				"show Camera/04_Team/02_Attack/Member_2", "show Camera/04_Team/01_List/UnitCount");
 
 			Assert.DoesNotContain("has no receiver", output);
+			// the counts: five heroes (the slimes aside) of the bag's 100, the team's power (user_resource/get_team_power), after
+			// the position change the sum of the team's computed powers
+			Assert.Matches("unitLabel  \\[UILabel text=\"5/100\"\\]\\n  teamPowerLabel  \\[UILabel text=\"2210\"\\](.*\\n)*  teamPowerLabel  \\[UILabel text=\"6165\"\\]", output);
 			Assert.DoesNotContain("exception", output);
 			// grade first (team members, then rank, level): Knight, Archer, then the Squire of rank 2
 			Assert.Equal(new[] { "RANK_00_0009_0995_000001_101", "RANK_00_0009_0995_000002_102", "RANK_01_0008_0999_000004_105" },
@@ -149,6 +152,129 @@ namespace Tests
 				// the hero bag: 100 of 200, 3 more for 100 gems, as the stand-in's user_resource/extend_hero_inventory answers
 				"bagCountLabel  [UILabel text=\"(현재 100/최대 200)\"]",
 				"Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]");
+		}
+
+		// A friend's team (issue 20): from the friend list, Arthur's lobby, his defence team (unit/defence_unit_list: the
+		// Knight at 1, the Archer at 3); a member touched shows that hero's info, its stats computed from the job's formulas
+		[Fact]
+		public void AFriendsTeamShowsTheirHeroesAndATouchedOnesInfo()
+		{
+			const string Team = "BuddyTeamController";
+			string output = Session.Play("tester", "frames 300", "call MenuController.setBuddyLayer", "frames 30",
+				"call FriendSlotController.visitFriendLobby", "frames 30", "open " + Team, "frames 40",
+				"show " + Team + "/members0", "show " + Team + "/members1", "show " + Team + "/TeamPowerLabel",
+				"call " + Team + "/members0/MemberSlotController.click", "frames 5", "show " + Team + "/friendUnitInfoController",
+				"call " + Team + "/members2/MemberSlotController.click", "frames 5", "show " + Team + "/friendUnitInfoController");
+
+			Assert.DoesNotContain("xception", output);
+			Shows(output,
+				"jobLabel  [UILabel text=\"Knight\"]",
+				"positionLabel  [UILabel text=\"2\"]",
+				"TeamPowerLabel  [UILabel text=\"10395\"]",
+				"HeroNameLabel  [UILabel text=\"Knight\"]",
+				"StrengthLabel  [UILabel text=\"90\"]",
+				"HP_LABEL  [UILabel text=\"1630\"]",
+				"HeroNameLabel  [UILabel text=\"Archer\"]",
+				"IntelligenceLabel  [UILabel text=\"66\"]");
+			// the empty slot (position 2) shows no hero
+			Assert.Matches("members1  \\[MemberSlotController\\]\\n(.*\\n)*?  jobLabel  \\[UILabel text=\"\"\\]", output);
+		}
+	
+
+		// Training (the account layer's training tab): the slots of the table (resource/training_slot), one opened by the
+		// account level, one locked, one for gems the user lacks; a hero put to training (unit/start_training), then ended
+		[Fact]
+		public void TrainingSlotsShowTheirRulesAndAHeroIsTrainedAndTakenOut()
+		{
+			const string Training = "00_Common/AccountInfoLayer/Training";
+			string output = Session.Play("tester", "frames 300", "call MenuController.setAccountInfoLayer", "frames 5",
+				"call MembershipMainController.setTrainingLayer", "frames 20", "show " + Training + "/Panel",
+				"call " + Training + "/Panel/Grid/SLOT_003/TrainingSlotController.clickTraining", "frames 5",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call " + Training + "/Panel/Grid/SLOT_001/TrainingSlotController.clickTraining", "frames 10",
+				"call " + Training + "/HeroList/Panel/TrainingUnitGrid/RANK_01_0009_0980_000003_103/UnitCardController.setTrainingSlot",
+				"frames 20", "show " + Training + "/Panel/Grid/SLOT_001",
+				"call " + Training + "/Panel/Grid/SLOT_001/TrainingSlotController.clickTraining", "show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm", "frames 20", "show " + Training + "/Panel/Grid/SLOT_001");
+
+			Assert.DoesNotContain("Exception: System.DivideByZero", output);
+			Assert.DoesNotContain("has no receiver", output);
+			Shows(output,
+				"ExpLabel  [UILabel text=\"100xp / 1시간\"]",
+				"LockedDescLabel  [UILabel text=\"계정 레벨 10이상 오픈\"]",
+				"CostLabel  [UILabel text=\"1000\"]",
+				"Label  [UILabel text=\"보석이 부족합니다.\"]",
+				"messageLabel  [UILabel text=\"훈련을 종료하시겠습니까?\"]");
+			// the Mage in slot 1 while it trains, the slot open again once it ended
+			Assert.Matches("SLOT_001  \\[TrainingSlotController\\]\\n  LockedLayer \\(inactive\\)\\n  OpenLayer \\(inactive\\)\\n  TrainingLayer\\n(.*\\n)*?  HeroNameLabel  \\[UILabel text=\"Mage\"\\]", output);
+			Assert.Matches("훈련을 종료하시겠습니까\\?(.*\\n)*SLOT_001  \\[TrainingSlotController\\]\\n  LockedLayer \\(inactive\\)\\n  OpenLayer\\n  TrainingLayer \\(inactive\\)", output);
+		}
+	
+
+		// The heroes not owned yet ("smith" has the Knight and the Archer): the hero table's others, one's info (HeroInfoController)
+		[Fact]
+		public void TheHeroesNotOwnedAreListedAndOneShowsItsInfo()
+		{
+			const string Locked = "Camera/04_Team/01_List/01_Unit_Locked/LockedUnitGrid";
+			string output = Team("smith", "show " + Locked,
+				"call " + Locked + "/RANK_10_0009_1000_000003_0/UnitCardController.showHeroInfo", "frames 10",
+				"show Camera/04_Team/99_Popup/Popup_HeroInfo");
+
+			Assert.DoesNotContain("Exception: System.DivideByZero", output);
+			Assert.DoesNotContain("RANK_10_0009_1000_000001_0", output);
+			Shows(output,
+				"RANK_10_0009_1000_000004_0  [UnitCardController]",
+				"HeroNameLabel2  [UILabel text=\"Growth Slime\"]",
+				"Popup_HeroInfo  [HeroInfoController]",
+				"HeroPortrait  [UISprite spriteName=\"hero_3_3\"; HeroPortraitController]",
+				"SkillNameLabel  [UILabel text=\"Guard\"]");
+			Assert.Matches("Popup_HeroInfo  \\[HeroInfoController\\]\\n(.*\\n)*?  HeroNameLabel  \\[UILabel text=\"Mage\"\\]", output);
+		}
+	
+
+		// A hero out of the attack team (unit/remove_team) from its info; "newbie"'s team has one hero, whom the code keeps
+		[Fact]
+		public void AHeroLeavesTheAttackTeamButTheLastOneStays()
+		{
+			string[] leave = { "call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.showDetail",
+				"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.selectMember", "frames 5",
+				"call UnitInfoController.removeFromTeam", "frames 20", "show Camera/Message_Toast(Clone)/PopUp/Label" };
+			string tester = Team("tester", leave);
+			string newbie = Team("newbie", leave);
+
+			Assert.Contains("Label  [UILabel text=\"팀 해제를 완료했습니다.\"]", tester);
+			Assert.Contains("Label  [UILabel text=\"적어도 한 명 이상의 영웅이 팀에 배치되어야 합니다.\"]", newbie);
+			Assert.DoesNotContain("팀 해제를 완료했습니다.", newbie);
+		}
+	
+
+		// Skills: a Squire of level 1 has no level-up point for its active skill (the code's toast); the Knight's goes to it
+		[Fact]
+		public void AnActiveSkillTakesAPointAndAHeroWithoutPointsIsRefused()
+		{
+			string output = Team("tester",
+				"call " + List + "/RANK_01_0008_0999_000004_105/UnitCardController.showHeroInfo", "frames 5",
+				"call UnitInfoController.addActiveSkillPt", "frames 10", "show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call UnitInfoController.closeHeroPopup",
+				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"call UnitInfoController.addActiveSkillPt", "frames 20", "show " + Hero + "/SkillPointLabel");
+
+			Assert.Contains("Label  [UILabel text=\"레벨 업 포인트가 부족합니다.\"]", output);
+			Assert.Contains("SkillPointLabel  [UILabel text=\"1\"]", output);
+		}
+	
+
+		// The heroes to grow with a growth essence (the inventory's material info, LevelHeroListController): each hero up to
+		// level 30, level low first as its sort popup says
+		[Fact]
+		public void TheHeroesToGrowAreListedLevelLowFirst()
+		{
+			string output = Session.Play("tester", "frames 300", "call MenuController.setInventoryLayerFromLobby", "frames 10",
+				"call NewMenuInvenInitializer.showEssenceList", "frames 20", "call InvenEssenceInfoController.showLevelUpHeroes",
+				"frames 20", "show Camera/06_New_Inventory/02_Main/02_Material/Info_Material/LevelUpHeroLayer/Panel/HeroGrid");
+
+			Assert.Matches("LV_00_0005_0009__000001_101  \\[UnitForLevelupController\\](.*\\n)*?    HeroLevelLabel  \\[UILabel text=\"LV5\"\\]", output);
+			Shows(output, "LV_01_0020_0009__000003_103  [UnitForLevelupController]", "ExpPercLabel  [UILabel text=\"3.1%\"]");
 		}
 	}
 }
