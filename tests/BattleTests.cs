@@ -51,6 +51,8 @@ namespace Tests
 				"show Battle/team1", "frames 15", "show Battle/team1", "frames 400",
 				"show New_Result_Victory(Clone)/01_Grade", "show New_Result_Victory(Clone)/02_Summon_Card",
 				"call VictorySummonController.setSelectCard2", "frames 10",
+				"call VictorySummonController.oneMoreSummon", "frames 50", "call VictorySummonController.setSelectCard1", "frames 10",
+				"show New_Result_Victory(Clone)/02_Summon_Card",
 				"call NewResultVictoryController.goSummary1", "frames 60",
 				"show New_Result_Victory(Clone)",
 				"call NewResultVictoryController.confirmStage", "frames 30");
@@ -61,6 +63,10 @@ namespace Tests
 			Assert.Contains("GoldLabel  [UILabel text=\"3,000\"]", output);
 			Assert.Contains("GoldLabel  [UILabel text=\"1,200\"]", output);
 			Assert.Contains("01_Reward_Card_Back (inactive)", output);
+			// one more summon (1,000 gold, tester has 10,000): the first card picked leaves, the second pick gets the second reward
+			string again = output.Substring(output.LastIndexOf("02_Summon_Card  [VictorySummonController]"));
+			Assert.Matches("01_Reward_Card  \\[StageRewardCardController\\](\\n    .*)*GoldLabel  \\[UILabel text=\"1,200\"\\]\\n    selectEffect\\n  02_Reward_Card \\(inactive\\)", again);
+			Assert.Contains("01_Buttons (inactive)", again);
 			string summary = output.Substring(output.LastIndexOf("New_Result_Victory(Clone)  [NewResultVictoryController]"));
 			Assert.Contains("label  [UILabel text=\"350\"]", summary);
 			Assert.Contains("StageNameLabel  [UILabel text=\"Forest 1\"]", summary);
@@ -73,13 +79,14 @@ namespace Tests
 		public void AStrongerStageEndsInTheDefeatScreen()
 		{
 			string output = Play("loser", 2, "frames 200", "show New_Result_Defeat(Clone)",
-				"call NewResultDefeatController.confirmStage", "frames 30");
+				"call NewResultDefeatController.confirmStage", "frames 30", "show 00_Common/DefeatTipPopup");
 
 			string screen = output.Substring(output.IndexOf("New_Result_Defeat(Clone)  [NewResultDefeatController]"));
 			Assert.Contains("Step1Layer (inactive)", screen);
 			Assert.Contains("label  [UILabel text=\"30\"]", screen);
 			Assert.Contains("StageNameLabel  [UILabel text=\"Forest 2\"]", screen);
 			Assert.Contains("scene Worldmap", output.Substring(output.IndexOf("New_Result_Defeat(Clone)")));
+			Assert.EndsWith("\nDefeatTipPopup\n", output);
 		}
 		// The other battles that start the same way: the boss dungeon's fast room to its victory (the party's dice, the
 		// boss's bonus and title), back to the lobby; the infinite dungeon with one chosen hero to its end (the kills before
@@ -103,11 +110,16 @@ namespace Tests
 			Assert.Contains("MyDiceLabel  [UILabel text=\"5\"]", boss);
 			Assert.Contains("PartyBonusLabel  [UILabel text=\"500\"]", boss);
 			Assert.Contains("BossRewardLabel  [UILabel text=\"Dragon Slayer\"]", boss);
+			// my dice (5) lose to Arthur's (10) and there is no third player: the second card is mine
+			Assert.Contains("02_Reward_Card  [StageRewardCardController]\n      selectEffect\n", boss);
+			Assert.Contains("GoldLabel  [UILabel text=\"3,000\"]", boss);
+			Assert.Equal(2, Regex.Matches(boss.Substring(0, boss.IndexOf("PartyBonusLabel")), "selectEffect \\(inactive\\)").Count);
 			string infinite = boss.Substring(boss.IndexOf("scene Worldmap"));
 			infinite = infinite.Substring(infinite.IndexOf("New_Result_InfiniteDungeon(Clone)  [NewResultInfiniteDungeonController]"));
 			Assert.Contains("killCntLabel  [UILabel text=\"17\"]", infinite);
 			Assert.Contains("RewardPrefab(Clone)  [InfiniteRewardController]\n      KillCountLabel  [UILabel text=\"10\"]", infinite);
 			Assert.Contains("scene Worldmap", infinite);
+			Assert.DoesNotContain("xception", output);
 		}
 
 		static UnitInfo Unit(int hero, int strength, int intelligence, int stamina)
@@ -164,6 +176,7 @@ namespace Tests
 				Assert.Equal(1, counts.I());
 				Assert.Equal(0, counts.gcr());
 				Assert.Equal(2, counts.E());
+				Assert.Equal("2_2:0,2_2:0", battle.getOppBattleResult());
 				UnityEngine.Object.DestroyImmediate(battle.gameObject);
 			}
 		}
