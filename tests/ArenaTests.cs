@@ -43,10 +43,13 @@ namespace Tests
 			string output = Session.Play("tester",
 				"call MenuController.setBossLayer", "call BossMenuController.showBossInfo", "frames 20",
 				"call BossDungeonStartController.InviteStartBattle", "frames 30",
+				"until Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite BlankSlotLayer (inactive)",
 				"show Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite",
 				"call Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invite/Panel/FriendGrid/FriendSlot(Clone)/FriendSlotController.inviteUser", "frames 20",
+				"until Camera/Message_Toast(Clone)/PopUp/Label 초대 메시지",
 				"show Camera/Message_Toast(Clone)/PopUp/Label",
 				"call BossInviteRoomController.StartBattle", "frames 500",
+				"until Result_DungeonBoss_Victory(Clone) BossBadgeLabel",
 				"show Result_DungeonBoss_Victory(Clone)");
 
 			string room = output.Substring(output.IndexOf("Popup_Invite  [BossInviteRoomController]"));

@@ -10,6 +10,11 @@ namespace Tests
 	{
 		public static ScenePlayer LogIn(string userId, StringWriter output, int seconds)
 		{
+			// an earlier session's tutorial step (kept across loads) is not this user's: the lists name their cards
+			// otherwise while one stands
+			UnityEngine.GameObject tutorial = UnityEngine.GameObject.Find("TutorialManager");
+			if (tutorial != null)
+				UnityEngine.Object.DestroyImmediate(tutorial);
 			ScenePlayer player = new ScenePlayer(SceneTable.Read(Path.Combine(System.AppContext.BaseDirectory, "scenes.txt")), output);
 			player.Start(Program.FirstScene);
 			Commands commands = new Commands(player, output);
