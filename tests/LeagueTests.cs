@@ -37,5 +37,37 @@ namespace Tests
 			Assert.Contains("leaguePointRangeLabel  [UILabel text=\"1000 - 1999\"]", list);
 			Assert.DoesNotMatch("at (League|A\\.EU|A\\.PW)\\w*\\.", output);
 		}
+	
+
+		// The ranking tab's three lists: the opponents around the user (league/plunder_target_list: the buttons of each
+		// slot from its log-in and shield, none on the user's own), the world's top (league/ranking_list) and the
+		// friends (league/fr_ranking_list), each slot with its league's name from resource/league_list.
+		[Fact]
+		public void TheRankingsListTheirUsers()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setLeagueLayer", "frames 20",
+				"call LeagueContinueVictoryController.setMyRanking", "frames 10",
+				"call LeagueContinueVictoryController.setWorldRanking", "frames 10",
+				"call LeagueContinueVictoryController.setBuddyRanking", "frames 10",
+				"show Camera/03_Plunder/01_Ranking");
+
+			string mine = output.Substring(output.IndexOf("MyRanking (inactive)  [LeagueRankingController"));
+			string world = mine.Substring(mine.IndexOf("WorldRanking (inactive)"));
+			string friends = world.Substring(world.IndexOf("BuddyRanking  [LeagueFrRankingController"));
+			mine = mine.Substring(0, mine.IndexOf("WorldRanking (inactive)"));
+			world = world.Substring(0, world.IndexOf("BuddyRanking"));
+			string mordred = mine.Substring(mine.IndexOf("Slot_League_User_00000000000000000011"), 400);
+			Assert.Contains("userName  [UILabel text=\"Mordred\"]", mordred);
+			Assert.DoesNotContain("attackBtnLayer (inactive)", mordred);
+			Assert.Contains("onlineBtnLayer (inactive)", mordred);
+			string kay = mine.Substring(mine.IndexOf("Slot_League_User_00000000000000000014"));
+			Assert.DoesNotContain("shieldBtnLayer (inactive)", kay);
+			Assert.Contains("attackBtnLayer (inactive)", kay);
+			Assert.Matches("Gawain[\\s\\S]*Lancelot[\\s\\S]*Percival", world);
+			Assert.Contains("leagueNameLabel  [UILabel text=\"Gold\"]", world);
+			Assert.Matches("Arthur[\\s\\S]*tester[\\s\\S]*Brienne", friends);
+			Assert.DoesNotMatch("at (League|A\\.EU|A\\.PW)\\w*\\.", output);
+		}
 	}
 }

@@ -9,6 +9,8 @@ public class PopupLeagueInfoController : MonoBehaviour
 	public UILabel leaguePointLabel;
 	public UISprite leagueImgSprite;
 
+	public UILabel tryCntLabel;
+
 	public GameObject teamBtnLayer;
 	public GameObject replayBtnLayer;
 
@@ -25,6 +27,12 @@ public class PopupLeagueInfoController : MonoBehaviour
 		leagueImgSprite.spriteName = league != null ? league.LEAGUE_IMG : string.Empty;
 
 		replayBtnLayer.SetActive(replay_enable);
+	}
+
+	// 리그 (league): 오늘 남은 도전 횟수
+	public void setTryCntInfo(A.TryCountResult tryCnt)
+	{
+		tryCntLabel.text = (tryCnt.MAX_TRY_CNT - tryCnt.TRY_CNT) + "/" + tryCnt.MAX_TRY_CNT;
 	}
 
 	public void setTeamButton(bool btn_enable)

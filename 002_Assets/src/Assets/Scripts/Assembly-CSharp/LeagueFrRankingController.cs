@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using FormulaBase;
+using Util;
 
 //리그 메인 - 주간리그 - 친구
 public partial class LeagueFrRankingController : MonoBehaviour
@@ -12,8 +12,8 @@ public partial class LeagueFrRankingController : MonoBehaviour
     public GameObject opponentInfo;
 
     private A.PW leagueDataMgr;
-    private BattleDataManager battleDataMgr;
-    private MainUserDataManager userDataMgr;
+    private A.EU battleDataMgr;
+    private A.MEB userDataMgr;
 
     private int page = 1;
     private int pageAdd;
@@ -26,13 +26,13 @@ public partial class LeagueFrRankingController : MonoBehaviour
 
     private A.UserInfo ur;
 
-    private List<LeagueUserInfo> friendList;
+    private List<A.ANB> friendList;
 
     private float myPosition;
 
     private void Start()
     {
-        MainDataManager.LeagueDataMgr().addListener(LeagueDataManager.LeagueEvent.Updata_League_User_Rank, gameObject, setReload);//유저 랭킹 변경
+        MainDataManager.GetUserManager().B(A.PW.CW.C, gameObject, new A.PW.DW(setReload));//유저 랭킹 변경
         panel = slotGrid.transform.parent.gameObject.GetComponent<UIPanel>();
         dragPanel = slotGrid.transform.parent.gameObject.GetComponent<UIDraggablePanel>();
         dragPanel.onDragFinished = OnDragFinished;
@@ -71,7 +71,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
     private void getList()
     {
         ConstValue.selectServerDataCallback = MainViewController.SetLoading();
-        CommonUtils.InvokeOnceMethodFrames(this, showList, 1f);
+        GameExtensions.InvokeDelayed(this, showList, 1f);
     }
 
     void OnEnable()
@@ -83,12 +83,12 @@ public partial class LeagueFrRankingController : MonoBehaviour
 
         if (battleDataMgr == null)
         {
-            battleDataMgr = MainDataManager.BattleDataMgr();
+            battleDataMgr = MainDataManager.GetLeagueManager();
         }
 
         if (userDataMgr == null)
         {
-            userDataMgr = MainDataManager.UserInfoDataMgr();
+            userDataMgr = MainDataManager.GetEquipCharManager();
         }
 
         if (isReload)
@@ -99,7 +99,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
 
     public void updateUserResource()
     {
-        A.UserInfo ur = userDataMgr.getUserResourceInfo();
+        A.UserInfo ur = userDataMgr.gmp();
         if (ur.HONOR != this.ur.HONOR) //명예점수 바뀔 시 리스트 갱신 필요
         {
             loadLeagueUserList();
@@ -109,11 +109,11 @@ public partial class LeagueFrRankingController : MonoBehaviour
     //리그 멤버 로드
     public void loadLeagueUserList()
     {
-        ur = userDataMgr.getUserResourceInfo();
-        leagueDataMgr.B(setFriendList);
+        ur = userDataMgr.gmp();
+        leagueDataMgr.B(new A.PW.EW(setFriendList));
     }
 
-    private void setFriendList(List<LeagueUserInfo> leagueList)
+    private void setFriendList(List<A.ANB> leagueList)
     {
         friendList = leagueList;
         showList();
@@ -132,13 +132,13 @@ public partial class LeagueFrRankingController : MonoBehaviour
         int idx = 0;
         if (friendCount > 0 && friendCount >= Index * friendListRange)
         {
-            CommonUtils.removeGridObject(slotGrid);//그리드초기화
+            GameExtensions.DestroyChildren(slotGrid);//그리드초기화
 
-            List<LeagueUserInfo> data = friendList.GetRange((Index * friendListRange), (Index * friendListRange + friendListRange) > friendCount ? friendCount - (Index * friendListRange) : friendListRange);
+            List<A.ANB> data = friendList.GetRange((Index * friendListRange), (Index * friendListRange + friendListRange) > friendCount ? friendCount - (Index * friendListRange) : friendListRange);
             isEmptyList = data.Count == 0;
             myPosition = 0;
-            UserClanInfo ci = MainDataManager.UserInfoDataMgr().getUserClanInfo();
-            foreach (LeagueUserInfo user in data)
+            A.UserLoginInfo ci = MainDataManager.GetEquipCharManager().gmq();
+            foreach (A.ANB user in data)
             {
                 GameObject uObj = (GameObject)Instantiate(userSlot);
                 uObj.transform.parent = slotGrid.transform;
@@ -214,20 +214,20 @@ public partial class LeagueFrRankingController : MonoBehaviour
     //리그 선택
     public void setLeagueTarget()
     {
-        LeagueUserInfo user = getSelectedUser();
+        A.ANB user = getSelectedUser();
         MainDataManager.instance.setBattleType(A.EU.BattleType.my_league);//리그 타입
-        battleDataMgr.setBattleKey(user.USER_SEQ);//상대 키
-        battleDataMgr.setImgUrl(user.IMG_URL);
-        battleDataMgr.setLeagueUser(user); //유저정보 세팅
+        battleDataMgr.B(user.USER_SEQ);//상대 키
+        battleDataMgr.B(user.IMG_URL);
+        battleDataMgr.B(user); //유저정보 세팅
     }
 
     //선택된 유저 없으면 false
     public void checkTarget(Dictionary<string, bool> chk)
     {
-        LeagueUserInfo user = getSelectedUser();
+        A.ANB user = getSelectedUser();
         if (user != null)
         {
-            battleDataMgr.setLeagueUser(user); //유저정보 세팅
+            battleDataMgr.B(user); //유저정보 세팅
             checkCost(chk);//코스트 체크
         }
         else
@@ -240,7 +240,7 @@ public partial class LeagueFrRankingController : MonoBehaviour
     //공격비용 체크
     public void checkCost(Dictionary<string, bool> chk)
     {
-        A.UserInfo ur = MainDataManager.UserInfoDataMgr().getUserResourceInfo();
+        A.UserInfo ur = MainDataManager.GetEquipCharManager().gmp();
         if (ur.GOLD < ur.GOLD_COST)
         {
             chk["RESULT"] = false;

@@ -22,7 +22,7 @@ public class LeagueUserController : MonoBehaviour
 
 	public bool isMine = false;
 
-	User user = null;
+	ANB user = null;
 	string listType = string.Empty;
 
 	public GameObject[] RankList;
@@ -34,17 +34,17 @@ public class LeagueUserController : MonoBehaviour
 	{
 		//내정보
 		if(isMine){
-			MainDataManager.LeagueMgr().LEAGUE_MY_RANKING (setMyUserInfo);
+			MainDataManager.GetUserManager().B(new Action<Dictionary<string, PLB>>(setMyUserInfo));
 		}
 	}
 
-	public void setMyUserInfo(Dictionary<string, PlayLogData> result)
+	public void setMyUserInfo(Dictionary<string, PLB> result)
 	{
-		PlayLogData plData;
+		PLB plData;
 		if(!result.TryGetValue("LEAGUE", out plData))return;
 		
-		UserProfile user_profile = MainDataManager.UserMgr().USER_PROFILE();
-		UserAccount user_account = MainDataManager.UserMgr().USER_ACCOUNT();
+		UserLoginInfo user_profile = MainDataManager.GetEquipCharManager().gmq();
+		UserLoginInfo user_account = MainDataManager.GetEquipCharManager().gmq();
 
 		myBGLayer.SetActive(true);
 		if(myBGLayer2!=null)myBGLayer2.SetActive(plData.RANKING>3);
@@ -72,23 +72,23 @@ public class LeagueUserController : MonoBehaviour
 			accountLabel.text = "LV"+user_account.ACCOUNT_LV;
 		}
 
-		BaseballUtil.setImageTexture(userImage, user_profile.IMG_URL, true);
+		FQ.B(userImage, user_profile.IMG_URL, true);
 
 		if(leagueIconSprite!=null){
-			SeasonLeagueData pl = MainDataManager.UserMgr().USER_SEASON_LEAGUE();
-			LeagueData ld = MainDataManager.DataMgr().LEAGUE(pl.LEAGUE_IDX);
+			UserInfo pl = MainDataManager.GetEquipCharManager().gmp();
+			YNB ld = MainDataManager.GetStageManager().ghe(pl.LEAGUE_IDX);
 			
 			leagueIconSprite.spriteName = ld.LEAGUE_IMG;
-			leagueNameLabel.text = ld.NAME;
+			leagueNameLabel.text = ld.LEAGUE_NAME;
 		}
 		
 	}
 	
-	public void setUserInfo(User User, string listType)
+	public void setUserInfo(ANB User, string listType)
 	{
 		this.listType = listType;
 
-		UserProfile user_profile = MainDataManager.UserMgr().USER_PROFILE();
+		UserLoginInfo user_profile = MainDataManager.GetEquipCharManager().gmq();
 		if (User.USER_SEQ == user_profile.USER_SEQ)
 		{
 			myBGLayer.SetActive(true);
@@ -126,7 +126,7 @@ public class LeagueUserController : MonoBehaviour
 			accountLabel.text = "LV"+User.ACCOUNT_LV;
 		}
 		
-		BaseballUtil.setImageTexture(userImage, User.IMG_URL, true);
+		FQ.B(userImage, User.IMG_URL, true);
 
 		switch (listType) {
 		case "Friend":
@@ -150,10 +150,10 @@ public class LeagueUserController : MonoBehaviour
 		}
 
 		if(leagueIconSprite!=null){
-			LeagueData ld = MainDataManager.DataMgr().LEAGUE(User.LEAGUE_IDX);
+			YNB ld = MainDataManager.GetStageManager().ghe(User.LEAGUE_IDX);
 			
 			leagueIconSprite.spriteName = ld.LEAGUE_IMG;
-			leagueNameLabel.text = ld.NAME;
+			leagueNameLabel.text = ld.LEAGUE_NAME;
 		}
 	}
 
@@ -189,7 +189,7 @@ public class LeagueUserController : MonoBehaviour
 
 	}
 
-	public User getUserInfo()
+	public ANB getUserInfo()
 	{
 		return this.user;
 	}
@@ -219,23 +219,23 @@ public class LeagueUserController : MonoBehaviour
 
 	public void visitFriendLobby()
 	{
-		MainDataManager.LobbyMgr().SET_NEXT_BATTLE (user.USER_SEQ);
-		MainDataManager.LobbyMgr().SET_DESTORY_LOBBY_INFO ("LEAGUE_" + listType);
+		MainDataManager.GetFriendManager().setTargetUser(user.USER_SEQ);
+		MainDataManager.GetFriendManager().setRoute("LEAGUE_" + listType);
 		long seq = user.USER_SEQ;
 
-		MainDataManager.BattleMgr().CAMP_DEFENCE_LIST (seq, showDefenceTeam);
+		MainDataManager.GetLeagueManager().requestGetDefenceTeam(seq, new EU.LS(showDefenceTeam));
 	}
 
 	public void showDefenceTeam(List<UnitInfo> defenceList)
 	{
 		//로비방어덱 LOAD
-		MainDataManager.BattleMgr().LOAD_LOBBY_DEFENCE ("WORLDMAP_BUDDY");
-		MainDataManager.LOAD_SCENE("LoadingScene");
+		MainDataManager.GetLeagueManager().setTeams("WORLDMAP_BUDDY");
+		MainDataManager.gotoScene("LoadingScene");
 	}
 
 	public void attackUser()
 	{
-		PlayerLeagueData pl = MainDataManager.UserMgr().LEAGUE_TRY_CNT("LEAGUE");
+		TryCountResult pl = MainDataManager.instance.getBossTryCount("LEAGUE", 0);
 
 		GameObject PopUp_LeagueInfo = (GameObject)Instantiate(Resources.Load("Popup/Popup_LeagueInfo", typeof(GameObject)));
 		PopUp_LeagueInfo.transform.parent = GameObject.Find("03_Plunder").transform;
@@ -253,6 +253,6 @@ public class LeagueUserController : MonoBehaviour
 
 	public void attackUserDone()
 	{
-		MainViewController.ToastAlert (LangUtil.Get("내일 다시 전투 가능합니다."));
+		MainViewController.ToastAlert (MR.B("내일 다시 전투 가능합니다."));
 	}
 }

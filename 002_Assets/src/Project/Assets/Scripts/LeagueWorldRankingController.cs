@@ -10,9 +10,9 @@ public partial class LeagueWorldRankingController : MonoBehaviour
 	public GameObject userSlot;
 	public GameObject opponentInfo;
 
-	LeagueDataMgr leagueDataMgr;
-	BattleDataMgr battleDataMgr;
-	UserDataMgr userDataMgr;
+	A.PW leagueDataMgr;
+	A.EU battleDataMgr;
+	A.MEB userDataMgr;
 
 	int page = 1;
 
@@ -21,15 +21,15 @@ public partial class LeagueWorldRankingController : MonoBehaviour
 
 	bool isEmptyList = true;
 
-	List<User> leagueList;
+	List<A.ANB> leagueList;
 
 	int pageAdd;
 
-	SeasonLeagueData ur;
+	A.UserInfo ur;
 
 	void Start()
 	{
-		MainDataManager.LeagueMgr().LEAGUE_SET_RELOAD_CALLBACK(LeagueDataMgr.ReloadType.WorldRanking, this.gameObject, setReload);
+		MainDataManager.GetUserManager().B(A.PW.CW.B, this.gameObject, new A.PW.DW(setReload));
 		if(panel==null){
 			panel = slotGrid.transform.parent.gameObject.GetComponent<UIPanel>();
 		}
@@ -71,22 +71,22 @@ public partial class LeagueWorldRankingController : MonoBehaviour
 
 	void getList()
 	{
-		LoadingInfo.closeAction = MainViewController.SetLoading ();
+		ConstValue.selectServerDataCallback = MainViewController.SetLoading ();
 		GameUtil.TimerCall (this, loadLeagueUserList, 1f);
 	}
 
 	void OnEnable()
 	{	
 		if (leagueDataMgr == null) {
-			leagueDataMgr = MainDataManager.LeagueMgr();
+			leagueDataMgr = MainDataManager.GetUserManager();
 		}
 
 		if (battleDataMgr == null) {
-			battleDataMgr = MainDataManager.BattleMgr();
+			battleDataMgr = MainDataManager.GetLeagueManager();
 		}
 
 		if (userDataMgr == null) {
-			userDataMgr = MainDataManager.UserMgr();
+			userDataMgr = MainDataManager.GetEquipCharManager();
 		}
 
 		if (isReload) {
@@ -99,7 +99,7 @@ public partial class LeagueWorldRankingController : MonoBehaviour
 	public void updateUserResource()
 	{
 		//랭킹이 바뀌기위해서는 Score(명성)이 바뀌어야함.. 
-		SeasonLeagueData curUr = userDataMgr.USER_SEASON_LEAGUE ();
+		A.UserInfo curUr = userDataMgr.gmp();
 		if (curUr.HONOR != ur.HONOR) {
 			//리스트 다시 로드.
 			loadLeagueUserList();
@@ -108,15 +108,15 @@ public partial class LeagueWorldRankingController : MonoBehaviour
 
 	public void loadLeagueUserList()
 	{
-		ur = userDataMgr.USER_SEASON_LEAGUE ();
-		leagueDataMgr.LEAGUE_LIST ("TOP", page+pageAdd, showList);
+		ur = userDataMgr.gmp();
+		leagueDataMgr.B("TOP", page+pageAdd, new A.PW.HW(showList));
 	}
 
 	float cellHeight = 0;
 
 	float myPosition = 0;
 
-	public void showList(LeagueListInfo listInfo)
+	public void showList(A.ZNB listInfo)
 	{
 		this.count_per_page = listInfo.count_per_page;
 
@@ -139,7 +139,7 @@ public partial class LeagueWorldRankingController : MonoBehaviour
 		myPosition = 0;
 
 		int listIndex = 0;
-		foreach (User u in leagueList) {
+		foreach (A.ANB u in leagueList) {
 			if(u==null)continue;
 
 			if(listIndex>=count_per_page)continue;
@@ -178,9 +178,9 @@ public partial class LeagueWorldRankingController : MonoBehaviour
 
 		slotGrid.GetComponent<UIGrid>().Reposition();
 
-		if(LoadingInfo.closeAction!=null){
-			LoadingInfo.closeAction();
-			LoadingInfo.closeAction=null;
+		if(ConstValue.selectServerDataCallback!=null){
+			ConstValue.selectServerDataCallback();
+			ConstValue.selectServerDataCallback=null;
 		}
 
 		pageAdd = 0;
@@ -200,22 +200,22 @@ public partial class LeagueWorldRankingController : MonoBehaviour
 
 	public void setLeagueTarget()
 	{
-		User aUser = getSelectedUser ();
+		A.ANB aUser = getSelectedUser ();
 
-		battleDataMgr.BATTLE_TYPE (BattleDataMgr.BattleType.world_league);
-		battleDataMgr.PVP_USER_SEQ (aUser.USER_SEQ);
-		battleDataMgr.PVP_IMG_URL (aUser.IMG_URL);
+		battleDataMgr.B(A.EU.BattleType.world_league);
+		battleDataMgr.B(aUser.USER_SEQ);
+		battleDataMgr.B(aUser.IMG_URL);
 
-		battleDataMgr.PVP_USER (aUser);
+		battleDataMgr.B(aUser);
 		
 		GameLog.Print ("SET LEAGUE TARGET " + aUser.USER_SEQ);
 	}
 
 	public void checkTarget(Dictionary<string, bool> chk)
 	{
-		User aUser = getSelectedUser ();		
+		A.ANB aUser = getSelectedUser ();		
 		if (aUser != null) {
-			battleDataMgr.PVP_USER (aUser);
+			battleDataMgr.B(aUser);
 			chk["RESULT"] = true;				
 		} else {
 			chk["RESULT"] = false;

@@ -11,7 +11,7 @@ public partial class LeagueRankingController : MonoBehaviour
 
 		
 	private A.PW leagueDataMgr = null;
-	private BattleDataManager battleDataMgr = null;
+	private A.EU battleDataMgr = null;
 	private A.MEB userDataMgr = null;
 	
 	private UIPanel panel;
@@ -204,10 +204,10 @@ public partial class LeagueRankingController : MonoBehaviour
 	{
 		A.ANB ui = getSelectedUser();
 		MainDataManager.instance.setBattleType( A.EU.BattleType.my_league );
-		battleDataMgr.setBattleTargetUser( ui.USER_SEQ );
-		battleDataMgr.setBattleTargetUserProfileImage( ui.IMG_URL );
+		battleDataMgr.B( ui.USER_SEQ );
+		battleDataMgr.B( ui.IMG_URL );
 		
-		battleDataMgr.setBattleTargetUser( ui );
+		battleDataMgr.B( ui );
 	}
 	
 	public void checkTarget( Dictionary<string,bool> chk )
@@ -215,7 +215,7 @@ public partial class LeagueRankingController : MonoBehaviour
 		A.ANB ui = getSelectedUser();
 		if( ui != null )
 		{
-			battleDataMgr.setBattleTargetUser( ui );
+			battleDataMgr.B( ui );
 			checkCost( chk );
 		}
 		else

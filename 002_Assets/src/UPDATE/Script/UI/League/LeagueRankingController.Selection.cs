@@ -1,0 +1,8 @@
+// LeagueRankingController 의 나머지: 목록에서 고른 유저
+public partial class LeagueRankingController
+{
+	private A.ANB getSelectedUser()
+	{
+		return LeagueUserSelection.getCheckedUser(slotGrid);
+	}
+}
