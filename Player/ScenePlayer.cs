@@ -156,7 +156,16 @@ namespace Player
 				if (f != null && f.FieldType == typeof(List<string>))
 					f.SetValue(c, new List<string>(m.Groups[2].Value.Split(';')));
 			}
+			// "<Component> field=false": a switch that the scene set on the component (the league's defence log list)
+			foreach (Match m in SwitchValue.Matches(spec))
+			{
+				FieldInfo f = c.GetType().GetField(m.Groups[1].Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (f != null && f.FieldType == typeof(bool))
+					f.SetValue(c, m.Groups[2].Value == "true");
+			}
 		}
+
+		static readonly Regex SwitchValue = new Regex(@"(?<=\s)(\w+)=(true|false)(?=\s|$)");
 
 		// "Prefab <path> | <object path>: <Component>": the objects under a prefab's root that Resources.Load hands out
 		// ("." is the prefab's root itself).

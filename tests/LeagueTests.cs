@@ -69,5 +69,36 @@ namespace Tests
 			Assert.Matches("Arthur[\\s\\S]*tester[\\s\\S]*Brienne", friends);
 			Assert.DoesNotMatch("at (League|A\\.EU|A\\.PW)\\w*\\.", output);
 		}
+	
+
+		// The attack and defence logs (league/attack_log_list, league/defence_log_list): each battle's opponent, how long
+		// ago, the gold and points won or lost summed from its BATTLE_LOG; only a defence lost and not yet avenged offers
+		// revenge, whose popup shows that opponent.
+		[Fact]
+		public void TheLogsShowTheBattlesAndOfferRevenge()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setLeagueLayer", "frames 20",
+				"call LeagueInitController.setMenu3", "frames 10",
+				"show Camera/03_Plunder/03_AttackLog",
+				"call LeagueInitController.setMenu4", "frames 10",
+				"show Camera/03_Plunder/04_DefenceLog",
+				"call Camera/03_Plunder/04_DefenceLog/slotGrid/Slot_League_User_01/LeagueLogController.revenge", "frames 2",
+				"show Camera/03_Plunder/Popup_LeagueInfo");
+
+			string attack = output.Substring(output.IndexOf("03_AttackLog  [LeagueLogListController]"));
+			string defence = attack.Substring(attack.IndexOf("04_DefenceLog  [LeagueLogListController]"));
+			attack = attack.Substring(0, attack.IndexOf("04_DefenceLog"));
+			Assert.Contains("userName  [UILabel text=\"Mordred\"]", attack);
+			Assert.Contains("rewardGold  [UILabel text=\"+250\"]", attack);
+			Assert.Contains("battleTime  [UILabel text=\"30분 전\"]", attack);
+			Assert.DoesNotContain("revengeBtnLayer\n", attack.Replace("\r", ""));
+			string rival = defence.Substring(defence.IndexOf("Slot_League_User_01"), defence.IndexOf("Slot_League_User_02") - defence.IndexOf("Slot_League_User_01"));
+			Assert.Contains("rewardGold  [UILabel text=\"-120\"]", rival);
+			Assert.DoesNotContain("revengeBtnLayer (inactive)", rival);
+			Assert.Contains("revengeBtnLayer (inactive)", defence.Substring(defence.IndexOf("Slot_League_User_02")));
+			Assert.Contains("userNameLabel  [UILabel text=\"rival\"]", output.Substring(output.IndexOf("Popup_LeagueInfo  [PopupLeagueInfoController]")));
+			Assert.DoesNotMatch("at (League|A\\.EU|A\\.PW)\\w*\\.", output);
+		}
 	}
 }

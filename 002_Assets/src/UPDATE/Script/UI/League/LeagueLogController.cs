@@ -248,7 +248,7 @@ public class LeagueLogController : MonoBehaviour
 	
 	public void revenge()
 	{
-		PlayerLeagueData lgu = MainDataManager.GetUserDataManager().getLeagueUser( "LEAGUE" );
+		A.TryCountResult lgu = MainDataManager.instance.getBossTryCount( "LEAGUE", 0 );
 		GameObject pmObject = (GameObject)Instantiate( Resources.Load( "Popup/Popup_LeagueInfo", typeof( GameObject ) ) );
 		if( GameObject.Find( "03_Plunder" ) !=  null)
 		{
