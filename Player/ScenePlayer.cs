@@ -156,16 +156,19 @@ namespace Player
 				if (f != null && f.FieldType == typeof(List<string>))
 					f.SetValue(c, new List<string>(m.Groups[2].Value.Split(';')));
 			}
-			// "<Component> field=false": a switch that the scene set on the component (the league's defence log list)
-			foreach (Match m in SwitchValue.Matches(spec))
+			// "<Component> field=false", "field=20": a switch or a number that the scene set on the component (the league's
+			// defence log list, the seconds that the league battle's label counts down from)
+			foreach (Match m in PlainValue.Matches(spec))
 			{
 				FieldInfo f = c.GetType().GetField(m.Groups[1].Value, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 				if (f != null && f.FieldType == typeof(bool))
 					f.SetValue(c, m.Groups[2].Value == "true");
+				else if (f != null && (f.FieldType == typeof(string) || f.FieldType == typeof(int)) && char.IsDigit(m.Groups[2].Value[0]))
+					f.SetValue(c, f.FieldType == typeof(int) ? int.Parse(m.Groups[2].Value) : (object)m.Groups[2].Value);
 			}
 		}
 
-		static readonly Regex SwitchValue = new Regex(@"(?<=\s)(\w+)=(true|false)(?=\s|$)");
+		static readonly Regex PlainValue = new Regex(@"(?<=\s)(\w+)=(true|false|\d+)(?=\s|$)");
 
 		// "Prefab <path> | <object path>: <Component>": the objects under a prefab's root that Resources.Load hands out
 		// ("." is the prefab's root itself).

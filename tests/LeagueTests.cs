@@ -100,5 +100,54 @@ namespace Tests
 			Assert.Contains("userNameLabel  [UILabel text=\"rival\"]", output.Substring(output.IndexOf("Popup_LeagueInfo  [PopupLeagueInfoController]")));
 			Assert.DoesNotMatch("at (League|A\\.EU|A\\.PW)\\w*\\.", output);
 		}
+	
+
+		// A league battle: back from the team layer the opponent layer opens; the search (battle/find_opponent) shows the
+		// opponent, the defence team of unit/defence_unit_list in its positions (1 and 3, the others empty), the reward of
+		// battle/league_reward and the opponent's camp; the start (battle/start_battle) goes through LoadingScene to the
+		// league battle scene, whose info shows both users, starts the fight (the battle id of start_battle), and our team
+		// beats the two defenders: the league's victory screen.
+		[Fact]
+		public void ALeagueBattleIsFoughtAgainstTheOpponent()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setLeagueLayer2", "frames 10",
+				"call LeagueDefenceTeamController.setFindOpponent", "frames 20",
+				"show Camera/03_Plunder/OpponentInfo",
+				"call LeagueDefenceTeamController.BattleStart", "frames 30",
+				"call LeagueBattleSceneController.setLeagueInfo", "frames 10",
+				"show LeagueBattle",
+				"frames 900",
+				"show Result_Victory_League(Clone)");
+
+			string team = output.Substring(output.IndexOf("OpponentInfo  [LeagueDefenceTeamController]"));
+			Assert.Contains("userName  [UILabel text=\"Mordred\"]", team);
+			Assert.Contains("rewardGold  [UILabel text=\"180\"]", team);
+			Assert.Contains("targetBaseCampName  [UILabel text=\"Forest Camp\"]", team);
+			string slot1 = team.Substring(team.IndexOf("Unit_Slot_1"), team.IndexOf("Unit_Slot_2") - team.IndexOf("Unit_Slot_1"));
+			string slot2 = team.Substring(team.IndexOf("Unit_Slot_2"), team.IndexOf("Unit_Slot_3") - team.IndexOf("Unit_Slot_2"));
+			Assert.Contains("jobLabel  [UILabel text=\"Knight\"]", slot1);
+			Assert.Contains("unitLayer (inactive)", slot2);
+			string info = output.Substring(output.IndexOf("LeagueBattle  [LeagueBattleSceneController]"));
+			Assert.Contains("attackUserNameLabel  [UILabel text=\"tester\"]", info);
+			Assert.Contains("defenceUserNameLabel  [UILabel text=\"Mordred\"]", info);
+			Assert.Contains("\nResult_Victory_League(Clone)", output.Replace("\r", ""));
+			Assert.DoesNotMatch("at (League|A\\.EU|A\\.PW|BattleScript)\\w*\\.", output);
+		}
+
+		// Without a league ticket the start is refused with the code's toast, and the league battle scene is not opened.
+		[Fact]
+		public void ABattleWithoutALeagueTicketIsRefused()
+		{
+			string output = Session.Play("noticket",
+				"call MenuController.setLeagueLayer2", "frames 10",
+				"call LeagueDefenceTeamController.setFindOpponent", "frames 20",
+				"call LeagueDefenceTeamController.BattleStart", "frames 2",
+				"show Camera/Message_Toast(Clone)/PopUp/Label", "frames 30",
+				"show LeagueBattle");
+
+			Assert.Contains("Label  [UILabel text=\"리그 입장 티켓이 부족합니다.\"]", output);
+			Assert.Contains("no object LeagueBattle", output);
+		}
 	}
 }

@@ -6,6 +6,7 @@ using UnityEngine;
 public class LoadingScene : MonoBehaviour
 {
 	public const string BattleSceneName = "Battle";
+	public const string LeagueBattleSceneName = "LeagueBattle";
 
 	// 이 장면이 지난번에 연 장면
 	private static string lastLoaded = string.Empty;
@@ -26,7 +27,12 @@ public class LoadingScene : MonoBehaviour
 			return BattleSceneName;
 		}
 		bool visit = mode == "WORLDMAP_BUDDY" || mode == "FROM_WORLDMAP_BUDDY" || mode == "REPLAY_DONE";
-		if (!visit && !string.IsNullOrEmpty(battle.gdc()) && lastLoaded != BattleSceneName)
+		// 리그: 상대가 정해진 리그 전투는 리그 전투 장면 (LeagueBattle) 에서 준비하고 시작한다
+		if (!visit && battle.gcd() && battle.gck() != null && lastLoaded != LeagueBattleSceneName)
+		{
+			return LeagueBattleSceneName;
+		}
+		if (!visit && !string.IsNullOrEmpty(battle.gdc()) && lastLoaded != BattleSceneName && lastLoaded != LeagueBattleSceneName)
 		{
 			return BattleSceneName;
 		}

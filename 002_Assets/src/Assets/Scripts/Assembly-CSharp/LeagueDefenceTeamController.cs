@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using UnityEngine;
 using A;
@@ -384,7 +384,7 @@ public class LeagueDefenceTeamController : MonoBehaviour
                 break;
         }
 
-        MainDataManager.GetLeagueManager().B((global::UnitInfo)null);
+        MainDataManager.GetLeagueManager().C((global::UnitInfo)null);
 
         isSendCloseObj = true;
         closePopup();

@@ -67,9 +67,9 @@ public class LeagueBattleInfoController : MonoBehaviour
 		}
 
 		if(MainDataManager.GetLeagueManager().B() == A.EU.BattleType.arena_league) {
-			MainDataManager.BattleMgr().GetRewardPreview(leagueTarget.USER_SEQ, setReward);
+			MainDataManager.GetLeagueManager().D(leagueTarget.USER_SEQ, new A.EU.NS(setReward));
 		}else {
-			MainDataManager.BattleMgr().GetLeagueRewardPreview(leagueTarget.USER_SEQ, setReward);
+			MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ, new A.EU.NS(setReward));
 		}
 
 		BTN_battleStart();
@@ -121,19 +121,19 @@ public class LeagueBattleInfoController : MonoBehaviour
 	}
 
 	private void setBaseCampInfo() {
-		A.UserBaseCamp ubci = MainDataManager.BaseCamp().getUserBaseCamp();
+		A.UserBaseCamp ubci = MainDataManager.GetUnionSkillManager().GetOtherBaseCamp();
 
-		BaseCampMenuItemInfo info = MainDataManager.ItemData().getBaseCampItemInfo(ubci.BASE_CAMP_IDX);
+		A.LMB info = MainDataManager.GetBaseCampDataMng().GetBaseCampVO(ubci.BASE_CAMP_IDX);
 		baseCampLevelLabel.text = ubci.LEVEL.ToString();
 		baseCampNameLabel.text = info != null ? info.NAME : string.Empty;
 	}
 
 	private void setAttackUserInfo() {
-		AccountInfo ai = MainDataManager.UserInfoMgr().getUserInfo();
-		LeagueInfoView liv = MainDataManager.UserInfoMgr().getUserLeagueInfo();
+		A.UserLoginInfo ai = MainDataManager.GetEquipCharManager().gmq();
+		A.UserInfo liv = MainDataManager.GetEquipCharManager().gmp();
 		FQ.B(attackUserImgTexture, ai.IMG_URL, true);
 		attackUserNameLabel.text = ai.USER_NAME;
-		attackUserLeagueImgSprite.spriteName = liv.LEAGUE_IMG;
+		attackUserLeagueImgSprite.spriteName = liv.LeagueImage;
 	}
 
 	private void setDefenceUserInfo() {
@@ -142,7 +142,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 		FQ.B(defenceUserImgTexture, lt.IMG_URL, true);
 		defenceUserNameLabel.text = lt.USER_NAME;
 
-		LeagueBaseInfo lbi = MainDataManager.ItemData().getLeagueBaseInfo(lt.LEAGUE_IDX);
+		A.YNB lbi = MainDataManager.GetStageManager().ghe(lt.LEAGUE_IDX);
 		defenceUserLeagueImgSprite.spriteName = lbi.LEAGUE_IMG;
 	}
 
@@ -150,12 +150,12 @@ public class LeagueBattleInfoController : MonoBehaviour
 		timer = false;
 
 		A.ANB targetInfo = MainDataManager.GetLeagueManager().gck();
-		MainDataManager.BattleMgr().GetTargetUserDefenceUnits(targetInfo.USER_SEQ, "LEAGUE", _battleStart);
+		MainDataManager.GetLeagueManager().B(targetInfo.USER_SEQ, "LEAGUE", new A.EU.MS(_battleStart));
 	}
 
-	private void _battleStart(SendLeagueBattleReady ret) {
+	private void _battleStart(A.VLB ret) {
 		if(ret.RESULT) {
-			MainDataManager.BattleMgr().DISTRIBUTION_ID = ret.RESULT_CODE;
+			MainDataManager.GetLeagueManager().G(ret.RESULT_CODE);
 			gameObject.SetActive(false);
 			BottomLayer.SetActive(true);
 			TopLayer.SetActive(true);
@@ -166,7 +166,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 	}
 
 	public void BTN_findNext() {
-		LeagueInfoView uui = MainDataManager.UserInfoMgr().getUserLeagueInfo();
+		A.UserInfo uui = MainDataManager.GetEquipCharManager().gmp();
 		timer = false;
 
 		if(uui.GEM < battleResult.LEAGUE_COST) {
@@ -178,7 +178,7 @@ public class LeagueBattleInfoController : MonoBehaviour
         battleScript.ReleaseImageAll();
 		opponentInfoLayer.SetActive(false);
 		searchingLayer.SetActive(true);
-		MainDataManager.GetLeagueManager().B(false, _findOpponent);
+		MainDataManager.GetLeagueManager().B(false, new A.EU.QS(_findOpponent));
 	}
 
 	private void trueTimer() {
@@ -199,23 +199,23 @@ public class LeagueBattleInfoController : MonoBehaviour
 			leagueTarget = new A.ANB();
 			GameObject.Find("00_Common").GetComponent<MainViewController>().alert(Localizer.Translate("적당한 상대를 찾지 못했습니다.\n잠시 후 다시 시도해주세요."), BTN_worldmap, 0f);
 		} else {
-			MainDataManager.UserInfoMgr().UpdateUserInfo(UserInfoManager.WhereCall.BATTLE_LEAGUE);
+			MainDataManager.GetEquipCharManager().B(A.MEB.VBB.H);
 			MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ);
-			MainDataManager.BattleMgr().DefineTargetUserImageUrl(leagueTarget.IMG_URL);
+			MainDataManager.GetLeagueManager().B(leagueTarget.IMG_URL);
 			MainDataManager.GetLeagueManager().B(leagueTarget);
-			MainDataManager.BaseCamp().GetFieldCamp(leagueTarget.USER_SEQ, setBaseCamp);
+			MainDataManager.GetUnionSkillManager().RequestBaseCamp(leagueTarget.USER_SEQ, setBaseCamp);
 		}
 	}
 
 	private void setBaseCamp(A.UserBaseCamp ubc) {
-		MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ, NextBattleReady);		
+		MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ, new A.EU.LS(NextBattleReady));		
 	}
 	
 	private void NextBattleReady(List<UnitInfo> defenceList) {
 		battleScript.ReloadImageAll();
 
 		setLeagueInfo();
-		MainDataManager.UserInfoMgr().UpdateUserInfo(UserInfoManager.WhereCall.BATTLE);
+		MainDataManager.GetEquipCharManager().B(A.MEB.VBB.C);
 		
 		opponentInfoLayer.SetActive(true);
 		searchingLayer.SetActive(false);
@@ -223,7 +223,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 
 	public void BTN_worldmap() {
 		if(leagueTarget.USER_SEQ != 0) {
-            MainDataManager.BattleMgr().RevengeTarget(leagueTarget.USER_SEQ, MainDataManager.GetLeagueManager().B() == A.EU.BattleType.world_league);
+            MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ, MainDataManager.GetLeagueManager().B() == A.EU.BattleType.world_league);
 		}
 		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadLevel("LoadingScene");

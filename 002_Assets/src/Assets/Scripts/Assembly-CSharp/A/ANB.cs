@@ -75,6 +75,9 @@ namespace A
 
 		public int INT_VALUE;
 
+		// 리그 (league): 복수전의 상대인가 (전투 장면이 준비 없이 바로 시작한다)
+		public bool isRevenged;
+
 		public int B(ANB other)
 		{
 			int comparison = this.LOGIN.CompareTo(other.LOGIN);
