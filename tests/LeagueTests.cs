@@ -106,7 +106,7 @@ namespace Tests
 		// opponent, the defence team of unit/defence_unit_list in its positions (1 and 3, the others empty), the reward of
 		// battle/league_reward and the opponent's camp; the start (battle/start_battle) goes through LoadingScene to the
 		// league battle scene, whose info shows both users, starts the fight (the battle id of start_battle), and our team
-		// beats the two defenders: the league's victory screen.
+		// beats the two defenders: the league's victory screen; back to the lobby.
 		[Fact]
 		public void ALeagueBattleIsFoughtAgainstTheOpponent()
 		{
@@ -118,7 +118,10 @@ namespace Tests
 				"call LeagueBattleSceneController.setLeagueInfo", "frames 10",
 				"show LeagueBattle",
 				"frames 900",
-				"show Result_Victory_League(Clone)");
+				"show Result_Victory_League(Clone)",
+				// the league's result screens are not in yet: the battle info's world map button goes back to the lobby
+				"call LeagueBattleInfoController.BTN_worldmap", "frames 40",
+				"show 00_Common/TopMenu/nicknameLabel");
 
 			string team = output.Substring(output.IndexOf("OpponentInfo  [LeagueDefenceTeamController]"));
 			Assert.Contains("userName  [UILabel text=\"Mordred\"]", team);
@@ -132,6 +135,7 @@ namespace Tests
 			Assert.Contains("attackUserNameLabel  [UILabel text=\"tester\"]", info);
 			Assert.Contains("defenceUserNameLabel  [UILabel text=\"Mordred\"]", info);
 			Assert.Contains("\nResult_Victory_League(Clone)", output.Replace("\r", ""));
+			Assert.Contains("nicknameLabel  [UILabel text=\"tester\"]", output);
 			Assert.DoesNotMatch("at (League|A\\.EU|A\\.PW|BattleScript)\\w*\\.", output);
 		}
 
