@@ -18,20 +18,8 @@ namespace Tests
 				"show Camera/02_01_Adventure/Popup_StageInfo", "call StageInfoController.StartBattle", "frames 20" };
 		}
 
-		// a fresh game: what an earlier session kept across its loads (MainDataManager, its managers' caches such as
-		// the stages' waves, DontDestroyObject's names) goes first, as a new start of the program would have it
-		internal static void FreshGame()
-		{
-			foreach (UnityEngine.GameObject go in UnityEngine.Host.Roots())
-				UnityEngine.Object.DestroyImmediate(go);
-			MainDataManager.instance = null;
-			((HashSet<string>)typeof(DontDestroyObject).GetField("objectRegistered",
-				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
-		}
-
 		internal static string Play(string userId, int stage, params string[] after)
 		{
-			FreshGame();
 			List<string> lines = new List<string>(ToTheBattle(stage));
 			lines.AddRange(after);
 			return Session.Play(userId, lines.ToArray());
@@ -94,7 +82,6 @@ namespace Tests
 		[Fact]
 		public void TheBossAndInfiniteDungeonsReachTheirResultScreens()
 		{
-			FreshGame();
 			string output = Session.Play("tester", "frames 100",
 				"call MenuController.setBossLayer", "call BossMenuController.showBossInfo", "frames 30",
 				"call BossDungeonStartController.FastStartBattle", "frames 30", "call BossFastRoomController._StartBattle",
@@ -148,7 +135,6 @@ namespace Tests
 		[Fact]
 		public void AWaveChangeTheEndAndOneSkillsDamageFollowTheRules()
 		{
-			FreshGame();
 			using (GameServer.Server server = GameServer.Server.Start(TextWriter.Null))
 			{
 				ScenePlayer player = Session.LogIn("tester", new StringWriter(), 30);

@@ -77,7 +77,6 @@ namespace Tests
 		[Fact]
 		public void TheGrowthHerosPopupShowsItAndSellsIt()
 		{
-			BattleTests.FreshGame();
 			string output = Session.Play("tester",
 				"call MenuController.setTeamLayerFromLobby",
 				"frames 30",

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using Player;
@@ -10,6 +11,10 @@ namespace Tests
 	{
 		public static ScenePlayer LogIn(string userId, StringWriter output, int seconds)
 		{
+			// the game's own language, whatever an earlier test chose
+			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
+			GameCore.Localizer.dict = null;
+			FreshGame();
 			ScenePlayer player = new ScenePlayer(SceneTable.Read(Path.Combine(System.AppContext.BaseDirectory, "scenes.txt")), output);
 			player.Start(Program.FirstScene);
 			Commands commands = new Commands(player, output);
@@ -19,6 +24,18 @@ namespace Tests
 			while (player.CurrentScene != "Worldmap" && clock.Elapsed.TotalSeconds < seconds)
 				player.Frames(1);
 			return player;
+		}
+
+		// a fresh game: what an earlier session kept across its loads (MainDataManager, its managers' caches such as
+		// the stages' waves, DontDestroyObject's names, the scene LoadingScene last opened) goes first, as a new start of the program would have it
+		static void FreshGame()
+		{
+			foreach (UnityEngine.GameObject go in UnityEngine.Host.Roots())
+				UnityEngine.Object.DestroyImmediate(go);
+			MainDataManager.instance = null;
+			((HashSet<string>)typeof(DontDestroyObject).GetField("objectRegistered",
+				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+			typeof(LoadingScene).GetField("lastLoaded", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, string.Empty);
 		}
 
 		// "until <path> <text>": frames until `show <path>` prints the text (an answer of the server or the socket,
