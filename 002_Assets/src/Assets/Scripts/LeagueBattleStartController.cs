@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using System.Collections.Generic;
-using Stage;
 using A;
 
 public class LeagueBattleStartController : MonoBehaviour
@@ -10,14 +9,14 @@ public class LeagueBattleStartController : MonoBehaviour
     public SceneChangeEvent sceneManager;
     public UILabel searchCostLabel;
     public GameObject waitingPVPObject;
-    private LeagueTryInfo leagueTryCntInfo = new LeagueTryInfo();
+    private TryCountResult leagueTryCntInfo = new TryCountResult();
     public UILabel todayCountLabel;
     public UILabel leagueCoolTimeLabel;
     private bool is_free;
 
     private bool isRealTime = false;
 
-	private LeagueTargetInfo leagueTarget;
+	private ANB leagueTarget;
 	// Use this for initialization
 	void Start () {
         
@@ -49,7 +48,7 @@ public class LeagueBattleStartController : MonoBehaviour
         {
             if (user_info.L_TICKET < search_price)
             {
-                MainViewController.ToastAlert(GameData.Tools.L("약탈 입장 티켓이 부족합니다."));
+                MainViewController.ToastAlert(MR.B("약탈 입장 티켓이 부족합니다."));
                 return;
             }
 
@@ -67,7 +66,7 @@ public class LeagueBattleStartController : MonoBehaviour
         {
             if (user_info.L_TICKET < search_price)
             {
-                MainViewController.ToastAlert(GameData.Tools.L("아레나 입장 티켓이 부족합니다."));
+                MainViewController.ToastAlert(MR.B("아레나 입장 티켓이 부족합니다."));
                 return;
             }
         }
@@ -77,7 +76,7 @@ public class LeagueBattleStartController : MonoBehaviour
             GameUtil.GameUtilLogic.Invoke(this, delegate ()
                 {
                     GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
-                        GameData.Tools.L("현재 보호 중인 상태입니다.\n공격을 시작하면 보호가 풀려 다른 유저 역시 나를 공격할 수 있게 됩니다.\n계속 하시겠습니까?"),
+                        MR.B("현재 보호 중인 상태입니다.\n공격을 시작하면 보호가 풀려 다른 유저 역시 나를 공격할 수 있게 됩니다.\n계속 하시겠습니까?"),
                         delegate()
                         {
                             checkTryCount(true, search_price, vcb);
@@ -111,10 +110,10 @@ public class LeagueBattleStartController : MonoBehaviour
 
     public void BTN_startRandom()
     {
-        if (MainDataManager.getUnitInstance().needCheckSkillPointUser() == true)
+        if (MainDataManager.GetBattleManager().gkc() == true)
         {
             GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
-                GameData.Tools.L("스킬포인트를 투자할 수 있는 팀원이 있습니다.\n 그래도 입장하시겠습니까?"),
+                MR.B("스킬포인트를 투자할 수 있는 팀원이 있습니다.\n 그래도 입장하시겠습니까?"),
                 delegate ()
                 {
                     MainDataManager.instance.setBattleType(A.EU.BattleType.world_league);
@@ -130,9 +129,9 @@ public class LeagueBattleStartController : MonoBehaviour
 
     private void findOpponent()
     {
-        MainDataManager.getBattleInstance().findOpponent(true, _findOpponent);
+        MainDataManager.GetLeagueManager().B(true, _findOpponent);
     }
-    private void _findOpponent(LeagueTargetInfo target)
+    private void _findOpponent(ANB target)
     {
         if (string.IsNullOrEmpty(target.MSG) == false)
         {
@@ -143,17 +142,16 @@ public class LeagueBattleStartController : MonoBehaviour
         leagueTarget = target;
         if (leagueTarget.USER_SEQ == 0)
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(GameData.Tools.L("적당한 상대를 찾지 못했습니다.\n잠시 후 다시 시도해주세요."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("적당한 상대를 찾지 못했습니다.\n잠시 후 다시 시도해주세요."));
         }
         else
         {
-            MainDataManager.instance.checkPVPKey(PVPKeyData.STEP.USE);
-            MainDataManager.instance.checkPVPKey(PVPKeyData.STEP.REQUEST);
+            MainDataManager.GetEquipCharManager().B(MEB.VBB.H);
             setLeagueTarget();
         }
     }
 
-    public void attack(LeagueTargetInfo target, int search_cost = 0)
+    public void attack(ANB target, int search_cost = 0)
     {
         leagueTarget = target;
         
@@ -161,7 +159,7 @@ public class LeagueBattleStartController : MonoBehaviour
         checkCondition(false, true, setLeagueTarget, search_cost);
     }
 
-    public void attackFriend(LeagueTargetInfo target)
+    public void attackFriend(ANB target)
     {
         leagueTarget = target;
 
@@ -169,11 +167,11 @@ public class LeagueBattleStartController : MonoBehaviour
         checkCondition(false, false, setLeagueTarget);
     }
 
-    public void revenge(LeagueTargetInfo target, long battle_seq, int search_cost = 0)
+    public void revenge(ANB target, long battle_seq, int search_cost = 0)
     {
         leagueTarget = target;
 
-        MainDataManager.getBattleInstance().setBattleSeq(battle_seq);
+        MainDataManager.GetLeagueManager().C(battle_seq);
 
         MainDataManager.instance.setBattleType(A.EU.BattleType.revenge_league);
         checkCondition(true , true, setLeagueTarget, search_cost);
@@ -184,64 +182,63 @@ public class LeagueBattleStartController : MonoBehaviour
         if (is_free == true)
         {
             is_free = false;
-            MainDataManager.getBattleInstance().lockTargetUser(leagueTarget.USER_SEQ, _lockTargetUser);
+            MainDataManager.GetLeagueManager().D(leagueTarget.USER_SEQ, _lockTargetUser);
         }
         else
         {
-            MainDataManager.getBattleInstance().setLeagueTargetUserSeq(leagueTarget.USER_SEQ);
+            MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ);
 
-            MainDataManager.getBattleInstance().setLeagueTargetImgUrl(leagueTarget.IMG_URL);
+            MainDataManager.GetLeagueManager().B(leagueTarget.IMG_URL);
 
-            MainDataManager.getBattleInstance().setLeagueTargetInfo(leagueTarget);
+            MainDataManager.GetLeagueManager().B(leagueTarget);
 
-            MainDataManager.instance.getOtherBaseCamp(leagueTarget.USER_SEQ, setBaseCamp);
+            MainDataManager.GetUnionSkillManager().RequestBaseCamp(leagueTarget.USER_SEQ, setBaseCamp);
         }
     }
 
-    private void _lockTargetUser(DefaultResponse result)
+    private void _lockTargetUser(VLB result)
     {
         if (result.RESULT == true)// 전투시작
         {
-            MainDataManager.instance.checkPVPKey(PVPKeyData.STEP.USE);
-            MainDataManager.instance.checkPVPKey(PVPKeyData.STEP.REQUEST);
+            MainDataManager.GetEquipCharManager().B(MEB.VBB.H);
 
             setLeagueTarget();
         }
         else if (result.RESULT_CODE == "E_BATTLE_LOGIN_USER")
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(GameData.Tools.L("접속 중인 유저입니다."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("접속 중인 유저입니다."));
         else if (result.RESULT_CODE == "E_BATTLE_LOCKED_USER")
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(GameData.Tools.L("이미 전투 중인 유저입니다."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("이미 전투 중인 유저입니다."));
         else if (result.RESULT_CODE == "E_BATTLE_TUTORIAL_DOING_USER")
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(GameData.Tools.L("튜토리얼 진행 중인 유저입니다."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("튜토리얼 진행 중인 유저입니다."));
         else if (result.RESULT_CODE == "E_BATTLE_SHIELD")
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(GameData.Tools.L("보호 상태인 유저입니다."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("보호 상태인 유저입니다."));
         else
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(GameData.Tools.L("전투 준비 중 문제가 발생했습니다."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("전투 준비 중 문제가 발생했습니다."));
     }
 
     
     private void setBaseCamp(UserBaseCamp ubc)
     {
-        MainDataManager.getBattleInstance().requestUserAllStageUpgrade(leagueTarget.USER_SEQ, BattleStart);
+        MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ, new EU.LS(BattleStart));
     }
 
 	private void BattleStart(List<UnitInfo> defenceList)
 	{
         A.EU.BattleType battleType = MainDataManager.GetLeagueManager().B();
 
-        GameData.Uty.TODebugBreak(battleType);
+        GameLog.Print(battleType.ToString());
 
 	    if (battleType == A.EU.BattleType.arena_league)
         {
-            MainDataManager.getBattleInstance().setIsRealTimeBattle(isRealTime);
-            MainDataManager.getBattleInstance().usePVPKey(leagueTarget.USER_SEQ, "ARENA", _battleStart);
+            MainDataManager.GetLeagueManager().D(isRealTime);
+            MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ, "ARENA", new EU.MS(_battleStart));
         }
 	    else
         {
             if (battleType == A.EU.BattleType.revenge_league)
-                MainDataManager.getBattleInstance().deleteRevengeBattleSeq();
+                MainDataManager.GetLeagueManager().gdu();
 
-            MainDataManager.getBattleInstance().setLeagueDefenceList(null);
+            MainDataManager.GetLeagueManager().C((global::UnitInfo)null);
                 
             // 팝업이 은근 에러 발생 여부 있음 그렇기에 팝업을 종료 시키고 씬을 이동 시키자.
             if (GameObject.Find("Popup_LeagueInfo") != null)
@@ -253,20 +250,20 @@ public class LeagueBattleStartController : MonoBehaviour
             }
 
             sceneManager.ChangeScene(currentScene);
-            MainDataManager.getSceneInstance().setSceneStatus(Protocol.SCENE_STATUS.LEAGUE1);
+            MainDataManager.GetLeagueManager().I("LEAGUE1");
         }
 	}
-    private void _battleStart(DefaultResponse ret)
+    private void _battleStart(VLB ret)
     {
         waitingPVPObject.SetActive(false);
         if (ret.RESULT == true)
         {
-            MainDataManager.getBattleInstance().setBattleResultCode(ret.RESULT_CODE);
+            MainDataManager.GetLeagueManager().K(ret.RESULT_CODE);
 
-            MainDataManager.getBattleInstance().setLeagueDefenceList(null);
+            MainDataManager.GetLeagueManager().C((global::UnitInfo)null);
 
             sceneManager.ChangeScene(currentScene);
-            MainDataManager.getSceneInstance().setSceneStatus(Protocol.SCENE_STATUS.LEAGUE1);
+            MainDataManager.GetLeagueManager().I("LEAGUE1");
         }
         else
             MainViewController.ToastAlert(ret.RESULT_MSG);
@@ -274,25 +271,25 @@ public class LeagueBattleStartController : MonoBehaviour
 
     public void BTN_startArena()
     {
-        if (MainDataManager.getUnitInstance().needCheckSkillPointUser() == true)
+        if (MainDataManager.GetBattleManager().gkc() == true)
         {
             GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(
-                GameData.Tools.L("스킬포인트를 투자할 수 있는 팀원이 있습니다.\n 그래도 입장하시겠습니까?"),
+                MR.B("스킬포인트를 투자할 수 있는 팀원이 있습니다.\n 그래도 입장하시겠습니까?"),
                 delegate ()
                 {
-                    MainDataManager.getBattleInstance().readyArenaBattle(cbCheckArenaActive);
+                    MainDataManager.GetLeagueManager().B(new EU.MS(cbCheckArenaActive));
                 });
         }
         else
-            MainDataManager.getBattleInstance().readyArenaBattle(cbCheckArenaActive);
+            MainDataManager.GetLeagueManager().B(new EU.MS(cbCheckArenaActive));
     }
 
-    private void cbCheckArenaActive(DefaultResponse result)
+    private void cbCheckArenaActive(VLB result)
     {
         if (result.RESULT == true)
         {
             MainDataManager.instance.setBattleType(A.EU.BattleType.arena_league);
-            StatDataManager.setStatData("BATTLE_STAGE", 1, false);
+            GameCore.PlayerPrefsUtil.SetInt("BATTLE_STAGE", 1, false);
             checkCondition(false, false, waitingPVP);
         }
         else if(result.ALERT == true)
@@ -306,10 +303,10 @@ public class LeagueBattleStartController : MonoBehaviour
             else if (result.RESULT_CODE == "E_BATTLE_ARENA_RAKNING_INIT")
                 msg = "랭킹 초기화 작업 중으로 아레나 전투가 불가능합니다.";
 
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(GameData.Tools.L(msg));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B(msg));
         }
         else
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(GameData.Tools.L("아레나 전투 대전 진행 중 오류가 발생했습니다."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("아레나 전투 대전 진행 중 오류가 발생했습니다."));
     }
 
     private void waitingPVP()
@@ -318,9 +315,9 @@ public class LeagueBattleStartController : MonoBehaviour
     }
     public void findArenaOpponent()
     {
-        MainDataManager.getBattleInstance().findOpponent(_findArenaOpponent);
+        MainDataManager.GetLeagueManager().B(new EU.QS(_findArenaOpponent));
     }
-    private void _findArenaOpponent(LeagueTargetInfo target)
+    private void _findArenaOpponent(ANB target)
     {
         if (string.IsNullOrEmpty(target.MSG) == false)
         {
@@ -331,7 +328,7 @@ public class LeagueBattleStartController : MonoBehaviour
         leagueTarget = target;
         if (leagueTarget.USER_SEQ == 0)
         {
-            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(GameData.Tools.L("적당한 상대를 찾지 못했습니다.\n잠시 후 다시 시도해주세요."));
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(MR.B("적당한 상대를 찾지 못했습니다.\n잠시 후 다시 시도해주세요."));
             waitingPVPObject.SetActive(false);
         }
         else
@@ -342,17 +339,17 @@ public class LeagueBattleStartController : MonoBehaviour
 
     private void setArenaTarget()
     {
-        MainDataManager.getBattleInstance().setLeagueTargetUserSeq(leagueTarget.USER_SEQ);
+        MainDataManager.GetLeagueManager().B(leagueTarget.USER_SEQ);
 
-        MainDataManager.getBattleInstance().setLeagueTargetImgUrl(leagueTarget.IMG_URL);
+        MainDataManager.GetLeagueManager().B(leagueTarget.IMG_URL);
 
-        MainDataManager.getBattleInstance().setLeagueTargetInfo(leagueTarget);
+        MainDataManager.GetLeagueManager().B(leagueTarget);
 
-        MainDataManager.instance.getOtherBaseCamp(leagueTarget.USER_SEQ, setBaseCamp);
+        MainDataManager.GetUnionSkillManager().RequestBaseCamp(leagueTarget.USER_SEQ, setBaseCamp);
     }
 
 
-    public void StartRealTimeBattle(LeagueTargetInfo targetInfo)
+    public void StartRealTimeBattle(ANB targetInfo)
     {
         this.isRealTime = true;
 
@@ -386,7 +383,7 @@ public class LeagueBattleStartController : MonoBehaviour
         }
 
         if (leagueCoolTimeLabel != null)
-            leagueCoolTimeLabel.text = GameData.Tools.L("입장가능");
+            leagueCoolTimeLabel.text = MR.B("입장가능");
         
     }
 }
