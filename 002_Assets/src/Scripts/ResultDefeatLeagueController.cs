@@ -21,7 +21,7 @@ public class ResultDefeatLeagueController : MonoBehaviour
 
 	public UILabel defenctUserLabel;
 
-	private BattleDataManager battleDataMgr;
+	private A.EU battleDataMgr;
 
 	private int grade = -1;
 
@@ -44,40 +44,40 @@ public class ResultDefeatLeagueController : MonoBehaviour
 
 	private void InitDataManager()
 	{
-		this.battleDataMgr = MainDataManager.BattleMgr();
+		this.battleDataMgr = MainDataManager.GetLeagueManager();
 	}
 
 	private void battleEnd()
 	{
-		this.wave = this.battleDataMgr.GetMyWave();
+		this.wave = this.battleDataMgr.E();
 		GameLog.Print("WAVE : " + this.wave);
 		this.grade = 0;
 		this.leagueBattleEnd();
 		string text = Localizer.Translate(this.defenctUserLabel.text);
-		ACCOUNTINFO_ARENA_SEARCH aNENA_SEARCH_RESULT = MainDataManager.BattleMgr().getANENA_SEARCH_RESULT();
+		A.ANB aNENA_SEARCH_RESULT = MainDataManager.GetLeagueManager().gck();
 		text = text.Replace("_NAME_", aNENA_SEARCH_RESULT.USER_NAME);
 		this.defenctUserLabel.text = text;
 	}
 
 	private void leagueBattleEnd()
 	{
-		long opponentUserSeq = this.battleDataMgr.GetOpponentUserSeq();
-		int battleTime = this.battleDataMgr.GetBattleTime();
+		long opponentUserSeq = this.battleDataMgr.D();
+		int battleTime = BattleScript.instance.GetBattleTime();
 		string unitIdxData = BattleScript.instance.GetUnitIdxData();
-		ACCOUNTINFO_ARENA_SEARCH aNENA_SEARCH_RESULT = MainDataManager.BattleMgr().getANENA_SEARCH_RESULT();
-		if (aNENA_SEARCH_RESULT.IsBuddy())
+		A.ANB aNENA_SEARCH_RESULT = MainDataManager.GetLeagueManager().gck();
+		if (aNENA_SEARCH_RESULT.gpv())
 		{
-			this.battleDataMgr.Get_BuddyArenaBattleEnd(opponentUserSeq, battleTime, unitIdxData, this.displayResultBuddy);
+			this.battleDataMgr.E(opponentUserSeq, battleTime, unitIdxData, this.displayResultBuddy);
 		}
 		else
 		{
-			this.battleDataMgr.Get_ArenaBattleEnd(opponentUserSeq, battleTime, unitIdxData, this.displayResultStage);
+			this.battleDataMgr.B(opponentUserSeq, battleTime, unitIdxData, this.displayResultStage);
 		}
 	}
 
-	private void displayResultBuddy(LeagueBattleEndResult br)
+	private void displayResultBuddy(A.HLB br)
 	{
-		MainDataManager.DataMgr().Send(DataManager.SendEvent.UpdateMyAccounLevel);
+		MainDataManager.GetEquipCharManager().B(A.MEB.VBB.G);
 		this.setLayer(false);
 		this.setResultNumber(this.BuddyAPT, br.A_PT);
 		this.showButtons();
@@ -105,12 +105,12 @@ public class ResultDefeatLeagueController : MonoBehaviour
 		}
 	}
 
-	private void displayResultStage(LeagueBattleEndResult br)
+	private void displayResultStage(A.HLB br)
 	{
-		MainDataManager.GetDB().Send(DownloadManager.Command.PreLoadUnitViewBill);
-		MainDataManager.DataMgr().Send(DataManager.SendEvent.UpdateMyAccounLevel);
+		MainDataManager.GetBattleManager().B(A.TBB.GZ.B);
+		MainDataManager.GetEquipCharManager().B(A.MEB.VBB.G);
 		this.setLayer(true);
-		this.battleDataMgr.setLeagueHistorySeqData(br.HISTORY_LEAGUE_SEQ, br.TARGET_HISTORY_LEAGUE_SEQ);
+		this.battleDataMgr.E(br.HISTORY_LEAGUE_SEQ, br.TARGET_HISTORY_LEAGUE_SEQ);
 		this.Badge.SetActive(br.BADGE != 0);
 		if (br.BADGE != 0)
 		{
@@ -140,7 +140,7 @@ public class ResultDefeatLeagueController : MonoBehaviour
 	private void WorldMap()
 	{
 		string text = "BATTLE";
-		string battleOnechancetacticsTypeBuddy = MainDataManager.BattleMgr().getBattleOnechancetacticsTypeBuddy();
+		string battleOnechancetacticsTypeBuddy = MainDataManager.GetLeagueManager().gdn();
 		if (battleOnechancetacticsTypeBuddy != null)
 		{
 			switch (battleOnechancetacticsTypeBuddy)

@@ -27,7 +27,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
 
     public GameObject continueVictoryLayer;
 
-    private BattleDataManager battleDataMgr;
+    private A.EU battleDataMgr;
     private A.HLB battleResult;
 
     private int alive_helper_cnt;
@@ -47,14 +47,14 @@ public class ResultVictoryLeagueController : MonoBehaviour
 
     private void InitDataManager()
     {
-        battleDataMgr = MainDataManager.GetBattleDataMgr();
+        battleDataMgr = MainDataManager.GetLeagueManager();
     }
 
     void battleEnd()
     {
-        alive_myunit_cnt = battleDataMgr.GetAliveMyUnitCnt();
-        int my_unit_cnt = battleDataMgr.GetMyUnitCnt();
-        alive_helper_cnt = battleDataMgr.GetAliveHelperUnitCnt();
+        alive_myunit_cnt = battleDataMgr.H();
+        int my_unit_cnt = battleDataMgr.I();
+        alive_helper_cnt = battleDataMgr.J();
 
         grade = 4 - (my_unit_cnt - alive_myunit_cnt);
         if (alive_myunit_cnt==0)
@@ -62,7 +62,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
             if (alive_helper_cnt > 0) grade = 1;
         }
         
-        GameLog.Print((object)("BATTLE END!! :" + battleDataMgr.battle_scene_id + "  " + grade));
+        GameLog.Print((object)("BATTLE END!! :" + battleDataMgr.gdc() + "  " + grade));
         showResultGrade();
 
         leagueBattleEnd();
@@ -72,7 +72,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
 
     public void showResultGrade()
     {
-        UserInfo userData = MainDataManager.GetBattleDataMgr().GetLoginUser();
+        A.ANB userData = MainDataManager.GetLeagueManager().gck();
 
         for ( int i = 0; i < gradeObject.Length; i++ )
         {
@@ -101,27 +101,27 @@ public class ResultVictoryLeagueController : MonoBehaviour
 
     void leagueBattleEnd()
     {
-        long reg_seq = battleDataMgr.getLeagueRegSeq();
-        int opp_league_seq = battleDataMgr.getOppLeagueUid();
+        long reg_seq = battleDataMgr.D();
+        int opp_league_seq = BattleScript.instance.GetBattleTime();
         string roundResult = BattleScript.instance.getOppBattleResult();
 
-        UserInfo me = MainDataManager.GetBattleDataMgr().GetLoginUser();
+        A.ANB me = MainDataManager.GetLeagueManager().gck();
 
-        if (me.isBuddyWorld())
+        if (me.gpv())
         {
-            battleDataMgr.LeagueEndStep2(reg_seq, grade, opp_league_seq, roundResult, displayResultBuddyWin);    // 서버 호출
+            battleDataMgr.E(reg_seq, grade, opp_league_seq, roundResult, displayResultBuddyWin);    // 서버 호출
         }
         else
         {
 
-            battleDataMgr.LeagueEndResult(reg_seq, grade, opp_league_seq, roundResult, displayResultStageWin);
+            battleDataMgr.B(reg_seq, grade, opp_league_seq, roundResult, displayResultStageWin);
         }
     }
 
     private void displayResultBuddyWin(A.HLB br)
     {
 
-        MainDataManager.instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
+        MainDataManager.GetEquipCharManager().B(A.MEB.VBB.C);
 
 
         setLayer(false);
@@ -134,12 +134,12 @@ public class ResultVictoryLeagueController : MonoBehaviour
     {
 
 
-        battleDataMgr.setLeagueHistorySeq(br.HISTORY_LEAGUE_SEQ, br.TARGET_HISTORY_LEAGUE_SEQ);
+        battleDataMgr.E(br.HISTORY_LEAGUE_SEQ, br.TARGET_HISTORY_LEAGUE_SEQ);
 
         
-        MainDataManager.GetLeagueDataMgr().RequestEntry(LeagueDataManager.RequestType.COLOSSEUM_INFO);
+        MainDataManager.GetUserManager().B(A.PW.BW.C);
 
-        MainDataManager.instance.RequestEntry(UserDataManager.RequestType.USER_INFO);
+        MainDataManager.GetEquipCharManager().B(A.MEB.VBB.C);
 
 
         setLayer(true);
@@ -217,7 +217,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
     private void WorldMap()
     {
         string sceneName = "BATTLE";
-        string ssid = MainDataManager.GetBattleDataMgr().getSceneSelectId();
+        string ssid = MainDataManager.GetLeagueManager().gdn();
 
         if (ssid != null)
         {
@@ -229,7 +229,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
             }
         }
 
-        MainDataManager.GetBattleDataMgr().SetNextSceneName(sceneName);
+        MainDataManager.GetLeagueManager().I(sceneName);
         MainDataManager.ChangeScene("LoadingScene");
     }
 
