@@ -25,7 +25,7 @@ namespace A
 
 		public void B(Action callback)
 		{
-			callback.Invoke();
+			this.B(delegate(List<LeagueRewardInfo> list) { this.leagueRewards = list; callback.Invoke(); });
 		}
 
 		private void Notify(PW.CW type)
@@ -366,6 +366,15 @@ namespace A
 		{
 			B,
 			C = 1
+		}
+
+		// 리그 (league, issue 28): 시즌 보상 표 (league/league_reward). 데이터를 읽을 때 (B(Action)) 받아 두고, 보상 화면
+		// (LeagueRewardController) 이 읽는다
+		private List<LeagueRewardInfo> leagueRewards = new List<LeagueRewardInfo>();
+
+		public List<LeagueRewardInfo> LEAGUE_REWARD()
+		{
+			return this.leagueRewards;
 		}
 	}
 }

@@ -23,7 +23,7 @@ public class LeagueRewardController : MonoBehaviour
 	void showList()
 	{
 
-		List<A.LeagueRewardInfo> reward = MainDataManager.DataMgr().LEAGUE_REWARD ();
+		List<A.LeagueRewardInfo> reward = MainDataManager.GetUserManager().LEAGUE_REWARD ();
 
 		int i = 0;
 		if(cellWidth==0)cellWidth = LeftSlotGrid.GetComponent<UIGrid>().cellWidth;

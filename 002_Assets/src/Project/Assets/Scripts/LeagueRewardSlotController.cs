@@ -51,13 +51,13 @@ public class LeagueRewardSlotController : MonoBehaviour
 			iconGem.SetActive(true);
 		}
 		if(reward.REWARD_TYPE=="HERO"){
-			HeroBindData hb = MainDataManager.DataMgr().HERO_BIND(reward.REWARD_VALUE);
+			A.KNB hb = MainDataManager.instance.GetHeroData(reward.REWARD_VALUE);
 			heroTextLabel.text = reward.REWARD_MSG;
-			heroSprite.spriteName = hb.HEAD_IMG;
+			heroSprite.spriteName = hb.HeroSpriteName;
 			iconHero.SetActive(true);
 		}
 		if(reward.REWARD_TYPE=="ITEM"){
-			Item i = MainDataManager.DataMgr().ITEM(reward.REWARD_VALUE);
+			Item i = MainDataManager.instance.getItem(reward.REWARD_VALUE);
 			itemTextLabel.text = reward.REWARD_MSG;
 			itemSprite.spriteName = fillZero(i.ICON, 4);
 			iconItem.SetActive(true);
@@ -67,7 +67,7 @@ public class LeagueRewardSlotController : MonoBehaviour
 			iconSummon.SetActive(true);
 		}
 		if(reward.REWARD_TYPE=="ESSENCE"){
-			EssenceData e = MainDataManager.DataMgr().ESSENCE(reward.REWARD_VALUE);
+			A.VMB e = MainDataManager.instance.getJobEssenceDB(reward.REWARD_VALUE);
 			essenceTextLabel.text = reward.REWARD_MSG;
 			essenceSprite.spriteName = "Essence_"+e.ICON;
 			iconEssence.SetActive(true);
@@ -81,7 +81,7 @@ public class LeagueRewardSlotController : MonoBehaviour
 			iconABadge.SetActive(true);
 		}
 		if(reward.REWARD_TYPE=="ACCESSORY"){
-			A.BMB a = MainDataManager.DataMgr().ACCESSORY(reward.REWARD_VALUE);
+			A.BMB a = MainDataManager.instance.getAccessoryDB(reward.REWARD_VALUE);
 			accTextLabel.text = reward.REWARD_MSG;
 			accSprite.spriteName = "Acc_"+fillZero(a.ICON, 3);
 			iconAcc.SetActive(true);
