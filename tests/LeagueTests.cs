@@ -106,7 +106,8 @@ namespace Tests
 		// opponent, the defence team of unit/defence_unit_list in its positions (1 and 3, the others empty), the reward of
 		// battle/league_reward and the opponent's camp; the start (battle/start_battle) goes through LoadingScene to the
 		// league battle scene, whose info shows both users, starts the fight (the battle id of start_battle), and the two
-		// defenders (levels 15 and 12) beat our team: the league's defeat screen; back to the lobby.
+		// defenders (levels 15 and 12) beat our team: the league's defeat screen (battle/league_defeat: the badges lost,
+		// the opponent named); its ok goes back to the lobby.
 		[Fact]
 		public void ALeagueBattleIsFoughtAgainstTheOpponent()
 		{
@@ -119,8 +120,7 @@ namespace Tests
 				"show LeagueBattle",
 				"frames 900",
 				"show Result_Defeat_League(Clone)",
-				// the league's result screens are not in yet: the battle info's world map button goes back to the lobby
-				"call LeagueBattleInfoController.BTN_worldmap", "frames 40",
+				"call ResultDefeatLeagueController.ok", "frames 40",
 				"show 00_Common/TopMenu/nicknameLabel");
 
 			string team = output.Substring(output.IndexOf("OpponentInfo  [LeagueDefenceTeamController]"));
@@ -134,7 +134,10 @@ namespace Tests
 			string info = output.Substring(output.IndexOf("LeagueBattle  [LeagueBattleSceneController]"));
 			Assert.Contains("attackUserNameLabel  [UILabel text=\"tester\"]", info);
 			Assert.Contains("defenceUserNameLabel  [UILabel text=\"Mordred\"]", info);
-			Assert.Contains("\nResult_Defeat_League(Clone)", output.Replace("\r", ""));
+			string result = output.Substring(output.IndexOf("Result_Defeat_League(Clone)  [ResultDefeatLeagueController]"));
+			Assert.Contains("DefenceUserLabel  [UILabel text=\"Mordred 님의 방어팀에게 졌습니다\"]", result);
+			Assert.Contains("label  [UILabel text=\"-15\"]", result);
+			Assert.Contains("RewardBuddy (inactive)", result);
 			Assert.Contains("nicknameLabel  [UILabel text=\"tester\"]", output);
 			Assert.DoesNotMatch("at (League|A\\.EU|A\\.PW|BattleScript)\\w*\\.", output);
 		}
@@ -152,6 +155,63 @@ namespace Tests
 
 			Assert.Contains("Label  [UILabel text=\"리그 입장 티켓이 부족합니다.\"]", output);
 			Assert.Contains("no object LeagueBattle", output);
+		}
+		// The defence team is set from the league: its team button (setTeamLayerFromLeague) opens the team, whose position
+		// change (unit/change/attack_position) is read again (unit/attacklist: champion's Archer now first); back
+		// (setBack) in the league's opponent layer, the search and the fight: the opponent's two level 1 defenders fall,
+		// the league's victory screen (battle/league_victory): the grade by our units left (all four: Grade4, the
+		// opponent named), the gold, badges, continuous victories and their bonus; its ok goes back to the lobby.
+		[Fact]
+		public void TheTeamSetFromTheLeagueWinsALeagueBattle()
+		{
+			string output = Session.Play("champion",
+				"call MenuController.setLeagueLayer", "frames 10",
+				"call MenuController.setTeamLayerFromLeague", "frames 10",
+				"call Camera/04_Team/01_List/00_Unit_All_New/UnitGrid/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"call UnitInfoController.setTeamPositionChangeMode",
+				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.selectMember", "frames 10",
+				"show Camera/04_Team/02_Attack/Member_1",
+				"call MenuController.setBack", "frames 10",
+				"call LeagueDefenceTeamController.setFindOpponent", "frames 20",
+				"call LeagueDefenceTeamController.BattleStart", "frames 30",
+				"call LeagueBattleSceneController.setLeagueInfo",
+				"until Result_Victory_League(Clone)   BtnLayer\n", "frames 90",
+				"show Result_Victory_League(Clone)",
+				"call ResultVictoryLeagueController.ok", "frames 40",
+				"show 00_Common/TopMenu/nicknameLabel");
+
+			Assert.Contains("nameLabel  [UILabel text=\"Archer\"]", output.Substring(output.IndexOf("Member_1  [TeamUnitController]")));
+			string result = output.Substring(output.IndexOf("Result_Victory_League(Clone)  [ResultVictoryLeagueController]"));
+			Assert.Contains("Grade4  [UILabel text=\"Mordred 님의 방어팀을 완벽하게 이겼습니다\"]", result);
+			Assert.Contains("Grade1 (inactive)", result);
+			Assert.Matches("Gold  \\[UILabel text=\"\"; NumberSpinner\\]\\n +label  \\[UILabel text=\"180\"\\]", result.Replace("\r", ""));
+			Assert.Matches("Badge  \\[UILabel text=\"\"; NumberSpinner\\]\\n +label  \\[UILabel text=\"25\"\\]", result.Replace("\r", ""));
+			Assert.Matches("BonusGold  \\[UILabel text=\"\"; NumberSpinner\\]\\n +label  \\[UILabel text=\"50\"\\]", result.Replace("\r", ""));
+			Assert.Contains("scene Worldmap", output.Substring(output.IndexOf("Result_Victory_League(Clone)  [")));
+			Assert.DoesNotMatch("at (League|Result|A\\.EU|A\\.PW|BattleScript)\\w*\\.", output);
+		}
+
+		// The season reward popup lists league/league_reward (loaded with the league data at the log-in), five a column, each
+		// slot showing the icon of its reward's type (the hero's sprite of the hero table) and its range.
+		[Fact]
+		public void TheSeasonRewardListsTheLeaguesRewards()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setLeagueLayer", "frames 10",
+				"open LeagueRewardController", "frames 2",
+				"show LeagueRewardController");
+
+			string left = output.Substring(output.IndexOf("LeftSlotGrid  [UIGrid]"), output.IndexOf("RightSlotGrid") - output.IndexOf("LeftSlotGrid  [UIGrid]"));
+			string right = output.Substring(output.IndexOf("RightSlotGrid"));
+			Assert.Equal(5, System.Text.RegularExpressions.Regex.Matches(left, "REWARD_00\\d  \\[LeagueRewardSlotController\\]").Count);
+			Assert.Contains("REWARD_005  [LeagueRewardSlotController]", right);
+			string hero = left.Substring(left.IndexOf("REWARD_001"), left.IndexOf("REWARD_002") - left.IndexOf("REWARD_001"));
+			Assert.Contains("rewardRangeLabel  [UILabel text=\"2위 ~ 3위\"]", hero);
+			Assert.Contains("heroSprite  [UISprite spriteName=\"hero_2_2\"]", hero);
+			Assert.Contains("iconGem (inactive)", hero);
+			Assert.DoesNotContain("iconHero (inactive)", hero);
+			Assert.Contains("lTicketTextLabel  [UILabel text=\"리그 티켓 3\"]", right);
+			Assert.DoesNotMatch("at (League|A\\.PW)\\w*\\.", output);
 		}
 	}
 }
