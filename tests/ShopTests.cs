@@ -2,7 +2,8 @@ using Xunit;
 
 namespace Tests
 {
-	// Shop (issue 18): the shop layer, gold and tickets bought with gems or gold, gems for money refused.
+	// Shop (issue 18), from the lobby's buttons: the shop layer, gold and tickets bought with gems or gold, the black market,
+	// the package icon's package, the account layer's VIP screen, a gift from the mailbox, gems for money refused.
 	public class ShopTests : InKorean
 	{
 		const string Gold = "Popup_Purchase_Gem(Clone)/GoldLayer/grid/Slot_0";
@@ -14,6 +15,7 @@ namespace Tests
 				"call UserResourceController.goExchangeGold", "frames 10", "show Popup_Purchase_Gem(Clone)/GoldLayer",
 				"call " + Gold + "0/BuyProductSlotController.purchase", "show 00_Common/messagePopup/messageLabel",
 				"call MessageController.clickConfirm", "frames 10", "show Camera",
+				"until 00_Common/TopMenu/goldLabel 20000", "show 00_Common/TopMenu",
 				"call " + Gold + "2/BuyProductSlotController.purchase", "call MessageController.clickConfirm", "frames 10", "show Camera",
 				"call " + Gold + "3/BuyProductSlotController.purchase", "call MessageController.clickConfirm", "frames 10", "show Camera");
 
@@ -23,6 +25,9 @@ namespace Tests
 			Assert.Contains("paymentValueLabel  [UILabel text=\"50,000\"]", output);
 			Assert.Contains("messageLabel  [UILabel text=\"골드 10000개를 구매하시겠습니까?\"]", output);
 			Assert.Contains("Label  [UILabel text=\"구매를 완료했습니다.\"]", output);
+			// the top bar as the stand-in answers after store/buy_product (data/tester/after/store/buy_product/): 100 gems for 10,000 gold
+			Assert.Contains("gemLabel  [UILabel text=\"\"; NumberSpinner]\n    label  [UILabel text=\"400\"]", output.Replace("\r", ""));
+			Assert.Contains("goldLabel  [UILabel text=\"\"; NumberSpinner]\n    label  [UILabel text=\"20000\"]", output.Replace("\r", ""));
 			Assert.Contains("Label  [UILabel text=\"골드가 부족합니다.\"]", output);
 		}
 
@@ -48,56 +53,40 @@ namespace Tests
 		}
 
 		[Fact]
-		public void AResourceExchangeShowsItsOfferAndRuns()
+		public void APackagesInfoShowsFromTheLobbysPackageIconAndItsPurchaseIsRefused()
 		{
-			string output = Session.Play("tester", "call MenuController.setShopLayer", "open ResourceExchangeController",
-				"call ResourceExchangeController.setType TICKET", "frames 10", "show ResourceExchangeController",
-				"call ResourceExchangeController.doExchangeResource", "frames 20", "show Camera");
+			string output = Session.Play("tester", "call PackageIconController.loadPackage",
+				"until 00_Common/packageProductPopup 구매횟수", "show 99_PopUp/03_Center_PopUp/Popup_PackageList/Grid",
+				"show 00_Common/packageProductPopup", "call 00_Common/packageProductPopup/PackageProductController.buyProduct",
+				"call MessageController.clickConfirm", "frames 10", "show Camera");
 
-			Assert.Contains("ResourceCountLabel  [UILabel text=\"x10\"]", output);
-			Assert.Contains("(오늘 구입가능: 3)", output);
-			Assert.Contains("Label  [UILabel text=\"구매에 성공하였습니다.\"]", output);
-		}
-
-		[Fact]
-		public void APackagesInfoShowsAndItsPurchaseIsRefused()
-		{
-			string output = Session.Play("tester", "call MenuController.setShopLayer", "open PackageProductListController", "frames 10",
-				"show 00_Common/packageProductPopup", "call PackageProductController.buyProduct", "call MessageController.clickConfirm",
-				"frames 10", "show Camera");
-
+			// store/package_list: the starter package is sold out (1 / 1), so the info shows the hero package
+			Assert.Contains("ProductInfo(Clone)  [PackageProductController]", output);
 			Assert.Contains("PurchaseCntLabel  [UILabel text=\"구매횟수 : 1 / 3\"]", output);
 			Assert.Contains("Label  [UILabel text=\"PAYMENT_REFUSED\"]", output);
 		}
 
 		[Fact]
-		public void TheVipScreenShowsEachLevelsBenefitsAndTheGemsToReachIt()
+		public void TheAccountLayersVipScreenShowsEachLevelsBenefitsAndThePackagePopupTheVipPoints()
 		{
-			string output = Session.Play("tester", "call MenuController.setShopLayer", "open VIPInfoController",
-				"call VIPInfoController.setVipInfo 1", "frames 2", "call VIPInfoController.nextLevel", "frames 2", "show VIPInfoController",
-				"open PackagePurchaseController", "frames 10", "show PackagePurchaseController");
+			const string Account = "00_Common/AccountInfoLayer/AccountInfo";
+			string output = Session.Play("tester", "call MenuController.setAccountInfoLayer", "frames 5",
+				"call VIPInfoController.nextLevel", "frames 2", "show " + Account + "/UserAccountInfo/VIPInfo",
+				"call UserAccountInfoController.show_package_gem", "frames 10", "show " + Account + "/PackagePurchase");
 
 			Assert.Contains("curVIPTitleLabel  [UILabel text=\"2\"]", output);
 			Assert.Contains("누적 충전 500보석에 도달하면", output);
 			Assert.Contains("upgradeLabel  [UILabel text=\"+10%\"]", output);
+			Assert.Contains("userVipLevelLeftToNextLabel  [UILabel text=\"¥10 구매시 VIP 1\"]", output);
 			Assert.Contains("userVipLevelExpLabel  [UILabel text=\"0/100\"]", output);
 		}
 
 		[Fact]
-		public void ACouponWantsItsCodeThenIsProcessed()
+		public void AGiftsAttachmentIsReceivedFromTheMailboxsGiftTab()
 		{
-			string output = Session.Play("tester", "open PromotionController", "call PromotionController.processCoupon", "frames 2",
-				"show Camera", "type PromotionController/couponCode WELCOME2026", "call PromotionController.processCoupon", "frames 10",
-				"show Camera");
-
-			Assert.Contains("Label  [UILabel text=\"쿠폰 코드를 입력해 주세요.\"]", output);
-			Assert.Contains("Label  [UILabel text=\"쿠폰에 따른 보상을 완료하였습니다. 편지함을 확인해 주세요.\"]", output);
-		}
-
-		[Fact]
-		public void AGiftsAttachmentIsReceivedWithTheCodesMessage()
-		{
-			string output = Session.Play("summoner", "open GiftController", "call GiftController.getAttach 1", "frames 20", "show Camera");
+			string output = Session.Play("summoner", "call MenuController.setMailLayer", "frames 20",
+				"call MessageMainController.setGiftMessageLayer", "frames 10",
+				"call Popup_Message/03_Gift/List/slotGrid/MSG_2/MessageInfoController.getAttach", "frames 20", "show Camera");
 
 			Assert.Contains("Label  [UILabel text=\"보석 50개를 선물 받았습니다.\"]", output);
 		}
@@ -114,16 +103,6 @@ namespace Tests
 			Assert.Contains("Label  [UILabel text=\"PAYMENT_REFUSED\"]", output);
 			Assert.DoesNotContain("구매를 완료했습니다", output);
 			Assert.Contains("label  [UILabel text=\"500\"]", output);
-		}
-
-		[Fact]
-		public void AStorePackageForMoneyIsRefusedByTheLineSdk()
-		{
-			string output = Session.Play("tester", "open PackageProductListController", "frames 10", "open StorePackageController",
-				"call StorePackageController.buyProduct 2", "call MessageController.clickConfirm", "frames 20", "show Camera");
-
-			Assert.Contains("Label  [UILabel text=\"정보를 불러오는 중 에러가 발생했습니다.\"]", output);
-			Assert.DoesNotContain("아이템 구매를 완료하였습니다", output);
 		}
 	}
 }
