@@ -23,6 +23,14 @@ namespace A
             return shared;
         }
 
+        /// <summary>
+        /// 영웅 얼굴의 prefab (얼굴 번호, 직업): 장비 칸 (ItemController) 이 착용한 영웅을 보여 줍니다.
+        /// </summary>
+        public static UnityEngine.Object B(int spriteHead, int jobIdx)
+        {
+            return UnityEngine.Resources.Load("Unit/Head/head_" + spriteHead + "_" + jobIdx, typeof(UnityEngine.GameObject));
+        }
+
         private ZKB()
         {
             functions = new Dictionary<string, Func<float[], float>>(StringComparer.OrdinalIgnoreCase)

@@ -2820,4 +2820,19 @@ public class MainDataManager : MonoBehaviour
 	public void setBackMenu(EM.MainMenuType backMenu) {
 		this.backMenu = backMenu;
 	}
+
+	// 장비 (equip, issue 15): 장비 성장 화면 (ItemUpgradeController) 의 관리자들, 영웅에 끼울 장비의 자리
+	public static UnitDataManager getUnitDataManager() {
+		return new UnitDataManager(GetBattleManager());
+	}
+
+	public static UserDataManager getUserDataManager() {
+		return new UserDataManager();
+	}
+
+	// 영웅의 고른 장비 (SelectUserItem) 가 낀 자리: 그 자리에 다른 장비를 낀다 (UnitItemController.changeEquip)
+	public int GetSelectedEquipSlot() {
+		UserItem selected = GetBattleManager().gjy();
+		return selected == null ? 0 : selected.SLOT;
+	}
 }

@@ -385,7 +385,7 @@ public class UnitItemController : MonoBehaviour
         if (user_item != null)
         {
             int equipSlot = MainDataManager.instance.GetSelectedEquipSlot();
-            long unitSeq = MainDataManager.instance.GetSelectedUnitSeq();
+            long unitSeq = MainDataManager.instance.getSelectUnitSeq();
 			MainDataManager.instance.EquipItem(user_item.USER_ITEM_SEQ, unitSeq, equipSlot, null);
         }
         else
