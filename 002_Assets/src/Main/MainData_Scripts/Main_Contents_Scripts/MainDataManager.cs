@@ -2775,6 +2775,9 @@ public class MainDataManager : MonoBehaviour
 		if (type == UserDataManager.RequestType.USER_INFO) {
 			getUserDataFromServer();
 		}
+		if (type == UserDataManager.RequestType.VIP_AWARD) {
+			GetEquipCharManager().B(A.MEB.VBB.C);
+		}
 	}
 
 	// 그 리그 (콘텐츠 열림 키, LeagueRuleManager) 를 할 수 있는지: 열렸으면 MainViewController.enterArena 가 리그로 들어간다
@@ -2819,5 +2822,24 @@ public class MainDataManager : MonoBehaviour
 
 	public void setBackMenu(EM.MainMenuType backMenu) {
 		this.backMenu = backMenu;
+	}
+
+	// 영웅 (heroes, issue 14): 지금 보이는 화면 (StatusController 가 화면이 켜질 때 적는다: "LOBBY"…)
+	private string myViewStatus = string.Empty;
+
+	public void SetMyViewStatus(string status) {
+		myViewStatus = status;
+	}
+
+	// 영웅 (heroes, issue 14): 유저가 깬 가장 높은 스테이지 (테마들의 진행 theme/user_theme 의 STAGE): 전직이 튜토리얼 퀘스트인가 (NewJobChangeTreeController)
+	public int getStageMaxIndex() {
+		int maxStage = 0;
+		foreach (A.ThemeInfo theme in GetQuestManager().B()) {
+			A.StageClearInfo clear = GetEquipCharManager().gon(theme.THEME);
+			if (clear != null && clear.STAGE > maxStage) {
+				maxStage = clear.STAGE;
+			}
+		}
+		return maxStage;
 	}
 }

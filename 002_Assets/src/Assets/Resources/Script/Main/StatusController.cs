@@ -1,4 +1,5 @@
 using UnityEngine;
+using GameCore;
 
 public class StatusController : MonoBehaviour
 {
@@ -11,12 +12,12 @@ public class StatusController : MonoBehaviour
 		if (status == "LOBBY")
 		{
 			checkLobbyNotice ();
-			MainDataManager.GetBattleDataMgr().SetBackScene(string.Empty);
+			MainDataManager.instance.setBeforeScene(string.Empty);
 		}
 
 		if( GameObject.Find("World") != null){
 			
-			if ( MainDataManager.instance.GetLoginUser() !=  null )
+			if ( MainDataManager.instance.getUser() !=  null )
 			{
 				checkVipLv ();
 			}
@@ -24,7 +25,7 @@ public class StatusController : MonoBehaviour
 	}
 
 	void Start(){
-		MainDataManager.instance.AddAttribute ( UserDataManager.EventType.GET_TITLE_USER, this.gameObject, checkVipLv );
+		MainDataManager.instance.addEventListener ( MainDataManager.EVENT_TYPE.UPDATE_VIP, this.gameObject, checkVipLv );
 	}
 
 		
@@ -42,14 +43,14 @@ public class StatusController : MonoBehaviour
 			return ;
 		}
 		
-		int titanUserVipLv = MainDataManager.instance.GetLoginUser ().VIP_LV;
+		int titanUserVipLv = MainDataManager.instance.getUser ().VIP_LV;
 		
-		if ( CommonManager.getFromPlayerPrefs( "VIPLV", -1, false ) == -1 || titanUserVipLv == 0 )
+		if ( PlayerPrefsUtil.GetInt( "VIPLV", -1, false ) == -1 || titanUserVipLv == 0 )
 		{
-			CommonManager.setToPlayerPrefs ( "VIPLV", titanUserVipLv, false );
+			PlayerPrefsUtil.SetInt ( "VIPLV", titanUserVipLv, false );
 		} else
 		{
-			int localPrefVipLv = CommonManager.getToPlayerPrefs ( "VIPLV" );
+			int localPrefVipLv = PlayerPrefsUtil.GetInt ( "VIPLV" );
 			
 			if ( localPrefVipLv != titanUserVipLv )
 			{
@@ -57,7 +58,7 @@ public class StatusController : MonoBehaviour
 				
 				GameObject.Find("00_Common").GetComponent<MainViewController>().vipLevelup(localPrefVipLv, titanUserVipLv);
 				
-				CommonManager.setToPlayerPrefs ( "VIPLV", titanUserVipLv, false );
+				PlayerPrefsUtil.SetInt ( "VIPLV", titanUserVipLv, false );
 			}
 		}
 	}

@@ -62,7 +62,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
     }
 
 	void Start() {
-        MainDataManager.instance.addEventListener(EventIDManager.UNIT_CHANGED, gameObject, new VoidCallBack(reloadInfo));
+        MainDataManager.GetBattleManager().B(A.TBB.HZ.C, gameObject, new A.TBB.IZ(reloadInfo));
     }
 
     void startLoad() {
@@ -73,7 +73,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
                 is_unit = true;
 
                 //해당 유닛 정보 셋팅
-                long index = MainDataManager.instance.getLeaderSeq();
+                long index = MainDataManager.GetBattleManager().gll();
                 UnitInfo unitInfo = MainDataManager.instance.getUnitInfo(index);
 
                 if (unitInfo != null) {
@@ -83,7 +83,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
                 is_unit = false;
                 int heroIndex = PlayerPrefs.GetInt("JOB_CHANGE_HERO");
                 //해당 유닛 정보 셋팅
-                UnitInfo heroUnit = DataManager.getInstance().getHeroUnitInfo(heroIndex);
+                UnitInfo heroUnit = MainDataManager.GetStageManager().ggz(heroIndex);
                 if (heroUnit != null) {
                     setFirstHero(heroUnit, heroUnit.JOB_IDX);
                 }
@@ -95,7 +95,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
         start_job_idx = job_idx;
 		unit = new UnitInfo();
 		this.job_unit = job_unit;
-		MainDataManager.instance.cloneUnitInfo (unit, job_unit);
+		MainDataManager.GetBattleManager().C (unit, job_unit);
 
 		initJobChange(job_idx);
 		setJobInfo(job_idx);
@@ -119,13 +119,13 @@ public class NewJobChangeTreeController : MonoBehaviour {
 	}
 	
 	public void setJobInfo(int job_idx) {
-		job = DataManager.getInstance().getBaseJobData(job_idx);
+		job = MainDataManager.GetCharManager().gey(job_idx);
 		sel_job_idx = job_idx;
 		JobNameLabel.text = job.JOB_NAME;
 		JobDescriptionLabel.text = job.DESCRIPTION;
 		
 		RequireRankSlider.sliderValue = job.REQUIRE_HERO_RANK / 6f;
-        DataManager.getInstance().commonChangedStar(RequireRankSlider, unit);
+        SR.B(RequireRankSlider, unit);
 
         if (JOB_CHANGE_TYPE == "UNIT") {
             RequireLevelLabel.text = "/" + job.REQUIRE_HERO_LEVEL;
@@ -144,8 +144,8 @@ public class NewJobChangeTreeController : MonoBehaviour {
 
 
 		if (job.REQUIRE_ESSENCE_IDX > 0 && job.REQUIRE_ESSENCE_CNT > 0) {
-			ESSENCE_BASE essence = DataManager.getInstance().getBaseEssenceData(job.REQUIRE_ESSENCE_IDX);
-			int count = MainDataManager.instance.getMaterialCount(job.REQUIRE_ESSENCE_IDX);
+			A.VMB essence = MainDataManager.GetStageManager().ghi(job.REQUIRE_ESSENCE_IDX);
+			int count = MainDataManager.GetEquipCharManager().gox(job.REQUIRE_ESSENCE_IDX);
 			
 			RequireEssenceLayer.SetActive(true);
 			RequireEssenceSprite.spriteName = essence.ICON;
@@ -184,9 +184,9 @@ public class NewJobChangeTreeController : MonoBehaviour {
         }
 
         if (start_job_idx != job_idx) {
-			A.SNB now_job = DataManager.getInstance().getBaseJobData(start_job_idx);
+			A.SNB now_job = MainDataManager.GetCharManager().gey(start_job_idx);
 			if (now_job.NEXT_JOB_1 == job_idx || now_job.NEXT_JOB_2 == job_idx || now_job.NEXT_JOB_3 == job_idx) {
-				A.SNB select_job = DataManager.getInstance().getBaseJobData(job_idx);
+				A.SNB select_job = MainDataManager.GetCharManager().gey(job_idx);
 				
 				if (select_job.OPEN_YN == "N") {
 					return;
@@ -195,7 +195,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
                 //정예 획득 조건을 만족하면 계산하면 true, 못하면 false
 				bool essence_possible = false;
 				if (select_job.REQUIRE_ESSENCE_IDX > 0 && select_job.REQUIRE_ESSENCE_CNT > 0) {
-					int count = MainDataManager.instance.getMaterialCount(job.REQUIRE_ESSENCE_IDX);
+					int count = MainDataManager.GetEquipCharManager().gox(job.REQUIRE_ESSENCE_IDX);
 					essence_possible = count >= select_job.REQUIRE_ESSENCE_CNT;
 				} else {
 					essence_possible = true;
@@ -211,7 +211,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
                                 jobChangeCostLabel.text = string.Format("{0:#,0}", 0);
                                 ChangeBtnLayer.SetActive(true);
                             } else {
-                                MainDataManager.getAndCheckInstance().getJobChangeCostHttp (
+                                MainDataManager.GetCharManager().B (
                                     job_unit.UNIT_SEQ, job_idx,
                                     delegate(int gold) {
                                         chg_gold = gold;
@@ -244,9 +244,9 @@ public class NewJobChangeTreeController : MonoBehaviour {
 			}
 		} else {
 			if (unit.HERO_TYPE == "HERO") {
-				A.SNB now_job = DataManager.getInstance().getBaseJobData(start_job_idx);
+				A.SNB now_job = MainDataManager.GetCharManager().gey(start_job_idx);
 				if (now_job.NEXT_JOB_1 == 0 && now_job.NEXT_JOB_2 == 0 && now_job.NEXT_JOB_3 == 0 && now_job.TIER == 4) {
-					jobResetCostLabel.text = DataManager.getInstance().tbl.jobResetCost.ToString("n0");
+					jobResetCostLabel.text = MainDataManager.GetStageManager().cjf.jobResetCost.ToString("n0");
 				} else {
 					CurrentBtnLayer.SetActive(true);
 				}
@@ -257,18 +257,18 @@ public class NewJobChangeTreeController : MonoBehaviour {
 	}
 
     private void setJobIcon(int jobType, int jobIndex) {
-        DataManager.getInstance().commonChangedImage(JobIconSprite, jobType);
+        KR.B(JobIconSprite, jobType);
         setActiveSkillInfo(jobIndex);
 		setPassiveSkillInfo (jobIndex);
     }
 
 	void setActiveSkillInfo(int jobIndex) {
-		A.SNB job = DataManager.getInstance().getBaseJobData(jobIndex);
-		SKILL_BASE skill = DataManager.getInstance().getBaseActiveSkillDataByInnerId(job.ACTIVE_SKILL_IDX);
-		DataManager.getInstance().commonChangedActiveSkillImage (ActiveSKillIconSprite, jobIndex);
+		A.SNB job = MainDataManager.GetCharManager().gey(jobIndex);
+		A.XNB skill = MainDataManager.GetCharManager().B(job.ACTIVE_SKILL_IDX);
+		KR.C (ActiveSKillIconSprite, jobIndex);
 		if (skill.SKILL_IDX == 0) {
 			ActiveSKillIconSprite.gameObject.SetActive(false);
-			ActiveSkillNameLabel.text = StringManager.getString("기술없음");
+			ActiveSkillNameLabel.text = MR.B("기술없음");
 		} else {
 			ActiveSKillIconSprite.gameObject.SetActive(true);
 			ActiveSkillNameLabel.text = skill.SKILL_NAME;
@@ -276,13 +276,13 @@ public class NewJobChangeTreeController : MonoBehaviour {
 	}
 
 	void setPassiveSkillInfo(int jobIndex) {
-		A.SNB job = DataManager.getInstance().getBaseJobData(jobIndex);
-		SKILL_BASE skill = DataManager.getInstance().getBasePassiveSkillDataByInnerId(job.PASSIVE_SKILL_IDX);
-		DataManager.getInstance().commonChangedPassiveSkillImage (PassiveSKillIconSprite, jobIndex);
+		A.SNB job = MainDataManager.GetCharManager().gey(jobIndex);
+		A.XNB skill = MainDataManager.GetCharManager().C(job.PASSIVE_SKILL_IDX);
+		KR.D (PassiveSKillIconSprite, jobIndex);
 		passive_skill_idx = job.PASSIVE_SKILL_IDX;
 		if (skill.SKILL_IDX == 0) {
 			PassiveSKillIconSprite.gameObject.SetActive(false);
-			PassiveSkillNameLabel.text = StringManager.getString("기술없음");
+			PassiveSkillNameLabel.text = MR.B("기술없음");
 		} else {
 			PassiveSKillIconSprite.gameObject.SetActive(true);
 			PassiveSkillNameLabel.text = skill.SKILL_NAME;
@@ -299,7 +299,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
 		skillInfoLayer.transform.localScale = new Vector3(1f, 1f, 1f);
 		SkillInfoController skillController = skillInfoLayer.GetComponent<SkillInfoController>();
 		UnitInfo new_unit = new UnitInfo();
-		MainDataManager.instance.cloneUnitInfo(new_unit, unit);
+		MainDataManager.GetBattleManager().C(new_unit, unit);
 		new_unit.JOB_IDX = sel_job_idx;
 		new_unit.ACTIVE_SKILL_IDX = new_unit.JOB.ACTIVE_SKILL_IDX;
 		new_unit.ACTIVE_SKILL_LV = 1;
@@ -313,7 +313,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
 		skillInfoLayer.transform.localScale = new Vector3(1f, 1f, 1f);
 		SkillInfoController skillController = skillInfoLayer.GetComponent<SkillInfoController>();
 		UnitInfo new_unit = new UnitInfo();
-		MainDataManager.instance.cloneUnitInfo(new_unit, unit);
+		MainDataManager.GetBattleManager().C(new_unit, unit);
 		new_unit.JOB_IDX = sel_job_idx;
 		skillController.setUnitPassiveSkillInfo(passive_skill_idx, 1, new_unit);
 	}
@@ -332,7 +332,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
 	}
 
 	public void showMaterial() {
-		REWARD_BASE reward = new REWARD_BASE();
+		RewardInfo reward = new RewardInfo();
 		reward.REWARD_TYPE = "ESSENCE";
 		reward.REWARD_VALUE = job.REQUIRE_ESSENCE_IDX;
 		reward.REWARD_CNT = job.REQUIRE_ESSENCE_CNT;
@@ -341,20 +341,20 @@ public class NewJobChangeTreeController : MonoBehaviour {
 	}
 
 	void resetJob() {
-        int cost = DataManager.getInstance().tbl.jobResetCost;
-		string str = StringManager.getString("보석 _CNT_개를 사용하여 직업을 초기 직업으로 리셋하겠습니까?").Replace ("_CNT_", cost.ToString());
+        int cost = MainDataManager.GetStageManager().cjf.jobResetCost;
+		string str = MR.B("보석 _CNT_개를 사용하여 직업을 초기 직업으로 리셋하겠습니까?").Replace ("_CNT_", cost.ToString());
 		GameObject.Find ("00_Common").GetComponent<MainViewController> ().confirm (str, delegate() {
-            if (DataManager.getInstance().isSmallEnough("GEM", cost) == false) {
-                MainViewController.ToastAlert(StringManager.getString("보석이 부족합니다."));
+            if (JR.B("GEM", cost) == false) {
+                MainViewController.ToastAlert(MR.B("보석이 부족합니다."));
                 return;
             }
-            MainDataManager.instance.getHeroJobResetHttp(unit.UNIT_SEQ, cbResetJob);
+            MainDataManager.GetCharManager().B(unit.UNIT_SEQ, cbResetJob);
         });
     }
 
-    void cbResetJob(ResultApi r) {
+    void cbResetJob(VLB r) {
         if (r.RESULT == false) {
-            MainViewController.ToastAlert(StringManager.getString("직업 초기화 중 오류가 발생하였습니다."));
+            MainViewController.ToastAlert(MR.B("직업 초기화 중 오류가 발생하였습니다."));
             return;
         }
         gameObject.SetActive(false);
@@ -366,48 +366,48 @@ public class NewJobChangeTreeController : MonoBehaviour {
 	}
 
 	void confirmInstantChangeJob() {
-		if (!DataManager.getInstance().isSmallEnough("GEM", inst_gem)) {
-			MainViewController.ToastAlert(DataManager.getInstance().getCommonString("GEM"));
+		if (!JR.B("GEM", inst_gem)) {
+			MainViewController.ToastAlert(JR.B("GEM"));
 			return;
 		}
-		long index = MainDataManager.instance.getLeaderSeq();
+		long index = MainDataManager.GetBattleManager().gll();
         bUnit = new UnitInfo();
         UnitInfo unitInfo = MainDataManager.instance.getUnitInfo(index);
-        MainDataManager.instance.cloneUnitInfo(bUnit, unitInfo);
-        MainDataManager.instance.getSkipJobChangeApi(index, job.JOB_IDX, cbChangeJob);
+        MainDataManager.GetBattleManager().C(bUnit, unitInfo);
+        MainDataManager.GetCharManager().D(index, job.JOB_IDX, cbChangeJob);
     }
 	
 	public void changeJob() {
-        MAP_TRAIN train = MainDataManager.instance.getUnitTraininInfo(unit.UNIT_SEQ);
+        UserTraining train = MainDataManager.instance.getTrainingData(unit.UNIT_SEQ);
 
         if (train != null) {
-            MainViewController.ToastAlert(StringManager.getString("훈련 중에는 이용할 수 없습니다."));
+            MainViewController.ToastAlert(MR.B("훈련 중에는 이용할 수 없습니다."));
             return;
         }
 
-        if (!DataManager.getInstance().isSmallEnough("GOLD", chg_gold)) {
-            MainViewController.ToastAlert(DataManager.getInstance().getCommonString("GOLD"));
+        if (!JR.B("GOLD", chg_gold)) {
+            MainViewController.ToastAlert(JR.B("GOLD"));
             return;
         }
 
-        long leaderSeq = MainDataManager.instance.getLeaderSeq();
+        long leaderSeq = MainDataManager.GetBattleManager().gll();
         bUnit = new UnitInfo();
         UnitInfo unitInfo1 = MainDataManager.instance.getUnitInfo(leaderSeq);
-        MainDataManager.instance.cloneUnitInfo(bUnit, unitInfo1);
+        MainDataManager.GetBattleManager().C(bUnit, unitInfo1);
 
         if (checkQuest() == true) {
-            MainDataManager.instance.getDragonCostNoneHttp(leaderSeq, job.JOB_IDX, cbChangeJob);
+            MainDataManager.GetCharManager().C(leaderSeq, job.JOB_IDX, cbChangeJob);
         } else {
-            MainDataManager.instance.getDragonCostHttp(leaderSeq, job.JOB_IDX, cbChangeJob);
+            MainDataManager.GetCharManager().B(leaderSeq, job.JOB_IDX, cbChangeJob);
         }
     }
 
     private bool checkQuest() {
-        int stageMaxIdx = MainDataManager.getAndCheckInstance().getStageMaxIndex();
+        int stageMaxIdx = MainDataManager.instance.getStageMaxIndex();
 
-        List<CHALLENGE_BASE> baseChallengeList = DataManager.getInstance().getBaseChallengesList(stageMaxIdx);
+        List<ContentOpenInfo> baseChallengeList = MainDataManager.GetStageManager().ghx(stageMaxIdx);
         bool isTutorialQuest = false;
-        foreach (CHALLENGE_BASE item in baseChallengeList) {
+        foreach (ContentOpenInfo item in baseChallengeList) {
             if (item.OPEN_TYPE == "JOB_CHANGE") {
                 isTutorialQuest = true;
                 break;
@@ -418,50 +418,50 @@ public class NewJobChangeTreeController : MonoBehaviour {
     }
 
     public void instantChangeJob() {
-        string str = StringManager.getString("전직재료 대신 보석을 사용하여 전직하시겠습니까?");
+        string str = MR.B("전직재료 대신 보석을 사용하여 전직하시겠습니까?");
         GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(str, confirmInstantChangeJob);
     }
 
     public void changeJob2(System.Action cb) {
         tuto_cb = cb;
-        long leaderSeq = MainDataManager.instance.getLeaderSeq();
+        long leaderSeq = MainDataManager.GetBattleManager().gll();
         bUnit = new UnitInfo();
         UnitInfo unitInfo = MainDataManager.instance.getUnitInfo(leaderSeq);
-        MainDataManager.instance.cloneUnitInfo(bUnit, unitInfo);
-        MainDataManager.instance.getDragonCostNoneHttp(leaderSeq, job.JOB_IDX, cbChangeJob2);
+        MainDataManager.GetBattleManager().C(bUnit, unitInfo);
+        MainDataManager.GetCharManager().C(leaderSeq, job.JOB_IDX, cbChangeJob2);
     }
 
-    public void cbChangeJob(ResultApi ret) {
+    public void cbChangeJob(VLB ret) {
         if (ret.RESULT) {
             GameObject ob = Instantiate(Resources.Load("Screen/Screen_Jobchange", typeof(GameObject))) as GameObject;
             ob.GetComponent<JobChangeScreenController>().setUnit(bUnit, job.JOB_IDX);
-            MainDataManager.instance.getRefreshUnitsAllHttp(new System.Action<ResultApi>(cbLoadUnits));
+            MainDataManager.GetBattleManager().B(new System.Action<VLB>(cbLoadUnits));
         } else {
             if (!ret.RESULT && ret.RESULT_CODE == "NET_ERROR") {
-                long index = MainDataManager.instance.getLeaderSeq();
-                MainDataManager.instance.getAbilityUnitHttp(index, new System.Action<UnitInfo>(cbAbilityUnit));
+                long index = MainDataManager.GetBattleManager().gll();
+                MainDataManager.GetBattleManager().B(index, new System.Action<UnitInfo>(cbAbilityUnit));
             } else {
-                MainViewController.ToastAlert(StringManager.getString("처리 중 오류가 발생하였습니다."));
+                MainViewController.ToastAlert(MR.B("처리 중 오류가 발생하였습니다."));
             }
 		}
 	}
 
-	public void cbChangeJob2(ResultApi ret) {
+	public void cbChangeJob2(VLB ret) {
         tuto_cb();
 		cbChangeJob(ret);
 	}
 
-    public void cbLoadUnits(ResultApi ret) {
+    public void cbLoadUnits(VLB ret) {
         RR.B("Camera/04_Team/99_Popup/Popup_Hero").SendMessage("reloadUnit");
         RR.B("Popup_Hero").SendMessage("initLayer");
     }
 
     void cbAbilityUnit(UnitInfo unitInfo) {
-        MainDataManager.instance.dispatchEvent(EventTypeManager.REFRESH_UNITS);
+        MainDataManager.GetEquipCharManager().B(MEB.VBB.C);
         if (unitInfo.JOB_IDX == job.JOB_IDX) {
             GameObject ob = Instantiate(Resources.Load("Screen/Screen_Jobchange", typeof(GameObject))) as GameObject;
             ob.GetComponent<JobChangeScreenController>().setUnit(bUnit, job.JOB_IDX);
-            MainDataManager.instance.getRefreshUnitsAllHttp(new System.Action<ResultApi>(cbLoadUnits));
+            MainDataManager.GetBattleManager().B(new System.Action<VLB>(cbLoadUnits));
         }
     }
 

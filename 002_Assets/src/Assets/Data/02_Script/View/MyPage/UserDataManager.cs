@@ -20,6 +20,7 @@ public class UserDataManager
     public enum RequestType
     {
         USER_INFO,      // 로그인 정보 (user_resource/user_info)
+        VIP_AWARD,      // VIP 레벨이 올라 받은 보상: 재화 (user_resource/resource)
     }
 
     // 리스너를 걸 때 듣는 일 (A.MEB 가 알린다)
