@@ -90,7 +90,8 @@ namespace Tests
 			"call NewHeroInfoTabController.setBuildUpLayer", "frames 5",
 			"call BuildUpMonsterListController.selectSrc 104", "call BuildUpMonsterListController.selectSrc 105", "frames 5",
 			"show " + Hero + "/05_BuildUpLayer", "call BuildUpMonsterListController.enchantUnit", "frames 30",
-			"show " + Hero + "/05_BuildUpLayer/MonsterCountLabel", "show Camera/Message_Toast(Clone)" };
+			"show " + Hero + "/05_BuildUpLayer/MonsterCountLabel", "show Camera/Message_Toast(Clone)", "show " + Hero + "/BuildUpPtLabel",
+			"show " + Hero + "/statInfoController/StrengthLabel" };
 
 		[Fact]
 		public void ALevelUpWithTwoMaterialsCostsTheirRanksAndGoesThroughOrIsRefusedForGold()
@@ -103,14 +104,18 @@ namespace Tests
 				"GoldCostLabel  [UILabel text=\"3,000\"]",
 				"NewStrengthLabel  [UILabel text=\"36\"]",
 				"SelectUnitBuildUpLabel  [UILabel text=\"[00b4ff]+3[-]\"]",
-				// the stand-in's answer (unit/buildup) reloads the list: no material is chosen any more
-				"MonsterCountLabel  [UILabel text=\"0 / 5\"]");
+				// the stand-in's answer (unit/buildup) reloads the list, and the list that the stand-in gives after a build-up
+				// (data/tester/after/unit/buildup) takes the two Squires away (three materials left, none chosen) and makes the
+				// Knight +3, its STR computed 36
+				"MonsterCountLabel  [UILabel text=\"0 / 3\"]");
+			Assert.Matches("\\nBuildUpPtLabel  \\[UILabel text=\"\\+3\"\\]\\n(.*\\n)*?StrengthLabel  \\[UILabel text=\"36\"\\]", rich);
 			Assert.DoesNotContain("exception", rich);
 			// 1,000 gold only
 			Shows(poor,
 				"GoldLabel  [UILabel text=\"1,000\"]",
 				"Label  [UILabel text=\"강화 비용이 부족합니다.\"]",
-				"MonsterCountLabel  [UILabel text=\"2 / 5\"]");
+				"MonsterCountLabel  [UILabel text=\"2 / 5\"]",
+				"\nBuildUpPtLabel  [UILabel text=\"+0\"]");
 		}
 
 		[Fact]
@@ -125,12 +130,13 @@ namespace Tests
 				"call NewHeroInfoTabController.setRankUpLayer", "frames 15",
 				"call RankUpMonsterListController.selectMonster 106", "frames 10",
 				"show " + Hero + "/06_CompoundRankUpLayer", "call RankUpMonsterListController.rankUpUnit", "frames 30",
+				"show " + Hero + "/RankSlider",
 				"call UnitInfoController.closeHeroPopup",
 				"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.showDetail",
 				"call Camera/04_Team/02_Attack/Member_1/Card/TeamUnitCardController.selectMember", "frames 5",
 				"call NewHeroInfoTabController.setJobLayer", "frames 5", "call JobChangeTreeController.setJobInfo 4", "frames 10",
 				"show " + Hero + "/JobLayer/jobChangeCostLabel", "call JobChangeTreeController.changeJob", "frames 30",
-				"show Screen_Jobchange(Clone)", "call MainViewController.showHeroInvenExtendPopup", "frames 3",
+				"show Screen_Jobchange(Clone)", "show " + Hero + "/JobNameLabel", "show " + Hero + "/statInfoController/StrengthLabel", "call MainViewController.showHeroInvenExtendPopup", "frames 3",
 				"show 00_Common/heroInventoryExtendPopup", "call HeroInventoryExtendController.extendHeroInventory", "frames 20",
 				"show Camera/Message_Toast(Clone)");
 
@@ -149,6 +155,11 @@ namespace Tests
 				"nextStrengthLabel  [UILabel text=\"42\"]",
 				"nextStaminaLabel  [UILabel text=\"67\"]",
 				"nextIntelligenceLabel  [UILabel text=\"9\"]",
+				// the lists that the stand-in gives after them (data/tester/after/unit/rankup, …/job/unit_job_change): the Archer
+				// of rank 2 (2 of 6 stars), the Knight a Paladin, its STR computed with the rank's 1.15: 34 + 8 * 1.15 = 43
+				"\nRankSlider  [UISlider sliderValue=0.33333334",
+				"\nJobNameLabel  [UILabel text=\"Paladin\"]",
+				"\nStrengthLabel  [UILabel text=\"43\"]",
 				// the hero bag: 100 of 200, 3 more for 100 gems, as the stand-in's user_resource/extend_hero_inventory answers
 				"bagCountLabel  [UILabel text=\"(현재 100/최대 200)\"]",
 				"Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]");
