@@ -229,7 +229,8 @@ namespace Tests
 			const string Locked = "Camera/04_Team/01_List/01_Unit_Locked/LockedUnitGrid";
 			string output = Team("smith", "show " + Locked,
 				"call " + Locked + "/RANK_10_0009_1000_000003_0/UnitCardController.showHeroInfo", "frames 10",
-				"show Camera/04_Team/99_Popup/Popup_HeroInfo");
+				"show Camera/04_Team/99_Popup/Popup_HeroInfo", "call HeroInfoController.setJobChangLayer", "frames 5",
+				"show Camera/04_Team/99_Popup/Popup_HeroInfo/JobChangeLayer");
 
 			Assert.DoesNotContain("Exception: System.DivideByZero", output);
 			Assert.DoesNotContain("RANK_10_0009_1000_000001_0", output);
@@ -240,6 +241,9 @@ namespace Tests
 				"HeroPortrait  [UISprite spriteName=\"hero_3_3\"; HeroPortraitController]",
 				"SkillNameLabel  [UILabel text=\"Guard\"]");
 			Assert.Matches("Popup_HeroInfo  \\[HeroInfoController\\]\\n(.*\\n)*?  HeroNameLabel  \\[UILabel text=\"Mage\"\\]", output);
+			// its job tree (NewJobChangeTreeController): the hero's start job from the hero table, what it asks without the
+			// hero's own level (a hero not owned), no button to change
+			Assert.Matches("JobChangeLayer  \\[NewJobChangeTreeController\\]\\n  JobIconSprite  \\[UISprite spriteName=\"Icon_Job_Magic\"\\]\\n  JobNameLabel  \\[UILabel text=\"Mage\"\\]\\n(.*\\n)*?  RequireLevelLabel  \\[UILabel text=\"0\"\\]\\n  UnitLevelLabel  \\[UILabel text=\"\"\\](.*\\n)*?  DisableBtnLayer \\(inactive\\)\\n  NoMaterialBtnLayer \\(inactive\\)\\n  CurrentBtnLayer \\(inactive\\)\\n  ChangeBtnLayer \\(inactive\\)", output);
 		}
 	
 

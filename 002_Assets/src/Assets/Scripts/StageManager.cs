@@ -561,13 +561,14 @@ public sealed class StageManager : FU
 		return hero;
 	}
 
-	// 영웅 표의 한 줄로 만든 새 유닛 (호출한 쪽이 고쳐 쓴다)
+	// 영웅 표의 한 줄로 만든 새 유닛, 영웅의 처음 직업으로 (호출한 쪽이 고쳐 쓴다)
 	public UnitInfo ggz(int heroIdx)
 	{
 		foreach (UnitInfo unit in JsonMapper.ToObject<List<UnitInfo>>(heroListJson))
 		{
 			if (unit.HERO_IDX == heroIdx)
 			{
+				unit.JOB_IDX = unit.HERO.START_JOB_IDX;
 				return unit;
 			}
 		}
