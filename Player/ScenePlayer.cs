@@ -148,7 +148,7 @@ namespace Player
 
 		// "<Component> field=[a;b;c]": a list of texts that the scene (or the prefab) set on the component, e.g. a
 		// UIPopupList's items; "field=[n]" a number or a switch of it (a UIGrid's maxPerLine); "text=[5]" on a text
-		// property: the value that the prefab gave it (a label's text)
+		// property: the value that the prefab gave it (a label's text); "field=[STAGE]" a text field
 		static readonly Regex ListValue = new Regex(@"\s*(\w+)=\[([^\]]*)\]");
 
 		static void SetLists(Component c, string spec)
@@ -160,6 +160,8 @@ namespace Player
 					f.SetValue(c, new List<string>(m.Groups[2].Value.Split(';')));
 				else if (f != null && f.FieldType.IsPrimitive)
 					f.SetValue(c, Convert.ChangeType(m.Groups[2].Value, f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+				else if (f != null && f.FieldType == typeof(string))
+					f.SetValue(c, m.Groups[2].Value);
 				PropertyInfo p = c.GetType().GetProperty(m.Groups[1].Value);
 				if (f == null && p != null && p.PropertyType == typeof(string))
 					p.SetValue(c, m.Groups[2].Value);

@@ -73,8 +73,14 @@ namespace Tests
 		public void TheDailyLayerShowsTodaysDungeons()
 		{
 			string output = Session.Play("tester",
+				"show Camera/01_Lobby/11_BottomRight/Grid_V",
 				"call MenuController.setDailyLayer", "frames 30",
 				"show Camera/02_30_Daily/01_ThemeList");
+
+			// the lobby's buttons (LevelOpenBtnController): open; the daily one's badge on (tries left in theme 5001), the
+			// infinite one's on (reset_time's season is newer than the user's best kill count's)
+			Assert.Matches("05_Button_DailyDungeon  \\[LevelOpenBtnController\\]\\s+Locked \\(inactive\\)\\s+NewIcon\\n", output);
+			Assert.Matches("06_Button_Infinite  \\[LevelOpenBtnController\\]\\s+Locked \\(inactive\\)\\s+NewIcon\\n", output);
 
 			Assert.Contains("ThemeInfo_5001  [DailyThemeInfoController]\n      lockedTheme (inactive)", output);
 			Assert.Contains("themeNameLabel  [UILabel text=\"Water Dungeon\"]", output);
@@ -105,17 +111,20 @@ namespace Tests
 		}
 
 		// A layer that the user's level has not opened (level_open_list: the infinite dungeon at level 3; newbie is 1)
-		// stays shut with the code's toast.
+		// stays shut with the code's toast, and its lobby button shows the lock.
 		[Fact]
 		public void ALayerTheLevelHasNotOpenedShowsTheCodesToast()
 		{
 			string output = Session.Play("newbie",
 				"call MenuController.setInfiniteLayer", "frames 2",
 				"show Camera/Message_Toast(Clone)",
-				"show Camera/02_20_Infinite");
+				"show Camera/02_20_Infinite",
+				"show Camera/01_Lobby/11_BottomRight/Grid_V/06_Button_Infinite");
 
 			Assert.Contains("Label  [UILabel text=\"계정LV 3이상 입장 가능합니다.\"]", output);
 			Assert.Contains("02_20_Infinite (inactive)", output);
+			// the lobby's infinite button shows its lock, without the badge
+			Assert.Matches("06_Button_Infinite  \\[LevelOpenBtnController\\]\\s+Locked\\s+NewIcon \\(inactive\\)", output);
 		}
 	}
 }

@@ -21,7 +21,7 @@ public class LevelOpenBtnController : MonoBehaviour {
         MainDataManager.instance.AddEvent(MainData.USER_INFO_COMPLETE, gameObject, checkNewResource);
     }
     void OnEnable() {
-        is_hide = (MainDataManager.instance.saveGetData("IS_HIDE_LOBBY_BATTLE_BTNS") == "Y" ? true : false);
+        is_hide = (GameCore.PlayerPrefsUtil.GetString("IS_HIDE_LOBBY_BATTLE_BTNS") == "Y" ? true : false);
         setLocked();
     }
 
@@ -89,16 +89,16 @@ public class LevelOpenBtnController : MonoBehaviour {
             NewIconLayer.CTRSetActive(false);
             return;
         }
-        MainDataManager.instance.refreshDailyOnOffInfo(cbGetDailyOnOffInfo);
+        MainDataManager.GetQuestManager().B(cbGetDailyOnOffInfo);
     }
 
-    void cbGetDailyOnOffInfo(List<DayOnOffInfo> list) {
+    void cbGetDailyOnOffInfo(List<A.StageClearInfo> list) {
         bool is_on = false;
-        foreach(DayOnOffInfo info in list) {
+        foreach(A.StageClearInfo info in list) {
             if (is_on) break;
-            TblCommonData cInfo = MainDataManager.instance.getCommonData("DAILYCOUNT", info.THEME);
+            A.TryCountResult cInfo = MainDataManager.instance.getBossTryCount("DAILYCOUNT", info.THEME);
             if (cInfo == null) break;
-            is_on = MainDataManager.instance.isAlramOn(cInfo);
+            is_on = MainDataManager.GetEquipCharManager().B(cInfo);
         }
         NewIconLayer.CTRSetActive(is_on);
     }
@@ -113,9 +113,9 @@ public class LevelOpenBtnController : MonoBehaviour {
             NewIconLayer.CTRSetActive(is_leave);
             return;
         }
-        TblCommonData cInfo = MainDataManager.instance.getCommonData("LEAGUE");
+        A.TryCountResult cInfo = MainDataManager.GetEquipCharManager().gnr("LEAGUE");
         if (cInfo != null) {
-            is_leave = MainDataManager.instance.isAlramOn(cInfo);
+            is_leave = MainDataManager.GetEquipCharManager().B(cInfo);
         }
         NewIconLayer.CTRSetActive(is_leave);
 
@@ -169,9 +169,9 @@ public class LevelOpenBtnController : MonoBehaviour {
             NewIconLayer.CTRSetActive(false);
             return;
         }
-        TblUserInfiniteData uidata = MainDataManager.instance.getUserInfniteData();
-        TblInfiniteAskillData iadata = MainDataManager.instance.getAskillData("INFINITE");
-        if (iadata != null && iadata.END_AT.TotalSeconds > 0) {
+        A.MNB uidata = MainDataManager.GetEquipCharManager().gms();
+        A.ResetTimeInfo iadata = MainDataManager.GetEquipCharManager().gnb("INFINITE");
+        if (iadata != null && iadata.GetRemainingTime().TotalSeconds > 0) {
             if (uidata.RESET_AT.CompareTo(iadata.RESET_AT) == 0) {
                 NewIconLayer.CTRSetActive(uidata.MAX_KILL == 0);
             } else {
@@ -179,7 +179,7 @@ public class LevelOpenBtnController : MonoBehaviour {
             }
         } else {
             NewIconLayer.CTRSetActive((iadata != null ? true : false));
-            MainDataManager.instance.sendGetInfiniteAskillInfo();
+            MainDataManager.GetEquipCharManager().J();
         }
     }
 
@@ -188,8 +188,8 @@ public class LevelOpenBtnController : MonoBehaviour {
     /// </summary>
     void checkMembershipNew() {
         bool new_flag = false;
-        TblUserData userInfo = MainDataManager.getUserData();
-        TblStoreData sInfo = MainDataManager.instance.getStoreData("STORE_POINT");
+        A.UserInfo userInfo = MainDataManager.GetEquipCharManager().gmp();
+        A.SummonProductInfo sInfo = MainDataManager.GetEquipCharManager().gne("STORE_POINT");
         if (sInfo != null) {
             if (sInfo.COST <= userInfo.A_PT) {
                 new_flag = true;
@@ -197,14 +197,14 @@ public class LevelOpenBtnController : MonoBehaviour {
         }
 
         // 포인트샵 New
-        PMarketData mInfo = MainDataManager.instance.getPMarketInfo(PMarketData.POINT_MARKET);
+        A.MarketInfo mInfo = MainDataManager.GetEquipCharManager().gnq(A.MarketInfo.POINT_MARKET);
         for (int i = 0; i < mInfo.PRODUCT_IDX_ARR.Count; i++) {
             int idx = mInfo.PRODUCT_IDX_ARR[i];
             if (idx == 0) continue;
-            TblMarketPointData data = MainDataManager.instance.getMarketPointData(mInfo.MARKET_TYPE, idx);
+            A.MarketProductInfo data = MainDataManager.GetStageManager().gih(mInfo.MARKET_TYPE, idx);
             if (data != null) {
                 if (mInfo.PRODUCT_SOLD_YN_ARR[i] != "Y") {
-                    if (userInfo.A_PT >= data.SELL_PT) {
+                    if (userInfo.A_PT >= data.FinalCost) {
                         new_flag = true;
                         break;
                     }
