@@ -52,5 +52,21 @@ namespace Tests
 			Assert.Contains("extendCountLabel  [UILabel text=\"3 칸 확장\"]", output);
 			Assert.DoesNotContain("뽑으시겠습니까", output);
 		}
+
+		// The summon after a victory (VictorySummonController): one more costs 1,000 gold, which `broke` (500 gold) lacks:
+		// the code's toast, and the picked card stays with its buttons (no second draw).
+		[Fact]
+		public void OneMoreSummonAfterAVictoryWithoutEnoughGoldIsRefused()
+		{
+			string output = BattleTests.Play("broke", 1, "frames 400",
+				"call VictorySummonController.setSelectCard2", "frames 10",
+				"call VictorySummonController.oneMoreSummon", "frames 2",
+				"show 00_Common/Message_Toast(Clone)", "show New_Result_Victory(Clone)/02_Summon_Card");
+
+			Assert.Contains("Label  [UILabel text=\"골드가 부족합니다.\"]", output);
+			string cards = output.Substring(output.LastIndexOf("02_Summon_Card  [VictorySummonController]"));
+			Assert.Contains("01_Reward_Card_Back (inactive)", cards);
+			Assert.Matches("\\n  01_Buttons\\n", cards);
+		}
 	}
 }
