@@ -108,7 +108,10 @@ namespace Tests
 				"show 00_Common/EventIconList",
 				"call MainViewController.showEventListPopup",
 				"frames 20",
-				"show 99_PopUp/Popup_EventList").Replace("\r", "");
+				"show 99_PopUp/Popup_EventList",
+				"call 99_PopUp/Popup_EventList/PlayTime/TicketGrid/Reward_02/EventRewardSlotController.getReward",
+				"frames 20",
+				"show 99_PopUp/Popup_EventList/PlayTime/TicketGrid/Reward_02").Replace("\r", "");
 
 			Assert.Contains("EventLayer\n", output);
 			Assert.Contains("FirstChargeLayer (inactive)", output);
@@ -118,6 +121,9 @@ namespace Tests
 			Assert.Contains("GoalLabel  [UILabel text=\"120\"]", output);
 			// the second reward's goal is reached: ready to receive
 			Assert.Contains("GoalLabel  [UILabel text=\"60\"]\n        ReceivableLayer\n", output);
+			// its reward taken (user_resource/get_user_event_reward): the answer's state redraws the slot, received
+			string taken = output.Substring(output.LastIndexOf("Reward_02  [EventRewardSlotController]"));
+			Assert.StartsWith("Reward_02  [EventRewardSlotController]\n  GoalLabel  [UILabel text=\"60\"]\n  ReceivableLayer (inactive)\n  ReceivedLayer\n", taken);
 		}
 
 		[Fact]

@@ -12,8 +12,16 @@ public class EventRewardSlotController : MonoBehaviour
 
 	public GameObject ReceivedLayer;
 
+	// 이 칸이 있는 이벤트 (PLAY_TIME, TICKET_USE: 프리팹이 정한다), 목표, 몇 번째 보상인가
+	public string eventType = string.Empty;
+
+	private int goal;
+
+	private int idx;
+
 	public void setReward(A.ZMB reward)
 	{
+		this.goal = reward.GOAL;
 		if (this.GoalLabel != null)
 		{
 			this.GoalLabel.text = string.Format("{0:#,0}", reward.GOAL);
@@ -29,6 +37,7 @@ public class EventRewardSlotController : MonoBehaviour
 	// status: 이 칸 (idx 번째 보상) 의 상태
 	public void setTicketUseStatus(string status, int idx)
 	{
+		this.idx = idx;
 		if (this.ReceivableLayer != null)
 		{
 			this.ReceivableLayer.SetActive(status == "ATT_DONE");
@@ -37,6 +46,16 @@ public class EventRewardSlotController : MonoBehaviour
 		{
 			this.ReceivedLayer.SetActive(status == "RW_DONE");
 		}
+	}
+
+	// 받기 (ReceivableLayer 의 버튼): 이 칸의 보상을 받고 (user_resource/get_user_event_reward), 답의 상태를 이벤트 화면
+	// (setUserTicketUseEvent) 이 다시 그린다
+	public void getReward()
+	{
+		MainDataManager.GetEquipCharManager().C(this.goal, this.idx, this.eventType, delegate(A.UserEventInfo uae)
+		{
+			this.SendMessageUpwards("setUserTicketUseEvent", uae);
+		});
 	}
 
 	private void setRewardAt(int i, string type, int value, int cnt)
