@@ -44,5 +44,21 @@ namespace Tests
 			Assert.Single(System.Text.RegularExpressions.Regex.Matches(refused, "LevelUPEffect\\(Clone\\)"));
 			Assert.DoesNotMatch("at (BaseCamp|Basecamp|Table)\\w*\\.", output);
 		}
+
+		// The default camp changed from the second camp's slot (basecamp/set_default_basecamp): the code asks for the
+		// user's camp again, and the camp layer's title shows the new default (tester's after/basecamp/set_default_basecamp).
+		[Fact]
+		public void TheDefaultCampIsChanged()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setCampLayer", "frames 30",
+				"show Camera/13_BaseCamp/Title",
+				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_2/BaseCampInfoController.changeBaseCamp", "frames 30",
+				"show Camera/13_BaseCamp/Title");
+
+			int changed = output.LastIndexOf("Title  [Table]");
+			Assert.Contains("baseTitleLabel  [UILabel text=\"Forest Camp\"]", output.Substring(0, changed));
+			Assert.Contains("baseTitleLabel  [UILabel text=\"Desert Camp\"]", output.Substring(changed));
+		}
 	}
 }
