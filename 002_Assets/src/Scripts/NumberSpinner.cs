@@ -169,4 +169,10 @@ public class NumberSpinner : MonoBehaviour {
 
         }
     }
+
+    // 장비와 아이템 (items): 아이템 정보 팝업이 능력치를 놓는 이름 (SetValueNow 의 다른 형태)
+    public void SetValue(float targetValue)
+    {
+        SetValueNow((int)targetValue);
+    }
 }

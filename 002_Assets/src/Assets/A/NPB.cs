@@ -239,5 +239,22 @@ namespace A
 				return this.GRADE * this.GRADE * 50 * LEVEL;
 			}
 		}
+
+		// 장비와 아이템 (items): 영웅의 장비 자리 화면 (UnitEquipInfoController) 이 읽는 이름들, 친구의 장비 화면처럼 등급과 능력치
+		public int RANK
+		{
+			get
+			{
+				return this.GRADE;
+			}
+		}
+
+		public string OPTION
+		{
+			get
+			{
+				return this.STAT_VALUE;
+			}
+		}
 	}
 }

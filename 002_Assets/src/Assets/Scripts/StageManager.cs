@@ -957,4 +957,30 @@ public sealed class StageManager : FU
 	{
 		return bossRewards.Find(delegate(BossRewardInfo reward) { return reward.REWARD_VALUE == rewardValue; });
 	}
+
+	// 장비와 아이템 (items): 테마의 스테이지에서 떨어지는 아이템들 (드롭 표의 "ITEM_번호" 가운데 스테이지가 그 테마에 있는 것), 번호 순
+	public List<Item> GetThemeDropItems(int theme)
+	{
+		List<Item> list = new List<Item>();
+		foreach (KeyValuePair<string, List<CT.DropInfo>> drop in mapDrops)
+		{
+			Item item;
+			int itemIdx;
+			if (!drop.Key.StartsWith("ITEM_") || !int.TryParse(drop.Key.Substring(5), out itemIdx) || !itemsByIdx.TryGetValue(itemIdx, out item))
+			{
+				continue;
+			}
+			foreach (CT.DropInfo info in drop.Value)
+			{
+				StageInfo stage = MainDataManager.GetQuestManager().git(info.STAGE_SEQ);
+				if (stage != null && stage.THEME == theme)
+				{
+					list.Add(item);
+					break;
+				}
+			}
+		}
+		list.Sort(delegate(Item a, Item b) { return a.ITEM_IDX.CompareTo(b.ITEM_IDX); });
+		return list;
+	}
 }

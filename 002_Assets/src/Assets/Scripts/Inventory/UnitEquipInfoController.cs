@@ -1,6 +1,9 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameCore;
+using LitJson2;
+using EquipBox = A.UserAccessory;
+using RecipeData = A.RecipeInfo;
 
 public class UnitEquipInfoController : MonoBehaviour
 {

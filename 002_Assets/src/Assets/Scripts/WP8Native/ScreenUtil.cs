@@ -72,4 +72,10 @@ public class ScreenUtil : MonoBehaviour
 	{
 		return instance.uiWidth + offset;
 	}
+
+	// 장비와 아이템 (items): UI 의 너비 (C() 의 다른 이름, 드롭 아이템 목록이 부른다)
+	public static float GetWidth()
+	{
+		return C();
+	}
 }

@@ -2820,4 +2820,140 @@ public class MainDataManager : MonoBehaviour
 	public void setBackMenu(EM.MainMenuType backMenu) {
 		this.backMenu = backMenu;
 	}
+
+	// 장비와 아이템 (items, issue 15): 영웅의 장비 자리 화면 (UnitEquipInfoController) 이 부르는 이름들, 모두 A.TBB 와 StageManager 의 것
+	public void AddEventListener<T>(T code, GameObject owner, A.TBB.IZ callback) where T : MainEvent {
+		addListener(code.trigger, owner, callback);
+	}
+
+	public UserItem GetUserItem(long userItemSeq) {
+		return getUserItem(userItemSeq);
+	}
+
+	public A.UserAccessory GetUserAccessory(long userAccessorySeq) {
+		return getUserAccessoryBySeq(userAccessorySeq);
+	}
+
+	// 영웅의 직업과 자리에 맞고 등급이 영웅 이하인, 그 영웅이 끼지 않은 아이템들; 등급이 rank 이하인 장신구들
+	public List<UserItem> GetOtherJobItemList(UnitInfo unit, int slotIdx) {
+		return GetBattleManager().B(unit, slotIdx);
+	}
+
+	public List<A.UserAccessory> GetEquipBoxList(int rank) {
+		return GetBattleManager().gky(rank);
+	}
+
+	// 그 장비 (종류, 번호) 를 재료로 쓰는 레시피들 (올라갈 곳); 영웅의 자리에 낄 수 있는 장비들; 영웅이 만들 수 있는 장신구들
+	public List<A.RecipeInfo> GetItemsUpgradeList(string srcType, int srcIdx) {
+		return GetStageManager().B(srcType, srcIdx);
+	}
+
+	public List<Item> GetItemRecipeList(UnitInfo unit, int slotIdx) {
+		return GetStageManager().B(unit, slotIdx);
+	}
+
+	public List<A.BMB> GetItemsUpgradeList(UnitInfo unit) {
+		return GetStageManager().getCraftListByUserAccessory(unit);
+	}
+
+	// 끝난 제작 (recipe/do_recipe): 만든 것의 종류 ("ITEM", "ACCESSORY") 와 번호, 고른 레시피 (A.TBB 가 기억한다)
+	public string GetCurrentRecipe() {
+		return GetBattleManager().gks();
+	}
+
+	public long GetCurrentRecipeTargetSeq() {
+		return GetBattleManager().glt();
+	}
+
+	public A.RecipeInfo GetCurrentRecipeData() {
+		return GetBattleManager().gkd();
+	}
+
+	public void SetCurrentRecipeData(A.RecipeInfo recipe) {
+		GetBattleManager().B(recipe);
+	}
+
+	public void ClearCurrentRecipeData() {
+		GetBattleManager().S();
+	}
+
+	// 아이템, 장신구를 영웅의 자리에 낀다 (item/add_unit, accessory/add_unit), 뺀다 (item/clear_unit_item, accessory/clear_unit_accessory):
+	// 목록을 다시 받은 뒤 callback 을 부른다 (화면은 답의 내용을 읽지 않는다)
+	public void ITEM_EQUIP_C002(long userItemSeq, long unitSeq, int equipSlot, Action<JsonData> callback) {
+		GetBattleManager().B(userItemSeq, unitSeq, equipSlot, delegate(A.VLB result) { callback(null); });
+	}
+
+	public void ACCESSORY_EQUIP_C002(long userAccessorySeq, long unitSeq, int equipSlot, Action<JsonData> callback) {
+		GetBattleManager().C(userAccessorySeq, unitSeq, equipSlot, delegate(A.VLB result) { callback(null); });
+	}
+
+	public void ITEM_EQUIP_C001(long userItemSeq, Action<JsonData> callback) {
+		GetBattleManager().H(userItemSeq, delegate(A.VLB result) { callback(null); });
+	}
+
+	public void ACCESSORY_EQUIP_C001(long userAccessorySeq, Action<JsonData> callback) {
+		GetBattleManager().I(userAccessorySeq, delegate(A.VLB result) { callback(null); });
+	}
+
+	// 장비와 아이템 (items): 아이템 정보 팝업 (ItemInfoPopupController) 과 가방 목록 (ItemListController) 이 부르는 이름들
+	public delegate void OnEvent();
+
+	public void AddEvent(A.TBB.HZ trigger, GameObject owner, OnEvent callback) {
+		addListener(trigger, owner, delegate() { callback(); });
+	}
+
+	// 보여 주는 아이템 (A.TBB 가 기억하는 고른 아이템), 영웅의 아이템 칸이 고른 아이템 (찾아간 친구의 영웅의 것도)
+	public void setUserItem(long userItemSeq) {
+		SelectUserItem(userItemSeq);
+	}
+
+	public long getUserItemSeq() {
+		return GetSelectedUserItemSeq();
+	}
+
+	public UserItem getVisitUserItem() {
+		return GetBattleManager().gjy();
+	}
+
+	// 나의 재화와 가방 (A.UserInfo: ITEM_COUNT, GOLD, GEM, TICKET), 가방 안의 아이템 수
+	public A.UserInfo getQuestMainMenuInfo() {
+		return getUserInfo();
+	}
+
+	public int getUserItemCount() {
+		return getItemInventoryCount();
+	}
+
+	public A.YNB getLeagueInfo(int leagueIdx) {
+		return GetStageManager().ghe(leagueIdx);
+	}
+
+	// 장비 상점의 아이템을 산다 (store/buy_item), 팔 값을 묻는다 (item/sell_cost), 성장 화면에 넘길 아이템
+	public void buyItem(int productItemSeq, A.MEB.ZBB callback) {
+		GetEquipCharManager().D(productItemSeq, callback);
+	}
+
+	public void confirmSellUserItem(long userItemSeq, Action<A.SMB> callback) {
+		GetGoldForSellingItem(userItemSeq, callback);
+	}
+
+	public void setSelectedBagItemInfo(UserItem userItem) {
+		UpgradeTempItemInventorySlot(userItem);
+	}
+
+	// 나의 유닛 하나 (가방 목록이 장착한 아이템을 가린다), 나의 아이템 모두 (A.TBB 가 가진다)
+	public UnitInfo getUserInfo(long unitSeq) {
+		return getMyUnit(unitSeq);
+	}
+
+	public List<UserItem> getUserItemList() {
+		return GetBattleManager().gjq();
+	}
+
+	// 테마 (기기에 적은 "THEME") 의 스테이지들에서 떨어지는 아이템들 (DropItemListController): StageManager 의 드롭 표
+	public delegate void _getStageItems(List<Item> itemList);
+
+	public void GetStageItems(int theme, _getStageItems callback) {
+		callback(GetStageManager().GetThemeDropItems(theme));
+	}
 }

@@ -1,4 +1,8 @@
 using UnityEngine;
+using ProductItem = A.ItemProductInfo;
+using BuyItemResult = A.VLB;
+using SellUserItemResult = A.SMB;
+using MainQuestInfo = A.UserInfo;
 
 /// <summary>
 /// 아이템 / 가방아이템 정보

@@ -2,6 +2,8 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Util;
+using SellUserItemResult = A.SMB;
+using MainQuestInfo = A.UserInfo;
 
 /// <summary>
 /// 아이템 리스트
