@@ -154,30 +154,31 @@ namespace Tests
 				"Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]");
 		}
 
-		// A friend's team (issue 20): from the friend list, Arthur's lobby, his defence team (unit/defence_unit_list: the
-		// Knight at 1, the Archer at 3); a member touched shows that hero's info, its stats computed from the job's formulas
+		// A friend's team (issue 20): from the friend list, Arthur's lobby (the friend's world, WORLDMAP_BUDDY) shows his
+		// defence team (unit/defence_unit_list: the Knight, the Archer); a member touched shows that hero's info, its stats
+		// computed from the job's formulas
 		[Fact]
 		public void AFriendsTeamShowsTheirHeroesAndATouchedOnesInfo()
 		{
-			const string Team = "BuddyTeamController";
+			const string Team = "Camera/01_Lobby/Team";
+			const string Info = "Camera/98_Popup/Popup_Hero";
 			string output = Session.Play("tester", "frames 300", "call MenuController.setBuddyLayer", "frames 30",
-				"call FriendSlotController.visitFriendLobby", "frames 30", "open " + Team, "frames 40",
-				"show " + Team + "/members0", "show " + Team + "/members1", "show " + Team + "/TeamPowerLabel",
-				"call " + Team + "/members0/MemberSlotController.click", "frames 5", "show " + Team + "/friendUnitInfoController",
-				"call " + Team + "/members2/MemberSlotController.click", "frames 5", "show " + Team + "/friendUnitInfoController");
+				"call FriendSlotController.visitFriendLobby", "frames 40",
+				"show " + Team + "/TeamLayers0", "show " + Team + "/TeamLayers2",
+				"call FriendLobbyTeamUnitController.showHeroInfo1", "frames 5", "show " + Info,
+				"call FriendLobbyTeamUnitController.showHeroInfo2", "frames 5", "show " + Info);
 
 			Assert.DoesNotContain("xception", output);
 			Shows(output,
 				"jobLabel  [UILabel text=\"Knight\"]",
-				"positionLabel  [UILabel text=\"2\"]",
-				"TeamPowerLabel  [UILabel text=\"10395\"]",
+				"LvNameLabel  [UILabel text=\"[FBF467]LV15[-] Knight\"]",
 				"HeroNameLabel  [UILabel text=\"Knight\"]",
 				"StrengthLabel  [UILabel text=\"90\"]",
 				"HP_LABEL  [UILabel text=\"1630\"]",
 				"HeroNameLabel  [UILabel text=\"Archer\"]",
 				"IntelligenceLabel  [UILabel text=\"66\"]");
-			// the empty slot (position 2) shows no hero
-			Assert.Matches("members1  \\[MemberSlotController\\]\\n(.*\\n)*?  jobLabel  \\[UILabel text=\"\"\\]", output);
+			// two heroes: the third card stays hidden
+			Assert.Contains("TeamLayers2 (inactive)  [LobbyTeamUnitCardController]", output);
 		}
 	
 

@@ -41,6 +41,8 @@ namespace Tests
 			Assert.Contains("친구 수락을 완료하였습니다.", output);
 		}
 
+		// A friend slot's visit goes through the loading scene to the friend's world (WORLDMAP_BUDDY), whose lobby shows
+		// the friend, the guild and the friend battle's entry; its way back leads to the lobby
 		[Fact]
 		public void AFriendsLobbyShowsTheFriendAndTheGuild()
 		{
@@ -48,13 +50,14 @@ namespace Tests
 				"call MenuController.setBuddyLayer",
 				"frames 30",
 				"call FriendSlotController.visitFriendLobby",
-				"frames 30",
-				"open BuddyLobbyController",
 				"frames 40",
-				"show BuddyLobbyController",
+				"show Camera/01_Lobby",
 				"call BuddyLobbyController.battleFriend",
-				"show BuddyLobbyController/CommonLayer/Popup_LeagueInfo");
+				"show 00_Common/Popup_LeagueInfo",
+				"call WorldSceneController.returnToWorld",
+				"frames 30");
 			Assert.DoesNotContain("xception", output);
+			Assert.Matches("scene LoadingScene\\s+scene WORLDMAP_BUDDY", output);
 			Assert.Contains("nameLabel  [UILabel text=\"Arthur\"]", output);
 			Assert.Contains("leagueNameLabel  [UILabel text=\"Bronze\"]", output);
 			Assert.Contains("rankingLabel  [UILabel text=\"27위\"]", output);
@@ -63,21 +66,41 @@ namespace Tests
 			// the friend battle's entry: the opponent's popup
 			Assert.Contains("Popup_LeagueInfo  [PopupLeagueInfoController]", output);
 			Assert.Contains("userNameLabel  [UILabel text=\"Arthur\"]", output);
+			// back: through the loading scene to the lobby
+			Assert.Matches("userNameLabel  \\[UILabel text=\"Arthur\"\\][\\s\\S]*scene LoadingScene\\s+scene Worldmap", output);
 		}
 
+		// A helper for a stage: the stage info popup's friend button shows its helper choice (the friends' heroes of
+		// unit/friend_unit_list, the legend); Arthur's Knight chosen shows on the popup and goes into the battle as a third hero
 		[Fact]
-		public void HelpersAreTheFriendsHeroesAndTheLegend()
+		public void AHelperIsChosenForAStageFromItsInfoPopup()
 		{
+			const string Popup = "Camera/02_01_Adventure/Popup_StageInfo";
+			const string Slot = Popup + "/buddyLayer/HelperFriend/slotGrid/FRIEND_SLOT_0000";
 			string output = Session.Play("tester",
-				"open SelectHelperController",
+				"call MenuController.setAdventureLayer",
+				"call MenuController.setStage 1",
+				"frames 40",
+				"call MenuController.setStage 1",
+				"frames 40",
+				"call StageInfoController.StartBattleBuddy",
 				"frames 30",
-				"show SelectHelperController");
+				"show " + Popup + "/buddyLayer",
+				"click " + Slot,
+				"call " + Slot + "/HelperSlotController.click",
+				"show " + Popup + "/buddyTextLabel",
+				"call StageInfoController.StartBattle",
+				"frames 30",
+				"show Battle");
 			Assert.DoesNotContain("xception", output);
 			Assert.Contains("helperNameLabel  [UILabel text=\"Arthur\"]", output);
 			Assert.Contains("levelLabel  [UILabel text=\"LV15 [FFFFFF]Knight[-]\"]", output);
 			Assert.Contains("LvNameLabel  [UILabel text=\"LV30 [FFFFFF]Knight[-]\"]", output);
 			// Brienne's hero helped today: its slot is disabled
 			Assert.Matches("helperNameLabel  \\[UILabel text=\"Brienne\"\\][^>]*availableLayer \\(inactive\\)\\s+disableLayer\\s", output);
+			Assert.Contains("buddyTextLabel  [UILabel text=\"Arthur\"]", output);
+			// the battle: our two heroes and the helper on the left, then the enemies
+			Assert.Matches("Battle  \\[BattleScript\\]\\s+healthSlider\\s+team1\\s+\\S.*\\s+team2\\s+\\S.*\\s+team3\\s+\\S.*\\s+team1", output);
 		}
 
 		[Fact]
