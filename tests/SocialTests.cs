@@ -71,12 +71,14 @@ namespace Tests
 		}
 
 		// A helper for a stage: the stage info popup's friend button shows its helper choice (the friends' heroes of
-		// unit/friend_unit_list, the legend); Arthur's Knight chosen shows on the popup and goes into the battle as a third hero
+		// unit/friend_unit_list, the legend); Arthur's Knight chosen shows on the popup; the sidekick tab (unit/sidekick_unit_list,
+		// 100 gold each): Cedric's Archer chosen, paid for at the start (stage/sidekick_reward), joins the battle as a third hero
 		[Fact]
 		public void AHelperIsChosenForAStageFromItsInfoPopup()
 		{
 			const string Popup = "Camera/02_01_Adventure/Popup_StageInfo";
 			const string Slot = Popup + "/buddyLayer/HelperFriend/slotGrid/FRIEND_SLOT_0000";
+			const string Sidekick = Popup + "/buddyLayer/HelperSidekick/slotGrid/FRIEND_SLOT_0000";
 			string output = Session.Play("tester",
 				"call MenuController.setAdventureLayer",
 				"call MenuController.setStage 1",
@@ -89,6 +91,12 @@ namespace Tests
 				"click " + Slot,
 				"call " + Slot + "/HelperSlotController.click",
 				"show " + Popup + "/buddyTextLabel",
+				"call StageInfoController.getSideKick",
+				"frames 30",
+				"show " + Popup + "/buddyLayer/HelperSidekick",
+				"click " + Sidekick,
+				"call " + Sidekick + "/HelperSlotController.click",
+				"show " + Popup + "/buddyTextLabel",
 				"call StageInfoController.StartBattle",
 				"frames 30",
 				"show Battle");
@@ -99,6 +107,8 @@ namespace Tests
 			// Brienne's hero helped today: its slot is disabled
 			Assert.Matches("helperNameLabel  \\[UILabel text=\"Brienne\"\\][^>]*availableLayer \\(inactive\\)\\s+disableLayer\\s", output);
 			Assert.Contains("buddyTextLabel  [UILabel text=\"Arthur\"]", output);
+			Assert.Contains("CostGoldLabel  [UILabel text=\"100\"]", output);
+			Assert.Contains("buddyTextLabel  [UILabel text=\"Cedric\"]", output);
 			// the battle: our two heroes and the helper on the left, then the enemies
 			Assert.Matches("Battle  \\[BattleScript\\]\\s+healthSlider\\s+team1\\s+\\S.*\\s+team2\\s+\\S.*\\s+team3\\s+\\S.*\\s+team1", output);
 		}
