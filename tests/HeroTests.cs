@@ -164,7 +164,7 @@ namespace Tests
 			const string Info = "Camera/98_Popup/Popup_Hero";
 			string output = Session.Play("tester", "frames 300", "call MenuController.setBuddyLayer", "frames 30",
 				"call FriendSlotController.visitFriendLobby", "frames 40",
-				"show " + Team + "/TeamLayers0", "show " + Team + "/TeamLayers2",
+				"show " + Team + "/Slot_1", "show " + Team + "/Slot_3",
 				"call FriendLobbyTeamUnitController.showHeroInfo1", "frames 5", "show " + Info,
 				"call FriendLobbyTeamUnitController.showHeroInfo2", "frames 5", "show " + Info);
 
@@ -178,7 +178,7 @@ namespace Tests
 				"HeroNameLabel  [UILabel text=\"Archer\"]",
 				"IntelligenceLabel  [UILabel text=\"66\"]");
 			// two heroes: the third card stays hidden
-			Assert.Contains("TeamLayers2 (inactive)  [LobbyTeamUnitCardController]", output);
+			Assert.Contains("Slot_3 (inactive)  [LobbyTeamUnitCardController; IconLabelController]", output);
 		}
 	
 
