@@ -15,7 +15,7 @@ public class ResultDefeatArenaController : MonoBehaviour
 
 	public UILabel defenctUserLabel;
 
-	private BattleDataManager battleDataMgr;
+	private A.EU battleDataMgr;
 
 	private int grade = -1;
 
@@ -40,34 +40,34 @@ public class ResultDefeatArenaController : MonoBehaviour
 
 	private void InitDataManager()
 	{
-		this.battleDataMgr = MainDataManager.BattleMgr();
+		this.battleDataMgr = MainDataManager.GetLeagueManager();
 	}
 
 	private void battleEnd()
 	{
-		this.wave = this.battleDataMgr.GetMyWave();
+		this.wave = this.battleDataMgr.E();
 		GameLog.Print("WAVE111 : " + this.wave);
 		this.grade = 0;
 		this.leagueBattleEnd();
 		string text = Localizer.Translate(this.defenctUserLabel.text);
-		ACCOUNTINFO_ARENA_SEARCH aNENA_SEARCH_RESULT = MainDataManager.BattleMgr().getANENA_SEARCH_RESULT();
+		A.ANB aNENA_SEARCH_RESULT = MainDataManager.GetLeagueManager().gck();
 		text = text.Replace("_NAME_", aNENA_SEARCH_RESULT.USER_NAME);
 		this.defenctUserLabel.text = text;
 	}
 
 	private void leagueBattleEnd()
 	{
-		long opponentUserSeq = this.battleDataMgr.GetOpponentUserSeq();
-		int battleTime = this.battleDataMgr.GetBattleTime();
+		long opponentUserSeq = this.battleDataMgr.D();
+		int battleTime = BattleScript.instance.GetBattleTime();
 		string unitIdxData = BattleScript.instance.GetUnitIdxData();
-		this.battleDataMgr.Get_ArenaBattleEnd(opponentUserSeq, battleTime, unitIdxData, this.displayResultStage);
+		this.battleDataMgr.B(opponentUserSeq, battleTime, unitIdxData, this.displayResultStage);
 	}
 
-	private void displayResultStage(ArenaBattleEndResult br)
+	private void displayResultStage(A.ILB br)
 	{
-		MainDataManager.GetDB().Send(DownloadManager.Command.PreLoadUnitViewBill);
-		MainDataManager.DataMgr().Send(DataManager.SendEvent.UpdateMyAccounLevel);
-		this.battleDataMgr.setArenaHistorySeqData(br.HISTORY_ARENA_SEQ, br.TARGET_HISTORY_ARENA_SEQ);
+		MainDataManager.GetBattleManager().B(A.TBB.GZ.B);
+		MainDataManager.GetEquipCharManager().B(A.MEB.VBB.G);
+		this.battleDataMgr.C(br.HISTORY_ARENA_SEQ, br.TARGET_HISTORY_ARENA_SEQ);
 		this.Honor.SetActive(true);
 		NumberSpinner component = this.Honor.GetComponentInChildren<UILabel>().GetComponent<NumberSpinner>();
 		if (br.HONOR <= 0 && component != null)

@@ -21,9 +21,9 @@ public class CheckSelectMatchController : MonoBehaviour {
 	
 	private void checkLeagueNew() {
 		bool isNew = false;
-		var league = MainDataManager.instance.getLeague("LEAGUE");
+		var league = MainDataManager.instance.getPossibleContentsOption("LEAGUE", 1);
 		if (league != null) {
-			isNew = MainDataManager.instance.isJoin(league);
+			isNew = MainDataManager.instance.checkOpenContents(league.OPEN_TYPE, league.OPEN_VALUE);
 		}
 		
 		leagueNewIconObject.SetActive(isNew);

@@ -1,9 +1,10 @@
 using UnityEngine;
 using Util;
+using GameCore;
 
 public class ResultVictoryArenaController : MonoBehaviour {
-	BattleDataManager battleDataMgr;
-	ArenaResultInfo battleResult;
+	A.EU battleDataMgr;
+	A.ILB battleResult;
 
 	public UILabel Honor;
 	public UILabel A_Badge;
@@ -30,19 +31,19 @@ public class ResultVictoryArenaController : MonoBehaviour {
 
 	void InitDataManager()
 	{
-		battleDataMgr = MainDataManager.BattleManager();
+		battleDataMgr = MainDataManager.GetLeagueManager();
 	}
 	
 	void battleEnd() {
-		alive_myunit_cnt = battleDataMgr.GetAliveMyUnitCnt();
-		int total_my_unit_cnt = battleDataMgr.GetTotalMyUnitCnt();
-		alive_helper_cnt = battleDataMgr.GetAliveHelperUnitCnt();
+		alive_myunit_cnt = battleDataMgr.H();
+		int total_my_unit_cnt = battleDataMgr.I();
+		alive_helper_cnt = battleDataMgr.J();
 
 		grade = 4 - (total_my_unit_cnt - alive_myunit_cnt);
 		if( battleDataMgr.GetMaxContinueVictoryCnt() > 0 || (alive_myunit_cnt == 0 && alive_helper_cnt > 0) )
 			grade = 1;
 
-		LogUtil.Log("BATTLE END!! :"+battleDataMgr.isLeagueBattle + "  " + grade);
+		GameLog.Print("BATTLE END!! :"+battleDataMgr.gcd() + "  " + grade);
 
 		showResultGrade();
 
@@ -52,15 +53,15 @@ public class ResultVictoryArenaController : MonoBehaviour {
 
 	public void showResultGrade()
 	{	
-		BattleUserInfo_S info = MainDataManager.BattleManager().GetUserBattleInfo();
+		A.ANB info = MainDataManager.GetLeagueManager().gck();
 		
 		foreach(UILabel lb in gradeObject) 
 		{
 			lb.gameObject.SetActive(false);
-			string oriFormat = StringUtil.GetI18nString(lb.text);
+			string oriFormat = Localizer.Translate(lb.text);
 			oriFormat = oriFormat.Replace("_NAME_", info.USER_NAME);
 			lb.text = oriFormat;
-			LogUtil.Log("text : " + lb.text);
+			GameLog.Print("text : " + lb.text);
 		}
 		
 		gradeObject[grade-1].gameObject.SetActive(true);
@@ -71,18 +72,18 @@ public class ResultVictoryArenaController : MonoBehaviour {
 	}
 	
 	void leagueBattleEnd() {
-		long history_arena_seq = battleDataMgr.GetFiHistoryArenaSeq();
-		int continue_victory_cnt = battleDataMgr.GetContinueVictoryCnt();
-		string replay_data = BattleScript.instance.fti();
+		long target_user_seq = battleDataMgr.D();
+		int clear_time = BattleScript.instance.GetBattleTime();
+		battleDataMgr.E(BattleScript.instance.fti());
 
-		battleDataMgr.InitArenaBattle(history_arena_seq, grade, continue_victory_cnt, replay_data,
-		new BattleDataManager.ArenaResultListener(displayResultStageWin));
+		battleDataMgr.B(target_user_seq, grade, clear_time, BattleScript.instance.GetUnitIdxData(),
+		new A.EU.PS(displayResultStageWin));
 	}
 	
-	void displayResultStageWin(ArenaResultInfo br) {
-		battleDataMgr.SetFiResultHistoryArenaSeq(br.HISTORY_ARENA_SEQ, br.TARGET_HISTORY_ARENA_SEQ);
+	void displayResultStageWin(A.ILB br) {
+		battleDataMgr.C(br.HISTORY_ARENA_SEQ, br.TARGET_HISTORY_ARENA_SEQ);
 		MainDataManager.GetBattleManager().B(A.TBB.GZ.B);
-		MainDataManager.UserManager().SetUserValue(UserDataManager.UserValueType.CASH);
+		MainDataManager.GetEquipCharManager().B(A.MEB.VBB.C);
 
 		battleResult = br;
 		setResultNumber(Honor, br.HONOR);
@@ -129,8 +130,8 @@ public class ResultVictoryArenaController : MonoBehaviour {
 	}
 	
 	void WorldMap() {
-		LogUtil.Log("################ LOAD WORLD MAP!! ");
-		MainDataManager.BattleManager().InitSSList("BATTLE");
+		GameLog.Print("################ LOAD WORLD MAP!! ");
+		MainDataManager.GetLeagueManager().I("BATTLE");
 		MainDataManager.LoadScene("LoadingScene");
 	}
 }

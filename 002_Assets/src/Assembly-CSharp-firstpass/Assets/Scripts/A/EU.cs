@@ -1732,5 +1732,12 @@ namespace A
 		{
 			get { return this.G() - this.gcr(); }
 		}
+
+		// 아레나의 승리 화면 (issue 29, ResultVictoryArenaController): 최고 연승 수 (있으면 별 하나). 그 수를 주는 답도,
+		// 적는 코드도 없다: 아레나의 답 (ILB) 은 이번 연승 (VICTORY_CNT) 만 준다
+		public int GetMaxContinueVictoryCnt()
+		{
+			return 0;
+		}
 	}
 }
