@@ -24,13 +24,40 @@ namespace Tests
 				"call MenuController.setArenaLeagueLayer", "frames 10",
 				"show Camera/03_02_Arena",
 				"call ArenaMainController.receiveReward",
-				"show Camera/Message_Toast(Clone)/PopUp/Label");
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call MenuController.setArenaPVPLayer", "show Camera/03_03_ArenaPVP");
 
 			Assert.Contains("arenaBattleRecordLabel  [UILabel text=\"4승 3패\"]", output);
 			Assert.Contains("rankLabel  [UILabel text=\"30 위 (20%)\"]", output);
 			Assert.Contains("arenaBestRankLabel  [UILabel text=\"8 위\"]", output);
 			Assert.Contains("arenaRewardRemainText  [UILabel text=\"59분 남음\"]", output);
 			Assert.Contains("Label  [UILabel text=\"아직 보상 받을 수 없습니다.\"]", output);
+			// the match select: no league open condition in the table, the arena reward not ready yet: no new icon
+			Assert.Matches("League\\s+NewIcon \\(inactive\\)\\s+Arena\\s+NewIcon \\(inactive\\)", output);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+
+		// The match select's new icons as raider (the league opened at level 3, the arena reward ready), then the badge
+		// market (setShopLayer(BADGE): the league layer's BadgeShop): the BADGE market's two heroes for boss badges; the
+		// first bought with none gets the code's toast.
+		[Fact]
+		public void TheMatchSelectShowsNewIconsAndTheBadgeMarketOpens()
+		{
+			string output = Session.Play("raider",
+				"call MenuController.setArenaLeagueLayer", "frames 10",
+				"call MenuController.setArenaPVPLayer", "show Camera/03_03_ArenaPVP",
+				"call MenuController.setLeagueLayer", "frames 10",
+				"call MenuController.setShopLayer BADGE", "frames 10",
+				"show Camera/03_Plunder/BadgeShop",
+				"call Camera/03_Plunder/BadgeShop/Panel/ProductGrid/ProductSlotPrefab(Clone)/MarketProductSlotController.selectProduct",
+				"call Camera/03_Plunder/BadgeShop/BuyMarketPopup/MarketPopupController.buyProduct",
+				"call MessageController.clickConfirm", "frames 20",
+				"show Camera/Message_Toast(Clone)/PopUp/Label");
+
+			Assert.Matches("League\\s+NewIcon\\n\\s+Arena\\s+NewIcon\\n", output);
+			string market = output.Substring(output.IndexOf("BadgeShop  [MarketController]"));
+			Assert.Matches("Label  \\[UILabel text=\"Knight\"\\][\\s\\S]+CostLabel  \\[UILabel text=\"30\"\\][\\s\\S]+Label  \\[UILabel text=\"Archer\"\\][\\s\\S]+CostLabel  \\[UILabel text=\"80\"\\]", market);
+			Assert.Contains("Label  [UILabel text=\"보스훈장이 부족합니다.\"]", output);
 			Assert.DoesNotMatch(ArenaScripts, output);
 		}
 
