@@ -61,6 +61,67 @@ namespace Tests
 			Assert.DoesNotMatch(ArenaScripts, output);
 		}
 
+		// The arena's start on a realtime room (champion, whose defence list is weak): the room of stage 1 on the socket
+		// stand-in holds the other player (user 2, loser), so ROOM_INFO names two users, the owner starts (ROOM_START), the
+		// other player's info (friend/get_target_info) becomes the opponent; the battle is won: battle/arena_victory's
+		// honor, arena badges and continuous victories on the arena victory screen, whose ok goes back to the lobby.
+		[Fact]
+		public void ARealtimeRoomMatchesTheOtherPlayerAndTheArenaBattleIsWon()
+		{
+			string output = Session.Play("champion",
+				"call MenuController.setArenaLeagueLayer", "frames 10",
+				"call LeagueBattleStartController.BTN_startArena", "call MessageController.clickConfirm", "frames 3",
+				"show Camera/03_02_Arena/WaitingPVP",
+				"until LeagueBattle/Info [LeagueBattleInfoController]",
+				"call LeagueBattleSceneController.setLeagueInfo", "frames 10",
+				"show LeagueBattle/Info/defenceUserNameLabel",
+				"frames 900", "until Result_Victory_Arena(Clone)/ContinueVictory text=\"2\"",
+				"show Result_Victory_Arena(Clone)",
+				"call ResultVictoryArenaController.ok", "frames 40");
+
+			Assert.Contains("WaitingPVP  [ArenaRealTimeController]", output);
+			Assert.Contains("defenceUserNameLabel  [UILabel text=\"loser\"]", output);
+			string result = output.Substring(output.IndexOf("Result_Victory_Arena(Clone)  [ResultVictoryArenaController]"));
+			Assert.Contains("Grade4  [UILabel text=\"loser 님을 완벽하게 이겼습니다\"]", result);
+			Assert.Matches("Honor  \\[UILabel text=\"\"; NumberSpinner\\]\\s+label  \\[UILabel text=\"12\"\\]", result);
+			Assert.Matches("A_Badge  \\[UILabel text=\"\"; NumberSpinner\\]\\s+label  \\[UILabel text=\"3\"\\]", result);
+			Assert.Contains("scene Worldmap", result);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+
+		// A realtime room where no other player comes (loser is the one the room already names): its timer counts down
+		// from A.BR.TIME_OUT, the room is left (ROOM_EXIT) and an arena opponent found (battle/find_arena_opponent,
+		// Gawain); the battle is lost: battle/arena_defeat's honor and badges, the buttons shown late. Without league
+		// tickets (noticket) the start gets the code's toast.
+		[Fact]
+		public void AnEmptyRealtimeRoomIsLeftAndTheArenaBattleIsLost()
+		{
+			string output = Session.Play("loser",
+				"call MenuController.setArenaLeagueLayer", "frames 10",
+				"call LeagueBattleStartController.BTN_startArena", "call MessageController.clickConfirm", "frames 60",
+				"show Camera/03_02_Arena/WaitingPVP",
+				"until LeagueBattle/Info [LeagueBattleInfoController]",
+				"call LeagueBattleSceneController.setLeagueInfo", "frames 10",
+				"show LeagueBattle/Info/defenceUserNameLabel",
+				"frames 900", "until Result_Defeat_Arena(Clone) BtnLayer  [LateDisplayController]",
+				"show Result_Defeat_Arena(Clone)");
+
+			Assert.Matches("WaitingPVP  \\[ArenaRealTimeController\\]\\s+waitTimeLabel  \\[UILabel text=\"[5-9]\"\\]", output);
+			Assert.Contains("defenceUserNameLabel  [UILabel text=\"Gawain\"]", output);
+			string result = output.Substring(output.IndexOf("Result_Defeat_Arena(Clone)  [ResultDefeatArenaController]"));
+			Assert.Contains("DefenceUserLabel  [UILabel text=\"Gawain 님에게 졌습니다\"]", result);
+			Assert.Matches("Honor\\s+label  \\[UILabel text=\"\"; NumberSpinner\\]\\s+label  \\[UILabel text=\"-8\"\\]", result);
+			Assert.Contains("VisitBtnLayer  [LateDisplayController]", result);
+			Assert.DoesNotMatch(ArenaScripts, output);
+
+			output = Session.Play("noticket",
+				"call MenuController.setArenaLeagueLayer", "frames 10",
+				"call LeagueBattleStartController.BTN_startArena", "call MessageController.clickConfirm", "frames 20",
+				"show Camera/Message_Toast(Clone)/PopUp/Label");
+			Assert.Contains("Label  [UILabel text=\"아레나 입장 티켓이 부족합니다.\"]", output);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+
 		// A boss raid room: made on the socket stand-in (its owner is told the room, ROOM_INFO fills the first party
 		// slot), the online friends listed, one invited (the stand-in's RECEIVED_ROOM_INVITE: the code's toast), the raid
 		// started (ROOM_START: stage/start_battle) and fought to the boss victory screen.

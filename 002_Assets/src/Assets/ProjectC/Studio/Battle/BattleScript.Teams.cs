@@ -16,6 +16,10 @@ public partial class BattleScript
 	public GameObject infiniteResult;
 	public GameObject replayResult;
 
+	// 아레나 (EU 의 arena_league) 의 승리와 패배 화면 원본 (issue 29)
+	public GameObject arenaVictoryResult;
+	public GameObject arenaDefeatResult;
+
 	// 유닛 머리 위의 체력 막대 (SliderFade) 의 원본
 	public GameObject healthSlider;
 
@@ -152,7 +156,7 @@ public partial class BattleScript
 		}
 	}
 
-	// 전투의 종류 (EU 의 B, 모드 gdn) 에 맞는 결과 화면의 원본, 장면에 없으면 스테이지의 것
+	// 전투의 종류 (EU 의 B, 모드 gdn) 에 맞는 결과 화면의 원본, 장면에 없으면 스테이지 (리그) 의 것
 	private GameObject ResultScreen(EU battle, bool won)
 	{
 		GameObject screen = null;
@@ -167,6 +171,10 @@ public partial class BattleScript
 		else if (battle != null && battle.B() == EU.BattleType.dungeon_boss)
 		{
 			screen = won ? this.bossVictoryResult : this.bossDefeatResult;
+		}
+		else if (battle != null && battle.B() == EU.BattleType.arena_league)
+		{
+			screen = won ? this.arenaVictoryResult : this.arenaDefeatResult;
 		}
 		if (screen == null)
 		{
