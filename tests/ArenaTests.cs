@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Xunit;
 
 namespace Tests
@@ -68,14 +69,7 @@ namespace Tests
 		[Fact]
 		public void ARealtimeRoomMatchesTheOtherPlayerAndTheArenaBattleIsWon()
 		{
-			string output = Session.Play("champion",
-				"call MenuController.setArenaLeagueLayer", "frames 10",
-				"call LeagueBattleStartController.BTN_startArena", "call MessageController.clickConfirm", "frames 3",
-				"show Camera/03_02_Arena/WaitingPVP",
-				"until LeagueBattle/Info [LeagueBattleInfoController]",
-				"call LeagueBattleSceneController.setLeagueInfo", "frames 10",
-				"show LeagueBattle/Info/defenceUserNameLabel",
-				"frames 900", "until Result_Victory_Arena(Clone)/ContinueVictory text=\"2\"",
+			string output = PlayArenaBattle("champion", 3, "Result_Victory_Arena(Clone)/ContinueVictory text=\"2\"",
 				"show Result_Victory_Arena(Clone)",
 				"call ResultVictoryArenaController.ok", "frames 40");
 
@@ -96,14 +90,7 @@ namespace Tests
 		[Fact]
 		public void AnEmptyRealtimeRoomIsLeftAndTheArenaBattleIsLost()
 		{
-			string output = Session.Play("loser",
-				"call MenuController.setArenaLeagueLayer", "frames 10",
-				"call LeagueBattleStartController.BTN_startArena", "call MessageController.clickConfirm", "frames 60",
-				"show Camera/03_02_Arena/WaitingPVP",
-				"until LeagueBattle/Info [LeagueBattleInfoController]",
-				"call LeagueBattleSceneController.setLeagueInfo", "frames 10",
-				"show LeagueBattle/Info/defenceUserNameLabel",
-				"frames 900", "until Result_Defeat_Arena(Clone) BtnLayer  [LateDisplayController]",
+			string output = PlayArenaBattle("loser", 60, "Result_Defeat_Arena(Clone) BtnLayer  [LateDisplayController]",
 				"show Result_Defeat_Arena(Clone)");
 
 			Assert.Matches("WaitingPVP  \\[ArenaRealTimeController\\]\\s+waitTimeLabel  \\[UILabel text=\"[5-9]\"\\]", output);
@@ -114,12 +101,32 @@ namespace Tests
 			Assert.Contains("VisitBtnLayer  [LateDisplayController]", result);
 			Assert.DoesNotMatch(ArenaScripts, output);
 
-			output = Session.Play("noticket",
-				"call MenuController.setArenaLeagueLayer", "frames 10",
-				"call LeagueBattleStartController.BTN_startArena", "call MessageController.clickConfirm", "frames 20",
-				"show Camera/Message_Toast(Clone)/PopUp/Label");
+			output = Session.Play("noticket", StartArena("frames 20", "show Camera/Message_Toast(Clone)/PopUp/Label"));
 			Assert.Contains("Label  [UILabel text=\"아레나 입장 티켓이 부족합니다.\"]", output);
 			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+
+		// The arena's start from its layer (the skill point question confirmed), then the given commands
+		static string[] StartArena(params string[] after)
+		{
+			List<string> lines = new List<string> {
+				"call MenuController.setArenaLeagueLayer", "frames 10",
+				"call LeagueBattleStartController.BTN_startArena", "call MessageController.clickConfirm" };
+			lines.AddRange(after);
+			return lines.ToArray();
+		}
+
+		// The arena's start, `wait` frames in the realtime room (shown), the battle scene (its opponent shown) fought until
+		// `result` ("<path> <text>") shows, then the given commands
+		static string PlayArenaBattle(string userId, int wait, string result, params string[] after)
+		{
+			List<string> lines = new List<string>(StartArena("frames " + wait, "show Camera/03_02_Arena/WaitingPVP",
+				"until LeagueBattle/Info [LeagueBattleInfoController]",
+				"call LeagueBattleSceneController.setLeagueInfo", "frames 10",
+				"show LeagueBattle/Info/defenceUserNameLabel",
+				"frames 900", "until " + result));
+			lines.AddRange(after);
+			return Session.Play(userId, lines.ToArray());
 		}
 
 		// A boss raid room: made on the socket stand-in (its owner is told the room, ROOM_INFO fills the first party
