@@ -69,7 +69,7 @@ namespace Tests
 		[Fact]
 		public void ARealtimeRoomMatchesTheOtherPlayerAndTheArenaBattleIsWon()
 		{
-			string output = PlayArenaBattle("champion", 3, "Result_Victory_Arena(Clone)/ContinueVictory text=\"2\"",
+			string output = PlayArenaBattle("champion", new string[0], 3, "Result_Victory_Arena(Clone)/ContinueVictory text=\"2\"",
 				"show Result_Victory_Arena(Clone)",
 				"call ResultVictoryArenaController.ok", "frames 40");
 
@@ -85,14 +85,17 @@ namespace Tests
 
 		// A realtime room where no other player comes (loser is the one the room already names): its timer counts down
 		// from A.BR.TIME_OUT, the room is left (ROOM_EXIT) and an arena opponent found (battle/find_arena_opponent,
-		// Gawain); the battle is lost: battle/arena_defeat's honor and badges, the buttons shown late. Without league
+		// Gawain); the battle is lost: battle/arena_defeat's honor and badges, the buttons shown late. Before, the room is
+		// entered and left by hand (exitRoom: the popup closes, no battle starts). Without league
 		// tickets (noticket) the start gets the code's toast.
 		[Fact]
 		public void AnEmptyRealtimeRoomIsLeftAndTheArenaBattleIsLost()
 		{
-			string output = PlayArenaBattle("loser", 60, "Result_Defeat_Arena(Clone) BtnLayer  [LateDisplayController]",
+			string output = PlayArenaBattle("loser",
+				StartArena("frames 30", "call ArenaRealTimeController.exitRoom", "frames 10", "show Camera/03_02_Arena/WaitingPVP"), 60, "Result_Defeat_Arena(Clone) BtnLayer  [LateDisplayController]",
 				"show Result_Defeat_Arena(Clone)");
 
+			Assert.Contains("WaitingPVP (inactive)  [ArenaRealTimeController]", output);
 			Assert.Matches("WaitingPVP  \\[ArenaRealTimeController\\]\\s+waitTimeLabel  \\[UILabel text=\"[5-9]\"\\]", output);
 			Assert.Contains("defenceUserNameLabel  [UILabel text=\"Gawain\"]", output);
 			string result = output.Substring(output.IndexOf("Result_Defeat_Arena(Clone)  [ResultDefeatArenaController]"));
@@ -116,11 +119,12 @@ namespace Tests
 			return lines.ToArray();
 		}
 
-		// The arena's start, `wait` frames in the realtime room (shown), the battle scene (its opponent shown) fought until
+		// The commands `before`, the arena's start, `wait` frames in the realtime room (shown), the battle scene (its opponent shown) fought until
 		// `result` ("<path> <text>") shows, then the given commands
-		static string PlayArenaBattle(string userId, int wait, string result, params string[] after)
+		static string PlayArenaBattle(string userId, string[] before, int wait, string result, params string[] after)
 		{
-			List<string> lines = new List<string>(StartArena("frames " + wait, "show Camera/03_02_Arena/WaitingPVP",
+			List<string> lines = new List<string>(before);
+			lines.AddRange(StartArena("frames " + wait, "show Camera/03_02_Arena/WaitingPVP",
 				"until LeagueBattle/Info [LeagueBattleInfoController]",
 				"call LeagueBattleSceneController.setLeagueInfo", "frames 10",
 				"show LeagueBattle/Info/defenceUserNameLabel",
