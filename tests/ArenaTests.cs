@@ -51,7 +51,7 @@ namespace Tests
 				"call MenuController.setShopLayer BADGE", "frames 10",
 				"show Camera/03_Plunder/BadgeShop",
 				"call Camera/03_Plunder/BadgeShop/Panel/ProductGrid/ProductSlotPrefab(Clone)/MarketProductSlotController.selectProduct",
-				"call Camera/03_Plunder/BadgeShop/BuyMarketPopup/MarketPopupController.buyProduct",
+				"call Camera/03_Plunder/BadgeShop/BadgeBuyPopup/MarketPopupController.buyProduct",
 				"call MessageController.clickConfirm", "frames 20",
 				"show Camera/Message_Toast(Clone)/PopUp/Label");
 
