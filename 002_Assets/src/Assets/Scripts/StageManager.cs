@@ -561,13 +561,14 @@ public sealed class StageManager : FU
 		return hero;
 	}
 
-	// 영웅 표의 한 줄로 만든 새 유닛 (호출한 쪽이 고쳐 쓴다)
+	// 영웅 표의 한 줄로 만든 새 유닛, 영웅의 처음 직업으로 (호출한 쪽이 고쳐 쓴다)
 	public UnitInfo ggz(int heroIdx)
 	{
 		foreach (UnitInfo unit in JsonMapper.ToObject<List<UnitInfo>>(heroListJson))
 		{
 			if (unit.HERO_IDX == heroIdx)
 			{
+				unit.JOB_IDX = unit.HERO.START_JOB_IDX;
 				return unit;
 			}
 		}
@@ -956,5 +957,31 @@ public sealed class StageManager : FU
 	public BossRewardInfo GetBossReward(int rewardValue)
 	{
 		return bossRewards.Find(delegate(BossRewardInfo reward) { return reward.REWARD_VALUE == rewardValue; });
+	}
+
+	// 장비와 아이템 (items): 테마의 스테이지에서 떨어지는 아이템들 (드롭 표의 "ITEM_번호" 가운데 스테이지가 그 테마에 있는 것), 번호 순
+	public List<Item> GetThemeDropItems(int theme)
+	{
+		List<Item> list = new List<Item>();
+		foreach (KeyValuePair<string, List<CT.DropInfo>> drop in mapDrops)
+		{
+			Item item;
+			int itemIdx;
+			if (!drop.Key.StartsWith("ITEM_") || !int.TryParse(drop.Key.Substring(5), out itemIdx) || !itemsByIdx.TryGetValue(itemIdx, out item))
+			{
+				continue;
+			}
+			foreach (CT.DropInfo info in drop.Value)
+			{
+				StageInfo stage = MainDataManager.GetQuestManager().git(info.STAGE_SEQ);
+				if (stage != null && stage.THEME == theme)
+				{
+					list.Add(item);
+					break;
+				}
+			}
+		}
+		list.Sort(delegate(Item a, Item b) { return a.ITEM_IDX.CompareTo(b.ITEM_IDX); });
+		return list;
 	}
 }

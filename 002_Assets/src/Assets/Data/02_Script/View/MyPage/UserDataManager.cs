@@ -20,6 +20,7 @@ public class UserDataManager
     public enum RequestType
     {
         USER_INFO,      // 로그인 정보 (user_resource/user_info)
+        VIP_AWARD,      // VIP 레벨이 올라 받은 보상: 재화 (user_resource/resource)
     }
 
     // 리스너를 걸 때 듣는 일 (A.MEB 가 알린다)
@@ -28,5 +29,10 @@ public class UserDataManager
         public const A.MEB.WBB USER_STAGE_INFO = A.MEB.WBB.D;   // 스테이지 기록 (stage/user_stage)
         public const A.MEB.WBB USER_THEME = A.MEB.WBB.G;        // 테마 진행 (theme/user_theme)
         public const A.MEB.WBB USER_LEVEL = A.MEB.WBB.H;        // 계정 레벨 (user_resource/user_account)
+    }
+    // 장비 (equip, issue 15): 가진 골드 (장비 성장 화면 ItemUpgradeController 가 비용과 견준다)
+    public int getGold()
+    {
+        return MainDataManager.instance.getUserInfo().GOLD;
     }
 }
