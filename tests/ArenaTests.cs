@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Xunit;
 
 namespace Tests
@@ -24,14 +25,112 @@ namespace Tests
 				"call MenuController.setArenaLeagueLayer", "frames 10",
 				"show Camera/03_02_Arena",
 				"call ArenaMainController.receiveReward",
-				"show Camera/Message_Toast(Clone)/PopUp/Label");
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call MenuController.setArenaPVPLayer", "show Camera/03_03_ArenaPVP");
 
 			Assert.Contains("arenaBattleRecordLabel  [UILabel text=\"4승 3패\"]", output);
 			Assert.Contains("rankLabel  [UILabel text=\"30 위 (20%)\"]", output);
 			Assert.Contains("arenaBestRankLabel  [UILabel text=\"8 위\"]", output);
 			Assert.Contains("arenaRewardRemainText  [UILabel text=\"59분 남음\"]", output);
 			Assert.Contains("Label  [UILabel text=\"아직 보상 받을 수 없습니다.\"]", output);
+			// the match select: no league open condition in the table, the arena reward not ready yet: no new icon
+			Assert.Matches("League\\s+NewIcon \\(inactive\\)\\s+Arena\\s+NewIcon \\(inactive\\)", output);
 			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+
+		// The match select's new icons as raider (the league opened at level 3, the arena reward ready), then the badge
+		// market (setShopLayer(BADGE): the league layer's BadgeShop): the BADGE market's two heroes for boss badges; the
+		// first bought with none gets the code's toast.
+		[Fact]
+		public void TheMatchSelectShowsNewIconsAndTheBadgeMarketOpens()
+		{
+			string output = Session.Play("raider",
+				"call MenuController.setArenaLeagueLayer", "frames 10",
+				"call MenuController.setArenaPVPLayer", "show Camera/03_03_ArenaPVP",
+				"call MenuController.setLeagueLayer", "frames 10",
+				"call MenuController.setShopLayer BADGE", "frames 10",
+				"show Camera/03_Plunder/BadgeShop",
+				"call Camera/03_Plunder/BadgeShop/Panel/ProductGrid/ProductSlotPrefab(Clone)/MarketProductSlotController.selectProduct",
+				"call Camera/03_Plunder/BadgeShop/BadgeBuyPopup/MarketPopupController.buyProduct",
+				"call MessageController.clickConfirm", "frames 20",
+				"show Camera/Message_Toast(Clone)/PopUp/Label");
+
+			Assert.Matches("League\\s+NewIcon\\n\\s+Arena\\s+NewIcon\\n", output);
+			string market = output.Substring(output.IndexOf("BadgeShop  [MarketController]"));
+			Assert.Matches("Label  \\[UILabel text=\"Knight\"\\][\\s\\S]+CostLabel  \\[UILabel text=\"30\"\\][\\s\\S]+Label  \\[UILabel text=\"Archer\"\\][\\s\\S]+CostLabel  \\[UILabel text=\"80\"\\]", market);
+			Assert.Contains("Label  [UILabel text=\"보스훈장이 부족합니다.\"]", output);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+
+		// The arena's start on a realtime room (champion, whose defence list is weak): the room of stage 1 on the socket
+		// stand-in holds the other player (user 2, loser), so ROOM_INFO names two users, the owner starts (ROOM_START), the
+		// other player's info (friend/get_target_info) becomes the opponent; the battle is won: battle/arena_victory's
+		// honor, arena badges and continuous victories on the arena victory screen, whose ok goes back to the lobby.
+		[Fact]
+		public void ARealtimeRoomMatchesTheOtherPlayerAndTheArenaBattleIsWon()
+		{
+			string output = PlayArenaBattle("champion", new string[0], 3, "Result_Victory_Arena(Clone)/ContinueVictory text=\"2\"",
+				"show Result_Victory_Arena(Clone)",
+				"call ResultVictoryArenaController.ok", "frames 40");
+
+			Assert.Contains("WaitingPVP  [ArenaRealTimeController]", output);
+			Assert.Contains("defenceUserNameLabel  [UILabel text=\"loser\"]", output);
+			string result = output.Substring(output.IndexOf("Result_Victory_Arena(Clone)  [ResultVictoryArenaController]"));
+			Assert.Contains("Grade4  [UILabel text=\"loser 님을 완벽하게 이겼습니다\"]", result);
+			Assert.Matches("Honor  \\[UILabel text=\"\"; NumberSpinner\\]\\s+label  \\[UILabel text=\"12\"\\]", result);
+			Assert.Matches("A_Badge  \\[UILabel text=\"\"; NumberSpinner\\]\\s+label  \\[UILabel text=\"3\"\\]", result);
+			Assert.Contains("scene Worldmap", result);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+
+		// A realtime room where no other player comes (loser is the one the room already names): its timer counts down
+		// from A.BR.TIME_OUT, the room is left (ROOM_EXIT) and an arena opponent found (battle/find_arena_opponent,
+		// Gawain); the battle is lost: battle/arena_defeat's honor and badges, the buttons shown late. Before, the room is
+		// entered and left by hand (exitRoom: the popup closes, no battle starts). Without league
+		// tickets (noticket) the start gets the code's toast.
+		[Fact]
+		public void AnEmptyRealtimeRoomIsLeftAndTheArenaBattleIsLost()
+		{
+			string output = PlayArenaBattle("loser",
+				StartArena("frames 30", "call ArenaRealTimeController.exitRoom", "frames 10", "show Camera/03_02_Arena/WaitingPVP"), 60, "Result_Defeat_Arena(Clone) BtnLayer  [LateDisplayController]",
+				"show Result_Defeat_Arena(Clone)");
+
+			Assert.Contains("WaitingPVP (inactive)  [ArenaRealTimeController]", output);
+			Assert.Matches("WaitingPVP  \\[ArenaRealTimeController\\]\\s+waitTimeLabel  \\[UILabel text=\"[5-9]\"\\]", output);
+			Assert.Contains("defenceUserNameLabel  [UILabel text=\"Gawain\"]", output);
+			string result = output.Substring(output.IndexOf("Result_Defeat_Arena(Clone)  [ResultDefeatArenaController]"));
+			Assert.Contains("DefenceUserLabel  [UILabel text=\"Gawain 님에게 졌습니다\"]", result);
+			Assert.Matches("Honor\\s+label  \\[UILabel text=\"\"; NumberSpinner\\]\\s+label  \\[UILabel text=\"-8\"\\]", result);
+			Assert.Contains("VisitBtnLayer  [LateDisplayController]", result);
+			Assert.DoesNotMatch(ArenaScripts, output);
+
+			output = Session.Play("noticket", StartArena("frames 20", "show Camera/Message_Toast(Clone)/PopUp/Label"));
+			Assert.Contains("Label  [UILabel text=\"아레나 입장 티켓이 부족합니다.\"]", output);
+			Assert.DoesNotMatch(ArenaScripts, output);
+		}
+
+		// The arena's start from its layer (the skill point question confirmed), then the given commands
+		static string[] StartArena(params string[] after)
+		{
+			List<string> lines = new List<string> {
+				"call MenuController.setArenaLeagueLayer", "frames 10",
+				"call LeagueBattleStartController.BTN_startArena", "call MessageController.clickConfirm" };
+			lines.AddRange(after);
+			return lines.ToArray();
+		}
+
+		// The commands `before`, the arena's start, `wait` frames in the realtime room (shown), the battle scene (its opponent shown) fought until
+		// `result` ("<path> <text>") shows, then the given commands
+		static string PlayArenaBattle(string userId, string[] before, int wait, string result, params string[] after)
+		{
+			List<string> lines = new List<string>(before);
+			lines.AddRange(StartArena("frames " + wait, "show Camera/03_02_Arena/WaitingPVP",
+				"until LeagueBattle/Info [LeagueBattleInfoController]",
+				"call LeagueBattleSceneController.setLeagueInfo", "frames 10",
+				"show LeagueBattle/Info/defenceUserNameLabel",
+				"frames 900", "until " + result));
+			lines.AddRange(after);
+			return Session.Play(userId, lines.ToArray());
 		}
 
 		// A boss raid room: made on the socket stand-in (its owner is told the room, ROOM_INFO fills the first party
