@@ -27,7 +27,7 @@ namespace Tests
 		}
 
 		// a fresh game: what an earlier session kept across its loads (MainDataManager, its managers' caches such as
-		// the stages' waves, DontDestroyObject's names, the scene LoadingScene last opened) goes first, as a new start of the program would have it
+		// the stages' waves, DontDestroyObject's names, the scene LoadingScene last opened, the host's wiring of the scenes loaded) goes first, as a new start of the program would have it
 		static void FreshGame()
 		{
 			foreach (UnityEngine.GameObject go in UnityEngine.Host.Roots())
@@ -35,6 +35,9 @@ namespace Tests
 			MainDataManager.instance = null;
 			((HashSet<string>)typeof(DontDestroyObject).GetField("objectRegistered",
 				System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
+			UnityEngine.Host.Wired.Clear();
+			UnityEngine.Host.Unwired.Clear();
+			UnityEngine.Host.Sized.Clear();
 			typeof(LoadingScene).GetField("lastLoaded", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, string.Empty);
 		}
 
