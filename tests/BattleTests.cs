@@ -109,6 +109,29 @@ namespace Tests
 			Assert.DoesNotContain("xception", output);
 		}
 
+		// A replay from the league's defence log: its button asks battle/replay, the battle scene refights the replay's two
+		// sides (the rival's stronger Knight and Archer on the left) until one is out, the replay's summary shows the
+		// battle's gold and badges (battle/league_result), and its OK goes back to the world map ("REPLAY_DONE").
+		[Fact]
+		public void AReplayFromTheDefenceLogIsFoughtToItsSummaryAndBack()
+		{
+			string output = Session.Play("tester", "frames 100",
+				"call MenuController.setLeagueLayer", "frames 20", "call LeagueInitController.setMenu4", "frames 10",
+				"call Camera/03_Plunder/04_DefenceLog/slotGrid/Slot_League_User_01/LeagueLogController.replay", "frames 60",
+				"show Battle/team1",
+				"until Result_Replay(Clone)/DefenceGold/label -120", "show Result_Replay(Clone)",
+				"call ResultReplayController.ok", "frames 20");
+
+			string fight = output.Substring(output.IndexOf("scene Battle"));
+			string summary = fight.Substring(fight.IndexOf("Result_Replay(Clone)  [ResultReplayController]"));
+			Assert.Contains("healthSlider(Clone)  [SliderFade; UISlider sliderValue=", fight.Substring(0, fight.Length - summary.Length));
+			Assert.Contains("DefenceUserName  [UILabel text=\"tester\"]", summary);
+			Assert.Contains("AttackGold  [UILabel text=\"\"; NumberSpinner]\n    label  [UILabel text=\"120\"]", summary.Replace("\r", ""));
+			Assert.Contains("AttackBadge  [UILabel text=\"\"; NumberSpinner]\n    label  [UILabel text=\"2\"]", summary.Replace("\r", ""));
+			Assert.Contains("scene Worldmap", summary);
+			Assert.DoesNotContain("xception", output);
+		}
+
 		static UnitInfo Unit(int hero, int strength, int intelligence, int stamina)
 		{
 			UnitInfo unit = new UnitInfo();

@@ -38,6 +38,11 @@ public partial class BattleScript
 			return;
 		}
 		EU battle = MainDataManager.GetLeagueManager();
+		if (battle != null && battle.gdn() == "REPLAY" && !string.IsNullOrEmpty(battle.gdq()))
+		{
+			this.SetUpReplay(battle.gdq());
+			return;
+		}
 		if (battle == null || string.IsNullOrEmpty(battle.gdc()) || battle.gco() == null)
 		{
 			return;
