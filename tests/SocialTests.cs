@@ -110,7 +110,7 @@ namespace Tests
 			Assert.Contains("CostGoldLabel  [UILabel text=\"100\"]", output);
 			Assert.Contains("buddyTextLabel  [UILabel text=\"Cedric\"]", output);
 			// the battle: our two heroes and the helper on the left, then the enemies
-			Assert.Matches("Battle  \\[BattleScript\\]\\s+healthSlider\\s+team1\\s+\\S.*\\s+team2\\s+\\S.*\\s+team3\\s+\\S.*\\s+team1", output);
+			Assert.Matches("Battle  \\[BattleScript\\](\\s+arena\\w+Result)*\\s+healthSlider\\s+team1\\s+\\S.*\\s+team2\\s+\\S.*\\s+team3\\s+\\S.*\\s+team1", output);
 		}
 
 		[Fact]
