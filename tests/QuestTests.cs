@@ -76,6 +76,34 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheAchievementsAreListedOneRewardedThenAll()
+		{
+			string output = Session.Play("tester",
+				"call AchievMainController.setTab1",
+				"frames 20",
+				"show Popup_Mission/AchievementList",
+				"call Popup_Mission/AchievementList/slotGrid/UserAchievement_0000/AchievInfoController.getReward",
+				"until Camera/Message_Toast(Clone)/PopUp/Label 다음 업적",
+				"show Camera/Message_Toast(Clone)/PopUp/Label",
+				"call AchievMainController.BTN_receiveAll",
+				"show 00_Common/messagePopup/messageLabel",
+				"call MessageController.clickConfirm",
+				"until Popup_Mission/AchievementList 업적완료",
+				"show Popup_Mission/AchievementList").Replace("\r", "");
+
+			// the achievements' tab lists both: the first's reward waits, the second is under way
+			Assert.Contains("titleLabel  [UILabel text=\"Adventurer\"]", output);
+			Assert.Contains("titleLabel  [UILabel text=\"Adventurer II\"]", output);
+			Assert.Contains("goalLabel  [UILabel text=\"[FEF668]6[-]/10\"]", output);
+			// the first rewarded: the code's toast names the next one
+			Assert.Contains("Label  [UILabel text=\"다음 업적[Clear stage 10]을 진행합니다.\"]", output);
+			// then all, once confirmed: the list, asked again, shows both done (the stand-in's answer after reward_all)
+			Assert.Contains("messageLabel  [UILabel text=\"모든 미션 보상을 받으시겠습니까?\"]", output);
+			Assert.Contains("      AchievDoneLayer\n", output);
+			Assert.DoesNotContain("xception", output);
+		}
+
+		[Fact]
 		public void TheAttendanceShowsTodaysStamp()
 		{
 			string output = Session.Play("mailer",
