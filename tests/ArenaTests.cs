@@ -6,13 +6,6 @@ namespace Tests
 	// Arena, realtime PVP, boss raid rooms and their results (issue 29), from the lobby's menu buttons.
 	public class ArenaTests
 	{
-		// the code's messages are checked in Korean, whatever language an earlier test left set
-		public ArenaTests()
-		{
-			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
-			GameCore.Localizer.dict = null;
-		}
-
 		// an exception thrown in the area's scripts
 		const string ArenaScripts = "at (Arena|CheckSelectMatch|RealTime|Boss|Raid|Room|Party|Defence|NewBoss|Result)\\w*\\.";
 

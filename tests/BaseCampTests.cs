@@ -5,13 +5,6 @@ namespace Tests
 	// Base camp (issue 24), from the lobby's camp button, with the server stand-in's camps.
 	public class BaseCampTests
 	{
-		// the code's messages are checked in Korean, whatever language an earlier test left set
-		public BaseCampTests()
-		{
-			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
-			GameCore.Localizer.dict = null;
-		}
-
 		// The camp layer lists the user's two camps (the default one shown in the details); a point added to the
 		// first raises it to the level the server answers, where the user's camp points (MAX_CAMP_POINT 3) are used
 		// up and its plus button goes (a point added then is not sent); the second's point costs more gold than the user

@@ -4,7 +4,7 @@ namespace Tests
 {
 	// The daily dungeon's tries left (issue 19): the stage list of today's theme and a stage's info popup count the
 	// tries of the theme (user_resource/get_all_try_cnt_cooltime: DAILYCOUNT 5001, 1 of 3 used).
-	public class DailyDungeonTests : InKorean
+	public class DailyDungeonTests
 	{
 		const string Daily = "Camera/02_30_Daily";
 

@@ -7,7 +7,7 @@ namespace Tests
 {
 	// The inventory (issue 15), from the lobby's menu button, as the README runs it: the user "smith" (two heroes,
 	// 600 gold) and the stand-in's four items.
-	public class EquipmentTests : InKorean
+	public class EquipmentTests
 	{
 		const string Inventory = "Camera/06_New_Inventory/02_Main/01_Inventory";
 		const string Grid = Inventory + "/EquipGrid";

@@ -5,13 +5,6 @@ namespace Tests
 	// League (issue 28), from the lobby's league button, with the server stand-in's league data.
 	public class LeagueTests
 	{
-		// the code's messages are checked in Korean, whatever language an earlier test left set
-		public LeagueTests()
-		{
-			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
-			GameCore.Localizer.dict = null;
-		}
-
 		// The league layer shows the user's league (from the user's LEAGUE_IDX and resource/league_list), its point
 		// range, the record and the continuous victories of league/user_league_info, the ticket as the search cost;
 		// its second tab lists the leagues, the highest first.

@@ -175,30 +175,22 @@ namespace Tests
 		[Fact]
 		public void TheLanguageSwitchRestartsTheGameInEnglish()
 		{
-			try
-			{
-				string output = Session.Play("tester",
-				"frames 30",
-					"call MembershipConfigController.setGameConfigLayer",
-					"call UserLangTypeController.setLangType_en",
-					"call MessageController.clickConfirm",
-					"frames 300",
-					"type MainLoadingScene_dev/userIdInput tester",
-					"call MainLoadingScene_dev.EnterGameDev2003",
-					"frames 400",
-					"call MenuController.setAccountInfoLayer",
-					"show 00_Common/MenuTitleLabel");
+			string output = Session.Play("tester",
+			"frames 30",
+				"call MembershipConfigController.setGameConfigLayer",
+				"call UserLangTypeController.setLangType_en",
+				"call MessageController.clickConfirm",
+				"frames 300",
+				"type MainLoadingScene_dev/userIdInput tester",
+				"call MainLoadingScene_dev.EnterGameDev2003",
+				"frames 400",
+				"call MenuController.setAccountInfoLayer",
+				"show 00_Common/MenuTitleLabel");
 
-				Shows(output,
-					"scene Start",
-					"MenuTitleLabel  [UILabel text=\"Member\"]");
-				Assert.DoesNotContain("exception", output);
-			}
-			finally
-			{
-				UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
-				GameCore.Localizer.dict = null;
-			}
+			Shows(output,
+				"scene Start",
+				"MenuTitleLabel  [UILabel text=\"Member\"]");
+			Assert.DoesNotContain("exception", output);
 		}
 	}
 }

@@ -5,13 +5,6 @@ namespace Tests
 	// Stages and dungeons (issue 19), from the lobby's menu buttons, with the server stand-in's themes and stages.
 	public class StagesTests
 	{
-		// the code's messages are checked in Korean, whatever language an earlier test left set
-		public StagesTests()
-		{
-			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
-			GameCore.Localizer.dict = null;
-		}
-
 		// an exception thrown in the area's scripts (the lobby's own start is not this area's)
 		const string StageScripts = "at (Stage|Theme|MenuAdventure|DropTarget|HeroSimple|SelectHelper|Daily|Dungeon|Boss|Infinite|LevelOpen|BaseCamp)\\w*\\.";
 

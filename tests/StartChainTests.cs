@@ -27,8 +27,6 @@ namespace Tests
 		[Fact]
 		public void AnEmptyIdStaysAtTheLogInWithTheCodesMessage()
 		{
-			UnityEngine.PlayerPrefs.SetString("LANG_TYPE", "ko");
-			GameCore.Localizer.dict = null;
 			StringWriter output = new StringWriter();
 			ScenePlayer player = Session.LogIn("", output, 1);
 			new Commands(player, output).Run("show MainLoadingScene_dev");
