@@ -49,6 +49,27 @@ namespace Tests
 			Assert.DoesNotContain("exception", output);
 		}
 
+		// The hero book from the lobby's book button: a job type's category (HeroBookCategoryController, on the hero book
+		// layer that setBookLayer shows) named and counted as its handlers set it; smith has one of the table's two
+		// defenders (Knight of Knight and Squire, resource/hero_list and job_list). No compiled code calls these handlers.
+		[Fact]
+		public void TheHeroBookCountsTheUsersHeroesOfAJobType()
+		{
+			string output = Session.Play("smith",
+				"call MenuController.setBookLayer",
+				"call HeroBookCategoryController.setCategory 1",
+				"call HeroBookCategoryController.setAllCount 2",
+				"call HeroBookCategoryController.addMine",
+				"show 00_Common/BookLayer");
+
+			LobbyTests.Shows(output,
+				"  ItemBookLayer (inactive)\n",
+				"jobIconSprite  [UISprite spriteName=\"Icon_Job_Tanker\"]",
+				"categoryLabel  [UILabel text=\"방어계열\"]",
+				"heroCountLabel  [UILabel text=\"1/2\"]");
+			Assert.DoesNotContain("exception", output);
+		}
+
 		// what a comment sends: the forbidden words of Common/ProhibiteWords masked, a mask a letter, any case
 		[Fact]
 		public void ForbiddenWordsAreMaskedLetterByLetter()
