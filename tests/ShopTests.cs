@@ -104,5 +104,59 @@ namespace Tests
 			Assert.DoesNotContain("구매를 완료했습니다", output);
 			Assert.Contains("label  [UILabel text=\"500\"]", output);
 		}
+
+		// The screens that no code reaches stand on their layer (scenes.txt): the resource exchange and the store package on
+		// the shop layer, the coupon on the account layer.
+		[Fact]
+		public void AResourceExchangeBuysGoldWithGemsOrIsRefusedOnceTodaysCountIsUsedUp()
+		{
+			string output = Session.Play("tester", "call MenuController.setShopLayer", "call ResourceExchangeController.setType GOLD",
+				"frames 10", "show 07_Shop/ResourceExchange", "call ResourceExchangeController.doExchangeResource",
+				"until 00_Common/TopMenu/goldLabel 15000", "show Camera/Message_Toast(Clone)", "show 07_Shop", "show 00_Common/TopMenu");
+			// poor has exchanged 3 of 3 today (data/poor/user_resource/get_resource_exchange_info)
+			string refused = Session.Play("poor", "call MenuController.setShopLayer", "call ResourceExchangeController.setType GOLD",
+				"frames 10", "show 07_Shop/ResourceExchange", "call ResourceExchangeController.doExchangeResource", "frames 10",
+				"show Camera/Message_Toast(Clone)");
+
+			Assert.Contains("ResourceCountLabel  [UILabel text=\"x5,000\"]", output);
+			Assert.Contains("CostLabel  [UILabel text=\"50\"]", output);
+			Assert.Contains("(오늘 구입가능: 3)", output);
+			Assert.Contains("Label  [UILabel text=\"구매에 성공하였습니다.\"]", output);
+			Assert.Contains("ResourceExchange (inactive)", output);
+			// the top bar as the stand-in answers after the exchange (data/tester/after/user_resource/exchange_resource/)
+			Assert.Contains("gemLabel  [UILabel text=\"\"; NumberSpinner]\n    label  [UILabel text=\"450\"]", output.Replace("\r", ""));
+			Assert.Contains("TitleLabel  [UILabel text=\"오늘 구입할 수 있는 횟수를 모두 사용하셨습니다.\"]", refused);
+			Assert.Contains("Label  [UILabel text=\"오늘은 더 이상 구입할 수 없습니다.\"]", refused);
+		}
+
+		[Fact]
+		public void ACouponIsProcessedOrRefusedAsTheServerAnswers()
+		{
+			const string Coupon = "00_Common/AccountInfoLayer/Coupon";
+			string output = Session.Play("tester", "call MenuController.setAccountInfoLayer", "call PromotionController.processCoupon",
+				"show Camera/Message_Toast(Clone)", "type " + Coupon + "/couponCode SPRING2026", "call PromotionController.processCoupon",
+				"frames 20", "show Camera/Message_Toast(Clone)", "show " + Coupon);
+			string refused = Session.Play("poor", "call MenuController.setAccountInfoLayer", "type " + Coupon + "/couponCode SPRING2026",
+				"call PromotionController.processCoupon", "frames 20", "show Camera/Message_Toast(Clone)", "show " + Coupon);
+
+			Assert.Contains("Label  [UILabel text=\"쿠폰 코드를 입력해 주세요.\"]", output);
+			Assert.Contains("Label  [UILabel text=\"쿠폰에 따른 보상을 완료하였습니다. 편지함을 확인해 주세요.\"]", output);
+			Assert.Contains("Coupon (inactive)", output);
+			Assert.Contains("Label  [UILabel text=\"유저별 지급할 수 있는 최대 개수를 초과하였습니다.\"]", refused);
+			Assert.Contains("couponCode  [UIInput text=\"SPRING2026\"]", refused);
+		}
+
+		[Fact]
+		public void TheStorePackagePopupShowsItsImageAndClosesOnceConfirmed()
+		{
+			string output = Session.Play("tester", "call MenuController.setShopLayer", "show 07_Shop/StorePackage",
+				"call StorePackageController.showProduct", "show 07_Shop/StorePackage", "call StorePackageController.closePopup",
+				"show 00_Common/messagePopup/messageLabel", "call MessageController.clickConfirm", "show 07_Shop/StorePackage");
+
+			// shown only where setting/info names its image (STORE_PACKAGE_AOS_IMG)
+			Assert.True(output.IndexOf("StorePackage  [StorePackageController]") > output.IndexOf("StorePackage (inactive)"));
+			Assert.Contains("정말 팝업을 닫으시겠습니까?", output);
+			Assert.EndsWith("StorePackage (inactive)  [StorePackageController]\n  imageTexture  [UITexture]\n", output.Replace("\r", ""));
+		}
 	}
 }

@@ -174,9 +174,17 @@ public static class NetworkManager
 		return firstConnect;
 	}
 
+	// 켜진 네트워크 인터페이스가 있는가. 게임 서버 (A.BR.anp) 가 이 기계에 있을 수 있어 루프백도 센다
 	public static bool IsNetworkAvailable()
 	{
-		return NetworkInterface.GetIsNetworkAvailable();
+		foreach (NetworkInterface nic in NetworkInterface.GetAllNetworkInterfaces())
+		{
+			if (nic.OperationalStatus != OperationalStatus.Down)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 
 	// A.BR.ann 에 접속해서 request 로 인증한다. 결과는 메인 스레드에서 callback 으로 (인증 전에 끊기면 한 번만)
