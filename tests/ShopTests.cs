@@ -112,10 +112,11 @@ namespace Tests
 		{
 			string output = Session.Play("tester", "call MenuController.setShopLayer", "call ResourceExchangeController.setType GOLD",
 				"frames 10", "show 07_Shop/ResourceExchange", "call ResourceExchangeController.doExchangeResource",
-				"until 00_Common/TopMenu/goldLabel 15000", "show Camera/Message_Toast(Clone)", "show 07_Shop", "show 00_Common/TopMenu");
+				"until Camera/Message_Toast(Clone) 구매에", "show Camera/Message_Toast(Clone)", "until 00_Common/TopMenu/goldLabel 15000",
+				"show 07_Shop", "show 00_Common/TopMenu");
 			// poor has exchanged 3 of 3 today (data/poor/user_resource/get_resource_exchange_info)
 			string refused = Session.Play("poor", "call MenuController.setShopLayer", "call ResourceExchangeController.setType GOLD",
-				"frames 10", "show 07_Shop/ResourceExchange", "call ResourceExchangeController.doExchangeResource", "frames 10",
+				"frames 10", "show 07_Shop/ResourceExchange", "call ResourceExchangeController.doExchangeResource",
 				"show Camera/Message_Toast(Clone)");
 
 			Assert.Contains("ResourceCountLabel  [UILabel text=\"x5,000\"]", output);
@@ -135,9 +136,10 @@ namespace Tests
 			const string Coupon = "00_Common/AccountInfoLayer/Coupon";
 			string output = Session.Play("tester", "call MenuController.setAccountInfoLayer", "call PromotionController.processCoupon",
 				"show Camera/Message_Toast(Clone)", "type " + Coupon + "/couponCode SPRING2026", "call PromotionController.processCoupon",
-				"frames 20", "show Camera/Message_Toast(Clone)", "show " + Coupon);
+				"until Camera/Message_Toast(Clone) 쿠폰에", "show Camera/Message_Toast(Clone)", "show " + Coupon);
 			string refused = Session.Play("poor", "call MenuController.setAccountInfoLayer", "type " + Coupon + "/couponCode SPRING2026",
-				"call PromotionController.processCoupon", "frames 20", "show Camera/Message_Toast(Clone)", "show " + Coupon);
+				"call PromotionController.processCoupon", "until Camera/Message_Toast(Clone) 유저별", "show Camera/Message_Toast(Clone)",
+				"show " + Coupon);
 
 			Assert.Contains("Label  [UILabel text=\"쿠폰 코드를 입력해 주세요.\"]", output);
 			Assert.Contains("Label  [UILabel text=\"쿠폰에 따른 보상을 완료하였습니다. 편지함을 확인해 주세요.\"]", output);
