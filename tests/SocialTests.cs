@@ -9,7 +9,7 @@ namespace Tests
 		const string Message = "show 00_Common/messagePopup/messageLabel";
 
 		[Fact]
-		public void FriendsAreListedGiftedSearchedAddedAndAccepted()
+		public void FriendsAreListedGiftedAcceptedAddedAndOneRefused()
 		{
 			string output = Session.Play("tester",
 				"call MenuController.setBuddyLayer",
@@ -18,18 +18,24 @@ namespace Tests
 				"call FriendSlotController.giftTicket",
 				"frames 30",
 				Toast,
-				"type Camera/08_Buddy/04_Buddy_Game_Recommend/userSearchInput Ed",
-				"call FriendRecommendListController.searchUser",
+				"call FriendInviterSlotController.acceptFriend",
+				"call MessageController.clickConfirm",
 				"frames 30",
-				"show Camera/08_Buddy/04_Buddy_Game_Recommend",
+				Toast,
 				"call FriendRecommendSlotController.requestFriend",
 				"call MessageController.clickConfirm",
 				"frames 30",
 				Toast,
-				"call FriendInviterSlotController.acceptFriend",
+				"type Camera/08_Buddy/04_Buddy_Game_Recommend/userSearchInput Ed",
+				"call FriendRecommendListController.searchUser",
+				"frames 30",
+				"show Camera/08_Buddy/04_Buddy_Game_Recommend",
+				// a user found is refused: his friends are past the limit (data/tester/after/friend/search_invite_list)
+				"call FriendRecommendSlotController.requestFriend",
 				"call MessageController.clickConfirm",
 				"frames 30",
-				Toast);
+				Toast,
+				"show Camera/08_Buddy/04_Buddy_Game_Recommend/friendListGrid");
 			Assert.DoesNotContain("xception", output);
 			Assert.Contains("총 [FFFF6B]2[-]명의 친구가 있습니다. (최대 50명)", output);
 			Assert.Contains("friendNameLabel  [UILabel text=\"Arthur\"]", output);
@@ -39,6 +45,8 @@ namespace Tests
 			Assert.Contains("friendNameLabel  [UILabel text=\"Eddard\"]", output);
 			Assert.Contains("친구 신청을 완료하였습니다.", output);
 			Assert.Contains("친구 수락을 완료하였습니다.", output);
+			// refused with the code's message; the refused user's slot stays in the list (an added one's is hidden)
+			Assert.Matches("상대방이 더 이상 게임 친구를 맺을 수 없습니다. \\(최대 50명\\)\"\\]\\s+friendListGrid  \\[UIGrid\\]\\s+Slot_Recommend\\(Clone\\)  \\[FriendRecommendSlotController\\]\\s+accountLvLabel  \\[UILabel text=\"LV11\"\\]\\s+friendNameLabel  \\[UILabel text=\"Edda\"\\]", output);
 		}
 
 		// A friend slot's visit goes through the loading scene to the friend's world (WORLDMAP_BUDDY), whose lobby shows
