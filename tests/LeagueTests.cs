@@ -100,7 +100,8 @@ namespace Tests
 		// battle/league_reward and the opponent's camp; the start (battle/start_battle) goes through LoadingScene to the
 		// league battle scene, whose info shows both users, starts the fight (the battle id of start_battle), and the two
 		// defenders (levels 15 and 12) beat our team: the league's defeat screen (battle/league_defeat: the badges lost,
-		// the opponent named); its ok goes back to the lobby.
+		// the opponent named, its button layers shown and sent delayDisplay, which LateDisplayController takes); its ok goes
+		// back to the lobby.
 		[Fact]
 		public void ALeagueBattleIsFoughtAgainstTheOpponent()
 		{
@@ -131,6 +132,9 @@ namespace Tests
 			Assert.Contains("DefenceUserLabel  [UILabel text=\"Mordred 님의 방어팀에게 졌습니다\"]", result);
 			Assert.Contains("label  [UILabel text=\"-15\"]", result);
 			Assert.Contains("RewardBuddy (inactive)", result);
+			Assert.Contains("\n  BtnLayer  [LateDisplayController]", result.Replace("\r", ""));
+			Assert.Contains("VisitBtnLayer  [LateDisplayController]", result);
+			Assert.DoesNotContain("delayDisplay has no receiver", output);
 			Assert.Contains("nicknameLabel  [UILabel text=\"tester\"]", output);
 			Assert.DoesNotMatch("at (League|A\\.EU|A\\.PW|BattleScript)\\w*\\.", output);
 		}
@@ -184,15 +188,15 @@ namespace Tests
 			Assert.DoesNotMatch("at (League|Result|A\\.EU|A\\.PW|BattleScript)\\w*\\.", output);
 		}
 
-		// The season reward popup lists league/league_reward (loaded with the league data at the log-in), five a column, each
-		// slot showing the icon of its reward's type (the hero's sprite of the hero table) and its range.
+		// The season reward on the league layer: the league button shows it and its Start lists league/league_reward (loaded
+		// with the league data at the log-in), five a column, each slot showing the icon of its reward's type (the hero's
+		// sprite of the hero table) and its range.
 		[Fact]
 		public void TheSeasonRewardListsTheLeaguesRewards()
 		{
 			string output = Session.Play("tester",
 				"call MenuController.setLeagueLayer", "frames 10",
-				"open LeagueRewardController", "frames 2",
-				"show LeagueRewardController");
+				"show Camera/03_Plunder/LeagueReward");
 
 			string left = output.Substring(output.IndexOf("LeftSlotGrid  [UIGrid]"), output.IndexOf("RightSlotGrid") - output.IndexOf("LeftSlotGrid  [UIGrid]"));
 			string right = output.Substring(output.IndexOf("RightSlotGrid"));
