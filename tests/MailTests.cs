@@ -91,5 +91,24 @@ namespace Tests
 			Assert.Contains("\nGoBtnLayer (inactive)\n", output);
 			Assert.Contains("noticePopupLayer (inactive)", output);
 		}
+
+		[Fact]
+		public void TheGMNoticesPushedOnTheSocketShowAndGoToTheChat()
+		{
+			string output = Session.Play("mailer",
+				"until ChattingManager/GM_NoticeLayer 점검 보상",
+				"show ChattingManager/GM_NoticeLayer",
+				"show ChattingManager/MessageGrid",
+				"frames 310",
+				"show ChattingManager/GM_NoticeLayer").Replace("\r", "");
+
+			// the stand-in's two NOTICE pushes (data/mailer/socket/push.json), in the game's language: the layer shows the
+			// last one, the chat both, and the layer hides after 10 s
+			Assert.Contains("GM_NoticeLayer  [GMNoticeMessageController]\n  MessageLabel  [UILabel text=\"점검 보상으로 티켓 10장을 우편으로 보냅니다.\"]", output);
+			Assert.Contains("MessageLabel  [UILabel text=\"*공지* 오늘 밤 12시에 서버 점검이 있습니다.\"]", output);
+			Assert.Contains("MessageLabel  [UILabel text=\"*공지* 점검 보상으로 티켓 10장을 우편으로 보냅니다.\"]", output);
+			Assert.Contains("GM_NoticeLayer (inactive)  [GMNoticeMessageController]", output);
+			Assert.DoesNotContain("xception", output);
+		}
 	}
 }

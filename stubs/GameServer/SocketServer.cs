@@ -20,6 +20,9 @@
 // of the client's ServerCertificate, PKCS#1) is answered '0' {"iv": base64}; from then on an 'X' frame holds a
 // frame encrypted with that key and IV (AES-128-CBC, PKCS#7), which is read as if it came plain. The private key
 // is socket-key.pem beside users.json; it is the stand-in's own, made for it.
+// Pushes (mail, issue 22): the answer to a logged-in socket's first 'L' (which the chat sends once it listens,
+// ChattingController.initSocketClient) is followed by a 'P' frame for each A.BR.PQ of data/<ID>/socket/push.json,
+// as written there (the GM notice: type "NOTICE", its message the notice's texts by language), once a socket.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -48,6 +51,8 @@ namespace GameServer
 		{
 			public NetworkStream Stream;
 			public string UserSeq;
+			public string UserId;
+			public bool Pushed;
 			public readonly HashSet<string> Channels = new HashSet<string>();
 			public byte[] Key;
 			public byte[] Iv;
@@ -151,13 +156,15 @@ namespace GameServer
 			NetworkStream stream = session.Stream;
 			if (type == 'A')
 			{
-				JsonNode user = FindUser(message);
+				string userId;
+				JsonNode user = FindUser(message, out userId);
 				if (user == null)
 				{
 					Send(stream, 'E', ErrorBody(NoRegisterUser));
 					return;
 				}
 				session.UserSeq = user["USER_SEQ"] == null ? null : user["USER_SEQ"].ToString();
+				session.UserId = userId;
 				lock (sessions)
 					if (!sessions.Contains(session))
 						sessions.Add(session);
@@ -173,6 +180,8 @@ namespace GameServer
 				if (message != null && message["id"] != null)
 					id = message["id"].GetValue<int>();
 				Send(stream, 'L', "{\"id\":" + (id == 0 ? 1 : id) + "}");
+				if (!session.Pushed)
+					Push(session);
 			}
 			else if (type == 'C' && message != null)
 			{
@@ -274,6 +283,17 @@ namespace GameServer
 			return JsonSerializer.Serialize(new Dictionary<string, string> { { "from", from }, { "to", to }, { "message", message }, { "type", kind } });
 		}
 
+		// The user's pending pushes (data/<ID>/socket/push.json, a list of A.BR.PQ), each a 'P' frame, once a socket.
+		void Push(Session session)
+		{
+			session.Pushed = true;
+			string file = Path.Combine(settings.DataFolder, session.UserId ?? "", "socket", "push.json");
+			JsonArray pushes = session.UserId != null && File.Exists(file) ? Parse(File.ReadAllText(file, Encoding.UTF8)) as JsonArray : null;
+			if (pushes != null)
+				foreach (JsonNode push in pushes)
+					Send(session.Stream, 'P', push.ToJsonString());
+		}
+
 		// The USER_NAME of the user of users.json with that USER_SEQ (its USER_SEQ when there is none).
 		string NameOf(string userSeq)
 		{
@@ -305,8 +325,9 @@ namespace GameServer
 		}
 
 		// The log-in info of the user that the ConnectRequest names (by userId, or by the uuid of an earlier log-in).
-		JsonNode FindUser(JsonNode request)
+		JsonNode FindUser(JsonNode request, out string userIdFound)
 		{
+			userIdFound = null;
 			if (request == null || !File.Exists(settings.UsersFile))
 				return null;
 			JsonObject users = Parse(File.ReadAllText(settings.UsersFile, Encoding.UTF8)) as JsonObject;
@@ -316,10 +337,12 @@ namespace GameServer
 			string uuid = Text(request, "uuid");
 			foreach (KeyValuePair<string, JsonNode> user in users)
 			{
-				if (!string.IsNullOrEmpty(userId) && user.Key == userId)
+				if ((!string.IsNullOrEmpty(userId) && user.Key == userId)
+					|| (string.IsNullOrEmpty(userId) && !string.IsNullOrEmpty(uuid) && uuid == Text(user.Value, "UUID")))
+				{
+					userIdFound = user.Key;
 					return user.Value;
-				if (string.IsNullOrEmpty(userId) && !string.IsNullOrEmpty(uuid) && uuid == Text(user.Value, "UUID"))
-					return user.Value;
+				}
 			}
 			return null;
 		}
