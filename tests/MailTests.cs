@@ -67,38 +67,33 @@ namespace Tests
 		}
 
 		[Fact]
-		public void TheDefenceLogAndTheLobbyNoticesShow()
+		public void TheDefenceLogShows()
 		{
 			string output = Session.Play("tester",
 				"frames 30",
 				"show 00_Common/defenceLogPopup",
-				"show 00_Common/messagePopup/messageLabel",
-				// what loadLobbyNotice does 0.8 s later (InvokeDelayed, which after an earlier session in the same process
-				// does not come)
-				"call NotiController._loadLobbyNotice",
-				"frames 10",
-				"show 99_PopUp/03_Center_PopUp/Popup_Notice/GoBtnLayer",
-				"call NotiController.BTN_startDisplayPopup",
-				"show 99_PopUp/03_Center_PopUp/Popup_Notice/GoBtnLayer",
-				"call NotiController.BTN_startDisplayPopup",
-				"show 99_PopUp/03_Center_PopUp/Popup_Notice/noticePopupLayer").Replace("\r", "");
+				"show 00_Common/messagePopup/messageLabel").Replace("\r", "");
 
 			// the log check at the first entry: defence logs open the popup, the help log its alert
 			Assert.Contains("defenceLogPopup  [NoticeLogController]\n", output);
 			Assert.Contains("소환사님! 총 2명의 친구에게 도움을 주었습니다.", output);
-			// two notices of this store, one after the other (the first links to a notice page), the other store's left out
-			Assert.Contains("\nGoBtnLayer\n", output);
-			Assert.Contains("\nGoBtnLayer (inactive)\n", output);
-			Assert.Contains("noticePopupLayer (inactive)", output);
 		}
 
 		[Fact]
-		public void TheGMNoticesPushedOnTheSocketShowAndGoToTheChat()
+		public void TheGMNoticesAndTheLobbyNoticesShow()
 		{
+			const string Notice = "show 99_PopUp/03_Center_PopUp/Popup_Package_Purchase2";
 			string output = Session.Play("mailer",
 				"until ChattingManager/GM_NoticeLayer 점검 보상",
 				"show ChattingManager/GM_NoticeLayer",
 				"show ChattingManager/MessageGrid",
+				// the lobby's package icon: mailer's packages are sold out, so the code goes on to the notices
+				"call PackageIconController.loadPackage",
+				"until 99_PopUp/03_Center_PopUp/Popup_Package_Purchase2 Popup_Package_Purchase2  [NotiController",
+				"frames 30",
+				Notice, "call NotiController.BTN_startDisplayPopup",
+				Notice, "call NotiController.BTN_startDisplayPopup",
+				Notice,
 				"frames 310",
 				"show ChattingManager/GM_NoticeLayer").Replace("\r", "");
 
@@ -108,6 +103,11 @@ namespace Tests
 			Assert.Contains("MessageLabel  [UILabel text=\"*공지* 오늘 밤 12시에 서버 점검이 있습니다.\"]", output);
 			Assert.Contains("MessageLabel  [UILabel text=\"*공지* 점검 보상으로 티켓 10장을 우편으로 보냅니다.\"]", output);
 			Assert.Contains("GM_NoticeLayer (inactive)  [GMNoticeMessageController]", output);
+			// two notices of this store (user_resource/get_noti_list), one after the other: the first links to a notice page,
+			// the other store's is left out, so the popup closes after the second
+			Assert.Contains("Popup_Package_Purchase2  [NotiController; NoticeBoardController]\n  noticePopupLayer\n", output);
+			Assert.Contains("  noticePopupLayer\n  noticeTexture  [UITexture]\n  noTodayCheck1  [UICheckbox isChecked=False]\n  GoBtnLayer (inactive)\n", output);
+			Assert.Contains("noticePopupLayer (inactive)", output);
 			Assert.DoesNotContain("xception", output);
 		}
 	}
