@@ -150,6 +150,41 @@ namespace Tests
 			Assert.DoesNotContain("Chatting_Popup (inactive)", output);
 		}
 
+		// A whisper: invitee's socket gets tester's boss room invitation (data/invitee/socket/push.json, a ROOM_INVITE);
+		// the chat answers it received and asks; refused, the refusal goes back; accepted (a second log-in), the boss
+		// info's invited room asks the socket for its room, which the stand-in does not answer: the code's message.
+		[Fact]
+		public void ABossRoomInvitationWhisperedIsAnsweredRefusedAndAccepted()
+		{
+			// the whispers the game sends (NetworkManager's trace of each 'P' frame)
+			System.Text.StringBuilder sent = new System.Text.StringBuilder();
+			UnityEngine.Application.RegisterLogCallbackThreaded(delegate(string message, string stackTrace, UnityEngine.LogType type)
+			{
+				if (message.StartsWith("socket send 'P'"))
+					lock (sent)
+						sent.AppendLine(message);
+			});
+			string refused = Session.Play("invitee",
+				"until 00_Common/messagePopup/messageLabel 보스를",
+				Message,
+				"call MessageController.clickCancel");
+			refused += sent.ToString();
+			string accepted = Session.Play("invitee",
+				"until 00_Common/messagePopup/messageLabel 보스를",
+				"call MessageController.clickConfirm",
+				"until Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invited Popup_Invited  [BossInvitedFastRoomController]",
+				"show Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invited",
+				"until 00_Common/messagePopup/messageLabel 방 정보",
+				Message) + sent.ToString();
+			Assert.Contains("tester님께서 [Red Dragon] 보스를 같이 잡고 싶어합니다.\n티켓 10장을 소모합니다. 합류하시겠습니까?", refused.Replace("\r", ""));
+			Assert.Contains("socket send 'P': {\"from\":\"61\",\"to\":\"1\",\"message\":\"invitee\",\"type\":\"RECEIVED_ROOM_INVITE\"}", refused);
+			Assert.Contains("\"type\":\"RECEIVED_ROOM_INVITE_REJECT\"}", refused);
+			Assert.Contains("\"type\":\"RECEIVED_ROOM_INVITE_ENTER\"}", accepted);
+			Assert.Matches("Popup_Invited  \\[BossInvitedFastRoomController\\]\\s+partyUsers0  \\[PartyUserController\\]\\s+BlankSlotLayer\\n", accepted.Replace("\r", ""));
+			Assert.Contains("messageLabel  [UILabel text=\"방 정보를 받지 못했습니다.\"]", accepted);
+			Assert.DoesNotContain("xception", refused + accepted);
+		}
+
 		[Fact]
 		public void WithoutAGuildOneIsFoundAppliedToAndMade()
 		{

@@ -58,6 +58,7 @@ public static class NetworkManager
 			else if (message is A.BR.PQ)
 			{
 				type = 'P';
+				GameLog.Trace("socket send 'P': " + JsonMapper.ToJson(message));
 			}
 			else if (message is A.BR.QQ)
 			{
