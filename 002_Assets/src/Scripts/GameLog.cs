@@ -19,4 +19,15 @@ public static class GameLog
 	{
 		Print(message);
 	}
+
+	// A.GlobalData's names (TTUtil)
+	public static void Log(object message)
+	{
+		Print(message);
+	}
+
+	public static void LogData(object message)
+	{
+		Print(message);
+	}
 }

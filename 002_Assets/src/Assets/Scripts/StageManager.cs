@@ -13,10 +13,6 @@ public sealed class StageManager : FU
 	private Dictionary<int, KNB> heroesByIdx = new Dictionary<int, KNB>();
 	private Dictionary<int, RecipeInfo> recipesByIdx = new Dictionary<int, RecipeInfo>();
 	private List<MarketProductInfo> marketProducts = new List<MarketProductInfo>();
-	private string[] rankExps = new string[0];
-	private string[] buildExps = new string[0];
-	private string[] levelExps = new string[0];
-	private string[] accountLevelExps = new string[0];
 	private Dictionary<int, Item> itemsByIdx = new Dictionary<int, Item>();
 	private Dictionary<int, BMB> accessoriesByIdx = new Dictionary<int, BMB>();
 	private Dictionary<int, AMB> accEffectsByIdx = new Dictionary<int, AMB>();
@@ -40,59 +36,13 @@ public sealed class StageManager : FU
 	private Dictionary<int, List<MLB>> stageRewardsBySeq = new Dictionary<int, List<MLB>>();
 	private List<ONB> infiniteRewards = new List<ONB>();
 
-	// 게임의 설정값 ("default_config" 표)
-	public sealed class DefaultConfig
-	{
-		public int skillResetCost;
-		public int infiniteResetCost;
-		public int ticketProvideInterval = 20;
-		public int ticketProvideCount = 10;
-		public int onemoreSummonValue = 1000;
-		public int onemoreSummonGem = 1000;
-		public int onemoreSummonType = 1;
-		public int heroBagExtendCount = 3;
-		public int heroBagExtendGem = 10;
-		public int itemBagExtendCount = 3;
-		public int itemBagExtendGem = 10;
-		public int baseCampCost = 7000;
-		public int buildupGrowthRate = 2;
-		public int rankupGrowthRate = 15;
-		public int guildCreateGoldCost = 100000;
-		public int guildDonateGold = 30000;
-		public int guildDonateGem = 10;
-		public int awakenSkillCost = 50;
-		public int heroItemCost = 150;
-		public int rankupExpValueByHero = 4;
-		public string skillResetCostType = "GEM";
-		public string infiniteResetCostType = "GEM";
-		public int heroBagMaxCount = 200;
-		public int itemBagMaxCount = 200;
-		public int jobResetCost = 300;
-		public int basecampPointResetCost = 30;
-		public int showConnectImgMilliSec = 200;
-		public int goldExchangeGemCost = 1;
-		public int minExchangeGold = 400;
-		public int maxExchangeGold = 800;
-		public string exchangeAptFormula = string.Empty;
-		public int skillUpCost = 200;
-		public int exchangeAPTPerRank = 25;
-		public int heroBuildUpCostByRank = 1000;
-		public int equipLevelUpCostByRank = 500;
-		public int sidekickUseGold = 100;
-	}
+	// 게임의 전역 데이터 (A.GlobalData): 설정값 ("default_config") 과 경험치 표 ("max_exps") 는 그것의 것을 쓴다
+	public A.GlobalData globalData = new A.GlobalData();
 
-	// 경험치 표 ("max_exps": 쉼표로 나눈 값들)
-	private sealed class ExpTable
+	public A.GlobalData.DefaultConfig cjf
 	{
-		public string RANK_EXP = string.Empty;
-		public string BUILD_EXP = string.Empty;
-		public string LEVEL_EXP = string.Empty;
-		public string ITEM_LEVEL_EXP = string.Empty;
-		public string ACC_LEVEL_EXP = string.Empty;
-		public string ACCOUNT_LEVEL_EXPS = string.Empty;
+		get { return globalData.jDefalutConfig; }
 	}
-
-	public DefaultConfig cjf = new DefaultConfig();
 
 	// 로비에 들어가기 전에 표를 받는다 (MainDataManager 의 로딩 단계)
 	public void RequestLobbyData(Action onLoaded)
@@ -131,8 +81,6 @@ public sealed class StageManager : FU
 		loader.C("hero_list", new Action<string>(OnHeroList));
 		loader.C("recipe_list", new Action<string>(OnRecipeList));
 		loader.C("market_product", new Action<string>(OnMarketProducts));
-		loader.C("default_config", new Action<string>(OnDefaultConfig));
-		loader.C("max_exps", new Action<string>(OnMaxExps));
 		loader.C("item_list", new Action<string>(OnItemList));
 		loader.C("accessory_list", new Action<string>(OnAccessoryList));
 		loader.C("acc_effect_list", new Action<string>(OnAccEffectList));
@@ -156,7 +104,27 @@ public sealed class StageManager : FU
 		loader.C("boss_reward", delegate(string json) { bossRewards = JsonMapper.ToObject<List<BossRewardInfo>>(json); });
 		loader.D("user_resource/attend_reward_list", delegate(string json) { attendReward = JsonMapper.ToObject<HMB>(json); });
 		loader.D("user_resource/event_attend_reward_list", delegate(string json) { eventAttendReward = JsonMapper.ToObject<HMB>(json); });
-		loader.B(onDone);
+		// A.GlobalData 도 같이 받는다 (그것의 표들, 설정값과 경험치 표도): 둘 다 받으면 끝
+		bool tablesDone = false;
+		bool globalDone = false;
+		bool tablesOk = false;
+		globalData.Init(delegate
+		{
+			globalDone = true;
+			if (tablesDone)
+			{
+				onDone(tablesOk);
+			}
+		});
+		loader.B(delegate(bool ok)
+		{
+			tablesDone = true;
+			tablesOk = ok;
+			if (globalDone)
+			{
+				onDone(tablesOk);
+			}
+		});
 	}
 
 	// 표 (JSON 배열) 의 줄들을 열쇠 (key) 마다 하나로: 같은 열쇠면 뒤의 줄
@@ -184,20 +152,6 @@ public sealed class StageManager : FU
 	private void OnMarketProducts(string json)
 	{
 		marketProducts = JsonMapper.ToObject<List<MarketProductInfo>>(json);
-	}
-
-	private void OnDefaultConfig(string json)
-	{
-		cjf = JsonMapper.ToObject<DefaultConfig>(json);
-	}
-
-	private void OnMaxExps(string json)
-	{
-		ExpTable table = JsonMapper.ToObject<ExpTable>(json);
-		rankExps = table.RANK_EXP.Split(',');
-		buildExps = table.BUILD_EXP.Split(',');
-		levelExps = table.LEVEL_EXP.Split(',');
-		accountLevelExps = table.ACCOUNT_LEVEL_EXPS.Split(',');
 	}
 
 	private void OnItemList(string json)
@@ -317,48 +271,28 @@ public sealed class StageManager : FU
 		return tip;
 	}
 
-	// 쉼표로 나눈 표의 index 번째 값 (표보다 크면 마지막 값)
-	private static float ExpAt(string[] exps, int index)
-	{
-		if (exps.Length == 0)
-		{
-			return 0f;
-		}
-		if (index >= exps.Length)
-		{
-			index = exps.Length - 1;
-		}
-		if (index < 0)
-		{
-			index = 0;
-		}
-		float value;
-		float.TryParse(exps[index], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value);
-		return value;
-	}
-
 	// 랭크업에 드는 경험치
 	public float ggx(int rank)
 	{
-		return ExpAt(rankExps, rank);
+		return globalData.GetRankUpExp(rank);
 	}
 
 	// 강화 (빌드업) 에 드는 경험치
 	public float C(int rank)
 	{
-		return ExpAt(buildExps, rank);
+		return globalData.GetBuildUpExp(rank);
 	}
 
 	// 레벨의 최대 경험치
 	public float ggy(int level)
 	{
-		return ExpAt(levelExps, level);
+		return globalData.GetLevelMaxExp(level);
 	}
 
 	// 계정 레벨업에 드는 경험치
 	public float D(int accountLevel)
 	{
-		return ExpAt(accountLevelExps, accountLevel);
+		return globalData.GetAccountLevelUpExp(accountLevel);
 	}
 
 	public Item ghb(int itemIdx)

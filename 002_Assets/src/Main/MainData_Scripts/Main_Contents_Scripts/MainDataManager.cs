@@ -1976,7 +1976,7 @@ public class MainDataManager : MonoBehaviour
 	}
 
 	// 게임의 설정값 (StageManager 가 받은 "default_config" 표)
-	public StageManager.DefaultConfig getFixedDataTable() {
+	public A.GlobalData.DefaultConfig getFixedDataTable() {
 		return GetStageManager().cjf;
 	}
 
@@ -2658,7 +2658,7 @@ public class MainDataManager : MonoBehaviour
 	}
 
 	// 게임의 설정값 (영웅 가방 확장 칸 수, 최대 칸 수)
-	public StageManager.DefaultConfig INGAME_CONTENTS {
+	public A.GlobalData.DefaultConfig INGAME_CONTENTS {
 		get { return getFixedDataTable(); }
 	}
 
@@ -2992,5 +2992,10 @@ public class MainDataManager : MonoBehaviour
 			}
 		}
 		return maxStage;
+	}
+
+	// 로비 (lobby, issue 13): 전역 데이터 (A.GlobalData, 게임의 표들): StageManager 가 가지고 받는다
+	public static A.GlobalData GetGlobalData() {
+		return GetStageManager().globalData;
 	}
 }

@@ -38,6 +38,22 @@ namespace A
 			Next(0, true, onDone);
 		}
 
+		// A.GlobalData 이 부르는 이름들 (ResourceLoader): AddResList 는 C, AddWebList 는 D, Start 는 B
+		public void AddResList(string name, Action<string> callback)
+		{
+			C(name, callback);
+		}
+
+		public void AddWebList(string path, Action<string> callback)
+		{
+			D(path, callback);
+		}
+
+		public void Start(Action<bool> onDone)
+		{
+			B(onDone);
+		}
+
 		private void Add(QP request, Action<string> callback)
 		{
 			Entry entry = new Entry();

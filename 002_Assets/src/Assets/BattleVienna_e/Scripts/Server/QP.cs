@@ -71,6 +71,20 @@ namespace A
 			new QP(path).C<T>(callback, onError);
 		}
 
+		// A.GlobalData 의 ServerQuery.GetData: 마스터 데이터 표 name 을 현재 언어로 다시 받는다 (KP.C 와 같은 요청);
+		// 받으면 RESULT 가 true 인 결과를 callback 에 넘긴다
+		public static void GetData(string name, Action<VLB> callback, Action<string> onError)
+		{
+			QP request = new QP("resource/" + name);
+			request.C("lang_type", MR.B());
+			request.Send(1, delegate(string text)
+			{
+				VLB result = new VLB();
+				result.RESULT = true;
+				callback(result);
+			}, onError);
+		}
+
 		private static T Parse<T>(string text)
 		{
 			if (typeof(T) == typeof(string))

@@ -2,6 +2,42 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using GameCore;
+using UnitData = A.KNB;
+using RecipeData = A.RecipeInfo;
+using AccessoryData = A.BMB;
+using AccEffectData = A.AMB;
+using EssenceData = A.VMB;
+using LeagueData = A.YNB;
+using VipData = A.GradeValueInfo;
+using VipPrice = A.GemPriceInfo;
+using SummonPointData = A.SummonInfo;
+using TrainingSlot = A.LevelOpenInfo;
+using OpenList = A.ContentOpenInfo;
+using TryCountData = A.TryLimitInfo;
+using GuideHelp = Helptip;
+using AchievementData = A.CMB;
+using QuestData = A.QuestInfo;
+using StageReward = A.MLB;
+using InfiniteReward = A.ONB;
+using BossReward = A.OLB;
+using AttendReward = A.HMB;
+using InviteReward = A.RNB;
+using LevelReward = A.LevelRewardInfo;
+using MarketData = A.MarketProductInfo;
+using ResponseData = A.VLB;
+using ServerList = A.WLB;
+using BaseCampData = A.LMB;
+using LeagueReward = A.LeagueRewardInfo;
+using HeroItemData = A.LNB;
+using DailyEventData = A.GMB;
+using DataModule = A.FU;
+using JsonBase = A.BLB;
+using LocalStore = GameCore.PlayerPrefsUtil;
+using DataUtil = Util.GameExtensions;
+using TTUtil = GameLog;
+using ResourceLoader = A.KP;
+using ServerQuery = A.QP;
+using JobData = A.SNB;
 
 namespace A
 {
@@ -113,7 +149,7 @@ namespace A
 
 		void RefreshResourceInfo()
 		{
-			ServerQuery.Get<string> ("resource/resource_info?lang_type=" + LangSetting.GetLangType (), OnResourceInfo, null);
+			QP.C<string> ("resource/resource_info?lang_type=" + MR.B (), OnResourceInfo, null);
 		}
 
 		void OnResourceInfo(string src)
@@ -123,7 +159,7 @@ namespace A
 
 		void LoadResourceInfo(System.Action a)
 		{
-			ServerQuery.Get<string> ("resource/resource_info?lang_type=" + LangSetting.GetLangType (), (string src) => {
+			QP.C<string> ("resource/resource_info?lang_type=" + MR.B (), (string src) => {
 				rc = LitJson2.JsonMapper.ToObject<Dictionary<string,string>>(src);
 				a.Invoke();
 			}, null);
@@ -280,7 +316,7 @@ namespace A
 		string SarrStr(UnitData _unit, int _start, string _preKey)
 		{
 			//Job정보위해.
-			JobData job = MainDataManager.GetJobTable ().GetJobData (_start);
+			JobData job = MainDataManager.GetCharManager ().gey (_start);
 			string key = _preKey;
 			key += _unit.HERO_NAME + "_" + job.JOB_NAME + " : " + _unit.HERO_IDX + "_" + _start;
 			if (job.NEXT_JOB_1 > 0)
@@ -350,18 +386,18 @@ namespace A
 			ui.TALENT_LV = 10;
 
 			//스킬, 장비 배정.
-			JobData myJ = MainDataManager.GetJobTable ().GetJobData (j);
+			JobData myJ = MainDataManager.GetCharManager ().gey (j);
 			ui.ACTIVE_SKILL_IDX = myJ.ACTIVE_SKILL_IDX;
 			ui.ACTIVE_SKILL_LV = 10;
 
 			ui.PASSIVE_SKILL_4_IDX = myJ.PASSIVE_SKILL_IDX;
 			ui.PASSIVE_SKILL_4_LV = 10;
 
-			myJ = MainDataManager.GetJobTable ().GetNextJobData (j);
+			myJ = MainDataManager.GetCharManager ().gew (j);
 			ui.PASSIVE_SKILL_3_IDX = myJ.PASSIVE_SKILL_IDX;
-			myJ = MainDataManager.GetJobTable ().GetNextJobData (myJ.JOB_IDX);
+			myJ = MainDataManager.GetCharManager ().gew (myJ.JOB_IDX);
 			ui.PASSIVE_SKILL_2_IDX = myJ.PASSIVE_SKILL_IDX;
-			myJ = MainDataManager.GetJobTable ().GetNextJobData (myJ.JOB_IDX);
+			myJ = MainDataManager.GetCharManager ().gew (myJ.JOB_IDX);
 			ui.PASSIVE_SKILL_1_IDX = myJ.PASSIVE_SKILL_IDX;
 
 
@@ -1087,12 +1123,12 @@ namespace A
 			if (openClearTable.ContainsKey (_key + "_" + _level)) {
 				ol = openClearTable [_key + "_" + _level];
 				if (ol.CHECK_TYPE == "LEVEL") {
-					UserData ud = MainDataManager.GetUserInfo ().GetAccount ();
+					UserAccount ud = MainDataManager.GetEquipCharManager ().gmn ();
 					if (ud == null)
 						return false;
 					return ol.LEVEL <= ud.ACCOUNT_LV;
 				} else if (ol.CHECK_TYPE == "STAGE") {
-					int myStage = MainDataManager.GetUserInfo ().GetStage ();
+					int myStage = MainDataManager.GetEquipCharManager ().got ();
 					if (myStage == 0)
 						return false;
 
@@ -1472,7 +1508,7 @@ namespace A
 		{
 			LangPack.Entry[] ret = null;
 			string _setting = LocalStore.GetString("RESOURCE_lang_pack", null, false, true);
-			_setting = DataUtil.ToText (Convert.FromBase64String (_setting));
+			_setting = DataUtil.ToUtf8String (Convert.FromBase64String (_setting));
 			ret = LitJson2.JsonMapper.ToObject<LangPack.Entry[]> (_setting);
 			return ret;
 		}
@@ -1491,7 +1527,7 @@ namespace A
 			if (string.IsNullOrEmpty (_geter))
 				return null;
 
-			_geter = DataUtil.ToText (Convert.FromBase64String (_geter));
+			_geter = DataUtil.ToUtf8String (Convert.FromBase64String (_geter));
 			if (string.IsNullOrEmpty (_geter))
 				return null;
 
@@ -1504,7 +1540,7 @@ namespace A
 			if (!rc.TryGetValue (_target, out _rev))
 				return;
 
-			_code = Convert.ToBase64String (DataUtil.ToBytes (_code));
+			_code = Convert.ToBase64String (DataUtil.ToUtf8Bytes (_code));
 			LocalStore.SetString ("RESOURCE_VER_" + _target, _rev, false, true);
 			LocalStore.SetString ("RESOURCE_" + _target, _code, false, true);
 		}
@@ -1512,7 +1548,7 @@ namespace A
 		public string GetRcS(string _target)
 		{
 			string _ret = LocalStore.GetString ("RESOURCE_"+_target, null, false, true);
-			_ret = DataUtil.ToText (Convert.FromBase64String (_ret));
+			_ret = DataUtil.ToUtf8String (Convert.FromBase64String (_ret));
 			return _ret;
 		}
 
@@ -1520,20 +1556,20 @@ namespace A
 		{
 			ServerQuery qq = new ServerQuery ("store/get_event_mark");
 
-			qq.Add ("event_mark_idx", _cidx);
+			qq.B ("event_mark_idx", _cidx);
 
-			qq.Send<ResponseData> (_back, null);
+			qq.C<ResponseData> (_back, null);
 		}
 
 		public void ChannelList(System.Action<List<ServerList>> _back)
 		{
 			ServerQuery q = new ServerQuery ("server/list");
-			q.Add ("access_token", MainDataManager.GetString ("ACCESS_TOKEN"));
+			q.C ("access_token", MainDataManager.GetSetting ("ACCESS_TOKEN"));
 
-			if (!MainDataManager.IsIDCheckerInstance())
-				q.Add ("user_id", GameObject.Find ("Center").GetComponent<IDChecker> ().userId);
+			if (!MainDataManager.isTokenLogin())
+				q.C ("user_id", GameObject.Find ("Center").GetComponent<IDChecker> ().userId);
 
-			q.SendText ((string src) => {
+			q.B<string> ((string src) => {
 				List<ServerList> cs = LitJson2.JsonMapper.ToObject<List<ServerList>>(src);
 				_back.Invoke(cs);
 			}, null);
