@@ -13,19 +13,11 @@ public sealed class StageManager : FU
 	private Dictionary<int, KNB> heroesByIdx = new Dictionary<int, KNB>();
 	private Dictionary<int, RecipeInfo> recipesByIdx = new Dictionary<int, RecipeInfo>();
 	private List<MarketProductInfo> marketProducts = new List<MarketProductInfo>();
-	private Dictionary<int, Item> itemsByIdx = new Dictionary<int, Item>();
-	private Dictionary<int, BMB> accessoriesByIdx = new Dictionary<int, BMB>();
 	private Dictionary<int, AMB> accEffectsByIdx = new Dictionary<int, AMB>();
-	private Dictionary<int, VMB> essencesByIdx = new Dictionary<int, VMB>();
 	private Dictionary<int, YNB> leaguesByIdx = new Dictionary<int, YNB>();
 	private Dictionary<int, Dictionary<string, GradeValueInfo>> vipByGrade = new Dictionary<int, Dictionary<string, GradeValueInfo>>();
 	private Dictionary<int, SummonInfo> summonsBySeq = new Dictionary<int, SummonInfo>();
-	private Dictionary<int, LevelOpenInfo> trainingSlotsByIdx = new Dictionary<int, LevelOpenInfo>();
 	private Dictionary<string, ContentOpenInfo> openInfos = new Dictionary<string, ContentOpenInfo>();
-	private Dictionary<string, TryLimitInfo> tryLimits = new Dictionary<string, TryLimitInfo>();
-	private HMB attendReward;
-	private HMB eventAttendReward;
-	private Dictionary<string, Helptip> helptipsByKey = new Dictionary<string, Helptip>();
 	private Dictionary<int, CMB> achievementsByIdx = new Dictionary<int, CMB>();
 	private Dictionary<int, QuestInfo> questsByIdx = new Dictionary<int, QuestInfo>();
 	// 드롭 표들: 열쇠는 "TYPE_IDX" (ITEM_1001, HERO_3…)
@@ -33,8 +25,6 @@ public sealed class StageManager : FU
 	private Dictionary<string, List<CT.StageBossDrop>> bossDrops = new Dictionary<string, List<CT.StageBossDrop>>();
 	private Dictionary<string, StoreFlags> storeDrops = new Dictionary<string, StoreFlags>();
 	private List<string> leagueRewardDrops = new List<string>();
-	private Dictionary<int, List<MLB>> stageRewardsBySeq = new Dictionary<int, List<MLB>>();
-	private List<ONB> infiniteRewards = new List<ONB>();
 
 	// 게임의 전역 데이터 (A.GlobalData): 설정값 ("default_config") 과 경험치 표 ("max_exps") 는 그것의 것을 쓴다
 	public A.GlobalData globalData = new A.GlobalData();
@@ -81,29 +71,18 @@ public sealed class StageManager : FU
 		loader.C("hero_list", new Action<string>(OnHeroList));
 		loader.C("recipe_list", new Action<string>(OnRecipeList));
 		loader.C("market_product", new Action<string>(OnMarketProducts));
-		loader.C("item_list", new Action<string>(OnItemList));
-		loader.C("accessory_list", new Action<string>(OnAccessoryList));
 		loader.C("acc_effect_list", new Action<string>(OnAccEffectList));
-		loader.C("essence_list", new Action<string>(OnEssenceList));
 		loader.C("league_list", new Action<string>(OnLeagueList));
 		loader.C("vip", new Action<string>(OnVip));
-		loader.C("vip_price", new Action<string>(OnVipPrice));
 		loader.C("summon_list", new Action<string>(OnSummonList));
-		loader.C("training_slot", new Action<string>(OnTrainingSlots));
 		loader.C("level_open_list", new Action<string>(OnLevelOpenList));
-		loader.C("try_cnt", new Action<string>(OnTryCounts));
-		loader.C("help_desc", new Action<string>(OnHelpDesc));
 		loader.C("achievement_list", new Action<string>(OnAchievementList));
 		loader.C("quest_list", new Action<string>(OnQuestList));
 		loader.C("drop_list", delegate(string json) { mapDrops = JsonMapper.ToObject<Dictionary<string, List<CT.DropInfo>>>(json); });
 		loader.C("boss_drop_list", delegate(string json) { bossDrops = JsonMapper.ToObject<Dictionary<string, List<CT.StageBossDrop>>>(json); });
 		loader.C("store_drop_list", delegate(string json) { storeDrops = JsonMapper.ToObject<Dictionary<string, StoreFlags>>(json); });
 		loader.C("league_reward_drop_list", delegate(string json) { leagueRewardDrops = JsonMapper.ToObject<List<string>>(json); });
-		loader.C("stage_reward", new Action<string>(OnStageReward));
-		loader.C("infinite_reward", delegate(string json) { infiniteRewards = JsonMapper.ToObject<List<ONB>>(json); });
 		loader.C("boss_reward", delegate(string json) { bossRewards = JsonMapper.ToObject<List<BossRewardInfo>>(json); });
-		loader.D("user_resource/attend_reward_list", delegate(string json) { attendReward = JsonMapper.ToObject<HMB>(json); });
-		loader.D("user_resource/event_attend_reward_list", delegate(string json) { eventAttendReward = JsonMapper.ToObject<HMB>(json); });
 		// A.GlobalData 도 같이 받는다 (그것의 표들, 설정값과 경험치 표도): 둘 다 받으면 끝
 		bool tablesDone = false;
 		bool globalDone = false;
@@ -154,24 +133,9 @@ public sealed class StageManager : FU
 		marketProducts = JsonMapper.ToObject<List<MarketProductInfo>>(json);
 	}
 
-	private void OnItemList(string json)
-	{
-		itemsByIdx = Index<int, Item>(json, delegate(Item item) { return item.ITEM_IDX; });
-	}
-
-	private void OnAccessoryList(string json)
-	{
-		accessoriesByIdx = Index<int, BMB>(json, delegate(BMB accessory) { return accessory.ACCESSORY_IDX; });
-	}
-
 	private void OnAccEffectList(string json)
 	{
 		accEffectsByIdx = Index<int, AMB>(json, delegate(AMB effect) { return effect.EFFECT_IDX; });
-	}
-
-	private void OnEssenceList(string json)
-	{
-		essencesByIdx = Index<int, VMB>(json, delegate(VMB essence) { return essence.ESSENCE_IDX; });
 	}
 
 	private void OnLeagueList(string json)
@@ -200,26 +164,10 @@ public sealed class StageManager : FU
 		summonsBySeq = Index<int, SummonInfo>(json, delegate(SummonInfo summon) { return summon.SEQ; });
 	}
 
-	private void OnTrainingSlots(string json)
-	{
-		trainingSlotsByIdx = Index<int, LevelOpenInfo>(json, delegate(LevelOpenInfo slot) { return slot.IDX; });
-	}
-
 	// 컨텐츠가 열리는 조건 (OPEN_TYPE_OPEN_VALUE -> 조건)
 	private void OnLevelOpenList(string json)
 	{
 		openInfos = Index<string, ContentOpenInfo>(json, delegate(ContentOpenInfo info) { return info.OPEN_TYPE + "_" + info.OPEN_VALUE; });
-	}
-
-	// 횟수 제한 (KEY_TYPE_KEY_IDX -> 제한)
-	private void OnTryCounts(string json)
-	{
-		tryLimits = Index<string, TryLimitInfo>(json, delegate(TryLimitInfo limit) { return limit.KEY_TYPE + "_" + limit.KEY_IDX; });
-	}
-
-	private void OnHelpDesc(string json)
-	{
-		helptipsByKey = Index<string, Helptip>(json, delegate(Helptip tip) { return tip.HELP_KEY; });
 	}
 
 	private void OnAchievementList(string json)
@@ -230,22 +178,6 @@ public sealed class StageManager : FU
 	private void OnQuestList(string json)
 	{
 		questsByIdx = Index<int, QuestInfo>(json, delegate(QuestInfo quest) { return quest.IDX; });
-	}
-
-	// 스테이지의 보상들 (STAGE_SEQ -> 보상 목록)
-	private void OnStageReward(string json)
-	{
-		stageRewardsBySeq = new Dictionary<int, List<MLB>>();
-		foreach (MLB reward in JsonMapper.ToObject<List<MLB>>(json))
-		{
-			List<MLB> rewards;
-			if (!stageRewardsBySeq.TryGetValue(reward.STAGE_SEQ, out rewards))
-			{
-				rewards = new List<MLB>();
-				stageRewardsBySeq[reward.STAGE_SEQ] = rewards;
-			}
-			rewards.Add(reward);
-		}
 	}
 
 	// 퀘스트 표의 한 줄
@@ -266,9 +198,7 @@ public sealed class StageManager : FU
 
 	public Helptip GetHelptip(string key)
 	{
-		Helptip tip;
-		helptipsByKey.TryGetValue(key, out tip);
-		return tip;
+		return globalData.GetHelpText(key);
 	}
 
 	// 랭크업에 드는 경험치
@@ -297,29 +227,18 @@ public sealed class StageManager : FU
 
 	public Item ghb(int itemIdx)
 	{
-		Item item;
-		itemsByIdx.TryGetValue(itemIdx, out item);
-		return item;
+		return globalData.GetItem(itemIdx);
 	}
 
 	// 표의 아이템으로 만든 새 유저 아이템 (1 레벨)
 	public UserItem ghc(int itemIdx)
 	{
-		if (ghb(itemIdx) == null)
-		{
-			return null;
-		}
-		UserItem item = new UserItem();
-		item.ITEM_IDX = itemIdx;
-		item.LEVEL = 1;
-		return item;
+		return globalData.GetItemInfo(itemIdx);
 	}
 
 	public BMB ghg(int accessoryIdx)
 	{
-		BMB accessory;
-		accessoriesByIdx.TryGetValue(accessoryIdx, out accessory);
-		return accessory;
+		return globalData.GetAccessory(accessoryIdx);
 	}
 
 	// 악세사리의 효과 설명 (레벨의 값을 넣는다), C 는 값에 색을 입힌다
@@ -377,9 +296,7 @@ public sealed class StageManager : FU
 
 	public VMB ghi(int essenceIdx)
 	{
-		VMB essence;
-		essencesByIdx.TryGetValue(essenceIdx, out essence);
-		return essence;
+		return globalData.GetEssence(essenceIdx);
 	}
 
 	public YNB ghe(int leagueIdx)
@@ -416,18 +333,13 @@ public sealed class StageManager : FU
 	// 스테이지 (STAGE_SEQ) 의 보상들 ("stage_reward" 표), 없으면 빈 목록
 	public List<MLB> ghk(int stageSeq)
 	{
-		List<MLB> rewards;
-		if (!stageRewardsBySeq.TryGetValue(stageSeq, out rewards))
-		{
-			rewards = new List<MLB>();
-		}
-		return rewards;
+		return globalData.GetStageReward(stageSeq);
 	}
 
 	// 무한 던전의 처치 보상들 ("infinite_reward" 표)
 	public List<ONB> getInfiniteRewardList()
 	{
-		return infiniteRewards;
+		return globalData.GetInfiniteRewardList();
 	}
 
 	public SummonInfo ghr(long summonSeq)
@@ -440,9 +352,7 @@ public sealed class StageManager : FU
 	// 훈련 슬롯의 정보 (EXP)
 	public LevelOpenInfo ght(int slot)
 	{
-		LevelOpenInfo info;
-		trainingSlotsByIdx.TryGetValue(slot, out info);
-		return info;
+		return globalData.GetTrainingData(slot);
 	}
 
 	public ContentOpenInfo gif(string openType, int openValue)
@@ -476,15 +386,13 @@ public sealed class StageManager : FU
 
 	public TryLimitInfo gig(string keyType, int keyIdx)
 	{
-		TryLimitInfo limit;
-		tryLimits.TryGetValue(keyType + "_" + keyIdx, out limit);
-		return limit;
+		return globalData.GetTryCnt(keyType, keyIdx);
 	}
 
 	// 출석 보상 (NORMAL: 일반, 그 밖: 이벤트)
 	public HMB ggq(string attendType)
 	{
-		return attendType == "NORMAL" ? attendReward : eventAttendReward;
+		return globalData.GetAttendReward(attendType);
 	}
 
 	// 영웅 표의 한 줄
@@ -552,13 +460,7 @@ public sealed class StageManager : FU
 	public List<Item> GetItemsBySlot(int slot)
 	{
 		List<Item> list = new List<Item>();
-		foreach (Item item in itemsByIdx.Values)
-		{
-			if (item.SLOT == slot)
-			{
-				list.Add(item);
-			}
-		}
+		list.AddRange(globalData.GetItemAll(slot));
 		return list;
 	}
 
@@ -597,7 +499,7 @@ public sealed class StageManager : FU
 	public List<Item> B(UnitInfo unit, int slotIdx)
 	{
 		List<Item> list = new List<Item>();
-		foreach (Item item in itemsByIdx.Values)
+		foreach (Item item in globalData.GetItemAll())
 		{
 			if (item.SLOT != slotIdx)
 			{
@@ -662,7 +564,7 @@ public sealed class StageManager : FU
 	// 훈련 슬롯 표 전부 (IDX 순)
 	public List<LevelOpenInfo> ggm()
 	{
-		List<LevelOpenInfo> slots = new List<LevelOpenInfo>(trainingSlotsByIdx.Values);
+		List<LevelOpenInfo> slots = new List<LevelOpenInfo>(globalData.GetTrainingList());
 		slots.Sort(delegate(LevelOpenInfo a, LevelOpenInfo b) { return a.IDX.CompareTo(b.IDX); });
 		return slots;
 	}
@@ -705,40 +607,16 @@ public sealed class StageManager : FU
 		return list;
 	}
 
-	private List<LevelRewardInfo> levelRewards;
-
-	// 계정 레벨 보상 표 ("resource/level_reward") 에서 그 레벨의 보상들.
-	// 처음 부를 때 받기 시작하고, 받을 때까지는 빈 목록이다
+	// 계정 레벨 보상 표 ("level_reward") 에서 그 레벨의 보상들
 	public List<LevelRewardInfo> ggw(int level)
 	{
-		if (levelRewards == null)
-		{
-			levelRewards = new List<LevelRewardInfo>();
-			QP request = new QP("resource/level_reward");
-			request.C("lang_type", MR.B());
-			request.C<List<LevelRewardInfo>>(delegate(List<LevelRewardInfo> rewards)
-			{
-				if (rewards != null)
-				{
-					levelRewards.AddRange(rewards);
-				}
-			}, null);
-		}
-		List<LevelRewardInfo> list = new List<LevelRewardInfo>();
-		foreach (LevelRewardInfo reward in levelRewards)
-		{
-			if (reward.LEVEL == level)
-			{
-				list.Add(reward);
-			}
-		}
-		return list;
+		return globalData.GetLevelReward(level);
 	}
 
 	// 장신구 표의 모든 장신구
 	public List<BMB> GetAccessoryList()
 	{
-		return new List<BMB>(accessoriesByIdx.Values);
+		return new List<BMB>(globalData.GetAccessoryAll());
 	}
 
 	// 받아 둔 표 (이름은 받을 때의 것: "hero_list", "item_list"…) 를 JSON 텍스트로 돌려준다. 모르는 이름이면 null
@@ -755,25 +633,25 @@ public sealed class StageManager : FU
 		case "default_config":
 			return JsonMapper.ToJson(cjf);
 		case "item_list":
-			return JsonMapper.ToJson(new List<Item>(itemsByIdx.Values));
+			return JsonMapper.ToJson(globalData.GetItemAll());
 		case "accessory_list":
-			return JsonMapper.ToJson(new List<BMB>(accessoriesByIdx.Values));
+			return JsonMapper.ToJson(globalData.GetAccessoryAll());
 		case "acc_effect_list":
 			return JsonMapper.ToJson(new List<AMB>(accEffectsByIdx.Values));
 		case "essence_list":
-			return JsonMapper.ToJson(new List<VMB>(essencesByIdx.Values));
+			return JsonMapper.ToJson(globalData.GetAllEssence());
 		case "league_list":
 			return JsonMapper.ToJson(new List<YNB>(leaguesByIdx.Values));
 		case "summon_list":
 			return JsonMapper.ToJson(new List<SummonInfo>(summonsBySeq.Values));
 		case "training_slot":
-			return JsonMapper.ToJson(new List<LevelOpenInfo>(trainingSlotsByIdx.Values));
+			return JsonMapper.ToJson(globalData.GetTrainingList());
 		case "level_open_list":
 			return JsonMapper.ToJson(new List<ContentOpenInfo>(openInfos.Values));
 		case "try_cnt":
-			return JsonMapper.ToJson(new List<TryLimitInfo>(tryLimits.Values));
+			return JsonMapper.ToJson(globalData.GetTryCntList());
 		case "help_desc":
-			return JsonMapper.ToJson(new List<Helptip>(helptipsByKey.Values));
+			return JsonMapper.ToJson(globalData.GetHelps());
 		case "achievement_list":
 			return JsonMapper.ToJson(new List<CMB>(achievementsByIdx.Values));
 		case "quest_list":
@@ -793,7 +671,7 @@ public sealed class StageManager : FU
 	public List<BMB> getCraftListByUserAccessory(UnitInfo unit)
 	{
 		List<BMB> list = new List<BMB>();
-		foreach (BMB accessory in accessoriesByIdx.Values)
+		foreach (BMB accessory in globalData.GetAccessoryAll())
 		{
 			if (accessory.GRADE <= unit.RANK && gia("ACCESSORY", accessory.ACCESSORY_IDX) != null)
 			{
@@ -857,32 +735,22 @@ public sealed class StageManager : FU
 		return null;
 	}
 
-	// VIP 등급에 이르는 누적 충전 보석 (vip_price), 등급마다
-	private Dictionary<int, GemPriceInfo> vipPricesByGrade = new Dictionary<int, GemPriceInfo>();
-
-	private void OnVipPrice(string json)
-	{
-		vipPricesByGrade = Index<int, GemPriceInfo>(json, delegate(GemPriceInfo price) { return price.GRADE; });
-	}
-
-	// 등급에 이르는 누적 충전 보석, 없는 등급 (최고 등급 다음) 은 null
+	// 등급에 이르는 누적 충전 보석 (vip_price), 없는 등급 (최고 등급 다음) 은 null
 	public GemPriceInfo VipPrice(int vipGrade)
 	{
-		GemPriceInfo price;
-		vipPricesByGrade.TryGetValue(vipGrade, out price);
-		return price;
+		return globalData.GetVipPrice(vipGrade);
 	}
 
 	// 횟수 제한들 (try_cnt): VIP 혜택의 이름 (KEY_TYPE_KEY_IDX 가 vip 의 열쇠)
 	public List<TryLimitInfo> TryLimits()
 	{
-		return new List<TryLimitInfo>(tryLimits.Values);
+		return new List<TryLimitInfo>(globalData.GetTryCntList());
 	}
 
 	// 전투 결과 (issue 27): 무한 던전의 처치 수 (KILL_CNT) 에 걸린 보상, 없으면 null
 	public ONB GetInfiniteDungeonInfo(int killCnt)
 	{
-		return infiniteRewards.Find(delegate(ONB reward) { return reward.KILL_CNT == killCnt; });
+		return globalData.GetInfiniteReward(killCnt);
 	}
 
 	// 보스 보상 표 ("boss_reward"): 보상의 값 (REWARD_VALUE) 에 걸린 줄 (이름 TITLE), 없으면 null
@@ -901,7 +769,7 @@ public sealed class StageManager : FU
 		{
 			Item item;
 			int itemIdx;
-			if (!drop.Key.StartsWith("ITEM_") || !int.TryParse(drop.Key.Substring(5), out itemIdx) || !itemsByIdx.TryGetValue(itemIdx, out item))
+			if (!drop.Key.StartsWith("ITEM_") || !int.TryParse(drop.Key.Substring(5), out itemIdx) || (item = globalData.GetItem(itemIdx)) == null)
 			{
 				continue;
 			}
