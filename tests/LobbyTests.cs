@@ -192,5 +192,17 @@ namespace Tests
 				"MenuTitleLabel  [UILabel text=\"Member\"]");
 			Assert.DoesNotContain("exception", output);
 		}
+
+		// The game's global data (A.GlobalData, which StageManager's load starts): the game's settings ("default_config")
+		// that the lobby reads are its table's: the no-guild screen's creation cost is the table's 5,000 gold (the settings
+		// class's own default is 100,000).
+		[Fact]
+		public void TheLobbyReadsTheSettingsOfTheGlobalDataTable()
+		{
+			string output = Session.Play("tester",
+				"show 10_Guild/01_MyGuild/00_NoGuild/CreateCostLabel");
+
+			Shows(output, "CreateCostLabel  [UILabel text=\"5,000\"]");
+		}
 	}
 }
