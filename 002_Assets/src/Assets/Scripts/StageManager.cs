@@ -10,7 +10,6 @@ using LitJson2;
 public sealed class StageManager : FU
 {
 	private string heroListJson = "[]";
-	private Dictionary<int, KNB> heroesByIdx = new Dictionary<int, KNB>();
 	private Dictionary<int, RecipeInfo> recipesByIdx = new Dictionary<int, RecipeInfo>();
 	private List<MarketProductInfo> marketProducts = new List<MarketProductInfo>();
 	private Dictionary<int, AMB> accEffectsByIdx = new Dictionary<int, AMB>();
@@ -26,7 +25,8 @@ public sealed class StageManager : FU
 	private Dictionary<string, StoreFlags> storeDrops = new Dictionary<string, StoreFlags>();
 	private List<string> leagueRewardDrops = new List<string>();
 
-	// 게임의 전역 데이터 (A.GlobalData): 설정값 ("default_config") 과 경험치 표 ("max_exps") 는 그것의 것을 쓴다
+	// 게임의 전역 데이터 (A.GlobalData, Load 가 같이 받는다): 설정값 ("default_config"), 경험치 표 ("max_exps"), 영웅, 아이템,
+	// 장신구, 정수, 훈련 슬롯, 횟수 제한, 도움말, 스테이지/무한 던전/레벨 보상, VIP 가격, 출석 보상의 표는 그것의 것을 쓴다
 	public A.GlobalData globalData = new A.GlobalData();
 
 	public A.GlobalData.DefaultConfig cjf
@@ -120,7 +120,6 @@ public sealed class StageManager : FU
 	private void OnHeroList(string json)
 	{
 		heroListJson = json;
-		heroesByIdx = Index<int, KNB>(json, delegate(KNB hero) { return hero.HERO_IDX; });
 	}
 
 	private void OnRecipeList(string json)
@@ -398,9 +397,7 @@ public sealed class StageManager : FU
 	// 영웅 표의 한 줄
 	public KNB ghw(int heroIdx)
 	{
-		KNB hero;
-		heroesByIdx.TryGetValue(heroIdx, out hero);
-		return hero;
+		return globalData.GetHero(heroIdx);
 	}
 
 	// 영웅 표의 한 줄로 만든 새 유닛, 영웅의 처음 직업으로 (호출한 쪽이 고쳐 쓴다)
@@ -590,7 +587,7 @@ public sealed class StageManager : FU
 	// 영웅 표의 모든 영웅
 	public List<KNB> ggb()
 	{
-		return new List<KNB>(heroesByIdx.Values);
+		return new List<KNB>(globalData.GetAllHero());
 	}
 
 	// 이 업적을 먼저 이뤄야 열리는 업적들
