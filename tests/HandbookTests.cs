@@ -49,24 +49,21 @@ namespace Tests
 			Assert.DoesNotContain("exception", output);
 		}
 
-		// The hero book from the lobby's book button: a job type's category (HeroBookCategoryController, on the hero book
-		// layer that setBookLayer shows) named and counted as its handlers set it; smith has one of the table's two
-		// defenders (Knight of Knight and Squire, resource/hero_list and job_list). No compiled code calls these handlers.
+		// The hero book from the lobby's book button: BookLayerController.setHeroBookLayer fills one category a job type
+		// from the hero table (resource/hero_list, job types through job_list) and the user's heroes (unit/all_my_heroes):
+		// smith has Knight of the two defenders and Archer of the two ranged (Archer, Growth Slime), none of the mages.
 		[Fact]
 		public void TheHeroBookCountsTheUsersHeroesOfAJobType()
 		{
 			string output = Session.Play("smith",
 				"call MenuController.setBookLayer",
-				"call HeroBookCategoryController.setCategory 1",
-				"call HeroBookCategoryController.setAllCount 2",
-				"call HeroBookCategoryController.addMine",
-				"show 00_Common/BookLayer");
+				"show 00_Common/BookLayer/HeroBookLayer");
 
 			LobbyTests.Shows(output,
-				"  ItemBookLayer (inactive)\n",
-				"jobIconSprite  [UISprite spriteName=\"Icon_Job_Tanker\"]",
-				"categoryLabel  [UILabel text=\"방어계열\"]",
-				"heroCountLabel  [UILabel text=\"1/2\"]");
+				"jobIconSprite  [UISprite spriteName=\"Icon_Job_Tanker\"]\n    categoryLabel  [UILabel text=\"방어계열\"]\n    heroCountLabel  [UILabel text=\"1/2\"]",
+				"categoryLabel  [UILabel text=\"타격계열\"]\n    heroCountLabel  [UILabel text=\"0/0\"]",
+				"categoryLabel  [UILabel text=\"원거리계열\"]\n    heroCountLabel  [UILabel text=\"1/2\"]",
+				"categoryLabel  [UILabel text=\"마법계열\"]\n    heroCountLabel  [UILabel text=\"0/1\"]");
 			Assert.DoesNotContain("exception", output);
 		}
 
