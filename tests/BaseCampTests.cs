@@ -38,6 +38,22 @@ namespace Tests
 			Assert.DoesNotMatch("at (BaseCamp|Basecamp|Table)\\w*\\.", output);
 		}
 
+		// The first camp's points reset (basecamp/reset_basecamp_point) after a point added: the code sets the default camp's
+		// level to 0 and asks for the list again, whose ListChanged redraws the slot: LV0, and the plus button is back.
+		[Fact]
+		public void TheCampPointsAreReset()
+		{
+			string output = Session.Play("tester",
+				"call MenuController.setCampLayer", "frames 30",
+				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1/BaseCampInfoController.addCampPoint", "frames 30",
+				"call Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1/BaseCampInfoController.resetCampPoint", "frames 30",
+				"show Camera/13_BaseCamp/List/gridSlot/BASE_CAMP_1");
+
+			string reset = output.Substring(output.LastIndexOf("BASE_CAMP_1  [BaseCampInfoController"));
+			Assert.Contains("baseCampLevelLabel  [UILabel text=\"LV0 [FFFFFF]Forest Camp[-]\"]", reset);
+			Assert.DoesNotContain("PlusButton (inactive)", reset);
+		}
+
 		// The default camp changed from the second camp's slot (basecamp/set_default_basecamp): the code asks for the
 		// user's camp again, and the camp layer's title shows the new default (tester's after/basecamp/set_default_basecamp).
 		[Fact]

@@ -284,6 +284,12 @@ public class BaseCampInfoController : MonoBehaviour {
 		}, 0.1f);
 	}
 
+	// the slot's point reset button (its prefab is not in the project): BaseCampManager.ResetBaseCampPoint, which nothing called
+	public void resetCampPoint()
+	{
+		MainDataManager.GetUnionSkillManager().ResetBaseCampPoint( this.userBaseCamp.USER_BASE_CAMP_SEQ );
+	}
+
 	public void changeBaseCamp()
 	{
 
