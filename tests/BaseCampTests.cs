@@ -54,6 +54,22 @@ namespace Tests
 			Assert.DoesNotContain("PlusButton (inactive)", reset);
 		}
 
+		// A stage's victory that opens the next theme (explorer wins Desert 2, OPEN_NEXT_THEME): back in the lobby, the
+		// achievement popup's watch (AchievementController) shows the camp of the theme won on NewCampLayer
+		// (NewBaseCampInfoController).
+		[Fact]
+		public void AVictoryThatOpensANewThemeShowsItsCamp()
+		{
+			string output = BattleTests.Play("explorer", 5, "frames 400",
+				"call NewResultVictoryController.goSummary1", "frames 60",
+				"call NewResultVictoryController.confirmStage", "frames 60",
+				"show 99_PopUp/03_Center_PopUp/Popup_AchievementDone/NewCampLayer");
+
+			string shown = output.Substring(output.LastIndexOf("scene Worldmap"));
+			Assert.Contains("NewCampLayer  [NewBaseCampInfoController]", shown);
+			Assert.Contains("baseTitleLabel  [UILabel text=\"Desert Camp\"]", shown);
+		}
+
 		// The default camp changed from the second camp's slot (basecamp/set_default_basecamp): the code asks for the
 		// user's camp again, and the camp layer's title shows the new default (tester's after/basecamp/set_default_basecamp).
 		[Fact]
