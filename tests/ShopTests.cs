@@ -148,15 +148,21 @@ namespace Tests
 			Assert.Contains("couponCode  [UIInput text=\"SPRING2026\"]", refused);
 		}
 
+		// Its second product is package 5 of store/package_list (which the package icon loads): the purchase goes to the
+		// billing stand-in, which answers unpaid, and the code's toast shows.
 		[Fact]
 		public void TheStorePackagePopupShowsItsImageAndClosesOnceConfirmed()
 		{
-			string output = Session.Play("tester", "call MenuController.setShopLayer", "show 07_Shop/StorePackage",
-				"call StorePackageController.showProduct", "show 07_Shop/StorePackage", "call StorePackageController.closePopup",
+			string output = Session.Play("tester", "call PackageIconController.loadPackage", "frames 20",
+				"call MenuController.setShopLayer", "show 07_Shop/StorePackage",
+				"call StorePackageController.showProduct", "show 07_Shop/StorePackage",
+				"call StorePackageController.buyProduct2", "call MessageController.clickConfirm", "frames 10",
+				"show Camera/Message_Toast(Clone)", "call StorePackageController.closePopup",
 				"show 00_Common/messagePopup/messageLabel", "call MessageController.clickConfirm", "show 07_Shop/StorePackage");
 
 			// shown only where setting/info names its image (STORE_PACKAGE_AOS_IMG)
 			Assert.True(output.IndexOf("StorePackage  [StorePackageController]") > output.IndexOf("StorePackage (inactive)"));
+			Assert.Contains("Label  [UILabel text=\"정보를 불러오는 중 에러가 발생했습니다.\"]", output);
 			Assert.Contains("정말 팝업을 닫으시겠습니까?", output);
 			Assert.EndsWith("StorePackage (inactive)  [StorePackageController]\n  imageTexture  [UITexture]\n", output.Replace("\r", ""));
 		}
