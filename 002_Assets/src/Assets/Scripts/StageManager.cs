@@ -545,8 +545,7 @@ public sealed class StageManager : FU
 		if (inviteRewards == null)
 		{
 			inviteRewards = new List<RNB>();
-			QP request = new QP("resource/invite_reward_list");
-			request.C("lang_type", MR.B());
+			QP request = QP.Resource("invite_reward_list");
 			request.C<List<RNB>>(delegate(List<RNB> rewards)
 			{
 				if (rewards != null)

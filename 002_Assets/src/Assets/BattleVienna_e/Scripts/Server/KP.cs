@@ -22,9 +22,7 @@ namespace A
 		// 마스터 데이터 표
 		public void C(string name, Action<string> callback)
 		{
-			QP request = new QP("resource/" + name);
-			request.C("lang_type", MR.B());
-			Add(request, callback);
+			Add(QP.Resource(name), callback);
 		}
 
 		// 게임 서버 경로

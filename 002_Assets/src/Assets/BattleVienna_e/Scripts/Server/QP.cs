@@ -71,13 +71,19 @@ namespace A
 			new QP(path).C<T>(callback, onError);
 		}
 
-		// A.GlobalData 의 ServerQuery.GetData: 마스터 데이터 표 name 을 현재 언어로 다시 받는다 (KP.C 와 같은 요청);
-		// 받으면 RESULT 가 true 인 결과를 callback 에 넘긴다
-		public static void GetData(string name, Action<VLB> callback, Action<string> onError)
+		// 마스터 데이터 표 name 을 현재 언어로 받는 요청 (경로 "resource/" + name, 파라미터 lang_type)
+		public static QP Resource(string name)
 		{
 			QP request = new QP("resource/" + name);
 			request.C("lang_type", MR.B());
-			request.Send(1, delegate(string text)
+			return request;
+		}
+
+		// A.GlobalData 의 ServerQuery.GetData: 마스터 데이터 표 name 을 현재 언어로 다시 받는다 (Resource);
+		// 받으면 RESULT 가 true 인 결과를 callback 에 넘긴다
+		public static void GetData(string name, Action<VLB> callback, Action<string> onError)
+		{
+			Resource(name).Send(1, delegate(string text)
 			{
 				VLB result = new VLB();
 				result.RESULT = true;
