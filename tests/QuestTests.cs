@@ -100,6 +100,8 @@ namespace Tests
 			// then all, once confirmed: the list, asked again, shows both done (the stand-in's answer after reward_all)
 			Assert.Contains("messageLabel  [UILabel text=\"모든 미션 보상을 받으시겠습니까?\"]", output);
 			Assert.Contains("      AchievDoneLayer\n", output);
+			// each load shows just the list it was given: the last one its two, none of the earlier loads' slots
+			Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(output.Substring(output.LastIndexOf("AchievementList  [")), "UserAchievement_").Count);
 			Assert.DoesNotContain("xception", output);
 		}
 

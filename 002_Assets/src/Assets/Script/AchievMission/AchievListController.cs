@@ -27,7 +27,7 @@ public class AchievListController : MonoBehaviour {
 
 	public void loadAchievements(){
 		List<UserAchievement> userAchievementList = MainDataManager.instance.getUserAchievements(achievementType);
-		Util.GameExtensions.RepositionGrid (slotGrid);
+		Util.GameExtensions.DestroyChildren (slotGrid);
 		{
 			var achievementList = userAchievementList;
 			var count = achievementList.Count;
