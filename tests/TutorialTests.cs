@@ -5,9 +5,23 @@ namespace Tests
 	// The tutorial (issue 25): a new user's first steps from the log-in, as the server's tutorial/now_tutorial names them.
 	public class TutorialTests
 	{
+		// the game's log (its "request form: …" lines): what the session sent to the stand-in
+		static readonly System.Text.StringBuilder log = new System.Text.StringBuilder();
+
+		static TutorialTests()
+		{
+			UnityEngine.Application.RegisterLogCallbackThreaded(delegate(string message, string stackTrace, UnityEngine.LogType type)
+			{
+				lock (log)
+					log.AppendLine(message);
+			});
+		}
+
 		[Fact]
 		public void ANewUserChoosesTwoHeroesSetsANameGetsTheGiftAndReachesTheLobby()
 		{
+			lock (log)
+				log.Clear();
 			// "newbie" (users.json, data/newbie/tutorial/now_tutorial) is at the first step: the step prefab
 			// NewTutorial/c_TutorialManager_01_NoUnit runs as "TutorialManager"
 			string output = Session.Play("newbie",
@@ -19,6 +33,12 @@ namespace Tests
 				"click TutorialManager/02_FirstHero/HeroGrid/Hero1",
 				"click TutorialManager/02_FirstHero/StartButton",
 				"click TutorialManager/02_FirstHero/HeroGrid/Hero3",
+				// another pair first (Archer and Mage), sent by the start button's handler; then back to Knight and Mage
+				"click TutorialManager/02_FirstHero/HeroGrid/Hero1",
+				"click TutorialManager/02_FirstHero/HeroGrid/Hero2",
+				"call TutorialManager/02_FirstHero/FirstHeroListController.chooseFirstHero",
+				"click TutorialManager/02_FirstHero/HeroGrid/Hero2",
+				"click TutorialManager/02_FirstHero/HeroGrid/Hero1",
 				"click TutorialManager/02_FirstHero/StartButton",
 				"frames 20",
 				"click TutorialManager/03_Name/NameButton",
@@ -51,6 +71,11 @@ namespace Tests
 				"no object TutorialManager",
 				"nicknameLabel  [UILabel text=\"Lancelot\"]");
 			Assert.Single(System.Text.RegularExpressions.Regex.Matches(output, "is not active"));
+			// tutorial/choose_first_hero carries the HERO_IDX of the two checked: Archer 2 and Mage 3, then Knight 1 and Mage 3
+			string sent;
+			lock (log)
+				sent = log.ToString();
+			Assert.Matches("\\[hero_idx, 2\\] \\[hero2_idx, 3\\][\\s\\S]*\\[hero_idx, 1\\] \\[hero2_idx, 3\\]", sent);
 		}
 
 		[Fact]

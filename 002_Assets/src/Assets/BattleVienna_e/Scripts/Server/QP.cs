@@ -133,6 +133,7 @@ namespace A
 			string url = BR.anp + path;
 			YO pump = YO.alf;
 			GameLog.Trace("request: " + url);
+			GameLog.Trace("request form: " + string.Join(" ", parameters));
 			Interlocked.Increment(ref YO.Waiting);
 			Task.Run(async delegate
 			{

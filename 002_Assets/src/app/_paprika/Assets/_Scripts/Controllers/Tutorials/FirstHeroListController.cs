@@ -127,7 +127,13 @@ public class FirstHeroListController : MonoBehaviour {
 	}
 	
 	private void chooseFirstHero() {
-		MainDataManager.GetToolManager().B(0, 0, firstTutorialDone);
+		List<int> chosen = new List<int>();
+		for (int i = 0; i < mcList.Length; i++) {
+			if (mcList[i].gameObject.GetComponent<UICheckbox>().isChecked) {
+				chosen.Add(heroList[i].HERO_IDX);
+			}
+		}
+		MainDataManager.GetToolManager().B(chosen[0], chosen[1], firstTutorialDone);
 	}
 	
 	public void firstTutorialDone(VLB result) {
