@@ -90,7 +90,10 @@ namespace Tests
 			Assert.Contains("rewardGold  [UILabel text=\"-120\"]", rival);
 			Assert.DoesNotContain("revengeBtnLayer (inactive)", rival);
 			Assert.Contains("revengeBtnLayer (inactive)", defence.Substring(defence.IndexOf("Slot_League_User_02")));
-			Assert.Contains("userNameLabel  [UILabel text=\"rival\"]", output.Substring(output.IndexOf("Popup_LeagueInfo  [PopupLeagueInfoController]")));
+			string popup = output.Substring(output.IndexOf("Popup_LeagueInfo  [PopupLeagueInfoController]"));
+			Assert.Contains("userNameLabel  [UILabel text=\"rival\"]", popup);
+			// the log's level, points and league
+			Assert.Contains("accountLevelLabel  [UILabel text=\"7\"]\n  leaguePointLabel  [UILabel text=\"12\"]\n  leagueImgSprite  [UISprite spriteName=\"league_01\"]", popup.Replace("\r", ""));
 			Assert.DoesNotMatch("at (League|A\\.EU|A\\.PW)\\w*\\.", output);
 		}
 	

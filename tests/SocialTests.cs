@@ -74,6 +74,8 @@ namespace Tests
 			// the friend battle's entry: the opponent's popup
 			Assert.Contains("Popup_LeagueInfo  [PopupLeagueInfoController]", output);
 			Assert.Contains("userNameLabel  [UILabel text=\"Arthur\"]", output);
+			// his level, points and league (friend/relation)
+			Assert.Contains("accountLevelLabel  [UILabel text=\"12\"]\n  leaguePointLabel  [UILabel text=\"1,500\"]\n  leagueImgSprite  [UISprite spriteName=\"league_01\"]", output.Replace("\r", ""));
 			// back: through the loading scene to the lobby
 			Assert.Matches("userNameLabel  \\[UILabel text=\"Arthur\"\\][\\s\\S]*scene LoadingScene\\s+scene Worldmap", output);
 		}

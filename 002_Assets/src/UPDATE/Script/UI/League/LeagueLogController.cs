@@ -74,6 +74,8 @@ public class LeagueLogController : MonoBehaviour
 		this.user.USER_ID = battleInfo.USER_ID;
 		this.user.IMG_URL = battleInfo.IMG_URL;
 		this.user.LEAGUE_IDX = battleInfo.LEAGUE_IDX;
+		this.user.ACCOUNT_LV = battleInfo.ACCOUNT_LV;
+		this.user.LEAGUE_POINT = battleInfo.HONOR;
 		
 		userName.text = battleInfo.USER_NAME;
 		honor.text = battleInfo.HONOR + string.Empty;
