@@ -62,6 +62,23 @@ namespace Tests
 			Assert.Matches("\\n  SELECT_POSITION\\n(.*\\n)*  SELECT_POSITION \\(inactive\\)", output);
 		}
 
+		// The position change ended (MenuController.endChangeMode): the four marks hidden, and the Archer's card then opens
+		// the Archer's info, no change sent (the team's power as before)
+		[Fact]
+		public void EndingThePositionChangeHidesTheMarksWithNoChange()
+		{
+			string output = Team("tester",
+				"call " + List + "/RANK_00_0009_0995_000001_101/UnitCardController.showHeroInfo", "frames 5",
+				"call UnitInfoController.setTeamPositionChangeMode", "call MenuController.endChangeMode", "show Camera/04_Team/02_Attack",
+				"call Camera/04_Team/02_Attack/Member_2/Card/TeamUnitCardController.selectMember", "frames 10",
+				"show Camera/04_Team/01_List/UnitCount", "show " + Hero + "/HeroNameLabel");
+
+			Assert.DoesNotContain("has no receiver", output);
+			Assert.Equal(4, Regex.Matches(output, "SELECT_POSITION \\(inactive\\)").Count);
+			Assert.Contains("teamPowerLabel  [UILabel text=\"2210\"]", output);
+			Assert.Contains("HeroNameLabel  [UILabel text=\"Archer\"]", output);
+		}
+
 		[Fact]
 		public void HeroInfoShowsTheStatsTheJobsFormulasComputeForTwoHeroes()
 		{

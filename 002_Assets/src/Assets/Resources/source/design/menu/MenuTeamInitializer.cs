@@ -73,4 +73,12 @@ public class MenuTeamInitializer : MonoBehaviour
 		this.MyHeroInfoLayer.SetActive(false);
 		this.attackController.setTeamPositionChangeMode();
 	}
+
+	private void endChangeMode()
+	{
+		foreach (TeamUnitController member in this.attackController.members)
+		{
+			member.setPositionMarker(false);
+		}
+	}
 }
