@@ -214,7 +214,7 @@ namespace Tests
 				"call MessageController.clickConfirm",
 				"frames 30",
 				Message,
-				"show 10_Guild/01_MyGuild/00_NoGuild/guildNameInput",
+				"show 10_Guild/01_MyGuild/01_Enabled/GuildNameLabel",
 				"show 10_Guild/Tab/00_Guild_Icon",
 				"call GuildInvitedInfoController.rejectInvite",
 				"call MessageController.clickConfirm",
@@ -223,7 +223,8 @@ namespace Tests
 				"call GuildInvitedInfoController.acceptInvite",
 				"call MessageController.clickConfirm",
 				"frames 30",
-				"show 10_Guild/Popup_InvitedGuild");
+				"show 10_Guild/Popup_InvitedGuild",
+				"show 10_Guild/01_MyGuild/01_Enabled/NoticeLabel");
 			Assert.DoesNotContain("xception", output);
 			Assert.Contains("GuildNameLabel  [UILabel text=\"Lionheart\"]", output);
 			Assert.Contains("GuildNameLabel  [UILabel text=\"Ravenholm\"]", output);
@@ -232,12 +233,13 @@ namespace Tests
 			Assert.Contains("길드 이름은 최대 한글 7자, 영어 14자까지 가능합니다.", output);
 			Assert.Contains("5000골드를 사용하여 [Dragonfire] 길드를 생성하시겠습니까?", output);
 			Assert.DoesNotContain("길드 생성 중 오류가 발생했습니다", output);
-			// made: the no-guild screen closed and opened again with its name cleared
-			Assert.Contains("guildNameInput  [UIInput text=\"\"]", output);
+			// made: my guild shown (tester's after/guild/make_guild); accepted: Stormwatch (after/guild/accept_invite)
+			Assert.Contains("GuildNameLabel  [UILabel text=\"Dragonfire\"]", output);
 			// invitations received: the badge, one refused (Ravenholm's slot goes), one accepted (the popup closes)
 			Assert.Contains("00_Guild_Icon  [GuildIconController]\n  EmblemSprite  [UISprite spriteName=\"GuildEmblem_00\"]\n  NewIconLayer\n", output.Replace("\r", ""));
 			Assert.Contains("Popup_InvitedGuild  [GuildInvitedListController]\n  GuildGrid  [UIGrid]\n    Slot_Invited(Clone)  [GuildInvitedInfoController]\n      EmblemSprite  [UISprite spriteName=\"GuildEmblem_1\"]", output.Replace("\r", ""));
 			Assert.Contains("Popup_InvitedGuild (inactive)", output);
+			Assert.Contains("NoticeLabel  [UILabel text=\"Welcome to Stormwatch\"]", output);
 		}
 
 		[Fact]
@@ -249,6 +251,8 @@ namespace Tests
 				Message,
 				"call MessageController.clickConfirm",
 				"frames 30",
+				"show 10_Guild/01_MyGuild/01_Enabled/GuildPointLabel",
+				"show 10_Guild/01_MyGuild/01_Enabled/DonationDailyLabel",
 				"call GuildSkillButtonController.showGuildSkill3",
 				"call GuildSkillController.levelUpGuildSkill",
 				"call MessageController.clickConfirm",
@@ -260,7 +264,11 @@ namespace Tests
 				"call GuildRequestController.acceptApply",
 				"call MessageController.clickConfirm",
 				"frames 30",
-				Message);
+				Message,
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"show 10_Guild/Popup_MyMember/MemberCntLabel",
+				"show 00_Common/TopMenu/goldLabel");
 			Assert.DoesNotContain("xception", output);
 			Assert.Contains("GuildNameLabel  [UILabel text=\"Lionheart\"]", output);
 			Assert.Contains("길드원(3 / 50)", output);
@@ -271,6 +279,12 @@ namespace Tests
 			Assert.Contains("UserNameLabel  [UILabel text=\"Brienne\"]", output);
 			Assert.Contains("UserNameLabel  [UILabel text=\"Cedric\"]", output);
 			Assert.Contains("[Cedric]님의 길드 가입을 허용했습니다.", output);
+			// the screens the code reloads show the state after each (guildmaster's after/guild/…): the guild's points and
+			// the master's donation, the gold spent, Cedric a member
+			Assert.Contains("GuildPointLabel  [UILabel text=\"1위 (9810점)\"]", output);
+			Assert.Contains("DonationDailyLabel  [UILabel text=\"20/100\"]", output);
+			Assert.Contains("label  [UILabel text=\"195000\"]", output);
+			Assert.Contains("MemberCntLabel  [UILabel text=\"4/50\"]", output);
 		}
 	
 
@@ -294,18 +308,30 @@ namespace Tests
 				"call MessageController.clickConfirm",
 				"frames 30",
 				Message,
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"show 10_Guild/Popup_MyMember/RequestCntLabel",
 				"call GuildMemberController.banMember",
 				"call MessageController.clickConfirm",
 				"frames 30",
 				Message,
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"show 10_Guild/Popup_MyMember/MemberCntLabel",
 				"call GuildTransferMemberController.transferMaster",
 				"call MessageController.clickConfirm",
 				"frames 30",
 				Message,
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"show 10_Guild/01_MyGuild/01_Enabled/MasterNameLabel",
 				"call MyGuildPointController.quitMember",
 				"call MessageController.clickConfirm",
 				"frames 30",
 				Message,
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"show 10_Guild/01_MyGuild/00_NoGuild",
 				"call MyGuildPointController.deleteGuild",
 				"call MessageController.clickConfirm",
 				"frames 30",
@@ -322,8 +348,14 @@ namespace Tests
 			Assert.Contains("InviteUserNameLabel  [UILabel text=\"초대 : Brienne\"]", output);
 			Assert.Contains("[Cedric]님의 길드 가입을 거절했습니다.", output);
 			Assert.Contains("[Arthur]님을 길드에서 탈퇴 시켰습니다.", output);
-			Assert.Contains("[Arthur]님이 길드 마스터가 되었습니다.", output);
+			Assert.Contains("[Brienne]님이 길드 마스터가 되었습니다.", output);
 			Assert.Contains("길드 탈퇴를 완료했습니다.", output);
+			// each change's list or guild asked again (guildmaster's after/guild/…): Cedric's application gone, Arthur gone
+			// (so the master passes to Brienne), Brienne the master, then no guild
+			Assert.Contains("RequestCntLabel  [UILabel text=\"1/50\"]", output);
+			Assert.Contains("MemberCntLabel  [UILabel text=\"2/50\"]", output);
+			Assert.Contains("MasterNameLabel  [UILabel text=\"마스터 : Brienne\"]", output);
+			Assert.Contains("00_NoGuild  [NewGuildController]", output);
 			Assert.Contains("길드 삭제를 완료했습니다.", output);
 			// a friend past the limit is refused with the code's message
 			Assert.Contains("더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)", output);
