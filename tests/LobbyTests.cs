@@ -88,12 +88,18 @@ namespace Tests
 				"show 00_Common/messagePopup/messageLabel",
 				"call MessageController.clickConfirm",
 				"frames 10",
-				"show Camera/04_Team/99_Popup/Popup_Grow");
+				"show Camera/04_Team/99_Popup/Popup_Grow",
+				"frames 50",
+				"show Camera/04_Team/01_List/00_Unit_All_New/UnitGrid/RANK_01_0009_0999_000005_106",
+				"show 00_Common/TopMenu/goldLabel");
 
+			// then the list and the gold asked again: the hero gone, 300 gold more (tester's after/unit/sell_unit)
 			Shows(output,
 				"Popup_Grow  [UpboyPopupController]\n  HeroNameLabel  [UILabel text=\"Growth Slime\"]",
 				"[FFFF00]300 골드[-]에 판매하시겠습니까?",
-				"Popup_Grow (inactive)  [UpboyPopupController]");
+				"Popup_Grow (inactive)  [UpboyPopupController]",
+				"no object Camera/04_Team/01_List/00_Unit_All_New/UnitGrid/RANK_01_0009_0999_000005_106",
+				"label  [UILabel text=\"10300\"]");
 		}
 
 		// A victory whose answer asks for a review (REVIEW): back in the lobby the review popup opens
