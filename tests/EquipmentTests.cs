@@ -102,6 +102,7 @@ namespace Tests
 				"frames 5",
 				"call " + LevelUp + "/Panel/Scroll/EquipGrid/RANK_0001_1_0999_0101_1004/UserEquipMiniInfoController.selectLvSrcSell",
 				"show " + LevelUp + "/CostLabel",
+				"show " + LevelUp + "/ExpPercLabel",
 				"call LvUpSrcEquipListController.LevelUpItem",
 				"frames 30",
 				"call " + LevelUp + "/Panel/Scroll/EquipGrid/RANK_0002_1_0998_0102_1002/UserEquipMiniInfoController.selectLvSrcSell",
@@ -112,6 +113,8 @@ namespace Tests
 			Assert.DoesNotContain("xception", output);
 			// a grade 1 material costs 500 (equipLevelUpCostByRank): the 600 gold pay it, a grade 2 one (1,000) not
 			Assert.Contains("CostLabel  [UILabel text=\"500\"]", output);
+			// the preview: the grade 1 sword gives 1 exp of the grade 3 boots' 4 a level (2^(grade-1), max_exps' BUILD_EXP)
+			Assert.Contains("ExpPercLabel  [UILabel text=\"[00b4ff]25%[-]\"]", output);
 			Assert.Equal(1, Count(output, "request: http://localhost:7000/sqnd/item/equip_level_up"));
 			Assert.Contains("CostLabel  [UILabel text=\"1,000\"]", output);
 			Assert.Contains("Label  [UILabel text=\"골드가 부족합니다.\"]", output);

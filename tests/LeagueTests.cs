@@ -25,6 +25,8 @@ namespace Tests
 			Assert.Contains("continueGoldLabel  [UILabel text=\"+300\"]", layer);
 			Assert.Contains("costTypeSprite  [UISprite spriteName=\"Icon_Money_LeagueTicket\"]", layer);
 			Assert.Contains("costLabel  [UILabel text=\"100\"]", layer);
+			// the reward's countdown: user_resource/reset_time's LEAGUE row, 10 h 30 min after its NOW_TIME
+			Assert.Matches("leagueRewardRemainText  \\[UILabel text=\"10시간 (29|30)분 남음\"\\]", layer);
 			string list = output.Substring(output.IndexOf("gridSlot  [UIGrid]"));
 			Assert.Matches("LEAGUE_INFO3[\\s\\S]*LEAGUE_INFO2[\\s\\S]*LEAGUE_INFO1", list);
 			Assert.Contains("leaguePointRangeLabel  [UILabel text=\"1000 - 1999\"]", list);
