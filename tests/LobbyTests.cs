@@ -103,10 +103,19 @@ namespace Tests
 		}
 
 		// A victory whose answer asks for a review (REVIEW): back in the lobby the review popup opens
-		// (ReviewRequireController.showPopup); closing it asks first; the review closes it when tutorial/review_reward answers.
+		// (ReviewRequireController.showPopup); closing it asks first; the review opens the server's review page and closes it
+		// when tutorial/review_reward answers.
 		[Fact]
 		public void AVictoryThatAsksForAReviewOpensTheReviewPopup()
 		{
+			// the review page that goReview opens (the server's REVIEW_URL, setting/info)
+			System.Text.StringBuilder opened = new System.Text.StringBuilder();
+			UnityEngine.Application.RegisterLogCallbackThreaded(delegate(string message, string stackTrace, UnityEngine.LogType type)
+			{
+				if (message.StartsWith("Open URL"))
+					lock (opened)
+						opened.AppendLine(message);
+			});
 			string output = BattleTests.Play("tester", 1, "frames 400",
 				"call VictorySummonController.setSelectCard2", "frames 10",
 				"call NewResultVictoryController.goSummary1", "frames 60",
@@ -125,6 +134,7 @@ namespace Tests
 			Shows(after,
 				"Popup_ReviewRequire  [ReviewRequireController]",
 				"리뷰를 작성하시면 [FF00FF]보석 10개[-]를 보상으로 받을 수 있어요!");
+			Assert.Contains("Open URL: http://localhost:7000/review", opened.ToString());
 			Assert.EndsWith("Popup_ReviewRequire (inactive)  [ReviewRequireController]\n  imageTexture  [UITexture]\n", after.Replace("\r", ""));
 		}
 

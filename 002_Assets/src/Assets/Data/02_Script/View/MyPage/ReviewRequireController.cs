@@ -26,7 +26,7 @@ public class ReviewRequireController : MonoBehaviour
 
     public void goReview()
     {
-        Application.OpenURL(MainDataManager.GetSetting("REVIEW_URL"));
+        Application.OpenURL(MainDataManager.instance.getStaticOption("REVIEW_URL"));
         MainDataManager.getUserData().getReviewReward(_goReview);
     }
 
