@@ -61,7 +61,8 @@ namespace Tests
 				"call AchievMainController.BTN_receiveAll",
 				"show 00_Common/messagePopup/messageLabel",
 				"call MessageController.clickConfirm",
-				"frames 20").Replace("\r", "");
+				"frames 20",
+				"show Popup_Mission/List").Replace("\r", "");
 
 			// a mission whose reward waits lights the badge
 			Assert.Contains("NewIcon\n", output);
@@ -72,6 +73,10 @@ namespace Tests
 			// no next mission after the first: the code's toast
 			Assert.Contains("Label  [UILabel text=\"업적을 완료했습니다.\"]", output);
 			Assert.Contains("messageLabel  [UILabel text=\"모든 미션 보상을 받으시겠습니까?\"]", output);
+			// the daily list asked again after the rewards (achievement/user_achievement, type DAILY_MISSION) holds the missions
+			string after = output.Substring(output.LastIndexOf("List  [AchievListController]"));
+			Assert.Contains("titleLabel  [UILabel text=\"Daily Login\"]", after);
+			Assert.DoesNotContain("Adventurer", after);
 			Assert.DoesNotContain("xception", output);
 		}
 

@@ -63,8 +63,23 @@ namespace Tests
 				"call BuddyLobbyController.battleFriend",
 				"show 00_Common/Popup_LeagueInfo",
 				"call WorldSceneController.returnToWorld",
-				"frames 30");
+				"frames 30",
+				// Arthur's slot released, the list's next friend, Brienne, visited: her own lobby (the answers chosen by her USER_SEQ)
+				"call MenuController.setBuddyLayer",
+				"frames 30",
+				"call FriendSlotController.releaseFriend",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"call FriendSlotController.visitFriendLobby",
+				"frames 40",
+				"show Camera/01_Lobby");
 			Assert.DoesNotContain("xception", output);
+			string brienne = output.Substring(output.LastIndexOf("scene WORLDMAP_BUDDY"));
+			Assert.Contains("nameLabel  [UILabel text=\"Brienne\"]", brienne);
+			Assert.Contains("rankingLabel  [UILabel text=\"41위\"]", brienne);
+			Assert.Contains("GuildNameLabel  [UILabel text=\"Stormwatch\"]", brienne);
+			Assert.Contains("LvNameLabel  [UILabel text=\"[FBF467]LV11[-] Archer\"]", brienne);
+			output = output.Substring(0, output.Length - brienne.Length);
 			Assert.Matches("scene LoadingScene\\s+scene WORLDMAP_BUDDY", output);
 			Assert.Contains("nameLabel  [UILabel text=\"Arthur\"]", output);
 			Assert.Contains("leagueNameLabel  [UILabel text=\"Bronze\"]", output);
@@ -152,7 +167,7 @@ namespace Tests
 
 		// A whisper: invitee's socket gets tester's boss room invitation (data/invitee/socket/push.json, a ROOM_INVITE);
 		// the chat answers it received and asks; refused, the refusal goes back; accepted (a second log-in), the boss
-		// info's invited room asks the socket for its room, which the stand-in does not answer: the code's message.
+		// info's invited room asks the socket for its room (ROOM_FIND): tester waiting there (server.json's rooms), and invitee.
 		[Fact]
 		public void ABossRoomInvitationWhisperedIsAnsweredRefusedAndAccepted()
 		{
@@ -172,16 +187,15 @@ namespace Tests
 			string accepted = Session.Play("invitee",
 				"until 00_Common/messagePopup/messageLabel 보스를",
 				"call MessageController.clickConfirm",
-				"until Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invited Popup_Invited  [BossInvitedFastRoomController]",
-				"show Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invited",
-				"until 00_Common/messagePopup/messageLabel 방 정보",
-				Message) + sent.ToString();
+				"until Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invited invitee",
+				"frames 200",
+				"show Camera/02_10_Boss/02_BossDungeonInfo/Popup_Invited") + sent.ToString();
 			Assert.Contains("tester님께서 [Red Dragon] 보스를 같이 잡고 싶어합니다.\n티켓 10장을 소모합니다. 합류하시겠습니까?", refused.Replace("\r", ""));
 			Assert.Contains("socket send 'P': {\"from\":\"61\",\"to\":\"1\",\"message\":\"invitee\",\"type\":\"RECEIVED_ROOM_INVITE\"}", refused);
 			Assert.Contains("\"type\":\"RECEIVED_ROOM_INVITE_REJECT\"}", refused);
 			Assert.Contains("\"type\":\"RECEIVED_ROOM_INVITE_ENTER\"}", accepted);
-			Assert.Matches("Popup_Invited  \\[BossInvitedFastRoomController\\]\\s+partyUsers0  \\[PartyUserController\\]\\s+BlankSlotLayer\\n", accepted.Replace("\r", ""));
-			Assert.Contains("messageLabel  [UILabel text=\"방 정보를 받지 못했습니다.\"]", accepted);
+			Assert.Matches("Popup_Invited  \\[BossInvitedFastRoomController\\]\\s+partyUsers0  \\[PartyUserController\\]\\s+BlankSlotLayer \\(inactive\\)\\s+WaitSlotLayer\\s+UserNameLabel  \\[UILabel text=\"tester\"\\]\\s+ImageTexture  \\[UITexture\\]\\s+partyUsers1  \\[PartyUserController\\]\\s+BlankSlotLayer \\(inactive\\)\\s+WaitSlotLayer\\s+UserNameLabel  \\[UILabel text=\"invitee\"\\]", accepted.Replace("\r", ""));
+			Assert.DoesNotContain("방 정보를 받지 못했습니다.", accepted);
 			Assert.DoesNotContain("xception", refused + accepted);
 		}
 

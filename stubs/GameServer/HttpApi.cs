@@ -3,8 +3,10 @@
 // each path is answered with the file data/<path>.json as it is (resource/<table> included, whatever the
 // lang_type), or data/<user ID>/<path>.json where the user of the request's user_seq (users.json) has one,
 // and a path without a file gets 404 with a JSON error body; data/<user ID>/after/<P>/ holds that user's answers once
-// P was asked for (After). The fields that server.json's "keeps" names are given
-// back as sent (Kept).
+// P was asked for (After). For a path that server.json's "chooses" names with a form field (the one that says what is
+// asked: the user, the guild, the hero, the list), the request's value V of that field chooses <path>.<V>.json beside
+// <path>.json, in each of those folders, and <path>.json answers where there is none (Found). The fields that
+// server.json's "keeps" names are given back as sent (Kept).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -85,7 +87,7 @@ namespace GameServer
 						target = target.Substring(0, query);
 					string form = Encoding.UTF8.GetString(body, 0, read);
 					string user = UserFolder(form);
-					KeyValuePair<int, string> answer = AnswerFor(requestLine[0], Uri.UnescapeDataString(target), user);
+					KeyValuePair<int, string> answer = AnswerFor(requestLine[0], Uri.UnescapeDataString(target), user, form);
 					if (answer.Key == 200)
 						answer = new KeyValuePair<int, string>(200, Kept(Uri.UnescapeDataString(target), form, user ?? "", answer.Value));
 					Answer(stream, answer.Key, answer.Value);
@@ -99,7 +101,7 @@ namespace GameServer
 		}
 
 		// The status and JSON body for a request of that method and path.
-		public KeyValuePair<int, string> AnswerFor(string method, string target, string userFolder = null)
+		public KeyValuePair<int, string> AnswerFor(string method, string target, string userFolder = null, string form = "")
 		{
 			if (method != "POST" && method != "GET")
 				return new KeyValuePair<int, string>(405, Error("E_METHOD_NOT_ALLOWED", method));
@@ -108,12 +110,15 @@ namespace GameServer
 			string path = target.Substring(settings.ApiPath.Length).TrimEnd('/');
 			if (!SafePath.IsMatch(path))
 				return NotFound(target);
-			string file = Path.Combine(settings.DataFolder, path.Replace('/', Path.DirectorySeparatorChar) + ".json");
-			if (userFolder != null && File.Exists(Path.Combine(settings.DataFolder, userFolder, path + ".json")))
-				file = Path.Combine(settings.DataFolder, userFolder, path + ".json");
-			if (userFolder != null)
-				file = After(userFolder, path) ?? file;
-			if (!File.Exists(file))
+			string choice = null;
+			if (settings.Chooses.ContainsKey(path))
+			{
+				Match value = Regex.Match(form, "(?:^|&)" + Regex.Escape(settings.Chooses[path]) + "=([A-Za-z0-9_\\-]+)(?:&|$)");
+				choice = value.Success ? value.Groups[1].Value : null;
+			}
+			string file = userFolder == null ? null : After(userFolder, path, choice) ?? Found(Path.Combine(settings.DataFolder, userFolder), path, choice);
+			file = file ?? Found(settings.DataFolder, path, choice);
+			if (file == null)
 				return NotFound(target);
 			return new KeyValuePair<int, string>(200, File.ReadAllText(file, Encoding.UTF8));
 		}
@@ -123,7 +128,7 @@ namespace GameServer
 		// summon's gems spent, a mail taken), from the latest P that has one.
 		readonly Dictionary<string, List<string>> asked = new Dictionary<string, List<string>>();
 
-		string After(string user, string path)
+		string After(string user, string path, string choice)
 		{
 			lock (asked)
 			{
@@ -132,14 +137,21 @@ namespace GameServer
 				string found = null;
 				for (int i = asked[user].Count - 1; i >= 0 && found == null; i--)
 				{
-					string file = Path.Combine(settings.DataFolder, user, "after", asked[user][i], path + ".json");
-					if (File.Exists(file))
-						found = file;
+					found = Found(Path.Combine(settings.DataFolder, user, "after", asked[user][i]), path, choice);
 				}
 				asked[user].Remove(path);
 				asked[user].Add(path);
 				return found;
 			}
+		}
+
+		// The file of the path in that folder: <path>.<choice>.json where there is one, else <path>.json, else null.
+		static string Found(string folder, string path, string choice)
+		{
+			string file = Path.Combine(folder, path.Replace('/', Path.DirectorySeparatorChar));
+			if (choice != null && File.Exists(file + "." + choice + ".json"))
+				return file + "." + choice + ".json";
+			return File.Exists(file + ".json") ? file + ".json" : null;
 		}
 
 		// What a request to a path of settings.Keeps sets is remembered for that user, and later answers give it in place of

@@ -21,6 +21,9 @@ namespace GameServer
 		public System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>> Keeps =
 			new System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>();
 
+		// "chooses": path -> the form field whose value V chooses the answer <path>.<V>.json beside <path>.json (HttpApi)
+		public System.Collections.Generic.Dictionary<string, string> Chooses = new System.Collections.Generic.Dictionary<string, string>();
+
 		// "rooms": a room's stage -> the USER_SEQs already waiting in a room made for that stage (the realtime arena's
 		// other player)
 		public System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>> Rooms =
@@ -59,6 +62,8 @@ namespace GameServer
 						settings.SocketPort = value.GetInt32();
 					if (doc.RootElement.TryGetProperty("keeps", out value))
 						settings.Keeps = JsonSerializer.Deserialize<System.Collections.Generic.Dictionary<string, System.Collections.Generic.Dictionary<string, string>>>(value.GetRawText());
+					if (doc.RootElement.TryGetProperty("chooses", out value))
+						settings.Chooses = JsonSerializer.Deserialize<System.Collections.Generic.Dictionary<string, string>>(value.GetRawText());
 					if (doc.RootElement.TryGetProperty("rooms", out value))
 						settings.Rooms = JsonSerializer.Deserialize<System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<string>>>(value.GetRawText());
 				}

@@ -9,9 +9,10 @@
 // of the user whose USER_SEQ is its "to"; 'L' {"id":n} is answered 'L' with the same id (1
 // when it is 0).
 // Rooms (the boss raid's and the realtime arena's, A.BR.QQ 'R' frames, answered with A.BR.PQ 'P' frames from "0"): a
-// NEW_ROOM_REQUEST makes a room of its stage, a ROOM_REQUEST joins the stage's open room or makes one; a room made for
+// NEW_ROOM_REQUEST makes a room of its stage, a ROOM_REQUEST joins the stage's open room or makes one, a ROOM_FIND (an
+// invitation accepted) joins the room of its battle_id (none named: the stage's open room) or makes it; a room made for
 // a stage that server.json's "rooms" names holds the users it lists as already waiting there. The first socket in a
-// room is told ROOM_RESPONSE_OWNER, a later one ROOM_RESPONSE, the message being the room's battle_id; ROOM_INFO adds
+// room is told ROOM_RESPONSE_OWNER (not a ROOM_FIND's), a later one ROOM_RESPONSE, the message being the room's battle_id; ROOM_INFO adds
 // its sender to the users and sends every socket of the room ROOM_INFO {battle_id, users, stage}; ROOM_START is sent
 // on to every socket of the room; ROOM_EXIT answers its sender ROOM_EXIT and leaves, ROOM_EXIT_ALL sends every socket
 // ROOM_EXIT and ends the room. A whisper of type ROOM_INVITE is answered to its sender RECEIVED_ROOM_INVITE from
@@ -224,23 +225,27 @@ namespace GameServer
 			lock (rooms)
 			{
 				Room room;
-				if (kind == "NEW_ROOM_REQUEST" || kind == "ROOM_REQUEST")
+				if (kind == "NEW_ROOM_REQUEST" || kind == "ROOM_REQUEST" || kind == "ROOM_FIND")
 				{
 					room = null;
-					if (kind == "ROOM_REQUEST")
+					bool named = kind == "ROOM_FIND" && !string.IsNullOrEmpty(battleId);
+					if (named)
+						rooms.TryGetValue(battleId, out room);
+					else if (kind != "NEW_ROOM_REQUEST")
 						foreach (Room open in rooms.Values)
 							if (open.Stage == stage)
 								room = open;
 					if (room == null)
 					{
-						room = new Room { BattleId = "ROOM_" + stage + "_" + (++roomCount), Stage = stage };
+						room = new Room { BattleId = named ? battleId : "ROOM_" + stage + "_" + (++roomCount), Stage = stage };
 						if (stage != null && settings.Rooms.ContainsKey(stage))
 							room.Users.AddRange(settings.Rooms[stage]);
 						rooms[room.BattleId] = room;
 					}
-					kindSent = room.Sockets.Count == 0 ? "ROOM_RESPONSE_OWNER" : "ROOM_RESPONSE";
+					kindSent = room.Sockets.Count == 0 && kind != "ROOM_FIND" ? "ROOM_RESPONSE_OWNER" : "ROOM_RESPONSE";
 					body = room.BattleId;
-					room.Sockets.Add(session);
+					if (!room.Sockets.Contains(session))
+						room.Sockets.Add(session);
 					targets.Add(session);
 				}
 				else if (battleId == null || !rooms.TryGetValue(battleId, out room))
