@@ -321,12 +321,19 @@ namespace Player
 			return parent == null ? go.name : PathOf(parent.gameObject) + "/" + go.name;
 		}
 
+		// The object at that path from a root, or else the first whose path ends with it (as GameObject.Find takes "a/b").
 		public static GameObject Find(string path)
 		{
+			GameObject end = null;
 			foreach (GameObject go in All())
-				if (PathOf(go) == path)
+			{
+				string at = PathOf(go);
+				if (at == path)
 					return go;
-			return null;
+				if (end == null && at.EndsWith("/" + path))
+					end = go;
+			}
+			return end;
 		}
 	}
 }

@@ -28,9 +28,7 @@ namespace Tests
 				"show TutorialManager/03_Name/Popup/Message",
 				"click TutorialManager/03_Name/Popup/Confirm/OkButton",
 				"frames 60",
-				"show TutorialManager/04_Gift/Dialog",
-				"click TutorialManager/04_Gift/NextTouch",
-				"frames 5",
+				"show TutorialManager/04_Gift",
 				"show TutorialManager/05_End/Dialog",
 				"click TutorialManager/05_End/NextTouch",
 				"frames 20",
@@ -38,15 +36,16 @@ namespace Tests
 				"show 00_Common/TopMenu/nicknameLabel");
 
 			// the greeting; the third hero of tutorial/get_first_hero_list; one hero chosen leaves the start button hidden,
-			// two show it; an empty name gets the code's message, a name its confirmation; after the gift (the name saved) a
-			// touch goes to the farewell, whose touch ends the tutorial (the manager is gone); the lobby shows the name set
+			// two show it; an empty name gets the code's message, a name its confirmation; the gift (the name saved) goes on
+			// by its own code, with no touch, to the farewell, whose touch ends the tutorial (the manager is gone); the lobby
+			// shows the name set
 			LobbyTests.Shows(output,
 				"Dialog  [UILabel text=\"어서 와요! 함께 싸울 영웅 둘을 골라 주세요.\"]",
 				"nameLabel  [UILabel text=\"Mage\"]",
 				"TutorialManager/02_FirstHero/StartButton is not active",
 				"Message  [UILabel text=\"당신의 이름이 궁금해요...\"]",
 				"Message  [UILabel text=\"[00FF00]Lancelot[-]\n이 이름으로 결정하시겠습니까?\"]",
-				"Dialog  [UILabel text=\"첫 선물과 동료가 도착했어요.\"]",
+				"04_Gift (inactive)  [TutorialMailController; SendFirstGiftController; NextTutoBtnController; TutorialBasicController]\n  Dialog  [UILabel text=\"첫 선물과 동료가 도착했어요.\"]",
 				"Dialog  [UILabel text=\"선물을 우편함에 넣어 두었어요. 이제 모험을 떠나요!\"]",
 				"no object TutorialManager",
 				"nicknameLabel  [UILabel text=\"Lancelot\"]");

@@ -68,7 +68,8 @@ namespace UnityEngine
 		}
 
 		// The object at a path of names (from a root, or below "under"), inactive ones too; the missing ones are made as
-		// placeholders, as the scene or the prefab would have held them.
+		// placeholders, as the scene or the prefab would have held them. A path whose first name is no root's starts at
+		// the first object of that name, anywhere (as GameObject.Find takes "a/b" by the path's end).
 		public static GameObject MakePath(string path, Transform under)
 		{
 			Transform at = under;
@@ -78,9 +79,13 @@ namespace UnityEngine
 				if (at != null)
 					next = at.Find(part);
 				else
+				{
 					foreach (GameObject root in Roots())
 						if (root.name == part && next == null)
 							next = root.transform;
+					if (next == null)
+						next = objects.Find(o => !o.destroyed && o.inScene && o.name == part)?.transform;
+				}
 				at = next != null ? next : Placeholder(part, at).transform;
 			}
 			return at.gameObject;
@@ -96,14 +101,15 @@ namespace UnityEngine
 					continue;
 				if (!path && go.name == name)
 					return go;
-				// "a/b": an active object whose parents end the path, anywhere; "/a/b": from a root
+				// "a/b": the path's end below an active object of its first name, anywhere; "/a/b": from a root. As in Unity,
+				// the names after the first are looked up as Transform.Find does: an inactive end is found too
 				if (path && (go.transform.parent == null || !name.StartsWith("/")))
 				{
 					string[] parts = trimmed.Split(new[] { '/' }, 2);
 					if (go.name != parts[0])
 						continue;
 					Transform t = parts.Length == 1 ? go.transform : Below(go.transform, parts[1]);
-					if (t != null && t.gameObject.activeInHierarchy)
+					if (t != null)
 						return t.gameObject;
 				}
 			}
