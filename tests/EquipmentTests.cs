@@ -153,6 +153,9 @@ namespace Tests
 			// the recipe that takes the iron sword (max level) makes the steel sword for 500 gold
 			Assert.Contains("NameLabel  [UILabel text=\"Steel Sword\"]", output);
 			Assert.Contains("CostLabel  [UILabel text=\"500\"]", output);
+			// its one material row, the iron sword; the second row, which the recipe lacks, is off
+			Assert.Contains("Material1Controller  [RecipeMaterialController; UICheckbox isChecked=True]\n    MaterialSprite  [UISprite spriteName=\"0101\"]", output);
+			Assert.Contains("Material2Controller (inactive)  [RecipeMaterialController]", output);
 			// the iron sword's drop places (drop_list, boss_drop_list): stages 1 and 2 (stage 2 once, though the
 			// table names it at two grades) and the boss of stage 2
 			Assert.Contains("ITEM_0  [DropInfoController]", output);

@@ -43,7 +43,10 @@ namespace Tests
 				"TargetNameLabel  [UILabel text=\"Knight\"]",
 				"  ItemBookLayer\n",
 				"  HeroBookLayer (inactive)\n",
-				// the item book: the table's weapons by category (none of the two owned), in a row of slots
+				// the item book: the table's weapons by category (none of the two owned), in a row of slots, copies of the
+				// category and row prefabs (active)
+				"CATEGORY_1  [ItemBookCategoryController]\n",
+				"RowPrefab(Clone)  [RowItem]\n",
 				"typeLabel  [UILabel text=\"방어계열 무기 ([FEF668]0[-]/2)\"]",
 				"itemImgSprite  [UISprite spriteName=\"0104\"]");
 			Assert.DoesNotContain("exception", output);

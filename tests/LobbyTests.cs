@@ -48,6 +48,21 @@ namespace Tests
 			Assert.DoesNotContain("exception", output);
 		}
 
+		// The account points' exchange (captain): the Archer chosen from the list (its card sends selectHero four parents
+		// up) adds its points (rank 3: exchangeAPTPerRank, 25) to the points after; the exchange sends unit/exchange_apt,
+		// and the list drawn again from unit/list (data/captain/after/unit/exchange_apt/) is without the Archer.
+		[Fact]
+		public void ChoosingAHeroForAccountPointsShowsThePointsAfterAndTheExchangeTakesItFromTheList()
+		{
+			const string Info = "00_Common/AccountInfoLayer/AccountInfo";
+			string output = Session.Play("captain", "frames 100", "call MenuController.setAccountInfoLayer", "frames 100",
+				"call " + Info + "/HeroList/Panel/HeroGrid/RANK_01_0003_0992_000002_202/UnitCardController.selectAptSrc",
+				"show " + Info + "/AfterLabel", "call APtHeroListController.exchangeApt", "frames 20", "show " + Info + "/HeroList");
+			// (the list after the exchange: the stand-in answers it once unit/exchange_apt was asked)
+			Shows(output, "AfterLabel  [UILabel text=\"1,225\"]", "HeroList\n  Panel\n    HeroGrid  [UIGrid]\n");
+			Assert.DoesNotContain("HeroGrid  [UIGrid]\n      RANK_", output.Substring(output.LastIndexOf("HeroList\n")));
+		}
+
 		// Entering the world map and a layer with a list drawn on its OnEnable (the infinite dungeon's heroes) throws
 		// nothing there: the exceptions of the game's scripts go to the error output, not to the session's (an earlier
 		// session's screens, torn down or answered late, may throw there too: not this test's).

@@ -110,13 +110,16 @@ namespace Tests
 				"call MainViewController.showContinue7AttendPopup",
 				"frames 20",
 				"show 99_PopUp/Popup_ContinueAttend/AttendGrid",
-				"call LogCheckController.checkNormalAttend",
+				// the month's attendance comes from the log-in alone (LogCheckController, once the tutorial's dialogue
+				// panel is hidden), active beside 00_Common
 				"frames 60",
+				"show Camera/ATTEND_NOTI_POP",
 				// what the popup does a second after it is made (InvokeDelayed; after an earlier session in the same
 				// process the delayed call does not come: called here as the delay would)
 				"call ATTEND_NOTI_POP/AttendListController.todayCheck",
 				"show ATTEND_NOTI_POP/attendGrid").Replace("\r", "");
 
+			Assert.Contains("ATTEND_NOTI_POP  [AttendListController]\n", output);
 			Assert.Contains("DAY_07", output);
 			// day 1 received, day 2 missed, day 3 (today) ready to receive
 			Assert.Contains("DescLabel  [UILabel text=\"Day 1: 1,000 gold\"]\n    OpenCostLabel  [UILabel text=\"10\"]\n    FailLayer (inactive)\n    ReceivableLayer (inactive)\n    ReceivedLayer\n", output);

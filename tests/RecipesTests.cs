@@ -75,7 +75,7 @@ namespace Tests
 				"call MessageController.clickConfirm", "frames 20", "show " + Material + "/Popup_EssenceSell");
 
 			Assert.DoesNotContain("Exception", output);
-			Assert.Contains("RANK_0008_0002_0002 (inactive)  [EssenceMiniSlotController; UICheckbox isChecked=True]\n      EssenceSprite  [UISprite spriteName=\"Essence_2\"]\n      NameLabel  [UILabel text=\"Silver Ore\"]", output);
+			Assert.Contains("RANK_0008_0002_0002  [EssenceMiniSlotController; UICheckbox isChecked=True]\n      EssenceSprite  [UISprite spriteName=\"Essence_2\"]\n      NameLabel  [UILabel text=\"Silver Ore\"]", output);
 			Assert.Contains("RANK_0009_0004_0001", output);
 			Assert.DoesNotContain("Growth Stone", output);
 			Assert.Contains("NameLabel  [UILabel text=\"Silver Ore\"]\n    EssenceSprite  [UISprite spriteName=\"Essence_2\"]\n    CountLabel  [UILabel text=\"보유 : 2\"]\n    TypeLabel  [UILabel text=\"장비제작재료\"]", output);
@@ -115,6 +115,7 @@ namespace Tests
 			Assert.Contains("NameLabel  [UILabel text=\"Silver Ore\"]\n    CountLabel  [UILabel text=\"2/5\"]", rest);
 			Assert.Contains("NameLabel  [UILabel text=\"Ruby Ring\"]\n    CountLabel  [UILabel text=\"0/1\"]", rest);
 			Assert.Contains("CombineBtnLayer (inactive)", rest);
+			Assert.Contains("ITEM_0  [DropInfoController]", rest);
 			Assert.Contains("Label_2  [UILabel text=\"Forest 1\"]", rest);
 			Assert.Contains("Label_2  [UILabel text=\"Forest 2\"]", rest);
 		}
@@ -124,17 +125,21 @@ namespace Tests
 		[Fact]
 		public void TheRunePopupListsTheRunesAndTheChosenOneShowsOnTheStageInfo()
 		{
-			const string Runes = "99_PopUp/03_Center_PopUp/Popup_Rune/RuneList/Grid/";
+			const string Runes = "99_PopUp/03_Center_PopUp/Popup_Rune/RuneList/";
 			const string Shown = "Camera/02_01_Adventure/Popup_StageInfo/RuneButton";
 			string output = Session.Play("tester", "frames 300", "call MenuController.setAdventureLayer",
 				"call MenuController.setStage 1", "frames 10", "call MenuController.setStage 1", "frames 20",
-				"call StageInfoController.showRune", "call " + Runes + "RUNE_1/RuneDPController.changeRune",
+				"call StageInfoController.showRune", "call " + Runes + "Grid/RUNE_1/RuneDPController.changeRune",
 				"show 99_PopUp/03_Center_PopUp/Popup_Rune", "show " + Shown,
-				"call " + Runes + "RUNE_2/RuneDPController.changeRune", "show " + Shown,
-				"call " + Runes + "RUNE_1/RuneDPController.changeRune", "show " + Shown);
+				"call " + Runes + "Grid/RUNE_2/RuneDPController.changeRune", "show " + Shown, "show " + Runes + "Grid",
+				"call " + Runes + "Grid/RUNE_1/RuneDPController.changeRune", "show " + Shown);
 
-			Assert.Contains("RUNE_1 (inactive)  [RuneDPController]\n        runeIconSprite  [UISprite spriteName=\"rune_1\"]\n        runeNameLabel  [UILabel text=\"Rune of Fire\"]", output);
-			Assert.Contains("RUNE_2 (inactive)  [RuneDPController]\n        runeIconSprite  [UISprite spriteName=\"rune_2\"]\n        runeNameLabel  [UILabel text=\"Rune of Ice\"]", output);
+			// the copies of the rune prefab are active, and their marks follow the change (the Rune of Ice's, after it)
+			Assert.Contains("RUNE_1  [RuneDPController]\n        runeIconSprite  [UISprite spriteName=\"rune_1\"]\n        runeNameLabel  [UILabel text=\"Rune of Fire\"]", output);
+			Assert.Contains("RUNE_2  [RuneDPController]\n        runeIconSprite  [UISprite spriteName=\"rune_2\"]\n        runeNameLabel  [UILabel text=\"Rune of Ice\"]", output);
+			string marks = output.Substring(output.IndexOf("Grid  [UIGrid]\n  RUNE_1"));
+			Assert.Contains("Rune of Fire\"]\n    runeDescriptionLabel  [UILabel text=\"The party's attacks burn.\"]\n    ChangeButton\n    currentMarkLayer (inactive)", marks);
+			Assert.Contains("Rune of Ice\"]\n    runeDescriptionLabel  [UILabel text=\"The party's attacks slow.\"]\n    ChangeButton (inactive)\n    currentMarkLayer\n", marks);
 			string[] shown = output.Split("RuneButton  [RuneDPController]").Skip(1).Select(t => t.Substring(0, t.IndexOf("ChangeButton"))).ToArray();
 			Assert.Equal(3, shown.Length);
 			Assert.Contains("Rune of Fire", shown[0]);

@@ -55,8 +55,8 @@ namespace Tests
 		[Fact]
 		public void APackagesInfoShowsFromTheLobbysPackageIconAndItsPurchaseIsRefused()
 		{
-			string output = Session.Play("tester", "call PackageIconController.loadPackage",
-				"until 00_Common/packageProductPopup 구매횟수", "show 99_PopUp/03_Center_PopUp/Popup_PackageList/Grid",
+			// the package list loads from the log-in alone (PackageIconController, once the tutorial's dialogue panel is hidden)
+			string output = Session.Play("tester", "until 00_Common/packageProductPopup 구매횟수", "show 99_PopUp/03_Center_PopUp/Popup_PackageList/Grid",
 				"show 00_Common/packageProductPopup", "call 00_Common/packageProductPopup/PackageProductController.buyProduct",
 				"call MessageController.clickConfirm", "frames 10", "show Camera");
 

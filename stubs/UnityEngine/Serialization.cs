@@ -128,10 +128,11 @@ namespace UnityEngine
 					foreach (Component named in child.gameObject.components)
 						if (named.GetType() == type)
 							return named;
+			// (not a placeholder that wiring made for another field: each unset field has its own)
 			if (type.Assembly.GetName().Name == "Assembly-CSharp")
 				foreach (Transform scope in new[] { owner.transform, owner.transform.root })
 					foreach (Component existing in scope.GetComponentsInChildren<Component>(true))
-						if (existing.GetType() == type && existing != owner)
+						if (existing.GetType() == type && existing != owner && !made.TryGetValue(existing.gameObject, out _))
 							return existing;
 			GameObject go = Made(Host.Placeholder(name, owner.transform));
 			return type == typeof(Transform) ? go.transform : go.GetComponent(type);
