@@ -27,7 +27,9 @@ namespace Tests
 				"show 00_Common/messagePopup/messageLabel",
 				"call MessageController.clickConfirm",
 				"frames 60",
-				"show 00_Common/TopMenu/gemLabel");
+				"show 00_Common/TopMenu/gemLabel",
+				"call MessageMainController.BTN_close",
+				"show Camera/01_Lobby/01_TopRight/Buttons/01_Button_Mail/NewIcon");
 
 			// the badge counts the messages (user_resource/message_cnt)
 			Assert.Contains("\nNewIcon\n", output.Replace("\r", ""));
@@ -44,6 +46,8 @@ namespace Tests
 			// the top bar shows the resources the server gives after each: 5,000 gold more, then 100 gems more
 			Assert.Contains("goldLabel  [UILabel text=\"\"; NumberSpinner]\n  label  [UILabel text=\"15000\"]", output.Replace("\r", ""));
 			Assert.Contains("gemLabel  [UILabel text=\"\"; NumberSpinner]\n  label  [UILabel text=\"600\"]", output.Replace("\r", ""));
+			// the mailbox emptied: the server's MESSAGE_CNT push turns the badge off
+			Assert.EndsWith("NewIcon (inactive)\n", output.Replace("\r", ""));
 			Assert.DoesNotContain("xception", output);
 		}
 

@@ -127,6 +127,8 @@ namespace GameServer
 		// data/<user ID>/after/<P>/<path>.json answers in place of <path>.json (the state after P, written as data: a
 		// summon's gems spent, a mail taken), from the latest P that has one.
 		readonly Dictionary<string, List<string>> asked = new Dictionary<string, List<string>>();
+		// told each (user ID, path) asked, as it is asked (the socket's pushes after it)
+		public Action<string, string> Asked;
 
 		string After(string user, string path, string choice)
 		{
@@ -141,6 +143,8 @@ namespace GameServer
 				}
 				asked[user].Remove(path);
 				asked[user].Add(path);
+				if (Asked != null)
+					Asked(user, path);
 				return found;
 			}
 		}

@@ -17,6 +17,7 @@ namespace GameServer
 			Settings = settings;
 			http = new HttpApi(settings, log);
 			socket = new SocketServer(settings, log);
+			http.Asked = socket.PushAfter;
 		}
 
 		// Starts a server with the settings beside the program (GameServer/server.json).

@@ -23,7 +23,9 @@
 // is socket-key.pem beside users.json; it is the stand-in's own, made for it.
 // Pushes (mail, issue 22): the answer to a logged-in socket's first 'L' (which the chat sends once it listens,
 // ChattingController.initSocketClient) is followed by a 'P' frame for each A.BR.PQ of data/<ID>/socket/push.json,
-// as written there (the GM notice: type "NOTICE", its message the notice's texts by language), once a socket.
+// as written there (the GM notice: type "NOTICE", its message the notice's texts by language), once a socket; once
+// the user asked the HTTP API for path P, those of data/<ID>/after/<P>/socket/push.json go to the user's sockets (the
+// mail count after the mailbox is emptied, type "MESSAGE_CNT").
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -288,11 +290,24 @@ namespace GameServer
 			return JsonSerializer.Serialize(new Dictionary<string, string> { { "from", from }, { "to", to }, { "message", message }, { "type", kind } });
 		}
 
+		// The pushes after the user asked path (data/<ID>/after/<path>/socket/push.json) to each socket of that user.
+		public void PushAfter(string userId, string path)
+		{
+			lock (sessions)
+				foreach (Session session in sessions)
+					if (session.UserId == userId)
+						Push(session, Path.Combine(settings.DataFolder, userId, "after", path, "socket", "push.json"));
+		}
+
 		// The user's pending pushes (data/<ID>/socket/push.json, a list of A.BR.PQ), each a 'P' frame, once a socket.
 		void Push(Session session)
 		{
 			session.Pushed = true;
-			string file = Path.Combine(settings.DataFolder, session.UserId ?? "", "socket", "push.json");
+			Push(session, Path.Combine(settings.DataFolder, session.UserId ?? "", "socket", "push.json"));
+		}
+
+		void Push(Session session, string file)
+		{
 			JsonArray pushes = session.UserId != null && File.Exists(file) ? Parse(File.ReadAllText(file, Encoding.UTF8)) as JsonArray : null;
 			if (pushes != null)
 				foreach (JsonNode push in pushes)
