@@ -118,6 +118,8 @@ namespace GameServer
 			}
 			string file = userFolder == null ? null : After(userFolder, path, choice) ?? Found(Path.Combine(settings.DataFolder, userFolder), path, choice);
 			file = file ?? Found(settings.DataFolder, path, choice);
+			if (userFolder != null && Asked != null)
+				Asked(userFolder, path);
 			if (file == null)
 				return NotFound(target);
 			return new KeyValuePair<int, string>(200, File.ReadAllText(file, Encoding.UTF8));
@@ -143,8 +145,6 @@ namespace GameServer
 				}
 				asked[user].Remove(path);
 				asked[user].Add(path);
-				if (Asked != null)
-					Asked(user, path);
 				return found;
 			}
 		}
