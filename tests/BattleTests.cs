@@ -42,7 +42,7 @@ namespace Tests
 				"call VictorySummonController.oneMoreSummon", "frames 50", "call VictorySummonController.setSelectCard1", "frames 10",
 				"show New_Result_Victory(Clone)/02_Summon_Card",
 				"call NewResultVictoryController.goSummary1", "frames 60",
-				"show New_Result_Victory(Clone)",
+				"show New_Result_Victory(Clone)", "show 99_PopUp/03_Center_PopUp",
 				"call NewResultVictoryController.confirmStage", "frames 30");
 
 			Assert.Contains("scene Battle", output);
@@ -59,8 +59,27 @@ namespace Tests
 			Assert.Contains("label  [UILabel text=\"350\"]", summary);
 			Assert.Contains("StageNameLabel  [UILabel text=\"Forest 1\"]", summary);
 			Assert.Contains("AccountLevelLabel  [UILabel text=\"LV5\"]", summary);
+			// the level stays: no level-up popup
+			Assert.Contains("\n  Popup_Account_LVUP (inactive)", summary);
 			Assert.EndsWith("scene Worldmap\n", output.Substring(0, output.LastIndexOf("scene Worldmap") + 15));
 			Assert.DoesNotContain("at BattleScript", output);
+		}
+
+		// A won stage that raises the account level (climber: 5, then 6 in the user_account of after/battle/stage_victory):
+		// the summary opens the level-up popup with the old and new level and the new level's rewards (resource/level_reward);
+		// its close hides it.
+		[Fact]
+		public void AStageWonThatRaisesTheAccountLevelOpensTheLevelUpPopup()
+		{
+			string output = Play("climber", 1, "frames 400", "call VictorySummonController.setSelectCard2", "frames 10",
+				"call NewResultVictoryController.goSummary1", "frames 60", "show 99_PopUp/03_Center_PopUp/Popup_Account_LVUP",
+				"call AccountLevelUpPopupController.closePopup", "show 99_PopUp/03_Center_PopUp");
+
+			string popup = output.Substring(output.IndexOf("Popup_Account_LVUP  [AccountLevelUpPopupController"));
+			Assert.Contains("PrevLvLabel  [UILabel text=\"5\"]\n  NextLvLabel  [UILabel text=\"6\"]", popup);
+			Assert.Contains("Slot_01\n      Label  [UILabel text=\"보석 [00c8ff]150[-]개를 보상으로 받았습니다.\"]", popup);
+			Assert.Contains("\n  Popup_Account_LVUP (inactive)", popup);
+			Assert.DoesNotContain("xception", output);
 		}
 
 		[Fact]

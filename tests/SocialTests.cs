@@ -362,6 +362,8 @@ namespace Tests
 			Assert.Contains("friendNameLabel  [UILabel text=\"Helga\"]", output);
 			Assert.Contains("Helga님을 길드에 초대하시겠습니까?", output);
 			Assert.Contains("InviteUserNameLabel  [UILabel text=\"초대 : Brienne\"]", output);
+			// the invite requests' count is guildmaster's (guild/invite_req_cnt): the two listed
+			Assert.Contains("RequestCntLabel  [UILabel text=\"2\"]", output);
 			Assert.Contains("[Cedric]님의 길드 가입을 거절했습니다.", output);
 			Assert.Contains("[Arthur]님을 길드에서 탈퇴 시켰습니다.", output);
 			Assert.Contains("[Brienne]님이 길드 마스터가 되었습니다.", output);
@@ -375,6 +377,25 @@ namespace Tests
 			Assert.Contains("길드 삭제를 완료했습니다.", output);
 			// a friend past the limit is refused with the code's message
 			Assert.Contains("더 이상 게임 친구를 맺을 수 없습니다. (최대 50명)", output);
+		}
+
+		// The mastership passed on to the first member listed, Arthur (guild_user_seq 11): the guild asked again names him
+		// (after/guild/transfer_master.11/), not Brienne (the test above, after Arthur's ban)
+		[Fact]
+		public void AGuildMasterPassesTheMastershipToTheMemberChosen()
+		{
+			string output = Session.Play("guildmaster",
+				"call GuildMainController.showMyGuildMemberList",
+				"frames 30",
+				"call GuildTransferMemberController.transferMaster",
+				"call MessageController.clickConfirm",
+				"frames 30",
+				Message,
+				"call MessageController.clickConfirm",
+				"frames 30",
+				"show 10_Guild/01_MyGuild/01_Enabled/MasterNameLabel");
+			Assert.Contains("[Arthur]님이 길드 마스터가 되었습니다.", output);
+			Assert.Contains("MasterNameLabel  [UILabel text=\"마스터 : Arthur\"]", output);
 		}
 	}
 }

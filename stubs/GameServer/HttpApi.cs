@@ -5,8 +5,9 @@
 // and a path without a file gets 404 with a JSON error body; data/<user ID>/after/<P>/ holds that user's answers once
 // P was asked for (After). For a path that server.json's "chooses" names with a form field (the one that says what is
 // asked: the user, the guild, the hero, the list), the request's value V of that field chooses <path>.<V>.json beside
-// <path>.json, in each of those folders, and <path>.json answers where there is none (Found). The fields that
-// server.json's "keeps" names are given back as sent (Kept).
+// <path>.json, in each of those folders, and <path>.json answers where there is none (Found); the after-states of P so
+// asked are data/<user ID>/after/<P>.<V>/ before data/<user ID>/after/<P>/. The fields that server.json's "keeps" names are
+// given back as sent (Kept).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -125,10 +126,11 @@ namespace GameServer
 			return new KeyValuePair<int, string>(200, File.ReadAllText(file, Encoding.UTF8));
 		}
 
-		// The paths each user has asked for, the latest last: once a user has asked for path P, that user's
-		// data/<user ID>/after/<P>/<path>.json answers in place of <path>.json (the state after P, written as data: a
-		// summon's gems spent, a mail taken), from the latest P that has one.
-		readonly Dictionary<string, List<string>> asked = new Dictionary<string, List<string>>();
+		// The paths each user has asked for (with the value V chosen, or null), the latest last: once a user has asked
+		// for path P, that user's data/<user ID>/after/<P>.<V>/<path>.json or else data/<user ID>/after/<P>/<path>.json
+		// answers in place of <path>.json (the state after P, written as data: a summon's gems spent, a mail taken, the
+		// member made master), from the latest P that has one.
+		readonly Dictionary<string, List<KeyValuePair<string, string>>> asked = new Dictionary<string, List<KeyValuePair<string, string>>>();
 		// told each (user ID, path) asked, as it is asked (the socket's pushes after it)
 		public Action<string, string> Asked;
 
@@ -137,14 +139,17 @@ namespace GameServer
 			lock (asked)
 			{
 				if (!asked.ContainsKey(user))
-					asked[user] = new List<string>();
+					asked[user] = new List<KeyValuePair<string, string>>();
 				string found = null;
 				for (int i = asked[user].Count - 1; i >= 0 && found == null; i--)
 				{
-					found = Found(Path.Combine(settings.DataFolder, user, "after", asked[user][i]), path, choice);
+					KeyValuePair<string, string> p = asked[user][i];
+					if (p.Value != null)
+						found = Found(Path.Combine(settings.DataFolder, user, "after", p.Key + "." + p.Value), path, choice);
+					found = found ?? Found(Path.Combine(settings.DataFolder, user, "after", p.Key), path, choice);
 				}
-				asked[user].Remove(path);
-				asked[user].Add(path);
+				asked[user].RemoveAll(a => a.Key == path);
+				asked[user].Add(new KeyValuePair<string, string>(path, choice));
 				return found;
 			}
 		}
