@@ -62,9 +62,12 @@ public class FriendRecommendListController : MonoBehaviour
 		friendCount = ((friendList == null) ? 0 : friendList.Count);
 		setTotalLabel(0);
 		frIndex = 0;
-		foreach (A.ANB friend in friendList)
+		if (friendList != null)
 		{
-			makeFriendSlot(friend);
+			foreach (A.ANB friend in friendList)
+			{
+				makeFriendSlot(friend);
+			}
 		}
 		initPosition();
 	}
