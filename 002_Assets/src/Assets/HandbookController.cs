@@ -244,14 +244,14 @@ public class HandbookController : MonoBehaviour {
 	}
 	
 	public void compareToBest(INB.HNB comment) {
-		if(bestComment.CMT_SEQ == comment.CMT_SEQ) {
+		if(bestComment != null && bestComment.CMT_SEQ == comment.CMT_SEQ) {
 			return;
 		}
 		
-		if(bestComment.RCMD_CNT > comment.RCMD_CNT) {
+		if(bestComment != null && bestComment.RCMD_CNT > comment.RCMD_CNT) {
 			return;
 		}
-		if(bestComment.RCMD_CNT == comment.RCMD_CNT) {
+		if(bestComment != null && bestComment.RCMD_CNT == comment.RCMD_CNT) {
 			if(bestComment.C_AT > comment.C_AT) {
 				return;
 			}
