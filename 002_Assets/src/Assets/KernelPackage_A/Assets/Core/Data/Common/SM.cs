@@ -734,7 +734,7 @@ namespace A
 
 		public void I(bool enable)
 		{
-			this.acp = true;
+			this.acp = enable;
 		}
 
 		public override bool G()
