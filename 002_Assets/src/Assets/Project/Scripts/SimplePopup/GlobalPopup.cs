@@ -1368,14 +1368,14 @@ namespace A
 
 		public HeroItemData GetHeroItemByItem(int _itemIdx)
 		{
-			if (heroItemItemTable.ContainsKey (_itemIdx))
+			if (heroItemItemTable != null && heroItemItemTable.ContainsKey (_itemIdx))
 				return heroItemItemTable [_itemIdx];
 			return null;
 		}
 
 		public HeroItemData GetHeroItemByHero(int _heroIdx)
 		{
-			if (heroItemHeroTable.ContainsKey (_heroIdx))
+			if (heroItemHeroTable != null && heroItemHeroTable.ContainsKey (_heroIdx))
 				return heroItemHeroTable [_heroIdx];
 			return null;
 		}
