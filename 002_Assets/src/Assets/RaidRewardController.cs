@@ -98,10 +98,12 @@ public class RaidRewardController : MonoBehaviour {
 
             if (RewardCntLabel != null)
             {
+                RewardCntLabel.gameObject.SetActive(true);
                 RewardCntLabel.text = reward.REWARD_CNT.ToString();
             }
             else
             {
+                ResourceLabel.gameObject.SetActive(true);
                 ResourceLabel.text = reward.REWARD_CNT.ToString();
             }
         }
@@ -134,10 +136,12 @@ public class RaidRewardController : MonoBehaviour {
 
             if (RewardCntLabel != null)
             {
+                RewardCntLabel.gameObject.SetActive(true);
                 RewardCntLabel.text = reward.REWARD_CNT + "";
             }
             else
             {
+                ResourceLabel.gameObject.SetActive(true);
                 ResourceLabel.text = reward.REWARD_CNT + "";
             }
         }
@@ -145,6 +149,7 @@ public class RaidRewardController : MonoBehaviour {
         {
             ResourceLayer.SetActive(true);
             A.JR.B(ResourceSprite, reward.REWARD_TYPE);
+            ResourceLabel.gameObject.SetActive(true);
             ResourceLabel.text = reward.REWARD_VALUE + "";
 
             if (RewardCntLabel != null)
