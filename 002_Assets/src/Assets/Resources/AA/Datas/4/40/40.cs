@@ -15,8 +15,8 @@ namespace A
 
 		public void B(Action callback)
 		{
+			this.guildReadyCallback = callback;
 			this.B(new Action<List<FNB>>(this.B));
-			callback.Invoke();
 		}
 
 		public void B(Action<List<FNB>> callback)
