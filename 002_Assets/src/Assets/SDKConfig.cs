@@ -33,6 +33,8 @@ public class SDKConfig : MonoBehaviour
 	{
 		bool is_on = on_off.ToUpper() == "ON";
 		A.UserLoginInfo ui = MainDataManager.GetEquipCharManager().gmq();
+		if (ui == null)
+			return;
 
 		if (is_on && ui.LINE_MESSAGE_YN == "Y")
 			return;
