@@ -23,6 +23,7 @@ public class ChatMessageController : MonoBehaviour {
 	}
 
 	public void setMessage(PushMessage message, string prefix){
+		this.msg = message;
 		if (prefix == "PARTY") {
 			this.MessageLabel.text = "[008CFF]" + message.message + "[-]";
 		}else if (prefix == "GUILD") {
