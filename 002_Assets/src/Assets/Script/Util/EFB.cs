@@ -237,7 +237,8 @@ namespace Util
 				public static long ToUnixTime(this DateTime n)
 				{
 						DateTime zeroDate = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-						return Convert.ToInt64((n - zeroDate).TotalSeconds);
+						DateTime utc = n.Kind == DateTimeKind.Local ? n.ToUniversalTime() : n;
+						return Convert.ToInt64((utc - zeroDate).TotalSeconds);
 				}
                 
                 private static uint[] CreateHexLookup()
