@@ -42,7 +42,7 @@ public static class FQ
 		loaded = Resources.Load(name ?? string.Empty, typeof(Texture)) as Texture;
 		if (loaded == null)
 		{
-			loaded = new Texture();
+			loaded = new Texture2D(1, 1);
 			loaded.name = name;
 		}
 		if (useCache && name != null)
