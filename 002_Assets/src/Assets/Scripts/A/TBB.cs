@@ -1441,7 +1441,12 @@ namespace A{
 			request.B( "user_item_seq", userItemSeq );
 			request.B( "unit_seq", unitSeq );
 			request.B( "equip_slot", slot );
-			request.B( new YO.VO( OnItemEquip ), null );
+			request.B( new YO.VO( delegate( string response ){
+				OnItemEquip( response );
+				if( onDone != null ){
+					onDone();
+				}
+			} ), null );
 		}
 		public void B( long userItemSeq, long unitSeq, int slot, System.Action<VLB> onDone ){
 			QP request = new QP( "item/add_unit" );
@@ -1486,7 +1491,12 @@ namespace A{
 			request.B( "user_accessory_seq", accessorySeq );
 			request.B( "unit_seq", unitSeq );
 			request.B( "equip_slot", slot );
-			request.B( new YO.VO( OnAccessoryEquip ), null );
+			request.B( new YO.VO( delegate( string response ){
+				OnAccessoryEquip( response );
+				if( onDone != null ){
+					onDone();
+				}
+			} ), null );
 		}
 		private void AfterAccessoryEquip( string response ){
 		}
@@ -1552,8 +1562,9 @@ namespace A{
 				VLB result = LitJson2.JsonMapper.ToObject<VLB>( response );
 				if( result.RESULT ){
 					B( onDone );
+				}else{
+					onDone( result );
 				}
-				onDone( result );
 				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
 			} ), null );
 		}
@@ -1850,7 +1861,11 @@ namespace A{
 			request.B( "seq_list", unitSeqs );
 			request.B<VLB>( delegate( VLB result ){
 				global::MainDataManager.GetEquipCharManager().B( MEB.VBB.C );
-				B( onDone );
+				if( result.RESULT ){
+					B( onDone );
+				}else{
+					onDone( result );
+				}
 			}, null );
 		}
 		public int gly( long unitSeq ){
