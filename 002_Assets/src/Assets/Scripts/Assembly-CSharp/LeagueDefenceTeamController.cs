@@ -375,6 +375,11 @@ public class LeagueDefenceTeamController : MonoBehaviour
 
     public void __startBattle(VLB result)
     {
+        if (!result.RESULT)
+        {
+            GameObject.Find("00_Common").GetComponent<MainViewController>().alert(result.RESULT_MSG, closePopup);
+            return;
+        }
         A.EU.BattleType bt = MainDataManager.GetLeagueManager().B();
         Debug.Log(bt);
         switch (bt)
