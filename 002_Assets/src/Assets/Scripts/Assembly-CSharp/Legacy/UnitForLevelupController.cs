@@ -322,7 +322,10 @@ public class UnitForLevelupController : MonoBehaviour {
 		int essence_idx = MainDataManager.GetEquipCharManager().gol();
 		UserEssence essence = MainDataManager.GetEquipCharManager().goy(essence_idx);
 		
-		GameObject.Find("Camera/06_New_Inventory/02_Main/03_Grow/Info_Grow").GetComponent<GrowListController>().setUserEssence(essence);
+		GameObject o = GameObject.Find("Camera/06_New_Inventory/02_Main/03_Grow/Info_Grow");
+		if(o != null && o.activeInHierarchy) {
+			o.GetComponent<GrowListController>().setUserEssence(essence);
+		}
 		
 		
 		setUnit(ret.UNIT);
