@@ -157,9 +157,20 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 			MainDataManager.GetBattleManager().B(A.TBB.GZ.B);
 		}
 		else if(result.RESULT_CODE.Equals("ITEM")) {
-			GameObject.Find("ChattingManager").SendMessage("SendBossItemMessage", battleResult.rewards[my_rank].REWARD_VALUE);
+			GameObject.Find("ChattingManager").SendMessage("SendBossItemMessage", battleResult.rewards[getMyRank()].REWARD_VALUE);
 			MainDataManager.GetBattleManager().B(A.TBB.GZ.E);
 		}
+	}
+
+	private int getMyRank() {
+		int rank = 2;
+		if(user1 == null || (myInfo.dice1+myInfo.dice2 > user1.dice1+user1.dice2)) {
+			rank--;
+		}
+		if(user2 == null || (myInfo.dice1+myInfo.dice2 > user2.dice1+user2.dice2)) {
+			rank--;
+		}
+		return rank;
 	}
 
 	private void stopMyDice() {
