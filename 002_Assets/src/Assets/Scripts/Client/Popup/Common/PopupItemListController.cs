@@ -28,6 +28,7 @@ public class ItemListController : MonoBehaviour {
 	private List<ItemSlotController> itemSlotList;
 	private bool firstTypeSelectLoad = false;
 	private bool firstSelectLoad = false;
+	private UserItem sellingItem;
 
 	void OnEnable () {
 		is_show = true;
@@ -319,6 +320,7 @@ public class ItemListController : MonoBehaviour {
 	/// 판매하기 버튼 index
 	/// </summary>
 	public void sellItem(UserItem userItem) {
+		this.sellingItem = userItem;
 		MainDataManager.instance.confirmSellUserItem(userItem.USER_ITEM_SEQ, _sellItem);
 	}
 
@@ -327,7 +329,7 @@ public class ItemListController : MonoBehaviour {
 	}
 
 	public void _sellItem(SellUserItemResult br){
-		UserItem userItem = this.getSelectedItem();
+		UserItem userItem = this.sellingItem != null ? this.sellingItem : this.getSelectedItem();
 
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MultiLang.getInstance().get("<_ACC_NAME_>\n[FFFF00]_GOLD_ 골드[-]에 판매하시겠습니까?")
 		                                                                        .Replace("_ACC_NAME_", userItem.NAME)
