@@ -35,7 +35,9 @@ public class GrowListController : MonoBehaviour {
 			makeMonsterCard(ess);
 		}
 
-		selectGrow (essList [0].ESSENCE_IDX);
+		if (essList.Count > 0) {
+			selectGrow (essList [0].ESSENCE_IDX);
+		}
 		
 		GrowGrid.Reposition();
 	}
