@@ -484,7 +484,7 @@ public class UnitEquipInfoController : MonoBehaviour
 				GameObject item_grid = (GameObject)Instantiate(OwnItemPrefab);
 				item_grid.transform.parent = OwnItemGrid.transform;
 				item_grid.transform.localScale = new Vector3(1, 1, 1);
-				item_grid.transform.localPosition = new Vector3 (0, item_idx/OwnItemGrid.maxPerLine * OwnItemGrid.cellHeight * -1, -10);
+				item_grid.transform.localPosition = new Vector3 (item_idx % OwnItemGrid.maxPerLine * OwnItemGrid.cellWidth, item_idx/OwnItemGrid.maxPerLine * OwnItemGrid.cellHeight * -1, -10);
 				item_grid.name = "ITEM_"+(10-e.RANK)+"_"+(50 - e.LEVEL);
 				item_grid.GetComponent<UserEquipMiniInfoController>().setUserAccessory(e, true);
 				item_idx++;
@@ -492,6 +492,7 @@ public class UnitEquipInfoController : MonoBehaviour
 		}
 
 		OwnItemEmptyLayer.SetActive (item_idx == 0);
+		OwnItemGrid.Reposition();
 		resetPositoin(OwnItemGrid);
 	}
 	
