@@ -322,6 +322,7 @@ public class LeagueBattleStartController : MonoBehaviour
         if (string.IsNullOrEmpty(target.MSG) == false)
         {
             GameObject.Find("00_Common").GetComponent<MainViewController>().alert(target.MSG);
+            waitingPVPObject.SetActive(false);
             return;
         }
 

@@ -189,6 +189,7 @@ public class LeagueBattleInfoController : MonoBehaviour
 	private void _findOpponent(A.ANB target) {
 		if(!string.IsNullOrEmpty(target.MSG)) {
 			MainViewController.ToastAlert(target.MSG);
+			searchingLayer.SetActive(false);
 			return;
 		}
 
