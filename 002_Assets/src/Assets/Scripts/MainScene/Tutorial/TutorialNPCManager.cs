@@ -234,6 +234,7 @@ public class TutorialNPCManager : MonoBehaviour {
 		addDic (NPC.Dane, newNpcList.Dane);
 		addDic (NPC.Roki, newNpcList.Roki);
 		addDic (NPC.Knightingale, newNpcList.Knightingale);
+		addDic (NPC.Cargass, newNpcList.Cargass);
 
 		if (npcTextureDic == null) {
 			npcTextureDic = new Dictionary<NPC, NpcTextureInfo> ();
