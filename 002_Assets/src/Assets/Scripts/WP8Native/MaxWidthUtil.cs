@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// This class sets the clip width of the panel
@@ -9,7 +10,12 @@ public class MaxWidthUtil : MonoBehaviour {
 
 	public float gap;
 	
-	void Awake () {
+	void OnEnable () {
+		StartCoroutine(ApplyClipWidth());
+	}
+
+	private IEnumerator ApplyClipWidth () {
+		yield return null;
 		Vector4 cr = gameObject.GetComponent<UIPanel>().clipRange;
 		gameObject.GetComponent<UIPanel>().clipRange = new Vector4(cr.x, cr.y, ScreenUtil.B(gap), cr.w);
 	}
