@@ -240,11 +240,12 @@ public class DungeonStartController : MonoBehaviour
 
 	private void checkInfiniteResetCount()
 	{
-		infiniteTryCntInfo = MainDataManager.GetEquipCharManager().gnr("INFINITERESET");
-		if (infiniteTryCntInfo == null)
+		TryCountResult tryCntInfo = MainDataManager.GetEquipCharManager().gnr("INFINITERESET");
+		if (tryCntInfo == null)
 		{
 			return;
 		}
+		infiniteTryCntInfo = tryCntInfo;
 		if (infiniteTodayResetCountLabel != null)
 		{
 			infiniteTodayResetCountLabel.text = string.Concat(infiniteTryCntInfo.MAX_TRY_CNT - infiniteTryCntInfo.TRY_CNT, "/", infiniteTryCntInfo.MAX_TRY_CNT);
