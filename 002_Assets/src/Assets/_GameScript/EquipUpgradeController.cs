@@ -45,6 +45,7 @@ public class EquipUpgradeController : MonoBehaviour
         this.UpSrcEquipSprite.spriteName = user_item.SPRITE_NAME;
         this.UpSrcRankSlider.sliderValue = user_item.RANK / 7f;
         MainDataManager.GetBattleManager().B("ITEM", user_item.ITEM_IDX, user_item.USER_ITEM_SEQ);
+        this.owner_unit_seq = 0;
         if (user_item.EQUIPED == true)
         {
             this.owner_unit_seq = user_item.OWNER_UNIT_SEQ;
@@ -66,6 +67,7 @@ public class EquipUpgradeController : MonoBehaviour
         MainDataManager.GetBattleManager().B("ACCESSORY", user_acc.ACCESSORY_IDX, user_acc.USER_ACCESSORY_SEQ);
         this.selected_idx = 0;
         this.recipe_list = MainDataManager.GetStageManager().B("ACCESSORY", user_acc.ACCESSORY_IDX);
+        this.owner_unit_seq = 0;
         if (user_acc.EQUIPED == true)
         {
             this.owner_unit_seq = user_acc.OWNER_UNIT_SEQ;
