@@ -544,11 +544,12 @@ public class BossDungeonStartController : MonoBehaviour
             return;
         }
 
-        bossTryCntInfo = MainDataManager.instance.getBossTryCount("BOSSCOUNT", stageInfo.STAGE);
-        if (bossTryCntInfo == null)
+        TryCountResult tryCntInfo = MainDataManager.instance.getBossTryCount("BOSSCOUNT", stageInfo.STAGE);
+        if (tryCntInfo == null)
         {
             return;
         }
+        bossTryCntInfo = tryCntInfo;
 
         int remainTryCnt = bossTryCntInfo.MAX_TRY_CNT - bossTryCntInfo.TRY_CNT;
         if (remainTryCnt < 0) remainTryCnt = 0;
