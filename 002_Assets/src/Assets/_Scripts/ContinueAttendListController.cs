@@ -39,6 +39,8 @@ public class ContinueAttendListController : MonoBehaviour {
 	 **/
 	private void setAttendRewardList(A.QMB car)
 	{
+		Util.GameExtensions.DestroyChildren(AttendGrid);
+
 		slotDic = new Dictionary<int, ContinueAttendRewardSlotController>();
 		int day = 0;
 		
