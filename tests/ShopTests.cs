@@ -62,6 +62,9 @@ namespace Tests
 
 			// store/package_list: the starter package is sold out (1 / 1), so the info shows the hero package
 			Assert.Contains("ProductInfo(Clone)  [PackageProductController]", output);
+			// asked three times at the log-in, the list holds each of its four packages once
+			string grid = output.Substring(output.IndexOf("\nGrid  [UIGrid]"));
+			Assert.Equal(4, System.Text.RegularExpressions.Regex.Matches(grid.Substring(0, grid.IndexOf("packageProductPopup  [")), "ProductInfo\\(Clone\\)").Count);
 			Assert.Contains("PurchaseCntLabel  [UILabel text=\"구매횟수 : 1 / 3\"]", output);
 			Assert.Contains("Label  [UILabel text=\"PAYMENT_REFUSED\"]", output);
 		}

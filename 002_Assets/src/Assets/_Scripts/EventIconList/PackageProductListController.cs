@@ -21,6 +21,8 @@ public class PackageProductListController : MonoBehaviour {
 	}
 
 	void drawList(List<A.MMB> list){
+		Util.GameExtensions.DestroyChildren(Grid);
+
 		int cnt = 0;
 
 		A.MMB pp = null;
