@@ -21,7 +21,8 @@ public class MissionTitleController : MonoBehaviour {
 
 	public void _loadAchievement(List<A.CMB> list)
 	{
-		readyList = new List<A.CMB>();
+		readyList = list;
+		dpIdx = 0;
 	}
 	
 	private void dpStart() {
