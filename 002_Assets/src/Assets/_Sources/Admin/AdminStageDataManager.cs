@@ -8,7 +8,7 @@ public class AdminStageDataManager : MonoBehaviour
     public delegate void DataResultHandler(FLB result);
     public delegate void QueryResultHandler(VLB result);
 	
-	Dictionary<string, StageInfo> stageDictionary;
+	Dictionary<string, StageInfo> stageDictionary = new Dictionary<string, StageInfo>();
 	Dictionary<string, bool> isReceivedStageDictionary;
 	Dictionary<string, List<StageInfo>> listStageDictionary;
 
@@ -67,8 +67,6 @@ public class AdminStageDataManager : MonoBehaviour
 
     private void OnStageListReceived(List<StageInfo> result, string theme)
     {
-        stageDictionary = new Dictionary<string, StageInfo>();
-
         foreach (StageInfo stageItem in result)
         {
             stageDictionary[stageItem.THEME + "_" + stageItem.STAGE] = stageItem;
