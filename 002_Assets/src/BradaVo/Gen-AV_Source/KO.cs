@@ -322,8 +322,9 @@ namespace A
 				}
 				int num2 = this.ait.H(0, num - 1);
 				UK uk = array[num2];
-				array[num2] = array[array.Length - 1];
-				array[array.Length - 1] = uk;
+				array[num2] = array[num - 1];
+				array[num - 1] = uk;
+				num--;
 				yield return uk;
 				count--;
 			}
@@ -353,12 +354,12 @@ namespace A
 			}
 			if (this.ajf != null)
 			{
-				if (this.ajf.H() < KYB.C(this.ajj))
+				if (KYB.C(this.ajj) < this.ajf.H())
 				{
 					return;
 				}
 			}
-			else if (this.ajf == null && this.OnAllCharactersDead != null)
+			if (this.OnAllCharactersDead != null)
 			{
 				this.OnAllCharactersDead();
 			}
