@@ -247,6 +247,7 @@ public class NewJobChangeTreeController : MonoBehaviour {
 				A.SNB now_job = MainDataManager.GetCharManager().gey(start_job_idx);
 				if (now_job.NEXT_JOB_1 == 0 && now_job.NEXT_JOB_2 == 0 && now_job.NEXT_JOB_3 == 0 && now_job.TIER == 4) {
 					jobResetCostLabel.text = MainDataManager.GetStageManager().cjf.jobResetCost.ToString("n0");
+					ResetBtnLayer.SetActive(true);
 				} else {
 					CurrentBtnLayer.SetActive(true);
 				}
