@@ -167,7 +167,7 @@ namespace A
 			this.afu = B_BE_VISIBLE;
 			if (this.afs != null)
 			{
-				this.afs.C( this.afu);
+				this.afs.D( this.afu);
 			}
 		}
 
