@@ -68,6 +68,10 @@ public class TutorialPointer : MonoBehaviour {
 
 		GameObject targetObj = RR.B(target);
 
+		if (targetObj == null) {
+			return;
+		}
+
 		copyTargetObj = (GameObject)UnityEngine.Object.Instantiate ( targetObj);
 		copyTargetObj.transform.parent = targetObj.transform.parent;
 
