@@ -17,6 +17,13 @@ public class TutorialWaitObjectController : MonoBehaviour {
     public float checkPeriod = 1;
     public float delayToNext = 2;
 
+    private bool waitStarted;
+
+    void OnDisable () {
+        StopCoroutine("checkObject");
+        waitStarted = false;
+    }
+
 	// Use this for initialization
 	void Start () {
 		GameObject.Find ("TutorialManager").SendMessage("setNextTutorial",nextTutoLayer);
@@ -42,6 +49,10 @@ public class TutorialWaitObjectController : MonoBehaviour {
 			
 		}
 
+        if (waitStarted)
+            return;
+        waitStarted = true;
+
         if (!string.IsNullOrEmpty(toWaitObjectPath))
         {
             Coroutine check = StartCoroutine("checkObject");
@@ -65,6 +76,8 @@ public class TutorialWaitObjectController : MonoBehaviour {
         while (target == null || target.activeInHierarchy != checkActiveStatus)
         {
             yield return new WaitForSeconds(checkPeriod);
+            if (target == null)
+                target = GameObject.Find(wait_path);
         }
 
         yield return new WaitForSeconds(delayToNext);
