@@ -39,7 +39,7 @@ public class AttendListController : MonoBehaviour
     public void setContinueAttend(OMB ca)
     {
         this.ca = ca;
-        if ((UnityEngine.Object)this.bannerTexture != (UnityEngine.Object)null)
+        if ((UnityEngine.Object)this.bannerTexture != (UnityEngine.Object)null && MainDataManager.GetStageManager().ggq(this.AttendType) != null)
         {
             HMB attendInfo = MainDataManager.GetStageManager().ggq(this.AttendType);
             string url = string.Empty;
@@ -99,6 +99,8 @@ public class AttendListController : MonoBehaviour
     private void loadUserAttend()
     {
         this.setAttendList();
+        if (this.attCtrlList == null)
+            return;
         if (this.ca.IS_FIRST)
         {
             for (int index = 0; index < this.ca.CONTINUE_ATTEND - 1; ++index)
