@@ -221,11 +221,12 @@ public class DailyStageInfoController : MonoBehaviour {
     }
 
     void checkTryCnt() {
-        dailyTryCntInfo = MainDataManager.instance.getBossTryCount("DAILYCOUNT", stageInfo.THEME);
-        setTryCntInfo(dailyTryCntInfo);
+        setTryCntInfo(MainDataManager.instance.getBossTryCount("DAILYCOUNT", stageInfo.THEME));
     }
 
     public void setTryCntInfo(TryCountResult dailyTryCntInfo) {
+        if (dailyTryCntInfo == null)
+            return;
         this.dailyTryCntInfo = dailyTryCntInfo;
 
         int tryCnt = dailyTryCntInfo.MAX_TRY_CNT - dailyTryCntInfo.TRY_CNT;

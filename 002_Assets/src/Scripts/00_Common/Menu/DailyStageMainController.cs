@@ -151,7 +151,7 @@ public class DailyStageMainController : MonoBehaviour {
 
 	private void setCooltime()
     {
-        if (dailyCoolTimeLabel != null && dailyTryCntInfo.MAX_TRY_CNT > 0)
+        if (dailyCoolTimeLabel != null && dailyTryCntInfo != null && dailyTryCntInfo.MAX_TRY_CNT > 0)
         {
             DateTime reset_at = GameUtil.ConvertDateTime(dailyTryCntInfo.COOLTIME_RESET_AT).ToLocalTime();
 
