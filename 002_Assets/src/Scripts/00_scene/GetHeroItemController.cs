@@ -78,6 +78,12 @@ public class GetHeroItemController : MonoBehaviour {
 	}
 
 	private void close() {
+		foreach(Transform child in slotGrid.transform) {
+			UICheckbox checkbox = child.GetComponent<UICheckbox>();
+			if(checkbox != null && checkbox.isChecked) {
+				pickedItemIdx = int.Parse(child.name.Substring("UserItem_".Length));
+			}
+		}
 		GameObject.Find("ChattingManager").SendMessage("SendSummonHeroItemMessage", pickedItemIdx);
 		Destroy(gameObject);
 	}
