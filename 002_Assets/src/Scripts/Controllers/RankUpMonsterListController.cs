@@ -123,7 +123,7 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 		MonsterSlotDic = new Dictionary<long, GameObject>();
 		
 		foreach (UnitInfo unitInfo in unitList) {
-			if (unitInfo.HERO_TYPE == "GROW") {
+			if (unitInfo.HERO_TYPE == "GROW" && unitInfo.UNIT_SEQ != MainDataManager.GetBattleManager().gll()) {
 				makeMonsterCard(unitInfo);
             }
 		}
@@ -283,6 +283,8 @@ public partial class RankUpMonsterListController : MonoBehaviour {
 	
 	void cbLoadList(VLB ret) {
 		gameObject.transform.parent.SendMessage("reloadUnit");
+		SelectedSlotDic = new Dictionary<long, GameObject>();
+		more = true;
 		reloadList();
 		loading = false;
 	}
