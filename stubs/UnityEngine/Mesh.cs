@@ -19,5 +19,13 @@ namespace UnityEngine
 		public void RecalculateBounds()
 		{
 		}
+
+		public void Clear()
+		{
+			vertices = new Vector3[0];
+			uv = new Vector2[0];
+			triangles = new int[0];
+			colors32 = new Color32[0];
+		}
 	}
 }

@@ -76,6 +76,7 @@ public class DamageTextMesh : MonoBehaviour
 		
 
 		MeshFilter mf = GetComponent<MeshFilter>();
+		mf.mesh.Clear();
 		mf.mesh.vertices = queVertex.ToArray();
 		mf.mesh.uv = queUV.ToArray();
 		mf.mesh.triangles = queIndex.ToArray();
