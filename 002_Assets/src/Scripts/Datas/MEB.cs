@@ -596,7 +596,7 @@ using LitJson2;
       }
       global::ClusterInfo cluster = new global::ClusterInfo();
       cluster.LOCATION = this.userInfo.LOCATION;
-      cluster.Name = this.userInfo.NEW_CHANNEL.ToString();
+      cluster.Name = this.userInfo.CHANNEL_NAME;
       return cluster;
     }
 
