@@ -91,6 +91,12 @@ namespace A
         }
 
     
+        private static bool IsUnarySign(string body, int index)
+        {
+            string before = body.Substring(0, index).TrimEnd();
+            return before.Length > 0 && "+-*/%".IndexOf(before[before.Length - 1]) >= 0;
+        }
+
         static ISymbol Construct(string exp, Result symbols)
         {
             string body;
@@ -135,6 +141,8 @@ namespace A
             }
 
             separator = body.LastIndexOfAny(SUB_PLUS);
+            while (separator > 0 && IsUnarySign(body, separator))
+                separator = body.LastIndexOfAny(SUB_PLUS, separator - 1);
             if (separator >= 0)
             {
                 string left = body.Substring(0, separator);
