@@ -262,6 +262,11 @@ public class LevelUpListController : MonoBehaviour
 						doing=true;
 						long hn = MainDataManager.GetBattleManager().gll();
 						MainDataManager.GetBattleManager().B(hn,ue.ESSENCE_IDX,1,(EssenceResult ret)=> {
+								if ( !ret.RESULT ) {
+										MainViewController.ToastAlert ( MR.B("영웅 성장 중 오류가 발생했습니다."));
+										doing=false;
+										return;
+								}
 								MainDataManager.GetBattleManager().B(ret.UNIT);
 								MainDataManager.GetEquipCharManager().B(ret.USER_ESSENCE);
 								setSelectUnitInfoUpdate();

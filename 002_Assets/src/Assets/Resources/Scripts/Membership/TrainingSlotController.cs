@@ -197,6 +197,11 @@ public class TrainingSlotController : MonoBehaviour
 		{
 			UseCountLabel.text = "X 1";
 			MainDataManager.GetBattleManager ().B(unit.UNIT_SEQ, essence_idx, 1, delegate(EssenceResult ret) {
+				if(!ret.RESULT) {
+					MainViewController.ToastAlert(MR.B("영웅 성장 중 오류가 발생했습니다."));
+					doing = false;
+					return;
+				}
 				MainDataManager.GetBattleManager ().B (ret.UNIT);
 				MainDataManager.GetEquipCharManager ().B (ret.USER_ESSENCE);
 				setUpdate();

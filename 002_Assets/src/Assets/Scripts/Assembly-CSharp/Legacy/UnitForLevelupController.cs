@@ -146,6 +146,10 @@ public class UnitForLevelupController : MonoBehaviour {
 			UseCountLabel.text = "";
 			MainDataManager.GetBattleManager().B(unit.UNIT_SEQ, essence_idx, 1, (EssenceResult ret) => {
 				doing = false;
+				if(!ret.RESULT) {
+					MainViewController.ToastAlert(Localizer.Translate("영웅 성장 중 오류가 발생했습니다."));
+					return;
+				}
 				MainDataManager.GetBattleManager().B(ret.UNIT);
 				MainDataManager.GetEquipCharManager().B(ret.USER_ESSENCE);
 				
