@@ -186,11 +186,11 @@ public class UnitInfo : BLB
 	}
 
 	private void checkExpLevel (){
-		float expLV = MainDataManager.GetStageManager().ggy (LEVEL);
+		float expLV = MainDataManager.GetStageManager().ggy (level);
 		if (EXP > expLV)
 		{
 			EXP -= (int)expLV;
-			LEVEL += 1;
+			level += 1;
 			checkExpLevel ();
 		}		
 	}

@@ -360,7 +360,7 @@ namespace A{
 			}
 			target.HERO_IDX = source.HERO_IDX;
 			target.JOB_IDX = source.JOB_IDX;
-			target.LEVEL = source.LEVEL;
+			target.LEVEL = (int)unitType.GetField( "level", BindingFlags.NonPublic | BindingFlags.Instance ).GetValue( source );
 		}
 		private void RefreshItems(){
 			if( itemLastAt == string.Empty ){
