@@ -78,7 +78,7 @@ namespace A
 			{
 				if (valProperty.Name == B())
 				{
-					result = valProperty.GetValue(val).ToString();
+					result = valProperty.GetValue(val) as string;
 					break;
 				}
 			}
