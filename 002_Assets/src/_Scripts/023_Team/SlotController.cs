@@ -291,6 +291,7 @@ public class SlotController : MonoBehaviour
 			component.setHero(this.hero);
 		}
 		component.setName("MEMBER_SLOT_" + this.fillZero(this.drawIndex));
+		this.msc = this.memberSlot.GetComponent<MemberSlotController>();
 	}
 
 	public void setNew(bool isNew)
