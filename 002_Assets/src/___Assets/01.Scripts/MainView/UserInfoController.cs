@@ -82,7 +82,7 @@ public class UserInfoController : MonoBehaviour {
                 setNickname();
             }
         }
-        else
+        else if (userImage != null)
         {
             userImage.material.mainTexture = Resources.Load("Image/Photo_Empty", typeof(Texture)) as Texture;
         }
