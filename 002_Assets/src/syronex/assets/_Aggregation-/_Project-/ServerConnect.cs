@@ -150,7 +150,8 @@ namespace A
                 while (sendQueue.Count > 0)
                 {
                     byte[] data = sendQueue.Peek();
-                    int sent = socket.Send(data, sendOffset, data.Length - sendOffset, SocketFlags.None);
+                    SocketError sendError;
+                    int sent = socket.Send(data, sendOffset, data.Length - sendOffset, SocketFlags.None, out sendError);
                     if (sent <= 0)
                     {
                         break;
