@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Arena, realtime PVP, boss raid rooms and their results (issue 29), from the lobby's menu buttons.
+	// Arena, realtime PVP, boss raid rooms and their results, from the lobby's menu buttons.
 	public class ArenaTests
 	{
 		// an exception thrown in the area's scripts

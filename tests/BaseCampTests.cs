@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Base camp (issue 24), from the lobby's camp button, with the server stand-in's camps.
+	// Base camp, from the lobby's camp button, with the server stand-in's camps.
 	public class BaseCampTests
 	{
 		// The camp layer lists the user's two camps (the default one shown in the details); a point added to the

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The battle (issue 27): from the stage info popup's start through the fight to the result screen and back.
+	// The battle: from the stage info popup's start through the fight to the result screen and back.
 	public class BattleTests
 	{
 		// the stage's info popup (a second touch on the stage opens it), then its start

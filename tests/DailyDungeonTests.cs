@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The daily dungeon's tries left (issue 19): the stage list of today's theme and a stage's info popup count the
+	// The daily dungeon's tries left: the stage list of today's theme and a stage's info popup count the
 	// tries of the theme (user_resource/get_all_try_cnt_cooltime: DAILYCOUNT 5001, 1 of 3 used).
 	public class DailyDungeonTests
 	{

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The inventory (issue 15), from the lobby's menu button, as the README runs it: the user "smith" (two heroes,
+	// The inventory, from the lobby's menu button, as the README runs it: the user "smith" (two heroes,
 	// 600 gold) and the stand-in's four items.
 	public class EquipmentTests
 	{

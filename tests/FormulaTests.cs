@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The formula evaluator (A.Expression, issue 26): a library piece that the game's code does not reach.
+	// The formula evaluator (A.Expression): a library piece that the game's code does not reach.
 	public class FormulaTests
 	{
 		[Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The handbook (issue 26): the handbook popup of a hero, its comments and recommendations; the book layer.
+	// The handbook: the handbook popup of a hero, its comments and recommendations; the book layer.
 	public class HandbookTests
 	{
 		[Fact]

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The heroes (issue 14): the team layer and its list, hero info, build-up, rank up and job change, from the lobby's
+	// The heroes: the team layer and its list, hero info, build-up, rank up and job change, from the lobby's
 	// team button with the stand-in's heroes (unit/list: Knight 101, Archer 102 in the attack team, Mage 103; Squires 104,
 	// 105 and Growth Slimes 106, 107 as materials).
 	public class HeroTests
@@ -182,7 +182,7 @@ namespace Tests
 				"Label  [UILabel text=\"영웅 가방을 3칸 확장하였습니다.\"]");
 		}
 
-		// A friend's team (issue 20): from the friend list, Arthur's lobby (the friend's world, WORLDMAP_BUDDY) shows his
+		// A friend's team: from the friend list, Arthur's lobby (the friend's world, WORLDMAP_BUDDY) shows his
 		// defence team (unit/defence_unit_list: the Knight, the Archer); a member touched shows that hero's info, its stats
 		// computed from the job's formulas
 		[Fact]

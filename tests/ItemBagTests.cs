@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The item bag's extension (issue 15), as the README runs it: smith (500 gems) extends it for the 100 gems that
+	// The item bag's extension, as the README runs it: smith (500 gems) extends it for the 100 gems that
 	// user_resource/resource asks (ITEM_BAG_EXTEND_COST).
 	public class ItemBagTests
 	{

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// League (issue 28), from the lobby's league button, with the server stand-in's league data.
+	// League, from the lobby's league button, with the server stand-in's league data.
 	public class LeagueTests
 	{
 		// The league layer shows the user's league (from the user's LEAGUE_IDX and resource/league_list), its point

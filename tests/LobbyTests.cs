@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The lobby (issue 13): its layers, the account layer, the settings, the name change and the language, from the log-in.
+	// The lobby: its layers, the account layer, the settings, the name change and the language, from the log-in.
 	public class LobbyTests
 	{
 		// each text in the output of a session

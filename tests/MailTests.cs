@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Messages, mail, tickets and notices (issue 22), from the log-in through the lobby's buttons.
+	// Messages, mail, tickets and notices, from the log-in through the lobby's buttons.
 	public class MailTests
 	{
 		[Fact]

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Quests, daily missions, attendance, events and level rewards (issue 23), from the log-in through the lobby's buttons.
+	// Quests, daily missions, attendance, events and level rewards, from the log-in through the lobby's buttons.
 	public class QuestTests
 	{
 		[Fact]

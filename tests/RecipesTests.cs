@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Recipes, accessories, essences and runes (issue 16), from the lobby's buttons with the stand-in's data (tester:
+	// Recipes, accessories, essences and runes, from the lobby's buttons with the stand-in's data (tester:
 	// growth essences 28 ×5 and 30 ×1 of user_resource/essence_list, the essence table resource/essence_list).
 	public class RecipesTests
 	{

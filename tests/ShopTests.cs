@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Shop (issue 18), from the lobby's buttons: the shop layer, gold and tickets bought with gems or gold, the black market,
+	// Shop, from the lobby's buttons: the shop layer, gold and tickets bought with gems or gold, the black market,
 	// the package icon's package, the account layer's VIP screen, a gift from the mailbox, gems for money refused.
 	public class ShopTests
 	{

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Friends, helpers, chat and guild, from the log-in through the lobby (issues 20 and 21).
+	// Friends, helpers, chat and guild, from the log-in through the lobby.
 	public class SocialTests
 	{
 		const string Toast = "show Camera/Message_Toast(Clone)/PopUp/Label";

@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Stages and dungeons (issue 19), from the lobby's menu buttons, with the server stand-in's themes and stages.
+	// Stages and dungeons, from the lobby's menu buttons, with the server stand-in's themes and stages.
 	public class StagesTests
 	{
 		// an exception thrown in the area's scripts (the lobby's own start is not this area's)
@@ -32,7 +32,7 @@ namespace Tests
 
 		// The stage info popup of two stages (opened as the stage list reopens the selected stage): the theme and
 		// stage, the ticket cost, the rewards (grade 5 left out), the waves' monsters, the base camp on the stage
-		// (StageCampInfoController, issue 24); a start
+		// (StageCampInfoController); a start
 		// with too few tickets gets the code's toast.
 		[Fact]
 		public void TheStageInfoShowsTheWavesRewardsAndRefusesAStartWithTooFewTickets()

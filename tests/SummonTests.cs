@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// Summon (issue 17): the gacha layer's products, one and ten summons with their result screens, the code's checks.
+	// Summon: the gacha layer's products, one and ten summons with their result screens, the code's checks.
 	public class SummonTests
 	{
 		const string Layer = "call MenuController.setGachaLayer";

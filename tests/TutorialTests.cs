@@ -2,7 +2,7 @@ using Xunit;
 
 namespace Tests
 {
-	// The tutorial (issue 25): a new user's first steps from the log-in, as the server's tutorial/now_tutorial names them.
+	// The tutorial: a new user's first steps from the log-in, as the server's tutorial/now_tutorial names them.
 	public class TutorialTests
 	{
 		// the game's log (its "request form: …" lines): what the session sent to the stand-in

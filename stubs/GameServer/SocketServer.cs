@@ -21,7 +21,7 @@
 // of the client's ServerCertificate, PKCS#1) is answered '0' {"iv": base64}; from then on an 'X' frame holds a
 // frame encrypted with that key and IV (AES-128-CBC, PKCS#7), which is read as if it came plain. The private key
 // is socket-key.pem beside users.json; it is the stand-in's own, made for it.
-// Pushes (mail, issue 22): the answer to a logged-in socket's first 'L' (which the chat sends once it listens,
+// Pushes (mail): the answer to a logged-in socket's first 'L' (which the chat sends once it listens,
 // ChattingController.initSocketClient) is followed by a 'P' frame for each A.BR.PQ of data/<ID>/socket/push.json,
 // as written there (the GM notice: type "NOTICE", its message the notice's texts by language), once a socket; once
 // the user asked the HTTP API for path P, those of data/<ID>/after/<P>/socket/push.json go to the user's sockets (the

@@ -79,7 +79,7 @@ namespace UnityEngine
 			owner.SendMessage(methodName, value);
 		}
 
-		// issue 23 (events): Unity's SendMessageUpwards: the object's scripts, then each parent's, up to the root
+		// Unity's SendMessageUpwards: the object's scripts, then each parent's, up to the root
 		public void SendMessageUpwards(string methodName, object value)
 		{
 			for (Transform t = transform; t != null; t = t.parent)

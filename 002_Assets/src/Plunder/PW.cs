@@ -368,7 +368,7 @@ namespace A
 			C = 1
 		}
 
-		// 리그 (league, issue 28): 시즌 보상 표 (league/league_reward). 데이터를 읽을 때 (B(Action)) 받아 두고, 보상 화면
+		// 리그 (league): 시즌 보상 표 (league/league_reward). 데이터를 읽을 때 (B(Action)) 받아 두고, 보상 화면
 		// (LeagueRewardController) 이 읽는다
 		private List<LeagueRewardInfo> leagueRewards = new List<LeagueRewardInfo>();
 

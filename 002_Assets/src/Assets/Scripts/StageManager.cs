@@ -743,7 +743,7 @@ public sealed class StageManager : FU
 		return new List<TryLimitInfo>(globalData.GetTryCntList());
 	}
 
-	// 전투 결과 (issue 27): 무한 던전의 처치 수 (KILL_CNT) 에 걸린 보상, 없으면 null
+	// 전투 결과: 무한 던전의 처치 수 (KILL_CNT) 에 걸린 보상, 없으면 null
 	public ONB GetInfiniteDungeonInfo(int killCnt)
 	{
 		return globalData.GetInfiniteReward(killCnt);

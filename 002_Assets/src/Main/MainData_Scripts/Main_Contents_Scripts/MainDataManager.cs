@@ -2785,7 +2785,7 @@ public class MainDataManager : MonoBehaviour
 		return GetStageManager().gie(leagueType, 1);
 	}
 
-	// 아레나 (issue 29): 쌓인 일 (RequestAction) 을 이 프레임을 기다리지 않고 지금 한다
+	// 아레나: 쌓인 일 (RequestAction) 을 이 프레임을 기다리지 않고 지금 한다
 	public static void update() {
 		HandleActions();
 	}
@@ -2824,7 +2824,7 @@ public class MainDataManager : MonoBehaviour
 		this.backMenu = backMenu;
 	}
 
-	// 장비와 아이템 (items, issue 15): 영웅의 장비 자리 화면 (UnitEquipInfoController) 이 부르는 이름들, 모두 A.TBB 와 StageManager 의 것
+	// 장비와 아이템 (items): 영웅의 장비 자리 화면 (UnitEquipInfoController) 이 부르는 이름들, 모두 A.TBB 와 StageManager 의 것
 	public void AddEventListener<T>(T code, GameObject owner, A.TBB.IZ callback) where T : MainEvent {
 		addListener(code.trigger, owner, callback);
 	}
@@ -2960,7 +2960,7 @@ public class MainDataManager : MonoBehaviour
 		callback(GetStageManager().GetThemeDropItems(theme));
 	}
 
-	// 장비 (equip, issue 15): 장비 성장 화면 (ItemUpgradeController) 의 관리자들, 영웅에 끼울 장비의 자리
+	// 장비 (equip): 장비 성장 화면 (ItemUpgradeController) 의 관리자들, 영웅에 끼울 장비의 자리
 	public static UnitDataManager getUnitDataManager() {
 		return new UnitDataManager(GetBattleManager());
 	}
@@ -2975,14 +2975,14 @@ public class MainDataManager : MonoBehaviour
 		return selected == null ? 0 : selected.SLOT;
 	}
 
-	// 영웅 (heroes, issue 14): 지금 보이는 화면 (StatusController 가 화면이 켜질 때 적는다: "LOBBY"…)
+	// 영웅 (heroes): 지금 보이는 화면 (StatusController 가 화면이 켜질 때 적는다: "LOBBY"…)
 	private string myViewStatus = string.Empty;
 
 	public void SetMyViewStatus(string status) {
 		myViewStatus = status;
 	}
 
-	// 영웅 (heroes, issue 14): 유저가 깬 가장 높은 스테이지 (테마들의 진행 theme/user_theme 의 STAGE): 전직이 튜토리얼 퀘스트인가 (NewJobChangeTreeController)
+	// 영웅 (heroes): 유저가 깬 가장 높은 스테이지 (테마들의 진행 theme/user_theme 의 STAGE): 전직이 튜토리얼 퀘스트인가 (NewJobChangeTreeController)
 	public int getStageMaxIndex() {
 		int maxStage = 0;
 		foreach (A.ThemeInfo theme in GetQuestManager().B()) {
@@ -2994,7 +2994,7 @@ public class MainDataManager : MonoBehaviour
 		return maxStage;
 	}
 
-	// 로비 (lobby, issue 13): 전역 데이터 (A.GlobalData, 게임의 표들): StageManager 가 가지고 받는다
+	// 로비 (lobby): 전역 데이터 (A.GlobalData, 게임의 표들): StageManager 가 가지고 받는다
 	public static A.GlobalData GetGlobalData() {
 		return GetStageManager().globalData;
 	}

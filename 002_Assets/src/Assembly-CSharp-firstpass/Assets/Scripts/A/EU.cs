@@ -1719,7 +1719,7 @@ namespace A
 			global::MainDataManager.LoadLevel("LoadingScene");
 		}
 
-		// BattleDataManager (the result screens' name for this manager, issue 27): what the boss, infinite and replay
+		// BattleDataManager (the result screens' name for this manager): what the boss, infinite and replay
 		// result screens ask that no member above holds
 		// 보스 전투의 아이디: 초대받아 정해진 것 (SetBattleBoss), 없으면 이 전투의 아이디
 		public string GetBossBattleID()
@@ -1733,7 +1733,7 @@ namespace A
 			get { return this.G() - this.gcr(); }
 		}
 
-		// 아레나의 승리 화면 (issue 29, ResultVictoryArenaController): 최고 연승 수 (있으면 별 하나). 그 수를 주는 답도,
+		// 아레나의 승리 화면 (ResultVictoryArenaController): 최고 연승 수 (있으면 별 하나). 그 수를 주는 답도,
 		// 적는 코드도 없다: 아레나의 답 (ILB) 은 이번 연승 (VICTORY_CNT) 만 준다
 		public int GetMaxContinueVictoryCnt()
 		{

@@ -16,7 +16,7 @@ public partial class BattleScript
 	public GameObject infiniteResult;
 	public GameObject replayResult;
 
-	// 아레나 (EU 의 arena_league) 의 승리와 패배 화면 원본 (issue 29)
+	// 아레나 (EU 의 arena_league) 의 승리와 패배 화면 원본
 	public GameObject arenaVictoryResult;
 	public GameObject arenaDefeatResult;
 

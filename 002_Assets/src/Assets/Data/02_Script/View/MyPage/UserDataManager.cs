@@ -30,7 +30,7 @@ public class UserDataManager
         public const A.MEB.WBB USER_THEME = A.MEB.WBB.G;        // 테마 진행 (theme/user_theme)
         public const A.MEB.WBB USER_LEVEL = A.MEB.WBB.H;        // 계정 레벨 (user_resource/user_account)
     }
-    // 장비 (equip, issue 15): 가진 골드 (장비 성장 화면 ItemUpgradeController 가 비용과 견준다)
+    // 장비 (equip): 가진 골드 (장비 성장 화면 ItemUpgradeController 가 비용과 견준다)
     public int getGold()
     {
         return MainDataManager.instance.getUserInfo().GOLD;
