@@ -159,7 +159,7 @@ public class MainDataManager : MonoBehaviour
 		return GetSetting (key, string.Empty);
 	}
 
-	public static bool IsDevelopmentServer() {
+	public static bool IsReleaseBuild() {
 		return !Application.CanStreamedLevelBeLoaded("MainLoadingScene_dev");
 	}
 

@@ -60,7 +60,7 @@ public class MainLoadingScene : MonoBehaviour
 		bool useGooglePlayService = true;
 		if (useGooglePlayService)
 		{
-			if (!MainDataManager.IsDevelopmentServer())
+			if (!MainDataManager.IsReleaseBuild())
 			{
 				Application.LoadLevelAdditiveAsync("MainLoadingScene_dev");
 				return;
