@@ -20,7 +20,7 @@ public class BackController : MonoBehaviour {
 		MenuController comCamera = GameObject.Find("00_Common").GetComponent<MenuController>();
 		bool ret = comCamera.setBack();
 		if (ret == false) {
-			GameLog.Print((object)"종료");
+			GameLog.Print("종료");
 			MainDataManager.QuitApplication();
 		}
 		

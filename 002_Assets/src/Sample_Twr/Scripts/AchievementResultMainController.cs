@@ -77,7 +77,7 @@ public class AchievementResultMainController : MonoBehaviour
             this.show = false;
             this.didGetReward = false;
             int num = 0;
-            if ((UnityEngine.Object)GameObject.Find("New_Result_Victory(Clone)") != (UnityEngine.Object)null)
+            if (GameObject.Find("New_Result_Victory(Clone)") != null)
             {
                 using (List<UserAchievement>.Enumerator enumerator = this.done_list.GetEnumerator())
                 {
@@ -109,49 +109,49 @@ public class AchievementResultMainController : MonoBehaviour
                 gameObject.transform.parent = this.gameObject.transform.parent;
                 gameObject.transform.localPosition = new Vector3(0.0f, 0.0f, (float)(-100000 - this.cnt * 100));
                 gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-                gameObject.SendMessage("setAchievement", (object)this.user_achiev);
+                gameObject.SendMessage("setAchievement", this.user_achiev);
                 GameExtensions.InvokeDelayed((MonoBehaviour)this, (Action)(() => this.getReward()), 2f);
             }
             else if (this.achievement.RESULT_DP_TYPE == "1")
             {
                 this.Type1Layer.SetActive(true);
-                this.Type1Layer.SendMessage("setAchievement", (object)this.user_achiev);
+                this.Type1Layer.SendMessage("setAchievement", this.user_achiev);
             }
             else if (this.achievement.RESULT_DP_TYPE == "2")
             {
                 this.Type2Layer.SetActive(true);
-                this.Type2Layer.SendMessage("setAchievement", (object)this.user_achiev);
+                this.Type2Layer.SendMessage("setAchievement", this.user_achiev);
             }
             else if (this.achievement.RESULT_DP_TYPE == "20")
             {
                 this.Type2Layer.SetActive(true);
-                this.Type2Layer.SendMessage("setAchievement", (object)this.user_achiev);
+                this.Type2Layer.SendMessage("setAchievement", this.user_achiev);
             }
             else
             {
                 if (!(this.achievement.RESULT_DP_TYPE == "3"))
                     return;
                 this.Type3Layer.SetActive(true);
-                this.Type3Layer.SendMessage("setAchievement", (object)this.user_achiev);
+                this.Type3Layer.SendMessage("setAchievement", this.user_achiev);
             }
         }
     }
 
     private bool checkGameObjects()
     {
-        if ((UnityEngine.Object)GameObject.Find("SummonResult(Clone)") != (UnityEngine.Object)null)
+        if (GameObject.Find("SummonResult(Clone)") != null)
         {
             return false;
         }
-        if ((UnityEngine.Object)GameObject.Find("Screen_CompoundRankUp(Clone)") != (UnityEngine.Object)null)
+        if (GameObject.Find("Screen_CompoundRankUp(Clone)") != null)
             return false;
-        if ((UnityEngine.Object)GameObject.Find("Screen_Jobchange(Clone)") != (UnityEngine.Object)null)
+        if (GameObject.Find("Screen_Jobchange(Clone)") != null)
             return false;
-        if ((UnityEngine.Object)GameObject.Find("RESULT_GACHA") != (UnityEngine.Object)null || (UnityEngine.Object)GameObject.Find("RESULT_GACHA") != (UnityEngine.Object)null)
+        if (GameObject.Find("RESULT_GACHA") != null || GameObject.Find("RESULT_GACHA") != null)
             return false;
-        if ((UnityEngine.Object)GameObject.Find("03_Center_PopUp/Popup_Account_LVUP") != (UnityEngine.Object)null && GameObject.Find("03_Center_PopUp/Popup_Account_LVUP").activeInHierarchy)
+        if (GameObject.Find("03_Center_PopUp/Popup_Account_LVUP") != null && GameObject.Find("03_Center_PopUp/Popup_Account_LVUP").activeInHierarchy)
             return false;
-        if ((UnityEngine.Object)GameObject.Find("New_Result_Victory(Clone)") == (UnityEngine.Object)null && (UnityEngine.Object)GameObject.Find("TutorialManager") != (UnityEngine.Object)null)
+        if (GameObject.Find("New_Result_Victory(Clone)") == null && GameObject.Find("TutorialManager") != null)
             return false;
         return true;
     }
@@ -204,10 +204,10 @@ public class AchievementResultMainController : MonoBehaviour
         else
         {
             GameObject gameObject1 = RR.B("01_Lobby/01_TopRight/Buttons/01_Button_Mail");
-            if ((UnityEngine.Object)gameObject1 != (UnityEngine.Object)null)
+            if (gameObject1 != null)
                 gameObject1.GetComponent<MessageCheckController>().setNewIcon(1);
             GameObject gameObject2 = RR.B("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
-            if ((UnityEngine.Object)gameObject2 != (UnityEngine.Object)null)
+            if (gameObject2 != null)
                 gameObject2.GetComponent<MessageCheckController>().setNewIcon(1);
             this.gameObject.SetActive(false);
         }
@@ -218,12 +218,12 @@ public class AchievementResultMainController : MonoBehaviour
         UserStageInfo wpb = MainDataManager.GetEquipCharManager().B(1000, 1000);
         if (wpb != null && wpb.STATUS != "ACTIVE")
         {
-            GameLog.Print((object)"Elite played!");
+            GameLog.Print("Elite played!");
         }
         else
         {
             GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("NewTutorial/Quest/ELITE_DUNGEON", typeof(GameObject)));
-            ((UnityEngine.Object)gameObject).name = "TutorialManager";
+            gameObject.name = "TutorialManager";
         }
     }
 }

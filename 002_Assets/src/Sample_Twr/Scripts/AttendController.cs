@@ -52,7 +52,7 @@ public class AttendController : MonoBehaviour
         {
             SummonInfo summon = MainDataManager.GetStageManager().ghr(attend_reward.REWARD_VALUE);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
-            RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
+            RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Sprite").spriteName = summon.SpriteName;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = summon.TITLE;
         }
@@ -61,7 +61,7 @@ public class AttendController : MonoBehaviour
             rewardValue1 = attend_reward.REWARD_VALUE;
             unitInfo = MainDataManager.GetStageManager().ggz(rewardValue1);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
-            RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
+            RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + attend_reward.REWARD_CNT;
             SR.C(GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Frame"), unitInfo);
             SR.B(GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank"), unitInfo);
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = unitInfo.HERO_NAME;
@@ -73,7 +73,7 @@ public class AttendController : MonoBehaviour
             rewardValue2 = attend_reward.REWARD_VALUE;
             item = MainDataManager.GetStageManager().ghb(rewardValue2);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
-            RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
+            RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = item.NAME;
             GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank").sliderValue = item.RANK / 7f;
             GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = item.B;
@@ -83,7 +83,7 @@ public class AttendController : MonoBehaviour
             rewardValue3 = attend_reward.REWARD_VALUE;
             accessory = MainDataManager.GetStageManager().ghg(rewardValue3);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
-            RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
+            RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = accessory.NAME;
             GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank").sliderValue = accessory.GRADE / 7f;
             GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = accessory.D;
@@ -93,7 +93,7 @@ public class AttendController : MonoBehaviour
             rewardValue4 = attend_reward.REWARD_VALUE;
             essence = MainDataManager.GetStageManager().ghi(rewardValue4);
             RR.B(resourceLayer, "Label_Cnt").SetActive(attend_reward.REWARD_CNT > 1);
-            RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + (object)attend_reward.REWARD_CNT;
+            RR.B(resourceLayer, "Label_Cnt").GetComponent<UILabel>().text = "x" + attend_reward.REWARD_CNT;
             GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = essence.NAME;
             GameExtensions.FindComponent<UISlider>(resourceLayer.transform, "Rank").sliderValue = essence.RANK / 7f;
             GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Thumbnail").spriteName = essence.B;
@@ -101,7 +101,7 @@ public class AttendController : MonoBehaviour
         else
         {
             JR.B(GameExtensions.FindComponent<UISprite>(resourceLayer.transform, "Sprite"), attend_reward.REWARD_TYPE);
-            GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = string.Format("{0:#,0}", (object)attend_reward.REWARD_VALUE);
+            GameExtensions.FindComponent<UILabel>(resourceLayer.transform, "Label").text = string.Format("{0:#,0}", attend_reward.REWARD_VALUE);
         }
     }
 
@@ -112,7 +112,7 @@ public class AttendController : MonoBehaviour
 
     public void setTodayCheck()
     {
-        if (!((UnityEngine.Object)this.recievedMarkLayer != (UnityEngine.Object)null))
+        if (!(this.recievedMarkLayer != null))
             return;
         this.recievedMarkLayer.SetActive(true);
         bool flag = this.recievedMarkLayer.GetComponent<Animation>().Play();

@@ -31,7 +31,7 @@ public class AttendListController : MonoBehaviour
     private void showFirstQuest()
     {
         MainDataManager.GetToolManager().B(false);
-        GameLog.Print((object)"QUEST");
+        GameLog.Print("QUEST");
         RR.B("00_Common").SendMessage("showQuestPopup");
         RR.B("99_PopUp/03_Center_PopUp").SendMessage("DelayCheckAchievement");
     }
@@ -39,7 +39,7 @@ public class AttendListController : MonoBehaviour
     public void setContinueAttend(OMB ca)
     {
         this.ca = ca;
-        if ((UnityEngine.Object)this.bannerTexture != (UnityEngine.Object)null && MainDataManager.GetStageManager().ggq(this.AttendType) != null)
+        if (this.bannerTexture != null && MainDataManager.GetStageManager().ggq(this.AttendType) != null)
         {
             HMB attendInfo = MainDataManager.GetStageManager().ggq(this.AttendType);
             string url = string.Empty;
@@ -83,12 +83,12 @@ public class AttendListController : MonoBehaviour
             {
                 GMB current1 = enumerator.Current;
                 ++num;
-                GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate((UnityEngine.Object)this.AttendObject);
+                GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(this.AttendObject);
                 gameObject.transform.parent = this.attendGrid.transform;
                 gameObject.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);
                 AttendController component = gameObject.GetComponent<AttendController>();
                 component.setAttendInfo(current1, num);
-                string str = num >= 10 ? num.ToString() + string.Empty : "0" + (object)num;
+                string str = num >= 10 ? num.ToString() + string.Empty : "0" + num;
                 gameObject.name = "DAY_" + str;
                 this.attCtrlList.Add(component);
             }
@@ -124,13 +124,13 @@ public class AttendListController : MonoBehaviour
     private void BTN_closeAttendPopup()
     {
         GameObject gameObject = RR.B("Camera/01_Lobby/01_TopRight/Buttons/01_Button_Mail");
-        if ((UnityEngine.Object)gameObject != (UnityEngine.Object)null)
+        if (gameObject != null)
         {
             gameObject.GetComponent<MessageCheckController>().checkMessageCount();
         }
         GameObject gameObject1 = RR.B("00_Common/Menu_Title/Anchor_TopRight/Panel/01_Button_Mail");
-        if ((UnityEngine.Object)gameObject1 != (UnityEngine.Object)null)
+        if (gameObject1 != null)
             gameObject1.GetComponent<MessageCheckController>().checkMessageCount();
-        UnityEngine.Object.Destroy((UnityEngine.Object)this.gameObject);
+        UnityEngine.Object.Destroy(this.gameObject);
     }
 }

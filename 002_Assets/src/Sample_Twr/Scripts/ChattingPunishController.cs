@@ -40,7 +40,7 @@ public class ChattingPunishController : MonoBehaviour
         DNB guildInfo = MainDataManager.GetDropManager().gep();
         if (guildInfo != null && guildInfo.GUILD_SEQ > 0L)
         {
-            GameObject.Find("ChattingManager").SendMessage("setGuildChannel", (object)guildInfo.GUILD_SEQ);
+            GameObject.Find("ChattingManager").SendMessage("setGuildChannel", guildInfo.GUILD_SEQ);
             MainDataManager.GetDropManager().B(new Action<GNB>(this.setGuildUserInfo));
         }
         else

@@ -16,7 +16,7 @@ public class CheckItemInventoryController : MonoBehaviour
 
     private void OnEnable()
     {
-        string text = string.Format(MR.B("최소 {0}칸 이상의 빈 슬롯이 필요합니다.\n장비 메뉴에서 가방을 정리하세요.\n또는 지금 바로 확장할 수 있습니다."), (object)this.requiredSpace);
+        string text = string.Format(MR.B("최소 {0}칸 이상의 빈 슬롯이 필요합니다.\n장비 메뉴에서 가방을 정리하세요.\n또는 지금 바로 확장할 수 있습니다."), this.requiredSpace);
         this.extendDescLabel.text = text;
     }
 

@@ -14,8 +14,8 @@ namespace A
 		{
 			serverTime = GameExtensions.ToDateTime (time);
 			
-			GameLog.Print((object)time);
-			GameLog.Print((object)serverTime);
+			GameLog.Print(time);
+			GameLog.Print(serverTime);
 			clientTime = DateTime.Now;
 			timeDiff = serverTime - clientTime;
 		}

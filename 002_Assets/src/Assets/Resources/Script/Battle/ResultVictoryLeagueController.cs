@@ -62,7 +62,7 @@ public class ResultVictoryLeagueController : MonoBehaviour
             if (alive_helper_cnt > 0) grade = 1;
         }
         
-        GameLog.Print((object)("BATTLE END!! :" + battleDataMgr.gdc() + "  " + grade));
+        GameLog.Print("BATTLE END!! :" + battleDataMgr.gdc() + "  " + grade);
         showResultGrade();
 
         leagueBattleEnd();
