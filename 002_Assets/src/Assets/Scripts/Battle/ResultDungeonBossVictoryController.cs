@@ -179,14 +179,7 @@ public class ResultDungeonBossVictoryController : MonoBehaviour {
 		setDice(MyDice2Obj, myInfo.dice2);
 		MyDiceLabel.text = (myInfo.dice1 + myInfo.dice2) + "";
 
-		int rank = 2;
-		if(user1 == null || (myInfo.dice1+myInfo.dice2 > user1.dice1+user1.dice2)) {
-			rank--;
-		}
-		
-		if(user2 == null || (myInfo.dice1+myInfo.dice2 > user2.dice1+user2.dice2)) {
-			rank--;
-		}
+		int rank = getMyRank();
 
 		if(rank == 0) {
 			reward1Controller.select(null);
