@@ -329,7 +329,7 @@ public class ItemListController : MonoBehaviour {
 	}
 
 	public void _sellItem(SellUserItemResult br){
-		UserItem userItem = this.sellingItem != null ? this.sellingItem : this.getSelectedItem();
+		UserItem userItem = this.sellingItem;
 
 		GameObject.Find("00_Common").GetComponent<MainViewController>().confirm(MultiLang.getInstance().get("<_ACC_NAME_>\n[FFFF00]_GOLD_ 골드[-]에 판매하시겠습니까?")
 		                                                                        .Replace("_ACC_NAME_", userItem.NAME)
