@@ -39,9 +39,9 @@ public class AttendListController : MonoBehaviour
     public void setContinueAttend(OMB ca)
     {
         this.ca = ca;
-        if (this.bannerTexture != null && MainDataManager.GetStageManager().ggq(this.AttendType) != null)
+        HMB attendInfo = MainDataManager.GetStageManager().ggq(this.AttendType);
+        if (this.bannerTexture != null && attendInfo != null)
         {
-            HMB attendInfo = MainDataManager.GetStageManager().ggq(this.AttendType);
             string url = string.Empty;
             string bTranslateLang = MR.B();
             switch (bTranslateLang)
