@@ -1387,6 +1387,8 @@ namespace A
 		public List<DailyEventData> GetDailyData(string _month)
 		{
 			List<DailyEventData> ret = new List<DailyEventData> ();
+			if (dailyList == null)
+				return ret;
 			foreach (DailyEventData ded in dailyList) {
 				if (ded.MONTH == _month) {
 					ret.Add (ded); 
