@@ -43,8 +43,8 @@ public class UserItemInfoController : MonoBehaviour {
 		if(itemSeq == 0) {
 			if(itemInfoLayer != null) {
 				itemInfoLayer.SetActive(false);
-				return;
 			}
+			return;
 		}
 
 		if(itemInfoLayer != null) itemInfoLayer.SetActive(true);
